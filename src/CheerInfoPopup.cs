@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class CheerInfoPopup : MonoBehaviour {
+	public GameObject card;
+	public UILabel title;
+	public UILabel itemName;
+	public UILabel itemDesc;
+	public UILabel itemGet;
+	
+	public void initItemInfo(int itemIndex)
+	{
+		// The description stores line breaks as a literal backslash-n, turned into real newlines
+		// here.
+		Data_Base.CheerInfo d	= Data_Base.PlayerData.GetInstance().GetCheerByIndex(itemIndex);
+		
+		Data_Base.DrawPlayerCard dpcInstance = Data_Base.DrawPlayerCard.GetInstance();
+		dpcInstance.DrawCheerCard(d, card.transform, null, 0, true, false);
+		itemDesc.text = d.desc.Replace("\\n","\n");
+		title.text = d.player.name;
+		
+	}
+	
+	public void callbackClose()
+	{
+		Destroy(gameObject);
+	}
+}

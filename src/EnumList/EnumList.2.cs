@@ -1,0 +1,524 @@
+/// <summary>
+/// 사용되는 열거형 등 enum 코드들은 모두 이 파일에
+/// </summary>
+
+namespace EnumList
+{
+	/// <summary>
+	/// Values are implicit and sequential from 0. Inserting or reordering a member shifts every
+	/// later value, so new kinds must go just before eUSE_ITEM_MAX. eUSE_ITEM_MAX equals the member
+	/// count, 172.
+	/// </summary>
+	public enum eUSE_ITEM_TYPE : int
+	{
+		eUSE_ITEM_DOUBLEBOOSTER = 0,
+		eUSE_ITEM_LUCKYROULETTE,
+		eUSE_ITEM_POTENTIAL_DEVELOPMENT,
+		eUSE_ITEM_POTENTIAL_INIT,
+		eUSE_ITEM_SCOUT_NEGOTIATION,
+		eUSE_ITEM_SCOUT_CLEAR,
+		eUSE_ITEM_LEADERSHIP_DEVELOPMENT,
+		eUSE_ITEM_LEVEL_REINFORCE,
+		eUSE_ITEM_LEVEL_FORTUNE,
+		eUSE_ITEM_MIX_KEEP,
+		eUSE_ITEM_MIX_FORTUNE,
+		eUSE_ITEM_PLAYERCARD_01,
+		eUSE_ITEM_PLAYERCARD_03,
+		eUSE_ITEM_PLAYERCARD_05,
+		eUSE_ITEM_PLAYERCARD_10,
+		eUSE_ITEM_PLAYERCARD_SPECIAL,
+		eUSE_ITEM_PLAYERCARD_RARE,
+		eUSE_ITEM_LUCKYBOX,
+		eUSE_ITEM_PLAYERCARD_PLATINUM,
+		eUSE_ITEM_EXPAND_SLOT,
+		eUSE_ITEM_PLAYERCARD_ELITE,
+		eUSE_ITEM_PLAYERCARD_LEGEND,
+		eUSE_ITEM_USED_PLAYERCARD_RARE,
+		eUSE_ITEM_USED_PLAYERCARD_ELITE,
+		eUSE_ITEM_USED_PLAYERCARD_LEGEND,
+		eUSE_ITEM_USED_PLAYERCARD_PLATINUM,
+		eUSE_ITEM_USED_CHANGE_NICKNAME,
+		eUSE_ITEM_USED_CHANGE_TEAM,
+		eUSE_ITEM_MIX_KEEP_ELITE,
+		eUSE_ITEM_MIX_KEEP_LEGEND,
+		eUSE_ITEM_MIX_KEEP_PLATINUM,
+		eUSE_ITEM_GOLD_ROULETTE,
+		eUSE_ITEM_HOMERUN_BATTER,
+		eUSE_ITEM_LUCKY_PACKAGE,
+		eUSE_ITEM_REINFORCE_PACKAGE,
+		eUSE_ITEM_PLAYERCARD_KBO_SPECIAL,
+		eUSE_ITEM_PLAYERCARD_KBO_PREMIUM,
+		eUSE_ITEM_RARE_PACKAGE,
+		eUSE_ITEM_MIX_KEEP_LEVEL,
+		eUSE_ITEM_MAGU_PACKAGE_00,
+		eUSE_ITEM_MAGU_PACKAGE_01,
+		eUSE_ITEM_MIX_HIGH_FORTUNE,
+		eUSE_ITEM_MIX_SPECIAL_FORTUNE,
+		eUSE_ITEM_RAREBOX,
+		eUSE_ITEM_LEVEL_SUCCESS,
+		eUSE_ITEM_EVENT_LUCKYBOX,
+		eUSE_ITEM_EVENT_RAREBOX,
+		eUSE_ITEM_PLAYERCARD_CUSTOM,
+		eUSE_ITEM_SOCIAL_PACKAGE,
+		eUSE_ITEM_POINT_CARD,
+		eUSE_ITEM_DIRECTOR_CARD,
+		eUSE_ITEM_HEAD_COACH_CARD,
+		eUSE_ITEM_HIT_COACH_CARD,
+		eUSE_ITEM_RUN_COACH_CARD,
+		eUSE_ITEM_PIT_COACH_CARD,
+		eUSE_ITEM_DEF_COACH_CARD,
+		eUSE_ITEM_CHEER_CARD,
+		eUSE_ITEM_LEGEND_PACKAGE,
+		eUSE_ITEM_SCOUTER_PLUS1,
+		eUSE_ITEM_TRIPLEBOOSTER,
+		eUSE_ITEM_PLAYERCARD_HIGH,
+		eUSE_ITEM_MAGUWANG_CARD_MA,
+		eUSE_ITEM_MAGUWANG_CARD_GU,
+		eUSE_ITEM_MAGUWANG_CARD_WANG,
+		eUSE_ITEM_NEWYEAR_PACKAGE01,
+		eUSE_ITEM_NEWYEAR_PACKAGE02,
+		eUSE_ITEM_STAFF_CARD,
+		eUSE_ITEM_MVP_NEWPLAYER_CARD,
+		eUSE_ITEM_GOLDEN_GLOVE_CARD,
+		eUSE_ITEM_PLAYERCARD_MLB_SPECIAL,
+		eUSE_ITEM_PLAYERCARD_MLB_FRIEND,
+		eUSE_ITEM_PLAYERCARD_MLB_PICK_LEGEND,
+		eUSE_ITEM_PLAYERCARD_MLB_PICK_ELITE,
+		eUSE_ITEM_PLAYERCARD_MLB_REWARD,
+		eUSE_ITEM_EXPAND_PLUS_LINEUP_SLOT,
+		eUSE_ITEM_MLB_SPECIAL,
+		eUSE_ITEM_MLB_RARE,
+		eUSE_ITEM_MLB_PLATINUM,
+		eUSE_ITEM_MLB_LEGEND,
+		eUSE_ITEM_MLB_ELITE,
+		eUSE_ITEM_MLB_CHOO_RARE_CARD,
+		eUSE_ITEM_PLAYERCARD_KBO_REWARD,
+		eUSE_ITEM_SNSD_CARD,
+		eUSE_ITEM_PLAYERCARD_KBO_LEGEND,
+		eUSE_ITEM_PLAYERCARD_KBO_ELETE,
+		eUSE_ITEM_EVENT_SECRET_BOX,
+		eUSE_ITEM_NEW_YEAR_LUCKY_PACKAGE,
+		eUSE_ITEM_EVENT_SECRET_BOX_MLB,
+		eUSE_ITEM_NEW_YEAR_LUCKY_PACKAGE_MLB,
+		/// <summary>
+		/// The DUMY members hold their positions so the values after them stay fixed, for example
+		/// eUSE_ITEM_MIXBOX.
+		/// </summary>
+		eUSE_ITEM_DUMY_40,
+		eUSE_ITEM_DUMY_41,
+		eUSE_ITEM_DUMY_42,
+		eUSE_ITEM_DUMY_43,
+		eUSE_ITEM_DUMY_44,
+		eUSE_ITEM_DUMY_45,
+		eUSE_ITEM_DUMY_46,
+		eUSE_ITEM_MIXBOX,
+		eUSE_ITEM_SINGLEINIT,
+		eUSE_ITEM_BATSLOT,
+		eUSE_ITEM_SOCIALSLOT,
+		eUSE_EQUIP_SLOT,
+		eUSE_EQUIP_BATTER_01,
+		eUSE_EQUIP_BATTER_03,
+		eUSE_EQUIP_BATTER_05,
+		eUSE_EQUIP_BATTER_10,
+		eUSE_EQUIP_PITCHER_01,
+		eUSE_EQUIP_PITCHER_03,
+		eUSE_EQUIP_PITCHER_05,
+		eUSE_EQUIP_PITCHER_10,
+		eUSE_EQUIP_BATTER_PREMIUM,
+		eUSE_EQUIP_PITCHER_PREMIUM,
+		/// <summary>
+		/// A second run of DUMY entries keeps eUSE_ITEM_MAX at its value. Replacing a DUMY name in
+		/// place keeps every other value unchanged.
+		/// </summary>
+		eUSE_ITEM_DUMY_47,
+		eUSE_ITEM_DUMY_48,
+		eUSE_ITEM_DUMY_49,
+		eUSE_ITEM_DUMY_50,
+		eUSE_ITEM_DUMY_51,
+		eUSE_ITEM_DUMY_52,
+		eUSE_ITEM_DUMY_53,
+		eUSE_ITEM_DUMY_54,
+		eUSE_ITEM_DUMY_55,
+		eUSE_ITEM_DUMY_56,
+		eUSE_ITEM_DUMY_57,
+		eUSE_ITEM_DUMY_58,
+		eUSE_ITEM_DUMY_59,
+		eUSE_ITEM_DUMY_60,
+		eUSE_ITEM_DUMY_61,
+		eUSE_ITEM_DUMY_62,
+		eUSE_ITEM_DUMY_63,
+		eUSE_ITEM_DUMY_64,
+		eUSE_ITEM_DUMY_65,
+		eUSE_ITEM_DUMY_66,
+		eUSE_ITEM_DUMY_67,
+		eUSE_ITEM_DUMY_68,
+		eUSE_ITEM_DUMY_69,
+		eUSE_ITEM_DUMY_70,
+		eUSE_ITEM_DUMY_71,
+		eUSE_ITEM_DUMY_72,
+		eUSE_ITEM_DUMY_73,
+		eUSE_ITEM_DUMY_74,
+		eUSE_ITEM_DUMY_75,
+		eUSE_ITEM_DUMY_76,
+		eUSE_ITEM_DUMY_77,
+		eUSE_ITEM_DUMY_78,
+		eUSE_ITEM_DUMY_79,
+		eUSE_ITEM_DUMY_80,
+		eUSE_ITEM_DUMY_81,
+		eUSE_ITEM_DUMY_82,
+		eUSE_ITEM_DUMY_83,
+		eUSE_ITEM_DUMY_84,
+		eUSE_ITEM_DUMY_85,
+		eUSE_ITEM_DUMY_86,
+		eUSE_ITEM_DUMY_87,
+		eUSE_ITEM_DUMY_88,
+		eUSE_ITEM_DUMY_89,
+		eUSE_ITEM_DUMY_90,
+		eUSE_ITEM_DUMY_91,
+		eUSE_ITEM_DUMY_92,
+		eUSE_ITEM_DUMY_93,
+		eUSE_ITEM_DUMY_94,
+		eUSE_ITEM_DUMY_95,
+		eUSE_ITEM_DUMY_96,
+		eUSE_ITEM_DUMY_97,
+		eUSE_ITEM_DUMY_98,
+		eUSE_ITEM_DUMY_99,
+		eUSE_ITEM_DUMY_100,
+		eUSE_ITEM_DUMY_101,
+		eUSE_ITEM_DUMY_102,
+		eUSE_ITEM_DUMY_103,
+		eUSE_ITEM_DUMY_104,
+		eUSE_ITEM_DUMY_105,
+		eUSE_ITEM_DUMY_106,
+		eUSE_ITEM_DUMY_107,
+		eUSE_ITEM_MAX,
+	}
+
+	/// <summary>
+	/// MAX is 1 here, the count of named kinds.
+	/// </summary>
+	public enum eUSE_VOL_ITEM_TYPE : int
+	{
+		eUSE_VOL_ITEM_LUCKYBALL = 0,
+		eUSE_VOL_ITEM_MAX,
+	}
+
+	/// <summary>
+	/// MAX is 3, one past INFO, and can serve as a count of popup kinds.
+	/// </summary>
+	public enum eVIP_POPUPBOX_TYPE : int
+	{
+		FIRST = 0,
+		UP,
+		INFO,
+		MAX,
+	}
+
+	/// <summary>
+	/// Starts at 1, so MAX is 7 while only six kinds exist. A MAX-sized array indexed by value
+	/// leaves slot 0 unused.
+	/// </summary>
+	public enum eVIP_REWARD_TYPE : int
+	{
+		GAME_EXP = 1,
+		GAME_GOLD,
+		STADIUM_TIME,
+		STADIUM_CNT,
+		GAME_ITEM_PRICE,
+		GAME_BATTLE_JOIN_PRICE,
+		MAX,
+	}
+
+	/// <summary>
+	/// WEBCOMM_NONE is -1 so that RAVEN_VERIFYRM lands on 0 and the rest count up from there. Every
+	/// later value is positional, which gives MAX = 244. New request types belong just before MAX,
+	/// because inserting one earlier renumbers everything after it.
+	/// </summary>
+	public enum eWEBCOMM : int
+	{
+		WEBCOMM_NONE = -1,
+		RAVEN_VERIFYRM = 0,
+		RAVEN_REGIST,
+		RAVEN_VERIFY,
+		RAVEN_CONSUME,
+		LOGIN_CHECKID,
+		LOGIN_CHECKVER,
+		LOGIN_GETCERTTOKEN,
+		LOGIN,
+		GAME_GETUSERGAMEMODEINFO,
+		/// <summary>
+		/// From here on the members have no explicit values. Removing any one of them shifts the
+		/// numbers of all that follow.
+		/// </summary>
+		GAME_DAILYINFO,					// DAILYINFO 불러오기
+		ATTENDREWARDLISTREQUEST,		// 출석 체크 보상리스트 받기
+		LOGIN_OPTIONSTATECHANGE,		// Settings 정보 변경
+		LOGIN_KAKAOMSGSETTING,			// 카카오톡 메시지 설정 확인
+		LOGIN_NICKNAMECHECK,			// 닉네임 체크
+		GAME_TEAMCREATE,			// 팀 생성!
+		LOGIN_AIPLAYERINFO,				// AIPlayerInfo
+		LOGIN_ACCOUNTTEAMINFO,			// 다른 유저의 라인업 정보 보기
+		LOGIN_OTHERACCOUNTINFO,			// 다른 유저의 정보 보기
+		GAME_LINEUPCHANGE,
+		GAME_RECOMMENDLINEUPCHANGE,		// 추천 라인업으로 변경
+		GAME_MERCENARYINIT,				// 용병 역할 회복
+		GAME_MERCENARYEMPLOY,			// 용병 고용
+		GAME_POTENTIALENABLE,			// 잠재 능력 적용
+		GAME_POTENTIALINIT,				// 잠재 능력 초기화
+		GAME_LEADERSHIPENABLE,
+		GAME_PLAYERCOMPOSE,				// 카드 합성
+		GAME_COMPOSEFORMULAITMEUSE,		// 재료 카드 등록
+		GAME_COMPOSEFORMULAPLAYERREGISTER,	// 합성 대상 카드 등록
+		GAME_UPDATEPITCHERSTAMINA,
+		GAME_SINGLE_PENNANTRACECREATE,	// 정규시즌 생성
+		GAME_SINGLE_SEASONREWARD,		// 정규시즌 보상
+		GAME_ENERGYCHECK,				// 체력확인
+		GAME_SINGLE_SEASONRESET,		// 시즌 리셋
+		GAME_SINGLE_GOLDENGLOVEREWARD,  // 골드 글러브 보상
+		GAME_SINGLE_MIDDLEPURPOSEINFO,  // 중도 포기 정보
+		GAME_SINGLE_MIDDLEPURPOSEREWARD,// 중도 포기 보상
+		GAME_CHALLENGE_CHALLENGEMODEBASICINFO,	// 도전 모드 입장 정보
+		GAME_CHALLENGE_CHALLENGEMODEDETAILINFO,	// 도전 모드 입장 정보. 제조사 + 감독 조합이 미션을 완료한 경우 도전 가능. "조합별 미션 성공 현황(자세한 보상 정보는 최초 클리어일 경우엔 줌.)" + "도전가능한 AI팀 정보"
+		GAME_CHALLENGE_CHALLENGEMODEKAKAOLIST,
+		GAME_CHALLENGE_CHALLENGEMODEEND,	// 도전모드 게임 결과에 대한 update. 점령 관련 정보 Mythos로 전송 성공 시에 호출!
+		GAME_SINGLE_SINGLEMODEINFO,		// 게임 정규 시즌, 포스트시즌 정보 획득
+		GAME_SINGLE_START,				// 게임 시즌 정보 생성 및 획득
+		GAME_SINGLE_SINGLERANDOMITEMSAVE, // 상대 결정에 따른 보상 아이템 저장
+		GAME_SINGLE_PENNANTRACERESULTSAVE,// 시즌 경기 결과 업데이트
+		GAME_SINGLE_POSTSEASONSCHEDULESAVE, // 포스트시즌 스케줄 { [ 10단계 스케줄 및 각단계마다의 아이템 저장 정보 ], [ 10단계 스케주링 ] }
+		GAME_SINGLE_POSTSEASONRESULTSAVE, // 포스트시즌 결과 업데이트
+		GAME_SINGLE_PLAYERRECORD,
+		GAME_HOMERUN_START,				// 타자 결정 OK
+		GAME_HOMERUN_END,				// 수비 승리 종료
+		GAME_HOMERUN_GAMEINFO,			// game 정보
+		GAME_HOMERUN_PRODUCTINFO,		// product 정보
+		GAME_HOMERUN_EQUIPMENTBUY,
+		GAME_HOMERUN_EQUIP,
+		GAME_HOMERUN_LEVELENCHANT,
+		GAME_FRIENDBATTERLIST,			// 친구 타자 목록 조회(최근친구, 최근친구 친구)
+		GAME_FRIENDBATTERDETAILINFO,	// 친구 타자 상세정보 조회
+		GAME_FRIENDBATTERUSELIST,		// 친구 타자 정보 설정(게임에서 사용할 타자 설정), 로그인 처리 시 서버에서 리스트를 가지고 있으며 자동 호출.
+		GAME_HITTERUPDATE,				// 대전 배틀 등의 게임모드에서 설정 타자를 홈런타자 게임 파워 적립 목록에 추가
+		RANK_BATTLELEAGUEMATCHING,
+		GAME_BATTLE_BASICINFO,
+		GAME_BATTLE_START,
+		GAME_BATTLE_JOIN,
+		GAME_BATTLE_END,
+		GAME_BATTLE_PLAYERRECORD,
+		GAME_BATTLE_HISTORY,
+		GAME_BATTLE_SKILLLEVELUP,       // 스킬 레벨업 OK
+		GAME_BATTLE_SKILLEQUIP,         // 아군 스킬 장착 OK
+		GAME_BATTLE_SKILLBUY,           // 스킬 구매 OK
+		GAME_BATTLE_RANDOMITEMSAVE,		// 적용 아이템 정보 저장 OK
+		GAME_BATTLE_CARDBATTLEGAMESTART,// OK (구 GAME_BATTLE_CARDBATTLESKILLING AND GAME_BATTLE_PLAYERRECORD)
+		GAME_BATTLE_KEEPWINNINGSTREAK,  // OK -- 승리수 갱신
+		GAME_EVENTBATTLE_START,
+		GAME_EVENTBATTLE_REWARDSTATE,   // OK
+		GAME_BATTERINFO,	// 배터로그인 업그레이드
+		GAME_TUTORIALSAVE,
+		GAME_LEAVE,		// 게임중 이탈
+		GAME_LEAVECANCEL,
+		GAME_SETDIFFICULTY,				// 난이도 설정
+		GAME_ACHIEVELIST,				// 업적 리스트
+		GAME_ACHIEVEREWARD,				// 업적 보상
+		GAME_CARDGRADEUP,
+		GAME_CARDENCHANT,
+		GAME_MIXUPGRADE,				// 재료에 의한 카드 승급
+		GAME_REWARDAGAIN,
+		ITEM_ITEMLIST,
+		GAME_PLAYERLIST,
+		ITEM_INAPPLIST,
+		ITEM_CARDBUY,
+		ITEM_USEITEMCARD,
+		ITEM_USEITEMBUY,
+		ITEM_GOLDROULETTE,
+		ITEM_ENERGYITEMLIST,
+		ITEM_ENERGYITEMCHARGE,
+		ITEM_HOMERUNITEMROULETTE,
+		ITEM_SCOUTEXTEND,
+		ITEM_HOMERUNMERCENARYROULETTE,	// 홈런타자 진행 시 능력 회복 및 용병 고용에 필요한 것. 기획서 참조
+		ITEM_PACKAGEITEMBUY,
+		ITEM_PACKAGEITEMPURCHASECHECK,	// ios용 구매 조회
+		ITEM_SELL,
+		ITEM_SINGLEITEMBUY,
+		ITEM_CARDDELETE,
+		ITEM_EQUIP,
+		ITEM_STAMINAREFRESH,			// 스테미너 회복
+		ITEM_CARDBOOSTERPRODUCT,		// 카드부스터 번호 얻기
+		ITEM_TEMP_CASHSAVE,				// 캐쉬 잔액 저장
+		ITEM_EXCHANGELIST,				// 캐쉬교환장 리스트
+		ITEM_EXCHANGECASH,				// 캐쉬교환
+		ITEM_EXPANDSLOT,				// 슬루확장
+		ITEM_CARDBOOSTERUSE,			// 카드부스터 사용
+		ITEM_USEITEMBOX,				// 아이템박스 사용
+		ITEM_NICKNAMECHANGE,			// 닉네임변경
+		ITEM_TEAMCHANGE,				// 팀명 변경
+		ITEM_EQUIPMENTLIST,				// 장비아이템 목록
+		ITEM_EQUIPMENTBUY,				// 장비아이템 구매
+		ITEM_EQUIPMENTUSE,				// 장비아이템 사용
+		GAME_OTHERACCOUNTEQUIPMENTLIST,	// 다른 감독의 장비아이템 목록
+		GAME_SCOUTREPORTINFO,
+		GAME_SCOUTREPORTADDSLOT,
+		GAME_SCOUTREPORTGETPLAYER,		// 스카우트 완료 처리
+		GAME_STADIUMBASICINFO,
+		GAME_STADIUMLEVELUP,
+		GAME_STADIUMVISIT,
+		GAME_STADIUMVISITREWARD,
+		FRIEND_BUDDYSOCIALPOINTSEND,
+		FRIEND_MAGUUSERLIST,
+		FRIEND_LISTKAKAO,
+		FRIEND_REQUESTKAKAO,
+		FRIEND_LIST,
+		FRIEND_REQUEST,
+		FRIEND_REQUESTANDRECOMMENDLIST,
+		FRIEND_REQUESTRESULT,
+		FRIEND_GAMESEARCH,
+		FRIEND_GAMEDELETE,
+		FRIEND_AGGRO,
+		MESSAGE_LIST,
+		MESSAGE_SEND,
+		MESSAGE_RECEIVE,				// 받은 선물 읽음 처리
+		GAME_TODAYPLAYERINFO,		// 선물 하트 영입 후보 정보 json
+		GAME_SCOUTTODAYPLAYER,		// 선물 하트 영입 후보 제거(대기 2명 리프레시)
+		FRIEND_RANDOMFRIENDINVITEREWARD,
+		GAME_PLAYERBOOKSAVE,
+		GAME_ACHIEVEMENTGET,			// 업적 리스트 얻기
+		GAME_PLAYERBOOKREWARD,			// 도감 보상 받기
+		GAME_MISSIONANDACHIEVEREWARD,			// 미션 및 업적 보상
+		GAME_MISSIONANDACHIEVESAVE,				// 미션 및 업적 처리 완료 저장
+		GAME_MISSIONCLEARREWARD,				// 순서대로 넘어가는 업적 정보 확인 요청
+		GAME_EVENTPLAYERBOOKLIST,		// 해당 이벤트 하위 도사 리스트
+		GAME_PLAYERBOOKREWARDLIST,		// 해당 이벤트 하위 도사 보상정보 리스트
+		GAME_GAMEOUT,   // 종료 + 이동 처리 ???
+		GAME_HOMERUN_AIINFO,
+		RANK_LEAGUEINFO,
+		RANK_LEAGUEFRIENDINFO,
+		LOGIN_EVENTPOUPINFO,					// 이벤트 팝업 정보 받아오기
+		ITEM_GOODSPURCHASELIST,					// 상품구매목록
+		GAME_INSERTSPECIFICPLAYER,				// 대상 플레이어 집어넣기
+		GAME_RANDOMUSERLIST,					// 랜덤친구목록 검색
+		GAME_FRIENDINVITEREWARD,				// 친추초대리스트 초대보상
+		GAME_BOASTFRIENDLIST,					// 자랑친구목록 , 자랑친구인원 체크
+		GAME_FRIENDREWARD,						// 친구보상
+		GAME_TUTORIALREWARD,
+		GAME_TUTORIALSKIP,
+		ITEM_USEEQUIPITEMCARD,					// Equip Item 사용
+		GAME_LOBBYCHECK,		// 특정 서버의 에러 위장용
+		LOGIN_EVENTATDINFO,		// 출석체크 식별자 정보 받기
+		LOGIN_EVENTATDREWARD,	// 출석체크 보상 받기
+		LOGIN_GUESTMESSAGE,
+		GAME_ACHIEVEMENTCOMPLETE,
+		GAME_PLAYERCOUNTCHECK,	// 선수 카운트 체크
+		GAME_PLAYERCOUNTERRORLOG,	// 디버그용 비정상 케이스 발생 로그
+		FRIEND_BUDDYREQUESTCLEAR,	// 기존 친추요청자 5명 취소
+		GAME_INFO,	// 게임 패치 정보 조회
+		GAME_GETPERIODCASH,	// 기간 동안 캐쉬 량 조회
+		GAME_LUCKYROULETTEINFO,	// 럭키 룰렛 정보 조회
+		GAME_LUCKYROULETTEUSE,	// 럭키 룰렛 사용
+		GAME_LUCKYROULETTERESET,	// 럭키 룰렛 리셋
+		GAME_LUCKYROULETTEJACKPOTUSE,	// 럭키 룰렛 잭팟 상품 사용
+		GAME_SKIPCHECK,	// 재접속시 스킵 가능 체크 (일단 가능하면 스킵을 시켜야 하므로)
+		GAME_CHATTINGMSGINFO,	// 케릭터 별 채팅 내용 보기
+		GAME_CHALLENGE_CHALLENGEWORLDMODEEND,	// 도전모드 세계 승리에 대한 보상 수령
+		GAME_LOCKCARD,	// 카드 잠금/해제
+		SINGLE_INGAMEAUTO,	// 싱글/챌린지 인게임 자동 여부 저장
+		LOGIN_EVENTATDINFO_PLATINUM,	// 출석체크 식별자 정보 받기(platinum)
+		LOGIN_EVENTATDREWARD_PLATINUM,	// 출석체크 보상 받기(platinum)
+		FRIEND_KAKAO_FRIEND_INFO,		//  카카오톡 친구 정보 놈기기(팝업에 들어간 기본 값 )
+		FRIEND_KAKAO_INVITE_INFO,		//  카카오톡 친구 초대 시 초대 완료된 인원들
+		GAME_SINGLE_YEARRESET,			// 지난 정규시즌 포스트시즌 정보 리셋 (2015.08 분)
+		GAME_CLIENTERRORLOG,			// 디버그용 비정상 케이스 발생 로그
+		ITEM_INVENTORYCOMBINE,
+		ITEM_USEMATERIALCARD,			// Material 으로 Upgrade 의 재료 사용
+		GAME_FRIENDINVITEREWARD2,		// 친구 초대 보상2
+		ITEM_ACCOUNTGEAREQUIP,			// 장비 착용
+		ITEM_GEARGAMBLEUSE,				// 강화기 사용 - Gambler System
+		ITEM_ACCOUNTGEARINFO,		// 장비 아이템 서버 통신 정보
+		ITEM_ACCOUNTGEARUNEQUIP,		// 장비 착용 해제
+		ITEM_GEARGAMBLEBUY,				// 강화기 구매
+		ITEM_GEAREVOLUTION,				// 장비 진화
+		ITEM_GEARGRADEUP,				// 장비 승급(돈으로)
+		ITEM_GEARTRADE,					// 장비 교환
+		ITEM_GEARGAMBLESELL,			// 장비 판매
+		ITEM_VIPREWARDLIST,				// VIP 리스트
+		GAME_STADIUMLEVELINFO,	// 홈,원정 스타디움 정규시즌 정보 조회
+		PVP_BATTLE_REQUEST, 		// PVP 대전 요청
+		GAME_STARTINGPITCHERUPDATE,	// 선발투수 변경
+		GAME_PVPSTART, 		//PVP - 싱글 게임 시작
+		GAME_PVPEND, 		// PVP - 게임 종료
+		FRIEND_INVITELISTREFRESH,		// 카카오톡 친구 초대 목록 갱신
+		GAME_CARDGRADEUPRETRY,			//카드 승급 재시도
+		GAME_CARDGRADEUPEXCHANGE,		// 중복카드 교환 재시도
+		GAME_PVPREQUESTCANCEL,			// PVP - 매칭 취소
+		LOGIN_NEWCOMEBACKMISSIONSAVE,	// 사용자가 컴백미션 도전
+		LOGIN_NEWCOMEBACKMISSIONREWARD,	// 사용자가 컴백미션 완료 보상 수령
+		LOGIN_ATDSEVENTDAYSRETRY,	// 진귀한 타자 7예제 가이드 보상정보 갱신
+		LOGIN_ATDSEVENDAYSCHOICE,	// 진귀한 타자 7예제 가이드 레어등급 보상 선택
+		ITEM_CUSTOMGEARGAMBLEUSE,	//커스텀 강화기 사용
+		ITEM_COMPOSE_FORMULA_BUY,  // 합성사전 50회 구매
+		ITEM_COMPOSE_FORMULA_RESET,  // 합성사전 50회로 Reset
+		ITEM_COMPOSE_FORMULA_INFO, // 합성사전 정보를 갱신
+		GAME_FAILCOUNTLEVELUP,	// 실패 까마귀 레벨업
+		GAME_SINGLE_MIDDLEPURPOSERESELECT,	// 시즌 정보 초기화(선택의 기회 넓히기)
+		GAME_SINGLE_MIDDLEPURPOSESAVE,	// 시즌 정보 생성 및 획득
+		GAME_PVPREQUESTPUSH,			// 매칭 푸쉬
+		CLUB_CREATE,					// 클럽 창설 요청(1회)
+		CLUB_INFO,						// 클럽 정보 요청(1회)
+		CLUB_CHANGEINFO,				// 클럽 정보 변경
+		CLUB_LIST,						// 클럽 목록
+		CLUB_OTHERINFO,					// 다른 유저의 클럽 정보 요청
+		CLUB_SIGNUP,					// 클럽 가입 요청
+		CLUB_SIGNUPRESULT,				// 클럽 가입 결재 관련
+		CLUB_SIGNUPCANCEL,				// 클럽 가입 취소
+		CLUB_SIGNUPINFO,				// 본인의 가입 요청 정보 요청
+		CLUB_SIGNUPINFODELETE,
+		CLUB_MEMBERLIST,				// 클럽 회원 정보
+		CLUB_DONATE,					// 클럽 기부
+		CLUB_SIGNOUT,					// 클럽 탈퇴
+		CLUB_MASTERSIGNUPLIST,			// 클럽장 요청 리스트
+		CLUB_FACILITYLEVELUP,			// 시설 레벨업
+		CLUB_COMMENTCHANGE,				// 코멘트 변경
+		CLUB_HISTORYLIST,				// 클럽 기록
+		CHALLENGE_STAR_REWARD,		// 새로운 도전 모드 스타 카운트 보상
+		FACEBOOK_GETPOINT,			// 페이스북 포인트 획득
+		FACEBOOK_INVITE,
+		FACEBOOK_INFO,				// 페이스북 정보 호출
+		FACEBOOK_ITEMBUY,			// 페이스북 아이템 구입
+		FACEBOOK_ACCOUNT_CHANGE,	// 계정 변경
+		MAX,
+	}
+
+	/// <summary>
+	/// Implicit from 0, with HR_BATTLE_WIN = 0, HR_BATTLE_LOSE = 1 and MAX = 2.
+	/// </summary>
+	public enum eWEBERRORLOG : int
+	{
+		HR_BATTLE_WIN,
+		HR_BATTLE_LOSE,
+
+		MAX
+	}
+	/// <summary>
+	/// MARBLE_NONE is -1, so SETTINGINFO is 0 and MAX is 13. The same positional rule as eWEBCOMM
+	/// applies.
+	/// </summary>
+	public enum eWEBMARBLECOMM : int
+	{
+		MARBLE_NONE = -1,
+		SETTINGINFO,		// 마블 기초정보 기획값 셋팅. 파일 체크 { MarbleProduct.json, Compose.json, Shop.json } == Least 해당 정보는 Least에만 내려감.
+		SCOREINFO,			// marbleScore
+		FRIENDLIST,			// 카카오 친구 목록
+		GLOBALLIST,			// 서버 최상위 랭커
+		GLOBALINFO,			// 서버 월드 2시간마다
+		CLANINFO,			// 클랜최상위 정보 2시간마다
+		ACCOUNTLIST,		// Gm계정 검색
+		CLANINFOV2,			// V2 클랜정보 출력 2016.07.01수정
+		CLANINFOWHOLELEAGUEV2,// V2 클랜랭킹 100위권 2016.07.01수정
+		CLANLISTV2,			// V2 클랜리스트 출력 2016.07.01수정
+		CLANMEMBERV2,		// V2 클랜멤버 출력 2016.07.01수정
+		CLANMYINFOV2,		// V2 클랜정보  2016.0827수정
+		CLANFLAG,			// 클랜 엠블럼 출력 2016.08.29수정
+
+		MAX
+	}
+}

@@ -1,0 +1,23 @@
+namespace EnumList
+{
+	/// <summary>
+	/// NONE is 0.
+	/// </summary>
+	public enum POTENTIAL_TYPE
+	{
+		NONE = 0,
+		POWER,
+		CONTACT, 
+		SPEED,
+		THROWING,
+		FIELDING,
+		CONTROL,
+		FASTBALL,
+		BREAKINGBALL,
+		STACONSUM,
+		RECOVERY_INNING,
+		HITPER,
+		MOVEMENT,
+		MAX
+	}
+}

@@ -1,0 +1,13 @@
+using UIManager;
+using UnityEngine;
+
+public class HomerunManager : MonoBehaviour
+{
+    /// <summary>
+    /// The return button goes back to the lobby.
+    /// </summary>
+    public void CallBackReturnBtn()
+    {
+        ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
+    }
+}

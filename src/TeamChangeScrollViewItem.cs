@@ -1,0 +1,86 @@
+using UnityEngine;
+using NGUIUsage;
+
+/// <summary>
+/// List item data for the team grid; ObjectIdx is the team index.
+/// </summary>
+public class TeamChangePopupData : IReuseItemData
+{
+	private int m_nIndex = 0;
+	private int m_nPriority = 0;
+	
+	private int objectIdx = 0;
+	
+	
+	//------------------------------------------------------IReuseItemData
+	public int Index
+	{
+		set
+		{
+			m_nIndex = value;
+		}
+		get
+		{
+			return m_nIndex;	
+		}
+	}
+	
+	
+	
+	public int Priority
+	{
+		get 
+		{
+			return m_nPriority;	
+		}
+		set
+		{
+			m_nPriority = value;	
+		}
+	}	
+
+	//------------------------------------------------------TeamChangePopupData
+	public int ObjectIdx
+	{
+		get 
+		{
+			return objectIdx;	
+		}
+		set
+		{
+			objectIdx = value;	
+		}
+	}
+}
+/// <summary>
+/// Grid cell that shows a team logo. Idx stays -1 until data arrives, and it is set only when Logo
+/// is assigned.
+/// </summary>
+public class TeamChangePopupLogo : UIReuseScrollViewItem
+{
+	public UITexture Logo = null;
+	public int Idx = -1;
+
+	/// <summary>
+	/// Ignores data of any other item type.
+	/// </summary>
+	public override void UpdateData(IReuseItemData itemData)
+	{
+		TeamChangePopupData tmp = itemData as TeamChangePopupData;
+		if(tmp == null)
+			return;
+		if(Logo != null)
+		{				
+			Logo.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(Data_Base.SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(tmp.ObjectIdx, true));
+
+			Idx = tmp.ObjectIdx;
+		}
+	}
+
+	#region 버튼
+	public void CallBack()
+	{
+		TeamChangePopupCallBack.GetInstance().CallBackSelecting(this.gameObject);
+	}
+	#endregion 버튼
+}
