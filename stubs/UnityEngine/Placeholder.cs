@@ -1,0 +1,2 @@
+// The engine's stand-in: placeholder until the stand-in lands.
+namespace UnityEngine { }
