@@ -1,5 +1,5 @@
 using UnityEngine;
-using BpPlatforms;
+using Data_Base;
 
 public class AttendanceBox : MonoBehaviour
 {

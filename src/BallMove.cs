@@ -211,7 +211,6 @@ public enum DOWNLOAD_STATE { FENRETO_LOGO, INIT, CHECK_D0WN}
 /// POPUP_HELP0 to POPUP_HELP8 are 0 to 8, and CHEER_HELP1 is 9.
 /// </summary>
 public enum HELP_STATE { POPUP_HELP0 = 0, POPUP_HELP1, POPUP_HELP2, POPUP_HELP3, POPUP_HELP4, POPUP_HELP5, POPUP_HELP6, POPUP_HELP7, POPUP_HELP8, CHEER_HELP1, }
-public enum CHAT_WINDOWSTATE { NONE, WINDOW, MINI }
 public enum E_CHATACQUIRE { ROOM_CHAT, ALL_CHAT, CHECK_CHAT }
 /// <summary>
 /// Takes no arguments and returns nothing, so a callback gets no result data.

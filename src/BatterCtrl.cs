@@ -2,7 +2,6 @@ using UnityEngine;
 using GameManager;
 using EnumList;
 using Data_Base;
-using UI;
 using Util;
 
 public class BatterCtrl : MonoBehaviour
@@ -1093,7 +1092,7 @@ public class BatterCtrl : MonoBehaviour
 		Change_State (BATTING_STATE.READY);
 	}
 
-	public void Init_FxEffect(EFFECT_TYPE _type, int _index)
+	public void Init_FxEffect(EnumList.EFFECT_TYPE _type, int _index)
 	{
 		if (m_FXEffect[(int)_type] == null)
 		{
@@ -1115,7 +1114,7 @@ public class BatterCtrl : MonoBehaviour
 		}
 	}
 
-	public void Destroy_FxEffect(EFFECT_TYPE _type)
+	public void Destroy_FxEffect(EnumList.EFFECT_TYPE _type)
 	{
 		if (m_FXEffect[(int)_type] != null)
 		{
@@ -1124,13 +1123,13 @@ public class BatterCtrl : MonoBehaviour
 		}
 	}
 
-	public void Change_FxEffect(EFFECT_TYPE _type, int _index)
+	public void Change_FxEffect(EnumList.EFFECT_TYPE _type, int _index)
 	{
 		Destroy_FxEffect(_type);
 		Init_FxEffect(_type, _index);
 	}
 
-	public void ChangeHand_FxEffect(EFFECT_TYPE _type)
+	public void ChangeHand_FxEffect(EnumList.EFFECT_TYPE _type)
 	{
 		// Reparents only when the hand changed since the effect was placed.
 		if (m_FXEffect[(int)_type] != null && m_FXEffect_Hand[(int)_type] != m_nHand)
@@ -1180,7 +1179,7 @@ public class BatterCtrl : MonoBehaviour
 			transform.position = new Vector3(1.3f, transform.position.y, 0.48f);
 		}
 
-		ChangeHand_FxEffect(EFFECT_TYPE.BAT);
+		ChangeHand_FxEffect(EnumList.EFFECT_TYPE.BAT);
 
 		if (baseBallManager.CREFEREE(0) != null)
 		{

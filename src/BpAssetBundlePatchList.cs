@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using LitJson;
-using ICSharpCode.SharpZipLib.GZip;
-using ICSharpCode.SharpZipLib.Zip;
 using BpJsonUnity;
 
 /// <summary>

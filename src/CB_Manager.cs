@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameManager;
 using System.Collections;
 using System.Collections.Generic;
 

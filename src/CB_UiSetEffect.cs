@@ -1,8 +1,5 @@
 #region
 
-using assetBundle;
-using Mabinogi_UI;
-using AlreNor.Back_End;
 using UnityEngine;
 using Data_Base;
 

@@ -1,8 +1,6 @@
 #region
 
 using Data_Base;
-using Mabinogi_UI;
-using AlreNor.Back_End;
 using UnityEngine;
 
 #endregion

@@ -1,6 +1,5 @@
 using GameManager;
 using System.Text;
-using UI;
 using UnityEngine;
 using Util;
 

@@ -1,9 +1,6 @@
 using UnityEngine;
-using DataTable;
 using System;
 using Network;
-using ManagedDefine;
-using UnityStandardAssets.ImageEffects;
 using Network_Web;
 using Util;
 using Data_Base;

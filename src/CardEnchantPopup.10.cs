@@ -5,7 +5,6 @@ using Network_Web;
 using UIManager;
 
 using EnumList;
-using ProtocolList;
 
 public partial class CardEnchantPopup : MonoBehaviour {
 

@@ -2,13 +2,9 @@ using UnityEngine;
 using System;
 
 using Data_Base;
-using Protocol_2;
-using Protocol_1;
 using EnumList;
-using CardTypeConstants;
 using Network_Web;
 using Util;
-using Temp;
 
 public partial class CardEnchantPopup : MonoBehaviour
 {

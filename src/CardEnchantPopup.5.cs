@@ -5,36 +5,6 @@ using Util;
 
 public partial class CardEnchantPopup : MonoBehaviour
 {
-    #region public
-    public GameObject[] m_LvGradeButtonMask;
-    public GameObject[] m_LvGradeButton;
-    public UILabel m_LvUpWarningLabel;
-
-    public GameObject[] m_LvCard_BG;  
-    public GameObject[] m_NewGradeCard_BG;   
-    private GameObject[] m_NewGradeCard;
-    public GameObject[] m_GradeCard_BG;
-    private GameObject[] m_GradeCard;
-    #endregion
-
-
-    #region private
-    public UILabel[] m_Grade_Text;
-    private int m_nTabSelect = 0;
-    private int mSelectSortType = 1;
-
-
-    private GameObject[] m_LvCard;    
-    private TeamData m_TeamData;
-
-    private Card_Utill m_Card_Utill;
-    private BpTextResourceManager m_BpText;
-
-    private DrawPlayerCard m_DrawPlayerCard;
-    private PlayerData m_PlayerData;
-
-    public int m_nAddSlot;
-    #endregion      
     public void clickButton_Auto()
     {
         Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_24);

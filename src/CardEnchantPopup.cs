@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ICSharpCode.SharpZipLib.Zip;
 using LitJson;
 
 public partial class CardEnchantPopup : MonoBehaviour {
@@ -139,7 +138,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
                                     new Vector3(142.5f, 149f, 0f),
                                     new Vector3(238.3f, 149f, 0f),               
                                 };
-    private int mSelectSortType;
+    private int mSelectSortType = 1;
 
     private int m_nWearSelect; // 어느 인덱스에다가 끼우는지
 

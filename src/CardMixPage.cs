@@ -184,7 +184,7 @@ public class CardMixPage : MonoBehaviour
     {
         UILabel _UIForceText = ObjectTools.findChild<UILabel>(this.gameObject.transform.parent.gameObject, "Usetextlabel");
         if (_UIForceText != null)
-            _UIForceText.text = Util.BpTextResourceManager.GetInstance().GetStringWithKey("SingleModePage_text6_2");
+            _UIForceText.text = BpTextResourceManager.GetInstance().GetStringWithKey("SingleModePage_text6_2");
 
         m_nChecking_Item_serial = -1;
 
@@ -261,10 +261,10 @@ public class CardMixPage : MonoBehaviour
         if (m_UIPopupList != null)
         {
             m_UIPopupList.Clear();
-            string[] sortText3 = Util.BpTextResourceManager.GetInstance().GetStringArrayWithKey("TeamManagerment_text47_1", 6);
+            string[] sortText3 = BpTextResourceManager.GetInstance().GetStringArrayWithKey("TeamManagerment_text47_1", 6);
             for (int i = 0; i < 6; ++i)
                 m_UIPopupList.AddItem(sortText3[i]);
-            m_UIPopupList.value = Util.BpTextResourceManager.GetInstance().GetStringWithKey("TeamManagerment_text47_1");
+            m_UIPopupList.value = BpTextResourceManager.GetInstance().GetStringWithKey("TeamManagerment_text47_1");
         }
 
 
@@ -739,7 +739,7 @@ public class CardMixPage : MonoBehaviour
             // and its callback resumes the remaining checks.
             if ((m_bPlatinum || m_bLegend) || m_bElite)
             {
-                Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text7"), "common2_icon_caution", string.Empty, Checking_CardMixEvent);
+                Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text7"), "common2_icon_caution", string.Empty, Checking_CardMixEvent);
                 return;
             }
 
@@ -751,7 +751,7 @@ public class CardMixPage : MonoBehaviour
                     // first such card triggers the popup.
                     if (Network_Web.Net_Data.GetInstance().m_stMixCardInfo[i].level >= 2)
                     {
-                        Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text73"), "common2_icon_caution", string.Empty, Checking_CardMixEvent);
+                        Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text73"), "common2_icon_caution", string.Empty, Checking_CardMixEvent);
                         return;
                     }
                 }
@@ -780,7 +780,7 @@ public class CardMixPage : MonoBehaviour
             {
                 if (Network_Web.Net_Data.GetInstance().m_MixItemSerial1 == -1)
                 {
-                    Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text74")), "common2_icon_caution", string.Empty, CardMixEvnet2, -1000, 0, false, true);
+                    Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text74")), "common2_icon_caution", string.Empty, CardMixEvnet2, -1000, 0, false, true);
                     return;
                 }
             }
@@ -810,7 +810,7 @@ public class CardMixPage : MonoBehaviour
             // it if the user accepts.
             if (bEquip == true)
             {
-                Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(Util.BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
+                Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
                 return;
             }
 
@@ -903,25 +903,25 @@ public class CardMixPage : MonoBehaviour
 
         if (checking == (int)EIiteType.EliteChance)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text78")), "common2_icon_caution", string.Empty, CardMixEvnet, -1000, 0, false, true);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text78")), "common2_icon_caution", string.Empty, CardMixEvnet, -1000, 0, false, true);
             return true;
         }
 
         else if (checking == (int)EIiteType.LegendChance)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text77")), "common2_icon_caution", string.Empty, CardMixEvnet, -1000, 0, false, true);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text77")), "common2_icon_caution", string.Empty, CardMixEvnet, -1000, 0, false, true);
             return true;
         }
 
         else if (checking == (int)EIiteType.PlatinumChance)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text76")), "common2_icon_caution", string.Empty, CardMixEvnet, -1000, 0, false, true);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text76")), "common2_icon_caution", string.Empty, CardMixEvnet, -1000, 0, false, true);
             return true;
         }
 
         else if (checking == (int)EIiteType.RareChance)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text75")), "common2_icon_caution", string.Empty, CardMixEvnet, -1000, 0, false, true);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text75")), "common2_icon_caution", string.Empty, CardMixEvnet, -1000, 0, false, true);
             return true;
         }
 
@@ -1008,25 +1008,25 @@ public class CardMixPage : MonoBehaviour
 
         if (checking == (int)EIiteType.EliteChance)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text81", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text78")), "common2_icon_caution", string.Empty, CardMixEvnet3);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text81", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text78")), "common2_icon_caution", string.Empty, CardMixEvnet3);
             return true;
         }
 
         else if (checking == (int)EIiteType.LegendChance)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text81", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text77")), "common2_icon_caution", string.Empty, CardMixEvnet3);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text81", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text77")), "common2_icon_caution", string.Empty, CardMixEvnet3);
             return true;
         }
 
         else if (checking == (int)EIiteType.PlatinumChance)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text81", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text76")), "common2_icon_caution", string.Empty, CardMixEvnet3);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text81", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text76")), "common2_icon_caution", string.Empty, CardMixEvnet3);
             return true;
         }
 
         else if (checking == (int)EIiteType.RareChance)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text81", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text75")), "common2_icon_caution", string.Empty, CardMixEvnet3);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text81", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text75")), "common2_icon_caution", string.Empty, CardMixEvnet3);
             return true;
         }
 
@@ -1061,7 +1061,7 @@ public class CardMixPage : MonoBehaviour
         {
             if (Network_Web.Net_Data.GetInstance().m_MixItemSerial1 == -1)
             {
-                Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", Util.BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text74")), "common2_icon_caution", string.Empty, CardMixEvnet2, -1000, 0, false, true);
+                Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text80", BpTextResourceManager.GetInstance().GetStringWithKey("CardUpgradePopup_text74")), "common2_icon_caution", string.Empty, CardMixEvnet2, -1000, 0, false, true);
                 return;
             }
         }
@@ -1090,7 +1090,7 @@ public class CardMixPage : MonoBehaviour
 
         if (bEquip == true)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(Util.BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
             return;
         }
 
@@ -1134,7 +1134,7 @@ public class CardMixPage : MonoBehaviour
 
         if (bEquip == true)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(Util.BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
             return;
         }
 
@@ -1182,7 +1182,7 @@ public class CardMixPage : MonoBehaviour
 
         if (bEquip == true)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(Util.BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
             return;
         }
 
@@ -1220,7 +1220,7 @@ public class CardMixPage : MonoBehaviour
 
         if (bEquip == true)
         {
-            Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(Util.BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), Util.BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
+            Util.PopupBox.GetInstance().SetPopupBox_TypeWarning(BpTextResourceManager.GetInstance().GetStringWithKey("WarningText"), BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Caution"), WarningBox_Event);
             return;
         }
 
@@ -2184,7 +2184,7 @@ public class CardMixPage : MonoBehaviour
         if (m_bPage)
             Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF02);
 
-        string[] sortText3 = Util.BpTextResourceManager.GetInstance().GetStringArrayWithKey("TeamManagerment_text47_1", 6);
+        string[] sortText3 = BpTextResourceManager.GetInstance().GetStringArrayWithKey("TeamManagerment_text47_1", 6);
         int i;
 
         for (i = 0; i < 6; ++i)
@@ -2414,8 +2414,8 @@ public class CardMixPage : MonoBehaviour
 
         else
         {
-            Util.OutsidItemBuy_Util.GetInstance().m_ItemBuyType = Util.OutsidItemBuy_Util.eType.MixFortune;
-            Util.OutsidItemBuy_Util.GetInstance().Set_MixFortuneBox();
+            OutsidItemBuy_Util.GetInstance().m_ItemBuyType = OutsidItemBuy_Util.eType.MixFortune;
+            OutsidItemBuy_Util.GetInstance().Set_MixFortuneBox();
         }
 
         // Opening the item box blocks PvP invites. Every Yes, No and Cancel handler ends the

@@ -4,10 +4,6 @@ using GameManager;
 using Util;
 using Data_Base;
 using Network_Web;
-using Network_Local;
-using StageInfo;
-using UI_Stages;
-using TUTORIAL;
 
 public class ChallengePopup : MonoBehaviour {
     /// <summary>

@@ -3,7 +3,6 @@ using Network_Web;
 using Data_Base;
 using Util;
 using UIManager;
-using Mode;
 using System.Collections.Generic;
 using System;
 using EnumList;

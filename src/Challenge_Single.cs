@@ -3,7 +3,6 @@ using System;
 
 using Data_Base;
 using Network_Web;
-using CustomUtility;
 using Util;
 
 public partial class Challenge_Single : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using NGUIUsage;
-using BluePrint;
 using Data_Base;
 
 /// <summary>

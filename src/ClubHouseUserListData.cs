@@ -1,7 +1,6 @@
 using UnityEngine;
 using NGUIUsage;
 using Data_Base;
-using Billing;
 using Network_Web;
 using Util;
 

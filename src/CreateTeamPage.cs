@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Text.RegularExpressions;
 using Data_Base;
-using UI_ETC;
 using Util;
 
 public class CreateTeamPage : MonoBehaviour

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameManager;
 using System.Collections.Generic; //추가
 
 public class DefenderCtrl : BasePlayer {

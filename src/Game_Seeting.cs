@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using BpJsonUnity;
 using Network_Web;
-using Util_Setting;
 
 public enum SERVER_TYPE
 {

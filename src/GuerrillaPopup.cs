@@ -3,6 +3,7 @@
 /// 
 
 using UnityEngine;
+using Data_Base;
 
 /// <summary>
 /// A pop-up that shows a guerrilla mission's state with an optional shortcut to it.

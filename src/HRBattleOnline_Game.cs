@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using Network;
 using Data_Base;
 using Network_Web;
-using Network_Web.Protocol;
 using EnumList;
 using GameManager;
-using GameLoad;
 using Util;
 
 /// <summary>

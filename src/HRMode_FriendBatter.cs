@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Data_Base;
 using Network_Web;
 using Network;
-using Texture;
 using Util;
 
 public class HRMode_FriendBatter : MonoBehaviour 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GoIAP;
 /// <summary>
 /// Fever gauge. When the slider reaches 1 a timed bonus round starts; each refill during a round
 /// raises the level, which sets the multiplier sprite and the bat effect.

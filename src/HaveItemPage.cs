@@ -1,6 +1,4 @@
 using UnityEngine;
-using Define;
-using Define.DBNetwork;
 using System.Collections.Generic;
 
 public class HaveItemPage : MonoBehaviour {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
 using UIManager;
-using Define;
 using Data_Base;
 using Network_Web;
 using Util;

@@ -25,7 +25,7 @@ public class HomerunBattleModePage : MonoBehaviour
 
 	public HRMode_FriendBatter m_FriendBatterPop;
 
-	public ModeInvitePopup m_FriendInvitePop;
+	public Mode_InvitePopup m_FriendInvitePop;
 
 	public HomerunModeShop m_ModeShop;
 

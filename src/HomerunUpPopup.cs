@@ -1,5 +1,4 @@
 using UnityEngine;
-using Define;
 using Network_Web;
 using UIManager;
 using Util;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Plugin;
-using Define;
 using Network_Web;
 using Util;
 using UIManager;

@@ -1,10 +1,8 @@
 using UnityEngine;
 using Network;
 using File_Mgr;
-using BpPopupCtrl;
 using Data_Base;
 using Network_Web;
-using Network_Json;
 using GameManager;
 using Util;
 using SeldeTraMarblePop;

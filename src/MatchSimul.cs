@@ -114,7 +114,7 @@ public class MatchSimul
             first_index = 0;
 
             BT = SelectBallType(pPitcher);
-            GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_NUM, (att_type == 0 ? 1 : 0), PL);
+            GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_NUM, (att_type == 0 ? 1 : 0), PL);
             // The hit-by-pitch roll comes before the pitch type matters: it succeeds when the draw
             // exceeds 1000 - DeadBall, so DeadBall = 30 gives 30 chances in 1000. A higher total
             // control lowers DeadBall.
@@ -129,7 +129,7 @@ public class MatchSimul
             bPitch = this.Pitching_Ball(pPitcher);
 
             buntResult = BuntResult(pBatter);
-            if (buntResult == (int)Data_Base.EnumList.SIMUL_RESULT.BUNT_HIT)
+            if (buntResult == (int)EnumList.SIMUL_RESULT.BUNT_HIT)
             {
                 this.CRUNNER(0).Runner_Set(pPitchOrder.BatterCurrentIdx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, pDefOrder.PitcherCurrentIdx, pPitchOrder.BatterStartingRotation);
             }
@@ -170,7 +170,7 @@ public class MatchSimul
                     return_result = Make_Hit(pBatter, pPitcher, BT);
                     // Only hit results from 7 through HIT_HR put the batter on base here. Outs and
                     // errors leave slot 0 to set_Base.
-                    if (return_result >= 7 && return_result <= (int)Data_Base.EnumList.SIMUL_RESULT.HIT_HR)
+                    if (return_result >= 7 && return_result <= (int)EnumList.SIMUL_RESULT.HIT_HR)
                     {
                         this.CRUNNER(0).Runner_Set(pPitchOrder.BatterCurrentIdx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, pDefOrder.PitcherCurrentIdx, pPitchOrder.BatterStartingRotation);
                     }
@@ -253,9 +253,9 @@ public class MatchSimul
                 return_result = 0;
                 addOutCount(1);
 
-                GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_OUT, (att_type == 0 ? 1 : 0), PL);
-                GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_SO, (att_type == 0 ? 1 : 0), PL);
-                GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_K, att_type, PL);
+                GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_OUT, (att_type == 0 ? 1 : 0), PL);
+                GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_SO, (att_type == 0 ? 1 : 0), PL);
+                GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_K, att_type, PL);
 
                 pBatter.Set_ABResult(return_result);
             }
@@ -283,19 +283,19 @@ public class MatchSimul
     {
         switch (_steal_result)
         {
-            case (int)Data_Base.EnumList.SIMUL_RESULT.STEAL_3TH_OUT:
+            case (int)EnumList.SIMUL_RESULT.STEAL_3TH_OUT:
                 CRUNNER(1).m_bSteal = true; CRUNNER(1).m_bOut = true;
                 steal_startingNum = CRUNNER(1).m_startingNum;
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.STEAL_HOME_OUT:
+            case (int)EnumList.SIMUL_RESULT.STEAL_HOME_OUT:
                 CRUNNER(2).m_bSteal = true; CRUNNER(2).m_bOut = true;
                 steal_startingNum = CRUNNER(2).m_startingNum;
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.STEAL_2TH_SAFE:
+            case (int)EnumList.SIMUL_RESULT.STEAL_2TH_SAFE:
                 CRUNNER(1).m_bSteal = true; CRUNNER(1).m_base = 2;
                 steal_startingNum = CRUNNER(1).m_startingNum;
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.STEAL_HOME_SAVE:
+            case (int)EnumList.SIMUL_RESULT.STEAL_HOME_SAVE:
                 CRUNNER(2).m_bSteal = true; CRUNNER(2).m_base = 3;
                 steal_startingNum = CRUNNER(2).m_startingNum;
                 break;
@@ -315,7 +315,7 @@ public class MatchSimul
 
         steal_result = -1;
 
-        GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_NUM, (nAtt == 0 ? 1 : 0), PL);
+        GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_NUM, (nAtt == 0 ? 1 : 0), PL);
 
         switch (result)
         {
@@ -324,17 +324,17 @@ public class MatchSimul
             case 0:
                 {
                     addOutCount(1);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_OUT, (nAtt == 0 ? 1 : 0), PL);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_SO, (nAtt == 0 ? 1 : 0), PL);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_K, nAtt, PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_OUT, (nAtt == 0 ? 1 : 0), PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_SO, (nAtt == 0 ? 1 : 0), PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_K, nAtt, PL);
                 }
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.WALK:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HBP:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HIT_1B:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HIT_2B:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HIT_3B:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HIT_HR:
+            case (int)EnumList.SIMUL_RESULT.WALK:
+            case (int)EnumList.SIMUL_RESULT.HBP:
+            case (int)EnumList.SIMUL_RESULT.HIT_1B:
+            case (int)EnumList.SIMUL_RESULT.HIT_2B:
+            case (int)EnumList.SIMUL_RESULT.HIT_3B:
+            case (int)EnumList.SIMUL_RESULT.HIT_HR:
                 // On walks and hits the batter goes into runner slot 0, and set_Base then moves
                 // that slot.
                 this.CRUNNER(0).Runner_Set(pPitchOrder.BatterCurrentIdx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, pDefOrder.PitcherCurrentIdx, pPitchOrder.BatterStartingRotation);
@@ -376,18 +376,18 @@ public class MatchSimul
         switch (result)
         {
             // 볼넷 or 사구
-            case (int)Data_Base.EnumList.SIMUL_RESULT.WALK:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HBP:
+            case (int)EnumList.SIMUL_RESULT.WALK:
+            case (int)EnumList.SIMUL_RESULT.HBP:
                 {
-                    if (result == (int)Data_Base.EnumList.SIMUL_RESULT.WALK)
+                    if (result == (int)EnumList.SIMUL_RESULT.WALK)
                     {
-                        GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_BB, (nAtt == 0 ? 1 : 0), PL);
-                        GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_BB, nAtt, PL);
+                        GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_BB, (nAtt == 0 ? 1 : 0), PL);
+                        GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_BB, nAtt, PL);
                     }
                     else
                     {
-                        GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_HP, (nAtt == 0 ? 1 : 0), PL);
-                        GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_HBP, nAtt, PL);
+                        GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_HP, (nAtt == 0 ? 1 : 0), PL);
+                        GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_HBP, nAtt, PL);
                     }
 
                     // Only forced runners advance on a walk. With runners on first and third, the
@@ -409,15 +409,15 @@ public class MatchSimul
                     rtValue = true;
                 }
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.IK_1:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HIT_1B:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.BUNT_HIT:
+            case (int)EnumList.SIMUL_RESULT.IK_1:
+            case (int)EnumList.SIMUL_RESULT.HIT_1B:
+            case (int)EnumList.SIMUL_RESULT.BUNT_HIT:
                 {
                     i = (int)Util.Utility.G_GetInt(pMatch.stInfo.inning);
                     // Hits are counted per half: 15 slots per team, indexed by the current inning.
                     pInfo.hit[nAtt * 15 + i]++;
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_1B, nAtt, PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_1B, nAtt, PL);
 
                     // Every occupied slot, the batter included, moves one base. A runner passing
                     // third is flagged as scored and its base resets to 0.
@@ -435,13 +435,13 @@ public class MatchSimul
                     rtValue = true;
                 }
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.IK_2:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HIT_2B:
+            case (int)EnumList.SIMUL_RESULT.IK_2:
+            case (int)EnumList.SIMUL_RESULT.HIT_2B:
                 {
                     i = (int)Util.Utility.G_GetInt(pMatch.stInfo.inning);
                     pInfo.hit[nAtt * 15 + i]++;
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_2B, nAtt, PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_2B, nAtt, PL);
 
                     for (i = 0; i < 4; i++)
                     {
@@ -458,13 +458,13 @@ public class MatchSimul
                     rtValue = true;
                 }
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.IK_3:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HIT_3B:
+            case (int)EnumList.SIMUL_RESULT.IK_3:
+            case (int)EnumList.SIMUL_RESULT.HIT_3B:
                 {
                     i = (int)Util.Utility.G_GetInt(pMatch.stInfo.inning);
                     pInfo.hit[nAtt * 15 + i]++;
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_3B, nAtt, PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_3B, nAtt, PL);
 
                     
                     for (i = 0; i < 4; i++)
@@ -481,13 +481,13 @@ public class MatchSimul
                     rtValue = true;
                 }
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.HIT_HR:
+            case (int)EnumList.SIMUL_RESULT.HIT_HR:
                 {
                     i = (int)Util.Utility.G_GetInt(pMatch.stInfo.inning);
                     pInfo.hit[nAtt * 15 + i]++;
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_HR, (nAtt == 0 ? 1 : 0), PL);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_HR, nAtt, PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_HR, (nAtt == 0 ? 1 : 0), PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_HR, nAtt, PL);
 
                     
                     for (i = 0; i < 4; i++)
@@ -504,14 +504,14 @@ public class MatchSimul
                     rtValue = true;
                 }
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.OUT_GROUND:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.OUT_SAC_BUNT:
+            case (int)EnumList.SIMUL_RESULT.OUT_GROUND:
+            case (int)EnumList.SIMUL_RESULT.OUT_SAC_BUNT:
             case 22:
                 {
                     addOutCount(1);
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_OUT, (nAtt == 0 ? 1 : 0), PL);
-                    if (result == (int)Data_Base.EnumList.SIMUL_RESULT.OUT_SAC_BUNT)
-                        GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_SHB, nAtt, PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_OUT, (nAtt == 0 ? 1 : 0), PL);
+                    if (result == (int)EnumList.SIMUL_RESULT.OUT_SAC_BUNT)
+                        GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_SHB, nAtt, PL);
                     // The batter's slot 0 is skipped because the batter is out. Runners still
                     // advance one base.
                     for (i = 1; i < 4; i++)
@@ -534,19 +534,19 @@ public class MatchSimul
                     }
                 }
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.OUT_FLY:
-            case (int)Data_Base.EnumList.SIMUL_RESULT.OUT_SAC_FLY:
+            case (int)EnumList.SIMUL_RESULT.OUT_FLY:
+            case (int)EnumList.SIMUL_RESULT.OUT_SAC_FLY:
                 {
                     addOutCount(1);
                     // A plain fly with fewer than three outs lets the runner on third tag up 600
                     // times in 1000. The result is then recorded as a sacrifice fly.
-                    if (result == (int)Data_Base.EnumList.SIMUL_RESULT.OUT_FLY && CRUNNER(3).m_idx >= 0 && getOutCount() <= 2)
+                    if (result == (int)EnumList.SIMUL_RESULT.OUT_FLY && CRUNNER(3).m_idx >= 0 && getOutCount() <= 2)
                     {
                         if (WELL_RANDOM(0, 1000) <= 600)
                         {
                             set_moverunner(3, 0, true);
                             rtValue = true;
-                            result = (int)Data_Base.EnumList.SIMUL_RESULT.OUT_SAC_FLY;
+                            result = (int)EnumList.SIMUL_RESULT.OUT_SAC_FLY;
                         }
                     }
                     // The runner on second tags up only when third was empty before the play. A
@@ -564,15 +564,15 @@ public class MatchSimul
                         }
                     }
 
-                    GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_OUT, (nAtt == 0 ? 1 : 0), PL);
-                    if (result == (int)Data_Base.EnumList.SIMUL_RESULT.OUT_SAC_FLY)
-                        GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_SHF, nAtt, PL);
+                    GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_OUT, (nAtt == 0 ? 1 : 0), PL);
+                    if (result == (int)EnumList.SIMUL_RESULT.OUT_SAC_FLY)
+                        GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_SHF, nAtt, PL);
                 }
                 break;
-            case (int)Data_Base.EnumList.SIMUL_RESULT.OUT_DOUBLE:
-                GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_OUT, (nAtt == 0 ? 1 : 0), PL);
-                GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, Data_Base.EnumList.RECORDING.PITCHER_GIDP, (nAtt == 0 ? 1 : 0), PL);
-                GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, Data_Base.EnumList.RECORDING.BATTER_DP, nAtt, PL);
+            case (int)EnumList.SIMUL_RESULT.OUT_DOUBLE:
+                GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_OUT, (nAtt == 0 ? 1 : 0), PL);
+                GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_GIDP, (nAtt == 0 ? 1 : 0), PL);
+                GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_DP, nAtt, PL);
                 // Only one out is added here, and runner slot 1 is flagged out. Other runners
                 // advance only when one out or fewer stands after that.
                 addOutCount(1);
@@ -941,7 +941,7 @@ public class MatchSimul
             }
             else if (this.WELL_RANDOM(0, 1000) <= pParam.simul_error_base + (BatterFeild - pParam.simul_error_minus) * pParam.simul_error_cons)
             {
-                GameManager.MatchManager.GetInstance().BaseBall_recording(Data_Base.EnumList.PLAYER_TYPE.BATTER, batterPos, Data_Base.EnumList.RECORDING.BATTER_E, GameManager.MatchManager.GetInstance().Match_Get_AttTeamType(), PL);
+                GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, batterPos, EnumList.RECORDING.BATTER_E, GameManager.MatchManager.GetInstance().Match_Get_AttTeamType(), PL);
                 error = true;
 
                 iRand = this.WELL_RANDOM(0, 1000);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssetBundles;
 using Util;
 
 public class Menu_ChallengePause : MonoBehaviour {

@@ -1,12 +1,9 @@
 using UnityEngine;
-using Controller;
 using Util;
 using Data_Base;
-using Bravovia;
 using Network_Web;
 using SeldeTraAccount;
 using SeldeTraCoupon;
-using BpCDNUpdate;
 using BpGooglePlayService;
 using SeldeTraInApp;
 using SeldeTraCustomerSupport;

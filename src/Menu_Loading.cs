@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bravovia;
 using Network_Web;
 using Util;
 using Data_Base;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Data_Base;
-using Paper;
 using Util;
 
 /// <summary>

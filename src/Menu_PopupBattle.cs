@@ -192,7 +192,7 @@ public class Menu_PopupBattle : MonoBehaviour
                 Hide_PopupProtect();
                 // Saving the random item is done through the web request; this popup sends nothing
                 // else.
-                Net_Mgr.GetInstance().Web_Request(Network_Web.EnumList.eWEBCOMM.GAME_BATTLE_RANDOMITEMSAVE);
+                Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_RANDOMITEMSAVE);
                 break;
         }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Network_Web;
+using Data_Base;
  
 /// <summary>
 /// Rank change popup, created lazily from the asset bundle, showing the player and the player just

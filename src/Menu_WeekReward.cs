@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssetBundles;
 using System.Collections.Generic;
 
 public class Menu_WeekReward	{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssetBundles;
 
 public class Menu_loading_texture : MonoBehaviour {
 	public UITexture texture_img;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Util;
 using UIManager;
-using Network_Web.Net_FriendManagement;
+using static Network_Web.Net_FriendManagement;
 
 /// <summary>
 /// Each instance is one scroll row holding two friend cards side by side: slot 0 for an even friend

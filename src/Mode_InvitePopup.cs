@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UIManager;
 using Util;
-using Network_Web.Net_FriendManagement;
+using static Network_Web.Net_FriendManagement;
 
 public class Mode_InvitePopup : MonoBehaviour {
 

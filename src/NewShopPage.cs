@@ -3,7 +3,6 @@ using Network;
 using Network_Web;
 using Data_Base;
 using Util;
-using LC.Datacenter;
 using System.Collections.Generic;
 using EnumList;
 
@@ -3383,7 +3382,7 @@ public class NewShopPage : MonoBehaviour
 			// 0.822.
 			float value = (370f / (Screen.height / (Screen.width / 800f)));
 			Network_Web.Net_Data.GetInstance().web.Height = value;
-			Network_Web.Net_Data.GetInstance().web.URL = Util.Game_Setting.Get_BannerUrl();
+			Network_Web.Net_Data.GetInstance().web.URL = Game_Setting.Get_BannerUrl();
 			Network_Web.Net_Data.GetInstance().web.SetEnableWebView( true );
 			Network_Web.Net_Data.GetInstance().webView.SetActive( false );
 		}

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using Network_Web.Shop;
 // 제작된 Text판넬이 특정 이벤트를 수행중일때 사용자가 이벤트 혹은 버튼을 누름으로써
 // 이벤트를 취소할때 사용되는 스크립트이다
 // 여러 형태의 텍스트를 뿌릴수있는 판넬. Yes, No 버튼 있는 판넬.

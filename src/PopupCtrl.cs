@@ -1,16 +1,12 @@
 using System;
 using UnityEngine;
 using Util;
-using Common.Utils;
 using Network_Web;
 using Network;
 using Data_Base;
-using Web_DataType;
-using Kakao;
 using EnumList;
 using Director;
 using UIManager;
-using Common.Googleplay;
 
 public class PopupCtrl : MonoBehaviour
 {

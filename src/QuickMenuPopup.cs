@@ -5,12 +5,10 @@ using Data_Base;
 using Network_Web;
 using Util;
 using UIManager;
-using bpncurrency;
 using Director;
 using BpWebView;
 using SeldeTraMarblePop;
 using SeldeTraCoupon;
-using BpSOCIALPOPUP;
 
 public class QuickMenuPopup : MonoBehaviour
 {

@@ -5,8 +5,6 @@ using UnityEngine;
 using UIManager;
 using Director;
 using Network_Web;
-using Define;
-using BasicControl;
 
 /// <summary>
 /// Season statistics screen with five ranked lists: own pitchers, own batters, league pitchers,

@@ -1,6 +1,5 @@
 using System.Timers;
 using UnityEngine;
-using DataContainer;
 using Util;
 
 public class RefereeCtrl : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIManager;
-using SWEventListener;
 using Director;
 
 public class RoulettePage : MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataContainer;
 public class RunGameObject : MonoBehaviour {
 	
 	

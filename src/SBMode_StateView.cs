@@ -1,7 +1,6 @@
 using UnityEngine;
 using Director;
 using Global;
-using Task;
 using Util;
 
 /// <summary>

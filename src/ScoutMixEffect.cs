@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Network_Web;
 using Data_Base;
 using NGUIUsage;
-using EventCards;
 
 public class ScoutMixEffect : MonoBehaviour {
 

@@ -1,10 +1,9 @@
 using UnityEngine;
 using Network_Web;
-using Network_Web.EnumList;
+using EnumList;
 using Data_Base;
 using Util;
 using UIManager;
-using Lobby_Scene;
 public class ScoutPopup : MonoBehaviour {
 
 	public GameObject[] m_ScoutSlot;

@@ -16,7 +16,7 @@ using UIManager;
 public class SeasonBattleModePage : MonoBehaviour
 {
 	[SerializeField] public SeasonModeShop m_ModeShop;
-	[SerializeField] public ModeInvitePopup m_FriendInvitePop;
+	[SerializeField] public Mode_InvitePopup m_FriendInvitePop;
 	[SerializeField] public VS_ModeControll m_VSControll;
 	[SerializeField] public SeasonInningCountSet m_InningCount;
 	/// <summary>
@@ -244,10 +244,10 @@ public class SeasonBattleModePage : MonoBehaviour
 			
 			Network_Web.Net_Data.GetInstance().m_nPricebuyTab = 2;
 			
-			Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-			                                              Util.BpTextResourceManager.GetInstance().GetStringWithKey("LACK_MONEY_5"),
+			Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
+			                                              BpTextResourceManager.GetInstance().GetStringWithKey("LACK_MONEY_5"),
 			                                              "common2_icon_nono", string.Empty, 
-			                                              Util.PopupCtrl.GetInstance().PriceBuyEvent);
+			                                              PopupCtrl.GetInstance().PriceBuyEvent);
 		}
 		else
 		{
@@ -276,10 +276,10 @@ public class SeasonBattleModePage : MonoBehaviour
 			
 			Network_Web.Net_Data.GetInstance().m_nPricebuyTab = 2;
 			
-			Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-			                                              Util.BpTextResourceManager.GetInstance().GetStringWithKey("LACK_MONEY_5"),
+			Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
+			                                              BpTextResourceManager.GetInstance().GetStringWithKey("LACK_MONEY_5"),
 			                                              "common2_icon_nono", string.Empty, 
-			                                              Util.PopupCtrl.GetInstance().PriceBuyEvent);
+			                                              PopupCtrl.GetInstance().PriceBuyEvent);
 		}
 		else
 		{
@@ -311,10 +311,10 @@ public class SeasonBattleModePage : MonoBehaviour
 			
 			Network_Web.Net_Data.GetInstance().m_nPricebuyTab = 2;
 			
-			Util.PopupBox.GetInstance().SetPopupBox_TypeA(Util.BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-			                                              Util.BpTextResourceManager.GetInstance().GetStringWithKey("LACK_MONEY_5"),
+			Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
+			                                              BpTextResourceManager.GetInstance().GetStringWithKey("LACK_MONEY_5"),
 			                                              "common2_icon_nono", string.Empty, 
-			                                              Util.PopupCtrl.GetInstance().PriceBuyEvent);
+			                                              PopupCtrl.GetInstance().PriceBuyEvent);
 		}
 		else
 		{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ICSharpCode.SharpZipLib;
 using LitJson;
 using Data_Base;
 using Network_Web;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Util;
 using Data_Base;
-using MpProtocol.GAME;
 
 /// <summary>
 /// One side of the season lobby. It shows the card, text info, items, ready state, win streak, set

@@ -2,9 +2,6 @@ using System;
 using Data_Base;
 using Util;
 using Network_Web;
-using UI_Page;
-using ICSharpCode.SharpZipLib;
-using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
 
 /// <summary>

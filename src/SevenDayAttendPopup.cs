@@ -1,4 +1,5 @@
 using UnityEngine;
+using Data_Base;
 
 public class SevenDayAttendPopup : MonoBehaviour
 {    

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Util;
 using GameManager;
-using Maguro;
-using Maguro.ExternalScrollView.Util;
 
 /// <summary>
 /// Result panel shown after a single-play match: score, logos, win/draw/loss effect, mission

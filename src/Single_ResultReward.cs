@@ -2,7 +2,6 @@ using UnityEngine;
 using Util;
 using File_Mgr;
 using GameManager;
-using Maguro;
 
 /// <summary>
 /// Detail view: winning and losing pitcher cards, per-team hits, home runs, steals and strikeouts,

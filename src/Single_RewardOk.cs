@@ -1,12 +1,5 @@
 using UnityEngine;
-using BaseNetwork;
-using Dialogs;
-using Protocol_PlayerControl;
-using Protocol_Matching;
-using UIWidgets;
-using Protocol_CashShop;
 using Util;
-using Web;
 
 public class Single_RewardOk : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using NGUIUsage;
 using Data_Base;
 using Network_Web;
-using Network_Web.EnumList;
+using EnumList;
 
 public class TeamChangePopup : MonoBehaviour 
 {

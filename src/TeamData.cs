@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Manager;
 
 /// <summary>
 /// Holds the owned-card lists built for each screen. The lists are rebuilt from PlayerData on every

@@ -1,12 +1,7 @@
 using UnityEngine;
-using BasicClass;
 using Util;
 using Data_Base;
-using Log_Log;
-using Character;
-using NewPacket_Packet_Server;
 using LitJson;
-using AsIndexDefine;
 using System.Linq;
 using System;
 

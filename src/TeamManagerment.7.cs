@@ -6,7 +6,6 @@ using Network_Web;
 using UIManager;
 using Util;
 using Director;
-using UnityEngine.UI;
 
 public partial class TeamManagerment : MonoBehaviour
 {

@@ -5,7 +5,6 @@ using System.Linq;
 
 using Data_Base;
 using Util;
-using Manager;
 
 public partial class TeamManagerment : MonoBehaviour
 {

@@ -9,7 +9,6 @@ using Data_Base;
 using Director;
 using EnumList;
 
-using StringAccessor;
 #endregion
 
 public partial class TeamManagerment : MonoBehaviour 

@@ -1,10 +1,5 @@
 using UnityEngine;
-using Network.RPC;
-using Network.Packet;
-using Network.Packet.ServerPacket;
-using Network.Packet.ClientPacket;
 using Network;
-using BaseNetwork;
 using EnumList;
 
 /// <summary>

@@ -4,7 +4,6 @@ using EnumList;
 using Data_Base;
 using Util;
 using Network;
-using Network.Packet.ServerPacket;
 
 /// <summary>
 /// Mini map of the base runners, with slot 0 as the batter and 1-3 as the bases, plus steal and

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameManager;
 
 /// <summary>
 /// Keeps the weather effect locked to the camera each frame.

@@ -270,14 +270,6 @@ namespace SeldeTraPush
 	/// bGettedPushState carries the push setting returned by the Get events.
 	/// </summary>
 	public delegate void SeldeTraPushRequestCallbackEventDelegate(SeldeTraPushRequestCallbackEventType eventType, bool bGettedPushState);
-
-	public enum SeldeTraPushRequestCallbackEventType
-	{
-		GetPushEnableSuccess = 0,
-		GetPushEnableFail,
-		SetPushEnableSuccess,
-		SetPushEnableFail,
-	}
 }
 
 namespace BpTextField

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LitJson;
 
 namespace BpJsonUnity {
-public enum eJSonUnityValueType { Type_Value, Type_Array, Type_Object };
 
 /// <summary>
 /// The stored type tag decides which cast a getter may use; a mismatch throws InvalidCastException.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Util;
-using Constant;
 
 namespace Data_Base
 {

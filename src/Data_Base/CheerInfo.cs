@@ -1,6 +1,5 @@
 using UnityEngine;
 using Util;
-using Constant;
 
 namespace Data_Base
 {

@@ -94,20 +94,6 @@ public enum MENUBATTLE_STATE
 	VSINFO,
 }
 
-public enum RANKINGCHECK_STATE
-{
-	INIT,
-	GET_CB_LEAGUEINFO,
-	GET_CB_FRIEND,
-	GET_CB_TOTAL,
-	GET_CB_MYRANK,
-	GET_HR_SINGLE,
-	GET_HR_ONLINE,
-	GET_HR_SINGLEMYRANK,
-	GET_HR_ONLINEMYRANK,
-	FINISH,
-}
-
 public enum RADERRANK_STATE
 {
 	GET_MYSCORE,
@@ -239,17 +225,6 @@ public enum PVPINVITE_IMPOSSABLE
 	HELP,
 	MARBLEPOP,
 	MIX_FORMULA
-}
-
-public enum SERVER_TYPE
-{
-	/// <summary>
-	/// NONE is -1, which keeps TEST at 0.
-	/// </summary>
-	NONE = -1,
-	TEST = 0,
-	QA,
-	REAL,
 }
 
 public enum WORLDINOUTTYEP

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Network_Web;
-using Utility;
 using Global;
 
 namespace Data_Base

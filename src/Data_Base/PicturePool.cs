@@ -129,7 +129,7 @@ public class PicturePool : MonoBehaviour {
         if (m_pEmpty == null)
         {
             // Loaded from the asset bundle once and then reused.
-            m_pEmpty = Data_Base.AssetBundleManager.GetInstance().LoadAsset_Texture("c_image/empty_profile");
+            m_pEmpty = AssetBundleManager.GetInstance().LoadAsset_Texture("c_image/empty_profile");
         }
         return m_pEmpty;
     }

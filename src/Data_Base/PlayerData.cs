@@ -5,7 +5,6 @@ using System.Text;
 using Util;
 using File_Mgr;
 using EnumList;
-using SoundCtrl;
 
 namespace Data_Base
 {

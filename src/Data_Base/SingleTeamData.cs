@@ -44,19 +44,19 @@ namespace Data_Base {
 
                 if (Game_Setting.Get_Local() == "kr")
                 {
-                    textAsset = Data_Base.AssetBundleManager.GetInstance().LoadAsset_TextAsset("c_dbfile/teamInfo_KR");
+                    textAsset = AssetBundleManager.GetInstance().LoadAsset_TextAsset("c_dbfile/teamInfo_KR");
                 }
                 else if (Game_Setting.Get_Local() == "tw")
                 {
-                    textAsset = Data_Base.AssetBundleManager.GetInstance().LoadAsset_TextAsset("c_dbfile/teamInfo_TW");
+                    textAsset = AssetBundleManager.GetInstance().LoadAsset_TextAsset("c_dbfile/teamInfo_TW");
                 }
                 else if (Game_Setting.Get_Local() == "jp")
                 {
-                    textAsset = Data_Base.AssetBundleManager.GetInstance().LoadAsset_TextAsset("c_dbfile/teamInfo_JP");
+                    textAsset = AssetBundleManager.GetInstance().LoadAsset_TextAsset("c_dbfile/teamInfo_JP");
                 }
                 else
                 {
-                    textAsset = Data_Base.AssetBundleManager.GetInstance().LoadAsset_TextAsset("c_dbfile/teamInfo_US");
+                    textAsset = AssetBundleManager.GetInstance().LoadAsset_TextAsset("c_dbfile/teamInfo_US");
                 }
 
                 // A missing asset leaves textAsset null and this line throws.

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Network_Web;
-using NetworkData;
 
 
 namespace Data_Base
@@ -493,14 +492,14 @@ public struct ST_SIMPLE_RANKING_LIST
 
 #region EquipItem_Func
 		// 서버에서 동네장비 받아오면 초기화.
-		public ST_ITEM DB_Get_UserInfo_EquipItem(Data_Base.EnumList.eSEARCH_TYPE nSearchType, long nValue)
+		public ST_ITEM DB_Get_UserInfo_EquipItem(EnumList.eSEARCH_TYPE nSearchType, long nValue)
 		{
 			ST_ITEM stEquipItem = new ST_ITEM();	
 			stEquipItem.Clear();
 			
 			switch (nSearchType)
 			{
-			case Data_Base.EnumList.eSEARCH_TYPE.SERIAL :
+			case EnumList.eSEARCH_TYPE.SERIAL :
 				// SERIAL scans all 10 slots, including the empty ones past the occupied count.
 				for(int i=0; i< EQUIP_ITEM_SLOT_MAX; i++)
 				{
@@ -512,7 +511,7 @@ public struct ST_SIMPLE_RANKING_LIST
 				}
 				break;
 				
-			case Data_Base.EnumList.eSEARCH_TYPE.SLOT:
+			case EnumList.eSEARCH_TYPE.SLOT:
 				// SLOT treats nValue as a position. It only answers for occupied positions below
 				// nCnt_EquipItemSlot, and any other position returns a cleared item.
 				if(nValue < m_stUserInfo.nCnt_EquipItemSlot)
@@ -521,7 +520,7 @@ public struct ST_SIMPLE_RANKING_LIST
 					return stEquipItem;
 				}
 				break;
-			case Data_Base.EnumList.eSEARCH_TYPE.INDEX:
+			case EnumList.eSEARCH_TYPE.INDEX:
 				for(int i=0; i< EQUIP_ITEM_SLOT_MAX; i++)
 				{
 					// Requiring a positive serial keeps empty slots that still hold a stale nIdx
@@ -541,14 +540,14 @@ public struct ST_SIMPLE_RANKING_LIST
 		/// <summary>
 		/// Same lookup over the use item slots. A miss returns a cleared item.
 		/// </summary>
-		public ST_ITEM DB_Get_UserInfo_UseItem(Data_Base.EnumList.eSEARCH_TYPE nSearchType, long nValue)
+		public ST_ITEM DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE nSearchType, long nValue)
 		{
 			ST_ITEM stUseItem = new ST_ITEM();
 			stUseItem.Clear();
 			
 			switch (nSearchType)
 			{
-			case Data_Base.EnumList.eSEARCH_TYPE.SERIAL :
+			case EnumList.eSEARCH_TYPE.SERIAL :
 				for(int i=0; i< USE_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stUseItem[i].nSerialIdx == nValue)
@@ -559,14 +558,14 @@ public struct ST_SIMPLE_RANKING_LIST
 				}
 				break;
 				
-			case Data_Base.EnumList.eSEARCH_TYPE.SLOT:
+			case EnumList.eSEARCH_TYPE.SLOT:
 				if(nValue < m_stUserInfo.nCnt_UseItemSlot)
 				{
 					stUseItem = m_stUserInfo.stUseItem[nValue];
 					return stUseItem;
 				}
 				break;
-			case Data_Base.EnumList.eSEARCH_TYPE.INDEX:
+			case EnumList.eSEARCH_TYPE.INDEX:
 				for(int i=0; i< USE_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stUseItem[i].nSerialIdx > 0 && m_stUserInfo.stUseItem[i].nIdx == nValue)
@@ -585,14 +584,14 @@ public struct ST_SIMPLE_RANKING_LIST
 		/// <summary>
 		/// Returns the slot position of the match, or -1 when nothing matches.
 		/// </summary>
-		public int DB_Get_UserInfo_EquipItem_SlotIndex(Data_Base.EnumList.eSEARCH_TYPE nSearchType, long nValue)
+		public int DB_Get_UserInfo_EquipItem_SlotIndex(EnumList.eSEARCH_TYPE nSearchType, long nValue)
 		{
 			int nRet = -1;		
 			nRet = -1;
 			
 			switch (nSearchType)
 			{
-			case Data_Base.EnumList.eSEARCH_TYPE.SERIAL :
+			case EnumList.eSEARCH_TYPE.SERIAL :
 				for(int i=0; i< EQUIP_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stEquipItem[i].nSerialIdx == nValue)
@@ -603,14 +602,14 @@ public struct ST_SIMPLE_RANKING_LIST
 				}
 				break;
 				
-			case Data_Base.EnumList.eSEARCH_TYPE.SLOT:			
+			case EnumList.eSEARCH_TYPE.SLOT:			
 				if(nValue < m_stUserInfo.nCnt_EquipItemSlot)
 				{
 					nRet = (int)nValue;
 					return nRet;
 				}
 				break;
-			case Data_Base.EnumList.eSEARCH_TYPE.INDEX:
+			case EnumList.eSEARCH_TYPE.INDEX:
 				for(int i=0; i< EQUIP_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stEquipItem[i].nSerialIdx > 0 && m_stUserInfo.stEquipItem[i].nIdx == nValue)
@@ -625,14 +624,14 @@ public struct ST_SIMPLE_RANKING_LIST
 			return -1;
 		}
 		
-		public int DB_Get_UserInfo_UseItem_SlotIndex(Data_Base.EnumList.eSEARCH_TYPE nSearchType, long nValue)
+		public int DB_Get_UserInfo_UseItem_SlotIndex(EnumList.eSEARCH_TYPE nSearchType, long nValue)
 		{
 			int nRet = -1;		
 			nRet = -1;
 			
 			switch (nSearchType)
 			{
-			case Data_Base.EnumList.eSEARCH_TYPE.SERIAL :
+			case EnumList.eSEARCH_TYPE.SERIAL :
 				for(int i=0; i< USE_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stUseItem[i].nSerialIdx == nValue)
@@ -643,14 +642,14 @@ public struct ST_SIMPLE_RANKING_LIST
 				}
 				break;
 				
-			case Data_Base.EnumList.eSEARCH_TYPE.SLOT:			
+			case EnumList.eSEARCH_TYPE.SLOT:			
 				if(nValue < m_stUserInfo.nCnt_UseItemSlot)
 				{
 					nRet = (int)nValue;
 					return nRet;
 				}
 				break;
-			case Data_Base.EnumList.eSEARCH_TYPE.INDEX:
+			case EnumList.eSEARCH_TYPE.INDEX:
 				for(int i=0; i< USE_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stUseItem[i].nSerialIdx > 0 && m_stUserInfo.stUseItem[i].nIdx == nValue)
@@ -668,14 +667,14 @@ public struct ST_SIMPLE_RANKING_LIST
 		/// <summary>
 		/// Returns the stored count of the match, or 0 when nothing matches.
 		/// </summary>
-		public int DB_Count_UserInfo_EquipItem(Data_Base.EnumList.eSEARCH_TYPE nSearchType, long nValue)
+		public int DB_Count_UserInfo_EquipItem(EnumList.eSEARCH_TYPE nSearchType, long nValue)
 		{
 			int nRet = 0;
 			nRet = 0;
 			
 			switch (nSearchType)
 			{
-			case Data_Base.EnumList.eSEARCH_TYPE.SERIAL :
+			case EnumList.eSEARCH_TYPE.SERIAL :
 				for(int i=0; i< EQUIP_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stEquipItem[i].nSerialIdx == nValue)
@@ -686,14 +685,14 @@ public struct ST_SIMPLE_RANKING_LIST
 				}
 				break;
 				
-			case Data_Base.EnumList.eSEARCH_TYPE.SLOT:
+			case EnumList.eSEARCH_TYPE.SLOT:
 				if(nValue < m_stUserInfo.nCnt_EquipItemSlot)
 				{
 					nRet = m_stUserInfo.stEquipItem[nValue].nCount;
 					return nRet;
 				}
 				break;
-			case Data_Base.EnumList.eSEARCH_TYPE.INDEX:
+			case EnumList.eSEARCH_TYPE.INDEX:
 				for(int i=0; i< EQUIP_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stEquipItem[i].nIdx == nValue && m_stUserInfo.stEquipItem[i].nSerialIdx > 0)
@@ -708,14 +707,14 @@ public struct ST_SIMPLE_RANKING_LIST
 			return 0;
 		}
 		
-		public int DB_Count_UserInfo_UseItem(Data_Base.EnumList.eSEARCH_TYPE nSearchType, long nValue)
+		public int DB_Count_UserInfo_UseItem(EnumList.eSEARCH_TYPE nSearchType, long nValue)
 		{
 			int nRet = 0;
 			nRet = 0;
 			
 			switch (nSearchType)
 			{
-			case Data_Base.EnumList.eSEARCH_TYPE.SERIAL :
+			case EnumList.eSEARCH_TYPE.SERIAL :
 				for(int i=0; i< USE_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stUseItem[i].nSerialIdx == nValue)
@@ -726,14 +725,14 @@ public struct ST_SIMPLE_RANKING_LIST
 				}
 				break;
 				
-			case Data_Base.EnumList.eSEARCH_TYPE.SLOT:			
+			case EnumList.eSEARCH_TYPE.SLOT:			
 				if(nValue < m_stUserInfo.nCnt_UseItemSlot)
 				{
 					nRet = m_stUserInfo.stUseItem[nValue].nCount;
 					return nRet;
 				}
 				break;
-			case Data_Base.EnumList.eSEARCH_TYPE.INDEX:
+			case EnumList.eSEARCH_TYPE.INDEX:
 				for(int i=0; i< USE_ITEM_SLOT_MAX; i++)
 				{
 					if(m_stUserInfo.stUseItem[i].nSerialIdx > 0 && m_stUserInfo.stUseItem[i].nIdx == nValue)

@@ -148,7 +148,7 @@ namespace Director
             TOURNAMENT,
             FORYOU,
         }
-        public eSELECTMODE_ m_eSelectMode = eSELECTMODE_.NON;
+        public global::eSELECTMODE_ m_eSelectMode = global::eSELECTMODE_.NON;
 
         //! << : multi Out 방지 플래그 >>
         public bool m_bPvPLive = false;

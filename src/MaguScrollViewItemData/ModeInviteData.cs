@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Data_Base;
-using Custom_Define;
 
 namespace MaguScrollViewItemData
 {

@@ -33,7 +33,7 @@ namespace Network
 		/// These fields appear first in every request; user info and login data must already be
 		/// loaded.
 		/// </summary>
-		private void WritePublicPacket(JsonWriter writer)
+		public void WritePublicPacket(JsonWriter writer)
 		{
 			writer.WritePropertyName("account_idx");
 			writer.Write(Data_Base.UserInfo.GetInstance().m_stUserInfo.nUserSeq);

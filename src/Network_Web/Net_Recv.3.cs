@@ -5,10 +5,6 @@ using System.Collections.Generic;
 using BpJsonUnity;
 using Util;
 using Data_Base;
-using Constant_Roomid;
-using Tab_Info;
-using Constant_DefaultTextId;
-using Tab_Support;
 using BpSystem;
 using Network;
 

@@ -8,6 +8,10 @@ namespace Network_Web
 {
 	public partial class Net_Send
 	{
+		private void WritePublicPacket(JsonWriter writer)
+		{
+			Network.CPacketProcessWeb.GetInstance().WritePublicPacket(writer);
+		}
 		
 		public void Web_MakePost_GAME_SINGLE_PENNANTRACECREATE()
 		{

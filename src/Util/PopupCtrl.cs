@@ -1,7 +1,5 @@
 using UnityEngine;
-using UnionAssets.FLE;
 using Util;
-using CsPropertySpace;
 using Network;
 
 namespace Util

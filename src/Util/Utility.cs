@@ -12,10 +12,7 @@ using Network_Web;
 using UIManager;
 using System.Security.Cryptography;
 using System.Text;
-using BpBase64Framework;
 using BpJsonUnity;
-using PrerenderedUI;
-using Tutorial;
 
 namespace Util
 {
@@ -1066,8 +1063,8 @@ namespace Util
                     //구글 플러스를 로그인 했을 경우 네이티브 -> 로그인 완료  콜백 or 아이디 가져오기만 완료했을 때               
                 case BpGooglePlayService.BpGooglePlayServiceEventType.BpGooglePlayService_Login_Fail:
                     //각 플랫폼별로 구분했을 경우 실패 코드(ANDROID_GOOGLE)          
-                    Util.Director.MenuDirector.GetInstance().m_eGoogleLoginState = callbackType;
-                    Util.Director.MenuDirector.GetInstance().m_sGoogleID = sMessage;
+                    Director.MenuDirector.GetInstance().m_eGoogleLoginState = callbackType;
+                    Director.MenuDirector.GetInstance().m_sGoogleID = sMessage;
                     refreshGoogleIcons();
                     break;
                 case BpGooglePlayService.BpGooglePlayServiceEventType.BpGooglePlayService_Get_AchievementsInfo:
@@ -1077,8 +1074,8 @@ namespace Util
 
                 //구글 로그아웃 성공했을 경우
                 case BpGooglePlayService.BpGooglePlayServiceEventType.BpGooglePlayService_Logout_Success:
-                    Util.Director.MenuDirector.GetInstance().m_sGoogleID = String.Empty;
-                    Util.Director.MenuDirector.GetInstance().m_eGoogleLoginState = BpGooglePlayService.BpGooglePlayServiceEventType.BpGooglePlayService_Login_Fail;
+                    Director.MenuDirector.GetInstance().m_sGoogleID = String.Empty;
+                    Director.MenuDirector.GetInstance().m_eGoogleLoginState = BpGooglePlayService.BpGooglePlayServiceEventType.BpGooglePlayService_Login_Fail;
                     refreshGoogleIcons();
 
                     OptionPage_New OptionPage = OptionPage_New.GetInstance();
@@ -1530,7 +1527,7 @@ namespace Util
                     {
                         Net_Data.GetInstance().m_nLoginData.Clear();
                         Director.MenuDirector.GetInstance().m_bGuest = true;
-                        Net_Data.GetInstance().m_nLoginData.sns_id = (int)Data_Base.EnumList.SOCIAL_NETWORK_SERVICE_TYPE.GUEST;
+                        Net_Data.GetInstance().m_nLoginData.sns_id = (int)EnumList.SOCIAL_NETWORK_SERVICE_TYPE.GUEST;
                         string TempKey = SystemInfo.deviceUniqueIdentifier.Substring(0, 17);
                         if (PlayerPrefs.HasKey("Guest_Login"))
                         {

@@ -1,0 +1,9 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace Data_Base
+{
+	public class OrderInfo
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace EnumList
+{
+	public enum CHAT_MODE
+	{
+		NORMAL,
+	}
+}

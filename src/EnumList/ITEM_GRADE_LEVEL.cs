@@ -1,0 +1,7 @@
+namespace EnumList
+{
+	public enum ITEM_GRADE_LEVEL
+	{
+		ITEM_GRADE_LEVEL_0,
+	}
+}

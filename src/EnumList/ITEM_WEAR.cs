@@ -1,0 +1,7 @@
+namespace EnumList
+{
+	public enum ITEM_WEAR
+	{
+		NO,
+	}
+}

@@ -1,0 +1,7 @@
+namespace EnumList
+{
+	public enum SERVER_LOGIN_TYPE
+	{
+		NONE_EXIT,
+	}
+}

@@ -1,0 +1,7 @@
+namespace EnumList
+{
+	public enum SHOP_TAB_TOP
+	{
+		AMATEUR,
+	}
+}

@@ -1,0 +1,8 @@
+namespace EnumList
+{
+	public enum eUSER_TEAM
+	{
+		HOME,
+		AWAY,
+	}
+}

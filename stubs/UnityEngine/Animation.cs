@@ -1,0 +1,293 @@
+// The engine's stand-in: animators and animation clips that keep parameters and the state last played; nothing moves.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class AnimationClip : Object
+	{
+		public float length { get; internal set; }
+	}
+
+	public class RuntimeAnimatorController : Object
+	{
+		public virtual AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
+	}
+
+	// A controller that plays its base controller with some clips, named by the clips they replace, swapped for others.
+	public class AnimatorOverrideController : RuntimeAnimatorController
+	{
+		readonly Dictionary<string, AnimationClip> m_Overrides = new Dictionary<string, AnimationClip>();
+
+		public RuntimeAnimatorController runtimeAnimatorController;
+
+		public AnimationClip this[string name]
+		{
+			get
+			{
+				AnimationClip clip;
+				return m_Overrides.TryGetValue(name, out clip) ? clip : null;
+			}
+			set
+			{
+				if (value == null)
+					m_Overrides.Remove(name);
+				else
+					m_Overrides[name] = value;
+			}
+		}
+
+		public AnimationClip this[AnimationClip clip]
+		{
+			get { return clip == null ? null : this[clip.name]; }
+			set
+			{
+				if (clip != null)
+					this[clip.name] = value;
+			}
+		}
+
+		public override AnimationClip[] animationClips
+		{
+			get
+			{
+				List<AnimationClip> clips = new List<AnimationClip>(m_Overrides.Values);
+				if (runtimeAnimatorController != null)
+					clips.AddRange(runtimeAnimatorController.animationClips);
+				return clips.ToArray();
+			}
+		}
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal int m_FullPath;
+		internal int m_ShortName;
+		internal float m_NormalizedTime;
+		internal float m_Length;
+		internal bool m_Loop;
+
+		public int nameHash { get { return m_FullPath; } }
+		public int fullPathHash { get { return m_FullPath; } }
+		public int shortNameHash { get { return m_ShortName; } }
+		public float normalizedTime { get { return m_NormalizedTime; } }
+		public float length { get { return m_Length; } }
+		public bool loop { get { return m_Loop; } }
+
+		public bool IsName(string name)
+		{
+			int hash = Animator.StringToHash(name);
+			return hash == m_FullPath || hash == m_ShortName;
+		}
+	}
+
+	// Each layer's state runs on game time from where it was played: normalizedTime grows by speed over the
+	// state's length (its clip's length when an override names it, one second otherwise).
+	public class Animator : Behaviour
+	{
+		class LayerState
+		{
+			public string shortName;
+			public int fullPath;
+			public int shortHash;
+			public float startNormalized;
+			public float startTime;
+			public float extra;
+		}
+
+		const string BaseLayer = "Base Layer";
+
+		readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
+		readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
+		readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
+		readonly Dictionary<int, LayerState> m_Layers = new Dictionary<int, LayerState>();
+
+		float m_Speed = 1f;
+
+		public RuntimeAnimatorController runtimeAnimatorController;
+		public bool applyRootMotion;
+
+		public float speed
+		{
+			get { return m_Speed; }
+			set
+			{
+				// Keep every state where it is now before the rate changes.
+				foreach (LayerState s in m_Layers.Values)
+				{
+					s.startNormalized = Normalized(s);
+					s.startTime = Time.time;
+					s.extra = 0f;
+				}
+				m_Speed = value;
+			}
+		}
+
+		public static int StringToHash(string name)
+		{
+			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(name ?? "");
+			return (int)Crc32.Compute(bytes, 0, bytes.Length);
+		}
+
+		public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
+		public void SetFloat(int id, float value) { m_Floats[id] = value; }
+		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
+
+		public float GetFloat(int id)
+		{
+			float f;
+			return m_Floats.TryGetValue(id, out f) ? f : 0f;
+		}
+
+		public void SetInteger(string name, int value) { m_Ints[StringToHash(name)] = value; }
+		public void SetInteger(int id, int value) { m_Ints[id] = value; }
+		public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
+
+		public int GetInteger(int id)
+		{
+			int i;
+			return m_Ints.TryGetValue(id, out i) ? i : 0;
+		}
+
+		public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
+		public void SetBool(int id, bool value) { m_Bools[id] = value; }
+		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
+
+		public bool GetBool(int id)
+		{
+			bool b;
+			return m_Bools.TryGetValue(id, out b) && b;
+		}
+
+		// A trigger is a bool that stays set until reset.
+		public void SetTrigger(string name) { m_Bools[StringToHash(name)] = true; }
+		public void SetTrigger(int id) { m_Bools[id] = true; }
+		public void ResetTrigger(string name) { m_Bools[StringToHash(name)] = false; }
+		public void ResetTrigger(int id) { m_Bools[id] = false; }
+
+		// A name without a layer belongs to the base layer.
+		public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
+		public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
+
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			string shortName = stateName;
+			string fullPath = stateName;
+			int dot = stateName.LastIndexOf('.');
+			if (dot >= 0)
+				shortName = stateName.Substring(dot + 1);
+			else
+				fullPath = BaseLayer + "." + stateName;
+			Enter(layer, shortName, StringToHash(fullPath), StringToHash(shortName), normalizedTime);
+		}
+
+		public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
+		public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
+
+		public void Play(int stateNameHash, int layer, float normalizedTime)
+		{
+			Enter(layer, null, stateNameHash, stateNameHash, normalizedTime);
+		}
+
+		// No blending is shown, so a cross-fade enters its state at once.
+		public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, float.NegativeInfinity); }
+		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, float.NegativeInfinity); }
+		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
+		public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash, -1, float.NegativeInfinity); }
+		public void CrossFade(int stateNameHash, float transitionDuration, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
+		public void CrossFade(int stateNameHash, float transitionDuration, int layer, float normalizedTime) { Play(stateNameHash, layer, normalizedTime); }
+
+		// Layer -1 means the base layer; a normalizedTime of -infinity replays from the start.
+		void Enter(int layer, string shortName, int fullPath, int shortHash, float normalizedTime)
+		{
+			if (layer < 0)
+				layer = 0;
+			LayerState s = new LayerState();
+			s.shortName = shortName;
+			s.fullPath = fullPath;
+			s.shortHash = shortHash;
+			s.startNormalized = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
+			s.startTime = Time.time;
+			m_Layers[layer] = s;
+		}
+
+		float Length(LayerState s)
+		{
+			AnimatorOverrideController over = runtimeAnimatorController as AnimatorOverrideController;
+			if (over != null && s.shortName != null)
+			{
+				AnimationClip clip = over[s.shortName];
+				if (clip != null && clip.length > 0f)
+					return clip.length;
+			}
+			return 1f;
+		}
+
+		float Normalized(LayerState s)
+		{
+			return s.startNormalized + ((Time.time - s.startTime) * m_Speed + s.extra) / Length(s);
+		}
+
+		// Moves every state on by deltaTime at the current speed, on top of game time.
+		public void Update(float deltaTime)
+		{
+			foreach (LayerState s in m_Layers.Values)
+				s.extra += deltaTime * m_Speed;
+		}
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			AnimatorStateInfo info = new AnimatorStateInfo();
+			LayerState s;
+			if (!m_Layers.TryGetValue(layerIndex, out s))
+				return info;
+			info.m_FullPath = s.fullPath;
+			info.m_ShortName = s.shortHash;
+			info.m_NormalizedTime = Normalized(s);
+			info.m_Length = Length(s);
+			return info;
+		}
+
+		// Transitions are not modelled: there is never a next state.
+		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+		{
+			return new AnimatorStateInfo();
+		}
+
+		public bool IsInTransition(int layerIndex)
+		{
+			return false;
+		}
+	}
+
+	// The legacy animation player: keeps the clip last played.
+	public class Animation : Behaviour
+	{
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+
+		string m_Playing;
+
+		public bool isPlaying { get { return m_Playing != null; } }
+
+		public bool IsPlaying(string name) { return m_Playing == name; }
+
+		public bool Play()
+		{
+			if (clip == null)
+				return false;
+			m_Playing = clip.name;
+			return true;
+		}
+
+		public bool Play(string animation)
+		{
+			m_Playing = animation;
+			return true;
+		}
+
+		public void Stop()
+		{
+			m_Playing = null;
+		}
+	}
+}

@@ -1,2 +1,0 @@
-// The engine's stand-in: placeholder until the stand-in lands.
-namespace UnityEngine { }
