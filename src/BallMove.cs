@@ -2,7 +2,7 @@ using UnityEngine;
 
 public enum BALL_TYPE{ NONE, HIT, THROW_INF, THROW_OUTF, THROW_OUTF_FAST, THROW_TOSS, THROW_REPLAY, HOMERUN, HOLDRUN, PITCHING, CATCHING, HOMERUN_HIT };
 public enum CARD3_TYPE{ LEVEL_UP, GREAD_UP, MAX };
-public enum CARDHAVE_STATE{ NONE, HAVE, USE}
+public enum CARDHAVE_STATE{ NONE, HAVE, USE, NULL = NONE }
 public enum BATTLEVS_STATE{ VSROOM_STATE, VSCOMPARE_STATE};
 public enum BATTLEITEM_LIST{ ITEM_TYPE, SKILL_TYPE};
 public enum BATTLEHISTORY_STATE{ ATTACK, DEFENCE};
@@ -31,11 +31,14 @@ public enum CB_ITEM_RANDOM { NONE = -1, COOLTIME20, COOLTIME50, RADERPOINT2, EXP
 public enum CB_SKILLEFFECT { NULL, INIT, START, SOUND1, SOUND2, END }
 public enum CUTANI_STATE { NULL, INIT, START, ANIMATION, ANIMATION_CHECK, END }
 public enum CB_TEAMEFFECT { NULL , INIT, START, END }
-public enum CHALLENGETYPE { WORLD, WORLDINFO, STAGE, STAGEINFO, START }
+/// <summary>
+/// HOMERUN and ATTACK are challenge stage kinds (nType 3 and 5, as ChallengePopup tests them).
+/// </summary>
+public enum CHALLENGETYPE { WORLD, WORLDINFO, STAGE, STAGEINFO, START, HOMERUN = 3, ATTACK = 5 }
 public enum CB_SETEFFECT { NULL, INIT, START, END }
 /// <summary>
 /// Values follow position, so inserting or removing a sound shifts every later one. SOUND_MAX must
-/// stay last as the count.
+/// stay the last clip, as the count; the names after it are not clips.
 /// </summary>
 public enum CM_SOUND
 	{
@@ -205,13 +208,22 @@ public enum CM_SOUND
 		env_lamigo,
 		env_lion,
 		SOUND_MAX,
+
+		Max = SOUND_MAX,
+		// Cheer voices Play_Cheer loads by file number (the mgvoice 41xx series), not clips.
+		MCHEER01 = 4101,
+		MCHEER02 = 4102,
+		MCHEER07 = 4107,
 	};
 public enum DOWNLOAD_STATE { FENRETO_LOGO, INIT, CHECK_D0WN}
 /// <summary>
 /// POPUP_HELP0 to POPUP_HELP8 are 0 to 8, and CHEER_HELP1 is 9.
 /// </summary>
 public enum HELP_STATE { POPUP_HELP0 = 0, POPUP_HELP1, POPUP_HELP2, POPUP_HELP3, POPUP_HELP4, POPUP_HELP5, POPUP_HELP6, POPUP_HELP7, POPUP_HELP8, CHEER_HELP1, }
-public enum E_CHATACQUIRE { ROOM_CHAT, ALL_CHAT, CHECK_CHAT }
+/// <summary>
+/// MONEY is the acquire code of a bought card, the value eITEM_ACQUIRE.MONEY has.
+/// </summary>
+public enum E_CHATACQUIRE { ROOM_CHAT, ALL_CHAT, CHECK_CHAT, MONEY = 7 }
 /// <summary>
 /// Takes no arguments and returns nothing, so a callback gets no result data.
 /// </summary>

@@ -5,6 +5,8 @@ using System.Collections.Generic;
 
 //카드배틀 통합매니저
 public class CB_Manager : MonoBehaviour {
+	// The game still runs up to ATTACK_CHANGE; GAME_END and later close it.
+	public static class SIMUL_STATE { public const SIMUL_SCENE_TYPE SIMUL_CONTINUE_GAME = SIMUL_SCENE_TYPE.ATTACK_CHANGE; }
 	[HideInInspector]
 	public CB_UiGame				m_uigame;
 	SIMUL_SCENE_TYPE				m_scenetype		= 0;			// 시뮬 상태값

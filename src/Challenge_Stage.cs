@@ -9,6 +9,7 @@ using UIManager;
 
 public class Challenge_Stage : MonoBehaviour
 {
+    public enum REWARD_COMP { GET = 1 }     // a stage mission's reward flag once cleared (0 before)
     public UIDraggablePanel2    m_scroll;
     public UIScrollBar          m_scrollbar;
     public UISprite             m_wolrdsprite;

@@ -95,7 +95,7 @@ public class CustomSelectPopup : MonoBehaviour
 			return;
 		}
 
-		PopupBox.GetInstance().DeletePopup(int.Parse(this.name));
+		Util.PopupBox.GetInstance().DeletePopup(int.Parse(this.name));
 
 		if(HaveItemPage.GetInstance().m_BuyPopupKey == -1)
 			HaveItemPage.GetInstance().WebEnableEvent(EnumList.eENABLE_EVENT.EnableOn_Event);

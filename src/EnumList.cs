@@ -67,6 +67,8 @@ public enum eWWWNetworkResult
 {
 	RESULT_OK,				// 정상성공
 	RESULT_ERROR,			// 정상실패
+
+	Success = RESULT_OK,
 };
 
 public enum eSTATE

@@ -476,6 +476,9 @@ public class MainLobbyPage : MonoBehaviour
     public const    int             OPEN_GUERRILA_POPUP         = 60;
     public const    int             END_GUERRILA_POPUP          = 61;
     public const	int				GO_TO_TEAM_MGR				= 1;
+    // The new-mission popup waits in the daily state, which the chain holds without a step.
+    public static class POPUP_STATUS { public const int E_NEW_MISSION = OPEN_DAILY_ATTENDANCE; }
+    public static class VIEWMODE { public const UIManager.eMANU MAINLOBBY = UIManager.eMANU.LOBBY; }
 
     private  Data_Base.setDeckInfo[]m_setdeckData		= null;
     private  int					changePositonTouchCount	= 0;

@@ -31,6 +31,7 @@ public class MainMenu : MonoBehaviour
     public const int ANI_LIVE_PLAY          = 4;
     public const int ANI_SINGLE_PLAY        = 5;
     public const int ANI_MENU               = 6;// main 추가.
+    public enum eBG_TYPE { CARD = ANI_MENU }   // the lobby stadium behind the item page
     public const int ANI_PVP_PAGE           = 7;
     public const int ANI_HOMERUN_PAGE       = 8;
     public const int ANI_SINGLE_PAGE        = 9;

@@ -30,6 +30,8 @@ public class NewShopPage : MonoBehaviour
 
 		MAX
 	};
+	// m_nSelect slots: a middle tab's selection sits at the tab + 1.
+	public enum eSELECT { EQUIP = (int)M_TAB.EQUIP + 1 }
 	public enum T_TAB
 	{
 		SHOP = 0,

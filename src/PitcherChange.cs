@@ -25,6 +25,7 @@ public class PitcherChange : MonoBehaviour
     private GameObject m_InfoCard;
     private Data_Base.TeamInfo m_TeamInfo;
     private int m_nType;
+    public enum eTAB { SINGLE = 1 }     // the pitcher list, as SetPlayerInfo's _type 1
     private int m_nSelectCard;
     private int selcardCnt;
     public UILabel[] m_ImageLabel;

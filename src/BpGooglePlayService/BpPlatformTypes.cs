@@ -70,6 +70,8 @@ namespace BpGooglePlayService
 		BpGooglePlayService_Logout_Success,
 		BpGooglePlayService_Get_AchievementsInfo,
 		BpGooglePlayService_Get_LeaderboardInfo,
+
+		LoginSuccess = BpGooglePlayService_Login_Success,
 	}
 }
 

@@ -174,6 +174,7 @@ public enum eCHAT_GETITEM
 	CHEER,
 	EQUIP,
 	MAX,
+	COSTUME,		// always boasted, whatever the count
 }
 
 public enum eCHAT_GAINPLACE
@@ -191,6 +192,7 @@ public enum eCHAT_GAINPLACE
 	SHOPEQUIP		= 6,
 	OPENEQUIP		= 7,
 	MAIL			= 8,
+	RAID			= 9,	// not boasted
 }
 
 public enum eCHAT_TYPE
@@ -205,6 +207,12 @@ public enum eCHAT_TYPE
 	BOAST_PLAYER_LVMAX,
 	PVP_CHAT,
 	PVP_NOTICE,
+
+	// A scout boast (boast type 1) as sent and as received; a received player boast reads like a
+	// sent one.
+	BOAST_SCOUT,
+	BOAST_CARD_LINK		= BOAST_SCOUT,
+	BOAST_PLAYER_LINK	= BOAST_PLAYER,
 }
 
 public enum eCLUB_TYPE

@@ -123,6 +123,9 @@ namespace Director
         public bool m_bBuffPosDown = false;
 
         public BpGooglePlayService.BpGooglePlayServiceEventType m_eGoogleLoginState = BpGooglePlayService.BpGooglePlayServiceEventType.BpGooglePlayService_Login_Fail;
+        public static class GoogleLoginState { public const BpGooglePlayService.BpGooglePlayServiceEventType LOGIN_END = BpGooglePlayService.BpGooglePlayServiceEventType.BpGooglePlayService_Login_Success; }
+        // The local (single) home-run game, as m_networkGame holds it.
+        public static class GAMETYPE { public const EnumList.HR_ONLINEGAME LOCAL = EnumList.HR_ONLINEGAME.NONE; }
 
         public bool m_bBackButton = false;
 

@@ -43,5 +43,10 @@ namespace EnumList
 		STEAL_SUCCESS_HOME,
 		CAUGHT_STEALING_HOME,
 		MAX,
+
+		// CHANCE is the first result that puts the batter on base with a hit (the card roulette
+		// rewards it and above). The reels draw results below EDGE_CASE: the plate results up to HR.
+		CHANCE = BASE1_BUNT,
+		EDGE_CASE = SHB,
 	};
 }

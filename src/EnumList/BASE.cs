@@ -23,6 +23,17 @@ namespace EnumList
 		BASE1,
 		BASE2, 
 		BASE3,
-		MAX
+		MAX,
+
+		// The same numbers under the names the fielding code uses, and as the card kinds the
+		// line-up and owned-card code uses: batter 0, pitcher 1, staff 2, cheer 3.
+		HOME_BASE = HOME,
+		BASE_1 = BASE1,
+		BASE_2 = BASE2,
+		BASE_3 = BASE3,
+		BATTER = 0,
+		PICHTER = 1,
+		STAFF = 2,
+		FAMILY = 3,
 	};
 }

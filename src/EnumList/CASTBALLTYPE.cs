@@ -10,6 +10,7 @@ namespace EnumList
 	{
 		NULL = -1,
 		FOURSEAM = 1,   	//직구
+		STRAIGHT = FOURSEAM,
 		SLIDER,				//슬라이더
 		CURVE,				//커브
 		SCREW,				//투심

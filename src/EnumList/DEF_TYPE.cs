@@ -17,6 +17,10 @@ namespace EnumList
 		CF,
 		RF,
 		P,
-		MAX
+		MAX,
+
+		// Bounds of the infield: LEFT is the last infielder (SS), RC the first outfielder (LF).
+		LEFT = SS,
+		RC = LF,
 	}
 }

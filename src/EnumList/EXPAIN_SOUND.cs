@@ -61,5 +61,10 @@ namespace EnumList
 		/// MAX is set explicitly to one past the last entry, 0x8e.
 		/// </summary>
 		MAX = 0x8f,
+
+		// DCF_OUT + (fielder - DEF_TYPE.P) reaches OUT_DEFENCE_C to OUT_DEFENCE_P, so it is the
+		// pitcher's clip; the hit-result clips start at BATTING_INDEX_X.
+		DCF_OUT = OUT_DEFENCE_P,
+		BATTER_AIRFAULT_HRNER = BATTING_INDEX_X,
 	};
 }

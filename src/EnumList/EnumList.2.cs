@@ -227,6 +227,8 @@ namespace EnumList
 		GAME_ITEM_PRICE,
 		GAME_BATTLE_JOIN_PRICE,
 		MAX,
+
+		VIP_BUFF = 15,		// a buff entry (eREWARD_TYPE_VIP_BUFF); nType is an eVIP_BUFF_TYPE
 	}
 
 	/// <summary>

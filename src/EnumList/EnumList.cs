@@ -339,6 +339,36 @@ namespace EnumList
         CLUB_HOUSE,
 
 		MAX,
+
+		// Frame_Top's names for the screens the pages open with these numbers: the home-run battle
+		// page opens 4, the item page 9, the team page 10, card enchant 11, card mix 12, equipment
+		// 14, the friend page (with the friends' stadiums) 15.
+		HOMERUNBATTLE = HR_BATTLE,
+		HOMERUNCHALLENGE = HR_CHALLENGE,
+		MYITEM = HAVE_ITEM,
+		TEAMMANAGER = TEAM_MGR,
+		PLAYER = LEVELUP,
+		INFOCARD = COMPOSE,
+		EQUIP = EQUIP_MGR,
+		STADIUM = FRIEND_MGR,
+
+		// Home-run mode screens no page opens yet; they follow MAX.
+		HOMERUNQUIZ = MAX + 1,
+		HOMERUNQUIZ_ITEM,
+		HOMERUNDERBY,
+		HOMERUNDERBY_ITEM,
+		HOMERUNBATTLE_NEW,
+		HOMERUNBATTLE_NEW_NEW,
+		HOMERUNBATTLE_RANKING,
+		MODESELECT_HRQUIZ,
+		MODESELECT_HRDERBY,
+		MODESELECT_24H,
+		MODESELECT_RANKMATCH,
+		MODESELECT_DERBYUSER,
+		MODESELECT_TEAM,
+		MODESELECT_TELEPORT,
+		MODESELECT_SINGLE,
+		MODESELECT_DUNGEON,
 	}
 
 	public enum STACHANGE_TYPE
@@ -537,6 +567,12 @@ namespace EnumList
 		PROMOTION=6,
 		LEGEND=11,
 		PLATINUM=12,
+
+		// Card colours: bronze is NORMAL, silver SPEACIAL and SP (special) PLATINUM, as CARDGRADE
+		// numbers them.
+		BRONZE = NORMAL,
+		SILVER = SPEACIAL,
+		SP = PLATINUM,
 
 
 		MAX=13,
@@ -825,8 +861,8 @@ namespace EnumList
 	}
 
 	/// <summary>
-	/// Batter stats run 0 to 14 and pitcher stats 15 to 30; there is no MAX entry, so the count is
-	/// PITCHER_DP plus 1.
+	/// Batter stats run 0 to 14 and pitcher stats 15 to 31; there is no MAX entry, so the count is
+	/// PITCHER_AB plus 1. The other names after it are aliases the match code records under.
 	/// </summary>
 	public enum RECORDING
 	{
@@ -862,5 +898,14 @@ namespace EnumList
 		PITCHER_CB,		
 		PITCHER_E,		
 		PITCHER_DP,
+		PITCHER_AB,		// batters faced
+
+		PITCHER_LOSE = PITCHER_L,
+		PITCHER_SO = PITCHER_K,
+		PITCHER_ER = PITCHER_R,
+		PITCHER_OUT = PITCHER_O,
+		PITCHER_NUM = PITCHER_P,
+		PITCHER_HP = PITCHER_HBP,
+		PITCHER_GIDP = PITCHER_DP,
 	}
 }

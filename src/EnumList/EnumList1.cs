@@ -134,6 +134,10 @@ namespace EnumList
 		MY,
 		AI,
 		MAX,
+
+		// The skill UI's names for the player's own side.
+		NONE = MY,
+		MYTEAM = MY,
 	}
 
 	public enum TEAM_DATA1

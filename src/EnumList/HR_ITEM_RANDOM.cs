@@ -12,5 +12,6 @@ namespace EnumList
 		HR_ITEM_RANDOM_COMBO_PLUS5,
 		HR_ITEM_RANDOM_SCORE1000,
 		HR_ITEM_RANDOM_MISS_DEFENSE,
+		HR_ITEM_RANDOM_RELEASE,		// no random item drawn
 	};
 }

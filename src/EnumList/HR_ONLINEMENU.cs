@@ -14,5 +14,6 @@ namespace EnumList
 		HR_GAME_SINGLE,
 		HR_GAME_BATTLE,
 		HR_RESULT_BATTLE,
+		ONLINE_CREATE,		// no home-run menu entered yet
 	}
 }

@@ -18,6 +18,11 @@ namespace EnumList
 		RECOVERY_INNING,
 		HITPER,
 		MOVEMENT,
-		MAX
+		MAX,
+
+		// Per pitch: the straight ball (type 0) takes the fastball potential, the others the
+		// breaking-ball one.
+		BREAKING = FASTBALL,
+		OFFSPEED = BREAKINGBALL,
 	}
 }

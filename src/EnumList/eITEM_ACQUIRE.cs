@@ -15,5 +15,6 @@ namespace EnumList
 		MONTH_EVENT,			//출석 보상팝업..
         CARD_CHANGE,            //카드 교체 확인팝업
         YES_GET,        //스카우트 타이틀 YES 획득 확인창
+		MONEY,					// bought with money (lucky roulette)
 	};
 }

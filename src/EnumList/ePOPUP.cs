@@ -11,6 +11,7 @@ namespace EnumList
 		YESNO,
 		PLAYERINFO,
 		PLAYERINFO2,
-		MAX
+		MAX,
+		TEAM_POPUP,		// team page opened outside the main view
 	}
 }

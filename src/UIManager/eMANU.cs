@@ -43,8 +43,16 @@ namespace UIManager
 		CLUBHOUSE,				// 클럽하우스
 		/// <summary>
 		/// MAX is the count of members from LOBBY onward and is not a screen. It stays correct only
-		/// while it remains last.
+		/// while it remains the last screen; the names after it are other names for screens.
 		/// </summary>
-		MAX
+		MAX,
+
+		TITLE			= LOGIN,
+		HOME			= LOBBY,
+		MAIN			= LOBBY,
+		MENU			= LOBBY,
+		MGR_LOBBY		= LOBBY,
+		MGR_GAMEREADY	= TEAM,
+		COMMON			= MAX + 1,	// no screen
 	}
 };

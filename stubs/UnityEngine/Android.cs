@@ -5,14 +5,10 @@ namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
-		readonly string m_ClassName;
-
+		// className names the Java class whose constructor args would go to.
 		public AndroidJavaObject(string className, params object[] args)
 		{
-			m_ClassName = className;
 		}
-
-		public string className { get { return m_ClassName; } }
 
 		public void Call(string methodName, params object[] args) { }
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }

@@ -8,9 +8,59 @@ namespace UnityEngine
 		public float length { get; internal set; }
 	}
 
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+		public float inTangent;
+		public float outTangent;
+
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time;
+			this.value = value;
+			this.inTangent = inTangent;
+			this.outTangent = outTangent;
+		}
+	}
+
+	// Keys joined by cubic Hermite segments; before the first key and after the last the end values hold.
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+
+		public AnimationCurve(params Keyframe[] keys)
+		{
+			this.keys = keys ?? new Keyframe[0];
+		}
+
+		public float Evaluate(float time)
+		{
+			if (keys.Length == 0)
+				return 0f;
+			if (time <= keys[0].time)
+				return keys[0].value;
+			Keyframe last = keys[keys.Length - 1];
+			if (time >= last.time)
+				return last.value;
+			int i = 1;
+			while (keys[i].time < time)
+				i++;
+			Keyframe a = keys[i - 1];
+			Keyframe b = keys[i];
+			float dt = b.time - a.time;
+			if (dt <= 0f)
+				return b.value;
+			float t = (time - a.time) / dt;
+			float t2 = t * t;
+			float t3 = t2 * t;
+			return (2f * t3 - 3f * t2 + 1f) * a.value + (t3 - 2f * t2 + t) * dt * a.outTangent
+				+ (-2f * t3 + 3f * t2) * b.value + (t3 - t2) * dt * b.inTangent;
+		}
+	}
+
 	public class RuntimeAnimatorController : Object
 	{
-		public virtual AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
 	}
 
 	// A controller that plays its base controller with some clips, named by the clips they replace, swapped for others.
@@ -45,17 +95,6 @@ namespace UnityEngine
 					this[clip.name] = value;
 			}
 		}
-
-		public override AnimationClip[] animationClips
-		{
-			get
-			{
-				List<AnimationClip> clips = new List<AnimationClip>(m_Overrides.Values);
-				if (runtimeAnimatorController != null)
-					clips.AddRange(runtimeAnimatorController.animationClips);
-				return clips.ToArray();
-			}
-		}
 	}
 
 	public struct AnimatorStateInfo
@@ -64,14 +103,10 @@ namespace UnityEngine
 		internal int m_ShortName;
 		internal float m_NormalizedTime;
 		internal float m_Length;
-		internal bool m_Loop;
 
 		public int nameHash { get { return m_FullPath; } }
-		public int fullPathHash { get { return m_FullPath; } }
-		public int shortNameHash { get { return m_ShortName; } }
 		public float normalizedTime { get { return m_NormalizedTime; } }
 		public float length { get { return m_Length; } }
-		public bool loop { get { return m_Loop; } }
 
 		public bool IsName(string name)
 		{
@@ -104,7 +139,6 @@ namespace UnityEngine
 		float m_Speed = 1f;
 
 		public RuntimeAnimatorController runtimeAnimatorController;
-		public bool applyRootMotion;
 
 		public float speed
 		{
@@ -161,8 +195,6 @@ namespace UnityEngine
 		// A trigger is a bool that stays set until reset.
 		public void SetTrigger(string name) { m_Bools[StringToHash(name)] = true; }
 		public void SetTrigger(int id) { m_Bools[id] = true; }
-		public void ResetTrigger(string name) { m_Bools[StringToHash(name)] = false; }
-		public void ResetTrigger(int id) { m_Bools[id] = false; }
 
 		// A name without a layer belongs to the base layer.
 		public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
@@ -263,13 +295,10 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 
 		string m_Playing;
 
 		public bool isPlaying { get { return m_Playing != null; } }
-
-		public bool IsPlaying(string name) { return m_Playing == name; }
 
 		public bool Play()
 		{

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public bool loop;
 		public bool mute;
-		public bool playOnAwake = true;
 		public float time;
 
 		bool m_Playing;

@@ -6,20 +6,11 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool enableEmission = true;
-		public bool loop = true;
-		public bool playOnAwake = true;
-		public float duration = 5f;
-		public float playbackSpeed = 1f;
 		public float time;
 
 		bool m_Playing;
-		bool m_Paused;
-		int m_ParticleCount;
 
 		public bool isPlaying { get { return m_Playing; } }
-		public bool isPaused { get { return m_Paused; } }
-		public bool isStopped { get { return !m_Playing && !m_Paused; } }
-		public int particleCount { get { return m_ParticleCount; } }
 
 		public void Play() { Play(true); }
 
@@ -27,7 +18,6 @@ namespace UnityEngine
 		public void Play(bool withChildren)
 		{
 			m_Playing = true;
-			m_Paused = false;
 			if (withChildren)
 				foreach (ParticleSystem child in Children())
 					child.Play(false);
@@ -38,34 +28,14 @@ namespace UnityEngine
 		public void Stop(bool withChildren)
 		{
 			m_Playing = false;
-			m_Paused = false;
 			if (withChildren)
 				foreach (ParticleSystem child in Children())
 					child.Stop(false);
 		}
 
-		public void Pause() { Pause(true); }
-
-		public void Pause(bool withChildren)
+		// No particle is ever emitted, so there is none to remove.
+		public void Clear()
 		{
-			if (m_Playing)
-			{
-				m_Playing = false;
-				m_Paused = true;
-			}
-			if (withChildren)
-				foreach (ParticleSystem child in Children())
-					child.Pause(false);
-		}
-
-		public void Clear() { Clear(true); }
-
-		public void Clear(bool withChildren)
-		{
-			m_ParticleCount = 0;
-			if (withChildren)
-				foreach (ParticleSystem child in Children())
-					child.Clear(false);
 		}
 
 		ParticleSystem[] Children()
@@ -80,7 +50,6 @@ namespace UnityEngine
 	{
 		Vector3[] m_Positions = new Vector3[2];
 
-		public bool useWorldSpace = true;
 		public float startWidth = 1f;
 		public float endWidth = 1f;
 
@@ -112,8 +81,5 @@ namespace UnityEngine
 
 	public class TrailRenderer : Renderer
 	{
-		public float time = 5f;
-		public float startWidth = 1f;
-		public float endWidth = 1f;
 	}
 }

@@ -15,8 +15,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-
-		public Rigidbody attachedRigidbody { get { return gameObject == null ? null : gameObject.GetComponentInParent<Rigidbody>(); } }
 	}
 
 	public class BoxCollider : Collider
@@ -28,21 +26,16 @@ namespace UnityEngine
 	public class SphereCollider : Collider
 	{
 		public Vector3 center;
-		public float radius = 0.5f;
 	}
 
 	public class CapsuleCollider : Collider
 	{
 		public Vector3 center;
-		public float radius = 0.5f;
-		public float height = 2f;
-		public int direction = 1;
 	}
 
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
-		public bool convex;
 	}
 
 	// Keeps its motion state; forces change the velocities at once, the body itself is not moved.
@@ -51,8 +44,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public float mass = 1f;
-		public float drag;
-		public float angularDrag = 0.05f;
 		public float maxAngularVelocity = 7f;
 		public bool useGravity = true;
 		public bool isKinematic;
@@ -101,7 +92,6 @@ namespace UnityEngine
 		public Collider collider;
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	// No shapes are simulated, so a ray or cast never hits anything.
@@ -122,16 +112,6 @@ namespace UnityEngine
 			return false;
 		}
 
-		public static bool Raycast(Ray ray, float maxDistance) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, DefaultRaycastLayers);
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
 
 		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }

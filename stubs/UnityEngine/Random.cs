@@ -1,4 +1,4 @@
-// The engine's stand-in: Random, a seedable source of random numbers.
+// The engine's stand-in: Random, a seedable source of random numbers, and LayerMask, the layer names and masks.
 namespace UnityEngine
 {
 	public static class Random
@@ -36,30 +36,6 @@ namespace UnityEngine
 			if (min > max)
 				return (int)(min - (long)(s_Rng.NextDouble() * ((long)min - max)));
 			return min;
-		}
-
-		public static Vector3 insideUnitSphere
-		{
-			get
-			{
-				Vector3 v;
-				do
-					v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-				while (v.sqrMagnitude > 1f);
-				return v;
-			}
-		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				Vector2 v;
-				do
-					v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-				while (v.sqrMagnitude > 1f);
-				return v;
-			}
 		}
 	}
 

@@ -45,7 +45,6 @@ namespace UnityEngine
 		public float depth;
 		public int cullingMask = -1;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0f);
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public RenderTexture targetTexture;
 		public DepthTextureMode depthTextureMode;
@@ -76,17 +75,12 @@ namespace UnityEngine
 			}
 		}
 
-		public static int allCamerasCount { get { return allCameras.Length; } }
-
 		bool Active() { return enabled && gameObject != null && gameObject.activeInHierarchy; }
 
 		public Rect pixelRect
 		{
 			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
 		}
-
-		public int pixelWidth { get { return (int)pixelRect.width; } }
-		public int pixelHeight { get { return (int)pixelRect.height; } }
 
 		// Width over height of the viewport, unless set.
 		public float aspect
@@ -100,8 +94,6 @@ namespace UnityEngine
 			}
 			set { m_Aspect = value; }
 		}
-
-		public void ResetAspect() { m_Aspect = -1f; }
 
 		// Half the viewport's height and width at the given distance in front of the camera.
 		Vector2 HalfExtents(float distance)
@@ -144,22 +136,18 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 
 		// From the near plane, away from the camera.
-		public Ray ViewportPointToRay(Vector3 position)
+		public Ray ScreenPointToRay(Vector3 position)
 		{
-			Vector3 origin = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+			Vector3 viewport = ScreenToViewportPoint(position);
+			Vector3 origin = ViewportToWorldPoint(new Vector3(viewport.x, viewport.y, nearClipPlane));
 			Vector3 direction = orthographic ? transform.forward : origin - transform.position;
 			return new Ray(origin, direction);
 		}
-
-		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public bool castShadows = true;
-		public bool receiveShadows = true;
-		public int sortingOrder;
 
 		Material[] m_SharedMaterials = new Material[0];
 		bool m_Instanced;
@@ -268,7 +256,6 @@ namespace UnityEngine
 		public Mesh sharedMesh;
 		public Transform[] bones = new Transform[0];
 		public Transform rootBone;
-		public bool updateWhenOffscreen;
 
 		public override Bounds bounds
 		{
@@ -327,17 +314,6 @@ namespace UnityEngine
 		{
 			get { return GetTextureOffset("_MainTex"); }
 			set { SetTextureOffset("_MainTex", value); }
-		}
-
-		public Vector2 mainTextureScale
-		{
-			get { return GetTextureScale("_MainTex"); }
-			set { SetTextureScale("_MainTex", value); }
-		}
-
-		public bool HasProperty(string propertyName)
-		{
-			return m_Colors.ContainsKey(propertyName) || m_Floats.ContainsKey(propertyName) || m_Textures.ContainsKey(propertyName);
 		}
 
 		public void SetColor(string propertyName, Color color) { m_Colors[propertyName] = color; }
@@ -470,9 +446,6 @@ namespace UnityEngine
 			set { SetIndices(value, MeshTopology.Triangles, 0); }
 		}
 
-		public int vertexCount { get { return m_Vertices.Length; } }
-		public int subMeshCount { get { return m_Indices.Count; } }
-
 		public void SetIndices(int[] indices, MeshTopology topology, int submesh)
 		{
 			while (m_Indices.Count <= submesh)
@@ -483,10 +456,6 @@ namespace UnityEngine
 			m_Indices[submesh] = indices == null ? new int[0] : (int[])indices.Clone();
 			m_Topology[submesh] = topology;
 		}
-
-		public int[] GetIndices(int submesh) { return (int[])m_Indices[submesh].Clone(); }
-
-		public MeshTopology GetTopology(int submesh) { return m_Topology[submesh]; }
 
 		public void Clear()
 		{
@@ -553,7 +522,6 @@ namespace UnityEngine
 	public struct CombineInstance
 	{
 		public Mesh mesh;
-		public int subMeshIndex;
 		public Matrix4x4 transform;
 	}
 
@@ -595,11 +563,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public LightShadows shadows;
-		public Color color = Color.white;
-		public float intensity = 1f;
-		public float range = 10f;
-		public float shadowStrength = 1f;
-		public int cullingMask = -1;
 	}
 
 	// Immediate drawing: nothing is drawn.
@@ -614,25 +577,8 @@ namespace UnityEngine
 	public static class Gizmos
 	{
 		public static Color color = Color.white;
-		public static Matrix4x4 matrix = Matrix4x4.identity;
 
 		public static void DrawSphere(Vector3 center, float radius)
-		{
-		}
-
-		public static void DrawWireSphere(Vector3 center, float radius)
-		{
-		}
-
-		public static void DrawLine(Vector3 from, Vector3 to)
-		{
-		}
-
-		public static void DrawWireCube(Vector3 center, Vector3 size)
-		{
-		}
-
-		public static void DrawCube(Vector3 center, Vector3 size)
 		{
 		}
 	}

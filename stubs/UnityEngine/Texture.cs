@@ -11,27 +11,10 @@ namespace UnityEngine
 		ARGB32 = 5
 	}
 
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
-	public enum TextureWrapMode
-	{
-		Repeat = 0,
-		Clamp = 1
-	}
-
 	public class Texture : Object
 	{
 		protected int m_Width;
 		protected int m_Height;
-
-		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
-		public int anisoLevel = 1;
 
 		public int width { get { return m_Width; } }
 		public int height { get { return m_Height; } }
@@ -54,7 +37,6 @@ namespace UnityEngine
 		Color[] m_Pixels;
 		byte[] m_Image;
 		TextureFormat m_Format;
-		bool m_MipMap;
 
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
 		{
@@ -63,12 +45,10 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			m_Format = format;
-			m_MipMap = mipmap;
 			Reset(width, height);
 		}
 
 		public TextureFormat format { get { return m_Format; } }
-		public int mipmapCount { get { return m_MipMap ? 1 + (int)Math.Floor(Math.Log(Math.Max(1, Math.Max(m_Width, m_Height)), 2)) : 1; } }
 
 		void Reset(int width, int height)
 		{
@@ -76,21 +56,6 @@ namespace UnityEngine
 			m_Height = Math.Max(0, height);
 			m_Pixels = new Color[m_Width * m_Height];
 			m_Image = null;
-		}
-
-		public bool Resize(int width, int height)
-		{
-			Reset(width, height);
-			return true;
-		}
-
-		public Color GetPixel(int x, int y)
-		{
-			if (m_Width == 0 || m_Height == 0)
-				return Color.clear;
-			x = Mathf.Clamp(x, 0, m_Width - 1);
-			y = Mathf.Clamp(y, 0, m_Height - 1);
-			return m_Pixels[y * m_Width + x];
 		}
 
 		public void SetPixel(int x, int y, Color color)

@@ -1,0 +1,14 @@
+/// <summary>
+/// Options of the in-game option page, as its gauges report them.
+/// </summary>
+public enum OPTION_MEMBER
+{
+	OPTION_EXPLAINVOICE,
+	OPTION_VIBRATION,
+	OPTION_PLAYNAMEVIEW,
+	OPTION_WEATHER,
+	OPTION_AUTORUNNING,
+	OPTION_AUTODEFENDING,
+	OPTION_PHOTOPUBLIC,
+	OPTION_INCAMECHAT,
+}

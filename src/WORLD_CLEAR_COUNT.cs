@@ -1,0 +1,4 @@
+public enum WORLD_CLEAR_COUNT
+{
+	ZERO = 0,
+}
