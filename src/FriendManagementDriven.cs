@@ -148,7 +148,7 @@ public class FriendManagementDriven : MonoBehaviour
 		initTextLabel();
 
 		if (!Director.MenuDirector.GetInstance().m_bTutorial)
-			Sound_Control.GetInstance().Play_Cheer(CM_SOUND.MCHEER07, -1f);
+			Sound_Control.GetInstance().Play_Cheer((int)CM_SOUND.MCHEER07, -1f);
 
 		// Must be reset before CheckSocialEnable opens the first tab. Otherwise TabBtnSpriteChange
 		// would skip a tab that equals the stored m_nTap.
@@ -409,7 +409,7 @@ public class FriendManagementDriven : MonoBehaviour
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF11);
 
 		if (!Director.MenuDirector.GetInstance().m_bTutorial)
-			Sound_Control.GetInstance().Play_Cheer(CM_SOUND.MCHEER02, -1f);
+			Sound_Control.GetInstance().Play_Cheer((int)CM_SOUND.MCHEER02, -1f);
 
 		TabBtnSpriteChange((int)FRIENDMANAGE_TAB.eFRIENDMANAGE_TAB_INVITATION);
 		if( !m_bInitTap[(int)FRIENDMANAGE_TAB.eFRIENDMANAGE_TAB_INVITATION] )
@@ -424,7 +424,7 @@ public class FriendManagementDriven : MonoBehaviour
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF11);
 
 		if (!Director.MenuDirector.GetInstance().m_bTutorial)
-			Sound_Control.GetInstance().Play_Cheer(CM_SOUND.MCHEER01, -1f);
+			Sound_Control.GetInstance().Play_Cheer((int)CM_SOUND.MCHEER01, -1f);
 
 		TabBtnSpriteChange((int)FRIENDMANAGE_TAB.eFRIENDMANAGE_TAB_REQUEST);
 		if( !m_bInitTap[(int)FRIENDMANAGE_TAB.eFRIENDMANAGE_TAB_REQUEST] )

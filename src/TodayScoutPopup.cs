@@ -79,7 +79,7 @@ public class TodayScoutPopup : MonoBehaviour
                strHand,
                text.GetStringIndexWithKey("PLAYER_POSITION_0", Batter.position1 - 1));
 
-            m_PlayerEnchant.text = string.Format(text.GetStringWithKey("TeamManagerment_text45"), text.GetStringIndexWithKey("PLAYER_ENCHANT_0",Batter.enchant),
+            m_PlayerEnchant.text = string.Format(text.GetStringWithKey("TeamManagerment_text45"), text.GetStringIndexWithKey("PLAYER_ENCHANT_0",(int)Batter.enchant),
                 Card_Utill.GetInstance().SetNextGrade(Batter.maxGrade, Batter.grade));
         }
         else if (nType == 1)
@@ -106,7 +106,7 @@ public class TodayScoutPopup : MonoBehaviour
                strHand,
                text.GetStringIndexWithKey("PLAYER_POSITION_0", Pitcher.position1 - 1));
 
-            m_PlayerEnchant.text = string.Format(text.GetStringWithKey("TeamManagerment_text45"), text.GetStringIndexWithKey("PLAYER_ENCHANT_0", Pitcher.enchant),
+            m_PlayerEnchant.text = string.Format(text.GetStringWithKey("TeamManagerment_text45"), text.GetStringIndexWithKey("PLAYER_ENCHANT_0", (int)Pitcher.enchant),
                 Card_Utill.GetInstance().SetNextGrade(Pitcher.maxGrade, Pitcher.grade));
         }
         else

@@ -1,8 +1,6 @@
-using UnityEngine;
-using System.Collections.Generic;
-
 namespace Data_Base
 {
+	// TeamInfoPopup 이 별칭(using)으로만 가리키는 이름. 쓰는 멤버가 없다.
 	public class Bank
 	{
 	}

@@ -119,16 +119,18 @@ namespace Network
 		}
 
 		/// <summary>
-		/// The body of a packet, unmasked: the bytes between the header and the trailing mask byte,
-		/// each XORed with the mask the header carries.
+		/// Everything after the header: the body, unmasked (each byte XORed with the mask the header
+		/// carries), then the mask byte that closes the packet. CNetReceive reads a one-byte field
+		/// as a two-byte char, so the last field of a body needs that closing byte after it.
 		/// </summary>
 		public static byte[] GetBody(byte[] byPacket)
 		{
 			byte byMask = byPacket[7];
-			int nLength = Math.Max(byPacket.Length - PACKETHEADER_LENGTH - 1, 0);
+			int nLength = byPacket.Length - PACKETHEADER_LENGTH;
 			byte[] body = new byte[nLength];
-			for (int i = 0; i < nLength; i++)
+			for (int i = 0; i < nLength - 1; i++)
 				body[i] = (byte)(byPacket[PACKETHEADER_LENGTH + i] ^ byMask);
+			body[nLength - 1] = byMask;
 			return body;
 		}
 
