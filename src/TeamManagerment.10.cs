@@ -11,6 +11,12 @@ public partial class TeamManagerment : MonoBehaviour
 {
 	private sealed partial class fp
 	{
+		internal TeamManagerment aea;	// the page the list belongs to
+		internal int PitSlot;			// owned pitchers; items past it are empty
+		internal int nIndex;			// pooled item slot, 0..7
+		internal GameObject scr;		// item being filled
+		internal bool bFeel;			// highlight of the item being filled
+
 		/// <summary>
 		/// List-item fill callback for the pitcher have-list; nIndex cycles 0..7, so only eight
 		/// pooled item slots are reused as the list scrolls.

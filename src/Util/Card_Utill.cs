@@ -366,7 +366,7 @@ namespace Util
 		/// 카드 능력치(타자: 파워, 컨택, 스피드, 송구, 수비 / 투수: 제구, 체력, 구종)를 라벨에 쓴다.
 		/// _bTotal 이면 레벨과 잠재력을 더한 값, _color 가 있으면 그 색으로.
 		/// </summary>
-		public void Get_Stete_Color(UILabel[] _value, UILabel[] _name, BatterInfo _bat, PitcherInfo _pit, bool _bTotal = false, string _color = "")
+		public void Get_Stete_Color(UILabel[] _value, UILabel[] _name, BatterInfo _bat, PitcherInfo _pit = null, bool _bTotal = false, string _color = "")
 		{
 			if (_bat != null)
 			{
@@ -393,7 +393,7 @@ namespace Util
 		/// <summary>
 		/// 내 카드 능력치: 카드 값에 더해지는 몫(레벨, 잠재력, 팀)이 있으면 초록으로 쓴다. _bTotal 이면 더한 값을 쓴다.
 		/// </summary>
-		public void Get_myState_Color(UILabel[] _value, UILabel[] _name, BatterInfo _bat, PitcherInfo _pit, bool _bTotal = false, bool _bBase = false)
+		public void Get_myState_Color(UILabel[] _value, UILabel[] _name, BatterInfo _bat, PitcherInfo _pit = null, bool _bTotal = false, bool _bBase = false)
 		{
 			if (_bat != null)
 			{
