@@ -2,7 +2,6 @@ using UnityEngine;
 using Global;
 using Data_Base;
 using Util;
-using Global.Team;
 
 /// <summary>
 /// Loading panel that shows one random team set bonus: its three batters, their lineup slots, the

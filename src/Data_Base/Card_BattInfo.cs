@@ -880,7 +880,7 @@ namespace Data_Base
             return state;
         }
 
-        public float get_TotalPower(PitcherInfo pPit, int _Weather, bool _bPower = false, bool _bTrue = false)
+        public float get_TotalPower(PitcherInfo pPit = null, int _Weather = -1, bool _bPower = false, bool _bTrue = false)
         {
             float state = 0;
 
@@ -944,7 +944,7 @@ namespace Data_Base
             return (int)state;
         }
 
-        public float get_TotalContact(PitcherInfo pPit, int _Weather, bool _bPower = false, bool _bTrue = false)
+        public float get_TotalContact(PitcherInfo pPit = null, int _Weather = -1, bool _bPower = false, bool _bTrue = false)
         {
             float state = 0;
 

@@ -1175,7 +1175,7 @@ namespace Util
                 case SeldeTraAccount.SeldeTraAccountEventType.Logout_Success:
                     // 로그아웃 성공
                     {
-                        Database.TeamLeagueData.GetInstance().m_stTeamLeagueData.Clear();
+                        Data_Base.TeamLeagueData.GetInstance().m_stTeamLeagueData.Clear();
                         PlayerPrefs.DeleteAll();
                         Network_Web.FenreToLogo.GetInstance().SendLogData_0001_0003();
 
@@ -1557,7 +1557,7 @@ namespace Util
                 case SeldeTraAccount.SeldeTraAccountEventType.Logout_Success:
                     // 로그아웃 성공
                     {
-                        Database.TeamLeagueData.GetInstance().m_stTeamLeagueData.Clear();
+                        Data_Base.TeamLeagueData.GetInstance().m_stTeamLeagueData.Clear();
                         CNetworkManager.GetInstance().DisconnectAll();
 
                         //Scene 초기화
