@@ -136,11 +136,11 @@ public class CB_UiGame : MonoBehaviour {
     m_uigameinfo.m_singboard.Set_GamePoint();
   }
   
-  public void Set_GameSceneTypeView(SIMUL_SCENE_TYPE _scenetype, bool _isActive) {
+  public void Set_GameSceneTypeView(SIMUL_SCENE_TYPE _scenetype, bool _isActive = true) {
     m_uigameinfo.Set_SceneTypeSprite(_scenetype, _isActive);
   }
   
-  public void Set_GameResultView(EnumList.AB_RESULT _result, int _attackidx, int _rotation, bool _isActive) {
+  public void Set_GameResultView(EnumList.AB_RESULT _result, int _attackidx, int _rotation, bool _isActive = true) {
     // The result caption is placed at the attacking team's lineup item for this batting rotation.
     m_uigameinfo.Set_ResultSprite(_result, _isActive, m_teamuimng[_attackidx].Get_BatterItemPos(_rotation));
     m_imgeffect.Set_ImgEffectResult(_attackidx, _result);

@@ -145,7 +145,7 @@ public partial class Challenge_Single : MonoBehaviour
         m_bVsPage = false;
 
         Challenge_Mode.GetInstance().m_challengestage.SetStageListVisible(true);
-        MainMenu.GetInstance().Set_BackGround();
+        MainMenu.GetInstance().Set_BackGround(string.Empty, false, true);
 
         // The current challenge index must fall within the stage list.
         stCHALLENGE challengeStage = Data_Base.PlayerData.GetInstance().m_ChallengeStageList[(int)Net_Data.GetInstance().m_nChallengeCur];

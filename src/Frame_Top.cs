@@ -1191,7 +1191,7 @@ public class Frame_Top : UnityEngine.MonoBehaviour
     /// stadium animation index. directMoveOhterMenu and directMenuType record which menu to jump to
     /// next.
     /// </summary>
-    public void SetMainMenuDirectType(int type, int mainMenuAniType)
+    public void SetMainMenuDirectType(int type, int mainMenuAniType = 0)
     {
         Network_Web.Net_Data web = Network_Web.Net_Data.GetInstance();
         MainMenu menu = MainMenu.GetInstance();
@@ -1581,7 +1581,7 @@ public class Frame_Top : UnityEngine.MonoBehaviour
 
         Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF02);
 
-        AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.TRY_OPEN_USERINFO_WND);
+        AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.TRY_OPEN_USERINFO_WND, 1);
     }
 
     private void CallBack_VIPButton()
@@ -1597,7 +1597,7 @@ public class Frame_Top : UnityEngine.MonoBehaviour
 
             Util.PopupBox.GetInstance().SetPopupBox_VIP(EnumList.eVIP_POPUPBOX_TYPE.INFO, true);
 
-            AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.TRY_OPEN_VIP_REWARD_WND);
+            AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.TRY_OPEN_VIP_REWARD_WND, 1);
         }
     }
 

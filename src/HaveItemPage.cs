@@ -1344,7 +1344,7 @@ public class HaveItemPage : MonoBehaviour {
 	/// the current tab is rebuilt, its selection reapplied, and the page moved back to the origin.
 	/// The CARD branch rebuilds ITEM as well, because both read the same use-item slots.
 	/// </summary>
-	public void Reflashed(bool bCheck)
+	public void Reflashed(bool bCheck = false)
 	{
 		m_CustomKey = -1;
 

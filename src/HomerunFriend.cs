@@ -194,7 +194,7 @@ public class HomerunFriend : MonoBehaviour
 		BatterInfo bat = PlayerData.GetInstance().GetBatterByIndex(Net_Data.GetInstance().m_stHomerunFriend[nIndex].nPlayerIndex);
 		// The level from the server is written onto the batter object returned for this player
 		// index before the card and stats are drawn, so those reflect the friend's level.
-		bat.g_level.G_SetInt(Net_Data.GetInstance().m_stHomerunFriend[nIndex].nPlayerLevel);
+		Utility.G_SetInt(bat.g_level, Net_Data.GetInstance().m_stHomerunFriend[nIndex].nPlayerLevel);
 		
 		// After the first draw the existing card object is passed back in, so the card is redrawn
 		// into it rather than a second card being made.

@@ -325,7 +325,7 @@ public class MainLobbyPage : MonoBehaviour
             {
                 changePositonTouchCount = 0;
                 Main3d_Play();
-                AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.TRY_LOBBY_TOUCH);
+                AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.TRY_LOBBY_TOUCH, 1);
             }
             else
             {
@@ -800,7 +800,7 @@ public class MainLobbyPage : MonoBehaviour
 			if ( Network_Web.Net_Data.GetInstance().nTodayCheck == 0 ) {
 				if ( PlayerData.GetInstance().GetEventBookCompleted() ) {
 					PopupBox.GetInstance().SetTutorialNoticeBox( 3 );
-					AchieveManager.instance.UpdateProgress( EnumList.eACHIEVE.COLLECT_PLAYEREVENT );
+					AchieveManager.instance.UpdateProgress( EnumList.eACHIEVE.COLLECT_PLAYEREVENT, 0, 1 );
 				} else if ( AchieveManager.instance.Check_AchieveSuccessView() ) {
 					PopupBox.GetInstance().SetTutorialNoticeBox( 0 );
 				}

@@ -401,7 +401,7 @@ public class Sound_Control : MonoBehaviour {
 		source.Play();
 	}
 
-	public void Play_Music (CM_SOUND _index, bool _isloop)
+	public void Play_Music (CM_SOUND _index, bool _isloop = true)
 	{ 
 		Play_Music(_index, _isloop, audio_music_main);
 	}

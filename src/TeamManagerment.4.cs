@@ -9,7 +9,7 @@ public partial class TeamManagerment : MonoBehaviour
 {
 	// 정보
 	// <param name="bShow">정보창을 여부!!</param>
-	public void  SetPlayerInfo( bool bShow)
+	public void  SetPlayerInfo( bool bShow = false)
 	{
 		// 정보창 끄기
 		if( bShow == false)

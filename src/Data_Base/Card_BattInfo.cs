@@ -1001,7 +1001,7 @@ namespace Data_Base
             return (int)state;
         }
 
-        public float get_TotalSpeed(int _Weather, bool _bTrue = false)
+        public float get_TotalSpeed(int _Weather = -1, bool _bTrue = false)
         {
             float state = 0;
 
@@ -1054,7 +1054,7 @@ namespace Data_Base
             return (int)state;
         }
 
-        public float get_TotalThrowing(int _Weather, bool _bTrue = false)
+        public float get_TotalThrowing(int _Weather = -1, bool _bTrue = false)
         {
             float state = 0;
 
@@ -1107,7 +1107,7 @@ namespace Data_Base
             return (int)state;
         }
 
-        public float get_TotalFielding(int _Weather, bool _bTrue = false)
+        public float get_TotalFielding(int _Weather = -1, bool _bTrue = false)
         {
             float state = 0;
 

@@ -215,7 +215,7 @@ namespace SeldeTraAccount
 * @version 1.0
 */
         public void Request_SendMessage_forKakao(int nMessageType, string sReceiverID, string sMessage
-                                                 , string sTemplateID, string sConnectBtnText, string sImageFilePath)
+                                                 , string sTemplateID, string sConnectBtnText = "", string sImageFilePath = null)
         {
             // A negative message type skips both the registration check and the cooldown check and
             // is always sent.

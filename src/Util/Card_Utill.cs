@@ -54,8 +54,8 @@ namespace Util
 			public int nRetryPriceType;
 			public int[] nRetryPrice;
 			public int[] nRetrySailPur;
-			public int item_mercenary_index;
-			public int item_poten_index;
+			public long item_mercenary_index;
+			public long item_poten_index;
 
 			public void Clear()
 			{

@@ -1,0 +1,598 @@
+using UnityEngine;
+using Data_Base;
+using Director;
+using Util;
+
+namespace GameManager
+{
+	/// <summary>
+	/// 경기 상태 머신: 로딩 → 팀 소개 → 경기 정보 → 타자 소개 → 타석(TOOTA) → 투구 → 포구/타구 → 판정 → 다음 투구,
+	/// 다음 타자, 공수 교대(전광판) 또는 경기 결과. baseBallManager 가 매 프레임 update 와 lateupdate 를 부른다.
+	/// </summary>
+	public partial class MatchManager
+	{
+		const float TEAM_INFO_TIME = 3.0f;
+		const float MATCH_INFO_TIME = 2.0f;
+		const float SCOREBOARD_TIME = 2.5f;
+		const float BATTER_INFO_TIME = 1.5f;
+		const float CATCH_TIME = 1.0f;
+		const float JUDGEMENT_TIME = 1.5f;
+		const float DEAD_BALL_TIME = 2.5f;			// 홈런, 파울 같은 죽은 공이 떨어질 때까지
+		const float PLAY_SETTLE_TIME = 1.5f;
+		const int LOADING_LAST = 15;				// baseBallManager.loadingUpdate 의 마지막 단계
+
+		/// <summary>
+		/// 경기 화면 UI 를 GUIManager 에서 가져오고 상태를 비운다. 매치 종류는 GameSet 이 정한다.
+		/// </summary>
+		public void Init()
+		{
+			GUIManager gui = GUIManager.Instance;
+			if (gui != null)
+			{
+				ui_InMenuinfo = gui.ui_InMenuinfo;
+				ui_matchinfo = gui.ui_matchinfo;
+				ui_gameinfo = gui.ui_gameinfo;
+				ui_playinfo = gui.ui_playinfo;
+				ui_judgment_script = gui.ui_judgment_script;
+				ui_scorebaordInfo = gui.ui_scorebaordInfo;
+				s_strikezone = gui.s_strikezone;
+				ui_scorePlus = gui.ui_scorePlus;
+				ui_ScBaseInfo = gui.ui_ScBaseInfo;
+			}
+			ui_Cards = Object.FindObjectOfType<CB_UiCard>();
+			m_ScreenAllTouch = GameObject.Find("ScreenAllTouch");
+
+			m_nState = EnumList.MATCH_STATE.NONE;
+			m_nNextState = EnumList.MATCH_STATE.NONE;
+			m_bChangeState = false;
+			m_nState_type = 0;
+			m_time = 0f;
+			m_nLoadingCnt = -1;
+			m_bMatchEnd = false;
+			m_bAtBatEnd = false;
+			m_bSideChange = false;
+			ResetPlay();
+		}
+
+		/// <summary>
+		/// 씬마다 한 번: 게임 속도, PvP 수신 큐, 선수 교체 표시를 처음 값으로.
+		/// </summary>
+		public void BasicInit()
+		{
+			Utility.G_SetFloat(m_BasicGameSpeed, 1f);
+			Utility.G_SetFloat(m_defGameSpeed, 1f);
+			m_bPvpMy_Onece_AutoPlay = false;
+			m_bPvp_CalledGameEnd = false;
+			m_recv_JugmentFlag = false;
+			m_recv_match_state = EnumList.MATCH_STATE.NONE;
+			m_recv_HoldrunFlag = false;
+			m_recv_StealFlag = false;
+			m_recv_Defender_data = new RecvDefenderData();
+			m_recv_jugment_set = new RecvJugmentSet();
+			m_Queue_recv_Defender_data.Clear();
+			m_Queue_recv_jugment_set.Clear();
+			m_changeType = 0;
+			m_bPitcherChange = false;
+			m_TootaAttView = 0;
+			m_GameView = EnumList.FIELD_VIEW.BATTER;
+		}
+
+		// 한 번의 투구/플레이마다 지우는 값
+		void ResetPlay()
+		{
+			m_nHitball_type = EnumList.HITBALL_TYPE.NONE;
+			m_bFlyOut = false;
+			m_nTagUp = 0;
+			m_bPerfectHitBall = false;
+			m_PreCheck_Defence_Catch = 0;
+			m_defenser_delay_Time = 0f;
+			m_bHitStop = false;
+			m_bHitStop_After = false;
+			m_fHitStopTime = 0f;
+			if (matchInfo != null)
+			{
+				matchInfo.judgment = EnumList.JUDGMENT_TYPE.NONE;
+				matchInfo.judgment_hitball = EnumList.JUDGMENT_TYPE.NONE;
+			}
+		}
+
+		public void StartLoading()
+		{
+			Change_State(EnumList.MATCH_STATE.LOADING, 0, true);
+		}
+
+		/// <summary>
+		/// 경기 시작: 카드배틀은 시뮬레이션(CB_Manager)을 만들어 돌리고, 홈런 배틀은 바로 타석으로 (공은
+		/// HRBattleManager 가 던진다), 나머지는 팀 소개부터.
+		/// </summary>
+		public void StartState()
+		{
+			if (matchInfo.type == EnumList.MATCH_TYPE.CARDBATTLE)
+			{
+				CB_Manager.GetInstance().Init_Game();
+				Change_State(EnumList.MATCH_STATE.CARDBATTLE, 0, true);
+			}
+			else if (matchInfo.type == EnumList.MATCH_TYPE.HOMERUN_BATTLE)
+			{
+				Change_State(EnumList.MATCH_STATE.TOOTA, 0, true);
+			}
+			else
+			{
+				Change_State(EnumList.MATCH_STATE.TEAM_INFO, 0, true);
+			}
+		}
+
+		public void StartState_Challenge()
+		{
+			Change_State(EnumList.MATCH_STATE.CHALLENGE_INFO, 0, true);
+		}
+
+		public void update()
+		{
+			m_time += Time.deltaTime;
+
+			// 타격 순간의 멈춤: 정해진 시간 동안 공이 멈춰 있다 (BallCtrl 이 m_bHitStop 을 본다).
+			if (m_bHitStop)
+			{
+				m_fHitStopTime -= Time.deltaTime;
+				if (m_fHitStopTime <= 0f)
+					HitStopSetting(false, 0f);
+			}
+
+			switch (m_nState)
+			{
+				case EnumList.MATCH_STATE.LOADING:
+					{
+						baseBallManager.BBMANAGER.loadingUpdate(m_nLoadingCnt);
+						m_nLoadingCnt++;
+						if (m_nLoadingCnt > LOADING_LAST)
+						{
+							baseBallManager.BBMANAGER.loadGameSet();
+							if (MenuDirector.GetInstance().m_bChallengeMode)
+								StartState_Challenge();
+							else
+								StartState();
+						}
+					}
+					break;
+				case EnumList.MATCH_STATE.TEAM_INFO:
+					if (m_time > TEAM_INFO_TIME || TakeScreenTouch())
+						Change_State(EnumList.MATCH_STATE.MATCH_INFO);
+					break;
+				case EnumList.MATCH_STATE.CHALLENGE_INFO:
+				case EnumList.MATCH_STATE.MATCH_INFO:
+					if (m_time > MATCH_INFO_TIME || TakeScreenTouch())
+						Change_State(EnumList.MATCH_STATE.BATTER_INFO);
+					break;
+				case EnumList.MATCH_STATE.SCOREBOARD:
+					if (m_time > SCOREBOARD_TIME || TakeScreenTouch())
+					{
+						if (ui_scorebaordInfo != null)
+							ui_scorebaordInfo.setVisible(false);
+						Change_State(EnumList.MATCH_STATE.BATTER_INFO);
+					}
+					break;
+				case EnumList.MATCH_STATE.PLAYER_INFO:
+				case EnumList.MATCH_STATE.BATTER_INFO:
+				case EnumList.MATCH_STATE.PITCHER_INFO:
+				case EnumList.MATCH_STATE.PLAYER_CHANGE:
+					if (m_time > BATTER_INFO_TIME || TakeScreenTouch())
+						Change_State(EnumList.MATCH_STATE.TOOTA);
+					break;
+				case EnumList.MATCH_STATE.TOOTA:
+					TootaManager.GetInstance().update();
+					break;
+				case EnumList.MATCH_STATE.CATCH:
+					if (m_time > CATCH_TIME)
+						Change_State(EnumList.MATCH_STATE.JUDGEMENT_EVENT);
+					break;
+				case EnumList.MATCH_STATE.HIT:
+					// 홈런 배틀: 수비와 주자가 없다. 타구가 날아간 뒤 다음 공을 기다린다.
+					if (matchInfo.type == EnumList.MATCH_TYPE.HOMERUN_BATTLE)
+					{
+						if (m_time > DEAD_BALL_TIME)
+							Change_State(EnumList.MATCH_STATE.TOOTA);
+					}
+					else if (Check_PlayEnd())
+						Change_State(EnumList.MATCH_STATE.JUDGEMENT_EVENT);
+					break;
+				case EnumList.MATCH_STATE.WILD_PITCH:
+				case EnumList.MATCH_STATE.HOLDRUN:
+				case EnumList.MATCH_STATE.STEAL:
+					if (Check_PlayEnd())
+						Change_State(EnumList.MATCH_STATE.JUDGEMENT_EVENT);
+					break;
+				case EnumList.MATCH_STATE.JUDGEMENT_EVENT:
+					if (m_time > JUDGEMENT_TIME)
+						Next_AfterJudgement();
+					break;
+				case EnumList.MATCH_STATE.RESULT:
+					if (m_time > SCOREBOARD_TIME || TakeScreenTouch())
+						Change_State(EnumList.MATCH_STATE.RESULT2);
+					break;
+				case EnumList.MATCH_STATE.CARDBATTLE:
+					CB_Manager.GetInstance().Update_CB();
+					break;
+				case EnumList.MATCH_STATE.CARDBATTLE_INGAME_RESULT:
+					if (m_time > JUDGEMENT_TIME)
+					{
+						Change_State(EnumList.MATCH_STATE.CARDBATTLE);
+						CB_Manager.GetInstance().CallBack_ReturnGame();
+					}
+					break;
+				default:
+					break;
+			}
+		}
+
+		/// <summary>
+		/// 상태에 들어갈 때 한 번: 카메라, UI, 선수 컨트롤러를 그 상태에 맞춘다.
+		/// </summary>
+		void Enter_State(EnumList.MATCH_STATE state)
+		{
+			if (m_nState == EnumList.MATCH_STATE.TOOTA && state != EnumList.MATCH_STATE.TOOTA && matchInfo.type != EnumList.MATCH_TYPE.HOMERUN_BATTLE)
+				TootaManager.GetInstance().Change_State(EnumList.TOOTA_STATE.NONE, true);
+
+			m_nState = state;
+			m_bChangeState = false;
+			m_time = 0f;
+
+			switch (state)
+			{
+				case EnumList.MATCH_STATE.LOADING:
+					m_nLoadingCnt = -1;
+					baseBallManager.BBMANAGER.loadingStart();
+					break;
+				case EnumList.MATCH_STATE.TEAM_INFO:
+					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.TEAMINFO_1);
+					if (ui_matchinfo != null)
+						ui_matchinfo.setVisible(true);
+					break;
+				case EnumList.MATCH_STATE.CHALLENGE_INFO:
+				case EnumList.MATCH_STATE.MATCH_INFO:
+					if (ui_matchinfo != null)
+						ui_matchinfo.setVisible(false);
+					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.START_0);
+					Refresh_GameInfo();
+					if (ui_gameinfo != null)
+						ui_gameinfo.setVisible(true);
+					break;
+				case EnumList.MATCH_STATE.SCOREBOARD:
+					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.SCOREBOARD_0);
+					if (ui_scorebaordInfo != null)
+					{
+						ui_scorebaordInfo.setVisible(true);
+						ui_scorebaordInfo.AttackArrow();
+					}
+					break;
+				case EnumList.MATCH_STATE.PLAYER_INFO:
+				case EnumList.MATCH_STATE.BATTER_INFO:
+					Set_AtBat();
+					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.PLAYINFO_BATTER);
+					if (ui_playinfo != null)
+						ui_playinfo.SetVisible(true);
+					break;
+				case EnumList.MATCH_STATE.PITCHER_INFO:
+					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.PLAYINFO_PITCHER);
+					if (ui_playinfo != null)
+						ui_playinfo.SetVisible(true);
+					break;
+				case EnumList.MATCH_STATE.PLAYER_CHANGE:
+					// 바뀐 투수/타자를 마운드와 타석에 다시 세운다.
+					if (m_changeType == 2)
+					{
+						OrderInfo att = Match_Get_AttOrder();
+						RunnerCtrl batter = baseBallManager.CRUNNER(0);
+						batter.Runner_Set(att.BatterCurrentIdx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, batter.m_data.m_idx_pitcher, att.BatterStartingRotation, -1);
+					}
+					baseBallManager.CPITCHER().Pitcher_initialize(Match_Get_DefTeamType(), false);
+					Change_TeamImages();
+					break;
+				case EnumList.MATCH_STATE.TOOTA:
+					Enter_Toota();
+					break;
+				case EnumList.MATCH_STATE.PITCHING:
+					// 내 공격: 타자가 준비되면 상대 투수가 사인을 받고 던진다. 내 수비는 투수 조작이 이미 진행 중이다.
+					if (Match_isMyAttack())
+						baseBallManager.CPITCHER().Change_State(EnumList.PITCHING_STATE.SIGN);
+					break;
+				case EnumList.MATCH_STATE.CATCH:
+					// 배트에 맞지 않고 포수에게 온 공: 헛스윙이나 스트라이크 존이면 스트라이크, 아니면 볼.
+					if (baseBallManager.CBATTER().m_bSwing || baseBallManager.CBALL().Ball_isStrike())
+						Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.STRIKE, false), -1);
+					else
+						Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.BALL, false), -1);
+					break;
+				case EnumList.MATCH_STATE.HIT:
+					// 타구가 났다: 수비수는 공과 베이스로, 타자와 밀려나는 주자는 다음 루로.
+					if (matchInfo.type == EnumList.MATCH_TYPE.HOMERUN_BATTLE)
+						break;
+					m_nTagUp = 0;
+					m_nPlayOuts = 0;
+					baseBallManager.CDEFENDAI().Defender_HitSetting();
+					baseBallManager.CRUNNERAI().Runner_HitSetting();
+					break;
+				case EnumList.MATCH_STATE.WILD_PITCH:
+					Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.BALL, false), -1);
+					m_nHitball_type = EnumList.HITBALL_TYPE.WILDPITCH;
+					baseBallManager.CDEFENDAI().Defender_HitSetting();
+					break;
+				case EnumList.MATCH_STATE.HOLDRUN:
+					// 견제: m_nState_type 이 견제할 베이스. 투수가 그 베이스로 던진다.
+					m_recv_Holdrun_base = m_nState_type;
+					baseBallManager.CPITCHER().Change_State(EnumList.PITCHING_STATE.PITCHING_AI);
+					break;
+				case EnumList.MATCH_STATE.JUDGEMENT_EVENT:
+					if (ui_judgment_script != null)
+						ui_judgment_script.setJudgment(0, matchInfo.judgment);
+					Refresh_GameInfo();
+					break;
+				case EnumList.MATCH_STATE.CARDBATTLE_INGAME_RESULT:
+					CB_Manager.GetInstance().judgment_ABResult = Get_ABResult();
+					break;
+				case EnumList.MATCH_STATE.RESULT:
+					Match_check_savePitcher(matchInfo.winTeam, true);
+					Match_check_PitcherRecord();
+					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.SCOREBOARD_1);
+					if (ui_scorebaordInfo != null)
+						ui_scorebaordInfo.setVisible(true, true);
+					break;
+				case EnumList.MATCH_STATE.RESULT2:
+					// 결과 화면: 리그 경기는 다른 구장 결과부터, 나머지는 승/패 투수와 점수부터 (둘 다 다음은 Single_Result)
+					if (matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE)
+						SingleResult.GetInstance().Show_ResultReward();
+					else
+						Single_ResultReward.GetInstance().Show_ResultReward();
+					break;
+				default:
+					break;
+			}
+		}
+
+		// 한 타석의 시작: 타자를 홈 주자 자리(0)에 세우고 카운트를 지운다.
+		void Set_AtBat()
+		{
+			OrderInfo att = Match_Get_AttOrder();
+			OrderInfo def = Match_Get_DefOrder();
+			Reset_Count();
+			ResetPlay();
+			matchInfo.bNextBatter = false;
+			baseBallManager.CRUNNER(0).Runner_delete();
+			baseBallManager.CRUNNER(0).Runner_Set(att.BatterCurrentIdx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, def.PitcherCurrentIdx, att.BatterStartingRotation, -1);
+			baseBallManager.CBATTER().Init();
+			baseBallManager.CPITCHER().Pitcher_initialize(Match_Get_DefTeamType(), false);
+			baseBallManager.CDEFENDAI().Defender_Initialize(matchInfo.m_formation);
+		}
+
+		// 투구 하나의 시작
+		void Enter_Toota()
+		{
+			// 홈런 배틀은 처음 한 번 타자를 홈런 타석에 세운다 (공이 올 때마다 투수와 타자는 HRBattleManager 가 움직인다).
+			if (matchInfo.type == EnumList.MATCH_TYPE.HOMERUN_BATTLE)
+			{
+				if (TootaManager.GetInstance().GetState() != EnumList.TOOTA_STATE.HOMERUNBATTLE)
+				{
+					TootaManager.GetInstance().init();
+					TootaManager.GetInstance().Change_State(EnumList.TOOTA_STATE.HOMERUNBATTLE, true);
+				}
+				return;
+			}
+			ResetPlay();
+			TootaManager.GetInstance().init();
+			baseBallManager.CBALL().Ball_initialize(BALL_TYPE.NONE);
+			baseBallManager.CPITCHER().Change_State(EnumList.PITCHING_STATE.READY);
+			baseBallManager.CBATTER().Change_State(EnumList.BATTING_STATE.READY);
+			if (ui_ScBaseInfo != null)
+				ui_ScBaseInfo.SetBtnEnable(Match_isMyAttack());
+
+			// 내 공격은 스윙 코스 고르기, 수비는 투구 코스 고르기 (자동 경기면 TootaManager 가 바로 던지게 한다).
+			if (Match_isMyAttack())
+			{
+				m_TootaAttView = m_TootaAttView < 3 ? m_TootaAttView : 0;
+				TootaManager.GetInstance().Change_State(EnumList.TOOTA_STATE.CHOOSE_HITCOURSE, true);
+			}
+			else
+			{
+				m_TootaAttView = m_TootaAttView >= 3 ? m_TootaAttView : 3;
+				TootaManager.GetInstance().Change_State(EnumList.TOOTA_STATE.CHOOSE_COURSE, true);
+			}
+			m_GameView = (EnumList.FIELD_VIEW)m_TootaAttView;
+			CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.BATTER + m_TootaAttView);
+		}
+
+		/// <summary>
+		/// 타구/폭투/견제가 끝났는지: 죽은 공은 잠시 뒤, 살아 있는 공은 수비수가 공을 쥐고 뛰는 주자가 없을 때
+		/// (모두 베이스에 닿았거나 목표가 없거나 아웃/득점; 세 번째 아웃이면 바로).
+		/// </summary>
+		bool Check_PlayEnd()
+		{
+			switch (matchInfo.judgment)
+			{
+				case EnumList.JUDGMENT_TYPE.HOMERUN:
+				case EnumList.JUDGMENT_TYPE.FOUL:
+				case EnumList.JUDGMENT_TYPE.OUT_FOUL:
+				case EnumList.JUDGMENT_TYPE.GROUND_RULE_DOUBLE:
+					return m_time > DEAD_BALL_TIME;
+			}
+			if (m_time < PLAY_SETTLE_TIME)
+				return false;
+			if (GetOutCount() >= 3)
+				return true;
+			if (baseBallManager.CBALL().m_Ball.haveplayer == -1)
+				return false;
+			for (int i = 0; i < 4; i++)
+			{
+				Runner_Data r = baseBallManager.CRUNNER(i).m_data;
+				if (r.m_idx != -1 && !r.m_bOut && !r.m_bScore && !r.m_bArrive && r.m_basenext != -1)
+					return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// 판정 화면 다음: 경기 끝 → 결과, 3 아웃 → 공수 교대 후 전광판, 타석 끝 → 다음 타자, 아니면 다음 투구.
+		/// </summary>
+		void Next_AfterJudgement()
+		{
+			if (m_bMatchEnd)
+			{
+				Change_State(EnumList.MATCH_STATE.RESULT);
+			}
+			else if (m_bSideChange)
+			{
+				// 타석을 마친 타자로 이닝이 끝났으면 다음 이닝은 그 다음 타자부터
+				if (m_bAtBatEnd)
+					Match_Next_Batter();
+				Match_Change_Attack();
+				Change_State(EnumList.MATCH_STATE.SCOREBOARD);
+			}
+			else if (m_bAtBatEnd)
+			{
+				Match_Next_Batter();
+				Change_State(EnumList.MATCH_STATE.BATTER_INFO);
+			}
+			else
+			{
+				Change_State(EnumList.MATCH_STATE.TOOTA);
+			}
+			m_bAtBatEnd = false;
+			m_bSideChange = false;
+		}
+
+		void Refresh_GameInfo()
+		{
+			if (ui_gameinfo == null)
+				return;
+			ui_gameinfo.setinning(Utility.G_GetInt(matchInfo.stInfo.inning) + 1, matchInfo.stInfo.bhalf);
+			ui_gameinfo.SetTeamName();
+			ui_gameinfo.setStrike();
+			ui_gameinfo.setBall();
+			ui_gameinfo.setOutcnt();
+			ui_gameinfo.setScore();
+		}
+
+		// 이번 타석의 판정을 카드배틀 결과 칸으로
+		EnumList.AB_RESULT Get_ABResult()
+		{
+			switch (matchInfo.judgment)
+			{
+				case EnumList.JUDGMENT_TYPE.STRIKE_OUT: return EnumList.AB_RESULT.K_OUT;
+				case EnumList.JUDGMENT_TYPE.OUT_FOUL: return EnumList.AB_RESULT.K_OUT;
+				case EnumList.JUDGMENT_TYPE.OUT_HITTER: return m_bFlyOut ? EnumList.AB_RESULT.FLY_OUT : EnumList.AB_RESULT.BOUND_OUT;
+				case EnumList.JUDGMENT_TYPE.OUT_RUNNER: return EnumList.AB_RESULT.OUT;
+				case EnumList.JUDGMENT_TYPE.DOUBLEPLAY: return EnumList.AB_RESULT.DOUBLE_OUT;
+				case EnumList.JUDGMENT_TYPE.BASE_ON_BALL: return EnumList.AB_RESULT.BB;
+				case EnumList.JUDGMENT_TYPE.HIT_BY_PITCH_BALL: return EnumList.AB_RESULT.HBP;
+				case EnumList.JUDGMENT_TYPE.HOMERUN: return EnumList.AB_RESULT.HR;
+				case EnumList.JUDGMENT_TYPE.GROUND_RULE_DOUBLE: return EnumList.AB_RESULT.BASE2;
+			}
+			// 안타: 타자 주자가 닿은 베이스
+			switch (m_nBatterBase)
+			{
+				case 1: return EnumList.AB_RESULT.BASE1;
+				case 2: return EnumList.AB_RESULT.BASE2;
+				case 3: return EnumList.AB_RESULT.BASE3;
+				case 4: return EnumList.AB_RESULT.HR;
+			}
+			return EnumList.AB_RESULT.NONE;
+		}
+
+		bool TakeScreenTouch()
+		{
+			bool touch = m_bScreenTouchNext;
+			m_bScreenTouchNext = false;
+			return touch;
+		}
+
+		/// <summary>
+		/// 화면 전체 터치 (GUIManager): 소개 화면과 전광판을 넘긴다.
+		/// </summary>
+		public void ScreenAllTouchEvent()
+		{
+			m_bScreenTouchNext = true;
+		}
+
+		/// <summary>
+		/// 화면 전체 터치 판을 켜고 끈다. _bNext 가 켜져 있으면 지금 화면을 바로 넘긴다.
+		/// </summary>
+		public void ScreenTouch_Enable(bool _flag, bool _bNext)
+		{
+			if (m_ScreenAllTouch != null)
+				m_ScreenAllTouch.SetActive(_flag);
+			if (_bNext)
+				m_bScreenTouchNext = true;
+		}
+
+		public GameObject Get_ScreenAllTouch()
+		{
+			return m_ScreenAllTouch;
+		}
+
+		/// <summary>
+		/// 타격 순간 멈춤: 켜면 _time 초 동안 타구가 멈춰 있고, 시간이 지나면 풀린다.
+		/// </summary>
+		public void HitStopSetting(bool _flag, float _time)
+		{
+			m_bHitStop = _flag;
+			m_fHitStopTime = _time;
+		}
+
+		/// <summary>
+		/// 공격 시점 바꾸기: 내 공격이면 타자 시점 0..2, 수비면 투수 시점 3..4 를 돌린다.
+		/// </summary>
+		public void ChangeTootaView()
+		{
+			if (Match_isMyAttack())
+				m_TootaAttView = (m_TootaAttView + 1) % 3;
+			else
+				m_TootaAttView = m_TootaAttView == 3 ? 4 : 3;
+			m_GameView = (EnumList.FIELD_VIEW)m_TootaAttView;
+			CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.BATTER + m_TootaAttView);
+		}
+
+		/// <summary>
+		/// 타석 화면에서 타자를 보여 줄지: 내 공격의 타자 시점(0..2)일 때.
+		/// </summary>
+		public bool Check_View_batter()
+		{
+			return Match_isMyAttack() && m_TootaAttView < 3;
+		}
+
+		/// <summary>
+		/// 타자, 투수, 수비수, 주자의 유니폼을 지금 공수에 맞춘다.
+		/// </summary>
+		public void Change_TeamImages()
+		{
+			baseBallManager.CBATTER().Change_TeamImage();
+			baseBallManager.CPITCHER().Change_TeamImage();
+			for (int i = 1; i < 10; i++)
+			{
+				DefenderCtrl def = baseBallManager.CDEFENDER((EnumList.DEF_TYPE)i);
+				if (def != null)
+					def.Change_TeamImage();
+			}
+			for (int i = 0; i < 4; i++)
+				baseBallManager.CRUNNER(i).Change_TeamImage();
+		}
+
+		/// <summary>
+		/// 카드배틀에서 조작 경기의 작은 화면(볼 카운트, 점수)을 켜고 끈다.
+		/// </summary>
+		public void ChallengMini_Visible(bool _flag)
+		{
+			if (ui_gameinfo != null)
+				ui_gameinfo.setVisible(_flag);
+			if (ui_scorePlus != null)
+				ui_scorePlus.setVisible(_flag);
+		}
+
+		/// <summary>
+		/// 디버그 경고: 화면 메뉴의 디버그 줄에 경고 번호를 남긴다.
+		/// </summary>
+		public void SetWarringDebug(int _index)
+		{
+			if (ui_InMenuinfo != null)
+				ui_InMenuinfo.addDebugLabel(string.Format("warning {0}", _index));
+		}
+	}
+}
