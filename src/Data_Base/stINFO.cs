@@ -26,7 +26,7 @@ namespace Data_Base
 
 		public void Clear()
 		{
-			Util.Utility.G_SetInt(inning, 1);
+			Util.Utility.G_SetInt(inning, 0);
 			bhalf = false;
 			Util.Utility.G_SetInt(g_ball, 0);
 			Util.Utility.G_SetInt(g_strike, 0);

@@ -222,7 +222,7 @@ namespace Network
 		private void Recv_CostumeInfo(bool bMine, CPacketProcessRecvData recvData)
 		{
 			bool bBuy = recvData.GetInt8() != 0;
-			recvData.GetInt32();
+			recvData.GetInt32();	// the uniform index: the shop applies its own selection
 			if (bMine && HomerunBattleModePage.GetInstance() != null)
 				HomerunBattleModePage.GetInstance().UniformReflash(bBuy, false);
 		}

@@ -329,7 +329,6 @@ namespace Network
 			csChatData data = new csChatData();
 			data.Clear();
 			data.m_eType = eCHAT_TYPE.PVP_NOTICE;
-			data.m_strNickName = strNickName;
 			data.m_strText = BpTextResourceManager.GetInstance().GetStringWithKey(bIn ? "CPacketProcessFunction_text0" : "CPacketProcessFunction_text1", strNickName);
 			Chat_Manager.GetInstance().AddChat(data);
 		}
