@@ -12,10 +12,10 @@ namespace Network_Web
 /// Reply handlers of the shop, inventory, scout, mail, mission, achievement, attendance and
 /// roulette requests. The keys each handler reads are listed on its first line. Rows shared by
 /// several replies:
-///   card_list   [[serial, card index, type (PLAYER_TYPE), state, level], ...] - cards the player got
-///   inventory_list [[slot_kind (0 equip, 1 use, 2 mix), serial, item index, count], ...] - count after
-///               the change, 0 when the item is gone
-///   reward_list [[type (REWARD_TYPE), index, count, serial], ...] - what the player got, to show
+///   card_list      [[serial, card index, type (PLAYER_TYPE), state, level], ...] - cards the player got
+///   inventory_list [[slot_kind (0 equip, 1 use, 2 mix), serial, item index, count], ...] - count
+///                  after the change, 0 when the item is gone
+///   reward_list    [[type (REWARD_TYPE), index, count, serial], ...] - what the player got, to show
 ///   guny, cash, social_point, bat - the server's totals after the request
 /// </summary>
 public partial class Net_Recv
@@ -191,6 +191,7 @@ public partial class Net_Recv
 			ST_GIFT_INFO gift = new ST_GIFT_INFO();
 			gift.Clear();
 			gift.nType				= row.GetValueWithIndexInt(0);
+			gift.nMaillType			= gift.nType;
 			gift.nIndex				= row.GetValueWithIndexInt(1);
 			gift.nSumCount			= gift.nCount = row.GetValueWithIndexInt(2);
 			gift.nGiftSerialIndex	= row.GetValueWithIndexLong(3);
@@ -306,11 +307,10 @@ public partial class Net_Recv
 		Net_Data.GetInstance().m_strInApp = ids;
 	}
 
-	// keys: cash_list [[index, cash, bonus_cash, price, product_id, gift_enable], ...] (11), guny_list / bat_list [[index, cash, amount, price_type, bonus], ...] (4 / 5),
-	//       monthly_list, bargain_list, bargain_bonus_list, smart_list (rows as GunyCashData.addData_* read them), event_buy (0/1)
+	// keys: cash_list [[index, cash, bonus_cash, price, product_id, gift_enable], ...] (11), guny_list / bat_list [[index, cash, amount, price_type, bonus], ...] (4 / 5), monthly_list, bargain_list, bargain_bonus_list, smart_list (rows as GunyCashData.addData_* read them), event_buy (0/1)
 	/// <summary>
-	/// What cash buys: store packs, gold and bats. Then whoever asked goes on: the shop's cash, gold
-	/// or bat tab, or the "for you" offer and the price popup.
+	/// What cash buys: store packs, gold and bats. The shop then shows its cash, gold or bat tab; an
+	/// open price popup shows its tab again.
 	/// </summary>
 	void Web_Parsing_ITEM_GOODSPURCHASELIST(JSonUnity jsonUnity)
 	{
@@ -433,6 +433,17 @@ public partial class Net_Recv
 			list.Add(st);
 		}
 	}
+	/// <summary>
+	/// A purchase is through: the buy buttons are free again and, in the shop, event offers tied
+	/// to the goods bought count as bought.
+	/// </summary>
+	static void ShopBought()
+	{
+		Net_Data.GetInstance().SetButtonUnlock();
+		if(ViewManager.GetInstance().m_eViewMode == eMANU.SHOP)
+			Utility.GetInstance().Set_EventItem_Buy();
+	}
+
 	//-------------------------------------------------------------------------------------
 	// Purchases
 	//-------------------------------------------------------------------------------------
@@ -457,7 +468,7 @@ public partial class Net_Recv
 		shop.m_stCardShop.stGoodsStressReward.n_bCheck		= ShopKeyInt(jsonUnity, "stress_reward", 0) == 1;
 
 		data.m_bMenu_Btn_Flag = false;
-		data.SetButtonUnlock();
+		ShopBought();
 
 		if(CardBuyEffectPopup.GetInstance() != null)
 			CardBuyEffectPopup.GetInstance().Set_CardBuyWear(data.m_nItemSerialIdx, 0);
@@ -505,7 +516,7 @@ public partial class Net_Recv
 	{
 		ShopReadItems(jsonUnity);
 		ShopReadMoney(jsonUnity);
-		Net_Data.GetInstance().SetButtonUnlock();
+		ShopBought();
 
 		if(ViewManager.GetInstance().m_eViewMode == eMANU.CARDMIX)
 			CardMixPage.GetInstance().ItemBuyReflashed();
@@ -522,7 +533,7 @@ public partial class Net_Recv
 		ShopReadMoney(jsonUnity);
 		data.m_nPackageActive	= ShopKeyInt(jsonUnity, "package_active", data.m_nPackageActive);
 		data.m_nPMBuyActive		= ShopKeyInt(jsonUnity, "pm_buy_active", data.m_nPMBuyActive);
-		data.SetButtonUnlock();
+		ShopBought();
 		ShopShowRewards(jsonUnity);
 	}
 
@@ -545,7 +556,7 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_EXCHANGECASH(JSonUnity jsonUnity)
 	{
 		ShopReadMoney(jsonUnity);
-		Net_Data.GetInstance().SetButtonUnlock();
+		ShopBought();
 		ShopShowRewards(jsonUnity);
 	}
 
@@ -556,7 +567,7 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_ENERGYITEMCHARGE(JSonUnity jsonUnity)
 	{
 		ShopReadMoney(jsonUnity);
-		Net_Data.GetInstance().SetButtonUnlock();
+		ShopBought();
 		ShopShowRewards(jsonUnity);
 	}
 
@@ -608,7 +619,7 @@ public partial class Net_Recv
 	{
 		ShopReadMoney(jsonUnity);
 		Net_Data.GetInstance().m_bCash_Btn_Flag = false;
-		Net_Data.GetInstance().SetButtonUnlock();
+		ShopBought();
 		ShopShowRewards(jsonUnity);
 	}
 
@@ -1160,7 +1171,6 @@ public partial class Net_Recv
 			st.nIndex	= row.GetValueWithIndexInt(1);
 			data.m_stSevenDaysList.Add(st);
 		}
-		data.m_nSevenDays_Login_Req = false;
 	}
 
 	// keys: flag, card_list, cash, guny, reward_list

@@ -946,7 +946,8 @@ public partial class Net_Recv
 		ModeReadBat(jsonUnity);
 		ModeReadMoney(jsonUnity);
 
-		Menu_Battle.GetInstance().CompleteNet_GAME_BATTLE_START();
+		if(Menu_Battle.GetInstance() != null)
+			Menu_Battle.GetInstance().CompleteNet_GAME_BATTLE_START();
 	}
 
 	// keys: next_gold (the gold the joined part of the game plays for), guny, cash, social_point
@@ -1084,7 +1085,8 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_BATTLE_CARDBATTLEGAMESTART(JSonUnity jsonUnity)
 	{
 		Net_Data.GetInstance().m_CardBattle_nSafety_code = ModeKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_CardBattle_nSafety_code);
-		Menu_Battle.GetInstance().CompleteNet_GAME_BATTLE_START();
+		if(Menu_Battle.GetInstance() != null)
+			Menu_Battle.GetInstance().CompleteNet_GAME_BATTLE_START();
 	}
 
 	// keys: keep_flag, guny, cash, social_point

@@ -546,8 +546,9 @@ namespace Network_Web
 		}
 
 		/// <summary>
-		/// Saves the progress of the current new/returning-user mission. bProgress false only asks
-		/// for the saved state again (after a reward claim found the mission changed).
+		/// Saves the progress of the current new/returning-user mission. bProgress is true when the
+		/// progress moved; false after the server refused a reward claim because the mission changed
+		/// (code 709), which forces the save as GAME_MISSIONANDACHIEVESAVE_FORCE does.
 		/// </summary>
 		public void Web_MakePost_LOGIN_NEWCOMBACKMISSIONSAVE(bool bProgress)
 		{
@@ -556,10 +557,12 @@ namespace Network_Web
 			JsonWriter inJSON = new JsonWriter(sb);
 			inJSON.WriteObjectStart();
 			WritePublicPacket(inJSON);
+			inJSON.WritePropertyName("force");
+			inJSON.Write(bProgress ? 0 : 1);
 			inJSON.WritePropertyName("mission_idx");
 			inJSON.Write((int)mgr.currentMissionIdx);
 			inJSON.WritePropertyName("progress");
-			inJSON.Write(bProgress ? mgr.GetCurrentMissionInfo().currentValue : -1);
+			inJSON.Write(mgr.GetCurrentMissionInfo().currentValue);
 			inJSON.WriteObjectEnd();
 
 			BeginItemRequest(EnumList.eWEBCOMM.LOGIN_NEWCOMEBACKMISSIONSAVE, sb);

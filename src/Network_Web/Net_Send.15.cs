@@ -114,10 +114,13 @@ namespace Network_Web
 
 		/// <summary>
 		/// Starts a season game (or a challenge stage played as a single game): the game of the
-		/// schedule, a quick (auto) game or not, and the items bought for it.
+		/// schedule, a quick (auto) game or not, the items bought for it (stamina, auto-play,
+		/// continue, 0/1 each) and the random item drawn (-1 none).
 		/// </summary>
 		public void Web_MakePost_GAME_SINGLE_START()
 		{
+			Director.MenuDirector director = Director.MenuDirector.GetInstance();
+
 			StringBuilder strWeb = new StringBuilder();
 			JsonWriter writer = new JsonWriter(strWeb);
 			writer.WriteObjectStart();
@@ -130,7 +133,9 @@ namespace Network_Web
 			writer.WritePropertyName("quick_flag");
 			writer.Write(Net_Data.GetInstance().m_bQuickGame ? 1 : 0);
 			writer.WritePropertyName("use_item");
-			writer.Write(GetGameItemList());
+			writer.Write(string.Format("{0},{1},{2}", director.m_bHpBtn ? 1 : 0, director.m_bAutoBtn ? 1 : 0, director.m_bContBtn ? 1 : 0));
+			writer.WritePropertyName("random_item");
+			writer.Write(director.m_nSingleItem[3]);
 			WriteChallengeStage(writer);
 
 			writer.WriteObjectEnd();
