@@ -10,7 +10,7 @@ namespace Network_Web
 {
 /// <summary>
 /// Reply handlers of the shop, inventory, scout, mail, mission, achievement, attendance and
-/// roulette requests. The keys each handler reads are listed on its first line. Rows shared by
+/// roulette requests. The keys each handler reads are listed on the line above it. Rows shared by
 /// several replies:
 ///   card_list      [[serial, card index, type (PLAYER_TYPE), state, level], ...] - cards the player got
 ///   inventory_list [[slot_kind (0 equip, 1 use, 2 mix), serial, item index, count], ...] - count
@@ -433,6 +433,7 @@ public partial class Net_Recv
 			list.Add(st);
 		}
 	}
+
 	/// <summary>
 	/// A purchase is through: the buy buttons are free again and, in the shop, event offers tied
 	/// to the goods bought count as bought.

@@ -325,8 +325,9 @@ public partial class Net_Recv
 
 	// keys: middle_purpose_count, middle_purpose_inning
 	/// <summary>
-	/// The goals reached so far this season and the innings played for them, for the goal and
-	/// golden glove popup the schedule button opened.
+	/// The goals reached so far this season and the innings played for them, which the goal and
+	/// golden glove popup (MiddleAndGoldenPopup) reads; the popup, when it is up, shows the tab
+	/// the schedule button chose (m_nSinglePopup).
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_MIDDLEPURPOSEINFO(JSonUnity jsonUnity)
 	{
