@@ -24,8 +24,8 @@ namespace Network
 
 		/// <summary>
 		/// Sends a relay to the room (lTargetID -1) or to one player of it. Body: game key, target,
-		/// relay length (2 bytes), relay bytes. While the battle socket is closed no server can
-		/// echo it, so it is handled here as the echo, and the match goes on without the opponent.
+		/// relay length (2 bytes), relay bytes. The server echoes it to the whole room, sender
+		/// included, and each side acts on the echo.
 		/// </summary>
 		public void sendBattleRelayData(RelayData relayData, long lTargetID = -1L)
 		{
@@ -34,12 +34,7 @@ namespace Network
 			sendData.SetInt64(lTargetID);
 			sendData.SetInt16((short)relayData.GetDataSize());
 			sendData.SetBinary(relayData.GetDataBuffer(), relayData.GetDataSize());
-			if (Send(sendData))
-				return;
-
-			byte[] data = new byte[relayData.GetDataSize()];
-			Array.Copy(relayData.GetDataBuffer(), data, data.Length);
-			ReceiveRelay(true, new CPacketProcessRecvData(data));
+			Send(sendData);
 		}
 
 		/// <summary>A relay from the room: the sender's game id, the relay length (2 bytes), the relay.</summary>

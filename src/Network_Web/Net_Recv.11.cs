@@ -568,9 +568,10 @@ public partial class Net_Recv
 			return;
 		}
 
-		// The team-select flow closed its nickname popup when it sent the check. Its confirm
-		// popup (CreateTeamInfoCheck, which sends GAME_TEAMCREATE) has no opener in PopupBox yet.
+		// The team-select flow closed its nickname popup when it sent the check; its confirm
+		// popup (CreateTeamInfoCheck) sends GAME_TEAMCREATE.
 		Indicator.GetInstance().setMainVisible(false);
+		PopupBox.GetInstance().SetCreateTeamInfoCheckPopup();
 	}
 
 	// keys: team_idx, have_player_info [[serial, index, type, state, level, lock], ...], lineup_info [[type, slot, serial], ...]

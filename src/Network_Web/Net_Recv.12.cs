@@ -819,8 +819,9 @@ public partial class Net_Recv
 	}
 
 	/// <summary>
-	/// The end of a gear box (bought or opened): the gear it gave, the money and items it cost, and
-	/// the screen that asked redrawn.
+	/// The end of a gear box (bought or opened): the gear it gave, the money and items it cost, the
+	/// screen that asked redrawn, and the gear effect showing the gear (up to 10, by item index),
+	/// as bought in the shop or opened in the inventory.
 	/// </summary>
 	void SetGearBoxResult(JSonUnity jsonUnity)
 	{
@@ -830,6 +831,12 @@ public partial class Net_Recv
 		Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 		if(ViewManager.GetInstance().m_eViewMode == eMANU.ITEM)
 			HaveItemPage.GetInstance().Reflashed(false);
+
+		int[] nGot = new int[10];
+		JSonUnityArray ja = jsonUnity.GetArrayWithKey("equip_list");
+		for(int i = 0; i < nGot.Length; i++)
+			nGot[i] = (ja != null && i < ja.Count) ? ja.GetArrayWithIndex(i).GetValueWithIndexInt(1) : -1;
+		PopupBox.GetInstance().SetEquipBuyPopup(nGot, nGot, ViewManager.GetInstance().m_eViewMode != eMANU.ITEM);
 	}
 
 	void Web_Parsing_ITEM_GEARGAMBLEBUY(JSonUnity jsonUnity)

@@ -309,8 +309,9 @@ public partial class Net_Recv
 
 	// keys: cash_list [[index, cash, bonus_cash, price, product_id, gift_enable], ...] (11), guny_list / bat_list [[index, cash, amount, price_type, bonus], ...] (4 / 5), monthly_list, bargain_list, bargain_bonus_list, smart_list (rows as GunyCashData.addData_* read them), event_buy (0/1)
 	/// <summary>
-	/// What cash buys: store packs, gold and bats. The shop then shows its cash, gold or bat tab; an
-	/// open price popup shows its tab again.
+	/// What cash buys: store packs, gold and bats. The personal offer or the price popup opens when
+	/// it asked (an open price popup shows its tab again); else the shop shows its cash, gold or
+	/// bat tab.
 	/// </summary>
 	void Web_Parsing_ITEM_GOODSPURCHASELIST(JSonUnity jsonUnity)
 	{
@@ -349,6 +350,7 @@ public partial class Net_Recv
 		if(Director.MenuDirector.GetInstance().m_nForYouCheck)
 		{
 			Director.MenuDirector.GetInstance().m_nForYouCheck = false;
+			PopupBox.GetInstance().SetForYouPopup();
 			return;
 		}
 		if(data.m_bPriceCheck)
@@ -357,6 +359,8 @@ public partial class Net_Recv
 			// An open price popup shows its tab again with the new prices.
 			if(PriceBuyPopup.GetInstance() != null)
 				PriceBuyPopup.GetInstance().ChangeTab(data.m_nPricebuyTab);
+			else
+				PopupBox.GetInstance().SetPriceBuyPopup();
 			return;
 		}
 
@@ -473,6 +477,8 @@ public partial class Net_Recv
 
 		if(CardBuyEffectPopup.GetInstance() != null)
 			CardBuyEffectPopup.GetInstance().Set_CardBuyWear(data.m_nItemSerialIdx, 0);
+		else
+			PopupBox.GetInstance().SetCardBuyEffectPopup(data.m_nItemSerialIdx, 0);
 	}
 
 	// keys: card_list, item_count (of the pack item used), reward_list
@@ -506,7 +512,10 @@ public partial class Net_Recv
 		if(CardBuyEffectPopup.GetInstance() != null)
 			CardBuyEffectPopup.GetInstance().Set_CardBuyWear(data.m_nItemSerialIdx, nItemCount);
 		else
+		{
 			ShopReflashHaveItem();
+			PopupBox.GetInstance().SetCardBuyEffectPopup(data.m_nItemSerialIdx, nItemCount);
+		}
 	}
 
 	// keys: inventory_list, guny, cash, social_point, reward_list
@@ -674,6 +683,8 @@ public partial class Net_Recv
 		GiftEffect pGift = Object.FindObjectOfType(typeof(GiftEffect)) as GiftEffect;
 		if(nMixIndex >= 0 && pGift != null)
 			pGift.InitGiftEffect(nMixIndex, (int)EnumList.REWARD_TYPE.USEITEM, ShopKeyLong(jsonUnity, "mix_serial", -1));
+		else if(nMixIndex >= 0)
+			PopupBox.GetInstance().SetGiftEffectPopup(nMixIndex, (int)EnumList.REWARD_TYPE.USEITEM, ShopKeyLong(jsonUnity, "mix_serial", -1));
 		else
 			ShopShowRewards(jsonUnity);
 	}
@@ -693,6 +704,8 @@ public partial class Net_Recv
 		GoldRoulette pRoulette = Object.FindObjectOfType(typeof(GoldRoulette)) as GoldRoulette;
 		if(pRoulette != null)
 			pRoulette.InitRoulette(ShopKeyInt(jsonUnity, "gold", 0));
+		else
+			PopupBox.GetInstance().SetGoldRouletteBox(ShopKeyInt(jsonUnity, "gold", 0));
 	}
 
 	// keys: equip_list [[serial, equip index, parts, level], ...] (gear the pack gave), item_count (of the pack used)
@@ -729,9 +742,7 @@ public partial class Net_Recv
 		data.m_bNewIcon_Equipment = true;
 		ShopReflashHaveItem();
 
-		EquipBuyPopup pEquip = Object.FindObjectOfType(typeof(EquipBuyPopup)) as EquipBuyPopup;
-		if(pEquip != null)
-			pEquip.Init(nGot, nGot, false);
+		PopupBox.GetInstance().SetEquipBuyPopup(nGot, nGot, false);
 	}
 	//-------------------------------------------------------------------------------------
 	// Scout report and today's player
@@ -763,7 +774,8 @@ public partial class Net_Recv
 
 	// keys: scout_list, scout_time, reflash_price, reflash_price_type, cash, guny
 	/// <summary>
-	/// The players the scout offers. A refresh (type 1, paid) redraws the open scout popup.
+	/// The players the scout offers: the scout popup opens on them, or a refresh (type 1, paid)
+	/// redraws the open one.
 	/// </summary>
 	void Web_Parsing_GAME_SCOUTREPORTINFO(JSonUnity jsonUnity)
 	{
@@ -773,6 +785,8 @@ public partial class Net_Recv
 
 		if(ScoutPopup.GetInstance() != null)
 			ScoutPopup.GetInstance().PlayerReflashed();
+		else
+			PopupBox.GetInstance().SetScoutPopup();
 	}
 
 	// keys: scout_list (with the new slot), cash, guny
@@ -1144,17 +1158,19 @@ public partial class Net_Recv
 	// keys: day (of the event, 1-7), flag (0 new, 1 given up, 2 card taken, 3 card shown), seven_days_list [[day, player index], ...]
 	/// <summary>
 	/// The seven-day card event: the cards of its days and how far the player is. The event popup
-	/// reads them when it opens.
+	/// opens on them.
 	/// </summary>
 	void Web_Parsing_LOGIN_EVENTATDINFO(JSonUnity jsonUnity)
 	{
 		ShopReadSevenDays(jsonUnity);
+		PopupBox.GetInstance().SetSevenDaysPopup();
 	}
 
 	// keys: day, flag, seven_days_list (as LOGIN_EVENTATDINFO, for the platinum event)
 	void Web_Parsing_LOGIN_EVENTATDINFO_PLATINUM(JSonUnity jsonUnity)
 	{
 		ShopReadSevenDays(jsonUnity);
+		PopupBox.GetInstance().SetSevenDaysPopup();
 	}
 
 	void ShopReadSevenDays(JSonUnity jsonUnity)
@@ -1327,7 +1343,7 @@ public partial class Net_Recv
 
 	// keys: slot_list, guny_reward_list, lucky_ball_count, start_state, start_cash, reset_cash, reset_cash_type
 	/// <summary>
-	/// The wheel: the popup sets itself up when the lobby opened it, or shows the new wheel.
+	/// The wheel: the popup opens (or sets itself up) when the lobby asked, or shows the new wheel.
 	/// </summary>
 	void Web_Parsing_GAME_LUCKYROULETTEINFO(JSonUnity jsonUnity)
 	{
@@ -1340,6 +1356,8 @@ public partial class Net_Recv
 			data.m_RouletteInit = false;
 			if(popup != null)
 				popup.Init();
+			else
+				PopupBox.GetInstance().SetLuckyRoulettePopup();
 		}
 		else if(popup != null)
 		{

@@ -973,6 +973,7 @@ public partial class Net_Recv
 		Net_Data.GetInstance().recvOtherClubInfo = info;
 
 		Indicator.GetInstance().setMainVisible(false);
+		PopupBox.GetInstance().SetClubInfoPopup();
 	}
 
 	// keys: is_join, join_list [club rows], and when joined at once: club_info [club row], my_position, my_grade, my_exp

@@ -326,8 +326,8 @@ public partial class Net_Recv
 	// keys: middle_purpose_count, middle_purpose_inning
 	/// <summary>
 	/// The goals reached so far this season and the innings played for them, which the goal and
-	/// golden glove popup (MiddleAndGoldenPopup) reads; the popup, when it is up, shows the tab
-	/// the schedule button chose (m_nSinglePopup).
+	/// golden glove popup (MiddleAndGoldenPopup) reads; the popup opens, or when it is up shows,
+	/// on the tab the schedule button chose (m_nSinglePopup).
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_MIDDLEPURPOSEINFO(JSonUnity jsonUnity)
 	{
@@ -338,6 +338,8 @@ public partial class Net_Recv
 		MiddleAndGoldenPopup popup = MiddleAndGoldenPopup.GetInstance();
 		if(popup != null)
 			popup.TabBtn(data.m_nSinglePopup);
+		else
+			PopupBox.GetInstance().SetMiddleAndGoldenPopup();
 	}
 
 	// keys: retry_count, guny, cash, social_point
