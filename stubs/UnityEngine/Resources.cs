@@ -52,8 +52,14 @@ namespace UnityEngine
 			return null;
 		}
 
-		// An editor call: the player has no asset database, so it loads null there.
-		public static Object LoadAssetAtPath(string assetPath, Type type) { return null; }
+		// An editor call: assetPath ("Assets/...") is read from the project folder, the parent of
+		// dataPath, where only text assets exist as files; anything else loads null.
+		public static Object LoadAssetAtPath(string assetPath, Type type)
+		{
+			if (string.IsNullOrEmpty(assetPath) || !type.IsAssignableFrom(typeof(TextAsset))) return null;
+			string full = Path.Combine(Path.GetDirectoryName(Application.dataPath), assetPath.Replace('/', Path.DirectorySeparatorChar));
+			return File.Exists(full) ? new TextAsset(Path.GetFileNameWithoutExtension(full), File.ReadAllBytes(full)) : null;
+		}
 
 		// Loaded assets are not cached here, so there is nothing to release; the call completes
 		// at once.

@@ -8,8 +8,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Does the Unity player's part for the tests: the folders, the resources the game ships
-	/// (src/Resources), a scene loader (the scenes themselves are not written, so a scene load only
+	/// Does the Unity player's part for the tests: the folders, the assets the game ships
+	/// (src/Assets: Resources and the text tables the editor path loads), a scene loader (the scenes themselves are not written, so a scene load only
 	/// changes the loaded level's name) and the frame loop.
 	/// </summary>
 	static class Player
@@ -26,7 +26,7 @@ namespace Game.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
 			Directory.CreateDirectory(dir);
 			Application.persistentDataPath = dir;
-			Resources.path = Path.Combine(AppContext.BaseDirectory, "Resources");
+			Application.dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
 			Application.SetSceneLoader(name => { });
 			LoadScene("Menu_Download");
 		}
