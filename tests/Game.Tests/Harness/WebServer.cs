@@ -53,9 +53,15 @@ namespace Game.Tests
 		/// <summary>Sets the reply fields (a JSON object's members, "value" and "server_ver" added) for a request type.</summary>
 		public void Answer(EnumList.eWEBCOMM eType, string fields)
 		{
+			AnswerPath(PathOf(eType), fields);
+		}
+
+		/// <summary>The same for a path that is no request type, such as the ranking server's "marble/..." calls.</summary>
+		public void AnswerPath(string path, string fields)
+		{
 			lock (m_Replies)
 			{
-				m_Replies[PathOf(eType)] = fields;
+				m_Replies[path] = fields;
 			}
 		}
 
