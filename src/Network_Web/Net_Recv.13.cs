@@ -23,33 +23,6 @@ public partial class Net_Recv
 	//-------------------------------------------------------------------------------------
 	// Shared readers
 	//-------------------------------------------------------------------------------------
-	static int ShopKeyInt(JSonUnityObject json, string sKey, int nDefault)
-	{
-		string sValue = json.GetValueWithKey(sKey);
-		if(sValue == null || sValue == string.Empty)
-			return nDefault;
-		return int.Parse(sValue);
-	}
-
-	static long ShopKeyLong(JSonUnityObject json, string sKey, long nDefault)
-	{
-		string sValue = json.GetValueWithKey(sKey);
-		if(sValue == null || sValue == string.Empty)
-			return nDefault;
-		return long.Parse(sValue);
-	}
-
-	static int[] ShopKeyIntArray(JSonUnityObject json, string sKey)
-	{
-		JSonUnityArray ja = json.GetArrayWithKey(sKey);
-		if(ja == null)
-			return new int[0];
-		int[] values = new int[ja.Count];
-		for(int i = 0; i < ja.Count; i++)
-			values[i] = ja.GetValueWithIndexInt(i);
-		return values;
-	}
-
 	/// <summary>
 	/// The totals of gold, cash, social points and bats the reply carries; a key it leaves out
 	/// keeps the client's value. The top bar shows the new totals.
@@ -345,7 +318,7 @@ public partial class Net_Recv
 			cash.addData_SmartPackageList(jsonUnity.GetArrayWithKey("smart_list"));
 
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nEventBuyCheck = ShopKeyInt(jsonUnity, "event_buy", data.m_nEventBuyCheck);
+		data.m_nEventBuyCheck = GetKeyInt(jsonUnity, "event_buy", data.m_nEventBuyCheck);
 
 		if(Director.MenuDirector.GetInstance().m_nForYouCheck)
 		{
@@ -415,8 +388,8 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_PACKAGEITEMPURCHASECHECK(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nPackageActive	= ShopKeyInt(jsonUnity, "package_active", data.m_nPackageActive);
-		data.m_nPMBuyActive		= ShopKeyInt(jsonUnity, "pm_buy_active", data.m_nPMBuyActive);
+		data.m_nPackageActive	= GetKeyInt(jsonUnity, "package_active", data.m_nPackageActive);
+		data.m_nPMBuyActive		= GetKeyInt(jsonUnity, "pm_buy_active", data.m_nPMBuyActive);
 	}
 
 	// keys: bonus_card_list [[shop index, desc], ...]
@@ -469,8 +442,8 @@ public partial class Net_Recv
 			data.m_nRepurchasePur = float.Parse(strPur);
 
 		CardShopData shop = CardShopData.GetInstance();
-		shop.m_stCardShop.stGoodsStressReward.nTargetValue	= ShopKeyInt(jsonUnity, "stress_value", shop.m_stCardShop.stGoodsStressReward.nTargetValue);
-		shop.m_stCardShop.stGoodsStressReward.n_bCheck		= ShopKeyInt(jsonUnity, "stress_reward", 0) == 1;
+		shop.m_stCardShop.stGoodsStressReward.nTargetValue	= GetKeyInt(jsonUnity, "stress_value", shop.m_stCardShop.stGoodsStressReward.nTargetValue);
+		shop.m_stCardShop.stGoodsStressReward.n_bCheck		= GetKeyInt(jsonUnity, "stress_reward", 0) == 1;
 
 		data.m_bMenu_Btn_Flag = false;
 		ShopBought();
@@ -501,7 +474,7 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		int nCards = ShopReadCards(jsonUnity);
-		int nItemCount = ShopKeyInt(jsonUnity, "item_count", 0);
+		int nItemCount = GetKeyInt(jsonUnity, "item_count", 0);
 		data.m_stRecv_cardBuy.nCntRecvCard = nCards;
 		// The buy effect lays the cards out by their count (1, 3, 5 or 10).
 		data.m_nSend_ValueIdx = nCards;
@@ -541,8 +514,8 @@ public partial class Net_Recv
 		ShopReadItems(jsonUnity);
 		ShopReadCards(jsonUnity);
 		ShopReadMoney(jsonUnity);
-		data.m_nPackageActive	= ShopKeyInt(jsonUnity, "package_active", data.m_nPackageActive);
-		data.m_nPMBuyActive		= ShopKeyInt(jsonUnity, "pm_buy_active", data.m_nPMBuyActive);
+		data.m_nPackageActive	= GetKeyInt(jsonUnity, "package_active", data.m_nPackageActive);
+		data.m_nPMBuyActive		= GetKeyInt(jsonUnity, "pm_buy_active", data.m_nPMBuyActive);
 		ShopBought();
 		ShopShowRewards(jsonUnity);
 	}
@@ -588,10 +561,10 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_EXPANDSLOT(JSonUnity jsonUnity)
 	{
 		UserInfo P = UserInfo.GetInstance();
-		P.DB_Set_UserInfo_Slot(ShopKeyInt(jsonUnity, "slot", P.m_stUserInfo.nSlot));
-		P.m_stUserInfo.nEquipSlot	= ShopKeyInt(jsonUnity, "equip_slot", P.m_stUserInfo.nEquipSlot);
-		P.m_stUserInfo.nSocialSlot	= ShopKeyInt(jsonUnity, "social_slot", P.m_stUserInfo.nSocialSlot);
-		P.m_stUserInfo.nBatSlot		= ShopKeyInt(jsonUnity, "bat_slot", P.m_stUserInfo.nBatSlot);
+		P.DB_Set_UserInfo_Slot(GetKeyInt(jsonUnity, "slot", P.m_stUserInfo.nSlot));
+		P.m_stUserInfo.nEquipSlot	= GetKeyInt(jsonUnity, "equip_slot", P.m_stUserInfo.nEquipSlot);
+		P.m_stUserInfo.nSocialSlot	= GetKeyInt(jsonUnity, "social_slot", P.m_stUserInfo.nSocialSlot);
+		P.m_stUserInfo.nBatSlot		= GetKeyInt(jsonUnity, "bat_slot", P.m_stUserInfo.nBatSlot);
 		ShopReadMoney(jsonUnity);
 
 		Net_Data.GetInstance().SetButtonUnlock();
@@ -605,7 +578,7 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_SCOUTEXTEND(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nScoutTime = ShopKeyInt(jsonUnity, "scout_time", data.m_nScoutTime);
+		data.m_nScoutTime = GetKeyInt(jsonUnity, "scout_time", data.m_nScoutTime);
 		ShopReadMoney(jsonUnity);
 		data.SetButtonUnlock();
 	}
@@ -640,7 +613,7 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_SELL(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		UserInfo.GetInstance().DB_Set_UserInfo_UseItem(data.m_nItemSerialIdx, ShopKeyInt(jsonUnity, "item_count", 0));
+		UserInfo.GetInstance().DB_Set_UserInfo_UseItem(data.m_nItemSerialIdx, GetKeyInt(jsonUnity, "item_count", 0));
 		ShopReadMoney(jsonUnity);
 		ShopReflashHaveItem();
 	}
@@ -679,12 +652,12 @@ public partial class Net_Recv
 		ShopReadMoney(jsonUnity);
 		ShopReflashHaveItem();
 
-		int nMixIndex = ShopKeyInt(jsonUnity, "mix_index", -1);
+		int nMixIndex = GetKeyInt(jsonUnity, "mix_index", -1);
 		GiftEffect pGift = Object.FindObjectOfType(typeof(GiftEffect)) as GiftEffect;
 		if(nMixIndex >= 0 && pGift != null)
-			pGift.InitGiftEffect(nMixIndex, (int)EnumList.REWARD_TYPE.USEITEM, ShopKeyLong(jsonUnity, "mix_serial", -1));
+			pGift.InitGiftEffect(nMixIndex, (int)EnumList.REWARD_TYPE.USEITEM, GetKeyLong(jsonUnity, "mix_serial", -1));
 		else if(nMixIndex >= 0)
-			PopupBox.GetInstance().SetGiftEffectPopup(nMixIndex, (int)EnumList.REWARD_TYPE.USEITEM, ShopKeyLong(jsonUnity, "mix_serial", -1));
+			PopupBox.GetInstance().SetGiftEffectPopup(nMixIndex, (int)EnumList.REWARD_TYPE.USEITEM, GetKeyLong(jsonUnity, "mix_serial", -1));
 		else
 			ShopShowRewards(jsonUnity);
 	}
@@ -696,16 +669,16 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_GOLDROULETTE(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nGoldRouletteTicket = ShopKeyInt(jsonUnity, "ticket_count", 0);
+		data.m_nGoldRouletteTicket = GetKeyInt(jsonUnity, "ticket_count", 0);
 		ShopReadItems(jsonUnity);
 		ShopReadMoney(jsonUnity);
 		ShopReflashHaveItem();
 
 		GoldRoulette pRoulette = Object.FindObjectOfType(typeof(GoldRoulette)) as GoldRoulette;
 		if(pRoulette != null)
-			pRoulette.InitRoulette(ShopKeyInt(jsonUnity, "gold", 0));
+			pRoulette.InitRoulette(GetKeyInt(jsonUnity, "gold", 0));
 		else
-			PopupBox.GetInstance().SetGoldRouletteBox(ShopKeyInt(jsonUnity, "gold", 0));
+			PopupBox.GetInstance().SetGoldRouletteBox(GetKeyInt(jsonUnity, "gold", 0));
 	}
 
 	// keys: equip_list [[serial, equip index, parts, level], ...] (gear the pack gave), item_count (of the pack used)
@@ -715,7 +688,7 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_USEEQUIPITEMCARD(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		UserInfo.GetInstance().DB_Set_UserInfo_UseItem(data.m_nItemSerialIdx, ShopKeyInt(jsonUnity, "item_count", 0));
+		UserInfo.GetInstance().DB_Set_UserInfo_UseItem(data.m_nItemSerialIdx, GetKeyInt(jsonUnity, "item_count", 0));
 
 		int[] nGot = new int[10];
 		for(int i = 0; i < nGot.Length; i++)
@@ -767,9 +740,9 @@ public partial class Net_Recv
 				data.m_stScoutReportInfo.Add(st);
 			}
 		}
-		data.m_nScoutTime				= ShopKeyInt(jsonUnity, "scout_time", data.m_nScoutTime);
-		data.m_nScoutReflashedPrice		= ShopKeyInt(jsonUnity, "reflash_price", data.m_nScoutReflashedPrice);
-		data.m_nScoutReflashedPriceType	= ShopKeyInt(jsonUnity, "reflash_price_type", data.m_nScoutReflashedPriceType);
+		data.m_nScoutTime				= GetKeyInt(jsonUnity, "scout_time", data.m_nScoutTime);
+		data.m_nScoutReflashedPrice		= GetKeyInt(jsonUnity, "reflash_price", data.m_nScoutReflashedPrice);
+		data.m_nScoutReflashedPriceType	= GetKeyInt(jsonUnity, "reflash_price_type", data.m_nScoutReflashedPriceType);
 	}
 
 	// keys: scout_list, scout_time, reflash_price, reflash_price_type, cash, guny
@@ -835,12 +808,12 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_TODAYPLAYERINFO(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_stTodayPlayerInfo.nType		= ShopKeyInt(jsonUnity, "player_type", 0);
-		data.m_stTodayPlayerInfo.nIdx		= ShopKeyInt(jsonUnity, "player_idx", 0);
-		data.m_stTodayPlayerInfo.nPrice		= ShopKeyInt(jsonUnity, "price", 0);
-		data.m_stTodayPlayerInfo.nPriceType	= ShopKeyInt(jsonUnity, "price_type", 0);
-		data.m_stTodayPlayerInfo.nTime		= ShopKeyInt(jsonUnity, "time", 0);
-		data.m_nTodayScout					= ShopKeyInt(jsonUnity, "today_scout", 0);
+		data.m_stTodayPlayerInfo.nType		= GetKeyInt(jsonUnity, "player_type", 0);
+		data.m_stTodayPlayerInfo.nIdx		= GetKeyInt(jsonUnity, "player_idx", 0);
+		data.m_stTodayPlayerInfo.nPrice		= GetKeyInt(jsonUnity, "price", 0);
+		data.m_stTodayPlayerInfo.nPriceType	= GetKeyInt(jsonUnity, "price_type", 0);
+		data.m_stTodayPlayerInfo.nTime		= GetKeyInt(jsonUnity, "time", 0);
+		data.m_nTodayScout					= GetKeyInt(jsonUnity, "today_scout", 0);
 
 		if(ViewManager.GetInstance().m_eViewMode == eMANU.SHOP && NewShopPage.GetInstance() != null)
 		{
@@ -863,7 +836,7 @@ public partial class Net_Recv
 		Net_Data data = Net_Data.GetInstance();
 		ShopReadCards(jsonUnity);
 		ShopReadMoney(jsonUnity);
-		data.m_nTodayScout = ShopKeyInt(jsonUnity, "today_scout", 1);
+		data.m_nTodayScout = GetKeyInt(jsonUnity, "today_scout", 1);
 		data.bNetCheck = true;
 		AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.GET_CARD_DAYPLAYER, 1);
 
@@ -906,7 +879,7 @@ public partial class Net_Recv
 		P.m_stGiftInfoList.nCount = P.m_stGiftInfoList.stGiftInfo.Count;
 
 		Net_Data data = Net_Data.GetInstance();
-		data.m_bNewIcon_Mail = ShopKeyInt(jsonUnity, "new_mail", P.m_stGiftInfoList.nCount > 0 ? 1 : 0) == 1;
+		data.m_bNewIcon_Mail = GetKeyInt(jsonUnity, "new_mail", P.m_stGiftInfoList.nCount > 0 ? 1 : 0) == 1;
 
 		if(ViewManager.GetInstance().m_eViewMode == eMANU.MAIL && Object.FindObjectOfType(typeof(MailPage)) != null)
 		{
@@ -1002,7 +975,7 @@ public partial class Net_Recv
 
 		ushort nLevel = (ushort)int.Parse(strLevel);
 		AchieveManager.instance.currentLevel = nLevel;
-		AchieveManager.instance.SerServerInfo(nLevel, ShopKeyInt(jsonUnity, "achieve_value", 0));
+		AchieveManager.instance.SerServerInfo(nLevel, GetKeyInt(jsonUnity, "achieve_value", 0));
 	}
 
 	/// <summary>
@@ -1139,7 +1112,7 @@ public partial class Net_Recv
 	void Web_Parsing_ATTENDREWARDLISTREQUEST(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_stAttendance.nCnt = ShopKeyInt(jsonUnity, "attendance_count", data.m_stAttendance.nCnt);
+		data.m_stAttendance.nCnt = GetKeyInt(jsonUnity, "attendance_count", data.m_stAttendance.nCnt);
 		data.m_stAttendanceReward.Clear();
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("attendance_list");
 		for(int i = 0; ja != null && i < ja.Count; i++)
@@ -1176,8 +1149,8 @@ public partial class Net_Recv
 	void ShopReadSevenDays(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nSevenDays_day	= ShopKeyInt(jsonUnity, "day", data.m_nSevenDays_day);
-		data.m_nSevenDays_flag	= ShopKeyInt(jsonUnity, "flag", data.m_nSevenDays_flag);
+		data.m_nSevenDays_day	= GetKeyInt(jsonUnity, "day", data.m_nSevenDays_day);
+		data.m_nSevenDays_flag	= GetKeyInt(jsonUnity, "flag", data.m_nSevenDays_flag);
 		data.m_stSevenDaysList.Clear();
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("seven_days_list");
 		for(int i = 0; ja != null && i < ja.Count; i++)
@@ -1210,7 +1183,7 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		int nReq = data.m_nSevenDays_reward;
-		data.m_nSevenDays_flag = ShopKeyInt(jsonUnity, "flag", nReq);
+		data.m_nSevenDays_flag = GetKeyInt(jsonUnity, "flag", nReq);
 		ShopReadCards(jsonUnity);
 		ShopReadMoney(jsonUnity);
 
@@ -1249,8 +1222,8 @@ public partial class Net_Recv
 				att.strRetryName[reel, j]	= Utility.GetInstance().ChangeStringColorFormat(row.GetValueWithIndex(4));
 			}
 		}
-		att.nRetry_price		= ShopKeyInt(jsonUnity, "retry_price", att.nRetry_price);
-		att.nRetry_priceType	= ShopKeyInt(jsonUnity, "retry_price_type", att.nRetry_priceType);
+		att.nRetry_price		= GetKeyInt(jsonUnity, "retry_price", att.nRetry_price);
+		att.nRetry_priceType	= GetKeyInt(jsonUnity, "retry_price_type", att.nRetry_priceType);
 		att.bNoneSelect = true;
 
 		int nRetryCount = att.nRetryCount;
@@ -1291,7 +1264,7 @@ public partial class Net_Recv
 		ShopReadCards(jsonUnity);
 		ShopReadMoney(jsonUnity);
 
-		int nMission = ShopKeyInt(jsonUnity, "mission_idx", 255);
+		int nMission = GetKeyInt(jsonUnity, "mission_idx", 255);
 		Mission_NewReturnUser window = Object.FindObjectOfType(typeof(Mission_NewReturnUser)) as Mission_NewReturnUser;
 		if(nMission == 255)
 		{
@@ -1301,7 +1274,7 @@ public partial class Net_Recv
 		}
 		else
 		{
-			Mission_NewReturnUserMgr.instance.SetServerInfo((byte)nMission, ShopKeyInt(jsonUnity, "progress", 0));
+			Mission_NewReturnUserMgr.instance.SetServerInfo((byte)nMission, GetKeyInt(jsonUnity, "progress", 0));
 			if(window != null)
 				window.InitInfos();
 		}
@@ -1333,12 +1306,12 @@ public partial class Net_Recv
 			}
 		}
 		if(jsonUnity.GetArrayWithKey("guny_reward_list") != null)
-			data.m_LuckyRoulette.gunyReward = ShopKeyIntArray(jsonUnity, "guny_reward_list");
-		data.m_LuckyRoulette.luckyBallCount	= ShopKeyInt(jsonUnity, "lucky_ball_count", data.m_LuckyRoulette.luckyBallCount);
-		data.m_LuckyRoulette.StartState		= ShopKeyInt(jsonUnity, "start_state", data.m_LuckyRoulette.StartState);
-		data.m_LuckyRoulette.StartCash		= ShopKeyInt(jsonUnity, "start_cash", data.m_LuckyRoulette.StartCash);
-		data.m_LuckyRoulette.resetCash		= ShopKeyInt(jsonUnity, "reset_cash", data.m_LuckyRoulette.resetCash);
-		data.m_LuckyRoulette.resetCashType	= ShopKeyInt(jsonUnity, "reset_cash_type", data.m_LuckyRoulette.resetCashType);
+			data.m_LuckyRoulette.gunyReward = ModeKeyIntArray(jsonUnity, "guny_reward_list");
+		data.m_LuckyRoulette.luckyBallCount	= GetKeyInt(jsonUnity, "lucky_ball_count", data.m_LuckyRoulette.luckyBallCount);
+		data.m_LuckyRoulette.StartState		= GetKeyInt(jsonUnity, "start_state", data.m_LuckyRoulette.StartState);
+		data.m_LuckyRoulette.StartCash		= GetKeyInt(jsonUnity, "start_cash", data.m_LuckyRoulette.StartCash);
+		data.m_LuckyRoulette.resetCash		= GetKeyInt(jsonUnity, "reset_cash", data.m_LuckyRoulette.resetCash);
+		data.m_LuckyRoulette.resetCashType	= GetKeyInt(jsonUnity, "reset_cash_type", data.m_LuckyRoulette.resetCashType);
 	}
 
 	// keys: slot_list, guny_reward_list, lucky_ball_count, start_state, start_cash, reset_cash, reset_cash_type
@@ -1372,12 +1345,12 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_LUCKYROULETTEUSE(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_LuckyRouletteUse.type			= ShopKeyInt(jsonUnity, "type", -1);
-		data.m_LuckyRouletteUse.index			= ShopKeyInt(jsonUnity, "index", 0);
-		data.m_LuckyRouletteUse.count			= ShopKeyInt(jsonUnity, "count", 0);
-		data.m_LuckyRouletteUse.serial			= ShopKeyLong(jsonUnity, "serial", 0);
-		data.m_LuckyRouletteUse.maxCount		= ShopKeyInt(jsonUnity, "max_count", 0);
-		data.m_LuckyRouletteUse.luckyBallCount	= ShopKeyInt(jsonUnity, "lucky_ball_count", 0);
+		data.m_LuckyRouletteUse.type			= GetKeyInt(jsonUnity, "type", -1);
+		data.m_LuckyRouletteUse.index			= GetKeyInt(jsonUnity, "index", 0);
+		data.m_LuckyRouletteUse.count			= GetKeyInt(jsonUnity, "count", 0);
+		data.m_LuckyRouletteUse.serial			= GetKeyLong(jsonUnity, "serial", 0);
+		data.m_LuckyRouletteUse.maxCount		= GetKeyInt(jsonUnity, "max_count", 0);
+		data.m_LuckyRouletteUse.luckyBallCount	= GetKeyInt(jsonUnity, "lucky_ball_count", 0);
 		data.m_LuckyRoulette.luckyBallCount		= data.m_LuckyRouletteUse.luckyBallCount;
 		ShopReadMoney(jsonUnity);
 
@@ -1425,14 +1398,14 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_REWARDAGAIN(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		int[] types = ShopKeyIntArray(jsonUnity, "reward_type_list");
-		int[] indexes = ShopKeyIntArray(jsonUnity, "reward_index_list");
+		int[] types = ModeKeyIntArray(jsonUnity, "reward_type_list");
+		int[] indexes = ModeKeyIntArray(jsonUnity, "reward_index_list");
 		for(int i = 0; i < types.Length && i < data.m_nGameRewardType.Length; i++)
 			data.m_nGameRewardType[i] = types[i];
 		for(int i = 0; i < indexes.Length && i < data.m_nGameRewardIndex.Length; i++)
 			data.m_nGameRewardIndex[i] = indexes[i];
-		data.m_nGameRewardValue		= ShopKeyLong(jsonUnity, "reward_value", 0);
-		data.m_nGameRewardItemCount	= ShopKeyInt(jsonUnity, "reward_item_count", 0);
+		data.m_nGameRewardValue		= GetKeyLong(jsonUnity, "reward_value", 0);
+		data.m_nGameRewardItemCount	= GetKeyInt(jsonUnity, "reward_item_count", 0);
 		ShopReadCards(jsonUnity);
 		ShopReadItems(jsonUnity);
 		ShopReadMoney(jsonUnity);

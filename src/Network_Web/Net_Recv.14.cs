@@ -15,42 +15,6 @@ namespace Network_Web
 /// </summary>
 public partial class Net_Recv
 {
-	private static int SocialGetInt(JSonUnityObject json, string sKey, int nDefault)
-	{
-		string sValue = json.GetValueWithKey(sKey);
-		if(sValue == null || sValue == string.Empty)
-			return nDefault;
-		return int.Parse(sValue);
-	}
-
-	private static long SocialGetLong(JSonUnityObject json, string sKey, long nDefault)
-	{
-		string sValue = json.GetValueWithKey(sKey);
-		if(sValue == null || sValue == string.Empty)
-			return nDefault;
-		return long.Parse(sValue);
-	}
-
-	private static string SocialGetString(JSonUnityObject json, string sKey)
-	{
-		string sValue = json.GetValueWithKey(sKey);
-		return sValue == null ? string.Empty : sValue;
-	}
-
-	/// <summary>
-	/// The server's totals of the player's money and social points, where the reply carries them.
-	/// </summary>
-	private static void SocialReadTotals(JSonUnity jsonUnity)
-	{
-		UserInfo P = UserInfo.GetInstance();
-		P.m_stUserInfo.nGuny		= SocialGetLong(jsonUnity, "guny", P.m_stUserInfo.nGuny);
-		P.m_stUserInfo.nCash		= SocialGetLong(jsonUnity, "cash", P.m_stUserInfo.nCash);
-		P.m_stUserInfo.nSocialPoint	= SocialGetInt(jsonUnity, "social_point", P.m_stUserInfo.nSocialPoint);
-
-		if(Frame_Top.GetInstance() != null)
-			Frame_Top.GetInstance().CallBackAllReflash();
-	}
-
 	/// <summary>
 	/// Adds the reward_list rows [type, index, count, serial] to the list.
 	/// </summary>
@@ -81,7 +45,7 @@ public partial class Net_Recv
 		List<ST_GIFT_INFO> list = Net_Data.GetInstance().m_RecvGiftList;
 		list.Clear();
 		SocialReadRewards(jsonUnity, list);
-		SocialReadTotals(jsonUnity);
+		ReadMoney(jsonUnity);
 		if(list.Count > 0)
 			PopupBox.GetInstance().Set_ItemAcquireBox(list, EnumList.eITEM_ACQUIRE.NORMAL);
 	}
@@ -220,8 +184,8 @@ public partial class Net_Recv
 			}
 		}
 
-		data.m_nReqKakaoTotalCnt	= SocialGetInt(jsonUnity, "invite_total_count", data.m_nReqKakaoTotalCnt);
-		data.m_nReqKakaoDayCnt		= SocialGetInt(jsonUnity, "invite_day_count", data.m_nReqKakaoDayCnt);
+		data.m_nReqKakaoTotalCnt	= GetKeyInt(jsonUnity, "invite_total_count", data.m_nReqKakaoTotalCnt);
+		data.m_nReqKakaoDayCnt		= GetKeyInt(jsonUnity, "invite_day_count", data.m_nReqKakaoDayCnt);
 		// Nobody is selected on the new list.
 		data.m_nKakaoSendMax = 0;
 
@@ -273,7 +237,7 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		SocialReadFriendList(jsonUnity, Net_FriendManagement.GetInstance().m_listGameFriendData);
-		data.m_nGameFrinedMax = SocialGetInt(jsonUnity, "friend_max", data.m_nGameFrinedMax);
+		data.m_nGameFrinedMax = GetKeyInt(jsonUnity, "friend_max", data.m_nGameFrinedMax);
 
 		if(ViewManager.GetInstance().m_eViewMode != eMANU.FRIENDMANAGE)
 		{
@@ -294,7 +258,7 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		SocialReadFriendList(jsonUnity, Net_FriendManagement.GetInstance().m_listGameFriendData);
-		data.m_nGameFrinedMax = SocialGetInt(jsonUnity, "friend_max", data.m_nGameFrinedMax);
+		data.m_nGameFrinedMax = GetKeyInt(jsonUnity, "friend_max", data.m_nGameFrinedMax);
 
 		FriendManagementDriven page = SocialFriendPage();
 		if(page != null)
@@ -454,8 +418,8 @@ public partial class Net_Recv
 	void Web_Parsing_FRIEND_GAMESEARCH(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nSearchFriend_ID = SocialGetInt(jsonUnity, "account_idx", -1);
-		string strName = SocialGetString(jsonUnity, "nickname");
+		data.m_nSearchFriend_ID = GetKeyInt(jsonUnity, "account_idx", -1);
+		string strName = ModeKeyString(jsonUnity, "nickname");
 		if(strName != string.Empty)
 			data.m_strSearchFriend_ID = strName;
 
@@ -492,7 +456,7 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		Net_FriendManagement fm = Net_FriendManagement.GetInstance();
-		SocialReadTotals(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		// Sent from outside the friend management (the rankings): only the totals change.
 		FriendManagementDriven page = SocialFriendPage();
@@ -532,7 +496,7 @@ public partial class Net_Recv
 	// keys: social_point
 	void Web_Parsing_FRIEND_AGGRO(JSonUnity jsonUnity)
 	{
-		SocialReadTotals(jsonUnity);
+		ReadMoney(jsonUnity);
 	}
 
 	// keys: reward_list, guny, cash, social_point
@@ -554,7 +518,7 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_FRIENDINVITEREWARD(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nReqKakaoTotalCnt = SocialGetInt(jsonUnity, "invite_total_count", data.m_nReqKakaoTotalCnt);
+		data.m_nReqKakaoTotalCnt = GetKeyInt(jsonUnity, "invite_total_count", data.m_nReqKakaoTotalCnt);
 		SocialShowRewards(jsonUnity);
 
 		FriendManagementDriven page = SocialFriendPage();
@@ -570,10 +534,10 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_FRIENDINVITEREWARD2(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nReqKakaoTotalCnt	= SocialGetInt(jsonUnity, "invite_total_count", data.m_nReqKakaoTotalCnt);
-		data.m_nReqKakaoDayCnt		= SocialGetInt(jsonUnity, "invite_day_count", data.m_nReqKakaoDayCnt);
+		data.m_nReqKakaoTotalCnt	= GetKeyInt(jsonUnity, "invite_total_count", data.m_nReqKakaoTotalCnt);
+		data.m_nReqKakaoDayCnt		= GetKeyInt(jsonUnity, "invite_day_count", data.m_nReqKakaoDayCnt);
 		SocialReadRewards(jsonUnity, data.m_KakaoGiftList);
-		SocialReadTotals(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		if(SocialFriendPage() != null)
 			Utility.GetInstance().Kakao_FinishedSendMessage();
@@ -596,7 +560,7 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_STADIUMBASICINFO(JSonUnity jsonUnity)
 	{
 		Net_FriendManagement.ST_STADIUM_INFO info = Net_FriendManagement.GetInstance().m_stStadiumInfo;
-		info.nStadiumLevel = SocialGetInt(jsonUnity, "stadium_level", info.nStadiumLevel);
+		info.nStadiumLevel = GetKeyInt(jsonUnity, "stadium_level", info.nStadiumLevel);
 
 		info.listFriendStadiumData.Clear();
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("friend_stadium_list");
@@ -629,7 +593,7 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_STADIUMLEVELINFO(JSonUnity jsonUnity)
 	{
 		Net_FriendManagement.ST_STADIUM_INFO info = Net_FriendManagement.GetInstance().m_stStadiumInfo;
-		info.nStadiumLevel = SocialGetInt(jsonUnity, "stadium_level", info.nStadiumLevel);
+		info.nStadiumLevel = GetKeyInt(jsonUnity, "stadium_level", info.nStadiumLevel);
 		AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.SOCIAL_GROUND_UPGRADE, 0, info.nStadiumLevel);
 	}
 
@@ -641,11 +605,11 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_STADIUMLEVELUP(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_bSuccess = SocialGetInt(jsonUnity, "is_success", 0) == 1;
+		data.m_bSuccess = GetKeyInt(jsonUnity, "is_success", 0) == 1;
 		string strFailPer = jsonUnity.GetValueWithKey("fail_per");
 		data.m_fFailPer = (strFailPer == null || strFailPer == string.Empty) ? 1f : float.Parse(strFailPer);
-		PlayerData.GetInstance().StadiumUpgradeFail = SocialGetInt(jsonUnity, "fail_count", PlayerData.GetInstance().StadiumUpgradeFail);
-		SocialReadTotals(jsonUnity);
+		PlayerData.GetInstance().StadiumUpgradeFail = GetKeyInt(jsonUnity, "fail_count", PlayerData.GetInstance().StadiumUpgradeFail);
+		ReadMoney(jsonUnity);
 
 		if(data.m_bSuccess)
 			AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.SOCIAL_GROUND_UPGRADE, 0, Net_FriendManagement.GetInstance().m_stStadiumInfo.nStadiumLevel + 1);
@@ -720,7 +684,7 @@ public partial class Net_Recv
 			reward.nCount1		= ja.GetValueWithIndexInt(6);
 		}
 		data.m_stLeagueReward = reward;
-		data.m_LeagueOutSave = SocialGetLong(jsonUnity, "my_rank", data.m_LeagueOutSave);
+		data.m_LeagueOutSave = GetKeyLong(jsonUnity, "my_rank", data.m_LeagueOutSave);
 
 		if(data.m_sendparam[0] == "1")
 		{
@@ -798,13 +762,13 @@ public partial class Net_Recv
 			SocialReadClub(row, info);
 
 		cm.JoinClub			= true;
-		cm.MyContribution	= SocialGetInt(jsonUnity, "my_position", cm.MyContribution);
+		cm.MyContribution	= GetKeyInt(jsonUnity, "my_position", cm.MyContribution);
 		cm.ClubBoss			= cm.MyContribution == 2;
-		cm.MyGrade			= SocialGetInt(jsonUnity, "my_grade", cm.MyGrade);
-		cm.MyExp			= SocialGetInt(jsonUnity, "my_exp", cm.MyExp);
-		cm.VisitToday		= SocialGetInt(jsonUnity, "visit_today", cm.VisitToday ? 1 : 0) == 1;
-		cm.VisitCount		= SocialGetInt(jsonUnity, "visit_count", cm.VisitCount);
-		cm.VisitPresent		= SocialGetInt(jsonUnity, "visit_present", cm.VisitPresent);
+		cm.MyGrade			= GetKeyInt(jsonUnity, "my_grade", cm.MyGrade);
+		cm.MyExp			= GetKeyInt(jsonUnity, "my_exp", cm.MyExp);
+		cm.VisitToday		= GetKeyInt(jsonUnity, "visit_today", cm.VisitToday ? 1 : 0) == 1;
+		cm.VisitCount		= GetKeyInt(jsonUnity, "visit_count", cm.VisitCount);
+		cm.VisitPresent		= GetKeyInt(jsonUnity, "visit_present", cm.VisitPresent);
 		info.bJoin = true;
 		info.bBoss = cm.ClubBoss;
 	}
@@ -849,7 +813,7 @@ public partial class Net_Recv
 		PlayerData.GetInstance().getClubManager().ClubBoss = true;
 		PlayerData.GetInstance().getClubManager().getMyClub().bBoss = true;
 		Net_Data.GetInstance().recvJoinList = null;
-		SocialReadTotals(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		PopupBox.GetInstance().DeletePopupAll();
 		ViewManager.GetInstance().ChangeView(eMANU.CLUBHOUSE);
@@ -864,9 +828,9 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		ClubManager cm = PlayerData.GetInstance().getClubManager();
-		cm.SetStaticClubData(SocialGetInt(jsonUnity, "make_user_grade", 0), SocialGetInt(jsonUnity, "make_money_type", 0), SocialGetInt(jsonUnity, "make_money", 0));
+		cm.SetStaticClubData(GetKeyInt(jsonUnity, "make_user_grade", 0), GetKeyInt(jsonUnity, "make_money_type", 0), GetKeyInt(jsonUnity, "make_money", 0));
 
-		if(SocialGetInt(jsonUnity, "is_join", 0) == 1)
+		if(GetKeyInt(jsonUnity, "is_join", 0) == 1)
 		{
 			SocialReadMyClub(jsonUnity);
 			ViewManager.GetInstance().ChangeView(eMANU.CLUBHOUSE);
@@ -892,7 +856,7 @@ public partial class Net_Recv
 		Net_Data data = Net_Data.GetInstance();
 		ClubManager cm = PlayerData.GetInstance().getClubManager();
 		ClubInfo info = cm.getMyClub();
-		SocialReadTotals(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		switch(data.changeClubInfoType)
 		{
@@ -983,7 +947,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_CLUB_SIGNUP(JSonUnity jsonUnity)
 	{
-		if(SocialGetInt(jsonUnity, "is_join", 0) == 1)
+		if(GetKeyInt(jsonUnity, "is_join", 0) == 1)
 		{
 			Net_Data.GetInstance().recvJoinList = null;
 			SocialReadMyClub(jsonUnity);
@@ -1056,7 +1020,7 @@ public partial class Net_Recv
 		ClubManager cm = PlayerData.GetInstance().getClubManager();
 		cm.getSignUpList().RemoveAll(x => x.userIndex == data.signUpAccountIdx);
 		if(data.signUptype == 1)
-			cm.getMyClub().joinCount = SocialGetInt(jsonUnity, "join_count", cm.getMyClub().joinCount + 1);
+			cm.getMyClub().joinCount = GetKeyInt(jsonUnity, "join_count", cm.getMyClub().joinCount + 1);
 
 		if(ClubHouseAcceptJoin.GetInstance() != null)
 			ClubHouseAcceptJoin.GetInstance().InitList();
@@ -1120,10 +1084,10 @@ public partial class Net_Recv
 	{
 		ClubManager cm = PlayerData.GetInstance().getClubManager();
 		ClubInfo info = cm.getMyClub();
-		info.money	= SocialGetInt(jsonUnity, "club_money", info.money);
-		info.exp	= SocialGetInt(jsonUnity, "club_exp", info.exp);
-		cm.MyExp	= SocialGetInt(jsonUnity, "my_exp", cm.MyExp);
-		SocialReadTotals(jsonUnity);
+		info.money	= GetKeyInt(jsonUnity, "club_money", info.money);
+		info.exp	= GetKeyInt(jsonUnity, "club_exp", info.exp);
+		cm.MyExp	= GetKeyInt(jsonUnity, "my_exp", cm.MyExp);
+		ReadMoney(jsonUnity);
 
 		if(Net_Data.GetInstance().clubDonationIndex == 3)
 		{
@@ -1163,16 +1127,16 @@ public partial class Net_Recv
 		switch(Net_Data.GetInstance().nReqFacilityType)
 		{
 		case 1:
-			info.clubHouseLv = SocialGetInt(jsonUnity, "facility_level", info.clubHouseLv + 1);
+			info.clubHouseLv = GetKeyInt(jsonUnity, "facility_level", info.clubHouseLv + 1);
 			break;
 		case 2:
-			info.stadiumLv = SocialGetInt(jsonUnity, "facility_level", info.stadiumLv + 1);
+			info.stadiumLv = GetKeyInt(jsonUnity, "facility_level", info.stadiumLv + 1);
 			break;
 		case 3:
-			info.shopLv = SocialGetInt(jsonUnity, "facility_level", info.shopLv + 1);
+			info.shopLv = GetKeyInt(jsonUnity, "facility_level", info.shopLv + 1);
 			break;
 		}
-		info.money = SocialGetInt(jsonUnity, "club_money", info.money);
+		info.money = GetKeyInt(jsonUnity, "club_money", info.money);
 
 		if(info.m_Reflash_ != null)
 			info.m_Reflash_();

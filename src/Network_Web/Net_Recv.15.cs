@@ -16,25 +16,6 @@ namespace Network_Web
 /// </summary>
 public partial class Net_Recv
 {
-	/// <summary>
-	/// The integer under sKey, or nDefault when the reply has no such key.
-	/// </summary>
-	private static int ModeKeyInt(JSonUnityObject json, string sKey, int nDefault)
-	{
-		string sValue = json.GetValueWithKey(sKey);
-		if(sValue == null || sValue == string.Empty)
-			return nDefault;
-		return int.Parse(sValue);
-	}
-
-	private static long ModeKeyLong(JSonUnityObject json, string sKey, long nDefault)
-	{
-		string sValue = json.GetValueWithKey(sKey);
-		if(sValue == null || sValue == string.Empty)
-			return nDefault;
-		return long.Parse(sValue);
-	}
-
 	private static string ModeKeyString(JSonUnityObject json, string sKey)
 	{
 		return json.GetValueWithKey(sKey) ?? string.Empty;
@@ -51,21 +32,6 @@ public partial class Net_Recv
 		for(int i = 0; i < nCount; i++)
 			values[i] = ja.GetValueWithIndexInt(i);
 		return values;
-	}
-
-	// keys: guny, cash, social_point
-	/// <summary>
-	/// The server's totals of the player's money, where the reply carries them.
-	/// </summary>
-	private static void ModeReadMoney(JSonUnity jsonUnity)
-	{
-		UserInfo P = UserInfo.GetInstance();
-		P.m_stUserInfo.nGuny		= ModeKeyLong(jsonUnity, "guny", P.m_stUserInfo.nGuny);
-		P.m_stUserInfo.nCash		= ModeKeyLong(jsonUnity, "cash", P.m_stUserInfo.nCash);
-		P.m_stUserInfo.nSocialPoint	= ModeKeyInt(jsonUnity, "social_point", P.m_stUserInfo.nSocialPoint);
-
-		if(Frame_Top.GetInstance() != null)
-			Frame_Top.GetInstance().CallBackAllReflash();
 	}
 
 	// keys: bat_info [count, max, remain_time, remain_time_max, invite_reward]
@@ -92,10 +58,10 @@ public partial class Net_Recv
 		Net_Data data = Net_Data.GetInstance();
 		UserInfo P = UserInfo.GetInstance();
 
-		P.m_stUserInfo.nLevel		= ModeKeyInt(jsonUnity, "level", P.m_stUserInfo.nLevel);
-		P.m_stUserInfo.nExp			= ModeKeyInt(jsonUnity, "exp", P.m_stUserInfo.nExp);
-		P.m_stUserInfo.nCurExpMax	= ModeKeyInt(jsonUnity, "cur_exp_max", P.m_stUserInfo.nCurExpMax);
-		P.m_stUserInfo.nNextExp		= ModeKeyInt(jsonUnity, "next_exp", P.m_stUserInfo.nNextExp);
+		P.m_stUserInfo.nLevel		= GetKeyInt(jsonUnity, "level", P.m_stUserInfo.nLevel);
+		P.m_stUserInfo.nExp			= GetKeyInt(jsonUnity, "exp", P.m_stUserInfo.nExp);
+		P.m_stUserInfo.nCurExpMax	= GetKeyInt(jsonUnity, "cur_exp_max", P.m_stUserInfo.nCurExpMax);
+		P.m_stUserInfo.nNextExp		= GetKeyInt(jsonUnity, "next_exp", P.m_stUserInfo.nNextExp);
 
 		ModeCopyInts(jsonUnity.GetArrayWithKey("reward_exp"), data.m_nGameEndRewardExp);
 		ModeCopyInts(jsonUnity.GetArrayWithKey("reward_point"), data.m_nGameEndRewardPoint);
@@ -112,7 +78,7 @@ public partial class Net_Recv
 			data.m_GameRewardList.Add(st);
 		}
 
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 	}
 
 	/// <summary>
@@ -134,17 +100,17 @@ public partial class Net_Recv
 		Net_Data data = Net_Data.GetInstance();
 		PlayerData pd = PlayerData.GetInstance();
 
-		data.m_receive_account_idx		= ModeKeyInt(jsonUnity, "other_account_idx", 0);
+		data.m_receive_account_idx		= GetKeyInt(jsonUnity, "other_account_idx", 0);
 		data.m_nRecv_OtherSeq			= data.m_receive_account_idx;
 		data.m_strRecv_KakaoID			= ModeKeyString(jsonUnity, "other_sns_idx");
 		data.m_strRecv_KakaoNick		= ModeKeyString(jsonUnity, "other_nickname");
 		data.m_strRecv_ProfileURL		= ModeKeyString(jsonUnity, "other_profile_url");
-		data.m_strSend_OtherBattlePoint	= ModeKeyInt(jsonUnity, "other_battle_point", 0);
-		data.m_strSend_OtherBattlenWin	= ModeKeyInt(jsonUnity, "other_battle_win", 0);
+		data.m_strSend_OtherBattlePoint	= GetKeyInt(jsonUnity, "other_battle_point", 0);
+		data.m_strSend_OtherBattlenWin	= GetKeyInt(jsonUnity, "other_battle_win", 0);
 
 		TeamInfo rival = pd.m_RivalTeam;
 		rival.Clear();
-		rival.db_idx		= ModeKeyInt(jsonUnity, "other_team_idx", 0);
+		rival.db_idx		= GetKeyInt(jsonUnity, "other_team_idx", 0);
 		rival.client_idx	= Database.GetInstance().GetTeamIndexDBToClient(rival.db_idx);
 		rival.teamName		= data.m_strRecv_KakaoNick;
 
@@ -179,8 +145,8 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_SINGLE_SINGLEMODEINFO(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nSeasonResetActive	= ModeKeyInt(jsonUnity, "season_reset_active", data.m_nSeasonResetActive);
-		data.m_nSingleLevel			= ModeKeyInt(jsonUnity, "difficult", data.m_nSingleLevel);
+		data.m_nSeasonResetActive	= GetKeyInt(jsonUnity, "season_reset_active", data.m_nSeasonResetActive);
+		data.m_nSingleLevel			= GetKeyInt(jsonUnity, "difficult", data.m_nSingleLevel);
 
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("single_item_info");
 		for(int i = 0; ja != null && i < ja.Count && i < data.m_staSingleItemName.Length; i++)
@@ -200,10 +166,10 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_SINGLE_START(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_Challenge_nSafety_code = ModeKeyInt(jsonUnity, "safety_code", data.m_Challenge_nSafety_code);
+		data.m_Challenge_nSafety_code = GetKeyInt(jsonUnity, "safety_code", data.m_Challenge_nSafety_code);
 		data.m_bQuickGame = false;
 		ModeReadBat(jsonUnity);
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		Utility.GetInstance().Next_Scenes("baseballGame");
 	}
@@ -214,9 +180,9 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_SINGLERANDOMITEMSAVE(JSonUnity jsonUnity)
 	{
-		int nItem = ModeKeyInt(jsonUnity, "random_item", -1);
+		int nItem = GetKeyInt(jsonUnity, "random_item", -1);
 		MenuDirector.GetInstance().m_nSingleItem[3] = nItem;
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		if(Challenge_Single.GetInstance() != null)
 			Challenge_Single.GetInstance().SetRandomItem(nItem);
@@ -230,7 +196,7 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_SINGLE_PENNANTRACECREATE(JSonUnity jsonUnity)
 	{
 		PennantData pennant = PennantData.GetInstance();
-		TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = ModeKeyInt(jsonUnity, "team_league_state", 1);
+		TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = GetKeyInt(jsonUnity, "team_league_state", 1);
 		pennant.m_stSchedule.difficulty = Net_Data.GetInstance().m_nSingleLevel;
 		pennant.m_stSchedule.gameMax = pennant.m_stSchedule.m_nMaxWeeks[pennant.m_stSchedule.difficulty];
 		Utility.G_SetInt(pennant.m_stSchedule.game, 1);
@@ -261,8 +227,8 @@ public partial class Net_Recv
 	// keys: guny, cash, social_point (the season reward goes to the mailbox), new_mail
 	void Web_Parsing_GAME_SINGLE_SEASONREWARD(JSonUnity jsonUnity)
 	{
-		ModeReadMoney(jsonUnity);
-		if(ModeKeyInt(jsonUnity, "new_mail", 0) > 0)
+		ReadMoney(jsonUnity);
+		if(GetKeyInt(jsonUnity, "new_mail", 0) > 0)
 		{
 			Net_Data.GetInstance().m_bNewIcon_Mail = true;
 			if(Frame_Top.GetInstance() != null)
@@ -281,7 +247,7 @@ public partial class Net_Recv
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = 0;
 		PennantData.GetInstance().m_arrBeforeSeasonRank = null;
 		Net_Data.GetInstance().m_stMiddlePurposeInfo.nCnt = -1;
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		if(ViewManager.GetInstance().m_eViewMode == eMANU.SINGLE)
 			ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
@@ -293,7 +259,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_YEARRESET(JSonUnity jsonUnity)
 	{
-		PennantData.GetInstance().m_stSchedule.myYear = ModeKeyInt(jsonUnity, "year", 1);
+		PennantData.GetInstance().m_stSchedule.myYear = GetKeyInt(jsonUnity, "year", 1);
 		Web_Parsing_GAME_SINGLE_SEASONRESET(jsonUnity);
 	}
 
@@ -318,7 +284,7 @@ public partial class Net_Recv
 			st.serial_idx	= row.GetValueWithIndexLong(3);
 			list.Add(st);
 		}
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		GoldenGlovePopup.GetInstance().m_nRewardState = (list.Count > 0) ? 1 : 0;
 	}
@@ -332,8 +298,8 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_SINGLE_MIDDLEPURPOSEINFO(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_stMiddlePurposeInfo.nCnt		= ModeKeyInt(jsonUnity, "middle_purpose_count", 0);
-		data.m_stMiddlePurposeInfo.nInning	= ModeKeyInt(jsonUnity, "middle_purpose_inning", 0);
+		data.m_stMiddlePurposeInfo.nCnt		= GetKeyInt(jsonUnity, "middle_purpose_count", 0);
+		data.m_stMiddlePurposeInfo.nInning	= GetKeyInt(jsonUnity, "middle_purpose_inning", 0);
 
 		MiddleAndGoldenPopup popup = MiddleAndGoldenPopup.GetInstance();
 		if(popup != null)
@@ -349,8 +315,8 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_SINGLE_MIDDLEPURPOSERESELECT(JSonUnity jsonUnity)
 	{
 		TeamLeagueData.ST_MIDDLEPURPOSE stMiddle = TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose;
-		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryCount = ModeKeyInt(jsonUnity, "retry_count", stMiddle.nRetryCount + 1);
-		ModeReadMoney(jsonUnity);
+		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryCount = GetKeyInt(jsonUnity, "retry_count", stMiddle.nRetryCount + 1);
+		ReadMoney(jsonUnity);
 
 		MiddleAndGoldenPopup popup = MiddleAndGoldenPopup.GetInstance();
 		if(popup != null)
@@ -393,7 +359,7 @@ public partial class Net_Recv
 			reward.nRewardSeridx[i]	= row.GetValueWithIndexLong(3);
 		}
 		Net_Data.GetInstance().m_stMiddlePurposeReward = reward;
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nIndex = -1;
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nProgress = -1;
@@ -409,7 +375,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_SINGLE_INGAMEAUTO(JSonUnity jsonUnity)
 	{
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 		GameManager.MatchManager.GetInstance().ui_InMenuinfo.DirectAutoPlay_desc_Active(0);
 	}
 
@@ -419,7 +385,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_SKIPCHECK(JSonUnity jsonUnity)
 	{
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 		GameManager.MatchManager.GetInstance().ui_InMenuinfo.DirectEnd_desc_Active(0);
 	}
 
@@ -465,9 +431,9 @@ public partial class Net_Recv
 			data.m_stChallengeWorld.Add(st);
 		}
 
-		PlayerData.GetInstance().m_nTotalCountChallengeStars	= ModeKeyInt(jsonUnity, "total_star", PlayerData.GetInstance().m_nTotalCountChallengeStars);
-		data.m_DailyChallengeMaxCount							= ModeKeyInt(jsonUnity, "daily_max_count", data.m_DailyChallengeMaxCount);
-		data.m_DailyChallengePlayCount							= ModeKeyInt(jsonUnity, "daily_play_count", data.m_DailyChallengePlayCount);
+		PlayerData.GetInstance().m_nTotalCountChallengeStars	= GetKeyInt(jsonUnity, "total_star", PlayerData.GetInstance().m_nTotalCountChallengeStars);
+		data.m_DailyChallengeMaxCount							= GetKeyInt(jsonUnity, "daily_max_count", data.m_DailyChallengeMaxCount);
+		data.m_DailyChallengePlayCount							= GetKeyInt(jsonUnity, "daily_play_count", data.m_DailyChallengePlayCount);
 
 		data.m_stChallengeStarRewards.Clear();
 		JSonUnityArray jaReward = jsonUnity.GetArrayWithKey("star_reward_info");
@@ -482,7 +448,7 @@ public partial class Net_Recv
 			st._rewardCount		= row.GetValueWithIndexInt(4);
 			data.m_stChallengeStarRewards.Add(st);
 		}
-		data.m_nNextChallangeStarRewardIndexDB	= ModeKeyInt(jsonUnity, "next_star_reward_idx", -1);
+		data.m_nNextChallangeStarRewardIndexDB	= GetKeyInt(jsonUnity, "next_star_reward_idx", -1);
 		data.m_bChallengeStarRewardFlag			= data.m_nNextChallangeStarRewardIndexDB >= 0;
 
 		AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.GET_CHALLENGE_STAR, 0, PlayerData.GetInstance().m_nTotalCountChallengeStars);
@@ -505,8 +471,8 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_CHALLENGE_CHALLENGEMODEDETAILINFO(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_stChallengeModeDetailInfo.nCurStage	= ModeKeyInt(jsonUnity, "cur_stage", 0);
-		data.m_stChallengeModeDetailInfo.nStageMax	= ModeKeyInt(jsonUnity, "stage_max", 0);
+		data.m_stChallengeModeDetailInfo.nCurStage	= GetKeyInt(jsonUnity, "cur_stage", 0);
+		data.m_stChallengeModeDetailInfo.nStageMax	= GetKeyInt(jsonUnity, "stage_max", 0);
 
 		data.m_stChallengeStage.Clear();
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("stage_info");
@@ -562,10 +528,10 @@ public partial class Net_Recv
 		if(nCur >= 0 && nCur < data.m_stChallengeStage.Count)
 		{
 			Net_Data.stCHALLENGE_STAGE st = data.m_stChallengeStage[nCur];
-			st.nStarCount = ModeKeyInt(jsonUnity, "star_count", st.nStarCount);
+			st.nStarCount = GetKeyInt(jsonUnity, "star_count", st.nStarCount);
 			data.m_stChallengeStage[nCur] = st;
 		}
-		PlayerData.GetInstance().m_nTotalCountChallengeStars = ModeKeyInt(jsonUnity, "total_star", PlayerData.GetInstance().m_nTotalCountChallengeStars);
+		PlayerData.GetInstance().m_nTotalCountChallengeStars = GetKeyInt(jsonUnity, "total_star", PlayerData.GetInstance().m_nTotalCountChallengeStars);
 	}
 
 	// keys: as GAME_CHALLENGE_CHALLENGEMODEEND, and daily_play_count
@@ -575,7 +541,7 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_CHALLENGE_CHALLENGEWORLDMODEEND(JSonUnity jsonUnity)
 	{
 		Web_Parsing_GAME_CHALLENGE_CHALLENGEMODEEND(jsonUnity);
-		Net_Data.GetInstance().m_DailyChallengePlayCount = ModeKeyInt(jsonUnity, "daily_play_count", Net_Data.GetInstance().m_DailyChallengePlayCount);
+		Net_Data.GetInstance().m_DailyChallengePlayCount = GetKeyInt(jsonUnity, "daily_play_count", Net_Data.GetInstance().m_DailyChallengePlayCount);
 	}
 
 	// keys: next_star_reward_idx, new_mail (the reward goes to the mailbox)
@@ -585,10 +551,10 @@ public partial class Net_Recv
 	void Web_Parsing_CHALLENGE_STAR_REWARD(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nNextChallangeStarRewardIndexDB	= ModeKeyInt(jsonUnity, "next_star_reward_idx", -1);
+		data.m_nNextChallangeStarRewardIndexDB	= GetKeyInt(jsonUnity, "next_star_reward_idx", -1);
 		data.m_bChallengeStarRewardFlag			= data.m_nNextChallangeStarRewardIndexDB >= 0;
 
-		if(ModeKeyInt(jsonUnity, "new_mail", 0) > 0)
+		if(GetKeyInt(jsonUnity, "new_mail", 0) > 0)
 		{
 			data.m_bNewIcon_Mail = true;
 			if(Frame_Top.GetInstance() != null)
@@ -613,13 +579,13 @@ public partial class Net_Recv
 		Net_Data data = Net_Data.GetInstance();
 		Net_Data.stHOMERUN_GAME_INFO info = new Net_Data.stHOMERUN_GAME_INFO();
 		info.batterLevel	= ModeKeyIntArray(jsonUnity, "batter_level");
-		info.weather		= ModeKeyInt(jsonUnity, "weather", 0);
-		info.randomItem		= ModeKeyInt(jsonUnity, "random_item", -1);
-		info.score			= ModeKeyInt(jsonUnity, "score", 0);
-		info.battleScore	= ModeKeyInt(jsonUnity, "battle_score", 0);
+		info.weather		= GetKeyInt(jsonUnity, "weather", 0);
+		info.randomItem		= GetKeyInt(jsonUnity, "random_item", -1);
+		info.score			= GetKeyInt(jsonUnity, "score", 0);
+		info.battleScore	= GetKeyInt(jsonUnity, "battle_score", 0);
 		info.friend			= jsonUnity.GetValueWithKey("friend") ?? "-1";
 		data.m_stHomerunGameInfo = info;
-		data.m_nHomerunLevel = ModeKeyInt(jsonUnity, "homerun_level", data.m_nHomerunLevel);
+		data.m_nHomerunLevel = GetKeyInt(jsonUnity, "homerun_level", data.m_nHomerunLevel);
 
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("equipment_info");
 		if(ja != null)
@@ -663,9 +629,9 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_HOMERUN_START(JSonUnity jsonUnity)
 	{
-		Net_Data.GetInstance().m_Challenge_nSafety_code = ModeKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_Challenge_nSafety_code);
+		Net_Data.GetInstance().m_Challenge_nSafety_code = GetKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_Challenge_nSafety_code);
 		ModeReadBat(jsonUnity);
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		Utility.GetInstance().Next_Scenes("Game_HomerunBattle");
 	}
@@ -677,7 +643,7 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_HOMERUN_END(JSonUnity jsonUnity)
 	{
 		ModeReadGameEndReward(jsonUnity);
-		Net_Data.GetInstance().m_stHomerunGameInfo.score = ModeKeyInt(jsonUnity, "best_score", Net_Data.GetInstance().m_stHomerunGameInfo.score);
+		Net_Data.GetInstance().m_stHomerunGameInfo.score = GetKeyInt(jsonUnity, "best_score", Net_Data.GetInstance().m_stHomerunGameInfo.score);
 	}
 
 	// keys: other_account_idx, other_sns_idx, other_nickname, other_profile_url, other_team_idx, other_battle_point, other_battle_win, other_lineup_info
@@ -739,7 +705,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_HOMERUN_EQUIPMENTBUY(JSonUnity jsonUnity)
 	{
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 		Director.MenuDirector.GetInstance().m_nHomerunUniform = Net_Data.GetInstance().m_nHomerunEquipBuy[0];
 
 		HomerunShop_Uniform shop = ModeFindUniformShop();
@@ -770,16 +736,16 @@ public partial class Net_Recv
 		Net_Data data = Net_Data.GetInstance();
 		int nType = data.m_nHomerunLevelType - 1;
 
-		data.m_bSuccess = ModeKeyInt(jsonUnity, "success", 0) == 1;
+		data.m_bSuccess = GetKeyInt(jsonUnity, "success", 0) == 1;
 		int[] levels = ModeKeyIntArray(jsonUnity, "batter_level");
 		if(levels.Length > 0)
 			data.m_stHomerunGameInfo.batterLevel = levels;
 		if(nType >= 0 && nType < data.m_stHomerunGameInfo.batterLevel.Length)
 		{
 			data.m_nHomerunLevel = data.m_stHomerunGameInfo.batterLevel[nType];
-			PlayerData.GetInstance().setHomerunModeFail(nType, ModeKeyInt(jsonUnity, "fail_count", 0));
+			PlayerData.GetInstance().setHomerunModeFail(nType, GetKeyInt(jsonUnity, "fail_count", 0));
 		}
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		data.bNetCheck = true;
 	}
@@ -788,16 +754,16 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_HOMERUNITEMROULETTE(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nItemIndx	= ModeKeyInt(jsonUnity, "item_idx", -1);
-		data.m_nItemCnt		= ModeKeyInt(jsonUnity, "item_count", 0);
+		data.m_nItemIndx	= GetKeyInt(jsonUnity, "item_idx", -1);
+		data.m_nItemCnt		= GetKeyInt(jsonUnity, "item_count", 0);
 	}
 
 	// keys: friend_account_idx, player_idx, player_level
 	void Web_Parsing_ITEM_HOMERUNMERCENARYROULETTE(JSonUnity jsonUnity)
 	{
-		MenuDirector.GetInstance().m_nBatNum = ModeKeyInt(jsonUnity, "friend_account_idx", -1);
-		Net_Data.GetInstance().m_nItemIndx = ModeKeyInt(jsonUnity, "player_idx", -1);
-		Net_Data.GetInstance().m_nItemCnt = ModeKeyInt(jsonUnity, "player_level", 0);
+		MenuDirector.GetInstance().m_nBatNum = GetKeyInt(jsonUnity, "friend_account_idx", -1);
+		Net_Data.GetInstance().m_nItemIndx = GetKeyInt(jsonUnity, "player_idx", -1);
+		Net_Data.GetInstance().m_nItemCnt = GetKeyInt(jsonUnity, "player_level", 0);
 	}
 
 	// keys: friend_batter_list [[account_idx, nickname, profile_url, type, player_idx, player_level, time, use_time, use (0/1), total], ...]
@@ -841,18 +807,18 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_FRIENDBATTERDETAILINFO(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_nHR_Help_Reward_Type	= ModeKeyInt(jsonUnity, "help_reward_type", -1);
-		data.m_nHR_Help_Reward_Cnt	= ModeKeyInt(jsonUnity, "help_reward_count", 0);
+		data.m_nHR_Help_Reward_Type	= GetKeyInt(jsonUnity, "help_reward_type", -1);
+		data.m_nHR_Help_Reward_Cnt	= GetKeyInt(jsonUnity, "help_reward_count", 0);
 
-		int nFriend = ModeKeyInt(jsonUnity, "friend_account_idx", MenuDirector.GetInstance().m_nBatNum);
+		int nFriend = GetKeyInt(jsonUnity, "friend_account_idx", MenuDirector.GetInstance().m_nBatNum);
 		for(int i = 0; i < data.m_stHomerunFriend.Count; i++)
 		{
 			if(data.m_stHomerunFriend[i].nUserIndex != nFriend)
 				continue;
 
 			Net_Data.stHOMERUN_FRIEND st = data.m_stHomerunFriend[i];
-			st.nPlayerIndex	= ModeKeyInt(jsonUnity, "player_idx", st.nPlayerIndex);
-			st.nPlayerLevel	= ModeKeyInt(jsonUnity, "player_level", st.nPlayerLevel);
+			st.nPlayerIndex	= GetKeyInt(jsonUnity, "player_idx", st.nPlayerIndex);
+			st.nPlayerLevel	= GetKeyInt(jsonUnity, "player_level", st.nPlayerLevel);
 			data.m_stHomerunFriend[i] = st;
 		}
 	}
@@ -868,8 +834,8 @@ public partial class Net_Recv
 		data.m_stHomerunFriendUse = ModeKeyIntArray(jsonUnity, "friend_use_list");
 		data.m_stHomerunGameInfo.friend = jsonUnity.GetValueWithKey("friend") ?? data.m_stHomerunGameInfo.friend;
 		ModeReadFriendBatters(jsonUnity.GetArrayWithKey("friend_batter_list"));
-		data.m_nHR_Help_Reward_Type	= ModeKeyInt(jsonUnity, "help_reward_type", -1);
-		data.m_nHR_Help_Reward_Cnt	= ModeKeyInt(jsonUnity, "help_reward_count", 0);
+		data.m_nHR_Help_Reward_Type	= GetKeyInt(jsonUnity, "help_reward_type", -1);
+		data.m_nHR_Help_Reward_Cnt	= GetKeyInt(jsonUnity, "help_reward_count", 0);
 
 		if(HomerunBattleModePage.GetInstance() != null)
 			HomerunBattleModePage.GetInstance().HRMode_FRBatter_InitNew();
@@ -913,10 +879,10 @@ public partial class Net_Recv
 		ModeReadCBItems(jsonUnity.GetArrayWithKey("normal_item_info"), data.m_CBNorItemList);
 		ModeReadCBItems(jsonUnity.GetArrayWithKey("random_item_info"), data.m_CBRandomItemList);
 
-		data.m_NetCB_nLoseCWinPrice		= ModeKeyLong(jsonUnity, "lose_cwin_price", data.m_NetCB_nLoseCWinPrice);
-		data.m_NetCB_nLoseCWinPriceType	= ModeKeyInt(jsonUnity, "lose_cwin_price_type", data.m_NetCB_nLoseCWinPriceType);
-		data.m_NetCB_nRefleshGold		= ModeKeyInt(jsonUnity, "reflesh_gold", data.m_NetCB_nRefleshGold);
-		data.m_NetCB_nGetGold			= ModeKeyInt(jsonUnity, "get_gold", data.m_NetCB_nGetGold);
+		data.m_NetCB_nLoseCWinPrice		= GetKeyLong(jsonUnity, "lose_cwin_price", data.m_NetCB_nLoseCWinPrice);
+		data.m_NetCB_nLoseCWinPriceType	= GetKeyInt(jsonUnity, "lose_cwin_price_type", data.m_NetCB_nLoseCWinPriceType);
+		data.m_NetCB_nRefleshGold		= GetKeyInt(jsonUnity, "reflesh_gold", data.m_NetCB_nRefleshGold);
+		data.m_NetCB_nGetGold			= GetKeyInt(jsonUnity, "get_gold", data.m_NetCB_nGetGold);
 	}
 
 	private static void ModeReadCBItems(JSonUnityArray ja, List<Net_Data.stCB_ITEM> list)
@@ -943,11 +909,11 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_BATTLE_START(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_CardBattle_nSafety_code	= ModeKeyInt(jsonUnity, "safety_code", data.m_CardBattle_nSafety_code);
-		data.m_NetCB_nMyContinueWin		= ModeKeyInt(jsonUnity, "cwin", data.m_NetCB_nMyContinueWin);
-		data.m_NetCB_nOtherSkill		= ModeKeyInt(jsonUnity, "other_skill_idx", -1);
+		data.m_CardBattle_nSafety_code	= GetKeyInt(jsonUnity, "safety_code", data.m_CardBattle_nSafety_code);
+		data.m_NetCB_nMyContinueWin		= GetKeyInt(jsonUnity, "cwin", data.m_NetCB_nMyContinueWin);
+		data.m_NetCB_nOtherSkill		= GetKeyInt(jsonUnity, "other_skill_idx", -1);
 		ModeReadBat(jsonUnity);
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 
 		if(Menu_Battle.GetInstance() != null)
 			Menu_Battle.GetInstance().CompleteNet_GAME_BATTLE_START();
@@ -959,8 +925,8 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_BATTLE_JOIN(JSonUnity jsonUnity)
 	{
-		ModeReadMoney(jsonUnity);
-		CB_Manager.GetInstance().CallBack_JoinGame(ModeKeyInt(jsonUnity, "next_gold", 200));
+		ReadMoney(jsonUnity);
+		CB_Manager.GetInstance().CallBack_JoinGame(GetKeyInt(jsonUnity, "next_gold", 200));
 	}
 
 	// keys: level, exp, cur_exp_max, next_exp, reward_exp, reward_point, rader_point, game_reward_list, guny, cash, social_point, cwin, battle_point
@@ -972,8 +938,8 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		ModeReadGameEndReward(jsonUnity);
-		data.m_NetCB_nMyContinueWin	= ModeKeyInt(jsonUnity, "cwin", data.m_NetCB_nMyContinueWin);
-		data.m_NetCB_nMyBattlePoint	= ModeKeyInt(jsonUnity, "battle_point", data.m_NetCB_nMyBattlePoint);
+		data.m_NetCB_nMyContinueWin	= GetKeyInt(jsonUnity, "cwin", data.m_NetCB_nMyContinueWin);
+		data.m_NetCB_nMyBattlePoint	= GetKeyInt(jsonUnity, "battle_point", data.m_NetCB_nMyBattlePoint);
 	}
 
 	// keys: as GAME_BATTLE_END
@@ -1033,9 +999,9 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_BATTLE_SKILLLEVELUP(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
-		data.m_NetCB_nLevelupResult			= ModeKeyInt(jsonUnity, "result", 0);
-		data.m_NetCB_nLevelupSkillindex		= ModeKeyInt(jsonUnity, "skill_idx", data.m_NetCB_nLevelupSkillindex);
-		ModeReadMoney(jsonUnity);
+		data.m_NetCB_nLevelupResult			= GetKeyInt(jsonUnity, "result", 0);
+		data.m_NetCB_nLevelupSkillindex		= GetKeyInt(jsonUnity, "skill_idx", data.m_NetCB_nLevelupSkillindex);
+		ReadMoney(jsonUnity);
 
 		Menu_BattleVsItem vsItem = ModeBattleVsItem();
 		if(vsItem != null)
@@ -1059,7 +1025,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_BATTLE_SKILLBUY(JSonUnity jsonUnity)
 	{
-		ModeReadMoney(jsonUnity);
+		ReadMoney(jsonUnity);
 		AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.BUY_CB_SKILL, 1, 0);
 
 		Menu_BattleVsItem vsItem = ModeBattleVsItem();
@@ -1073,8 +1039,8 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_BATTLE_RANDOMITEMSAVE(JSonUnity jsonUnity)
 	{
-		MenuDirector.GetInstance().m_nUseitem_state[3] = ModeKeyInt(jsonUnity, "random_item", 0);
-		ModeReadMoney(jsonUnity);
+		MenuDirector.GetInstance().m_nUseitem_state[3] = GetKeyInt(jsonUnity, "random_item", 0);
+		ReadMoney(jsonUnity);
 
 		Menu_BattleVsItem vsItem = ModeBattleVsItem();
 		if(vsItem != null)
@@ -1087,7 +1053,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_BATTLE_CARDBATTLEGAMESTART(JSonUnity jsonUnity)
 	{
-		Net_Data.GetInstance().m_CardBattle_nSafety_code = ModeKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_CardBattle_nSafety_code);
+		Net_Data.GetInstance().m_CardBattle_nSafety_code = GetKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_CardBattle_nSafety_code);
 		if(Menu_Battle.GetInstance() != null)
 			Menu_Battle.GetInstance().CompleteNet_GAME_BATTLE_START();
 	}
@@ -1099,8 +1065,8 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_BATTLE_KEEPWINNINGSTREAK(JSonUnity jsonUnity)
 	{
-		Net_Data.GetInstance().m_NetCB_nLoseCWinAvtive = ModeKeyInt(jsonUnity, "keep_flag", Net_Data.GetInstance().m_NetCB_nLoseCWinAvtive);
-		ModeReadMoney(jsonUnity);
+		Net_Data.GetInstance().m_NetCB_nLoseCWinAvtive = GetKeyInt(jsonUnity, "keep_flag", Net_Data.GetInstance().m_NetCB_nLoseCWinAvtive);
+		ReadMoney(jsonUnity);
 
 		if(Menu_Battle.GetInstance() != null)
 			Menu_Battle.GetInstance().m_vs_panel.m_bStart = true;
@@ -1113,7 +1079,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_EVENTBATTLE_START(JSonUnity jsonUnity)
 	{
-		Net_Data.GetInstance().m_CardBattle_nSafety_code = ModeKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_CardBattle_nSafety_code);
+		Net_Data.GetInstance().m_CardBattle_nSafety_code = GetKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_CardBattle_nSafety_code);
 		ModeReadRival(jsonUnity);
 		ModeReadBat(jsonUnity);
 
@@ -1199,8 +1165,8 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_PVPSTART(JSonUnity jsonUnity)
 	{
-		Net_Data.GetInstance().m_Challenge_nSafety_code = ModeKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_Challenge_nSafety_code);
-		ModeReadMoney(jsonUnity);
+		Net_Data.GetInstance().m_Challenge_nSafety_code = GetKeyInt(jsonUnity, "safety_code", Net_Data.GetInstance().m_Challenge_nSafety_code);
+		ReadMoney(jsonUnity);
 
 		if(MenuDirector.GetInstance().m_nGameMode == EnumList.GAMEMODE.HOMERUNBATTLE)
 			Utility.GetInstance().Next_Scenes("Game_HomerunBattle");
@@ -1216,11 +1182,11 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		ModeReadGameEndReward(jsonUnity);
-		data.stPvPGameInfo.nLeague_Win		= ModeKeyInt(jsonUnity, "league_win", data.stPvPGameInfo.nLeague_Win);
-		data.stPvPGameInfo.nLeague_Draw		= ModeKeyInt(jsonUnity, "league_draw", data.stPvPGameInfo.nLeague_Draw);
-		data.stPvPGameInfo.nLeague_Lose		= ModeKeyInt(jsonUnity, "league_lose", data.stPvPGameInfo.nLeague_Lose);
-		data.stPvPGameInfo.nHomerun_Win		= ModeKeyInt(jsonUnity, "homerun_win", data.stPvPGameInfo.nHomerun_Win);
-		data.stPvPGameInfo.nHomerun_Lose	= ModeKeyInt(jsonUnity, "homerun_lose", data.stPvPGameInfo.nHomerun_Lose);
+		data.stPvPGameInfo.nLeague_Win		= GetKeyInt(jsonUnity, "league_win", data.stPvPGameInfo.nLeague_Win);
+		data.stPvPGameInfo.nLeague_Draw		= GetKeyInt(jsonUnity, "league_draw", data.stPvPGameInfo.nLeague_Draw);
+		data.stPvPGameInfo.nLeague_Lose		= GetKeyInt(jsonUnity, "league_lose", data.stPvPGameInfo.nLeague_Lose);
+		data.stPvPGameInfo.nHomerun_Win		= GetKeyInt(jsonUnity, "homerun_win", data.stPvPGameInfo.nHomerun_Win);
+		data.stPvPGameInfo.nHomerun_Lose	= GetKeyInt(jsonUnity, "homerun_lose", data.stPvPGameInfo.nHomerun_Lose);
 	}
 
 	// keys: -

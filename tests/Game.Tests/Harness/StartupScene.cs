@@ -1,0 +1,37 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// A menu scene for the start-up tests, with the one piece of its art every request needs: the
+	/// busy indicator's input lock box (asset bundle c_popup/IndcatorLock, empty here) under the
+	/// scene's "Panel". Disposing returns to Menu_Download, the scene the other tests start in.
+	/// </summary>
+	sealed class StartupScene : IDisposable
+	{
+		public StartupScene(string name)
+		{
+			Player.Start();
+			Indicator indicator = Indicator.GetInstance();
+			Player.LoadScene(name);
+			GameObject lockBox = new GameObject("IndcatorLock");
+			lockBox.transform.parent = new GameObject("Panel").transform;
+			lockBox.SetActive(false);
+			typeof(Indicator).GetField("m_pLockBox", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(indicator, lockBox);
+		}
+
+		/// <summary>Runs the given number of frames.</summary>
+		public static void Frames(int count)
+		{
+			int n = 0;
+			Player.RunUntil(() => n++ >= count);
+		}
+
+		public void Dispose()
+		{
+			Player.LoadScene("Menu_Download");
+		}
+	}
+}

@@ -1,0 +1,282 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Data_Base;
+using Director;
+using GameManager;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The game-mode jobs that go through the battle server (TCP).
+	public partial class ModeTests
+	{
+		[Fact]
+		public void OnlineDerbyMatchMovesToTheMatchAndJoinsItWithTheGameKey()
+		{
+			using (BattleServer battle = new BattleServer())
+			{
+				CNetworkManager net = CNetworkManager.GetInstance();
+				net.Init_GameKey();
+				UserInfo.GetInstance().m_stUserInfo.strNickName = "me";
+				Net_Data.GetInstance().m_nPvPLeagueFlag = NetworkDefine.ePVP_INIT_DATA.NONE;
+				// The derby page's batter and the player's derby battle score.
+				MenuDirector.GetInstance().m_nHomerunPlayer = new BatterInfo();
+				Net_Data.GetInstance().m_stHomerunGameInfo.battleScore = 1800;
+
+				// HomerunBattleModePage (needs its art) starts the random match so.
+				Assert.True(net.MatchNetworking(Network.E_SOCKETTYPE.GAME, Network.E_PVPGAME_TYPE.PVPGAME_HOMERUN, Network.E_PVPMATCH_TYPE.PVPMATCH_RANDOM));
+				BattleServer.Packet login = battle.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
+				Assert.Equal(0, login.Connection);
+				battle.Send(0, Network.E_TCPPACKET.COMM_SC_LOGIN, BitConverter.GetBytes(0));
+				BattleServer.Packet register = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
+				Assert.Equal(1800, BitConverter.ToInt32(register.Body, 5));
+
+				// Matched on the server already connected (ip 0): the client logs in there again
+				// and joins with the key.
+				List<byte> noti = new List<byte>();
+				noti.AddRange(BitConverter.GetBytes(5));
+				noti.AddRange(BitConverter.GetBytes(0));
+				noti.AddRange(BitConverter.GetBytes((short)0));
+				battle.Send(0, Network.E_TCPPACKET.COMM_SC_NOTIBATTLEREGISTER, noti.ToArray());
+				login = battle.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
+				Assert.Equal(1, login.Connection);
+				Assert.Equal(5, net.m_gamekey);
+				Assert.Equal(EnumList.HR_ONLINEGAME.ONLINE, MenuDirector.GetInstance().m_networkGame);
+				battle.Send(1, Network.E_TCPPACKET.COMM_SC_LOGIN, BitConverter.GetBytes(0));
+				BattleServer.Packet join = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEJOIN);
+				Assert.Equal(5, BitConverter.ToInt32(join.Body, 0));
+
+				List<byte> rival = new List<byte>();
+				rival.AddRange(BitConverter.GetBytes(0));
+				rival.AddRange(BitConverter.GetBytes(99L));
+				rival.Add(5);
+				rival.AddRange(Encoding.UTF8.GetBytes("rival"));
+				rival.Add(0);
+				rival.Add(3);
+				rival.AddRange(BitConverter.GetBytes(2));
+				rival.AddRange(BitConverter.GetBytes(1500));
+				rival.AddRange(BitConverter.GetBytes(101));
+				rival.AddRange(BitConverter.GetBytes(7));
+				rival.Add(4);
+				rival.Add(30);
+				rival.Add(40);
+				rival.AddRange(BitConverter.GetBytes(6));
+				battle.Send(1, Network.E_TCPPACKET.COMM_SC_BATTLEJOIN, rival.ToArray());
+				DateTime end = DateTime.UtcNow.AddSeconds(3);
+				while (!net.m_BattleJoin.bJoined && DateTime.UtcNow < end)
+					Player.RunUntil(() => net.m_BattleJoin.bJoined, Runner.DefaultDeltaTime);
+				Assert.True(net.m_BattleJoin.bJoined);
+				Assert.Equal(99L, net.m_BattleJoin.nOtherid);
+				Assert.Equal("rival", net.m_BattleJoin.strNickName);
+				Assert.Equal(1500, net.m_BattleJoin.hr_battlepoint);
+				Assert.Equal(6, net.m_BattleJoin.nwearindex);
+				net.DisconnectAll();
+				net.m_BattleJoin.Initialize();
+				net.Init_GameKey();
+			}
+		}
+
+		// The result page as the match scene holds it (a new one for each tap: a tap leaves the scene).
+		static Single_RewardOk RewardOk()
+		{
+			Application.LoadLevel("baseballGame");
+			return new GameObject("RewardOk").AddComponent<Single_RewardOk>();
+		}
+
+		// A button tap on a page whose outcome is read afterwards: the state it decides is cleared first.
+		static void Tap(Action tap)
+		{
+			MenuDirector.GetInstance().m_nResultMode = -1;
+			ViewManager.GetInstance().m_eViewMode = eMANU.TEAM;
+			tap();
+		}
+
+		[Fact]
+		public void MatchResultGoesBackToTheModesPageAndLeavesTheBattleServer()
+		{
+			using (BattleServer battle = new BattleServer())
+			using (new StartupScene("baseballGame"))
+			{
+				SoundInScene();
+				MatchManager.GetInstance().matchInfo = new MatchInfo();
+				MatchManager.GetInstance().matchInfo.type = EnumList.MATCH_TYPE.TEAMLEAGUE;
+				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
+				s.game = new stDATAINT();
+				PennantData.GetInstance().m_stSchedule = s;
+
+				// A season game that is not a league's last goes back to the lobby.
+				Util.Utility.G_SetInt(s.game, 5);
+				Tap(() => RewardOk().CallBackWinBtn0());
+				Assert.Equal(0, MenuDirector.GetInstance().m_nResultMode);
+				Assert.Equal(eMANU.LOBBY, ViewManager.GetInstance().m_eViewMode);
+				Assert.Equal("Menu_Loading", Application.loadedLevelName);
+				Assert.Equal("Menu_Main", MenuDirector.GetInstance().m_strloadScene);
+
+				// The sixth game ends a league: back to the single season page.
+				Util.Utility.G_SetInt(s.game, 6);
+				Tap(() => RewardOk().CallBackWinBtn0());
+				Assert.Equal(1, MenuDirector.GetInstance().m_nResultMode);
+				Assert.Equal(eMANU.SINGLE, ViewManager.GetInstance().m_eViewMode);
+
+				// After a PvP game the battle server is told the player leaves, and the PvP page reopens.
+				UserInfo.GetInstance().m_stUserInfo.strNickName = "me";
+				CNetworkManager net = CNetworkManager.GetInstance();
+				Assert.True(net.DoNetworking(Network.E_SOCKETTYPE.GAME));
+				battle.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
+				MatchManager.GetInstance().matchInfo.type = EnumList.MATCH_TYPE.PVPTEAMLEAGUE;
+				Tap(() => RewardOk().CallBackWinBtn1());
+				battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLELEAVE);
+				Assert.False(net.IsConnect(Network.E_SOCKETTYPE.GAME));
+				Assert.Equal(7, MenuDirector.GetInstance().m_nResultMode);
+			}
+		}
+
+		/// <summary>
+		/// The battle server's part on loopback: records the packets each connection sends (body
+		/// unmasked) and sends the test's packets in the client's framing. The client finds it
+		/// through the CDN config's battle address, as the downloader hands it on.
+		/// </summary>
+		sealed class BattleServer : IDisposable
+		{
+			public struct Packet
+			{
+				public int Connection;
+				public Network.E_TCPPACKET Message;
+				public byte[] Body;
+			}
+
+			readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
+			readonly List<Socket> m_Sockets = new List<Socket>();
+			readonly BlockingCollection<Packet> m_Packets = new BlockingCollection<Packet>();
+
+			public BattleServer()
+			{
+				m_Listener.Start();
+				int port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+				Player.Start();
+				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData("{\"value\":0,\"cdnInfo\":{\"domain_web\":\"http://127.0.0.1:" + port + "/\",\"domain_web_port\":\"" + port
+					+ "\",\"domain_update\":\"http://127.0.0.1:" + port + "/update\",\"domain_battle\":\"127.0.0.1\",\"domain_battle_port\":\"" + port
+					+ "\",\"domain_cdn\":\"http://127.0.0.1:" + port + "/cdn/\",\"cdndatarevision\":\"1\",\"recommendpatchversion\":\"0\",\"compulsionpatchversion\":\"0\","
+					+ "\"patchpopupmessage\":\"-\",\"couponenable\":\"n\",\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"n\",\"crashreportenable\":\"n\","
+					+ "\"guestloginpopupenable\":\"n\",\"reviewenable\":\"n\",\"friendinvite\":\"n\"}}");
+				Thread thread = new Thread(Accept) { IsBackground = true };
+				thread.Start();
+			}
+
+			void Accept()
+			{
+				try
+				{
+					while (true)
+					{
+						Socket socket = m_Listener.AcceptSocket();
+						int index;
+						lock (m_Sockets)
+						{
+							index = m_Sockets.Count;
+							m_Sockets.Add(socket);
+						}
+						Thread thread = new Thread(() => Read(socket, index)) { IsBackground = true };
+						thread.Start();
+					}
+				}
+				catch (SocketException)
+				{
+				}
+				catch (InvalidOperationException)
+				{
+				}
+			}
+
+			void Read(Socket socket, int index)
+			{
+				try
+				{
+					byte[] header = new byte[8];
+					while (Fill(socket, header))
+					{
+						byte[] rest = new byte[BitConverter.ToInt32(header, 1) - 8];
+						if (!Fill(socket, rest))
+							return;
+						byte[] body = new byte[rest.Length - 1];
+						for (int i = 0; i < body.Length; i++)
+							body[i] = (byte)(rest[i] ^ header[7]);
+						m_Packets.Add(new Packet { Connection = index, Message = (Network.E_TCPPACKET)BitConverter.ToInt16(header, 5), Body = body });
+					}
+				}
+				catch (SocketException)
+				{
+				}
+				catch (ObjectDisposedException)
+				{
+				}
+			}
+
+			static bool Fill(Socket socket, byte[] buffer)
+			{
+				int got = 0;
+				while (got < buffer.Length)
+				{
+					int n = socket.Receive(buffer, got, buffer.Length - got, SocketFlags.None);
+					if (n <= 0)
+						return false;
+					got += n;
+				}
+				return true;
+			}
+
+			/// <summary>Runs frames until the client sent a packet of that kind (pings and others are passed over).</summary>
+			public Packet Next(Network.E_TCPPACKET message)
+			{
+				Packet found = new Packet { Connection = -1 };
+				DateTime end = DateTime.UtcNow.AddSeconds(3);
+				while (found.Connection < 0 && DateTime.UtcNow < end)
+				{
+					Packet p;
+					if (m_Packets.TryTake(out p, 10) && p.Message == message)
+						found = p;
+					else
+						Player.RunUntil(() => false, Runner.DefaultDeltaTime);
+				}
+				Assert.Equal(message, found.Message);
+				return found;
+			}
+
+			public void Send(int connection, Network.E_TCPPACKET message, byte[] body)
+			{
+				const byte mask = 0x5A;
+				byte[] packet = new byte[8 + body.Length + 1];
+				BitConverter.GetBytes(packet.Length).CopyTo(packet, 1);
+				BitConverter.GetBytes((short)message).CopyTo(packet, 5);
+				packet[7] = mask;
+				for (int i = 0; i < body.Length; i++)
+					packet[8 + i] = (byte)(body[i] ^ mask);
+				packet[packet.Length - 1] = mask;
+				Socket socket;
+				lock (m_Sockets)
+				{
+					socket = m_Sockets[connection];
+				}
+				socket.Send(packet);
+			}
+
+			public void Dispose()
+			{
+				m_Listener.Stop();
+				lock (m_Sockets)
+				{
+					foreach (Socket socket in m_Sockets)
+						socket.Close();
+				}
+			}
+		}
+	}
+}
