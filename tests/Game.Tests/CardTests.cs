@@ -29,30 +29,11 @@ namespace Game.Tests
 			return team;
 		}
 
-		/// <summary>Runs the step; an exception the game logged meanwhile (a handler's, a frame's) fails the test.</summary>
-		internal static void NoExceptions(System.Action step)
-		{
-			List<string> errors = new List<string>();
-			Application.RegisterLogCallback((condition, stackTrace, type) => {
-				if (type == LogType.Exception)
-					errors.Add(condition + "\n" + stackTrace);
-			});
-			try
-			{
-				step();
-			}
-			finally
-			{
-				Application.RegisterLogCallback(null);
-			}
-			Assert.Empty(errors);
-		}
-
 		/// <summary>Sends as the screens do, without exceptions, and returns the request's body.</summary>
 		internal static LitJson.JsonData Send(WebServer server, EnumList.eWEBCOMM eType)
 		{
 			LitJson.JsonData body = null;
-			NoExceptions(() => body = server.Request(eType));
+			Player.NoExceptions(() => body = server.Request(eType));
 			return body;
 		}
 

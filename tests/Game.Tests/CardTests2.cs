@@ -30,7 +30,7 @@ namespace Game.Tests
 				Assert.Equal(4242, Net_Data.GetInstance().m_receive_account_idx);
 				Assert.Equal(1500, Net_Data.GetInstance().m_strSend_OtherBattlePoint);
 				Assert.Equal(3, PlayerData.GetInstance().m_RivalTeam.db_idx);
-				NoExceptions(() => Assert.True(Player.RunUntil(() => server.Requests.Count == 2 && Net_Data.GetInstance().m_RecvMsg != string.Empty)));
+				Player.NoExceptions(() => Assert.True(Player.RunUntil(() => server.Requests.Count == 2 && Net_Data.GetInstance().m_RecvMsg != string.Empty)));
 				Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST), server.Requests[1].Key);
 			}
 		}

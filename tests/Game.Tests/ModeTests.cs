@@ -15,30 +15,13 @@ namespace Game.Tests
 
 		// The sound player the scenes carry (its Resources prefab is art), its channel wired as
 		// the scene wires it.
-		static void SoundInScene()
-		{
-			Sound_Control sound = Object.FindObjectOfType(typeof(Sound_Control)) as Sound_Control;
-			if (sound == null)
-			{
-				GameObject go = new GameObject("Sound_Control");
-				go.AddComponent<AudioSource>();
-				sound = go.AddComponent<Sound_Control>();
-				Object.DontDestroyOnLoad(go);
-			}
-			if (sound.audio_effect == null)
-			{
-				sound.audio_effect = new AudioSource[] { sound.GetComponent<AudioSource>() };
-				sound.Init_Sound();
-			}
-		}
-
 		[Fact]
 		public void SingleSeasonGameStartsOnTheFirstUnplayedDayAndLoadsTheMatch()
 		{
 			using (WebServer server = new WebServer())
 			using (new StartupScene("Menu_Main"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				// Four teams, three days: day 0 played, day 1 the player's team (0) plays rank 1.
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
@@ -83,7 +66,7 @@ namespace Game.Tests
 			using (WebServer server = new WebServer())
 			using (new StartupScene("Menu_Main"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = false;
 				ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 				server.Answer(EnumList.eWEBCOMM.GAME_HOMERUN_GAMEINFO, "\"batter_level\":[2,3,1,4],\"weather\":2,\"random_item\":-1,\"score\":150,\"battle_score\":0,"
@@ -110,7 +93,7 @@ namespace Game.Tests
 			using (WebServer server = new WebServer())
 			using (new StartupScene("Menu_Main"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				// HomerunUpPopup needs its art; its level-up button sets the ability (1 based) and
 				// price (500 + level x 500) and sends the request.
 				Net_Data data = Net_Data.GetInstance();
@@ -145,7 +128,7 @@ namespace Game.Tests
 			using (WebServer server = new WebServer())
 			using (new StartupScene("Menu_Main"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = false;
 				MenuDirector.GetInstance().m_bChallengeReturnStage = false;
 				ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
@@ -178,7 +161,7 @@ namespace Game.Tests
 			using (WebServer server = new WebServer())
 			using (new StartupScene("Menu_Main"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				Net_Data.GetInstance().m_nChallengeWorldIdx = 3;
 				// The login's friend list (the platform's friends info), with no friend playing.
 				MenuDirector.GetInstance().m_bGuest = false;
@@ -205,7 +188,7 @@ namespace Game.Tests
 			using (WebServer server = new WebServer())
 			using (new StartupScene("Menu_Main"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = true;
 				Net_Data.GetInstance().m_nChallengeWorldIdx = 2;
 				Net_Data.GetInstance().m_nChallengeCur = 7;
@@ -233,7 +216,7 @@ namespace Game.Tests
 			using (WebServer server = new WebServer())
 			using (new StartupScene("baseballGame"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				// The match scene's manager (its Awake needs the scene) and the in-game menu's notice.
 				GameObject manager = new GameObject("baseBallManager");
 				manager.SetActive(false);
@@ -269,7 +252,7 @@ namespace Game.Tests
 			using (WebServer server = new WebServer())
 			using (new StartupScene("Menu_Main"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				// SeasonBattleModePage (needs its art) sends this when both players are ready.
 				server.Answer(EnumList.eWEBCOMM.GAME_PVPSTART, "\"safety_code\":9,\"guny\":300");
 				MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.SINGLEBATTLE;
@@ -294,7 +277,7 @@ namespace Game.Tests
 			using (WebServer server = new WebServer())
 			using (new StartupScene("Menu_Main"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				new GameObject("BattlePage").AddComponent<Menu_Battle>();
 				Menu_BattleVs vs = new GameObject("VsPanel").AddComponent<Menu_BattleVs>();
 				MenuDirector.GetInstance().m_bChallengeMode = false;

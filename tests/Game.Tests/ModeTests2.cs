@@ -105,7 +105,7 @@ namespace Game.Tests
 			using (BattleServer battle = new BattleServer())
 			using (new StartupScene("baseballGame"))
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				MatchManager.GetInstance().matchInfo = new MatchInfo();
 				MatchManager.GetInstance().matchInfo.type = EnumList.MATCH_TYPE.TEAMLEAGUE;
 				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;

@@ -19,30 +19,11 @@ namespace Game.Tests
 		internal static JsonData Tap(WebServer server, Action tap)
 		{
 			int nBefore = server.Requests.Count;
-			NoExceptions(() => {
+			Player.NoExceptions(() => {
 				tap();
 				Assert.True(Player.RunUntil(() => server.Requests.Count > nBefore && Net_Data.GetInstance().m_RecvMsg != string.Empty, 2f));
 			});
 			return JsonMapper.ToObject(server.Requests[nBefore].Value);
-		}
-
-		/// <summary>Runs the step; an exception the game logged meanwhile (a handler's, a frame's) fails the test.</summary>
-		internal static void NoExceptions(Action step)
-		{
-			List<string> errors = new List<string>();
-			Application.RegisterLogCallback((condition, stackTrace, type) => {
-				if (type == LogType.Exception)
-					errors.Add(condition + "\n" + stackTrace);
-			});
-			try
-			{
-				step();
-			}
-			finally
-			{
-				Application.RegisterLogCallback(null);
-			}
-			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 
 		internal static JsonData Send(WebServer server, EnumList.eWEBCOMM eType)
@@ -77,7 +58,7 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_stHavePlayer.Clear();
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 			Net_Data.GetInstance().SetButtonUnlock();
-			SoundInScene();
+			Player.SoundInScene();
 			BatterInfo bat = new BatterInfo();
 			bat.Clear();
 			bat.Index = 12;
@@ -90,24 +71,6 @@ namespace Game.Tests
 		static Dictionary<int, T> CardTable<T>(string field)
 		{
 			return (Dictionary<int, T>)typeof(PlayerData).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PlayerData.GetInstance());
-		}
-
-		/// <summary>The sound player the scenes carry (its Resources prefab is art), its channel wired as the scene wires it.</summary>
-		static void SoundInScene()
-		{
-			Sound_Control sound = UnityEngine.Object.FindObjectOfType(typeof(Sound_Control)) as Sound_Control;
-			if (sound == null)
-			{
-				GameObject go = new GameObject("Sound_Control");
-				go.AddComponent<AudioSource>();
-				sound = go.AddComponent<Sound_Control>();
-				UnityEngine.Object.DontDestroyOnLoad(go);
-			}
-			if (sound.audio_effect == null)
-			{
-				sound.audio_effect = new AudioSource[] { sound.GetComponent<AudioSource>() };
-				sound.Init_Sound();
-			}
 		}
 
 		internal static void Destroy(Component screen)

@@ -190,7 +190,7 @@ namespace Game.Tests
 				UserInfo.GetInstance().m_stUserInfo.nServerWeek = 12;
 				UserInfo.GetInstance().m_stUserInfo.nLastServerWeek = 11;
 
-				NoExceptions(() => {
+				Player.NoExceptions(() => {
 					Menu_WeekReward.GetInstance().Init_WeekReward();
 					Assert.True(Player.RunUntil(() => server.Requests.Count == 4 && Net_Data.GetInstance().m_bNewIcon_Mail, 2f));
 				});

@@ -65,23 +65,6 @@ namespace Game.Tests
 
 		// The sound player the menu scene carries (its Resources prefab is art), with its effect
 		// channels wired as the scene wires them.
-		static void SoundInScene()
-		{
-			Sound_Control sound = UnityEngine.Object.FindObjectOfType(typeof(Sound_Control)) as Sound_Control;
-			if (sound == null)
-			{
-				GameObject go = new GameObject("Sound_Control");
-				go.AddComponent<AudioSource>();
-				sound = go.AddComponent<Sound_Control>();
-				UnityEngine.Object.DontDestroyOnLoad(go);
-			}
-			if (sound.audio_effect == null)
-			{
-				sound.audio_effect = new AudioSource[] { sound.GetComponent<AudioSource>() };
-				sound.Init_Sound();
-			}
-		}
-
 		// Closes the page, so that no later request finds it (the page keeps itself in a static).
 		static void CloseFriendPage()
 		{
@@ -92,7 +75,7 @@ namespace Game.Tests
 
 		static void ClearFriends()
 		{
-			SoundInScene();
+			Player.SoundInScene();
 			Net_FriendManagement fm = Net_FriendManagement.GetInstance();
 			fm.m_listGameFriendData.Clear();
 			fm.m_listKakaoFriendData.Clear();

@@ -22,7 +22,7 @@ namespace Game.Tests
 		{
 			using (WebServer server = new WebServer())
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				ClubManager cm = PlayerData.GetInstance().getClubManager();
 				cm.JoinClub = false;
 				cm.ClubBoss = false;
@@ -129,7 +129,7 @@ namespace Game.Tests
 		{
 			using (WebServer server = new WebServer())
 			{
-				SoundInScene();
+				Player.SoundInScene();
 				ClubInfo club = PlayerData.GetInstance().getClubManager().getMyClub();
 				club.index = 21;
 				club.joinCount = 5;

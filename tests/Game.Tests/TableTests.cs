@@ -21,24 +21,6 @@ namespace Game.Tests
 			PlayerData.GetInstance().InitLoad();
 		}
 
-		/// <summary>The sound player the scenes carry (its Resources prefab is art), its channel wired as the scene wires it.</summary>
-		static void SoundInScene()
-		{
-			Sound_Control sound = Object.FindObjectOfType(typeof(Sound_Control)) as Sound_Control;
-			if (sound == null)
-			{
-				GameObject go = new GameObject("Sound_Control");
-				go.AddComponent<AudioSource>();
-				sound = go.AddComponent<Sound_Control>();
-				Object.DontDestroyOnLoad(go);
-			}
-			if (sound.audio_effect == null)
-			{
-				sound.audio_effect = new AudioSource[] { sound.GetComponent<AudioSource>() };
-				sound.Init_Sound();
-			}
-		}
-
 		[Fact]
 		public void TheLoginsTableLoadFillsTheCardLookUpsAndBuildsTheLeagueTeamsFromThem()
 		{
@@ -121,7 +103,7 @@ namespace Game.Tests
 			// missing, so it stays inactive and the instance Start would set is set here.
 			LoadTables();
 			NewAccount();
-			SoundInScene();
+			Player.SoundInScene();
 			PlayerData.GetInstance().DB_Insert_HavePlayer(8001, 200001, 0, 0, 1);
 			BatterInfo result = PlayerData.GetInstance().GetBatterByIndex(200001);
 			result.serial_idx = 8001;

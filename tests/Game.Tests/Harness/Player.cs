@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,46 @@ namespace Game.Tests
 		public static void LoadScene(string name)
 		{
 			Application.LoadLevel(name);
+		}
+
+		/// <summary>
+		/// The sound player as the scene holds it, with its effect channel wired (its prefab is art
+		/// that is not here).
+		/// </summary>
+		public static void SoundInScene()
+		{
+			Sound_Control sound = UnityEngine.Object.FindObjectOfType(typeof(Sound_Control)) as Sound_Control;
+			if (sound == null)
+			{
+				GameObject go = new GameObject("Sound_Control");
+				go.AddComponent<AudioSource>();
+				sound = go.AddComponent<Sound_Control>();
+				UnityEngine.Object.DontDestroyOnLoad(go);
+			}
+			if (sound.audio_effect == null)
+			{
+				sound.audio_effect = new AudioSource[] { sound.GetComponent<AudioSource>() };
+				sound.Init_Sound();
+			}
+		}
+
+		/// <summary>Runs the step; an exception the game logged meanwhile (a handler's, a frame's) fails the test.</summary>
+		public static void NoExceptions(Action step)
+		{
+			List<string> errors = new List<string>();
+			Application.RegisterLogCallback((condition, stackTrace, type) => {
+				if (type == LogType.Exception)
+					errors.Add(condition + "\n" + stackTrace);
+			});
+			try
+			{
+				step();
+			}
+			finally
+			{
+				Application.RegisterLogCallback(null);
+			}
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 
 		public static bool RunUntil(Func<bool> condition, float maxSeconds = 10f)
