@@ -681,41 +681,39 @@ public partial class Net_Recv
 			PopupBox.GetInstance().SetGoldRouletteBox(GetKeyInt(jsonUnity, "gold", 0));
 	}
 
-	// keys: equip_list [[serial, equip index, parts, level], ...] (gear the pack gave), item_count (of the pack used)
+	// keys: equip_list [[serial, equip index, parts, level, wear], ...] (gear the pack gave), item_count (of the pack used)
 	/// <summary>
-	/// A gear pack item opened: the gear joins the owned gear and the gear effect shows it.
+	/// A gear pack item opened: the gear joins the owned gear and the gear effect shows it, by
+	/// equipment index in the new gear look, else by owned row (card) and equipment table row (chat).
 	/// </summary>
 	void Web_Parsing_ITEM_USEEQUIPITEMCARD(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
 		UserInfo.GetInstance().DB_Set_UserInfo_UseItem(data.m_nItemSerialIdx, GetKeyInt(jsonUnity, "item_count", 0));
 
+		bool bNewEquip = UserInfo.GetInstance().m_stUiConcept.new_equip == 1;
 		int[] nGot = new int[10];
+		int[] nChat = new int[10];
 		for(int i = 0; i < nGot.Length; i++)
-			nGot[i] = -1;
+			nGot[i] = nChat[i] = -1;
 
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("equip_list");
 		for(int i = 0; ja != null && i < ja.Count; i++)
 		{
-			JSonUnityArray row = ja.GetArrayWithIndex(i);
-			Net_Data.ST_EQUIP_HAVE_LIST st = new Net_Data.ST_EQUIP_HAVE_LIST();
-			st.SecureVer_init();
-			st.Clear();
-			st.nSerial	= row.GetValueWithIndexInt(0);
-			st.nIndex	= row.GetValueWithIndexInt(1);
-			st.nParts	= row.GetValueWithIndexInt(2);
-			st.nLevel	= row.GetValueWithIndexInt(3);
-			st.nWear	= 0;
+			Net_Data.ST_EQUIP_HAVE_LIST st = ReadEquipHave(ja.GetArrayWithIndex(i));
 			data.m_stEquipHaveList.Add(st);
 			data.m_nHaveEquipCnt++;
 			if(i < nGot.Length)
-				nGot[i] = st.nIndex;
+			{
+				nGot[i] = bNewEquip ? st.nIndex : data.m_stEquipHaveList.Count - 1;
+				nChat[i] = bNewEquip ? st.nIndex : st.nDataIndex;
+			}
 		}
 		data.m_bMenu_Btn_Flag = false;
 		data.m_bNewIcon_Equipment = true;
 		ShopReflashHaveItem();
 
-		PopupBox.GetInstance().SetEquipBuyPopup(nGot, nGot, false);
+		PopupBox.GetInstance().SetEquipBuyPopup(nGot, nChat, false);
 	}
 	//-------------------------------------------------------------------------------------
 	// Scout report and today's player
