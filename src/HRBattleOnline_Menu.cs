@@ -181,18 +181,6 @@ public class HRBattleOnline_Menu : MonoBehaviour
 		Change_HRBattleOnline_MenuState(HRBATTLENET_MENU_STATE.JOINGAME_LEAVE);
 	}
 
-	/// <summary>
-	/// The ready button.
-	/// </summary>
-	public void Click_ReadyBtn()
-	{
-		if (m_eState == HRBATTLENET_MENU_STATE.JOINGAME_WAIT || m_eState == HRBATTLENET_MENU_STATE.DEMY_DATA || m_eState == HRBATTLENET_MENU_STATE.OTHER_ENTER)
-		{
-			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_24);
-			Change_HRBattleOnline_MenuState(HRBATTLENET_MENU_STATE.SEND_READY);
-		}
-	}
-
 	private void CheckBothReady()
 	{
 		// Online the server starts the countdown (GAME_START_WAIT); against the dummy it starts

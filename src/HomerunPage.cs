@@ -5,8 +5,8 @@ using Director;
 using UIManager;
 
 /// <summary>
-/// The single home-run derby page (view HOMERUN). Page 1 is the entrance; page 2 picks the batter
-/// (one of the team's three best home-run hitters for today's weather, or a friend's batter from
+/// The single home-run derby page (view HOMERUN). Page 1 is the entrance; page 2 shows the batter
+/// (the team's best home-run hitter for today's weather, or a friend's batter chosen in
 /// m_FriendPop) and starts the derby. Pow and con shown are the batter's home-run values; the
 /// start adds weather, equipment (own batters) and the training levels.
 /// </summary>
@@ -95,18 +95,6 @@ public class HomerunPage : MonoBehaviour
 		return m_TopBatter[m_nSelectBat].get_HomerunValue(EnumList.POTENTIAL_TYPE.CONTACT);
 	}
 
-	/// <summary>
-	/// Picks one of the team's three best batters (0 to 2) by its button.
-	/// </summary>
-	public void SelectMyBat(int nIndex)
-	{
-		if (nIndex < 0 || nIndex >= FRIEND_SLOT)
-			return;
-		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_24);
-		m_nSelectBat = nIndex;
-		RefreshBatter();
-	}
-
 	public void ClearSelect()
 	{
 		m_FriendPop.ClearSelect();
@@ -128,17 +116,6 @@ public class HomerunPage : MonoBehaviour
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF21);
 		m_FriendPop.gameObject.SetActive(false);
 		RefreshBatter();
-	}
-
-	/// <summary>
-	/// Opens the friend batter list, one box per friend.
-	/// </summary>
-	public void CallBackFriendBtn()
-	{
-		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_24);
-		m_FriendPop.gameObject.SetActive(true);
-		for (int i = 0; i < Net_Data.GetInstance().m_stHomerunFriend.Count; i++)
-			m_FriendPop.SetFriend(i);
 	}
 
 	/// <summary>

@@ -2,13 +2,9 @@ using UnityEngine;
 using Util;
 
 /// <summary>
-/// The pause screen of a match outside challenge mode: stops time and sound while shown, and
-/// offers the game options and leaving the match.
+/// The pause screen of a match outside challenge mode: stops time and sound while shown.
 /// </summary>
 public class Menu_InGamePause : MonoBehaviour {
-	public Menu_InGameOption m_ingameopiton;
-	float m_savetimescale;
-
 	static Menu_InGamePause pInstance = null;
 	/// <summary>
 	/// Uses an instance already in the scene, or else builds one from the asset bundle prefab.
@@ -37,46 +33,10 @@ public class Menu_InGamePause : MonoBehaviour {
 		}
 
 		gameObject.SetActive (true);
-		m_savetimescale = Time.timeScale;
 		Time.timeScale = 0;
 		Sound_Control.GetInstance ().Stop_Effect ();
 
 		Sound_Control.GetInstance ().Play_MultySound (CM_SOUND.MEFF21);
 		Sound_Control.GetInstance ().Pause_MainPlay ();
-	}
-
-	public void Hide_Pause() {
-		Sound_Control.GetInstance ().Reaume_MainPlay ();
-		// A scale saved at 0 (paused twice) comes back as 1.
-		if (m_savetimescale < 0.2f) {
-			Time.timeScale = 1;
-		} else {
-			Time.timeScale = m_savetimescale;
-		}
-
-		gameObject.SetActive (false);
-		if (m_ingameopiton != null && m_ingameopiton.gameObject.activeSelf) {
-			m_ingameopiton.gameObject.SetActive (false);
-		}
-		Sound_Control.GetInstance().Play_MultySound (CM_SOUND.MEFF_2_25);
-	}
-
-	public void Show_GameOption() {
-		m_ingameopiton.Show_GameOption ();
-		Sound_Control.GetInstance().Play_MultySound (CM_SOUND.MEFF_2_25);
-	}
-
-	/// <summary>
-	/// Leaves the match: reports the game out, restores time and sound, and goes back to the menu.
-	/// </summary>
-	public void Game_End() {
-		Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_GAMEOUT);
-
-		Time.timeScale = 1;
-		Sound_Control.GetInstance().Reaume_MainPlay();
-		Sound_Control.GetInstance().Stop_Music();
-		Sound_Control.GetInstance().Stop_Loop();
-		Util.Utility.GetInstance ().Next_MenuMain ();
-		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_25);
 	}
 }

@@ -10,16 +10,7 @@ public class BpGooglePlayServiceInfo {
 	}
 
 	private string m_sName;
-	public string Name {
-		get { return m_sName; }
-		private set { m_sName = value; }
-	}
-
 	private string m_sId;
-	public string Id {
-		get { return m_sId; }
-		private set { m_sId = value; }
-	}
 }
 
 }

@@ -13,10 +13,6 @@ public class BpGooglePlayServiceInfoList {
 	}
 
 	private List<BpGooglePlayServiceInfo> m_arrServiceInfoList;
-	public List<BpGooglePlayServiceInfo> ServiceInfoList {
-		get { return m_arrServiceInfoList; }
-		private set { m_arrServiceInfoList = value; }
-	}
 
 	public void AddServiceInfo(BpGooglePlayServiceInfo info) {
 		m_arrServiceInfoList.Add(info);

@@ -210,7 +210,6 @@ namespace Data_Base
 			public int[] nCardIndex;		// 재료 카드 번호 (5칸)
 			public int nResultType;
 			public int nResultCardIndex;
-			public int grade;
 			public int enable;
 			public string strName;
 			public string strDesc;
@@ -239,7 +238,6 @@ namespace Data_Base
 				}
 				st.nResultType = ToInt(r, 8);
 				st.nResultCardIndex = ToInt(r, 9);
-				st.grade = ToInt(r, 10);
 				st.enable = ToInt(r, 11);
 				st.strName = ToStr(r, 12);
 				st.strDesc = ToStr(r, 13);

@@ -193,13 +193,11 @@ namespace Data_Base
 
 		public class ClubHouseLvData
 		{
-			public int level;
 			public string desc;
 		}
 
 		public class ClubHouseLvTable
 		{
-			public int level;
 			public int price;
 		}
 
@@ -247,7 +245,6 @@ namespace Data_Base
 		private List<int> m_listSubLevelValue = new List<int>();
 		private List<int> m_listReadNotice = new List<int>();
 		private List<int> m_listReadTodayNotice = new List<int>();
-		private int m_nNoticeMax = 0;
 		// 읽기만 하고 아직 이 클라이언트에서 보는 곳이 없는 표 (해킹 목록, 출석, 패키지 …)
 		private Dictionary<string, List<string[]>> m_dicTable = new Dictionary<string, List<string[]>>();
 
@@ -364,7 +361,6 @@ namespace Data_Base
 		/// </summary>
 		public void DB_Set_NoticeListMax(int _max)
 		{
-			m_nNoticeMax = _max;
 			if (m_stNoticeList.Count > _max)
 				m_stNoticeList.RemoveRange(_max, m_stNoticeList.Count - _max);
 		}
@@ -552,7 +548,6 @@ namespace Data_Base
 			foreach (string[] r in LoadTextTable("club_house_levelup"))
 			{
 				ClubHouseLvData d = new ClubHouseLvData();
-				d.level = ToInt(r, 0);
 				d.desc = ToStr(r, 1);
 				clubHouseLevelUpData.Add(d);
 			}
@@ -565,7 +560,6 @@ namespace Data_Base
 			foreach (string[] r in LoadTextTable("club_house_price"))
 			{
 				ClubHouseLvTable d = new ClubHouseLvTable();
-				d.level = ToInt(r, 0);
 				d.price = ToInt(r, 1);
 				clubHouseLevelUpTable.Add(d);
 			}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using Util;
 
 namespace Data_Base
@@ -305,11 +304,6 @@ namespace Data_Base
 		}
 
 		#region 기록
-		public void InitializeRecord(int _RecordIndex)
-		{
-			Array.Clear(m_Record, RECORD_BLOCK * _RecordIndex, RECORD_BLOCK);
-		}
-
 		public void Add_record(EnumList.PIT_RECORD type, int index)
 		{
 			m_Record[(int)type + RECORD_BLOCK * index]++;

@@ -24,10 +24,7 @@ namespace MaguScrollViewItem
         public UITexture[] m_pPicture;
         public UISprite[] m_pCover;
 
-        public int m_nSelect = -1;
-
         GameObject[] m_pCard = new GameObject[2];
-        MaguScrollViewItemData.ModeInviteData m_Data;
 
         public override void UpdateData(NGUIUsage.IReuseItemData itemData)
         {
@@ -35,7 +32,6 @@ namespace MaguScrollViewItem
             if (data == null)
                 return;
 
-            m_Data = data;
             ClearSelect();
 
             for (int i = 0; i < m_pFriendBox.Length && i < 2; ++i)
@@ -78,48 +74,11 @@ namespace MaguScrollViewItem
 
         public void ClearSelect()
         {
-            m_nSelect = -1;
             for (int i = 0; i < m_pCover.Length; ++i)
             {
                 m_pCover[i].spriteName = "common_card_select_1";
                 m_pCover[i].alpha = 0.0f;
             }
-        }
-
-        public void SetSelectAlpha(int nSelect)
-        {
-            m_pCover[nSelect % m_pCover.Length].alpha = 1.0f;
-        }
-
-        public void CallBackFriendBtn0()
-        {
-            SelectBox(0);
-        }
-
-        public void CallBackFriendBtn1()
-        {
-            SelectBox(1);
-        }
-
-        /// <summary>
-        /// Row and side give the list-wide friend index: row 3, right side is 3*2+1 = 7. The list
-        /// clears the previous highlight before this one is recorded.
-        /// </summary>
-        void SelectBox(int nBoxIndex)
-        {
-            if (m_Data == null)
-                return;
-
-            int nSetIndex = (m_Data.Index * 2) + nBoxIndex;
-
-            if (m_Data.m_PreClear != null)
-                m_Data.m_PreClear(nSetIndex);
-            m_pCover[nBoxIndex].alpha = 1.0f;
-            m_nSelect = nSetIndex;
-            if (m_Data.m_SelectDelegate != null)
-                m_Data.m_SelectDelegate(m_nSelect, this);
-
-            Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_24);
         }
 
         IEnumerator DownloadKakaoImage(string _url, UITexture _target)

@@ -10,10 +10,6 @@ namespace Network_Web
 	/// </summary>
 	public enum eNotiPopup_Type
 	{
-		BOAST = 0,
-		HELP = 1,
-		SOCIAL_POINT = 2,
-		FRIEND_INVITE = 3,
 		PVP_INVITE = 4,
 	}
 
@@ -84,11 +80,6 @@ namespace Network_Web
 		/// <summary>A reward for inviting social friends, given at a count of invites.</summary>
 		public struct ST_FACEBOOK_REWARD
 		{
-			public int nGoal;
-			public int nType;
-			public int nIndex;
-			public int nCount;
-			public bool bReceived;
 		}
 
 		/// <summary>A friend request received (with its id) or a player recommended as a friend.</summary>

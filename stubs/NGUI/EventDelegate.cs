@@ -17,12 +17,6 @@ public class EventDelegate
 	[SerializeField] string mMethodName;
 	Callback mCachedCallback;
 
-	/// <summary>
-	/// Removed from its list after the first call.
-	/// </summary>
-
-	public bool oneShot = false;
-
 	public EventDelegate () { }
 
 	public EventDelegate (Callback call) { Set(call); }
@@ -100,8 +94,7 @@ public class EventDelegate
 	public override int GetHashCode () { return mMethodName == null ? 0 : mMethodName.GetHashCode(); }
 
 	/// <summary>
-	/// Calls every entry of the list in order; one-shot entries are taken off afterwards.
-	/// A callback may change the list while it runs.
+	/// Calls every entry of the list in order. A callback may change the list while it runs.
 	/// </summary>
 
 	static public void Execute (List<EventDelegate> list)
@@ -110,34 +103,14 @@ public class EventDelegate
 
 		EventDelegate[] copy = list.ToArray();
 		for (int i = 0; i < copy.Length; ++i)
-		{
-			EventDelegate del = copy[i];
-			if (del == null) continue;
-			del.Execute();
-			if (del.oneShot) list.Remove(del);
-		}
-	}
-
-	/// <summary>
-	/// Replaces the list's contents with the callback.
-	/// </summary>
-
-	static public EventDelegate Set (List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return null;
-		EventDelegate del = new EventDelegate(callback);
-		list.Clear();
-		list.Add(del);
-		return del;
+			if (copy[i] != null) copy[i].Execute();
 	}
 
 	/// <summary>
 	/// Appends the callback unless the list already holds it; returns the list's entry.
 	/// </summary>
 
-	static public EventDelegate Add (List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
-	static public EventDelegate Add (List<EventDelegate> list, Callback callback, bool oneShot)
+	static public EventDelegate Add (List<EventDelegate> list, Callback callback)
 	{
 		if (list == null) return null;
 
@@ -148,55 +121,7 @@ public class EventDelegate
 		}
 
 		EventDelegate del = new EventDelegate(callback);
-		del.oneShot = oneShot;
 		list.Add(del);
 		return del;
-	}
-
-	static public void Add (List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev != null && ev.oneShot); }
-
-	static public void Add (List<EventDelegate> list, EventDelegate ev, bool oneShot)
-	{
-		if (list == null || ev == null) return;
-
-		for (int i = 0; i < list.Count; ++i)
-			if (list[i] != null && list[i].Equals(ev)) return;
-
-		ev.oneShot = oneShot;
-		list.Add(ev);
-	}
-
-	/// <summary>
-	/// Takes the callback off the list; true when it was there.
-	/// </summary>
-
-	static public bool Remove (List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return false;
-
-		for (int i = 0; i < list.Count; ++i)
-		{
-			if (list[i] != null && list[i].Equals(callback))
-			{
-				list.RemoveAt(i);
-				return true;
-			}
-		}
-		return false;
-	}
-
-	static public bool Remove (List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list == null || ev == null) return false;
-
-		for (int i = 0; i < list.Count; ++i)
-		{
-			if (list[i] != null && list[i].Equals(ev))
-			{
-				list.RemoveAt(i);
-				return true;
-			}
-		}
-		return false;
 	}
 }

@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// Moves a value from `from` to `to` over `duration` seconds, after `delay`, on the engine's
 /// frames while enabled. The tween factor runs from 0 to 1 going forward and back going in
-/// reverse; a Once tween that reaches the end disables itself and runs onFinished.
+/// reverse; a tween that reaches the end disables itself and runs onFinished. It runs on real
+/// time, so a paused game (timeScale 0) does not stop it.
 /// </summary>
 
 public abstract class UITweener : MonoBehaviour
@@ -14,34 +15,16 @@ public abstract class UITweener : MonoBehaviour
 	public enum Method
 	{
 		Linear,
-		EaseIn,
-		EaseOut,
-		EaseInOut,
 		BounceIn,
-		BounceOut,
-	}
-
-	public enum Style
-	{
-		Once,
-		Loop,
-		PingPong,
 	}
 
 	public Method method = Method.Linear;
-	public Style style = Style.Once;
 
 	/// <summary>
 	/// Shapes the factor after the method when set.
 	/// </summary>
 
 	public AnimationCurve animationCurve;
-
-	/// <summary>
-	/// Runs on real time, so a paused game (timeScale 0) does not stop it.
-	/// </summary>
-
-	public bool ignoreTimeScale = true;
 
 	public float delay = 0f;
 	public float duration = 1f;
@@ -84,8 +67,8 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update ()
 	{
-		float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
-		float time = ignoreTimeScale ? RealTime.time : Time.time;
+		float delta = RealTime.deltaTime;
+		float time = RealTime.time;
 
 		if (!mStarted)
 		{
@@ -97,27 +80,7 @@ public abstract class UITweener : MonoBehaviour
 
 		mFactor += amountPerDelta * delta;
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= System.MathF.Floor(mFactor);
-			else if (mFactor < 0f) mFactor -= System.MathF.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f)
-			{
-				mFactor = 1f - (mFactor - System.MathF.Floor(mFactor));
-				mAmountPerDelta = -mAmountPerDelta;
-			}
-			else if (mFactor < 0f)
-			{
-				mFactor = -mFactor;
-				mFactor -= System.MathF.Floor(mFactor);
-				mAmountPerDelta = -mAmountPerDelta;
-			}
-		}
-
-		if (style == Style.Once && (duration <= 0f || mFactor > 1f || mFactor < 0f))
+		if (duration <= 0f || mFactor > 1f || mFactor < 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
@@ -147,24 +110,7 @@ public abstract class UITweener : MonoBehaviour
 	{
 		float val = Mathf.Clamp01(factor);
 
-		switch (method)
-		{
-			case Method.EaseIn:
-				val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-				break;
-			case Method.EaseOut:
-				val = Mathf.Sin(0.5f * Mathf.PI * val);
-				break;
-			case Method.EaseInOut:
-				val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
-				break;
-			case Method.BounceIn:
-				val = 1f - BounceOut(1f - val);
-				break;
-			case Method.BounceOut:
-				val = BounceOut(val);
-				break;
-		}
+		if (method == Method.BounceIn) val = 1f - BounceOut(1f - val);
 
 		OnUpdate((animationCurve != null) ? animationCurve.Evaluate(val) : val, isFinished);
 	}
@@ -247,7 +193,6 @@ public abstract class UITweener : MonoBehaviour
 		comp.duration = duration;
 		comp.mFactor = 0f;
 		comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
-		comp.style = Style.Once;
 		comp.enabled = true;
 		return comp;
 	}

@@ -15,7 +15,6 @@ public class UICamera : MonoBehaviour
 
 	public class MouseOrTouch
 	{
-		public Vector2 pos;
 		public GameObject dragged;
 	}
 
@@ -70,7 +69,6 @@ public class UIButtonColor : MonoBehaviour
 	public enum State
 	{
 		Normal,
-		Hover,
 		Pressed,
 		Disabled,
 	}
@@ -80,7 +78,6 @@ public class UIButtonColor : MonoBehaviour
 	/// </summary>
 
 	public GameObject tweenTarget { get; set; }
-	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabledColor = Color.grey;
 
@@ -114,7 +111,6 @@ public class UIButtonColor : MonoBehaviour
 
 		switch (state)
 		{
-			case State.Hover: mWidget.color = hover; break;
 			case State.Pressed: mWidget.color = pressed; break;
 			case State.Disabled: mWidget.color = disabledColor; break;
 			default: mWidget.color = mDefaultColor; break;
@@ -193,8 +189,7 @@ public class UIButton : UIButtonColor
 		if (mSprite == null) return;
 
 		string name = mNormalSprite;
-		if (state == State.Hover && !string.IsNullOrEmpty(hoverSprite)) name = hoverSprite;
-		else if (state == State.Pressed && !string.IsNullOrEmpty(pressedSprite)) name = pressedSprite;
+		if (state == State.Pressed && !string.IsNullOrEmpty(pressedSprite)) name = pressedSprite;
 		if (!string.IsNullOrEmpty(name)) mSprite.spriteName = name;
 	}
 

@@ -21,7 +21,6 @@ public class UIScrollView : MonoBehaviour
 	public enum DragEffect
 	{
 		None,
-		Momentum,
 		MomentumAndSpring,
 	}
 
@@ -447,9 +446,8 @@ public class SpringPanel : MonoBehaviour
 }
 
 /// <summary>
-/// Lays its children out in cells, in rows (Horizontal) or columns (Vertical) of maxPerLine
-/// (0: one line), from the top-left going right and down. Reposition runs at Start and on the
-/// frame after repositionNow is set.
+/// Lays its children out in cells, in rows of maxPerLine (0: one line), from the top-left going
+/// right and down. Reposition runs at Start and on the frame after repositionNow is set.
 /// </summary>
 
 public class UIGrid : MonoBehaviour
@@ -457,7 +455,6 @@ public class UIGrid : MonoBehaviour
 	public enum Arrangement
 	{
 		Horizontal,
-		Vertical,
 	}
 
 	public enum Sorting
@@ -504,9 +501,7 @@ public class UIGrid : MonoBehaviour
 		{
 			Transform t = list[i];
 			float z = t.localPosition.z;
-			t.localPosition = (arrangement == Arrangement.Horizontal) ?
-				new Vector3(cellWidth * x, -cellHeight * y, z) :
-				new Vector3(cellWidth * y, -cellHeight * x, z);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
 
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{

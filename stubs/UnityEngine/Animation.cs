@@ -85,34 +85,17 @@ namespace UnityEngine
 					m_Overrides[name] = value;
 			}
 		}
-
-		public AnimationClip this[AnimationClip clip]
-		{
-			get { return clip == null ? null : this[clip.name]; }
-			set
-			{
-				if (clip != null)
-					this[clip.name] = value;
-			}
-		}
 	}
 
 	public struct AnimatorStateInfo
 	{
 		internal int m_FullPath;
-		internal int m_ShortName;
 		internal float m_NormalizedTime;
 		internal float m_Length;
 
 		public int nameHash { get { return m_FullPath; } }
 		public float normalizedTime { get { return m_NormalizedTime; } }
 		public float length { get { return m_Length; } }
-
-		public bool IsName(string name)
-		{
-			int hash = Animator.StringToHash(name);
-			return hash == m_FullPath || hash == m_ShortName;
-		}
 	}
 
 	// Each layer's state runs on game time from where it was played: normalizedTime grows by speed over the
@@ -123,7 +106,6 @@ namespace UnityEngine
 		{
 			public string shortName;
 			public int fullPath;
-			public int shortHash;
 			public float startNormalized;
 			public float startTime;
 			public float extra;
@@ -163,7 +145,6 @@ namespace UnityEngine
 		}
 
 		public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
-		public void SetFloat(int id, float value) { m_Floats[id] = value; }
 		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 
 		public float GetFloat(int id)
@@ -173,7 +154,6 @@ namespace UnityEngine
 		}
 
 		public void SetInteger(string name, int value) { m_Ints[StringToHash(name)] = value; }
-		public void SetInteger(int id, int value) { m_Ints[id] = value; }
 		public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
 
 		public int GetInteger(int id)
@@ -183,22 +163,12 @@ namespace UnityEngine
 		}
 
 		public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
-		public void SetBool(int id, bool value) { m_Bools[id] = value; }
-		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-
-		public bool GetBool(int id)
-		{
-			bool b;
-			return m_Bools.TryGetValue(id, out b) && b;
-		}
 
 		// A trigger is a bool that stays set until reset.
 		public void SetTrigger(string name) { m_Bools[StringToHash(name)] = true; }
-		public void SetTrigger(int id) { m_Bools[id] = true; }
 
 		// A name without a layer belongs to the base layer.
 		public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
 
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
@@ -209,34 +179,24 @@ namespace UnityEngine
 				shortName = stateName.Substring(dot + 1);
 			else
 				fullPath = BaseLayer + "." + stateName;
-			Enter(layer, shortName, StringToHash(fullPath), StringToHash(shortName), normalizedTime);
+			Enter(layer, shortName, StringToHash(fullPath), normalizedTime);
 		}
 
 		public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
-		public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
 
 		public void Play(int stateNameHash, int layer, float normalizedTime)
 		{
-			Enter(layer, null, stateNameHash, stateNameHash, normalizedTime);
+			Enter(layer, null, stateNameHash, normalizedTime);
 		}
 
-		// No blending is shown, so a cross-fade enters its state at once.
-		public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, float.NegativeInfinity); }
-		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, float.NegativeInfinity); }
-		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
-		public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash, -1, float.NegativeInfinity); }
-		public void CrossFade(int stateNameHash, float transitionDuration, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
-		public void CrossFade(int stateNameHash, float transitionDuration, int layer, float normalizedTime) { Play(stateNameHash, layer, normalizedTime); }
-
 		// Layer -1 means the base layer; a normalizedTime of -infinity replays from the start.
-		void Enter(int layer, string shortName, int fullPath, int shortHash, float normalizedTime)
+		void Enter(int layer, string shortName, int fullPath, float normalizedTime)
 		{
 			if (layer < 0)
 				layer = 0;
 			LayerState s = new LayerState();
 			s.shortName = shortName;
 			s.fullPath = fullPath;
-			s.shortHash = shortHash;
 			s.startNormalized = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
 			s.startTime = Time.time;
 			m_Layers[layer] = s;
@@ -273,7 +233,6 @@ namespace UnityEngine
 			if (!m_Layers.TryGetValue(layerIndex, out s))
 				return info;
 			info.m_FullPath = s.fullPath;
-			info.m_ShortName = s.shortHash;
 			info.m_NormalizedTime = Normalized(s);
 			info.m_Length = Length(s);
 			return info;
@@ -291,32 +250,8 @@ namespace UnityEngine
 		}
 	}
 
-	// The legacy animation player: keeps the clip last played.
+	// The legacy animation player; nothing plays.
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip;
-
-		string m_Playing;
-
-		public bool isPlaying { get { return m_Playing != null; } }
-
-		public bool Play()
-		{
-			if (clip == null)
-				return false;
-			m_Playing = clip.name;
-			return true;
-		}
-
-		public bool Play(string animation)
-		{
-			m_Playing = animation;
-			return true;
-		}
-
-		public void Stop()
-		{
-			m_Playing = null;
-		}
 	}
 }

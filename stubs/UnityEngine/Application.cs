@@ -31,41 +31,23 @@ namespace UnityEngine
 		static bool s_QuitRequested;
 
 		internal static Action<string> s_SceneLoader;
-		internal static string[] s_LevelNames = new string[0];
 		internal static LogCallback s_LogCallback;
 
-		// The start registers what builds each level by name; levelNames are the build's levels
-		// by index (none given: any name is passed to the loader).
-		public static void SetSceneLoader(Action<string> loader, params string[] levelNames)
+		// The start registers what builds each level by name.
+		public static void SetSceneLoader(Action<string> loader)
 		{
 			s_SceneLoader = loader;
-			s_LevelNames = levelNames ?? new string[0];
 		}
-
-		internal static int IndexOfLevel(string name) { return Array.IndexOf(s_LevelNames, name); }
 
 		public static string loadedLevelName { get; internal set; } = "";
 
-		public static int loadedLevel { get; internal set; } = -1;
-
-		public static void LoadLevel(string name) { Scene.RequestLoad(name, false, null); }
-
-		public static void LoadLevel(int index) { LoadLevel(LevelName(index)); }
-
-		public static void LoadLevelAdditive(string name) { Scene.RequestLoad(name, true, null); }
+		public static void LoadLevel(string name) { Scene.RequestLoad(name, null); }
 
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			AsyncOperation operation = new AsyncOperation();
-			Scene.RequestLoad(name, false, operation);
+			Scene.RequestLoad(name, operation);
 			return operation;
-		}
-
-		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(LevelName(index)); }
-
-		static string LevelName(int index)
-		{
-			return index >= 0 && index < s_LevelNames.Length ? s_LevelNames[index] : index.ToString();
 		}
 
 		// A desktop player on the machine it runs on.

@@ -9,14 +9,7 @@ namespace UnityEngine
 		{
 		}
 
-		public Object mainAsset { get { return null; } }
-
-		public Object Load(string name) { return null; }
 		public Object Load(string name, Type type) { return null; }
-		public Object LoadAsset(string name) { return null; }
-		public Object LoadAsset(string name, Type type) { return null; }
-		public Object[] LoadAll() { return new Object[0]; }
-		public Object[] LoadAll(Type type) { return new Object[0]; }
 
 		// Frees the bundle; with unloadAllLoadedObjects its loaded assets go too (there are none).
 		public void Unload(bool unloadAllLoadedObjects)

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public float time;
 
 		bool m_Playing;
@@ -37,11 +36,6 @@ namespace UnityEngine
 			m_EndTime = Time.time + (clip == null || pitch == 0f ? 0f : clip.length / System.Math.Abs(pitch));
 		}
 
-		public void Play(ulong delay)
-		{
-			Play();
-		}
-
 		public void Stop()
 		{
 			m_Playing = false;
@@ -57,15 +51,5 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip)
 		{
 		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-		}
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
 	}
 }

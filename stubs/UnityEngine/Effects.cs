@@ -1,6 +1,4 @@
 // The engine's stand-in: particle systems, lines and trails that keep their settings and playing state; nothing is drawn.
-using System;
-
 namespace UnityEngine
 {
 	public class ParticleSystem : Component
@@ -8,47 +6,19 @@ namespace UnityEngine
 		public bool enableEmission = true;
 		public float time;
 
-		bool m_Playing;
-
-		public bool isPlaying { get { return m_Playing; } }
-
-		public void Play() { Play(true); }
-
-		// withChildren also plays the particle systems below this one.
-		public void Play(bool withChildren)
+		// Nothing is drawn, so playing emits no particle, and there is none to remove.
+		public void Play()
 		{
-			m_Playing = true;
-			if (withChildren)
-				foreach (ParticleSystem child in Children())
-					child.Play(false);
 		}
 
-		public void Stop() { Stop(true); }
-
-		public void Stop(bool withChildren)
-		{
-			m_Playing = false;
-			if (withChildren)
-				foreach (ParticleSystem child in Children())
-					child.Stop(false);
-		}
-
-		// No particle is ever emitted, so there is none to remove.
 		public void Clear()
 		{
-		}
-
-		ParticleSystem[] Children()
-		{
-			if (gameObject == null)
-				return new ParticleSystem[0];
-			return Array.FindAll(gameObject.GetComponentsInChildren<ParticleSystem>(true), p => p != this);
 		}
 	}
 
 	public class LineRenderer : Renderer
 	{
-		Vector3[] m_Positions = new Vector3[2];
+		readonly Vector3[] m_Positions = new Vector3[2];
 
 		public float startWidth = 1f;
 		public float endWidth = 1f;
@@ -57,13 +27,6 @@ namespace UnityEngine
 		{
 			startWidth = start;
 			endWidth = end;
-		}
-
-		public void SetVertexCount(int count)
-		{
-			Vector3[] positions = new Vector3[Math.Max(0, count)];
-			Array.Copy(m_Positions, positions, Math.Min(m_Positions.Length, positions.Length));
-			m_Positions = positions;
 		}
 
 		public void SetPosition(int index, Vector3 position)
@@ -75,8 +38,6 @@ namespace UnityEngine
 			}
 			m_Positions[index] = position;
 		}
-
-		public Vector3 GetPosition(int index) { return m_Positions[index]; }
 	}
 
 	public class TrailRenderer : Renderer

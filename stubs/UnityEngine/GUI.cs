@@ -4,14 +4,8 @@ namespace UnityEngine
 	public enum TextAnchor
 	{
 		UpperLeft = 0,
-		UpperCenter = 1,
-		UpperRight = 2,
 		MiddleLeft = 3,
-		MiddleCenter = 4,
-		MiddleRight = 5,
-		LowerLeft = 6,
-		LowerCenter = 7,
-		LowerRight = 8
+		MiddleCenter = 4
 	}
 
 	public enum TextClipping
@@ -28,11 +22,6 @@ namespace UnityEngine
 
 		public GUIContent()
 		{
-		}
-
-		public GUIContent(string text)
-		{
-			this.text = text;
 		}
 
 		public GUIContent(string text, Texture image, string tooltip)
@@ -95,7 +84,6 @@ namespace UnityEngine
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
 		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndVertical() { }
 
@@ -105,13 +93,10 @@ namespace UnityEngine
 
 		public static void FlexibleSpace() { }
 
-		public static void Label(string text, params GUILayoutOption[] options) { }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
 		public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { }
 
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return false; }
-		public static bool Button(GUIContent content, params GUILayoutOption[] options) { return false; }
 		public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return false; }
 	}
 

@@ -22,12 +22,6 @@ namespace UnityEngine
 			Scene.Register(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type type in components)
-				AddComponent(type);
-		}
-
 		public GameObject gameObject { get { return this; } }
 
 		public Transform transform { get { return (Transform)m_Components[0]; } }

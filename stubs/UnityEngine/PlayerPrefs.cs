@@ -7,7 +7,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	// The file holds one setting a line: its kind (i, f or s), its key and its value, tab-separated,
+	// The file holds one setting a line: its kind (i or s), its key and its value, tab-separated,
 	// with backslash, tab and line breaks escaped. It is read on first use and written by Save().
 	public static class PlayerPrefs
 	{
@@ -25,7 +25,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -33,13 +32,6 @@ namespace UnityEngine
 		{
 			object value;
 			return Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
-		}
-
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object value;
-			return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
 		}
 
 		public static string GetString(string key) { return GetString(key, ""); }
@@ -65,7 +57,6 @@ namespace UnityEngine
 			{
 				string kind, value;
 				if (entry.Value is int) { kind = "i"; value = ((int)entry.Value).ToString(CultureInfo.InvariantCulture); }
-				else if (entry.Value is float) { kind = "f"; value = ((float)entry.Value).ToString("R", CultureInfo.InvariantCulture); }
 				else { kind = "s"; value = (string)entry.Value; }
 				text.Append(kind).Append('\t').Append(Escape(entry.Key)).Append('\t').Append(Escape(value)).Append('\n');
 			}
@@ -82,7 +73,6 @@ namespace UnityEngine
 				if (parts.Length != 3) continue;
 				string key = Unescape(parts[1]), value = Unescape(parts[2]);
 				if (parts[0] == "i") values[key] = int.Parse(value, CultureInfo.InvariantCulture);
-				else if (parts[0] == "f") values[key] = float.Parse(value, CultureInfo.InvariantCulture);
 				else values[key] = value;
 			}
 			return values;

@@ -1,20 +1,9 @@
-// The engine's stand-in: Random, a seedable source of random numbers, and LayerMask, the layer names and masks.
+// The engine's stand-in: Random, a source of random numbers, and LayerMask, the layer names.
 namespace UnityEngine
 {
 	public static class Random
 	{
-		static int s_Seed = System.Environment.TickCount;
-		static System.Random s_Rng = new System.Random(s_Seed);
-
-		public static int seed
-		{
-			get { return s_Seed; }
-			set
-			{
-				s_Seed = value;
-				s_Rng = new System.Random(value);
-			}
-		}
+		static readonly System.Random s_Rng = new System.Random();
 
 		// A float in [0, 1], both ends included.
 		public static float value
@@ -45,48 +34,12 @@ namespace UnityEngine
 		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
 			"", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 
-		int m_Mask;
-
-		public int value
-		{
-			get { return m_Mask; }
-			set { m_Mask = value; }
-		}
-
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-
-		public static implicit operator LayerMask(int intVal)
-		{
-			LayerMask mask;
-			mask.m_Mask = intVal;
-			return mask;
-		}
-
-		public static string LayerToName(int layer)
-		{
-			if (layer < 0 || layer >= s_Names.Length)
-				return "";
-			return s_Names[layer];
-		}
-
 		// -1 for a name no layer carries, as the engine answers.
 		public static int NameToLayer(string layerName)
 		{
 			if (string.IsNullOrEmpty(layerName))
 				return -1;
 			return System.Array.IndexOf(s_Names, layerName);
-		}
-
-		public static int GetMask(params string[] layerNames)
-		{
-			int mask = 0;
-			foreach (string n in layerNames)
-			{
-				int layer = NameToLayer(n);
-				if (layer != -1)
-					mask |= 1 << layer;
-			}
-			return mask;
 		}
 	}
 }

@@ -7,32 +7,19 @@ namespace UnityEngine
 	public enum DepthTextureMode
 	{
 		None = 0,
-		Depth = 1,
-		DepthNormals = 2
-	}
-
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
+		Depth = 1
 	}
 
 	public enum LightShadows
 	{
 		None = 0,
-		Hard = 1,
-		Soft = 2
+		Hard = 1
 	}
 
 	public enum MeshTopology
 	{
 		Triangles = 0,
-		Quads = 2,
-		Lines = 3,
-		LineStrip = 4,
-		Points = 5
+		LineStrip = 4
 	}
 
 	public class Camera : Behaviour
@@ -42,9 +29,7 @@ namespace UnityEngine
 		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float depth;
 		public int cullingMask = -1;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public RenderTexture targetTexture;
 		public DepthTextureMode depthTextureMode;
@@ -120,29 +105,13 @@ namespace UnityEngine
 			return t.position + t.rotation * local;
 		}
 
-		public Vector3 ViewportToScreenPoint(Vector3 position)
-		{
-			Rect r = pixelRect;
-			return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);
-		}
-
 		public Vector3 ScreenToViewportPoint(Vector3 position)
 		{
 			Rect r = pixelRect;
 			return new Vector3(r.width == 0f ? 0f : (position.x - r.x) / r.width, r.height == 0f ? 0f : (position.y - r.y) / r.height, position.z);
 		}
 
-		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
-
-		// From the near plane, away from the camera.
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			Vector3 viewport = ScreenToViewportPoint(position);
-			Vector3 origin = ViewportToWorldPoint(new Vector3(viewport.x, viewport.y, nearClipPlane));
-			Vector3 direction = orthographic ? transform.forward : origin - transform.position;
-			return new Ray(origin, direction);
-		}
 	}
 
 	public class Renderer : Component
@@ -271,7 +240,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 		readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
 		readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
 		readonly Dictionary<string, Vector2> m_Scales = new Dictionary<string, Vector2>();
@@ -292,7 +260,6 @@ namespace UnityEngine
 			renderQueue = source.renderQueue;
 			name = source.name;
 			foreach (KeyValuePair<string, Color> p in source.m_Colors) m_Colors[p.Key] = p.Value;
-			foreach (KeyValuePair<string, float> p in source.m_Floats) m_Floats[p.Key] = p.Value;
 			foreach (KeyValuePair<string, Texture> p in source.m_Textures) m_Textures[p.Key] = p.Value;
 			foreach (KeyValuePair<string, Vector2> p in source.m_Offsets) m_Offsets[p.Key] = p.Value;
 			foreach (KeyValuePair<string, Vector2> p in source.m_Scales) m_Scales[p.Key] = p.Value;
@@ -324,14 +291,6 @@ namespace UnityEngine
 			return m_Colors.TryGetValue(propertyName, out c) ? c : Color.white;
 		}
 
-		public void SetFloat(string propertyName, float value) { m_Floats[propertyName] = value; }
-
-		public float GetFloat(string propertyName)
-		{
-			float f;
-			return m_Floats.TryGetValue(propertyName, out f) ? f : 0f;
-		}
-
 		public void SetTexture(string propertyName, Texture texture) { m_Textures[propertyName] = texture; }
 
 		public Texture GetTexture(string propertyName)
@@ -349,12 +308,6 @@ namespace UnityEngine
 		}
 
 		public void SetTextureScale(string propertyName, Vector2 scale) { m_Scales[propertyName] = scale; }
-
-		public Vector2 GetTextureScale(string propertyName)
-		{
-			Vector2 v;
-			return m_Scales.TryGetValue(propertyName, out v) ? v : Vector2.one;
-		}
 	}
 
 	public class Shader : Object

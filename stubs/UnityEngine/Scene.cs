@@ -9,7 +9,6 @@ namespace UnityEngine
 		sealed class Load
 		{
 			public string name;
-			public bool additive;
 			public AsyncOperation operation;
 		}
 
@@ -36,9 +35,9 @@ namespace UnityEngine
 		}
 
 		// Levels load at the end of the frame that asks for them (at once outside a frame).
-		internal static void RequestLoad(string name, bool additive, AsyncOperation operation)
+		internal static void RequestLoad(string name, AsyncOperation operation)
 		{
-			s_Loads.Add(new Load { name = name, additive = additive, operation = operation });
+			s_Loads.Add(new Load { name = name, operation = operation });
 			if (!Runner.inFrame) ProcessLoad();
 		}
 
@@ -54,20 +53,15 @@ namespace UnityEngine
 
 		static void Perform(Load load)
 		{
-			int index = Application.IndexOfLevel(load.name);
-			if (Application.s_SceneLoader == null || (index < 0 && Application.s_LevelNames.Length > 0))
+			if (Application.s_SceneLoader == null)
 			{
 				Debug.LogError("Level '" + load.name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
-			if (!load.additive)
-			{
-				foreach (GameObject go in All())
-					if (!go.m_Destroyed && go.transform.parent == null && !go.m_DontDestroyOnLoad)
-						Runner.DestroyNow(go);
-				Application.loadedLevelName = load.name;
-				Application.loadedLevel = index;
-			}
+			foreach (GameObject go in All())
+				if (!go.m_Destroyed && go.transform.parent == null && !go.m_DontDestroyOnLoad)
+					Runner.DestroyNow(go);
+			Application.loadedLevelName = load.name;
 			try
 			{
 				Application.s_SceneLoader(load.name);
@@ -77,9 +71,8 @@ namespace UnityEngine
 				Debug.LogException(e);
 			}
 			if (load.operation != null) load.operation.Complete();
-			if (!load.additive)
-				foreach (GameObject go in All())
-					if (go.activeInHierarchy) Messages.Send(go, "OnLevelWasLoaded", index);
+			foreach (GameObject go in All())
+				if (go.activeInHierarchy) Messages.Send(go, "OnLevelWasLoaded", null);
 		}
 	}
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
 		RGB24 = 3,
 		RGBA32 = 4,
 		ARGB32 = 5
@@ -22,21 +21,12 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int depth;
-
-		public RenderTexture(int width, int height, int depth)
-		{
-			m_Width = width;
-			m_Height = height;
-			this.depth = depth;
-		}
 	}
 
 	public class Texture2D : Texture
 	{
 		Color[] m_Pixels;
 		byte[] m_Image;
-		TextureFormat m_Format;
 
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
 		{
@@ -44,11 +34,8 @@ namespace UnityEngine
 
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
-			m_Format = format;
 			Reset(width, height);
 		}
-
-		public TextureFormat format { get { return m_Format; } }
 
 		void Reset(int width, int height)
 		{
@@ -69,15 +56,6 @@ namespace UnityEngine
 		public Color[] GetPixels()
 		{
 			return (Color[])m_Pixels.Clone();
-		}
-
-		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-		{
-			CheckBlock(x, y, blockWidth, blockHeight);
-			Color[] block = new Color[blockWidth * blockHeight];
-			for (int row = 0; row < blockHeight; row++)
-				Array.Copy(m_Pixels, (y + row) * m_Width + x, block, row * blockWidth, blockWidth);
-			return block;
 		}
 
 		public void SetPixels(Color[] colors)
@@ -105,11 +83,6 @@ namespace UnityEngine
 		// Nothing is drawn, so the screen reads back as opaque black.
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
-			ReadPixels(source, destX, destY, true);
-		}
-
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
-		{
 			int w = Math.Min((int)source.width, m_Width - destX);
 			int h = Math.Min((int)source.height, m_Height - destY);
 			for (int row = 0; row < h; row++)
@@ -120,14 +93,6 @@ namespace UnityEngine
 
 		// Uploading to the graphics card: nothing to do here.
 		public void Apply()
-		{
-		}
-
-		public void Apply(bool updateMipmaps)
-		{
-		}
-
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
 		{
 		}
 
@@ -155,14 +120,9 @@ namespace UnityEngine
 
 		public byte[] EncodeToJPG()
 		{
-			return EncodeToJPG(75);
-		}
-
-		public byte[] EncodeToJPG(int quality)
-		{
 			if (m_Image != null && ImageCodec.IsJpeg(m_Image))
 				return (byte[])m_Image.Clone();
-			return ImageCodec.EncodeJpeg(m_Pixels, m_Width, m_Height, quality);
+			return ImageCodec.EncodeJpeg(m_Pixels, m_Width, m_Height, 75);
 		}
 	}
 }

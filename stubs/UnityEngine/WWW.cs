@@ -156,8 +156,6 @@ namespace UnityEngine
 
 		public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
 		// A fresh table each time: changing it does not change the form.
 		public Hashtable headers
 		{
