@@ -1,5 +1,4 @@
 using UnityEngine;
-using Util;
 
 /// <summary>
 /// The pause screen of a match outside challenge mode: stops time and sound while shown.

@@ -3,8 +3,8 @@ using UIManager;
 
 /// <summary>
 /// The single season page (view SINGLE). m_ReadyPage holds the schedule and start controls; it is
-/// hidden while the season-end golden glove popup is up. m_SingleStart keeps a game start from
-/// being sent twice (the failed answer clears it) and m_bPostSeason marks the post season, when
+/// hidden while the season-end golden glove popup is up. m_SingleStart is the page's game-start
+/// flag, which the failed start answer clears, and m_bPostSeason marks the post season, when
 /// the mid-season goals are closed.
 /// </summary>
 public class SingleModePage : MonoBehaviour

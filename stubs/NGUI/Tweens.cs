@@ -21,7 +21,8 @@ public abstract class UITweener : MonoBehaviour
 	public Method method = Method.Linear;
 
 	/// <summary>
-	/// Shapes the factor after the method when set.
+	/// Kept for the scripts that copy it between tweens; a curve has no keys here, so it does not
+	/// change the factor.
 	/// </summary>
 
 	public AnimationCurve animationCurve;
@@ -103,7 +104,7 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the value at the factor (0..1) after the method's easing and the curve.
+	/// Shows the value at the factor (0..1) after the method's easing.
 	/// </summary>
 
 	public void Sample (float factor, bool isFinished)
@@ -112,7 +113,7 @@ public abstract class UITweener : MonoBehaviour
 
 		if (method == Method.BounceIn) val = 1f - BounceOut(1f - val);
 
-		OnUpdate((animationCurve != null) ? animationCurve.Evaluate(val) : val, isFinished);
+		OnUpdate(val, isFinished);
 	}
 
 	static float BounceOut (float val)

@@ -8,55 +8,9 @@ namespace UnityEngine
 		public float length { get; internal set; }
 	}
 
-	public struct Keyframe
-	{
-		public float time;
-		public float value;
-		public float inTangent;
-		public float outTangent;
-
-		public Keyframe(float time, float value, float inTangent, float outTangent)
-		{
-			this.time = time;
-			this.value = value;
-			this.inTangent = inTangent;
-			this.outTangent = outTangent;
-		}
-	}
-
-	// Keys joined by cubic Hermite segments; before the first key and after the last the end values hold.
+	// A curve the scripts pass from one tween to another; none is ever made here, so it has no keys.
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
-
-		public AnimationCurve(params Keyframe[] keys)
-		{
-			this.keys = keys ?? new Keyframe[0];
-		}
-
-		public float Evaluate(float time)
-		{
-			if (keys.Length == 0)
-				return 0f;
-			if (time <= keys[0].time)
-				return keys[0].value;
-			Keyframe last = keys[keys.Length - 1];
-			if (time >= last.time)
-				return last.value;
-			int i = 1;
-			while (keys[i].time < time)
-				i++;
-			Keyframe a = keys[i - 1];
-			Keyframe b = keys[i];
-			float dt = b.time - a.time;
-			if (dt <= 0f)
-				return b.value;
-			float t = (time - a.time) / dt;
-			float t2 = t * t;
-			float t3 = t2 * t;
-			return (2f * t3 - 3f * t2 + 1f) * a.value + (t3 - 2f * t2 + t) * dt * a.outTangent
-				+ (-2f * t3 + 3f * t2) * b.value + (t3 - t2) * dt * b.inTangent;
-		}
 	}
 
 	public class RuntimeAnimatorController : Object

@@ -10,13 +10,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public float time;
 
 		bool m_Playing;
 
-		// A looping or clip-less source plays until stopped; others until their clip's length has passed at this pitch.
+		// Without a clip nothing plays; a looping source plays until stopped, others until their clip's length has passed.
 		float m_EndTime;
 
 		public bool isPlaying
@@ -32,14 +30,12 @@ namespace UnityEngine
 		public void Play()
 		{
 			m_Playing = clip != null;
-			time = 0f;
-			m_EndTime = Time.time + (clip == null || pitch == 0f ? 0f : clip.length / System.Math.Abs(pitch));
+			m_EndTime = Time.time + (clip == null ? 0f : clip.length);
 		}
 
 		public void Stop()
 		{
 			m_Playing = false;
-			time = 0f;
 		}
 
 		public void Pause()

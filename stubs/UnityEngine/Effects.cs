@@ -1,4 +1,4 @@
-// The engine's stand-in: particle systems, lines and trails that keep their settings and playing state; nothing is drawn.
+// The engine's stand-in: particle systems, lines and trails that keep their settings; nothing is drawn.
 namespace UnityEngine
 {
 	public class ParticleSystem : Component

@@ -151,7 +151,8 @@ namespace UnityEngine
 		}
 
 		// Baseline JPEG, three components at full resolution. The quantisation tables are the JPEG standard's
-		// example tables scaled by quality; the Huffman tables are plain fixed-length codes that every decoder reads.
+		// example tables at quality 75, the engine's default; the Huffman tables are plain fixed-length codes that
+		// every decoder reads.
 		static readonly int[] s_LumaQuant = {
 			16, 11, 10, 16, 24, 40, 51, 61,
 			12, 12, 14, 19, 26, 58, 60, 55,
@@ -210,13 +211,11 @@ namespace UnityEngine
 			}
 		}
 
-		public static byte[] EncodeJpeg(Color[] pixels, int width, int height, int quality)
+		public static byte[] EncodeJpeg(Color[] pixels, int width, int height)
 		{
 			if (width <= 0 || height <= 0)
 				return new byte[0];
-			quality = Mathf.Clamp(quality, 1, 100);
-			int scale = quality < 50 ? 5000 / quality : 200 - quality * 2;
-			int[][] quant = { Scale(s_LumaQuant, scale), Scale(s_ChromaQuant, scale), Scale(s_ChromaQuant, scale) };
+			int[][] quant = { Scale(s_LumaQuant, 50), Scale(s_ChromaQuant, 50), Scale(s_ChromaQuant, 50) };
 
 			// DC categories 0..11 get 4-bit codes; AC symbols (end of block, sixteen zeros, run/size pairs) 8-bit codes.
 			byte[] dcSymbols = new byte[12];

@@ -25,7 +25,8 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static readonly string[] s_TextExtensions = { ".txt", ".bytes", ".xml", ".json", ".csv", ".html", ".htm", ".yaml", ".fnt" };
+		// The kinds of text file the project ships.
+		static readonly string[] s_TextExtensions = { ".txt", ".bytes" };
 
 		// The folder Load reads: <dataPath>/Resources unless the start sets it.
 		public static string path { get; set; }

@@ -122,7 +122,7 @@ namespace UnityEngine
 		{
 			if (m_Image != null && ImageCodec.IsJpeg(m_Image))
 				return (byte[])m_Image.Clone();
-			return ImageCodec.EncodeJpeg(m_Pixels, m_Width, m_Height, 75);
+			return ImageCodec.EncodeJpeg(m_Pixels, m_Width, m_Height);
 		}
 	}
 }
