@@ -1,0 +1,462 @@
+using System;
+using System.Collections.Generic;
+using Data_Base;
+using Director;
+using GameManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The in-game match's rules (GameManager.MatchManager) on the frame loop. The match scene's
+	/// controllers need its art, so a field stands in for them: it holds the runner, batter,
+	/// pitcher and ball controllers MatchManager reads (not run), ticks MatchManager as
+	/// baseBallManager does and plays each pitch as the catcher's trigger hands it over.
+	/// </summary>
+	public class MatchTests
+	{
+		// What reaches the catcher: a swing and miss, a ball wide of the zone, or a foul the ball hands over.
+		enum Pitch { SWING_MISS, BALL, FOUL }
+
+		/// <summary>
+		/// The match scene's part: the controllers MatchManager reads and a frame driver that ticks it as
+		/// baseBallManager.Update/LateUpdate do. A queued pitch (TOOTA) is thrown and reaches the catcher
+		/// as CatcherTrigger hands it over; the scoreboard between halves (camera paths, art) is passed
+		/// at once; the queued result ends the play (its screen is art).
+		/// </summary>
+		sealed class Field : IDisposable
+		{
+			readonly List<GameObject> m_Objects = new List<GameObject>();
+			readonly Driver m_Driver;
+			readonly Vector3[] m_Bases;
+			readonly Vector3[,] m_Formation;
+			readonly int m_nTeamIdx;
+			readonly int m_nMyTeam;
+			readonly int m_nCpuTeam;
+
+			public Field(int nInning, bool bMyTeamHome)
+			{
+				Player.Start();
+				Player.LoadScene("baseballGame");
+				PlayerData data = PlayerData.GetInstance();
+				data.m_bLoad = false;
+				data.InitLoad();
+
+				// The two line-ups (nine batters, two pitchers) from the shipped cards.
+				m_nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
+				data.m_LeagueTeam = new TeamInfo[] { Team(data, "Team 1") };
+				data.m_SingleTeam = new TeamInfo[] { Team(data, "Team 2") };
+				MenuDirector menu = MenuDirector.GetInstance();
+				m_nMyTeam = menu.m_myTeam;
+				m_nCpuTeam = menu.m_cpuTeam;
+				menu.m_myTeam = 0;
+				menu.m_cpuTeam = 0;
+				menu.m_Inning = nInning;
+				menu.setHomeAway(bMyTeamHome);
+				menu.m_bFullCount = false;
+				menu.m_bChallengeMode = false;
+
+				CameraRig();
+
+				// The field's layout table is not shipped: four bases 27.4 m apart and the mound the runners
+				// face.
+				m_Bases = Database.Base_Position;
+				m_Formation = Database.defenser_formation;
+				Database.Base_Position = new Vector3[] { Vector3.zero, new Vector3(19.4f, 0f, 19.4f), new Vector3(0f, 0f, 38.8f), new Vector3(-19.4f, 0f, 19.4f) };
+				Database.defenser_formation = new Vector3[1, 10];
+				Database.defenser_formation[0, 9] = new Vector3(0f, 0f, 18.4f);
+
+				// The controllers, as their prefabs carry them; their frame behaviour needs the art, so
+				// they are not run.
+				GameObject field = Make("BaseBallManager", false);
+				baseBallManager bb = field.AddComponent<baseBallManager>();
+				baseBallManager.BBMANAGER = bb;
+				GameObject runners = Make("Runners", true);
+				for (int i = 0; i < 4; i++)
+				{
+					GameObject go = Make("Runner" + i, true);
+					go.transform.parent = runners.transform;
+					go.AddComponent<Animator>();
+					RunnerCtrl runner = go.AddComponent<RunnerCtrl>();
+					runner.m_Smog = go.AddComponent<ParticleSystem>();
+					runner.m_HelmetUse = new GameObject[] { Make("Helmet", true), Make("Helmet", true) };
+					runner.skinrenderer = new SkinnedMeshRenderer[4];
+					for (int s = 0; s < 4; s++)
+						runner.skinrenderer[s] = go.AddComponent<SkinnedMeshRenderer>();
+					runner.Setting(i);
+					bb.m_ScRunner[i] = runner;
+				}
+				runners.SetActive(false);
+				GameObject batter = Make("Batter", false);
+				batter.AddComponent<Animator>();
+				bb.m_ScBatter = batter.AddComponent<BatterCtrl>();
+				bb.m_ScBatter.m_BatUse = new GameObject[] { Make("Bat", true), Make("Bat", true) };
+				bb.m_ScBatter.m_HelmetUse = new GameObject[] { Make("Helmet", true), Make("Helmet", true) };
+				GameObject pitcher = Make("Pitcher", false);
+				pitcher.AddComponent<Animator>();
+				bb.m_ScPitcher = pitcher.AddComponent<PitcherCtrl>();
+				bb.m_ScPitcher.m_Glove = new GameObject[] { Make("Glove", true), Make("Glove", true) };
+				bb.m_ScPitcher.Init();
+				bb.m_ScBall = new BallCtrl[] { Make("Ball", false).AddComponent<BallCtrl>() };
+
+				// The runner board (GUIManager's ui_ScBaseInfo).
+				ui_ScBaseInfo board = Make("ui_ScBaseInfo", false).AddComponent<ui_ScBaseInfo>();
+				board.m_Runner_con = new UISprite[4];
+				board.m_Runner_mak = new UISprite[4];
+				for (int i = 0; i < 4; i++)
+				{
+					board.m_Runner_con[i] = Make("con", false).AddComponent<UISprite>();
+					board.m_Runner_mak[i] = Make("mak", false).AddComponent<UISprite>();
+				}
+
+				// baseBallManager.Awake's part for the match: the manager, the game set, the scene's start.
+				MatchManager mm = MatchManager.GetInstance();
+				mm.Init();
+				mm.GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.AUTO);
+				mm.m_bPvp_Live_Play = false;
+				mm.BasicInit();
+				mm.ui_ScBaseInfo = board;
+				mm.StartState();
+				m_Driver = Make("Driver", true).AddComponent<Driver>();
+			}
+
+			// The camera rig the views move (no art on it).
+			void CameraRig()
+			{
+				GameObject pivot = Make("Camera_pivot", true);
+				Type cameraType = typeof(MatchManager).Assembly.GetType("GameManager.CameraManager");
+				Component camera = pivot.AddComponent(cameraType);
+				Camera_Requirements requirements = (Camera_Requirements)cameraType.GetField("requirements").GetValue(camera);
+				GameObject lens = Make("Camera", true);
+				lens.transform.parent = pivot.transform;
+				requirements.pivot = pivot.transform;
+				requirements.camera = lens.AddComponent<Camera>();
+				requirements.offset = lens.transform;
+				requirements.shake = lens.transform;
+				requirements.offset2 = lens.transform;
+				GameObject sub = Make("Camera_Sub", true);
+				sub.AddComponent<Animator>();
+				sub.AddComponent<SubCameraManager>();
+			}
+
+			static TeamInfo Team(PlayerData data, string name)
+			{
+				TeamInfo team = new TeamInfo();
+				team.teamName = name;
+				for (int i = 0; i < 9; i++)
+				{
+					BatterInfo bat = data.GetBatterByIndex(200001 + i % 3);
+					bat.currentPosition = i + 1;
+					team.SetBatter(i, bat);
+				}
+				team.SetPitcher(0, data.GetPitcherByIndex(100001));
+				team.SetPitcher(1, data.GetPitcherByIndex(100002));
+				team.PitcherStartingSlot = 0;
+				return team;
+			}
+
+			GameObject Make(string name, bool active)
+			{
+				GameObject go = new GameObject(name);
+				go.SetActive(active);
+				m_Objects.Add(go);
+				return go;
+			}
+
+			/// <summary>Every pitch from now on is chosen so, until the match queues its result, which is awaited.</summary>
+			public void PlayToTheEnd(Func<Pitch> script)
+			{
+				m_Driver.m_Script = script;
+				Assert.True(Player.RunUntil(Result, 600f));
+			}
+
+			/// <summary>The pitches are thrown one after another; the play stops when the next is due or the match ends.</summary>
+			public void Play(params Pitch[] pitches)
+			{
+				foreach (Pitch pitch in pitches)
+					m_Driver.m_Pitches.Enqueue(pitch);
+				Assert.True(Player.RunUntil(() => m_Driver.Holding() || Result(), 600f));
+			}
+
+			public static bool Result()
+			{
+				MatchManager mm = MatchManager.GetInstance();
+				return mm.m_bChangeState && mm.m_nNextState == EnumList.MATCH_STATE.RESULT;
+			}
+
+			public void Dispose()
+			{
+				foreach (GameObject go in m_Objects)
+					UnityEngine.Object.DestroyImmediate(go);
+				baseBallManager.BBMANAGER = null;
+				Database.Base_Position = m_Bases;
+				Database.defenser_formation = m_Formation;
+				MatchManager.GetInstance().matchInfo = new MatchInfo();
+				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = m_nTeamIdx;
+				MenuDirector.GetInstance().m_myTeam = m_nMyTeam;
+				MenuDirector.GetInstance().m_cpuTeam = m_nCpuTeam;
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
+				Player.LoadScene("Menu_Download");
+			}
+		}
+
+		sealed class Driver : MonoBehaviour
+		{
+			public readonly Queue<Pitch> m_Pitches = new Queue<Pitch>();
+			public Func<Pitch> m_Script;
+
+			// The next pitch is due and none is given: the scene waits (as the pitcher waits for a touch).
+			public bool Holding()
+			{
+				MatchManager mm = MatchManager.GetInstance();
+				return mm.m_bChangeState && mm.m_nNextState == EnumList.MATCH_STATE.TOOTA && m_Pitches.Count == 0 && m_Script == null;
+			}
+
+			void Update()
+			{
+				if (!Holding())
+					MatchManager.GetInstance().update();
+			}
+
+			void LateUpdate()
+			{
+				MatchManager mm = MatchManager.GetInstance();
+				if (Holding() || Field.Result())
+					return;
+				if (mm.m_bChangeState && mm.m_nNextState == EnumList.MATCH_STATE.TOOTA)
+				{
+					Throw(mm, m_Pitches.Count > 0 ? m_Pitches.Dequeue() : m_Script());
+					return;
+				}
+				if (mm.m_bChangeState && mm.m_nNextState == EnumList.MATCH_STATE.SCOREBOARD)
+					mm.Change_State(EnumList.MATCH_STATE.BATTER_INFO);
+				mm.lateupdate();
+			}
+
+			// The pitch reaches the catcher (CatcherTrigger) or, fouled, is handed over as the ball does
+			// (BallCtrl: a foul's judgement, then the play's end).
+			void Throw(MatchManager mm, Pitch pitch)
+			{
+				baseBallManager.CBATTER().m_bSwing = pitch == Pitch.SWING_MISS;
+				baseBallManager.CBALL().distance = pitch == Pitch.BALL ? new Vector3(1f, 1f, 0f) : Vector3.zero;
+				if (pitch == Pitch.FOUL)
+				{
+					mm.Match_judgment_set(EnumList.JUDGMENT_TYPE.FOUL);
+					mm.Change_State(EnumList.MATCH_STATE.JUDGEMENT_EVENT);
+					mm.lateupdate();
+				}
+				else
+				{
+					mm.Change_State(EnumList.MATCH_STATE.CATCH, 0, true);
+				}
+			}
+		}
+
+		static Pitch[] Times(int count, Pitch pitch)
+		{
+			Pitch[] pitches = new Pitch[count];
+			for (int i = 0; i < count; i++)
+				pitches[i] = pitch;
+			return pitches;
+		}
+
+		static MatchManager MM { get { return MatchManager.GetInstance(); } }
+
+		static int Score(int team) { return MM.Match_Get_Score(team, MatchManager.INNING_SLOT); }
+
+		static int Inning() { return Util.Utility.G_GetInt(MM.matchInfo.stInfo.inning); }
+
+		[Fact]
+		public void AWholeMatchIsPlayedToItsEndAndTheTeamWithMoreRunsWins()
+		{
+			// Two innings, my team (0) away. The away side walks in a run in the first; every other pitch
+			// is swung at and missed.
+			using (Field field = new Field(2, false))
+			{
+				Player.NoExceptions(() => {
+					field.PlayToTheEnd(() => MM.Match_Get_AttTeamType() == 0 && Inning() == 0 && Score(0) == 0 ? Pitch.BALL : Pitch.SWING_MISS);
+				});
+				Assert.True(Field.Result());
+				Assert.Equal(0, MM.matchInfo.winTeam);
+				Assert.Equal(1, Score(0));
+				Assert.Equal(0, Score(1));
+				Assert.Equal(1, MM.Match_Get_Score(0, 0));
+				// The home side batted in the last inning too: the match ended on its third out.
+				Assert.Equal(1, Inning());
+				Assert.True(MM.matchInfo.stInfo.bhalf);
+				Assert.Equal(3, MM.GetOutCount());
+			}
+		}
+
+		[Fact]
+		public void FourBallsWalkTheBatterAndForceOnlyTheRunnersBehindHimABasesLoadedWalkScores()
+		{
+			using (Field field = new Field(9, false))
+			{
+				Player.NoExceptions(() => {
+					// A runner stands on second (a double in the scene) before the first at-bat.
+					BatterInfo leadoff = MM.Match_Get_Batter(0, 0);
+					baseBallManager.CRUNNER(2).Runner_Set(8, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 8, -1);
+
+					field.Play(Times(3, Pitch.BALL));
+					Assert.Equal(3, MM.GetBall());
+					Assert.Equal(-1, baseBallManager.CRUNNER(1).m_data.m_idx);
+
+					// Ball four: the batter takes first; the runner on second, with first open, stays.
+					field.Play(Pitch.BALL);
+					Assert.Equal(0, baseBallManager.CRUNNER(1).m_data.m_idx);
+					Assert.Equal(1, baseBallManager.CRUNNER(1).m_data.m_base);
+					Assert.Equal(8, baseBallManager.CRUNNER(2).m_data.m_idx);
+					Assert.Equal(-1, baseBallManager.CRUNNER(3).m_data.m_idx);
+					Assert.Equal(0, MM.GetBall());
+					Assert.Equal(1, MM.Match_Get_AttOrder().BatterStartingRotation);
+					Assert.Equal(1, leadoff.Get_Record(EnumList.BAT_RECORD.BB, 1));
+					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.BB, 0));
+
+					// The next walk forces both: bases loaded, nobody scores.
+					field.Play(Times(4, Pitch.BALL));
+					Assert.Equal(new[] { 1, 0, 8 }, new[] { baseBallManager.CRUNNER(1).m_data.m_idx, baseBallManager.CRUNNER(2).m_data.m_idx, baseBallManager.CRUNNER(3).m_data.m_idx });
+					Assert.Equal(0, Score(0));
+
+					// With the bases loaded a walk pushes the runner on third home.
+					field.Play(Times(4, Pitch.BALL));
+					Assert.Equal(1, Score(0));
+					Assert.Equal(1, MM.Match_Get_Score(0, 0));
+					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.R, 0));
+					Assert.Equal(new[] { 2, 1, 0 }, new[] { baseBallManager.CRUNNER(1).m_data.m_idx, baseBallManager.CRUNNER(2).m_data.m_idx, baseBallManager.CRUNNER(3).m_data.m_idx });
+					Assert.Equal(0, MM.GetOutCount());
+					Assert.False(MM.matchInfo.stInfo.bhalf);
+				});
+			}
+		}
+
+		[Fact]
+		public void ThreeStrikesMakeAnOutAFoulIsAStrikeOnlyBelowTwoAndThreeOutsChangeSides()
+		{
+			using (Field field = new Field(9, false))
+			{
+				Player.NoExceptions(() => {
+					BatterInfo leadoff = MM.Match_Get_Batter(0, 0);
+					field.Play(Pitch.FOUL, Pitch.FOUL);
+					Assert.Equal(2, MM.GetStrike());
+					field.Play(Pitch.FOUL, Pitch.FOUL, Pitch.BALL);
+					Assert.Equal(2, MM.GetStrike());
+					Assert.Equal(1, MM.GetBall());
+					Assert.Equal(0, MM.GetOutCount());
+
+					field.Play(Pitch.SWING_MISS);
+					Assert.Equal(1, MM.GetOutCount());
+					Assert.Equal(0, MM.GetStrike());
+					Assert.Equal(0, MM.GetBall());
+					Assert.Equal(1, MM.Match_Get_AttOrder().BatterStartingRotation);
+					Assert.Equal(1, leadoff.Get_Record(EnumList.BAT_RECORD.K, 1));
+					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.K, 0));
+					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.O, 0));
+
+					// A walk puts a runner on first; two more strike-outs end the half.
+					field.Play(Times(4, Pitch.BALL));
+					Assert.Equal(1, baseBallManager.CRUNNER(1).m_data.m_idx);
+					field.Play(Times(5, Pitch.SWING_MISS));
+					Assert.Equal(2, MM.GetOutCount());
+					Assert.False(MM.matchInfo.stInfo.bhalf);
+					field.Play(Pitch.SWING_MISS);
+					Assert.True(MM.matchInfo.stInfo.bhalf);
+					Assert.Equal(0, Inning());
+					Assert.Equal(1, MM.Match_Get_AttTeamType());
+					Assert.Equal(0, MM.GetOutCount());
+					Assert.Equal(0, MM.GetStrike());
+					for (int i = 1; i < 4; i++)
+						Assert.Equal(-1, baseBallManager.CRUNNER(i).m_data.m_idx);
+					Assert.Equal(0, MM.Match_Get_AttOrder().BatterStartingRotation);
+					// The away side's next inning starts after the batter who made the last out.
+					Assert.Equal(4, MM.Match_Get_Order(0).BatterStartingRotation);
+
+					// The home half's three outs bring the second inning, the away side batting.
+					field.Play(Times(9, Pitch.SWING_MISS));
+					Assert.Equal(1, Inning());
+					Assert.False(MM.matchInfo.stInfo.bhalf);
+					Assert.Equal(0, MM.Match_Get_AttTeamType());
+					Assert.Equal(4, MM.Match_Get_AttOrder().BatterStartingRotation);
+				});
+			}
+		}
+
+		[Fact]
+		public void TheHomeSideEndsTheMatchAtOnceWithAWalkOffAndDoesNotBatWhenAheadAfterTheLastTop()
+		{
+			// One inning, my team (0) at home: the away side strikes out, the home side walks; the fourth
+			// walk forces in the winning run and nothing more is pitched.
+			using (Field field = new Field(1, true))
+			{
+				Player.NoExceptions(() => {
+					field.PlayToTheEnd(() => MM.Match_Get_AttTeamType() == 1 ? Pitch.SWING_MISS : Pitch.BALL);
+				});
+				Assert.Equal(0, MM.matchInfo.winTeam);
+				Assert.Equal(1, Score(0));
+				Assert.Equal(0, Score(1));
+				Assert.Equal(0, MM.GetOutCount());
+				Assert.True(MM.matchInfo.stInfo.bhalf);
+				Assert.Equal(3, baseBallManager.CRUNNER(1).m_data.m_idx);
+			}
+
+			// Two innings: the home side scores in the first; after the top of the second it leads and
+			// the bottom half is not played.
+			using (Field field = new Field(2, true))
+			{
+				Player.NoExceptions(() => {
+					field.PlayToTheEnd(() => MM.Match_Get_AttTeamType() == 0 && Score(0) == 0 ? Pitch.BALL : Pitch.SWING_MISS);
+				});
+				Assert.Equal(0, MM.matchInfo.winTeam);
+				Assert.Equal(1, Inning());
+				Assert.False(MM.matchInfo.stInfo.bhalf);
+				Assert.Equal(3, MM.GetOutCount());
+			}
+		}
+
+		[Fact]
+		public void TheResultNamesThePitchersOfTheDecidingRunsAndTheRelieverWhoHeldTheLead()
+		{
+			// Two innings, my team (0) away. It goes ahead off the home starter in the first; its reliever
+			// then walks in the tying and the go-ahead runs; a home reliever holds the lead in the second.
+			using (Field field = new Field(2, false))
+			{
+				Player.NoExceptions(() => {
+					field.Play(Times(16, Pitch.BALL));
+					field.Play(Times(9, Pitch.SWING_MISS));
+					// Changes between batters, as the bench menu makes them.
+					MM.Match_Change_Pitcher(0, 0);
+					field.Play(Times(20, Pitch.BALL));
+					Assert.Equal(2, Score(1));
+					field.Play(Times(9, Pitch.SWING_MISS));
+					MM.Match_Change_Pitcher(1, 0);
+					field.PlayToTheEnd(() => Pitch.SWING_MISS);
+					Assert.Equal(1, MM.matchInfo.winTeam);
+
+					// What the result state records first.
+					MM.Match_check_savePitcher(MM.matchInfo.winTeam, true);
+					MM.Match_check_PitcherRecord();
+				});
+				PitcherInfo awayStarter = MM.Match_Get_Pitcher(0, 0);
+				PitcherInfo awayReliever = MM.Match_Get_Pitcher(0, 1);
+				PitcherInfo homeStarter = MM.Match_Get_Pitcher(1, 0);
+				PitcherInfo homeReliever = MM.Match_Get_Pitcher(1, 1);
+				Assert.Equal(0, MM.matchInfo.winPitcher);
+				Assert.Equal(1, MM.matchInfo.losePitcher);
+				Assert.Equal(1, homeStarter.Get_Record(EnumList.PIT_RECORD.W, 0));
+				Assert.Equal(1, awayReliever.Get_Record(EnumList.PIT_RECORD.L, 0));
+				Assert.Equal(1, homeReliever.Get_Record(EnumList.PIT_RECORD.SV, 0));
+				Assert.Equal(0, awayStarter.Get_Record(EnumList.PIT_RECORD.W, 0));
+				Assert.Equal(0, homeStarter.Get_Record(EnumList.PIT_RECORD.L, 0));
+				Assert.Equal(0, homeStarter.Get_Record(EnumList.PIT_RECORD.SV, 0));
+				foreach (PitcherInfo pit in new[] { awayStarter, awayReliever, homeStarter, homeReliever })
+				{
+					Assert.Equal(1, pit.Get_Record(EnumList.PIT_RECORD.GAME, 0));
+					Assert.Equal(0, pit.Get_Record(EnumList.PIT_RECORD.CG, 0));
+				}
+			}
+		}
+	}
+}
