@@ -29,8 +29,6 @@ namespace Game.Tests
 		{
 			readonly List<GameObject> m_Objects = new List<GameObject>();
 			readonly Driver m_Driver;
-			readonly Vector3[] m_Bases;
-			readonly Vector3[,] m_Formation;
 			readonly int m_nTeamIdx;
 			readonly int m_nMyTeam;
 			readonly int m_nCpuTeam;
@@ -59,14 +57,6 @@ namespace Game.Tests
 				menu.m_bChallengeMode = false;
 
 				CameraRig();
-
-				// The field's layout table is not shipped: four bases 27.4 m apart and the mound the runners
-				// face.
-				m_Bases = Database.Base_Position;
-				m_Formation = Database.defenser_formation;
-				Database.Base_Position = new Vector3[] { Vector3.zero, new Vector3(19.4f, 0f, 19.4f), new Vector3(0f, 0f, 38.8f), new Vector3(-19.4f, 0f, 19.4f) };
-				Database.defenser_formation = new Vector3[1, 10];
-				Database.defenser_formation[0, 9] = new Vector3(0f, 0f, 18.4f);
 
 				// The controllers, as their prefabs carry them; their frame behaviour needs the art, so
 				// they are not run.
@@ -191,8 +181,6 @@ namespace Game.Tests
 				foreach (GameObject go in m_Objects)
 					UnityEngine.Object.DestroyImmediate(go);
 				baseBallManager.BBMANAGER = null;
-				Database.Base_Position = m_Bases;
-				Database.defenser_formation = m_Formation;
 				MatchManager.GetInstance().matchInfo = new MatchInfo();
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = m_nTeamIdx;
 				MenuDirector.GetInstance().m_myTeam = m_nMyTeam;
