@@ -26,7 +26,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		// The kinds of text file the project ships.
-		static readonly string[] s_TextExtensions = { ".txt", ".bytes" };
+		static readonly string[] s_TextExtensions = { ".txt", ".xml", ".bytes" };
 
 		// The folder Load reads: <dataPath>/Resources unless the start sets it.
 		public static string path { get; set; }

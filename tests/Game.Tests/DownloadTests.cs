@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Data_Base;
+using Director;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The start-up jobs around the login: the resource download that Menu_Download runs before it,
+	// and the lobby scene's entry after it.
+	public class DownloadTests
+	{
+		const int Revision = 7;
+
+		// The bundles of the patch list: one of each bundle type the scene loads after the download.
+		static readonly string[] Bundles = { "c_dbfile.asset", "m_popup.asset", "g_game.asset" };
+
+		/// <summary>
+		/// The CDN's part on loopback: serves the files set for their paths (404 for others) and
+		/// records the paths asked for; a path set to fail answers 404 until it is cleared.
+		/// </summary>
+		sealed class CdnServer : IDisposable
+		{
+			readonly HttpListener m_Listener = new HttpListener();
+			readonly Dictionary<string, byte[]> m_Files = new Dictionary<string, byte[]>();
+			readonly List<string> m_Requests = new List<string>();
+
+			public readonly string Url;
+			public string Failing;
+
+			public CdnServer()
+			{
+				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				probe.Stop();
+				Url = "http://127.0.0.1:" + port + "/";
+				m_Listener.Prefixes.Add(Url);
+				m_Listener.Start();
+				Thread thread = new Thread(Serve) { IsBackground = true };
+				thread.Start();
+			}
+
+			public void Put(string path, string content)
+			{
+				lock (m_Files)
+					m_Files[path] = Encoding.UTF8.GetBytes(content);
+			}
+
+			public List<string> Requests
+			{
+				get { lock (m_Requests) return new List<string>(m_Requests); }
+			}
+
+			void Serve()
+			{
+				while (m_Listener.IsListening)
+				{
+					HttpListenerContext context;
+					try
+					{
+						context = m_Listener.GetContext();
+					}
+					catch (Exception)
+					{
+						return;
+					}
+					string path = context.Request.Url.AbsolutePath.TrimStart('/');
+					byte[] bytes;
+					lock (m_Files)
+						if (path == Failing || !m_Files.TryGetValue(path, out bytes))
+							bytes = null;
+					lock (m_Requests)
+						m_Requests.Add(path);
+					if (bytes == null)
+					{
+						context.Response.StatusCode = 404;
+						bytes = new byte[0];
+					}
+					context.Response.ContentLength64 = bytes.Length;
+					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+					context.Response.Close();
+				}
+			}
+
+			public void Dispose()
+			{
+				m_Listener.Stop();
+				m_Listener.Close();
+			}
+		}
+
+		static string QAConfigPath { get { return Application.persistentDataPath + "/BpQACDNConfig.dat"; } }
+
+		static string LocalPatchListPath { get { return Application.persistentDataPath + "/BpPatchList.json"; } }
+
+		/// <summary>
+		/// The QA config file that points the client at this machine: the gateway's config with the
+		/// CDN (and every other server) on the loopback listener, and the given compulsory patch version.
+		/// </summary>
+		static void WriteQAConfig(CdnServer cdn, string strCompulsionVersion)
+		{
+			File.WriteAllText(QAConfigPath, "{\"value\":0,\"cdnInfo\":{\"domain_web\":\"" + cdn.Url + "\",\"domain_web_port\":\"0\","
+				+ "\"domain_update\":\"" + cdn.Url + "update\",\"domain_battle\":\"127.0.0.1\",\"domain_battle_port\":\"" + new Uri(cdn.Url).Port
+				+ "\",\"domain_cdn\":\"" + cdn.Url + "cdn/\",\"cdndatarevision\":\"" + Revision + "\",\"recommendpatchversion\":\"0\","
+				+ "\"compulsionpatchversion\":\"" + strCompulsionVersion + "\",\"patchpopupmessage\":\"please update\",\"couponenable\":\"n\","
+				+ "\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"n\",\"crashreportenable\":\"n\",\"guestloginpopupenable\":\"n\","
+				+ "\"reviewenable\":\"n\",\"friendinvite\":\"n\"}}");
+		}
+
+		/// <summary>The CDN's patch list for the revision, and its bundles.</summary>
+		static void PutPatch(CdnServer cdn)
+		{
+			string folder = "cdn/" + Revision + "/";
+			cdn.Put(folder + "PatchList.json", "{\"Datas\":[" + string.Join(",", Bundles.Select(b => "{\"AssetFileName\":\"" + b
+				+ "\",\"Version\":1,\"CRC\":0,\"FileSize\":4,\"ListDataNames\":[\"" + b.Replace(".asset", "") + "\"]}")) + "]}");
+			foreach (string bundle in Bundles)
+				cdn.Put(folder + bundle, "data");
+		}
+
+		/// <summary>
+		/// The first scene as it starts: the download screen's labels and gauges, and the logo with
+		/// its sound and animation.
+		/// </summary>
+		static Menu_Download StartScene()
+		{
+			Player.SoundInScene();
+			foreach (string name in new[] { "00_lading_sub", "01_lading_sub", "03_first_text", "20_lading_sub", "21_lading_sub" })
+				new GameObject(name).AddComponent<UILabel>();
+			foreach (string name in new[] { "10_gauge_per", "11_gauge_per" })
+				new GameObject(name).AddComponent<UIProgressBar>();
+
+			GameObject go = new GameObject("Menu_Download");
+			go.SetActive(false);
+			Menu_Download menu = go.AddComponent<Menu_Download>();
+			menu.m_BGFenreto.m_sound = menu.m_BGFenreto.gameObject.AddComponent<AudioSource>();
+			GameObject logo = new GameObject("logo");
+			logo.AddComponent<UISpriteAnimation>();
+			logo.transform.parent = new GameObject("GameObject").transform;
+			logo.transform.parent.parent = menu.m_BGFenreto.transform;
+			go.SetActive(true);
+			return menu;
+		}
+
+		// What the scene leaves behind for later starts: the QA file, the kept patch list and the
+		// bundle manager that outlives the scene (a fresh start finds none).
+		static void CleanUp()
+		{
+			File.Delete(QAConfigPath);
+			File.Delete(LocalPatchListPath);
+			UnityEngine.Object.DestroyImmediate(AssetBundleManager.GetInstance().gameObject);
+		}
+
+		[Fact]
+		public void TheFirstSceneDownloadsThePatchFromTheConfiguredCdnThenLoadsTheBundlesAndOpensTheLogin()
+		{
+			using (CdnServer cdn = new CdnServer())
+			using (new StartupScene("Menu_Download"))
+			{
+				try
+				{
+					WriteQAConfig(cdn, "0");
+					PutPatch(cdn);
+					File.Delete(LocalPatchListPath);
+					StartScene();
+
+					Player.NoExceptions(() => Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Login", 20f)));
+
+					// The config came from the QA file.
+					Assert.Equal(cdn.Url, BpCDNConfig.GetInstance().GameServerURL);
+					Assert.Equal(cdn.Url + "cdn/", BpCDNConfig.GetInstance().CDNURL);
+					Assert.Equal(Revision, BpCDNConfig.GetInstance().CDNDataRevision);
+					// The patch list, each of its files, then the COMMON, MENU and GAME bundles in that order.
+					string folder = "cdn/" + Revision + "/";
+					Assert.Equal(new[] { "PatchList.json" }.Concat(Bundles).Concat(Bundles).Select(f => folder + f).ToArray(), cdn.Requests.ToArray());
+					// The list is kept for the next start.
+					Assert.Equal(Bundles, new BpAssetBundlePatchList(File.ReadAllText(LocalPatchListPath)).GeneratePatchDataFileNames());
+				}
+				finally
+				{
+					CleanUp();
+				}
+			}
+		}
+
+		[Fact]
+		public void ACompulsoryPatchStopsBeforeThePatchListAndAFailedFileIsRetriedFromWhereItFailed()
+		{
+			using (CdnServer cdn = new CdnServer())
+			{
+				try
+				{
+					PutPatch(cdn);
+					File.Delete(LocalPatchListPath);
+					string folder = "cdn/" + Revision + "/";
+
+					// An app older than the compulsory version (compared part by part as numbers) goes no
+					// further than the config: the store popup (art, not here) is all that is left.
+					using (new StartupScene("Menu_Download"))
+					{
+						WriteQAConfig(cdn, "2.0.10");
+						StartScene();
+						Player.NoExceptions(() => Player.RunUntil(() => false, 5f));
+						Assert.Equal("2.0.10", BpCDNConfig.GetInstance().CompulsionPatchVersion);
+						Assert.Empty(cdn.Requests);
+						Assert.Equal(eBpCDNProcessStep.Step2_ConnectConfigServer, GameObject.Find("BpResourceDownloader").GetComponent<BpCDNResourceDownloader>().CurrentCDNStep);
+						Assert.Equal("Menu_Download", Application.loadedLevelName);
+					}
+
+					// A file the CDN fails stops the download there; the error popup's button (the popup
+					// is art, its button reaches PopupClick_PopupConnect) goes on from that file.
+					using (new StartupScene("Menu_Download"))
+					{
+						WriteQAConfig(cdn, "0");
+						cdn.Failing = folder + Bundles[1];
+						Menu_Download menu = StartScene();
+						Player.NoExceptions(() => Player.RunUntil(() => false, 5f));
+						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1] }.Select(f => folder + f).ToArray(), cdn.Requests.ToArray());
+						Assert.Equal("Menu_Download", Application.loadedLevelName);
+						Assert.False(File.Exists(LocalPatchListPath));
+
+						cdn.Failing = null;
+						Player.NoExceptions(() => {
+							menu.PopupClick_PopupConnect(1);
+							Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Login", 20f));
+						});
+						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1], Bundles[1], Bundles[2] }.Concat(Bundles).Select(f => folder + f).ToArray(), cdn.Requests.ToArray());
+						Assert.True(File.Exists(LocalPatchListPath));
+					}
+				}
+				finally
+				{
+					CleanUp();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The lobby scene as it starts: MainMenu with its cameras and the batter who stands in the
+		/// stadium (a rig without meshes or animations: the 3D art is not here), for an account
+		/// whose league team 0 has a batter in the fourth slot.
+		/// </summary>
+		static void EnterLobby()
+		{
+			Player.SoundInScene();
+			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
+			TeamInfo team = new TeamInfo();
+			team.m_tblBI[3] = new BatterInfo();
+			team.m_tblBI[3].player = new Data_Base.PlayerInfo();
+			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
+
+			GameObject go = new GameObject("MainMenu");
+			go.SetActive(false);
+			MainMenu menu = go.AddComponent<MainMenu>();
+			menu.mainCamera = new GameObject[] { new GameObject("Camera0"), new GameObject("Camera1") };
+			foreach (GameObject camera in menu.mainCamera)
+				camera.AddComponent<DepthOfField34>();
+			menu.objbatter.AddComponent<Animator>();
+			MenuBatter batter = menu.objbatter.AddComponent<MenuBatter>();
+			batter.m_playerBody = new GameObject[0];
+			batter.skinrenderer = new SkinnedMeshRenderer[7];
+			for (int i = 0; i < batter.skinrenderer.Length; i++)
+				batter.skinrenderer[i] = new GameObject("skin" + i).AddComponent<SkinnedMeshRenderer>();
+			go.SetActive(true);
+		}
+
+		[Fact]
+		public void TheLobbyEntryChecksTheEnergyAndOpensTheViewTheResultModeAsksFor()
+		{
+			List<SingleTeamData.stTeam> saved = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
+			TeamInfo[] savedTeams = PlayerData.GetInstance().m_LeagueTeam;
+			int nSavedTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+			bool bSavedSetDeck = MenuDirector.GetInstance().m_bSetDeck;
+			// The team table (asset bundle data): the account's team, whose uniform the batter wears.
+			SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = new List<SingleTeamData.stTeam> { new SingleTeamData.stTeam() };
+			try
+			{
+				using (WebServer server = new WebServer())
+				{
+					server.Answer(EnumList.eWEBCOMM.GAME_ENERGYCHECK, "\"bat_count\":7,\"bat_max\":9,\"remain_time\":30,\"remain_time_max\":600,\"invite_reward\":0");
+					Net_Data.GetInstance().m_nServerVersion = 0;
+					Net_Recv.GetInstance().m_bCreateTeam = false;
+					MenuDirector.GetInstance().m_bChallengeMode = false;
+					// The deck was just set: the team images on the stadium's players (3D art) are not redrawn.
+					MenuDirector.GetInstance().m_bSetDeck = true;
+
+					// The first entry after the login plays the intro, then opens the lobby.
+					using (new StartupScene("Menu_Main"))
+					{
+						Net_Data.GetInstance().nDoNotShowIntro = 0;
+						MenuDirector.GetInstance().m_nResultMode = 0;
+						ViewManager.GetInstance().m_eViewMode = eMANU.TITLE;
+						MaguBallData.GetInstance().m_stMaguBat.nCount = 1;
+						EnterLobby();
+						Player.NoExceptions(() => {
+							StartupScene.Frames(1);
+							Assert.Equal(eMANU.TITLE, ViewManager.GetInstance().m_eViewMode);
+							Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.LOBBY
+								&& MaguBallData.GetInstance().m_stMaguBat.nCount == 7, 5f));
+						});
+						Assert.Equal(new[] { WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK) }, server.Requests.Select(r => r.Key).ToArray());
+					}
+
+					// Back from a match that asks for the shop: no intro, the shop at once.
+					using (new StartupScene("Menu_Main"))
+					{
+						MenuDirector.GetInstance().m_nResultMode = 6;
+						EnterLobby();
+						Player.NoExceptions(() => StartupScene.Frames(1));
+						Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
+						Assert.True(Player.RunUntil(() => server.Requests.Count == 2));
+						Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK), server.Requests[1].Key);
+					}
+				}
+			}
+			finally
+			{
+				SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = saved;
+				PlayerData.GetInstance().m_LeagueTeam = savedTeams;
+				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = nSavedTeamIdx;
+				MenuDirector.GetInstance().m_bSetDeck = bSavedSetDeck;
+			}
+		}
+	}
+}
