@@ -194,7 +194,7 @@ public class Mission_NewReturnUserSlot : MonoBehaviour {
     }
 
     public void ClickRewardButton() {
-        Mission_NewReturnUserMgr.stNewReturnMission info = Mission_NewReturnUserMgr.instance.GetMissionInfo(m_MissionIdx);
+        Mission_NewReturnUserMgr.stNewReturnMission info = Mission_NewReturnUserMgr.instance.GetMissionInfo(m_MissionIdx % 10);
         // Re-reads the slot from the manager so the button acts on current progress, not what was
         // drawn.
         if (info.currentValue >= info.totalValue) {

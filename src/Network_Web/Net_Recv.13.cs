@@ -1266,8 +1266,6 @@ public partial class Net_Recv
 		Mission_NewReturnUser window = Object.FindObjectOfType(typeof(Mission_NewReturnUser)) as Mission_NewReturnUser;
 		if(nMission == 255)
 		{
-			if(window != null)
-				window.CloseBtn();
 			Mission_NewReturnUserMgr.instance.EndNewReturnMission();
 		}
 		else

@@ -535,7 +535,8 @@ namespace Util
 
 		/// <summary>
 		/// An event notice; its key is kept in Net_Data.m_nEventBoxKey so the cash link can close
-		/// it. bShowTodayStop shows the "not again today" check.
+		/// it, and m_OpenEventPopup tells the lobby's popup chain to wait for it. bShowTodayStop
+		/// shows the "not again today" check.
 		/// </summary>
 		public void SetEventBox(Net_Data.stEVENT_DATA stEvent, bool bShowTodayStop)
 		{
@@ -544,6 +545,7 @@ namespace Util
 			{
 				return;
 			}
+			Net_Data.GetInstance().m_OpenEventPopup = true;
 			Net_Data.GetInstance().m_nEventBoxKey = KeyOf(popup.gameObject);
 			popup.Init_EventType(stEvent, bShowTodayStop);
 		}
