@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// 카메라 경로 하나: 카메라가 지나갈 점들(MOVE)과 바라볼 점들(LOOK), 각 경로의 시간, 이징, 반복.
-/// g_camerapath 프리팹에 붙어 있고 CameraManager 가 PATH_MOVE 때 읽는다. LOOK 경로가 점 하나이고 그 좌표가
-/// -1000 이면 바라볼 곳 없이 움직인다.
+/// g_camerapath 프리팹에 붙어 있고 CameraManager 가 PATH_MOVE 때 읽는다. LOOK 경로가 점 하나이고 그 x 나 y 가
+/// -1000 이면 그 점은 쓰지 않고 룩 오브젝트를 바라보며 움직인다.
 /// </summary>
 public class LookPosPath : MonoBehaviour
 {

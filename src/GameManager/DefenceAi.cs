@@ -275,7 +275,7 @@ namespace GameManager
 		}
 
 		/// <summary>
-		/// 공을 잡은 뒤: 공을 쫓던 수비수들의 BALL/CATCH 행동을 지우고 나머지는 자리에 멈춘다.
+		/// 공을 잡은 뒤: BALL/CATCH 를 맡은 수비수를 지우고, 공을 쫓거나 움직이던 (BALL/MOVE) 수비수는 자리에 멈춘다.
 		/// </summary>
 		public void DefenderStop()
 		{

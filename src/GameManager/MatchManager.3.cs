@@ -131,6 +131,14 @@ namespace GameManager
 		{
 			m_time += Time.deltaTime;
 
+			// 상대가 보낸 판정 (baseBallManager 가 큐에서 꺼내 둔 것): 한 번 적용하고 플래그를 내려
+			// 다음 판정을 받는다.
+			if (m_recv_jugment_set.m_recv_jugment_set_flag)
+			{
+				m_recv_jugment_set.m_recv_jugment_set_flag = false;
+				Match_jugment_NetSetting(m_recv_jugment_set.m_type, m_recv_jugment_set.m_runner, m_recv_jugment_set.m_count, m_recv_jugment_set.m_base);
+			}
+
 			// 타격 순간의 멈춤: 정해진 시간 동안 공이 멈춰 있다 (BallCtrl 이 m_bHitStop 을 본다).
 			if (m_bHitStop)
 			{

@@ -1202,8 +1202,8 @@ public partial class Net_Recv
 
 	// keys: -
 	/// <summary>
-	/// The PvP battle request was taken. Its sender waits only for the reply to come
-	/// (Net_Data.endWebResponse, which the dispatcher sets after this handler).
+	/// The PvP battle request was taken; the reply carries nothing the client keeps (no screen
+	/// sends this request).
 	/// </summary>
 	void Web_Parsing_PVP_BATTLE_REQUEST(JSonUnity jsonUnity)
 	{

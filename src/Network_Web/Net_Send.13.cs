@@ -548,7 +548,7 @@ namespace Network_Web
 		/// <summary>
 		/// Saves the progress of the current new/returning-user mission. bProgress is true when the
 		/// progress moved; false after the server refused a reward claim because the mission changed
-		/// (code 709), which forces the save as GAME_MISSIONANDACHIEVESAVE_FORCE does.
+		/// (code 709), which forces the save as Web_MakePost_GAME_MISSIONANDACHIEVESAVE_FORCE does.
 		/// </summary>
 		public void Web_MakePost_LOGIN_NEWCOMBACKMISSIONSAVE(bool bProgress)
 		{
