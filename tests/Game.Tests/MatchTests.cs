@@ -25,134 +25,21 @@ namespace Game.Tests
 		/// as CatcherTrigger hands it over; the scoreboard between halves (camera paths, art) is passed
 		/// at once; the queued result ends the play (its screen is art).
 		/// </summary>
-		sealed class Field : IDisposable
+		sealed class Field : MatchScene
 		{
-			readonly List<GameObject> m_Objects = new List<GameObject>();
 			readonly Driver m_Driver;
-			readonly int m_nTeamIdx;
-			readonly int m_nMyTeam;
-			readonly int m_nCpuTeam;
 
-			public Field(int nInning, bool bMyTeamHome)
+			public Field(int nInning, bool bMyTeamHome) : base(nInning, bMyTeamHome)
 			{
-				Player.Start();
-				Player.LoadScene("baseballGame");
-				PlayerData data = PlayerData.GetInstance();
-				data.m_bLoad = false;
-				data.InitLoad();
-
-				// The two line-ups (nine batters, two pitchers) from the shipped cards.
-				m_nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
-				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
-				data.m_LeagueTeam = new TeamInfo[] { Team(data, "Team 1") };
-				data.m_SingleTeam = new TeamInfo[] { Team(data, "Team 2") };
-				MenuDirector menu = MenuDirector.GetInstance();
-				m_nMyTeam = menu.m_myTeam;
-				m_nCpuTeam = menu.m_cpuTeam;
-				menu.m_myTeam = 0;
-				menu.m_cpuTeam = 0;
-				menu.m_Inning = nInning;
-				menu.setHomeAway(bMyTeamHome);
-				menu.m_bFullCount = false;
-				menu.m_bChallengeMode = false;
-
-				CameraRig();
-
-				// The controllers, as their prefabs carry them; their frame behaviour needs the art, so
-				// they are not run.
-				GameObject field = Make("BaseBallManager", false);
-				baseBallManager bb = field.AddComponent<baseBallManager>();
-				baseBallManager.BBMANAGER = bb;
-				GameObject runners = Make("Runners", true);
-				for (int i = 0; i < 4; i++)
-				{
-					GameObject go = Make("Runner" + i, true);
-					go.transform.parent = runners.transform;
-					go.AddComponent<Animator>();
-					RunnerCtrl runner = go.AddComponent<RunnerCtrl>();
-					runner.m_Smog = go.AddComponent<ParticleSystem>();
-					runner.m_HelmetUse = new GameObject[] { Make("Helmet", true), Make("Helmet", true) };
-					runner.skinrenderer = new SkinnedMeshRenderer[4];
-					for (int s = 0; s < 4; s++)
-						runner.skinrenderer[s] = go.AddComponent<SkinnedMeshRenderer>();
-					runner.Setting(i);
-					bb.m_ScRunner[i] = runner;
-				}
-				runners.SetActive(false);
-				GameObject batter = Make("Batter", false);
-				batter.AddComponent<Animator>();
-				bb.m_ScBatter = batter.AddComponent<BatterCtrl>();
-				bb.m_ScBatter.m_BatUse = new GameObject[] { Make("Bat", true), Make("Bat", true) };
-				bb.m_ScBatter.m_HelmetUse = new GameObject[] { Make("Helmet", true), Make("Helmet", true) };
-				GameObject pitcher = Make("Pitcher", false);
-				pitcher.AddComponent<Animator>();
-				bb.m_ScPitcher = pitcher.AddComponent<PitcherCtrl>();
-				bb.m_ScPitcher.m_Glove = new GameObject[] { Make("Glove", true), Make("Glove", true) };
-				bb.m_ScPitcher.Init();
-				bb.m_ScBall = new BallCtrl[] { Make("Ball", false).AddComponent<BallCtrl>() };
-
-				// The runner board (GUIManager's ui_ScBaseInfo).
-				ui_ScBaseInfo board = Make("ui_ScBaseInfo", false).AddComponent<ui_ScBaseInfo>();
-				board.m_Runner_con = new UISprite[4];
-				board.m_Runner_mak = new UISprite[4];
-				for (int i = 0; i < 4; i++)
-				{
-					board.m_Runner_con[i] = Make("con", false).AddComponent<UISprite>();
-					board.m_Runner_mak[i] = Make("mak", false).AddComponent<UISprite>();
-				}
-
 				// baseBallManager.Awake's part for the match: the manager, the game set, the scene's start.
 				MatchManager mm = MatchManager.GetInstance();
 				mm.Init();
 				mm.GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.AUTO);
 				mm.m_bPvp_Live_Play = false;
 				mm.BasicInit();
-				mm.ui_ScBaseInfo = board;
+				mm.ui_ScBaseInfo = m_Board;
 				mm.StartState();
 				m_Driver = Make("Driver", true).AddComponent<Driver>();
-			}
-
-			// The camera rig the views move (no art on it).
-			void CameraRig()
-			{
-				GameObject pivot = Make("Camera_pivot", true);
-				Type cameraType = typeof(MatchManager).Assembly.GetType("GameManager.CameraManager");
-				Component camera = pivot.AddComponent(cameraType);
-				Camera_Requirements requirements = (Camera_Requirements)cameraType.GetField("requirements").GetValue(camera);
-				GameObject lens = Make("Camera", true);
-				lens.transform.parent = pivot.transform;
-				requirements.pivot = pivot.transform;
-				requirements.camera = lens.AddComponent<Camera>();
-				requirements.offset = lens.transform;
-				requirements.shake = lens.transform;
-				requirements.offset2 = lens.transform;
-				GameObject sub = Make("Camera_Sub", true);
-				sub.AddComponent<Animator>();
-				sub.AddComponent<SubCameraManager>();
-			}
-
-			static TeamInfo Team(PlayerData data, string name)
-			{
-				TeamInfo team = new TeamInfo();
-				team.teamName = name;
-				for (int i = 0; i < 9; i++)
-				{
-					BatterInfo bat = data.GetBatterByIndex(200001 + i % 3);
-					bat.currentPosition = i + 1;
-					team.SetBatter(i, bat);
-				}
-				team.SetPitcher(0, data.GetPitcherByIndex(100001));
-				team.SetPitcher(1, data.GetPitcherByIndex(100002));
-				team.PitcherStartingSlot = 0;
-				return team;
-			}
-
-			GameObject Make(string name, bool active)
-			{
-				GameObject go = new GameObject(name);
-				go.SetActive(active);
-				m_Objects.Add(go);
-				return go;
 			}
 
 			/// <summary>Every pitch from now on is chosen so, until the match queues its result, which is awaited.</summary>
@@ -174,20 +61,6 @@ namespace Game.Tests
 			{
 				MatchManager mm = MatchManager.GetInstance();
 				return mm.m_bChangeState && mm.m_nNextState == EnumList.MATCH_STATE.RESULT;
-			}
-
-			public void Dispose()
-			{
-				foreach (GameObject go in m_Objects)
-					UnityEngine.Object.DestroyImmediate(go);
-				baseBallManager.BBMANAGER = null;
-				MatchManager.GetInstance().matchInfo = new MatchInfo();
-				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = m_nTeamIdx;
-				MenuDirector.GetInstance().m_myTeam = m_nMyTeam;
-				MenuDirector.GetInstance().m_cpuTeam = m_nCpuTeam;
-				PlayerData.GetInstance().m_bLoad = false;
-				PlayerData.GetInstance().InitLoad();
-				Player.LoadScene("Menu_Download");
 			}
 		}
 
