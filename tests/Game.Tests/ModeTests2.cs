@@ -70,10 +70,7 @@ namespace Game.Tests
 				rival.Add(40);
 				rival.AddRange(BitConverter.GetBytes(6));
 				battle.Send(1, Network.E_TCPPACKET.COMM_SC_BATTLEJOIN, rival.ToArray());
-				DateTime end = DateTime.UtcNow.AddSeconds(3);
-				while (!net.m_BattleJoin.bJoined && DateTime.UtcNow < end)
-					Player.RunUntil(() => net.m_BattleJoin.bJoined, Runner.DefaultDeltaTime);
-				Assert.True(net.m_BattleJoin.bJoined);
+				Assert.True(BattleServer.RunUntil(() => net.m_BattleJoin.bJoined));
 				Assert.Equal(99L, net.m_BattleJoin.nOtherid);
 				Assert.Equal("rival", net.m_BattleJoin.strNickName);
 				Assert.Equal(1500, net.m_BattleJoin.hr_battlepoint);

@@ -98,6 +98,18 @@ namespace Game.Tests
 			return true;
 		}
 
+		/// <summary>
+		/// Runs frames until the condition holds, for up to three seconds of wall time: the packets
+		/// come in on the sockets' own threads, however fast the frames run.
+		/// </summary>
+		public static bool RunUntil(Func<bool> condition)
+		{
+			DateTime end = DateTime.UtcNow.AddSeconds(3);
+			while (!condition() && DateTime.UtcNow < end)
+				Player.RunUntil(condition, Runner.DefaultDeltaTime);
+			return condition();
+		}
+
 		/// <summary>Runs frames until the client sent a packet of that kind (pings and others are passed over).</summary>
 		public Packet Next(Network.E_TCPPACKET message)
 		{
