@@ -1,0 +1,279 @@
+// The game server's web part and CDN in one plain stand-in on loopback: the gateway's config, the patch list, the web replies.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Network_Web;
+
+namespace Server
+{
+	/// <summary>
+	/// One HTTP listener on 127.0.0.1: paths under "cdn/" are the CDN (the files put there, and an
+	/// empty patch list for the config's revision), every other path a web request. A web request's
+	/// param1 is decoded as WWWNetworkManager encodes it and answered with "value" 0, "server_ver"
+	/// and the reply fields for its path (an override set by Answer, else replies.json), their
+	/// placeholders filled from what the client sent, encoded the same way.
+	/// </summary>
+	public sealed class WebServer : IDisposable
+	{
+		public const string QAConfigFile = "BpQACDNConfig.dat";
+
+		static readonly Regex s_Placeholder = new Regex("\"\\{\\{([^\"|{}]*)\\|([^\"]*)\\}\\}\"");
+
+		readonly HttpListener m_Listener = new HttpListener();
+		readonly Dictionary<string, string> m_FileReplies = new Dictionary<string, string>();
+		readonly Dictionary<string, string> m_Replies = new Dictionary<string, string>();
+		readonly Dictionary<string, byte[]> m_Files = new Dictionary<string, byte[]>();
+		readonly List<KeyValuePair<string, string>> m_Requests = new List<KeyValuePair<string, string>>();
+		readonly List<KeyValuePair<string, Dictionary<string, string>>> m_Sent = new List<KeyValuePair<string, Dictionary<string, string>>>();
+		readonly List<string> m_CdnRequests = new List<string>();
+
+		public string Url;
+		public int Port;
+		/// <summary>The CDN data revision the config names; its patch list is served empty unless one is put.</summary>
+		public int Revision = 1;
+		public string CompulsionPatchVersion = "0";
+		public int ServerVersion = 0;
+		/// <summary>A CDN path answered 404 while it is set.</summary>
+		public string Failing;
+		/// <summary>Gets each request path with its decoded body.</summary>
+		public Action<string> Log;
+
+		/// <summary>A server answering from the replies file (a JSON object: path → reply fields); null for overrides alone.</summary>
+		public WebServer(string strRepliesFile = null)
+		{
+			if (strRepliesFile != null)
+			{
+				using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(strRepliesFile)))
+				{
+					foreach (JsonProperty member in doc.RootElement.EnumerateObject())
+					{
+						m_FileReplies[member.Name] = Inner(member.Value.GetRawText());
+					}
+				}
+			}
+			WWWNetworkManager.SetKey(Net_Data.GetInstance().m_strEncrytionKey);
+		}
+
+		public string CdnUrl
+		{
+			get { return Url + "cdn/"; }
+		}
+
+		public void Start()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			Url = "http://127.0.0.1:" + Port + "/";
+			m_Listener.Prefixes.Add(Url);
+			m_Listener.Start();
+			new Thread(Serve) { IsBackground = true }.Start();
+		}
+
+		/// <summary>The gateway's config (as BpCDNConfig parses it) with the web, CDN and update on this server and the battle server on the given port.</summary>
+		public string Config(int nBattlePort)
+		{
+			return "{\"value\":0,\"cdnInfo\":{\"domain_web\":\"" + Url + "\",\"domain_web_port\":\"" + Port
+				+ "\",\"domain_update\":\"" + Url + "update\",\"domain_battle\":\"127.0.0.1\",\"domain_battle_port\":\"" + nBattlePort
+				+ "\",\"domain_cdn\":\"" + CdnUrl + "\",\"cdndatarevision\":\"" + Revision + "\",\"recommendpatchversion\":\"0\","
+				+ "\"compulsionpatchversion\":\"" + CompulsionPatchVersion + "\",\"patchpopupmessage\":\"-\",\"couponenable\":\"n\","
+				+ "\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"n\",\"crashreportenable\":\"n\",\"guestloginpopupenable\":\"n\","
+				+ "\"reviewenable\":\"n\",\"friendinvite\":\"n\"}}";
+		}
+
+		/// <summary>Writes the config as the QA config file the downloader reads from the data folder.</summary>
+		public void WriteQAConfig(string strDataDir, int nBattlePort)
+		{
+			File.WriteAllText(Path.Combine(strDataDir, QAConfigFile), Config(nBattlePort));
+		}
+
+		/// <summary>The request path of a type, as the client builds it under the web server's URL.</summary>
+		public static string PathOf(EnumList.eWEBCOMM eType)
+		{
+			return Net_Data.GetInstance().GetUrl(eType).Substring(Game_Setting.Get_WebServerUrl().Length);
+		}
+
+		/// <summary>Sets the reply fields (a JSON object's members, "value" and "server_ver" added) for a request type, over the replies file.</summary>
+		public void Answer(EnumList.eWEBCOMM eType, string fields)
+		{
+			AnswerPath(PathOf(eType), fields);
+		}
+
+		/// <summary>The same for a path that is no request type, such as the ranking server's "marble/..." calls.</summary>
+		public void AnswerPath(string path, string fields)
+		{
+			lock (m_Replies)
+			{
+				m_Replies[path] = fields;
+			}
+		}
+
+		/// <summary>Puts a file on the CDN, at its path under the CDN URL ("<revision>/PatchList.json").</summary>
+		public void Put(string path, string content)
+		{
+			lock (m_Files)
+			{
+				m_Files[path] = Encoding.UTF8.GetBytes(content);
+			}
+		}
+
+		/// <summary>The web requests received so far: path and the decoded JSON body.</summary>
+		public List<KeyValuePair<string, string>> Requests
+		{
+			get { lock (m_Requests) { return new List<KeyValuePair<string, string>>(m_Requests); } }
+		}
+
+		/// <summary>The CDN paths asked for so far, under the CDN URL.</summary>
+		public List<string> CdnRequests
+		{
+			get { lock (m_CdnRequests) { return new List<string>(m_CdnRequests); } }
+		}
+
+		void Serve()
+		{
+			while (m_Listener.IsListening)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = m_Listener.GetContext();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				string path = context.Request.Url.AbsolutePath.TrimStart('/');
+				byte[] bytes = path.StartsWith("cdn/") ? Cdn(path.Substring(4)) : Encoding.UTF8.GetBytes(Web(path, new StreamReader(context.Request.InputStream).ReadToEnd()));
+				if (bytes == null)
+				{
+					context.Response.StatusCode = 404;
+					bytes = new byte[0];
+				}
+				context.Response.ContentLength64 = bytes.Length;
+				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				context.Response.Close();
+			}
+		}
+
+		byte[] Cdn(string path)
+		{
+			lock (m_CdnRequests)
+			{
+				m_CdnRequests.Add(path);
+			}
+			Log?.Invoke("cdn/" + path);
+			byte[] bytes;
+			lock (m_Files)
+			{
+				if (path == Failing)
+				{
+					return null;
+				}
+				if (m_Files.TryGetValue(path, out bytes))
+				{
+					return bytes;
+				}
+			}
+			return path == Revision + "/PatchList.json" ? Encoding.UTF8.GetBytes("{\"Datas\":[]}") : null;
+		}
+
+		string Web(string path, string body)
+		{
+			string param = string.Empty;
+			foreach (string pair in body.Split('&'))
+			{
+				if (pair.StartsWith("param1="))
+				{
+					param = WWWNetworkManager.BPDecrypt_Base64(WebUtility.UrlDecode(pair.Substring(7)));
+				}
+			}
+			Log?.Invoke(path + " " + param);
+
+			Dictionary<string, string> sent = new Dictionary<string, string>();
+			try
+			{
+				using (JsonDocument doc = JsonDocument.Parse(param))
+				{
+					foreach (JsonProperty member in doc.RootElement.EnumerateObject())
+					{
+						sent[member.Name] = member.Value.GetRawText();
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+
+			string fields;
+			lock (m_Replies)
+			{
+				if (!m_Replies.TryGetValue(path, out fields) && !m_FileReplies.TryGetValue(path, out fields))
+				{
+					fields = string.Empty;
+				}
+			}
+			string reply;
+			lock (m_Requests)
+			{
+				m_Requests.Add(new KeyValuePair<string, string>(path, param));
+				m_Sent.Add(new KeyValuePair<string, Dictionary<string, string>>(path, sent));
+				reply = "{\"value\":0,\"server_ver\":" + ServerVersion + (fields.Trim().Length > 0 ? "," + s_Placeholder.Replace(fields, m => Fill(m.Groups[1].Value, m.Groups[2].Value)) : "") + "}";
+			}
+			return WWWNetworkManager.BPEncrypt_Base64(reply);
+		}
+
+		/// <summary>
+		/// A placeholder's value as JSON: the field "name" of the latest request that sent it (this one
+		/// first), or "path:field" of the latest request to that path; else the default.
+		/// </summary>
+		string Fill(string name, string strDefault)
+		{
+			int nCut = name.IndexOf(':');
+			string path = nCut >= 0 ? name.Substring(0, nCut) : null;
+			string field = nCut >= 0 ? name.Substring(nCut + 1) : name;
+			for (int i = m_Sent.Count - 1; i >= 0; i--)
+			{
+				if (path != null && m_Sent[i].Key != path)
+				{
+					continue;
+				}
+				string value;
+				if (m_Sent[i].Value.TryGetValue(field, out value))
+				{
+					return value;
+				}
+				if (path != null)
+				{
+					break;
+				}
+			}
+			double d;
+			if (strDefault == "true" || strDefault == "false" || strDefault == "null"
+				|| double.TryParse(strDefault, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d))
+			{
+				return strDefault;
+			}
+			return JsonSerializer.Serialize(strDefault);
+		}
+
+		/// <summary>A JSON object's text without its braces: its members.</summary>
+		static string Inner(string strObject)
+		{
+			strObject = strObject.Trim();
+			return strObject.Substring(1, strObject.Length - 2).Trim();
+		}
+
+		public void Dispose()
+		{
+			m_Listener.Stop();
+			m_Listener.Close();
+		}
+	}
+}
