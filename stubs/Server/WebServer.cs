@@ -100,7 +100,7 @@ namespace Server
 			return Net_Data.GetInstance().GetUrl(eType).Substring(Game_Setting.Get_WebServerUrl().Length);
 		}
 
-		/// <summary>Sets the reply fields (a JSON object's members, "value" and "server_ver" added) for a request type, over the replies file.</summary>
+		/// <summary>Sets the reply fields (a JSON object's members, "value" and "server_ver" added) for a request type, over the replies file; null drops them.</summary>
 		public void Answer(EnumList.eWEBCOMM eType, string fields)
 		{
 			AnswerPath(PathOf(eType), fields);
@@ -111,7 +111,14 @@ namespace Server
 		{
 			lock (m_Replies)
 			{
-				m_Replies[path] = fields;
+				if (fields == null)
+				{
+					m_Replies.Remove(path);
+				}
+				else
+				{
+					m_Replies[path] = fields;
+				}
 			}
 		}
 

@@ -54,7 +54,7 @@ namespace Game.Tests
 			PlayerData.GetInstance().DB_Insert_HavePlayer(7001, 100001, 1, 0, 1);
 			Card_Utill.GetInstance().m_stEnchantData.nType = 1;
 			Card_Utill.GetInstance().m_stEnchantData.serial_idx = 7001;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_CARDDELETE, "\"card_type\":1,\"account_player_idx\":7001,\"guny\":1300");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.ITEM_CARDDELETE);
@@ -74,7 +74,7 @@ namespace Game.Tests
 			PlayerData.GetInstance().DB_Insert_HavePlayer(7002, 200002, 0, 0, 1);
 			Net_Data.GetInstance().m_LockSerial = 7002;
 			Net_Data.GetInstance().m_LockState = true;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_LOCKCARD, "\"account_player_idx\":7002,\"lock\":1");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.GAME_LOCKCARD);
@@ -110,7 +110,7 @@ namespace Game.Tests
 			Net_Data.GetInstance().m_stEquipHaveList.Clear();
 			Net_Data.GetInstance().m_stEquipHaveList.Add(stHave);
 			Net_Data.GetInstance().m_nBuyWearEquipIndex = 0;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_EQUIPMENTUSE, "");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.ITEM_EQUIPMENTUSE);
@@ -136,7 +136,7 @@ namespace Game.Tests
 			team.m_tblBI[0] = NewBatter(501);
 			team.m_tblBI[1] = NewBatter(502);
 			Net_Data.GetInstance().m_nLineUpScene = 0;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_RECOMMENDLINEUPCHANGE, "\"batter_line_up\":[[502,0,3],[501,1,7],[999,40,1]]");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.GAME_RECOMMENDLINEUPCHANGE);
@@ -164,7 +164,7 @@ namespace Game.Tests
 			Card_Utill.GetInstance().m_stEnchantData.batter = bat;
 			Card_Utill.GetInstance().m_stEnchantData.slot[0] = 7001;
 			Card_Utill.GetInstance().m_stEnchantData.slot[2] = 7002;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_CARDENCHANT, "\"account_player_idx\":9001,\"level\":5,\"exp\":120,\"grade\":2,\"delete_list\":[7001,7002],\"guny\":800");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.GAME_CARDENCHANT);
@@ -187,7 +187,7 @@ namespace Game.Tests
 			NewAccount();
 			Card_Utill.GetInstance().m_stEnchantData.m_gradeRetryBat = new BatterInfo[] { NewBatter(8001), null, null };
 			Card_Utill.GetInstance().m_stEnchantData.nRetryCnt = 0;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_CARDGRADEUPRETRY, "\"player_idx\":200077,\"guny\":500");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.GAME_CARDGRADEUPRETRY);
@@ -207,7 +207,7 @@ namespace Game.Tests
 			Card_Utill.GetInstance().m_stEnchantData.nType = 1;
 			Card_Utill.GetInstance().m_stEnchantData.serial_idx = 7001;
 			Card_Utill.GetInstance().m_stEnchantData.item_poten_index = 55;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				int nBefore = PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[0].potential_select;
 				server.Answer(EnumList.eWEBCOMM.GAME_POTENTIALENABLE, "\"success\":0,\"potential_select\":5,\"guny\":900");
@@ -240,7 +240,7 @@ namespace Game.Tests
 			Card_Utill.GetInstance().m_stEnchantData.staff = enchantStaff;
 			TeamData.GetInstance().m_InfoData.staff = infoStaff;
 			Net_Data.GetInstance().m_bStaffPage = 0;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_LEADERSHIPENABLE, "\"success\":1,\"account_player_idx\":7101,\"leadership_enable\":[1,0,1]");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.GAME_LEADERSHIPENABLE);
@@ -259,7 +259,7 @@ namespace Game.Tests
 			NewAccount();
 			PlayerData.GetInstance().ChangeTeamFail = 0;
 			Net_Data.GetInstance().reqFailSkilltype = 1;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_FAILCOUNTLEVELUP, "\"fail_count\":4");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.GAME_FAILCOUNTLEVELUP);

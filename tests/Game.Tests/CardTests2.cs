@@ -20,7 +20,7 @@ namespace Game.Tests
 			Net_Data.GetInstance().m_strSend_OtherSnsIdx = "sns-9";
 			Net_Recv.GetInstance().m_nOtherPage = 0;
 			PlayerData.GetInstance().m_RivalTeam.db_idx = 99;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.LOGIN_OTHERACCOUNTINFO, "\"account_idx\":4242,\"nickname\":\"slugger\",\"sns_idx\":\"sns-9\",\"battle_point\":1500,\"battle_win\":12,\"team_idx\":3,\"lineup_info\":[]");
 				server.Answer(EnumList.eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST, "\"equip_list\":[]");
@@ -45,7 +45,7 @@ namespace Game.Tests
 			rival.m_tblBI[0].m_equipData_new.Clear();
 			PlayerData.GetInstance().m_RivalTeam = rival;
 			Net_Recv.GetInstance().m_nOtherPage = 0;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST, "\"equip_list\":[[501,2,3100],[501,6,3200],[777,0,3300]]");
 				Send(server, EnumList.eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST);
@@ -61,7 +61,7 @@ namespace Game.Tests
 			// The quick menu's formula button (QuickMenuPopup.cbMixFormula) needs the top bar's art;
 			// the request starts as it sends it.
 			NewAccount();
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_INFO, "\"formula_info\":[4,0,3000],\"formula_buy_info\":[[200010,41]],\"formula_sale_info\":[[200020,30,2100]],"
 					+ "\"remain_count\":5,\"remain_time\":7200,\"reset_full_time\":86400,\"reset_cost\":50,\"reset_cost_type\":1");
@@ -89,7 +89,7 @@ namespace Game.Tests
 			Net_Data.GetInstance().myFormulaBuyInfo[0].playerIndex = 200010;
 			Net_Data.GetInstance().myFormulaBuyInfo[0].inventoryIndex = 41;
 			Net_Data.GetInstance().formulaBuyIndex = 3;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_BUY, "\"player_idx\":200020,\"inventory_item_idx\":42,\"remain_count\":2,\"remain_time\":3600,\"guny\":400");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_BUY);
@@ -114,7 +114,7 @@ namespace Game.Tests
 			UserInfo.GetInstance().DB_Insert_UseItem(61, 5, 10);
 			Net_Data.GetInstance().m_nItemSerialIdx = 61;
 			Net_Data.GetInstance().m_nItemCnt = 2;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_SELL, "\"item_count\":3,\"guny\":1200");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.ITEM_SELL);
@@ -138,7 +138,7 @@ namespace Game.Tests
 			NewAccount();
 			UserInfo.GetInstance().DB_Insert_UseItem(70, 1, 40);
 			Net_Data.GetInstance().m_nItemSerialIdx = 70;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_USEITEMBOX, "\"inventory_list\":[[1,70,40,0],[1,71,41,3],[2,72,900,1]],\"guny\":1100");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.ITEM_USEITEMBOX);
@@ -165,7 +165,7 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_dicEquipTable[5002] = new PlayerData.stEquip_table { index = 5002, type = 1, parts = 1, grade = 2, team = new int[0] };
 			Net_Data.GetInstance().m_nItemSerialIdx = 63;
 			Net_Data.GetInstance().m_nSend_Index = 12;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_GEARGAMBLEUSE, "\"equip_list\":[[81,5001,0],[82,5002,1]],\"item_serial\":63,\"item_count\":1");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.ITEM_GEARGAMBLEUSE);
@@ -196,7 +196,7 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_listBookReward.Add(1);
 			Net_Data.GetInstance().m_bMenu_Btn_Flag = true;
 			Net_Data.GetInstance().m_nAchieveListNextSequence = 1;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERBOOKREWARDLIST, "\"book_reward_list\":[2009001,2010003]");
 				Send(server, EnumList.eWEBCOMM.GAME_PLAYERBOOKREWARDLIST);

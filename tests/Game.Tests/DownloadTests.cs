@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using Data_Base;
 using Director;
 using Network_Web;
@@ -24,103 +20,33 @@ namespace Game.Tests
 		// The bundles of the patch list: one of each bundle type the scene loads after the download.
 		static readonly string[] Bundles = { "c_dbfile.asset", "m_popup.asset", "g_game.asset" };
 
-		/// <summary>
-		/// The CDN's part on loopback: serves the files set for their paths (404 for others) and
-		/// records the paths asked for; a path set to fail answers 404 until it is cleared.
-		/// </summary>
-		sealed class CdnServer : IDisposable
-		{
-			readonly HttpListener m_Listener = new HttpListener();
-			readonly Dictionary<string, byte[]> m_Files = new Dictionary<string, byte[]>();
-			readonly List<string> m_Requests = new List<string>();
-
-			public readonly string Url;
-			public string Failing;
-
-			public CdnServer()
-			{
-				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-				probe.Start();
-				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-				probe.Stop();
-				Url = "http://127.0.0.1:" + port + "/";
-				m_Listener.Prefixes.Add(Url);
-				m_Listener.Start();
-				Thread thread = new Thread(Serve) { IsBackground = true };
-				thread.Start();
-			}
-
-			public void Put(string path, string content)
-			{
-				lock (m_Files)
-					m_Files[path] = Encoding.UTF8.GetBytes(content);
-			}
-
-			public List<string> Requests
-			{
-				get { lock (m_Requests) return new List<string>(m_Requests); }
-			}
-
-			void Serve()
-			{
-				while (m_Listener.IsListening)
-				{
-					HttpListenerContext context;
-					try
-					{
-						context = m_Listener.GetContext();
-					}
-					catch (Exception)
-					{
-						return;
-					}
-					string path = context.Request.Url.AbsolutePath.TrimStart('/');
-					byte[] bytes;
-					lock (m_Files)
-						if (path == Failing || !m_Files.TryGetValue(path, out bytes))
-							bytes = null;
-					lock (m_Requests)
-						m_Requests.Add(path);
-					if (bytes == null)
-					{
-						context.Response.StatusCode = 404;
-						bytes = new byte[0];
-					}
-					context.Response.ContentLength64 = bytes.Length;
-					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-					context.Response.Close();
-				}
-			}
-
-			public void Dispose()
-			{
-				m_Listener.Stop();
-				m_Listener.Close();
-			}
-		}
-
 		static string QAConfigPath { get { return Application.persistentDataPath + "/BpQACDNConfig.dat"; } }
 
 		static string LocalPatchListPath { get { return Application.persistentDataPath + "/BpPatchList.json"; } }
 
-		/// <summary>
-		/// The QA config file that points the client at this machine: the gateway's config with the
-		/// CDN (and every other server) on the loopback listener, and the given compulsory patch version.
-		/// </summary>
-		static void WriteQAConfig(CdnServer cdn, string strCompulsionVersion)
+		/// <summary>The server, its CDN data at the revision.</summary>
+		static WebServer StartServer()
 		{
-			File.WriteAllText(QAConfigPath, "{\"value\":0,\"cdnInfo\":{\"domain_web\":\"" + cdn.Url + "\",\"domain_web_port\":\"0\","
-				+ "\"domain_update\":\"" + cdn.Url + "update\",\"domain_battle\":\"127.0.0.1\",\"domain_battle_port\":\"" + new Uri(cdn.Url).Port
-				+ "\",\"domain_cdn\":\"" + cdn.Url + "cdn/\",\"cdndatarevision\":\"" + Revision + "\",\"recommendpatchversion\":\"0\","
-				+ "\"compulsionpatchversion\":\"" + strCompulsionVersion + "\",\"patchpopupmessage\":\"please update\",\"couponenable\":\"n\","
-				+ "\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"n\",\"crashreportenable\":\"n\",\"guestloginpopupenable\":\"n\","
-				+ "\"reviewenable\":\"n\",\"friendinvite\":\"n\"}}");
+			WebServer server = new WebServer();
+			server.Revision = Revision;
+			server.Start();
+			return server;
+		}
+
+		/// <summary>
+		/// The QA config file that points the client at the server (the CDN, and every other server,
+		/// on its loopback listener), with the given compulsory patch version.
+		/// </summary>
+		static void WriteQAConfig(WebServer cdn, string strCompulsionVersion)
+		{
+			cdn.CompulsionPatchVersion = strCompulsionVersion;
+			cdn.WriteQAConfig(Application.persistentDataPath, 0);
 		}
 
 		/// <summary>The CDN's patch list for the revision, and its bundles.</summary>
-		static void PutPatch(CdnServer cdn)
+		static void PutPatch(WebServer cdn)
 		{
-			string folder = "cdn/" + Revision + "/";
+			string folder = Revision + "/";
 			cdn.Put(folder + "PatchList.json", "{\"Datas\":[" + string.Join(",", Bundles.Select(b => "{\"AssetFileName\":\"" + b
 				+ "\",\"Version\":1,\"CRC\":0,\"FileSize\":4,\"ListDataNames\":[\"" + b.Replace(".asset", "") + "\"]}")) + "]}");
 			foreach (string bundle in Bundles)
@@ -163,7 +89,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheFirstSceneDownloadsThePatchFromTheConfiguredCdnThenLoadsTheBundlesAndOpensTheLogin()
 		{
-			using (CdnServer cdn = new CdnServer())
+			using (WebServer cdn = StartServer())
 			using (new StartupScene("Menu_Download"))
 			{
 				try
@@ -180,8 +106,8 @@ namespace Game.Tests
 					Assert.Equal(cdn.Url + "cdn/", BpCDNConfig.GetInstance().CDNURL);
 					Assert.Equal(Revision, BpCDNConfig.GetInstance().CDNDataRevision);
 					// The patch list, each of its files, then the COMMON, MENU and GAME bundles in that order.
-					string folder = "cdn/" + Revision + "/";
-					Assert.Equal(new[] { "PatchList.json" }.Concat(Bundles).Concat(Bundles).Select(f => folder + f).ToArray(), cdn.Requests.ToArray());
+					string folder = Revision + "/";
+					Assert.Equal(new[] { "PatchList.json" }.Concat(Bundles).Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
 					// The list is kept for the next start.
 					Assert.Equal(Bundles, new BpAssetBundlePatchList(File.ReadAllText(LocalPatchListPath)).GeneratePatchDataFileNames());
 				}
@@ -195,13 +121,13 @@ namespace Game.Tests
 		[Fact]
 		public void ACompulsoryPatchStopsBeforeThePatchListAndAFailedFileIsRetriedFromWhereItFailed()
 		{
-			using (CdnServer cdn = new CdnServer())
+			using (WebServer cdn = StartServer())
 			{
 				try
 				{
 					PutPatch(cdn);
 					File.Delete(LocalPatchListPath);
-					string folder = "cdn/" + Revision + "/";
+					string folder = Revision + "/";
 
 					// An app older than the compulsory version (compared part by part as numbers) goes no
 					// further than the config: the store popup (art, not here) is all that is left.
@@ -211,7 +137,7 @@ namespace Game.Tests
 						StartScene();
 						Player.NoExceptions(() => Player.RunUntil(() => false, 5f));
 						Assert.Equal("2.0.10", BpCDNConfig.GetInstance().CompulsionPatchVersion);
-						Assert.Empty(cdn.Requests);
+						Assert.Empty(cdn.CdnRequests);
 						Assert.Equal(eBpCDNProcessStep.Step2_ConnectConfigServer, GameObject.Find("BpResourceDownloader").GetComponent<BpCDNResourceDownloader>().CurrentCDNStep);
 						Assert.Equal("Menu_Download", Application.loadedLevelName);
 					}
@@ -224,7 +150,7 @@ namespace Game.Tests
 						cdn.Failing = folder + Bundles[1];
 						Menu_Download menu = StartScene();
 						Player.NoExceptions(() => Player.RunUntil(() => false, 5f));
-						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1] }.Select(f => folder + f).ToArray(), cdn.Requests.ToArray());
+						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1] }.Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
 						Assert.Equal("Menu_Download", Application.loadedLevelName);
 						Assert.False(File.Exists(LocalPatchListPath));
 
@@ -233,7 +159,7 @@ namespace Game.Tests
 							menu.PopupClick_PopupConnect(1);
 							Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Login", 20f));
 						});
-						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1], Bundles[1], Bundles[2] }.Concat(Bundles).Select(f => folder + f).ToArray(), cdn.Requests.ToArray());
+						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1], Bundles[1], Bundles[2] }.Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
 						Assert.True(File.Exists(LocalPatchListPath));
 					}
 				}
@@ -284,7 +210,7 @@ namespace Game.Tests
 			SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = new List<SingleTeamData.stTeam> { new SingleTeamData.stTeam() };
 			try
 			{
-				using (WebServer server = new WebServer())
+				using (WebServer server = Web.Start())
 				{
 					server.Answer(EnumList.eWEBCOMM.GAME_ENERGYCHECK, "\"bat_count\":7,\"bat_max\":9,\"remain_time\":30,\"remain_time_max\":600,\"invite_reward\":0");
 					Net_Data.GetInstance().m_nServerVersion = 0;

@@ -8,7 +8,7 @@ namespace Game.Tests
 		[Fact]
 		public void LobbyCheckTurnsTheMailAndFriendIconsOn()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_LOBBYCHECK, "\"new_mail\":2,\"new_friend_request\":0");
 				server.Request(EnumList.eWEBCOMM.GAME_LOBBYCHECK);

@@ -136,7 +136,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheFirstLobbyEntryChecksTheLobbyThenRunsTheSevenDayAttendanceEventAndGuerrillaPopupsInOrder()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new LobbyScene())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_LOBBYCHECK, "\"new_mail\":0,\"new_friend_request\":0");
@@ -207,7 +207,7 @@ namespace Game.Tests
 		[Fact]
 		public void AJumpThroughTheLobbySkipsTheCheckAndThePopupsAndALaterEntryWithoutTheSevenDayEventOpensTheCheckInAtOnce()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new LobbyScene())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_LOBBYCHECK, "\"new_mail\":0,\"new_friend_request\":0");
@@ -287,7 +287,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheEquipmentPageSellsTheTappedGearAndShowsTheOwnedCount()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_GEARGAMBLESELL, "\"guny\":1500");
@@ -360,7 +360,7 @@ namespace Game.Tests
 			user.m_stBatEquipHaveList_new.Add(old);
 			try
 			{
-				using (WebServer server = new WebServer())
+				using (WebServer server = Web.Start())
 				{
 					server.Answer(EnumList.eWEBCOMM.ITEM_ACCOUNTGEARINFO, "\"equip_list\":[[81,5001,2],[82,5002,0]]");
 					Net_Data.GetInstance().m_nServerVersion = 0;

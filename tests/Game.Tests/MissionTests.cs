@@ -67,7 +67,7 @@ namespace Game.Tests
 		[Fact]
 		public void AReturningUsersMissionsLoadAtLoginProgressAreSavedAndTheRewardsLeadToTheEnd()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				// The lobby's top frame shows the mission button (its art is missing).
 				Frame_Top top = Screen<Frame_Top>("Frame_Top");
@@ -124,7 +124,7 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementsWaitForTheTutorialAndAfterTheLastLevelOnlyTheAllDoneEntryIsLeft()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				Login(server, "\"achieve_info\":[1,3],\"newComebackMissionInfo\":[0,255,0],\"editedGameMissionInfo\":[[1,2,4,0,0]]");
 				// Before the team tutorial's last step, hearts sent count for the daily mission only.
@@ -158,7 +158,7 @@ namespace Game.Tests
 		[Fact]
 		public void AReturningUsersUnfinishedMissionsButtonLeadsToTheMissionInsteadOfClaimingIt()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				// The lobby's top frame; the PvP icons it greys are art that is missing.
 				Frame_Top top = Screen<Frame_Top>("Frame_Top");
@@ -190,7 +190,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMissionListOfTheLoginIsWhatTheMissionPageShowsAndProgressCompletesAMission()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				// editedGameMissionInfo rows: [slot, mission, progress, type, state]; mission 99 is not in the table.
 				Login(server, "\"achieve_info\":[2,0],\"newComebackMissionInfo\":[0,255,0],"
@@ -232,7 +232,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnAchievementOfTheLoginProgressesIsSavedAndItsClaimMovesToTheNext()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				// achieve_info [level, progress]: level 1 of the four levels in use (the table's fifth row is off).
 				Login(server, "\"achieve_info\":[1,3],\"newComebackMissionInfo\":[0,255,0]");

@@ -18,7 +18,7 @@ namespace Game.Tests
 		[Fact]
 		public void SingleSeasonGameStartsOnTheFirstUnplayedDayAndLoadsTheMatch()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				Player.SoundInScene();
@@ -63,7 +63,7 @@ namespace Game.Tests
 		[Fact]
 		public void HomerunDerbyInfoOpensTheSingleOrTheBattlePage()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				Player.SoundInScene();
@@ -90,7 +90,7 @@ namespace Game.Tests
 		[Fact]
 		public void HomerunTrainingKeepsTheTrainedAbilitysLevelAndFailCount()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				Player.SoundInScene();
@@ -125,7 +125,7 @@ namespace Game.Tests
 		[Fact]
 		public void ChallengeInfoOpensTheChallengePageOnlyFromTheLobbyButton()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				Player.SoundInScene();
@@ -158,7 +158,7 @@ namespace Game.Tests
 		[Fact]
 		public void EnteringAChallengeWorldAsksForItsStagesThenTheFriendsPlaces()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				Player.SoundInScene();
@@ -185,7 +185,7 @@ namespace Game.Tests
 		[Fact]
 		public void ChallengeStageStartsOnceWithItsWorldAndStage()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				Player.SoundInScene();
@@ -213,7 +213,7 @@ namespace Game.Tests
 		[Fact]
 		public void SkipToTheEndPlaysTheRestOfTheGameByItself()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("baseballGame"))
 			{
 				Player.SoundInScene();
@@ -249,7 +249,7 @@ namespace Game.Tests
 		[Fact]
 		public void PvpStartLoadsTheSceneOfTheMode()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				Player.SoundInScene();
@@ -274,7 +274,7 @@ namespace Game.Tests
 		[Fact]
 		public void CardBattleStartLoadsTheBattleScene()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				Player.SoundInScene();

@@ -81,7 +81,7 @@ namespace Game.Tests
 		[Fact]
 		public void BuyingACardPackInTheShopAddsItsCardsAndTheNewTotalsUnlessCancelledOrFull()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// The view stays on the lobby: in the shop view the purchase's event-offer check reads
@@ -129,7 +129,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnItemBoughtInTheShopUpdatesTheUseMixAndEquipmentItemsAndSlotGoodsEnlargeTheInventory()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				ST_ITEM[] mix = UserInfo.GetInstance().m_stUserInfo.stMixItem;
@@ -184,7 +184,7 @@ namespace Game.Tests
 		[Fact]
 		public void GoldAndBatsBoughtWithCashSendTheChosenExchange()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				GunyCashData.GetInstance().m_stGunyExchangeList[1].nIndex = 7;
@@ -216,7 +216,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheShopListsReadTheGoodsAndTheirPrices()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// The shop's tabs (NewShopPage.MiddlePanel_*) ask for these lists; their panels are art.
@@ -254,7 +254,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheScoutReportListsItsPlayersAndSigningCoversTheChosenSlot()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				NewShopPage shop = Screen<NewShopPage>("NewShopPage");
@@ -288,7 +288,7 @@ namespace Game.Tests
 		[Fact]
 		public void TodaysPlayerIsOfferedAndSigned()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// The lobby's button (MainLobbyPage.CallBackTodayPlayer) sends only this request.
@@ -316,7 +316,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMailButtonListsTheGiftsAndClaimedGiftsLeaveTheBox()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				Net_Data data = Net_Data.GetInstance();

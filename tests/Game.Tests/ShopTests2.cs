@@ -12,7 +12,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSevenDayCardEventIsReadAndItsCardTaken()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// The lobby's entry queue (MainLobbyPage.OpenSevenDayMiracle) sends this request.
@@ -39,7 +39,7 @@ namespace Game.Tests
 		[Fact]
 		public void AttendanceListsTheMonthsRewardsAndTheRetryReelsDealAndPayTheChoice()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				server.Answer(EnumList.eWEBCOMM.ATTENDREWARDLISTREQUEST, "\"attendance_count\":4,\"attendance_list\":[[1,1,0,500],[2,2,0,10],[3,5,12,1]]");
@@ -86,7 +86,7 @@ namespace Game.Tests
 		[Fact]
 		public void AClaimedWeeklyMissionPaysItsRewardAndATabRewardIsKeptForTheMissionPage()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// MissionPage.CallBackRewardBtn on the weekly tab: only the tapped row carries its index.
@@ -121,7 +121,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnAchievementSaveCarriesTheLevelAndTheReplyEndsTheSave()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// AchieveManager.UpdateProgress sends the save, but its achievement table is in a
@@ -141,7 +141,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheLuckyRouletteReadsItsWheelAndPrizeAndCashesTheLuckyBalls()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// MainLobbyPage.CallBack_LuckyRoulette_Btn also turns the lobby's stadium, and the popup
@@ -179,7 +179,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheWeeklyRankRewardIsAskedForOncePerServerWeek()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// The caller of Init_WeekReward is not in the tree; the ranking server's three global
@@ -208,7 +208,7 @@ namespace Game.Tests
 		[Fact]
 		public void PickingTheRewardAgainDealsTheNewRewards()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				NewAccount();
 				// SelectReward.CallBackReSelect sends this once it took the page's covers away; the

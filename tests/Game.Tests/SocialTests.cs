@@ -93,7 +93,7 @@ namespace Game.Tests
 		[Fact]
 		public void FriendMenuKeepsGuestsOutAndOpensOnTheGameFriends()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClearFriends();
 				SetSocialFriends(new string[0], new[] { "s1", "s2" });
@@ -133,7 +133,7 @@ namespace Game.Tests
 		[Fact]
 		public void AcceptedFriendRequestLeavesTheListAndJoinsTheFriends()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClearFriends();
 				SetSocialFriends(new[] { "k201" }, new string[0]);
@@ -170,7 +170,7 @@ namespace Game.Tests
 		[Fact]
 		public void FoundPlayerIsAskedAsFriendByTheRecommendationOrTheSearchIndex()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClearFriends();
 				Net_FriendManagement.ST_REQ_FRIEND_DATA jung = new Net_FriendManagement.ST_REQ_FRIEND_DATA();
@@ -208,7 +208,7 @@ namespace Game.Tests
 		[Fact]
 		public void InvitationListMarksTheSocialFriendsInvitedAlready()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClearFriends();
 				SetSocialFriends(new string[0], new[] { "o1", "o2", "o3" });
@@ -234,7 +234,7 @@ namespace Game.Tests
 		[Fact]
 		public void StadiumUpgradeNeedsItsPriceAndTakesTheOutcome()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClearFriends();
 				FriendManagementDriven page = FriendPage();
@@ -262,7 +262,7 @@ namespace Game.Tests
 		[Fact]
 		public void StadiumVisitExploresTheChosenFriendOnceAndPaysItsFind()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClearFriends();
 				// The stadium tables of level 1 (Database reads them from the bundles' data files).

@@ -20,7 +20,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClubIsMadeOnlyWithANameAndTheMakerIsItsMaster()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				Player.SoundInScene();
 				ClubManager cm = PlayerData.GetInstance().getClubManager();
@@ -52,7 +52,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClubButtonOpensTheClubListOrTheMembersClubHouse()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClubManager cm = PlayerData.GetInstance().getClubManager();
 				ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
@@ -82,7 +82,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClubJoinWaitsForTheMasterUnlessTheClubTakesMembersAtOnce()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClubManager cm = PlayerData.GetInstance().getClubManager();
 				cm.JoinClub = false;
@@ -127,7 +127,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClubMasterApprovesAJoinRequestAndTurnsAutoJoinOn()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				Player.SoundInScene();
 				ClubInfo club = PlayerData.GetInstance().getClubManager().getMyClub();
@@ -175,7 +175,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClubMasterSendsAMemberOffAndTheMemberLeaves()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ClubManager cm = PlayerData.GetInstance().getClubManager();
 				cm.JoinClub = true;
@@ -227,7 +227,7 @@ namespace Game.Tests
 		[Fact]
 		public void RankingCheckReadsTheLeagueAndKeepsTheRankWhenNotClimbing()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 				MenuDirector.GetInstance().m_bChallengeMode = true;

@@ -11,7 +11,7 @@ namespace Game.Tests
 		[Fact]
 		public void OptionsAreSavedOnTheServerAndASeasonResetStartsTheLeagueOver()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.LOGIN_OPTIONSTATECHANGE, "");
@@ -50,7 +50,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTopBarBuysBatsAndGoldWithCash()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_ENERGYITEMCHARGE, "\"bat\":10,\"cash\":55");
@@ -73,7 +73,7 @@ namespace Game.Tests
 		[Fact]
 		public void AStorePurchaseGrantsOnlyWhatTheServerVerified()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				UserInfo.GetInstance().m_stUserInfo.nCash = 20;
@@ -99,7 +99,7 @@ namespace Game.Tests
 		[Fact]
 		public void EventPopupsSeenTodayOrBoughtStayClosed()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTPOUPINFO, "\"event_popup_info\":[[11,1,0,0,0,0,1,0,0,0,0,0,60],[12,1,0,0,0,0,1,0,0,0,0,0,60],[13,1,0,0,0,0,1,0,0,0,0,1,60]]");
@@ -125,7 +125,7 @@ namespace Game.Tests
 		[Fact]
 		public void ACardCountDifferentFromTheServersIsLogged()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERCOUNTCHECK, "\"have_count\":2");

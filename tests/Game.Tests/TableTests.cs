@@ -71,7 +71,7 @@ namespace Game.Tests
 			data.m_stMixCardInfo[1].serial_idx = 7002;
 			data.m_MixItemSerial1 = -1;
 			data.m_MixItemSerial2 = -1;
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERCOMPOSE, "\"player_list\":[[7003,200003,0,1]],\"item_list\":[],\"guny\":900");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.GAME_PLAYERCOMPOSE);
@@ -115,7 +115,7 @@ namespace Game.Tests
 			GradeUpRetryPopup.pInstance.m_nSelect = 2;
 			try
 			{
-				using (WebServer server = new WebServer())
+				using (WebServer server = Web.Start())
 				{
 					server.Answer(EnumList.eWEBCOMM.GAME_CARDGRADEUPEXCHANGE, "\"account_player_idx\":8002,\"player_idx\":200003,\"delete_account_player_idx\":8001");
 					LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.GAME_CARDGRADEUPEXCHANGE);

@@ -16,7 +16,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTitleLoadsTheTextTableAndTheFriendSearchThenSendsTheNameTyped()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			{
 				using (new StartupScene("Menu_Login"))
 				{

@@ -1,0 +1,28 @@
+global using WebServer = Server.WebServer;
+using Network_Web;
+
+namespace Game.Tests
+{
+	/// <summary>The server stand-in's web part for the tests: started on loopback with no replies but those each test sets.</summary>
+	static class Web
+	{
+		/// <summary>Starts a server and points the client at it, as the downloader hands on the gateway's config.</summary>
+		public static WebServer Start()
+		{
+			Player.Start();
+			WebServer server = new WebServer();
+			server.Start();
+			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
+			return server;
+		}
+
+		/// <summary>Sends a request the way the screens do and runs frames until its reply was handled.</summary>
+		public static LitJson.JsonData Request(this WebServer server, EnumList.eWEBCOMM eType)
+		{
+			int nBefore = server.Requests.Count;
+			Net_Mgr.GetInstance().Web_Request(eType);
+			Player.RunUntil(() => server.Requests.Count > nBefore && Net_Data.GetInstance().m_RecvMsg != string.Empty);
+			return LitJson.JsonMapper.ToObject(server.Requests[nBefore].Value);
+		}
+	}
+}
