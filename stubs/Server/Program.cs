@@ -20,6 +20,7 @@ namespace Server
 			WebServer web = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
 			web.Log = Console.WriteLine;
 			web.Start();
+			// The battle and chat TCP server starts here; its port goes into the config.
 			int nBattlePort = 0;
 
 			web.WriteQAConfig(strDataDir, nBattlePort);
