@@ -8,6 +8,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> m_Components = new List<Component>();
 		internal bool m_DontDestroyOnLoad;
+		internal bool m_Asset;
 		bool m_ActiveSelf = true;
 		string m_Tag = "Untagged";
 
@@ -43,6 +44,17 @@ namespace UnityEngine
 				if (m_Destroyed || !m_ActiveSelf) return false;
 				Transform parent = transform.parent;
 				return parent == null || parent.gameObject.activeInHierarchy;
+			}
+		}
+
+		// Part of a loaded asset (a prefab), not of the scene.
+		internal bool isAsset
+		{
+			get
+			{
+				Transform t = transform;
+				while (t.parent != null) t = t.parent;
+				return t.gameObject.m_Asset;
 			}
 		}
 

@@ -1,4 +1,4 @@
-// The engine's stand-in: Resources, loading text assets from the files of a resources folder.
+// The engine's stand-in: Resources, loading prefabs and text assets from the files of a resources folder.
 using System;
 using System.IO;
 using System.Text;
@@ -33,37 +33,56 @@ namespace UnityEngine
 
 		static string Root { get { return path ?? Path.Combine(Application.dataPath, "Resources"); } }
 
-		// Only text assets exist as files here: a path with no such file, or another type asked
-		// for, loads null, as an absent asset does.
+		// Prefabs (<path>.prefab, see Prefabs.cs) and text assets exist as files here; other art
+		// loads as a blank placeholder of the asked type (a prefab when untyped), a missing text
+		// asset as null.
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			if (string.IsNullOrEmpty(path) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
-			string full = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
-			string folder = Path.GetDirectoryName(full);
-			if (!Directory.Exists(folder)) return null;
-			string fileName = Path.GetFileName(full);
-			foreach (string file in Directory.GetFiles(folder, fileName + ".*"))
+			if (string.IsNullOrEmpty(path)) return null;
+			return LoadFrom(Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar)), systemTypeInstance);
+		}
+
+		// The asset at the file path less its ending: its prefab, its text file, or a blank.
+		internal static Object LoadFrom(string full, Type type)
+		{
+			string name = Path.GetFileName(full);
+			if (type.IsAssignableFrom(typeof(GameObject)))
 			{
-				if (Path.GetFileNameWithoutExtension(file) != fileName) continue;
-				if (Array.IndexOf(s_TextExtensions, Path.GetExtension(file).ToLowerInvariant()) < 0) continue;
-				return new TextAsset(fileName, File.ReadAllBytes(file));
+				GameObject prefab = Prefabs.Load(full + ".prefab");
+				if (prefab != null) return prefab;
 			}
-			return null;
+			string folder = Path.GetDirectoryName(full);
+			if (type.IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(folder))
+				foreach (string file in Directory.GetFiles(folder, name + ".*"))
+				{
+					if (Path.GetFileNameWithoutExtension(file) != name) continue;
+					if (Array.IndexOf(s_TextExtensions, Path.GetExtension(file).ToLowerInvariant()) < 0) continue;
+					return new TextAsset(name, File.ReadAllBytes(file));
+				}
+			return Prefabs.Blank(full, name, type);
 		}
 
 		// An editor call: assetPath ("Assets/...") is read from the project folder, the parent of
-		// dataPath, where only text assets exist as files; anything else loads null.
+		// dataPath: a prefab, any other file as a text asset, else a blank of the asked type.
 		public static Object LoadAssetAtPath(string assetPath, Type type)
 		{
-			if (string.IsNullOrEmpty(assetPath) || !type.IsAssignableFrom(typeof(TextAsset))) return null;
+			if (string.IsNullOrEmpty(assetPath)) return null;
 			string full = Path.Combine(Path.GetDirectoryName(Application.dataPath), assetPath.Replace('/', Path.DirectorySeparatorChar));
-			return File.Exists(full) ? new TextAsset(Path.GetFileNameWithoutExtension(full), File.ReadAllBytes(full)) : null;
+			string name = Path.GetFileNameWithoutExtension(full);
+			if (Path.GetExtension(full) == ".prefab" && type.IsAssignableFrom(typeof(GameObject)))
+			{
+				GameObject prefab = Prefabs.Load(full);
+				if (prefab != null) return prefab;
+			}
+			else if (type.IsAssignableFrom(typeof(TextAsset)) && File.Exists(full))
+				return new TextAsset(name, File.ReadAllBytes(full));
+			return Prefabs.Blank(Path.ChangeExtension(full, null), name, type);
 		}
 
-		// Loaded assets are not cached here, so there is nothing to release; the call completes
-		// at once.
+		// Loaded assets stay cached (one object a path), as the engine keeps those in use; the
+		// call completes at once.
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			AsyncOperation operation = new AsyncOperation();

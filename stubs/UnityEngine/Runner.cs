@@ -144,13 +144,14 @@ namespace UnityEngine
 		}
 
 		// Activation: Awake once the object is first active, OnEnable/OnDisable as the script's
-		// enabled flag and its object's activity change; deactivating stops its coroutines.
+		// enabled flag and its object's activity change; deactivating stops its coroutines. The
+		// scripts of a loaded asset stay asleep.
 
 		internal static void Refresh(Behaviour b)
 		{
 			MonoBehaviour s = b as MonoBehaviour;
 			if (s == null || s.m_Destroyed || s.m_GameObject == null) return;
-			bool active = s.m_GameObject.activeInHierarchy;
+			bool active = s.m_GameObject.activeInHierarchy && !s.m_GameObject.isAsset;
 			if (active && !s.m_Awoken)
 			{
 				s.m_Awoken = true;

@@ -23,6 +23,7 @@ namespace UnityEngine
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
 		Texture2D m_Texture;
+		AssetBundle m_Bundle;
 
 		public WWW(string url)
 		{
@@ -45,8 +46,7 @@ namespace UnityEngine
 			Send(HttpMethod.Post, postData, headers);
 		}
 
-		// The engine's cache holds asset bundles; none are kept here, so this downloads each time
-		// and its assetBundle stays null.
+		// The engine's cache holds asset bundles; none are kept here, so this downloads each time.
 		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
 		{
 			return new WWW(url);
@@ -83,7 +83,18 @@ namespace UnityEngine
 			}
 		}
 
-		public AssetBundle assetBundle { get { return null; } }
+		// A finished download of a file "<name>.asset" is the bundle <name> (see AssetBundle);
+		// other data is no bundle.
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (!m_Done || error != null) return null;
+				string file = System.IO.Path.GetFileName(new Uri(url).AbsolutePath);
+				if (m_Bundle == null && file.EndsWith(".asset")) m_Bundle = new AssetBundle(file.Substring(0, file.Length - 6));
+				return m_Bundle;
+			}
+		}
 
 		public void Dispose()
 		{
