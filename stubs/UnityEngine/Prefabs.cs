@@ -137,8 +137,8 @@ namespace UnityEngine
 					foreach (Type t in types)
 					{
 						if (t == null || !typeof(Component).IsAssignableFrom(t) || t.IsAbstract) continue;
+						if (t.Name != t.FullName) s_Components[t.Name] = s_Components.ContainsKey(t.Name) ? null : t;
 						s_Components[t.FullName] = t;
-						s_Components[t.Name] = s_Components.ContainsKey(t.Name) ? null : t;
 					}
 				}
 			}
