@@ -12,8 +12,8 @@
 // arrays; other classes and structs as JSON objects of their fields; a UnityEngine.Object as
 // "#" (the root), "#Child/Grand" (that object under the root), "#Child/Grand:UILabel" or
 // "#:UILabel" (that object's component of the type), or "@Assets/<path>" (another asset, loaded as
-// Resources.LoadAssetAtPath loads it); null for none. Fields left unset get the blank wiring an
-// added component gets.
+// Resources.LoadAssetAtPath loads it); null for none. Fields the file leaves out get the blank
+// wiring an added component gets.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -47,7 +47,11 @@ namespace UnityEngine
 					foreach (JsonProperty field in pair.Value.EnumerateObject())
 						SetMember(pair.Key, field.Name, field.Value, root);
 				foreach (KeyValuePair<Component, JsonElement> pair in filled)
-					if (!pair.Key.m_Destroyed) Serialization.WireBlanks(pair.Key);
+				{
+					List<string> given = new List<string>();
+					foreach (JsonProperty field in pair.Value.EnumerateObject()) given.Add(field.Name);
+					if (!pair.Key.m_Destroyed) Serialization.WireBlanks(pair.Key, given);
+				}
 				LeaveScene(root);
 				return root;
 			}

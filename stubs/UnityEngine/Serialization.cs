@@ -34,12 +34,14 @@ namespace UnityEngine
 
 		// The scene's wiring stands blank: each serialized GameObject or component field still
 		// null gets a new child object named after the field, carrying that component. One level
-		// only: the blank objects' own fields stay as they are; arrays are left alone.
-		internal static void WireBlanks(Component owner)
+		// only: the blank objects' own fields stay as they are; arrays are left alone, and so are
+		// the fields a prefab gives (set, if only to null).
+		internal static void WireBlanks(Component owner, ICollection<string> given = null)
 		{
 			if (IsEngineType(owner.GetType())) return;
 			foreach (FieldInfo f in new List<FieldInfo>(ScriptFields(owner.GetType())))
 			{
+				if (given != null && given.Contains(f.Name)) continue;
 				Type type = f.FieldType;
 				bool isObject = type == typeof(GameObject);
 				bool isComponent = typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
