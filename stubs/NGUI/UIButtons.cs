@@ -216,7 +216,8 @@ public class UIButton : UIButtonColor
 
 public class UIButtonMessage : MonoBehaviour
 {
-	GameObject mTarget;
+	// Kept by a prefab and its copies; never wired blank, so an unset target stays this object.
+	[SerializeField, HideInInspector] GameObject mTarget;
 
 	/// <summary>
 	/// Object the message goes to: this object unless another is set.

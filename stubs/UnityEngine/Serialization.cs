@@ -16,20 +16,20 @@ namespace UnityEngine
 
 		static bool IsEngineType(Type type) { return type.Assembly == typeof(Object).Assembly; }
 
-		// A field the scene could wire: public or [SerializeField], neither [NonSerialized] nor
-		// [HideInInspector], not static, const or readonly.
+		// A serialized field: public or [SerializeField], not [NonSerialized], not static, const
+		// or readonly.
 		static bool IsSerialized(FieldInfo f)
 		{
 			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
-			if (f.IsDefined(typeof(HideInInspector), true)) return false;
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}
 
+		// The fields the scene could wire: serialized and not [HideInInspector].
 		static IEnumerable<FieldInfo> ScriptFields(Type type)
 		{
 			for (Type t = type; t != null && !IsEngineType(t); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Declared))
-					if (IsSerialized(f)) yield return f;
+					if (IsSerialized(f) && !f.IsDefined(typeof(HideInInspector), true)) yield return f;
 		}
 
 		// The scene's wiring stands blank: each serialized GameObject or component field still
