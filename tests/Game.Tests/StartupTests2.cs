@@ -79,9 +79,12 @@ namespace Game.Tests
 				UserInfo.GetInstance().m_stUserInfo.nCash = 20;
 				Net_Data.GetInstance().m_Present_AccountIdx = -1;
 
-				// The cash button goes to the store, not to the game server; the store answers nothing here (unpaid).
+				// The cash button (locked until the store answers) goes to the store, not to the game
+				// server; the store answers that it was not paid, which unlocks the button.
+				SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
+				Net_Data.GetInstance().m_bCash_Btn_Flag = true;
 				Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_TEMP_CASHSAVE);
-				StartupScene.Frames(5);
+				Player.NoExceptions(() => Assert.True(Player.RunUntil(() => !Net_Data.GetInstance().m_bCash_Btn_Flag)));
 				Assert.Empty(server.Requests);
 				Assert.Equal(20, UserInfo.GetInstance().m_stUserInfo.nCash);
 				Assert.Equal(0, Net_Data.GetInstance().m_Present_AccountIdx);

@@ -11,7 +11,7 @@ namespace Game.Tests
 	/// <summary>
 	/// Does the Unity player's part for the tests: the folders, the assets the game ships
 	/// (src/Assets: Resources and the text tables the editor path loads), a scene loader (the scenes themselves are not written, so a scene load only
-	/// changes the loaded level's name) and the frame loop.
+	/// changes the loaded level's name), the device SDKs' stand-ins and the frame loop.
 	/// </summary>
 	static class Player
 	{
@@ -29,6 +29,7 @@ namespace Game.Tests
 			Application.persistentDataPath = dir;
 			Application.dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
 			Application.SetSceneLoader(name => { });
+			DeviceSDK.Devices.Register(dir);
 			LoadScene("Menu_Download");
 		}
 
