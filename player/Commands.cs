@@ -1,0 +1,96 @@
+// The Unity player's stand-in: the touch screen, keyboard and screen as typed commands.
+using System;
+using System.Text;
+using UnityEngine;
+
+namespace UnityPlayer
+{
+	public static class Commands
+	{
+		/// <summary>Runs one typed line; false for quit.</summary>
+		public static bool Run(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return true;
+			switch (words[0])
+			{
+				case "quit":
+					return false;
+				case "show":
+					Console.Write(Show());
+					return true;
+				case "send":
+					if (words.Length < 3) break;
+					Send(words[1], words[2]);
+					return true;
+				case "type":
+					if (words.Length < 3) break;
+					Type(words[1], words[2]);
+					return true;
+			}
+			Console.WriteLine("? commands: send OBJECT METHOD [ARG] | type OBJECT TEXT | show | quit");
+			return true;
+		}
+
+		// What a tap on a button wired to the method sends.
+		static void Send(string name, string rest)
+		{
+			string[] parts = rest.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+			GameObject go = Find(name);
+			if (go == null) return;
+			object arg = null;
+			if (parts.Length > 1)
+			{
+				int number;
+				arg = int.TryParse(parts[1], out number) ? (object)number : parts[1];
+			}
+			go.SendMessage(parts[0], arg);
+		}
+
+		// Keyboard text into the object's input, then the return key.
+		static void Type(string name, string text)
+		{
+			GameObject go = Find(name);
+			if (go == null) return;
+			UIInput input = go.GetComponent<UIInput>();
+			if (input == null)
+			{
+				Console.WriteLine("? no UIInput on " + name);
+				return;
+			}
+			input.value = text;
+			input.Submit();
+		}
+
+		static GameObject Find(string name)
+		{
+			GameObject go = GameObject.Find(name);
+			if (go == null) Console.WriteLine("? no active object " + name);
+			return go;
+		}
+
+		/// <summary>
+		/// The screen as the renderer's plain stand-in: the active objects under each UI root (a root
+		/// holding NGUI panels or widgets), indented, with each active label's text.
+		/// </summary>
+		public static string Show()
+		{
+			StringBuilder text = new StringBuilder();
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+				if (go.transform.parent == null && go.GetComponentInChildren<UIRect>() != null)
+					Show(go.transform, 0, text);
+			return text.ToString();
+		}
+
+		static void Show(Transform t, int depth, StringBuilder text)
+		{
+			if (!t.gameObject.activeSelf) return;
+			text.Append(' ', depth * 2).Append(t.name);
+			UILabel label = t.GetComponent<UILabel>();
+			if (label != null && label.enabled) text.Append(": ").Append(label.text);
+			text.AppendLine();
+			foreach (Transform child in t)
+				Show(child, depth + 1, text);
+		}
+	}
+}
