@@ -11,7 +11,7 @@ namespace Game.Tests
 		[Fact]
 		public void OptionsAreSavedOnTheServerAndASeasonResetStartsTheLeagueOver()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.LOGIN_OPTIONSTATECHANGE, "");
@@ -50,7 +50,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTopBarBuysBatsAndGoldWithCash()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_ENERGYITEMCHARGE, "\"bat\":10,\"cash\":55");
@@ -73,15 +73,18 @@ namespace Game.Tests
 		[Fact]
 		public void AStorePurchaseGrantsOnlyWhatTheServerVerified()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				UserInfo.GetInstance().m_stUserInfo.nCash = 20;
 				Net_Data.GetInstance().m_Present_AccountIdx = -1;
 
-				// The cash button goes to the store, not to the game server; the store answers nothing here (unpaid).
+				// The cash button (locked until the store answers) goes to the store, not to the game
+				// server; the store answers that it was not paid, which unlocks the button.
+				SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
+				Net_Data.GetInstance().m_bCash_Btn_Flag = true;
 				Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_TEMP_CASHSAVE);
-				StartupScene.Frames(5);
+				Player.NoExceptions(() => Assert.True(Player.RunUntil(() => !Net_Data.GetInstance().m_bCash_Btn_Flag)));
 				Assert.Empty(server.Requests);
 				Assert.Equal(20, UserInfo.GetInstance().m_stUserInfo.nCash);
 				Assert.Equal(0, Net_Data.GetInstance().m_Present_AccountIdx);
@@ -99,7 +102,7 @@ namespace Game.Tests
 		[Fact]
 		public void EventPopupsSeenTodayOrBoughtStayClosed()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTPOUPINFO, "\"event_popup_info\":[[11,1,0,0,0,0,1,0,0,0,0,0,60],[12,1,0,0,0,0,1,0,0,0,0,0,60],[13,1,0,0,0,0,1,0,0,0,0,1,60]]");
@@ -125,7 +128,7 @@ namespace Game.Tests
 		[Fact]
 		public void ACardCountDifferentFromTheServersIsLogged()
 		{
-			using (WebServer server = new WebServer())
+			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main"))
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERCOUNTCHECK, "\"have_count\":2");
