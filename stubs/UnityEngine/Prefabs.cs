@@ -104,7 +104,7 @@ namespace UnityEngine
 				foreach (JsonElement c in value.EnumerateArray())
 				{
 					Type type = ComponentType(c.GetProperty("type").GetString());
-					Component made = Exact(go, type) ?? Runner.AddComponent(go, type, false);
+					Component made = Exact(go, type, filled) ?? Runner.AddComponent(go, type, false);
 					if (made == null) continue;
 					JsonElement fields;
 					if (c.TryGetProperty("fields", out fields)) filled.Add(new KeyValuePair<Component, JsonElement>(made, fields));
@@ -116,11 +116,12 @@ namespace UnityEngine
 			return go;
 		}
 
-		// A component the object already has (one a listed component required), else null.
-		static Component Exact(GameObject go, Type type)
+		// A component the object already has and the file did not list (one a listed component
+		// required), else null: a type listed twice is put on twice.
+		static Component Exact(GameObject go, Type type, List<KeyValuePair<Component, JsonElement>> listed)
 		{
 			foreach (Component c in go.m_Components)
-				if (c.GetType() == type) return c;
+				if (c.GetType() == type && !listed.Exists(pair => pair.Key == c)) return c;
 			return null;
 		}
 

@@ -197,6 +197,7 @@ namespace Game.Tests
 			for (int i = 0; i < batter.skinrenderer.Length; i++)
 				batter.skinrenderer[i] = new GameObject("skin" + i).AddComponent<SkinnedMeshRenderer>();
 			go.SetActive(true);
+			LobbyScene.Build();
 		}
 
 		[Fact]
@@ -233,18 +234,20 @@ namespace Game.Tests
 							Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.LOBBY
 								&& MaguBallData.GetInstance().m_stMaguBat.nCount == 7, 5f));
 						});
-						Assert.Equal(new[] { WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK) }, server.Requests.Select(r => r.Key).ToArray());
+						// (the lobby page then sends its own check)
+						Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK), server.Requests[0].Key);
+						Assert.Equal(1, server.Requests.Count(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK)));
 					}
 
 					// Back from a match that asks for the shop: no intro, the shop at once.
 					using (new StartupScene("Menu_Main"))
 					{
 						MenuDirector.GetInstance().m_nResultMode = 6;
+						int nBefore = server.Requests.Count;
 						EnterLobby();
 						Player.NoExceptions(() => StartupScene.Frames(1));
 						Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
-						Assert.True(Player.RunUntil(() => server.Requests.Count == 2));
-						Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK), server.Requests[1].Key);
+						Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK))));
 					}
 				}
 			}

@@ -38,14 +38,28 @@ namespace Game.Tests
 			Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_TEAM_15] = true;
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 			Player.SoundInScene();
+			// The reply chain ends on the lobby: its scene stands, its stadium players dressed from
+			// the team the account had (a blank one).
+			Player.LoadScene("Menu_Main");
+			TeamInfo team = new TeamInfo();
+			team.m_tblPI[0] = new PitcherInfo();
+			team.m_tblBI[3] = new BatterInfo();
+			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
+			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
+			LobbyScene.Build();
+			// The deck was just set: the team images on the stadium's players (3D art) are not redrawn.
+			Director.MenuDirector.GetInstance().m_bSetDeck = true;
 			server.Answer(EnumList.eWEBCOMM.LOGIN, Account + "," + fields);
 			server.Answer(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO, "\"team_idx\":1,\"lineup_info\":[]");
 			string last = WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO);
 			int nBefore = server.Requests.Count;
 			Player.NoExceptions(() => {
 				Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.LOGIN);
-				Assert.True(Player.RunUntil(() => server.Requests.Count > nBefore && server.Requests[server.Requests.Count - 1].Key == last
+				// The chain ends on the lobby, whose own check follows.
+				string check = WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOBBYCHECK);
+				Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == last) && server.Requests.Skip(nBefore).Any(r => r.Key == check)
 					&& Net_Data.GetInstance().m_RecvMsg != string.Empty, 2f));
+				StartupScene.Frames(5);
 			});
 		}
 
@@ -54,6 +68,7 @@ namespace Game.Tests
 		{
 			Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_TEAM_15] = false;
 			AchieveManager.instance.userType = 0;
+			Director.MenuDirector.GetInstance().m_bSetDeck = false;
 		}
 
 		/// <summary>Runs the step (a game hook) and returns the body of the one request it sent, once its reply was handled.</summary>
@@ -172,6 +187,8 @@ namespace Game.Tests
 				go.SetActive(false);
 				Mission_NewReturnUserSlot slot = go.AddComponent<Mission_NewReturnUserSlot>();
 				typeof(Mission_NewReturnUserSlot).GetField("m_MissionIdx", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(slot, (byte)10);
+				// The sign-in's friend list (none), which the friends page the mission leads to reads.
+				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
 				int nBefore = server.Requests.Count;
 
 				Player.NoExceptions(() => {
@@ -179,7 +196,8 @@ namespace Game.Tests
 					StartupScene.Frames(30);
 				});
 
-				Assert.Equal(nBefore, server.Requests.Count);
+				// (the page it leads to may ask for its own lists)
+				Assert.DoesNotContain(server.Requests.Skip(nBefore), r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_NEWCOMEBACKMISSIONREWARD));
 				Assert.False(window.gameObject.activeSelf);
 				Object.DestroyImmediate(go);
 				Object.DestroyImmediate(window.gameObject);

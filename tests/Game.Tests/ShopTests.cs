@@ -39,7 +39,11 @@ namespace Game.Tests
 		{
 			foreach (T old in UnityEngine.Object.FindObjectsOfType<T>())
 				Destroy(old);
-			T screen = new GameObject(name).AddComponent<T>();
+			// The scene's object as its prefab wires it, where the game ships one.
+			T screen = System.IO.File.Exists(System.IO.Path.Combine(Application.dataPath, "Prefabs", name + ".prefab"))
+				? ((GameObject)UnityEngine.Object.Instantiate(Resources.LoadAssetAtPath("Assets/Prefabs/" + name + ".prefab", typeof(GameObject)))).GetComponent<T>()
+				: new GameObject(name).AddComponent<T>();
+			screen.name = name;
 			Runner.RunFrames(1);
 			return screen;
 		}
@@ -59,6 +63,7 @@ namespace Game.Tests
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 			Net_Data.GetInstance().SetButtonUnlock();
 			Player.SoundInScene();
+			LobbyScene.Build();
 			BatterInfo bat = new BatterInfo();
 			bat.Clear();
 			bat.Index = 12;
@@ -329,7 +334,8 @@ namespace Game.Tests
 				UserInfo.GetInstance().m_stGiftInfoList.stGiftInfo.Add(stale);
 				UserInfo.GetInstance().m_stGiftInfoList.nCount = 1;
 				Frame_Top top = Screen<Frame_Top>("Frame_Top");
-				server.Answer(EnumList.eWEBCOMM.MESSAGE_LIST, "\"gift_list\":[[801,2,0,100,\"GM\",\"a\",\"\",0],[802,2,0,200,\"GM\",\"b\",\"\",0],[803,1,0,5,\"GM\",\"c\",\"\",0]]");
+				// Their time left runs for days (the mail page drops the expired ones).
+				server.Answer(EnumList.eWEBCOMM.MESSAGE_LIST, "\"gift_list\":[[801,2,0,100,\"GM\",\"a\",\"\",864000],[802,2,0,200,\"GM\",\"b\",\"\",864000],[803,1,0,5,\"GM\",\"c\",\"\",864000]]");
 
 				JsonData sent = Tap(server, () => top.CallBackMail());
 
@@ -343,7 +349,7 @@ namespace Game.Tests
 
 				// Page 2 adds to the list.
 				Net_Recv.GetInstance().m_nGiftPage = 2;
-				server.Answer(EnumList.eWEBCOMM.MESSAGE_LIST, "\"gift_list\":[[804,2,0,50,\"GM\",\"d\",\"\",0]]");
+				server.Answer(EnumList.eWEBCOMM.MESSAGE_LIST, "\"gift_list\":[[804,2,0,50,\"GM\",\"d\",\"\",864000]]");
 				Send(server, EnumList.eWEBCOMM.MESSAGE_LIST);
 				Assert.Equal(4, UserInfo.GetInstance().m_stGiftInfoList.nCount);
 

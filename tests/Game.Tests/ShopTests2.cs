@@ -96,7 +96,7 @@ namespace Game.Tests
 				data.m_nWeeklyMissionIndex.Clear();
 				data.m_nWeeklyMissionIndex.AddRange(new int[] { -1, 14, -1, -1, -1, -1, -1, -1, -1 });
 				data.m_RecvRewardList.Clear();
-				server.Answer(EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD, "\"guny\":1500,\"reward_list\":[[1,0,500,0]]");
+				server.Answer(EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD, "\"guny\":1500,\"reward_list\":[[0,0,500,0]]");
 
 				JsonData sent = Send(server, EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD);
 

@@ -10,6 +10,12 @@ namespace Game.Tests
 		public static WebServer Start()
 		{
 			Player.Start();
+			// The page and popups a test before left open go, as a new scene would take them.
+			UIManager.ViewManager views = UIManager.ViewManager.GetInstance();
+			UIManager.eMANU eView = views.m_eViewMode;
+			views.ChangeView(UIManager.eMANU.LOGIN);
+			views.m_eViewMode = eView;
+			Util.PopupBox.GetInstance().DeletePopupAll();
 			WebServer server = new WebServer();
 			server.Start();
 			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
