@@ -36,7 +36,7 @@ namespace Game.Tests
 			pitcher.m_playerBody = new GameObject[0];
 			pitcher.skinrenderer = Skins();
 			menu.objDefender.AddComponent<Animator>();
-			menu.objDefender.AddComponent<DefenderCtrl>();
+			menu.objDefender.AddComponent<DefenderCtrl>().skinrenderer = Skins();
 			go.SetActive(true);
 		}
 
