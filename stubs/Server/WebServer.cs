@@ -13,8 +13,8 @@ using Network_Web;
 namespace Server
 {
 	/// <summary>
-	/// One HTTP listener on 127.0.0.1: paths under "cdn/" are the CDN (the files put there, and an
-	/// empty patch list for the config's revision), every other path a web request. A web request's
+	/// One HTTP listener on 127.0.0.1: paths under "cdn/" are the CDN (the files put there, else the
+	/// patch list for the config's revision and the bundles it names), every other path a web request. A web request's
 	/// param1 is decoded as WWWNetworkManager encodes it and answered with "value" 0, "server_ver"
 	/// and the reply fields for its path (an override set by Answer, else replies.json), their
 	/// placeholders filled from what the client sent, encoded the same way.
@@ -35,7 +35,7 @@ namespace Server
 
 		public string Url;
 		public int Port;
-		/// <summary>The CDN data revision the config names; its patch list is served empty unless one is put.</summary>
+		/// <summary>The CDN data revision the config names; its patch list names the game's bundles unless one is put.</summary>
 		public int Revision = 1;
 		public string CompulsionPatchVersion = "0";
 		public int ServerVersion = 0;
@@ -188,7 +188,40 @@ namespace Server
 					return bytes;
 				}
 			}
-			return path == Revision + "/PatchList.json" ? Encoding.UTF8.GetBytes("{\"Datas\":[]}") : null;
+			string folder = Revision + "/";
+			if (path == folder + "PatchList.json")
+			{
+				return Encoding.UTF8.GetBytes(PatchList());
+			}
+			return path.StartsWith(folder) && Array.IndexOf(Bundles(), path.Substring(folder.Length)) >= 0 ? Encoding.UTF8.GetBytes("data") : null;
+		}
+
+		/// <summary>The bundle files the game loads after the download: its common, menu and game bundles.</summary>
+		static string[] Bundles()
+		{
+			List<string> names = new List<string>();
+			foreach (Type type in new[] { typeof(ASSETCOMMON), typeof(ASSETMENU), typeof(ASSETGAME) })
+			{
+				foreach (string name in Enum.GetNames(type))
+				{
+					if (name != "MAX")
+					{
+						names.Add(name + ".asset");
+					}
+				}
+			}
+			return names.ToArray();
+		}
+
+		/// <summary>The patch list naming each bundle (the engine's bundle holds its folder under src/Assets), in the form the downloader parses.</summary>
+		static string PatchList()
+		{
+			List<string> units = new List<string>();
+			foreach (string file in Bundles())
+			{
+				units.Add("{\"AssetFileName\":\"" + file + "\",\"Version\":1,\"CRC\":0,\"FileSize\":4,\"ListDataNames\":[\"" + file.Substring(0, file.Length - 6) + "\"]}");
+			}
+			return "{\"Datas\":[" + string.Join(",", units) + "]}";
 		}
 
 		string Web(string path, string body)
