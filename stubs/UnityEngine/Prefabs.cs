@@ -68,7 +68,6 @@ namespace UnityEngine
 			if (type == typeof(Object) || type == typeof(GameObject))
 			{
 				GameObject go = new GameObject(name);
-				go.m_Asset = true;
 				LeaveScene(go);
 				blank = go;
 			}
