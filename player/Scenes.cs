@@ -1,6 +1,7 @@
 // The Unity player's stand-in: the build's scenes, as the table of the root objects and scripts each holds.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace UnityPlayer
@@ -31,13 +32,19 @@ namespace UnityPlayer
 		/// </summary>
 		public static void Load(string name)
 		{
+			Load(name, null);
+		}
+
+		/// <summary>Builds the scene with only the named roots (all when null).</summary>
+		public static void Load(string name, string[] roots)
+		{
 			Action build;
 			if (!Table.TryGetValue(name, out build))
 			{
 				Debug.LogError("Level '" + name + "' is not in the scene table.");
 				return;
 			}
-			List<GameObject> roots = s_Roots = new List<GameObject>();
+			List<GameObject> built = s_Roots = new List<GameObject>();
 			try
 			{
 				build();
@@ -45,8 +52,11 @@ namespace UnityPlayer
 			finally
 			{
 				s_Roots = null;
-				foreach (GameObject go in roots)
-					go.SetActive(true);
+				foreach (GameObject go in built)
+					if (roots == null || Array.IndexOf(roots, go.name) >= 0)
+						go.SetActive(true);
+					else
+						UnityEngine.Object.DestroyImmediate(go);
 			}
 		}
 
@@ -113,29 +123,182 @@ namespace UnityPlayer
 			Child<LoginPalge_TitleSetting>(panel, "TitleSetting");
 		}
 
+		// The lobby: the top frame, the stadium behind the pages (its 3D rig without meshes), the
+		// chat manager and the Panel the pages open under.
 		static void MenuMain()
 		{
 			Panel();
+			Frame_Top top = Root<Frame_Top>("Frame_Top");
+			Lists(top, 2);
+			foreach (UISprite box in top.m_pSetDeck)
+				Child<UILabel>(box.gameObject, "Label");
+
+			GameObject stadium = Root("MainMenu");
+			MainMenu menu = stadium.AddComponent<MainMenu>();
+			menu.mainCamera = new GameObject[] { Child(stadium, "Camera0"), Child(stadium, "Camera1") };
+			foreach (GameObject camera in menu.mainCamera)
+				camera.AddComponent<DepthOfField34>();
+			menu.objbatter.AddComponent<Animator>();
+			MenuBatter batter = menu.objbatter.AddComponent<MenuBatter>();
+			batter.m_playerBody = new GameObject[0];
+			batter.skinrenderer = Skins(menu.objbatter);
+			menu.objPitcher.AddComponent<Animator>();
+			MenuPitcher pitcher = menu.objPitcher.AddComponent<MenuPitcher>();
+			pitcher.m_playerBody = new GameObject[0];
+			pitcher.skinrenderer = Skins(menu.objPitcher);
+			menu.objDefender.AddComponent<Animator>();
+			menu.objDefender.AddComponent<DefenderCtrl>();
+
+			Root("98_Chat_Manager").AddComponent(typeof(MainMenu).Assembly.GetType("Chat_Manager"));
 		}
 
+		// The loading page between menus, with its eight pages (m_page_obj by index).
 		static void MenuLoading()
 		{
 			Panel();
+			Menu_Loading loading = Root<Menu_Loading>("Menu_Loading");
+			Type[] pages = { typeof(Menu_Loading_Mix), typeof(Menu_Loading_Decklist), typeof(Menu_Loading_Card3), typeof(Menu_Loading_Card),
+				typeof(Menu_Loading_Bonus), typeof(Menu_Loading_Imgage), typeof(Menu_Loading_EventCard), typeof(Menu_loading_texture) };
+			loading.m_page_obj = new GameObject[pages.Length];
+			for (int i = 0; i < pages.Length; i++)
+			{
+				GameObject page = loading.m_page_obj[i] = Child(loading.gameObject, pages[i].Name);
+				foreach (string name in new[] { "21_loading_name", "22_sub_label", "02_level_label" })
+					Child<UILabel>(page, name);
+				page.AddComponent(pages[i]);
+				page.SetActive(false);
+			}
+			for (int i = 0; i < 3; i++)
+				Child(loading.m_page_obj[2], i + "_Card");
 		}
 
+		// The match: the manager and its screen (GUIManager with the touch UI and the runner
+		// board), the camera rig, and the controllers MatchManager reads.
 		static void BaseballGame()
 		{
-			Panel();
+			Match();
 		}
 
+		// The card battle: the match scene with the simulation's manager; its screen is a prefab
+		// it opens under the Panel.
 		static void CardBattle()
 		{
-			Panel();
+			Match();
+			Root<CB_Manager>("BattleGameManager");
 		}
 
+		// The home-run battle: the match scene with the home-run manager and its helpers, and the
+		// panel HRBattleOnline_Game's prefab opens under.
 		static void HomerunBattle()
 		{
-			Panel();
+			Match();
+			Root<GameManager.HRBattleManager>("HRBattleManager");
+			Root("Panel_Homerun").AddComponent<UIPanel>();
+		}
+
+		static void Match()
+		{
+			GameObject panel = Panel();
+			GUIManager gui = Child<GUIManager>(panel, "GUIManager");
+			Child(gui.gameObject, "ScreenAllTouch");
+			Child<ArsenalInfo>(gui.gameObject, "ui_pitchingArsenal");
+			Child<LocationPointInfo>(gui.gameObject, "ui_selPitchingPoint");
+			Child<UIpitgtageInfo>(gui.gameObject, "ui_pitchingGage");
+			Child<BattingUIInfo>(gui.gameObject, "ui_batting");
+			Child<PowerSwingInfo>(gui.gameObject, "ui_powerSwing");
+			Board(gui.ui_ScBaseInfo);
+
+			// The camera rig the views move.
+			GameObject pivot = Root("Camera_pivot");
+			Type cameraType = typeof(GameManager.MatchManager).Assembly.GetType("GameManager.CameraManager");
+			Component camera = pivot.AddComponent(cameraType);
+			Camera_Requirements requirements = (Camera_Requirements)cameraType.GetField("requirements").GetValue(camera);
+			GameObject lens = Child(pivot, "Camera");
+			requirements.pivot = pivot.transform;
+			requirements.camera = lens.AddComponent<Camera>();
+			requirements.offset = lens.transform;
+			requirements.shake = lens.transform;
+			requirements.offset2 = lens.transform;
+			GameObject sub = Root("Camera_Sub");
+			sub.AddComponent<Animator>();
+			sub.AddComponent<SubCameraManager>();
+
+			baseBallManager manager = Root<baseBallManager>("BaseBallManager");
+			Controllers(manager, manager.gameObject);
+		}
+
+		/// <summary>
+		/// The players and the ball (under the match's manager in the scene), as their prefabs carry
+		/// them, wired where MatchManager reads them: four runners, the batter, the pitcher, the ball.
+		/// </summary>
+		public static void Controllers(baseBallManager manager, GameObject parent)
+		{
+			GameObject runners = Child(parent, "Runners");
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject go = Child(runners, "Runner" + i);
+				go.AddComponent<Animator>();
+				RunnerCtrl runner = go.AddComponent<RunnerCtrl>();
+				runner.m_Smog = go.AddComponent<ParticleSystem>();
+				runner.m_HelmetUse = new GameObject[] { Child(go, "Helmet0"), Child(go, "Helmet1") };
+				runner.skinrenderer = new SkinnedMeshRenderer[4];
+				for (int s = 0; s < 4; s++)
+					runner.skinrenderer[s] = go.AddComponent<SkinnedMeshRenderer>();
+				runner.Setting(i);
+				manager.m_ScRunner[i] = runner;
+			}
+			GameObject batter = Child(parent, "Batter");
+			batter.AddComponent<Animator>();
+			manager.m_ScBatter = batter.AddComponent<BatterCtrl>();
+			manager.m_ScBatter.m_BatUse = new GameObject[] { Child(batter, "Bat0"), Child(batter, "Bat1") };
+			manager.m_ScBatter.m_HelmetUse = new GameObject[] { Child(batter, "Helmet0"), Child(batter, "Helmet1") };
+			GameObject pitcher = Child(parent, "Pitcher");
+			pitcher.AddComponent<Animator>();
+			manager.m_ScPitcher = pitcher.AddComponent<PitcherCtrl>();
+			manager.m_ScPitcher.m_Glove = new GameObject[] { Child(pitcher, "Glove0"), Child(pitcher, "Glove1") };
+			manager.m_ScPitcher.Init();
+			manager.m_ScBall = new BallCtrl[] { Child<BallCtrl>(parent, "Ball") };
+		}
+
+		/// <summary>The runner board's four bases (a runner's mark and its condition).</summary>
+		public static ui_ScBaseInfo Board(ui_ScBaseInfo board)
+		{
+			board.m_Runner_con = new UISprite[4];
+			board.m_Runner_mak = new UISprite[4];
+			for (int i = 0; i < 4; i++)
+			{
+				board.m_Runner_con[i] = Child<UISprite>(board.gameObject, "con" + i);
+				board.m_Runner_mak[i] = Child<UISprite>(board.gameObject, "mak" + i);
+			}
+			return board;
+		}
+
+		static SkinnedMeshRenderer[] Skins(GameObject body)
+		{
+			SkinnedMeshRenderer[] skins = new SkinnedMeshRenderer[7];
+			for (int i = 0; i < skins.Length; i++)
+				skins[i] = Child<SkinnedMeshRenderer>(body, "skin" + i);
+			return skins;
+		}
+
+		// The scene's lists of objects or widgets (arrays of GameObject or a component), each of
+		// the given length, where the object has them unset.
+		static void Lists(Component owner, int count)
+		{
+			for (Type t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+				{
+					Type element = f.FieldType.GetElementType();
+					if (!f.FieldType.IsArray || f.GetValue(owner) != null || (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element)))
+						continue;
+					Array list = Array.CreateInstance(element, count);
+					for (int i = 0; i < count; i++)
+					{
+						GameObject go = Child(owner.gameObject, f.Name + i);
+						list.SetValue(element == typeof(GameObject) ? (object)go : go.AddComponent(element), i);
+					}
+					f.SetValue(owner, list);
+				}
 		}
 	}
 }

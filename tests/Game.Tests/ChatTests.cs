@@ -364,7 +364,7 @@ namespace Game.Tests
 			{
 				m_Listener.Start();
 				int nPort = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
-				m_Scene = new StartupScene("Menu_Main");
+				m_Scene = new StartupScene("Menu_Main", "Panel", "98_Chat_Manager");
 				// The CDN gateway's config as the downloader hands it on, its battle/chat address on this listener.
 				string strUrl = "http://127.0.0.1:" + nPort + "/";
 				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData("{\"value\":0,\"cdnInfo\":{\"domain_web\":\"" + strUrl + "\",\"domain_web_port\":\"0\","
@@ -377,8 +377,8 @@ namespace Game.Tests
 				Net_Data.GetInstance().m_nLoginData.sns_idx = "77";
 				new Thread(Accept) { IsBackground = true }.Start();
 
-				m_ChatObject = new GameObject("98_Chat_Manager");
-				m_Chat = m_ChatObject.AddComponent(typeof(CNetworkManager).Assembly.GetType("Chat_Manager"));
+				m_ChatObject = GameObject.Find("98_Chat_Manager");
+				m_Chat = m_ChatObject.GetComponent(typeof(CNetworkManager).Assembly.GetType("Chat_Manager"));
 				foreach (string strWindow in new[] { "m_ChatMenu", "m_PvPChat" })
 				{
 					Chat_Window window = Child(m_ChatObject, strWindow).AddComponent<Chat_Window>();

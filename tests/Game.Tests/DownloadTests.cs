@@ -127,28 +127,11 @@ namespace Game.Tests
 				cdn.Put(folder + bundle, "data");
 		}
 
-		/// <summary>
-		/// The first scene as it starts: the download screen's labels and gauges, and the logo with
-		/// its sound and animation.
-		/// </summary>
+		/// <summary>The first scene as the program loads it, with the sound player (art, not here).</summary>
 		static Menu_Download StartScene()
 		{
 			Player.SoundInScene();
-			foreach (string name in new[] { "00_lading_sub", "01_lading_sub", "03_first_text", "20_lading_sub", "21_lading_sub" })
-				new GameObject(name).AddComponent<UILabel>();
-			foreach (string name in new[] { "10_gauge_per", "11_gauge_per" })
-				new GameObject(name).AddComponent<UIProgressBar>();
-
-			GameObject go = new GameObject("Menu_Download");
-			go.SetActive(false);
-			Menu_Download menu = go.AddComponent<Menu_Download>();
-			menu.m_BGFenreto.m_sound = menu.m_BGFenreto.gameObject.AddComponent<AudioSource>();
-			GameObject logo = new GameObject("logo");
-			logo.AddComponent<UISpriteAnimation>();
-			logo.transform.parent = new GameObject("GameObject").transform;
-			logo.transform.parent.parent = menu.m_BGFenreto.transform;
-			go.SetActive(true);
-			return menu;
+			return Menu_Download.GetInstance();
 		}
 
 		// What the scene leaves behind for later starts: the QA file, the kept patch list and the
@@ -245,11 +228,11 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The lobby scene as it starts: MainMenu with its cameras and the batter who stands in the
-		/// stadium (a rig without meshes or animations: the 3D art is not here), for an account
-		/// whose league team 0 has a batter in the fourth slot.
+		/// The lobby scene as the program loads it (its Panel and MainMenu with the stadium's rig: no
+		/// meshes or animations, the 3D art is not here), for an account whose league team 0 has a
+		/// batter in the fourth slot.
 		/// </summary>
-		static void EnterLobby()
+		static StartupScene EnterLobby()
 		{
 			Player.SoundInScene();
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
@@ -257,20 +240,7 @@ namespace Game.Tests
 			team.m_tblBI[3] = new BatterInfo();
 			team.m_tblBI[3].player = new Data_Base.PlayerInfo();
 			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
-
-			GameObject go = new GameObject("MainMenu");
-			go.SetActive(false);
-			MainMenu menu = go.AddComponent<MainMenu>();
-			menu.mainCamera = new GameObject[] { new GameObject("Camera0"), new GameObject("Camera1") };
-			foreach (GameObject camera in menu.mainCamera)
-				camera.AddComponent<DepthOfField34>();
-			menu.objbatter.AddComponent<Animator>();
-			MenuBatter batter = menu.objbatter.AddComponent<MenuBatter>();
-			batter.m_playerBody = new GameObject[0];
-			batter.skinrenderer = new SkinnedMeshRenderer[7];
-			for (int i = 0; i < batter.skinrenderer.Length; i++)
-				batter.skinrenderer[i] = new GameObject("skin" + i).AddComponent<SkinnedMeshRenderer>();
-			go.SetActive(true);
+			return new StartupScene("Menu_Main", "Panel", "MainMenu");
 		}
 
 		[Fact]
@@ -294,13 +264,12 @@ namespace Game.Tests
 					MenuDirector.GetInstance().m_bSetDeck = true;
 
 					// The first entry after the login plays the intro, then opens the lobby.
-					using (new StartupScene("Menu_Main"))
+					Net_Data.GetInstance().nDoNotShowIntro = 0;
+					MenuDirector.GetInstance().m_nResultMode = 0;
+					ViewManager.GetInstance().m_eViewMode = eMANU.TITLE;
+					MaguBallData.GetInstance().m_stMaguBat.nCount = 1;
+					using (EnterLobby())
 					{
-						Net_Data.GetInstance().nDoNotShowIntro = 0;
-						MenuDirector.GetInstance().m_nResultMode = 0;
-						ViewManager.GetInstance().m_eViewMode = eMANU.TITLE;
-						MaguBallData.GetInstance().m_stMaguBat.nCount = 1;
-						EnterLobby();
 						Player.NoExceptions(() => {
 							StartupScene.Frames(1);
 							Assert.Equal(eMANU.TITLE, ViewManager.GetInstance().m_eViewMode);
@@ -311,10 +280,9 @@ namespace Game.Tests
 					}
 
 					// Back from a match that asks for the shop: no intro, the shop at once.
-					using (new StartupScene("Menu_Main"))
+					MenuDirector.GetInstance().m_nResultMode = 6;
+					using (EnterLobby())
 					{
-						MenuDirector.GetInstance().m_nResultMode = 6;
-						EnterLobby();
 						Player.NoExceptions(() => StartupScene.Frames(1));
 						Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
 						Assert.True(Player.RunUntil(() => server.Requests.Count == 2));

@@ -46,7 +46,7 @@ namespace Game.Tests
 		/// </summary>
 		sealed class LobbyScene : IDisposable
 		{
-			readonly StartupScene m_Scene = new StartupScene("Menu_Main");
+			readonly StartupScene m_Scene = new StartupScene("Menu_Main", "Panel");
 			readonly List<SingleTeamData.stTeam> m_SavedTeamTable = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
 			readonly TeamInfo[] m_SavedTeams = PlayerData.GetInstance().m_LeagueTeam;
 			readonly int m_nSavedTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
@@ -288,7 +288,7 @@ namespace Game.Tests
 		public void TheEquipmentPageSellsTheTappedGearAndShowsTheOwnedCount()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_GEARGAMBLESELL, "\"guny\":1500");
 				Net_Data.GetInstance().m_nServerVersion = 0;

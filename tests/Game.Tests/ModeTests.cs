@@ -19,7 +19,7 @@ namespace Game.Tests
 		public void SingleSeasonGameStartsOnTheFirstUnplayedDayAndLoadsTheMatch()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.SoundInScene();
 				// Four teams, three days: day 0 played, day 1 the player's team (0) plays rank 1.
@@ -64,7 +64,7 @@ namespace Game.Tests
 		public void HomerunDerbyInfoOpensTheSingleOrTheBattlePage()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = false;
@@ -91,7 +91,7 @@ namespace Game.Tests
 		public void HomerunTrainingKeepsTheTrainedAbilitysLevelAndFailCount()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.SoundInScene();
 				// HomerunUpPopup needs its art; its level-up button sets the ability (1 based) and
@@ -126,7 +126,7 @@ namespace Game.Tests
 		public void ChallengeInfoOpensTheChallengePageOnlyFromTheLobbyButton()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = false;
@@ -159,7 +159,7 @@ namespace Game.Tests
 		public void EnteringAChallengeWorldAsksForItsStagesThenTheFriendsPlaces()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.SoundInScene();
 				Net_Data.GetInstance().m_nChallengeWorldIdx = 3;
@@ -186,7 +186,7 @@ namespace Game.Tests
 		public void ChallengeStageStartsOnceWithItsWorldAndStage()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = true;
@@ -214,7 +214,7 @@ namespace Game.Tests
 		public void SkipToTheEndPlaysTheRestOfTheGameByItself()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("baseballGame"))
+			using (new StartupScene("baseballGame", "Camera_pivot", "Camera_Sub"))
 			{
 				Player.SoundInScene();
 				// The match scene's manager (its Awake needs the scene) and the in-game menu's notice.
@@ -250,7 +250,7 @@ namespace Game.Tests
 		public void PvpStartLoadsTheSceneOfTheMode()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.SoundInScene();
 				// SeasonBattleModePage (needs its art) sends this when both players are ready.
@@ -261,7 +261,7 @@ namespace Game.Tests
 				Assert.Equal((int)EnumList.GAMEMODE.SINGLEBATTLE, (int)sent["game_mode"]);
 				Assert.Equal("baseballGame", Application.loadedLevelName);
 
-				using (new StartupScene("Menu_Main"))
+				using (new StartupScene("Menu_Main", "Panel"))
 				{
 					MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.HOMERUNBATTLE;
 					server.Request(EnumList.eWEBCOMM.GAME_PVPSTART);
@@ -275,7 +275,7 @@ namespace Game.Tests
 		public void CardBattleStartLoadsTheBattleScene()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.SoundInScene();
 				new GameObject("BattlePage").AddComponent<Menu_Battle>();

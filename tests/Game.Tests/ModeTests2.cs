@@ -100,7 +100,7 @@ namespace Game.Tests
 		public void MatchResultGoesBackToTheModesPageAndLeavesTheBattleServer()
 		{
 			using (BattleServer battle = new BattleServer())
-			using (new StartupScene("baseballGame"))
+			using (new StartupScene("baseballGame", "Camera_pivot", "Camera_Sub"))
 			{
 				Player.SoundInScene();
 				MatchManager.GetInstance().matchInfo = new MatchInfo();

@@ -12,7 +12,7 @@ namespace Game.Tests
 		public void OptionsAreSavedOnTheServerAndASeasonResetStartsTheLeagueOver()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				server.Answer(EnumList.eWEBCOMM.LOGIN_OPTIONSTATECHANGE, "");
 				server.Answer(EnumList.eWEBCOMM.GAME_SINGLE_SEASONRESET, "\"guny\":70");
@@ -51,7 +51,7 @@ namespace Game.Tests
 		public void TheTopBarBuysBatsAndGoldWithCash()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_ENERGYITEMCHARGE, "\"bat\":10,\"cash\":55");
 				server.Answer(EnumList.eWEBCOMM.ITEM_EXCHANGECASH, "\"guny\":5000,\"cash\":45");
@@ -74,7 +74,7 @@ namespace Game.Tests
 		public void AStorePurchaseGrantsOnlyWhatTheServerVerified()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				UserInfo.GetInstance().m_stUserInfo.nCash = 20;
 				Net_Data.GetInstance().m_Present_AccountIdx = -1;
@@ -100,7 +100,7 @@ namespace Game.Tests
 		public void EventPopupsSeenTodayOrBoughtStayClosed()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTPOUPINFO, "\"event_popup_info\":[[11,1,0,0,0,0,1,0,0,0,0,0,60],[12,1,0,0,0,0,1,0,0,0,0,0,60],[13,1,0,0,0,0,1,0,0,0,0,1,60]]");
 				Net_Data.GetInstance().m_nServerVersion = 0;
@@ -126,7 +126,7 @@ namespace Game.Tests
 		public void ACardCountDifferentFromTheServersIsLogged()
 		{
 			using (WebServer server = new WebServer())
-			using (new StartupScene("Menu_Main"))
+			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERCOUNTCHECK, "\"have_count\":2");
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERCOUNTERRORLOG, "");

@@ -8,10 +8,10 @@ using UnityEngine;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The match scene's part for the match tests: the two line-ups from the shipped cards, the
-	/// camera rig the views move, the runner, batter, pitcher and ball controllers MatchManager reads
-	/// (their frame behaviour needs the art, so they are not run) and the runner board. Dispose puts
-	/// back what it changed and returns to Menu_Download.
+	/// The match scene of the program's table for the match tests, with the two line-ups from the
+	/// shipped cards. The scene's manager is held here inactive, with the table's controllers (their
+	/// frame behaviour needs the art, so they are not run). Dispose puts back what it changed and
+	/// leaves the scene.
 	/// </summary>
 	class MatchScene : IDisposable
 	{
@@ -26,7 +26,6 @@ namespace Game.Tests
 		protected MatchScene(int nInning, bool bMyTeamHome)
 		{
 			Player.Start();
-			Player.LoadScene("baseballGame");
 			PlayerData data = PlayerData.GetInstance();
 			data.m_bLoad = false;
 			data.InitLoad();
@@ -46,67 +45,15 @@ namespace Game.Tests
 			menu.m_bFullCount = false;
 			menu.m_bChallengeMode = false;
 
-			CameraRig();
-
-			// The controllers, as their prefabs carry them.
+			// The scene's camera rig; its screen (GUIManager) and manager are held here without their art.
+			Player.LoadScene("baseballGame", "Camera_pivot", "Camera_Sub");
 			m_Manager = Make("BaseBallManager", false).AddComponent<baseBallManager>();
 			baseBallManager.BBMANAGER = m_Manager;
-			GameObject runners = Make("Runners", true);
-			for (int i = 0; i < 4; i++)
-			{
-				GameObject go = Make("Runner" + i, true);
-				go.transform.parent = runners.transform;
-				go.AddComponent<Animator>();
-				RunnerCtrl runner = go.AddComponent<RunnerCtrl>();
-				runner.m_Smog = go.AddComponent<ParticleSystem>();
-				runner.m_HelmetUse = new GameObject[] { Make("Helmet", true), Make("Helmet", true) };
-				runner.skinrenderer = new SkinnedMeshRenderer[4];
-				for (int s = 0; s < 4; s++)
-					runner.skinrenderer[s] = go.AddComponent<SkinnedMeshRenderer>();
-				runner.Setting(i);
-				m_Manager.m_ScRunner[i] = runner;
-			}
-			runners.SetActive(false);
-			GameObject batter = Make("Batter", false);
-			batter.AddComponent<Animator>();
-			m_Manager.m_ScBatter = batter.AddComponent<BatterCtrl>();
-			m_Manager.m_ScBatter.m_BatUse = new GameObject[] { Make("Bat", true), Make("Bat", true) };
-			m_Manager.m_ScBatter.m_HelmetUse = new GameObject[] { Make("Helmet", true), Make("Helmet", true) };
-			GameObject pitcher = Make("Pitcher", false);
-			pitcher.AddComponent<Animator>();
-			m_Manager.m_ScPitcher = pitcher.AddComponent<PitcherCtrl>();
-			m_Manager.m_ScPitcher.m_Glove = new GameObject[] { Make("Glove", true), Make("Glove", true) };
-			m_Manager.m_ScPitcher.Init();
-			m_Manager.m_ScBall = new BallCtrl[] { Make("Ball", false).AddComponent<BallCtrl>() };
-
-			// The runner board (GUIManager's ui_ScBaseInfo).
-			m_Board = Make("ui_ScBaseInfo", false).AddComponent<ui_ScBaseInfo>();
-			m_Board.m_Runner_con = new UISprite[4];
-			m_Board.m_Runner_mak = new UISprite[4];
-			for (int i = 0; i < 4; i++)
-			{
-				m_Board.m_Runner_con[i] = Make("con", false).AddComponent<UISprite>();
-				m_Board.m_Runner_mak[i] = Make("mak", false).AddComponent<UISprite>();
-			}
-		}
-
-		// The camera rig the views move (no art on it).
-		void CameraRig()
-		{
-			GameObject pivot = Make("Camera_pivot", true);
-			Type cameraType = typeof(MatchManager).Assembly.GetType("GameManager.CameraManager");
-			Component camera = pivot.AddComponent(cameraType);
-			Camera_Requirements requirements = (Camera_Requirements)cameraType.GetField("requirements").GetValue(camera);
-			GameObject lens = Make("Camera", true);
-			lens.transform.parent = pivot.transform;
-			requirements.pivot = pivot.transform;
-			requirements.camera = lens.AddComponent<Camera>();
-			requirements.offset = lens.transform;
-			requirements.shake = lens.transform;
-			requirements.offset2 = lens.transform;
-			GameObject sub = Make("Camera_Sub", true);
-			sub.AddComponent<Animator>();
-			sub.AddComponent<SubCameraManager>();
+			// The players wake as their prefabs' copies do, then stand still.
+			GameObject players = Make("Players", true);
+			UnityPlayer.Scenes.Controllers(m_Manager, players);
+			players.SetActive(false);
+			m_Board = UnityPlayer.Scenes.Board(Make("ui_ScBaseInfo", false).AddComponent<ui_ScBaseInfo>());
 		}
 
 		static TeamInfo Team(PlayerData data, string name)
@@ -144,7 +91,7 @@ namespace Game.Tests
 			MenuDirector.GetInstance().m_cpuTeam = m_nCpuTeam;
 			PlayerData.GetInstance().m_bLoad = false;
 			PlayerData.GetInstance().InitLoad();
-			Player.LoadScene("Menu_Download");
+			Player.Leave();
 		}
 	}
 }

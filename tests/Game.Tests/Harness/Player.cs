@@ -9,13 +9,14 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Does the Unity player's part for the tests: the folders, the assets the game ships
-	/// (src/Assets: Resources and the text tables the editor path loads), a scene loader (the scenes themselves are not written, so a scene load only
-	/// changes the loaded level's name) and the frame loop.
+	/// The program's start (player/) for the tests: its folders (a temporary data folder) and its
+	/// scene table, from which a test builds the roots it runs (all of a scene unless it names
+	/// them), and the frame loop.
 	/// </summary>
 	static class Player
 	{
 		static bool s_bStarted;
+		static string[] s_Roots;
 
 		public static void Start()
 		{
@@ -24,17 +25,25 @@ namespace Game.Tests
 				return;
 			}
 			s_bStarted = true;
-			string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
-			Directory.CreateDirectory(dir);
-			Application.persistentDataPath = dir;
-			Application.dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
-			Application.SetSceneLoader(name => { });
-			LoadScene("Menu_Download");
+			UnityPlayer.Program.Start(Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+			Application.SetSceneLoader(name => UnityPlayer.Scenes.Load(name, s_Roots));
+			Leave();
 		}
 
-		public static void LoadScene(string name)
+		/// <summary>Loads the scene from the table: the named roots, or all of them.</summary>
+		public static void LoadScene(string name, params string[] roots)
 		{
+			s_Roots = roots.Length > 0 ? roots : null;
 			Application.LoadLevel(name);
+			s_Roots = null;
+		}
+
+		/// <summary>Between tests: the first scene loaded with none of its roots (none of its scripts runs).</summary>
+		public static void Leave()
+		{
+			s_Roots = new string[0];
+			Application.LoadLevel("Menu_Download");
+			s_Roots = null;
 		}
 
 		/// <summary>

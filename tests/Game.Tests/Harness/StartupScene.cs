@@ -5,19 +5,19 @@ using UnityEngine;
 namespace Game.Tests
 {
 	/// <summary>
-	/// A menu scene for the start-up tests, with the one piece of its art every request needs: the
-	/// busy indicator's input lock box (asset bundle c_popup/IndcatorLock, empty here) under the
-	/// scene's "Panel". Disposing returns to Menu_Download, the scene the other tests start in.
+	/// A scene of the program's table for the start-up tests (the roots named, or all of it), with
+	/// the one piece of art every request needs: the busy indicator's input lock box (asset bundle
+	/// c_popup/IndcatorLock, empty here) under the scene's "Panel". Disposing leaves the scene.
 	/// </summary>
 	sealed class StartupScene : IDisposable
 	{
-		public StartupScene(string name)
+		public StartupScene(string name, params string[] roots)
 		{
 			Player.Start();
 			Indicator indicator = Indicator.GetInstance();
-			Player.LoadScene(name);
+			Player.LoadScene(name, roots);
 			GameObject lockBox = new GameObject("IndcatorLock");
-			lockBox.transform.parent = new GameObject("Panel").transform;
+			lockBox.transform.parent = (GameObject.Find("Panel") ?? new GameObject("Panel")).transform;
 			lockBox.SetActive(false);
 			typeof(Indicator).GetField("m_pLockBox", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(indicator, lockBox);
 		}
@@ -44,7 +44,7 @@ namespace Game.Tests
 
 		public void Dispose()
 		{
-			Player.LoadScene("Menu_Download");
+			Player.Leave();
 		}
 	}
 }
