@@ -9,8 +9,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The program's start (player/) for the tests: its folders (a temporary data folder) and its
-	/// scene table, from which a test builds the roots it runs (all of a scene unless it names
+	/// The program's start (player/) for the tests: its folders (a temporary data folder), the
+	/// device SDKs' stand-ins and its scene table, from which a test builds the roots it runs (all of a scene unless it names
 	/// them), and the frame loop.
 	/// </summary>
 	static class Player
