@@ -93,6 +93,9 @@ namespace Game.Tests
 					Assert.Equal(new[] { "PatchList.json" }.Concat(Bundles).Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
 					// The list is kept for the next start.
 					Assert.Equal(Bundles, new BpAssetBundlePatchList(File.ReadAllText(LocalPatchListPath)).GeneratePatchDataFileNames());
+					// The title scene starts on the loaded text table and opens the terms to agree to.
+					Player.NoExceptions(() => StartupScene.Frames(1));
+					Assert.NotNull(GameObject.Find("Panel/AgreePage(Clone)"));
 				}
 				finally
 				{

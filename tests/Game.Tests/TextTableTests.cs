@@ -22,13 +22,9 @@ namespace Game.Tests
 				{
 					// The title screen as the login scene starts it.
 					Database.GetInstance().m_isXmlTextRoad = false;
-					GameObject title = new GameObject("Login_Title");
-					title.AddComponent<AudioSource>();
-					title.AddComponent<Login_Title>().m_KakaoScript = new GameObject("Login_Kakao");
 					MenuDirector.GetInstance().m_bAutoLogin = false;
 					StartupScene.Frames(1);
 					Assert.True(Database.GetInstance().m_isXmlTextRoad);
-					Object.DestroyImmediate(title);
 				}
 
 				// The search box of the friend page (the page's own start lays out its art, so it stays off).
