@@ -46,7 +46,7 @@ namespace Game.Tests
 		/// </summary>
 		sealed class LobbyScene : IDisposable
 		{
-			readonly StartupScene m_Scene = new StartupScene("Menu_Main", "Panel");
+			readonly StartupScene m_Scene;
 			readonly List<SingleTeamData.stTeam> m_SavedTeamTable = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
 			readonly TeamInfo[] m_SavedTeams = PlayerData.GetInstance().m_LeagueTeam;
 			readonly int m_nSavedTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
@@ -72,41 +72,9 @@ namespace Game.Tests
 				// The deck was just set: the team images on the stadium's players (3D art) are not redrawn.
 				MenuDirector.GetInstance().m_bSetDeck = true;
 
-				GameObject top = new GameObject("Frame_Top");
-				top.SetActive(false);
-				Frame_Top frame = top.AddComponent<Frame_Top>();
-				WireLists(frame, 2);
-				foreach (UISprite box in frame.m_pSetDeck)
-				{
-					GameObject label = new GameObject("Label");
-					label.transform.SetParent(box.transform, false);
-					label.AddComponent<UILabel>();
-				}
-				// Its team logo (art) is made on the first lobby; here it stands made.
-				typeof(Frame_Top).GetField("bCreate", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frame, true);
-				top.SetActive(true);
-
-				// The stadium, whose own start (the intro and the first view) is not the lobby page's.
-				GameObject go = new GameObject("MainMenu");
-				go.SetActive(false);
-				MainMenu menu = go.AddComponent<MainMenu>();
-				menu.enabled = false;
-				menu.mainCamera = new GameObject[] { new GameObject("Camera0"), new GameObject("Camera1") };
-				foreach (GameObject camera in menu.mainCamera)
-					camera.AddComponent<DepthOfField34>();
-				menu.objbatter.AddComponent<Animator>();
-				MenuBatter batter = menu.objbatter.AddComponent<MenuBatter>();
-				batter.m_playerBody = new GameObject[0];
-				batter.skinrenderer = new SkinnedMeshRenderer[7];
-				for (int i = 0; i < batter.skinrenderer.Length; i++)
-					batter.skinrenderer[i] = new GameObject("skin" + i).AddComponent<SkinnedMeshRenderer>();
-				menu.objPitcher.AddComponent<Animator>();
-				MenuPitcher pitcher = menu.objPitcher.AddComponent<MenuPitcher>();
-				pitcher.m_playerBody = new GameObject[0];
-				pitcher.skinrenderer = new SkinnedMeshRenderer[7];
-				for (int i = 0; i < pitcher.skinrenderer.Length; i++)
-					pitcher.skinrenderer[i] = new GameObject("skin" + i).AddComponent<SkinnedMeshRenderer>();
-				go.SetActive(true);
+				// The top frame and the stadium of the scene; the stadium's own start (the intro and the first view) is not the lobby page's.
+				m_Scene = new StartupScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+				MainMenu.GetInstance().enabled = false;
 			}
 
 			public void Dispose()
