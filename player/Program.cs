@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Text;
 using System.Threading;
 using UnityEngine;
 
