@@ -30,7 +30,7 @@ namespace UnityPlayer
 			// Every line and exception the game logs goes to standard output.
 			Console.SetError(Console.Out);
 			Start(dataFolder);
-			// (The device SDK stand-ins are registered here, once, with the data folder.)
+			DeviceSDK.Devices.Register(dataFolder);
 
 			Thread input = new Thread(ReadInput) { IsBackground = true };
 			input.Start();
