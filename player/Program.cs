@@ -30,7 +30,6 @@ namespace UnityPlayer
 			// Every line and exception the game logs goes to standard output.
 			Console.SetError(Console.Out);
 			Start(dataFolder);
-			DeviceSDK.Devices.Register(dataFolder);
 
 			Thread input = new Thread(ReadInput) { IsBackground = true };
 			input.Start();
@@ -55,13 +54,15 @@ namespace UnityPlayer
 
 		/// <summary>
 		/// The player's folders (persistent data in dataFolder, the shipped src/Assets copied beside
-		/// the program) and the scene loader of the table, printing each load.
+		/// the program), the device SDKs' stand-ins and the scene loader of the table, printing each
+		/// load.
 		/// </summary>
 		public static void Start(string dataFolder)
 		{
 			Directory.CreateDirectory(dataFolder);
 			Application.persistentDataPath = dataFolder;
 			Application.dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
+			DeviceSDK.Devices.Register(dataFolder);
 			Application.SetSceneLoader(name => {
 				Console.WriteLine("[scene] " + name);
 				Scenes.Load(name);
