@@ -20,8 +20,10 @@ namespace Server
 			WebServer web = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
 			web.Log = Console.WriteLine;
 			web.Start();
-			// The battle and chat TCP server starts here; its port goes into the config.
-			int nBattlePort = 0;
+			Battle battle = new Battle();
+			battle.Log = Console.WriteLine;
+			battle.Start();
+			int nBattlePort = battle.Port;
 
 			web.WriteQAConfig(strDataDir, nBattlePort);
 			Console.WriteLine("web " + web.Url + ", cdn " + web.CdnUrl + ", battle 127.0.0.1:" + nBattlePort);

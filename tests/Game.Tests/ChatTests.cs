@@ -1,14 +1,13 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using Data_Base;
 using Network_Web;
+using Server;
 using UnityEngine;
 using Xunit;
 
@@ -53,9 +52,7 @@ namespace Game.Tests
 				Assert.Equal(77L, BitConverter.ToInt64(login, 0));
 				Assert.Equal("rookie", Encoding.UTF8.GetString(login, 9, login[8]));
 				Assert.Equal("1", Encoding.UTF8.GetString(login, 16, login[15]));
-				room.Send(Network.E_TCPPACKET.COMM_SC_LOGIN, Result(0));
 				Assert.Equal(7, BitConverter.ToInt16(room.Next(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER), 0));
-				room.Send(Network.E_TCPPACKET.COMM_SC_ROOM_ENTER, Result(0));
 				Assert.True(room.Until(() => room.Connected));
 				Assert.Equal(7, room.Call<int>("Get_RoomNumber"));
 				Assert.Equal(7, Database.GetInstance().m_stOption.nChanelIndex);
@@ -66,7 +63,6 @@ namespace Game.Tests
 				Assert.True(room.Call<bool>("Check_PaperPrevention", "hello"));
 				CNetworkManager.GetInstance().m_netsend.Send_Chatting("hello");
 				Assert.Equal(Text("hello"), room.Next(Network.E_TCPPACKET.COMM_CS_CHAT));
-				room.Send(Network.E_TCPPACKET.COMM_SC_CHAT, Result(0));
 				Assert.True(room.Until(() => room.Lines.Count == 2));
 				csChatData own = room.Lines[1];
 				Assert.Equal(eCHAT_TYPE.NORMAL_CHAT, own.m_eType);
@@ -82,14 +78,13 @@ namespace Game.Tests
 			using (ChatRoom room = new ChatRoom(0))
 			{
 				room.Enter();
-				room.Send(Network.E_TCPPACKET.COMM_SC_NOTICE_CHAT, ChatNotice(5, "pal", "hi all"));
-				List<byte> card = new List<byte>(BitConverter.GetBytes(6L));
-				card.AddRange(Text("lucky"));
-				card.AddRange(new byte[] { (byte)eCHAT_GAINPLACE.SHOOP, (byte)eCHAT_GETITEM.PITCHER });
+				// Another player in the room says a line and gets a card; the server tells the room.
+				List<byte> card = new List<byte> { (byte)eCHAT_GAINPLACE.SHOOP, (byte)eCHAT_GETITEM.PITCHER };
 				card.AddRange(BitConverter.GetBytes(112345));
-				card.AddRange(new byte[] { 9, 2, 0 });
-				room.Send(Network.E_TCPPACKET.COMM_SC_NOTICE_ACQUIRECARD, card.ToArray());
-				Assert.True(room.Until(() => room.Lines.Count == 3));
+				card.Add(9);
+				using (room.Other(5, "pal", 3, 1, ChatRoom.Frame(Network.E_TCPPACKET.COMM_CS_CHAT, Text("hi all")),
+					ChatRoom.Frame(Network.E_TCPPACKET.COMM_CS_ACQUIRECARD, card.ToArray())))
+					Assert.True(room.Until(() => room.Lines.Count == 3));
 
 				csChatData line = room.Lines[1];
 				Assert.Equal(eCHAT_TYPE.NORMAL_CHAT, line.m_eType);
@@ -101,11 +96,12 @@ namespace Game.Tests
 
 				csChatData got = room.Lines[2];
 				Assert.Equal(eCHAT_TYPE.GET_NOTICE, got.m_eType);
-				Assert.Equal("lucky", got.m_strNickName);
+				Assert.Equal("pal", got.m_strNickName);
+				Assert.Equal(eCHAT_GAINPLACE.SHOOP, got.m_eGainGet);
 				Assert.Equal(eCHAT_GETITEM.PITCHER, got.m_eplayertype);
 				Assert.Equal(112345, got.m_cardindex);
 				Assert.Equal(9, got.m_ecardLevel);
-				Assert.Equal(2, got.m_UserGrade);
+				Assert.Equal(3, got.m_UserGrade);
 			}
 		}
 
@@ -131,16 +127,13 @@ namespace Game.Tests
 				Assert.Equal(eCHAT_TYPE.BOAST_SCOUT, room.Lines.Last().m_eType);
 				Assert.Equal(212345, room.Lines.Last().m_cardindex);
 
-				// Another player's boasts.
-				room.Send(Network.E_TCPPACKET.COMM_SC_NOTICE_BOAST, BitConverter.GetBytes(8L).Concat(Text("pal")).Concat(new byte[] { 0 })
-					.Concat(Text("homers: 12")).Concat(Text("12")).Concat(new byte[] { 4, 2 }).ToArray());
-				List<byte> card = new List<byte>(BitConverter.GetBytes(8L));
-				card.AddRange(Text("pal"));
-				card.AddRange(new byte[] { 0, (byte)eCHAT_GETITEM.PITCHER });
+				// Another player's boasts, told to the room by the server.
+				List<byte> card = new List<byte> { 0, (byte)eCHAT_GETITEM.PITCHER };
 				card.AddRange(BitConverter.GetBytes(112345));
-				card.AddRange(new byte[] { 30, 0, 0, 4, 2 });
-				room.Send(Network.E_TCPPACKET.COMM_SC_NOTICE_BOASTPLAYER, card.ToArray());
-				Assert.True(room.Until(() => room.Lines.Count == 5));
+				card.AddRange(new byte[] { 30, 0, 0 });
+				using (room.Other(8, "pal", 4, 2, ChatRoom.Frame(Network.E_TCPPACKET.COMM_CS_ROOMBOAST, new byte[] { 0 }.Concat(Text("homers: 12")).Concat(Text("12")).ToArray()),
+					ChatRoom.Frame(Network.E_TCPPACKET.COMM_CS_ROOMBOASTPLAYER, card.ToArray())))
+					Assert.True(room.Until(() => room.Lines.Count == 5));
 
 				csChatData text = room.Lines[3];
 				Assert.Equal(eCHAT_TYPE.BOAST_CHAT, text.m_eType);
@@ -240,8 +233,8 @@ namespace Game.Tests
 		{
 			using (ChatRoom room = new ChatRoom(9))
 			{
+				room.Battle.TestAnswers.Add(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER);
 				room.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
-				room.Send(Network.E_TCPPACKET.COMM_SC_LOGIN, Result(0));
 				Assert.Equal(9, BitConverter.ToInt16(room.Next(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER), 0));
 				room.Send(Network.E_TCPPACKET.COMM_SC_ROOM_ENTER, Result((int)EnumList.CHAT_RESULT.ENTER_FAIL));
 				Assert.Equal(0, BitConverter.ToInt16(room.Next(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER), 0));
@@ -268,9 +261,7 @@ namespace Game.Tests
 					room.Call<object>("SetChatWindowOpen");
 					Assert.True(net.IsConnect(Network.E_SOCKETTYPE.CHAT));
 					room.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
-					room.Send(Network.E_TCPPACKET.COMM_SC_LOGIN, Result(0));
 					room.Next(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER);
-					room.Send(Network.E_TCPPACKET.COMM_SC_ROOM_ENTER, Result(0));
 					Assert.True(room.Until(() => room.Lines.Count == 2));
 				});
 				// One row a line in the open window.
@@ -345,37 +336,27 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Menu_Main's chat manager (98_Chat_Manager) with its windows, and the chat server on
-		/// loopback that the CDN config's battle address points at. The server records the packets
-		/// the client sends (body unmasked) and sends the test's in the client's framing. The chat
+		/// loopback that the CDN config's battle address points at (stubs/Server's Battle), which
+		/// records the packets the client sends (body unmasked) and sends the test's. The chat
 		/// windows and their rows are art that is not here: plain objects stand for them, with the
 		/// notice row's label and icon.
 		/// </summary>
 		sealed class ChatRoom : IDisposable
 		{
-			readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
-			readonly BlockingCollection<KeyValuePair<Network.E_TCPPACKET, byte[]>> m_Packets = new BlockingCollection<KeyValuePair<Network.E_TCPPACKET, byte[]>>();
+			public readonly Battle Battle;
 			readonly StartupScene m_Scene;
 			readonly GameObject m_ChatObject;
 			readonly Component m_Chat;
 			readonly int m_nLevel = UserInfo.GetInstance().m_stUserInfo.nLevel;
-			Socket m_Client;
+			int m_nClient;
 
 			public ChatRoom(int nRoom)
 			{
-				m_Listener.Start();
-				int nPort = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
 				m_Scene = new StartupScene("Menu_Main");
-				// The CDN gateway's config as the downloader hands it on, its battle/chat address on this listener.
-				string strUrl = "http://127.0.0.1:" + nPort + "/";
-				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData("{\"value\":0,\"cdnInfo\":{\"domain_web\":\"" + strUrl + "\",\"domain_web_port\":\"0\","
-					+ "\"domain_update\":\"" + strUrl + "update\",\"domain_battle\":\"127.0.0.1\",\"domain_battle_port\":\"" + nPort
-					+ "\",\"domain_cdn\":\"" + strUrl + "cdn/\",\"cdndatarevision\":\"1\",\"recommendpatchversion\":\"0\",\"compulsionpatchversion\":\"0\","
-					+ "\"patchpopupmessage\":\"-\",\"couponenable\":\"n\",\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"n\",\"crashreportenable\":\"n\","
-					+ "\"guestloginpopupenable\":\"n\",\"reviewenable\":\"n\",\"friendinvite\":\"n\"}}");
+				Battle = Tcp.Start();
 				UserInfo.GetInstance().m_stUserInfo.strNickName = "rookie";
 				UserInfo.GetInstance().m_stUserInfo.nLevel = 4;
 				Net_Data.GetInstance().m_nLoginData.sns_idx = "77";
-				new Thread(Accept) { IsBackground = true }.Start();
 
 				m_ChatObject = new GameObject("98_Chat_Manager");
 				m_Chat = m_ChatObject.AddComponent(typeof(CNetworkManager).Assembly.GetType("Chat_Manager"));
@@ -436,75 +417,19 @@ namespace Game.Tests
 				get { return (bool)m_Chat.GetType().GetProperty("ChatConnect").GetValue(m_Chat); }
 			}
 
-			/// <summary>The login and room entry, answered as the server does; the room's welcome notice is the first line.</summary>
+			/// <summary>The login and room entry, answered by the server; the room's welcome notice is the first line.</summary>
 			public void Enter()
 			{
 				Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
-				Send(Network.E_TCPPACKET.COMM_SC_LOGIN, Result(0));
 				Next(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER);
-				Send(Network.E_TCPPACKET.COMM_SC_ROOM_ENTER, Result(0));
 				Assert.True(Until(() => Connected));
 				Assert.Single(Lines);
 			}
 
-			void Accept()
+			/// <summary>Another player in room 0 (id, nickname, grades), on a socket of the test's own, sending the packets given.</summary>
+			public Socket Other(long lId, string strNick, byte byGrade, byte byHonor, params byte[][] packets)
 			{
-				try
-				{
-					while (true)
-					{
-						Socket socket = m_Listener.AcceptSocket();
-						socket.NoDelay = true;
-						m_Client = socket;
-						new Thread(() => Read(socket)) { IsBackground = true }.Start();
-					}
-				}
-				catch (SocketException)
-				{
-				}
-				catch (ObjectDisposedException)
-				{
-				}
-				catch (InvalidOperationException)
-				{
-				}
-			}
-
-			void Read(Socket socket)
-			{
-				try
-				{
-					byte[] header = new byte[8];
-					while (Fill(socket, header))
-					{
-						byte[] rest = new byte[BitConverter.ToInt32(header, 1) - 8];
-						if (!Fill(socket, rest))
-							return;
-						byte[] body = new byte[rest.Length - 1];
-						for (int i = 0; i < body.Length; i++)
-							body[i] = (byte)(rest[i] ^ header[7]);
-						m_Packets.Add(new KeyValuePair<Network.E_TCPPACKET, byte[]>((Network.E_TCPPACKET)BitConverter.ToInt16(header, 5), body));
-					}
-				}
-				catch (SocketException)
-				{
-				}
-				catch (ObjectDisposedException)
-				{
-				}
-			}
-
-			static bool Fill(Socket socket, byte[] buffer)
-			{
-				int got = 0;
-				while (got < buffer.Length)
-				{
-					int n = socket.Receive(buffer, got, buffer.Length - got, SocketFlags.None);
-					if (n <= 0)
-						return false;
-					got += n;
-				}
-				return true;
+				return Tcp.Other(Battle, new[] { Tcp.Login(lId, strNick, byGrade, byHonor), Frame(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER, new byte[2]) }.Concat(packets).ToArray());
 			}
 
 			/// <summary>Runs frames until the client sent a packet of that kind (others are passed over); its body.</summary>
@@ -513,11 +438,12 @@ namespace Game.Tests
 				DateTime end = DateTime.UtcNow.AddSeconds(3);
 				while (DateTime.UtcNow < end)
 				{
-					KeyValuePair<Network.E_TCPPACKET, byte[]> packet;
-					if (m_Packets.TryTake(out packet, 10))
+					Battle.Packet packet;
+					if (Battle.Take(out packet, 10))
 					{
-						if (packet.Key == eMessage)
-							return packet.Value;
+						m_nClient = packet.Connection;
+						if (packet.Message == eMessage)
+							return packet.Body;
 					}
 					else
 					{
@@ -531,9 +457,9 @@ namespace Game.Tests
 			/// <summary>The kind of the next packet the client sends, waiting for it without running frames.</summary>
 			public Network.E_TCPPACKET Take()
 			{
-				KeyValuePair<Network.E_TCPPACKET, byte[]> packet;
-				Assert.True(m_Packets.TryTake(out packet, 3000));
-				return packet.Key;
+				Battle.Packet packet;
+				Assert.True(Battle.Take(out packet, 3000));
+				return packet.Message;
 			}
 
 			/// <summary>The kinds of packet the client sent, waiting the given milliseconds without running frames.</summary>
@@ -541,9 +467,9 @@ namespace Game.Tests
 			{
 				Thread.Sleep(nWaitMs);
 				List<Network.E_TCPPACKET> list = new List<Network.E_TCPPACKET>();
-				KeyValuePair<Network.E_TCPPACKET, byte[]> packet;
-				while (m_Packets.TryTake(out packet))
-					list.Add(packet.Key);
+				Battle.Packet packet;
+				while (Battle.Take(out packet, 0))
+					list.Add(packet.Message);
 				return list;
 			}
 
@@ -561,18 +487,9 @@ namespace Game.Tests
 				return true;
 			}
 
-			/// <summary>One packet in the client's framing: fixed-length byte, total length, id, mask, the masked body and the mask.</summary>
 			public static byte[] Frame(Network.E_TCPPACKET eMessage, byte[] body)
 			{
-				const byte mask = 0x5A;
-				byte[] packet = new byte[8 + body.Length + 1];
-				BitConverter.GetBytes(packet.Length).CopyTo(packet, 1);
-				BitConverter.GetBytes((short)eMessage).CopyTo(packet, 5);
-				packet[7] = mask;
-				for (int i = 0; i < body.Length; i++)
-					packet[8 + i] = (byte)(body[i] ^ mask);
-				packet[packet.Length - 1] = mask;
-				return packet;
+				return Battle.Frame(eMessage, body);
 			}
 
 			public void Send(Network.E_TCPPACKET eMessage, byte[] body)
@@ -582,23 +499,20 @@ namespace Game.Tests
 
 			public void SendRaw(byte[] bytes)
 			{
-				m_Client.Send(bytes);
+				Battle.SendRaw(m_nClient, bytes);
 			}
 
 			/// <summary>The server ends the connection.</summary>
 			public void CloseClient()
 			{
-				m_Client.Shutdown(SocketShutdown.Both);
-				m_Client.Close();
+				Battle.Close(m_nClient);
 			}
 
 			public void Dispose()
 			{
 				CNetworkManager.GetInstance().DisconnectAll();
 				UnityEngine.Object.DestroyImmediate(m_ChatObject);
-				m_Listener.Stop();
-				if (m_Client != null)
-					m_Client.Close();
+				Battle.Dispose();
 				m_Scene.Dispose();
 				UserInfo.GetInstance().m_stUserInfo.nLevel = m_nLevel;
 			}

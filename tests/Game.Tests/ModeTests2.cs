@@ -9,6 +9,7 @@ using Data_Base;
 using Director;
 using GameManager;
 using Network_Web;
+using Server;
 using UIManager;
 using UnityEngine;
 using Xunit;
@@ -19,9 +20,9 @@ namespace Game.Tests
 	public partial class ModeTests
 	{
 		[Fact]
-		public void OnlineDerbyMatchMovesToTheMatchAndJoinsItWithTheGameKey()
+		public void TwoDerbyPlayersArePairedAndTheClientJoinsTheMatchWithTheGameKey()
 		{
-			using (BattleServer battle = new BattleServer())
+			using (Battle battle = Tcp.Start())
 			{
 				CNetworkManager net = CNetworkManager.GetInstance();
 				net.Init_GameKey();
@@ -31,46 +32,30 @@ namespace Game.Tests
 				MenuDirector.GetInstance().m_nHomerunPlayer = new BatterInfo();
 				Net_Data.GetInstance().m_stHomerunGameInfo.battleScore = 1800;
 
-				// HomerunBattleModePage (needs its art) starts the random match so.
+				// HomerunBattleModePage (needs its art) starts the random match so: the server answers
+				// the login and the client registers.
 				Assert.True(net.MatchNetworking(Network.E_SOCKETTYPE.GAME, Network.E_PVPGAME_TYPE.PVPGAME_HOMERUN, Network.E_PVPMATCH_TYPE.PVPMATCH_RANDOM));
-				BattleServer.Packet login = battle.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
-				Assert.Equal(0, login.Connection);
-				battle.Send(0, Network.E_TCPPACKET.COMM_SC_LOGIN, BitConverter.GetBytes(0));
-				BattleServer.Packet register = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
+				Battle.Packet register = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
+				Assert.Equal(0, register.Connection);
 				Assert.Equal(1800, BitConverter.ToInt32(register.Body, 5));
 
-				// Matched on the server already connected (ip 0): the client logs in there again
-				// and joins with the key.
-				List<byte> noti = new List<byte>();
-				noti.AddRange(BitConverter.GetBytes(5));
-				noti.AddRange(BitConverter.GetBytes(0));
-				noti.AddRange(BitConverter.GetBytes((short)0));
-				battle.Send(0, Network.E_TCPPACKET.COMM_SC_NOTIBATTLEREGISTER, noti.ToArray());
-				login = battle.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
-				Assert.Equal(1, login.Connection);
-				Assert.Equal(5, net.m_gamekey);
-				Assert.Equal(EnumList.HR_ONLINEGAME.ONLINE, MenuDirector.GetInstance().m_networkGame);
-				battle.Send(1, Network.E_TCPPACKET.COMM_SC_LOGIN, BitConverter.GetBytes(0));
-				BattleServer.Packet join = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEJOIN);
-				Assert.Equal(5, BitConverter.ToInt32(join.Body, 0));
-
-				List<byte> rival = new List<byte>();
-				rival.AddRange(BitConverter.GetBytes(0));
-				rival.AddRange(BitConverter.GetBytes(99L));
-				rival.Add(5);
-				rival.AddRange(Encoding.UTF8.GetBytes("rival"));
-				rival.Add(0);
-				rival.Add(3);
-				rival.AddRange(BitConverter.GetBytes(2));
-				rival.AddRange(BitConverter.GetBytes(1500));
-				rival.AddRange(BitConverter.GetBytes(101));
-				rival.AddRange(BitConverter.GetBytes(7));
-				rival.Add(4);
-				rival.Add(30);
-				rival.Add(40);
+				// A rival registers too (team, wins, score, card, level, grade, power, contact, uniform):
+				// the server pairs the two on itself (ip 0), and the client logs in there again and
+				// joins with the key.
+				List<byte> rival = new List<byte> { 3 };
+				foreach (int n in new[] { 2, 1500, 101, 7 })
+					rival.AddRange(BitConverter.GetBytes(n));
+				rival.AddRange(new byte[] { 4, 30, 40 });
 				rival.AddRange(BitConverter.GetBytes(6));
-				battle.Send(1, Network.E_TCPPACKET.COMM_SC_BATTLEJOIN, rival.ToArray());
-				Assert.True(BattleServer.RunUntil(() => net.m_BattleJoin.bJoined));
+				using (Tcp.Other(battle, Tcp.Login(99L, "rival", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER, rival.ToArray())))
+				{
+					Battle.Packet join = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEJOIN);
+					Assert.Equal(2, join.Connection);
+					Assert.True(net.m_gamekey > -1);
+					Assert.Equal(net.m_gamekey, BitConverter.ToInt32(join.Body, 0));
+					Assert.Equal(EnumList.HR_ONLINEGAME.ONLINE, MenuDirector.GetInstance().m_networkGame);
+					Assert.True(Tcp.RunUntil(() => net.m_BattleJoin.bJoined));
+				}
 				Assert.Equal(99L, net.m_BattleJoin.nOtherid);
 				Assert.Equal("rival", net.m_BattleJoin.strNickName);
 				Assert.Equal(1500, net.m_BattleJoin.hr_battlepoint);
@@ -99,7 +84,7 @@ namespace Game.Tests
 		[Fact]
 		public void MatchResultGoesBackToTheModesPageAndLeavesTheBattleServer()
 		{
-			using (BattleServer battle = new BattleServer())
+			using (Battle battle = Tcp.Start())
 			using (new StartupScene("baseballGame"))
 			{
 				Player.SoundInScene();

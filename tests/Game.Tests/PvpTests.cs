@@ -8,6 +8,7 @@ using Data_Base;
 using Director;
 using GameManager;
 using Network_Web;
+using Server;
 using UnityEngine;
 using Xunit;
 
@@ -104,7 +105,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheOpponentsRunnerArrivalsReachTheDefendingSidesMatchOneAfterAnother()
 		{
-			using (BattleServer battle = new BattleServer())
+			using (Battle battle = Tcp.Start())
 			using (LiveMatch match = new LiveMatch())
 			{
 				MatchManager mm = MatchManager.GetInstance();
@@ -119,7 +120,7 @@ namespace Game.Tests
 				UserInfo.GetInstance().m_stUserInfo.strNickName = "me";
 				CNetworkManager net = CNetworkManager.GetInstance();
 				Assert.True(net.DoNetworking(Network.E_SOCKETTYPE.GAME));
-				BattleServer.Packet login = battle.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
+				Battle.Packet login = battle.Next(Network.E_TCPPACKET.COMM_CS_LOGIN);
 
 				Player.NoExceptions(() => {
 					// The runner from first is thrown out at second, then the one from second at third.
