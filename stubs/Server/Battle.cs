@@ -360,7 +360,7 @@ namespace Server
 		/// <summary>
 		/// A player joins the match of the key on this connection: its side is the one registered by
 		/// the same player (else the side not on a connection yet). The answer holds the other side;
-		/// the other, when in the match already, is told who came.
+		/// once both are in, each is told of the other (the pages wait for that to show them).
 		/// </summary>
 		void Join(Client c, int nKey)
 		{
@@ -389,8 +389,11 @@ namespace Server
 			game.Joined[nSide] = c;
 			Client other = game.Player[1 - nSide];
 			Send(c, E_TCPPACKET.COMM_SC_BATTLEJOIN, Body(w => { w.Write(0); Player(w, other); }));
-			if (game.Joined[1 - nSide] != null && !game.Joined[1 - nSide].Closed)
+			if (!Free(game, 1 - nSide))
+			{
 				Send(game.Joined[1 - nSide], E_TCPPACKET.COMM_SC_NOTIBATTLEREALJOIN, Body(w => Player(w, c)));
+				Send(c, E_TCPPACKET.COMM_SC_NOTIBATTLEREALJOIN, Body(w => Player(w, other)));
+			}
 		}
 
 		static bool Free(Game game, int nSide)
