@@ -46,10 +46,29 @@ namespace UnityEngine
 			Send(HttpMethod.Post, postData, headers);
 		}
 
-		// The engine's cache holds asset bundles; none are kept here, so this downloads each time.
+		// The engine's cache: a bundle downloaded once for a URL and version is loaded from it, done
+		// at once, instead of being downloaded again.
+		static readonly Dictionary<string, byte[]> s_Cache = new Dictionary<string, byte[]>();
+		string m_CacheKey;
+
+		WWW() { }
+
 		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
 		{
-			return new WWW(url);
+			string key = version + " " + url;
+			lock (s_Cache)
+			{
+				byte[] cached;
+				if (s_Cache.TryGetValue(key, out cached))
+				{
+					WWW loaded = new WWW { url = url };
+					loaded.Finish(cached, null);
+					return loaded;
+				}
+			}
+			WWW www = new WWW { url = url, m_CacheKey = key };
+			www.Send(HttpMethod.Get, null, null);
+			return www;
 		}
 
 		public string url { get; private set; }
@@ -156,6 +175,8 @@ namespace UnityEngine
 				m_Bytes = data;
 				m_Error = failure;
 			}
+			if (m_CacheKey != null && failure == null)
+				lock (s_Cache) s_Cache[m_CacheKey] = data;
 			m_Done = true;
 		}
 	}

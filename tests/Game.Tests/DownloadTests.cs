@@ -88,9 +88,9 @@ namespace Game.Tests
 					Assert.Equal(cdn.Url, BpCDNConfig.GetInstance().GameServerURL);
 					Assert.Equal(cdn.Url + "cdn/", BpCDNConfig.GetInstance().CDNURL);
 					Assert.Equal(Revision, BpCDNConfig.GetInstance().CDNDataRevision);
-					// The patch list, each of its files, then the COMMON, MENU and GAME bundles in that order.
+					// The patch list and each of its files; the COMMON, MENU and GAME bundles then load from the cache.
 					string folder = Revision + "/";
-					Assert.Equal(new[] { "PatchList.json" }.Concat(Bundles).Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
+					Assert.Equal(new[] { "PatchList.json" }.Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
 					// The list is kept for the next start.
 					Assert.Equal(Bundles, new BpAssetBundlePatchList(File.ReadAllText(LocalPatchListPath)).GeneratePatchDataFileNames());
 					// The title scene starts on the loaded text table and opens the terms to agree to.
@@ -145,7 +145,7 @@ namespace Game.Tests
 							menu.PopupClick_PopupConnect(1);
 							Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Login", 20f));
 						});
-						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1], Bundles[1], Bundles[2] }.Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
+						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1], Bundles[1], Bundles[2] }.Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
 						Assert.True(File.Exists(LocalPatchListPath));
 					}
 				}
