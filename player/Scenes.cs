@@ -152,7 +152,9 @@ namespace UnityPlayer
 			Root("98_Chat_Manager").AddComponent(typeof(MainMenu).Assembly.GetType("Chat_Manager"));
 		}
 
-		// The loading page between menus, with its eight pages (m_page_obj by index).
+		// The loading page between menus, with its eight pages (m_page_obj by index), each holding
+		// the objects and widgets its script finds and its lists (five a list: the card's stats,
+		// the event cards).
 		static void MenuLoading()
 		{
 			Panel();
@@ -165,8 +167,24 @@ namespace UnityPlayer
 				GameObject page = loading.m_page_obj[i] = Child(loading.gameObject, pages[i].Name);
 				foreach (string name in new[] { "21_loading_name", "22_sub_label", "02_level_label" })
 					Child<UILabel>(page, name);
-				page.AddComponent(pages[i]);
+				Lists(page.AddComponent(pages[i]), 5);
 				page.SetActive(false);
+			}
+			// The mix's recipe: the result and five material slots.
+			GameObject mix = Child(loading.m_page_obj[0], "Mix_formula");
+			foreach (string name in new[] { "result_card", "0_Card", "1_Card", "2_Card", "3_Card", "4_Card" })
+				Child(mix, name);
+			// The set's cards (name, owned mark) and its effects, one line or three.
+			foreach (GameObject card in loading.m_page_obj[1].GetComponent<Menu_Loading_Decklist>().m_card_obj)
+			{
+				Child<UILabel>(card, "00_player_txt");
+				Child<UISprite>(card, "01_have_img");
+			}
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject list = Child(loading.m_page_obj[1], "0" + i + "_skillList_text");
+				for (int s = 0; s < 3; s++)
+					Child<UILabel>(list, "0" + s + "_skill_sub");
 			}
 			for (int i = 0; i < 3; i++)
 				Child(loading.m_page_obj[2], i + "_Card");
