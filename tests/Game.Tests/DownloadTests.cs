@@ -53,10 +53,14 @@ namespace Game.Tests
 				cdn.Put(folder + bundle, "data");
 		}
 
-		/// <summary>The first scene as the program loads it, with the sound player (art, not here).</summary>
+		/// <summary>
+		/// The first scene as the program loads it, with the sound player (art, not here), on a fresh
+		/// start (no earlier test's sign-in logs the title in at once).
+		/// </summary>
 		static Menu_Download StartScene()
 		{
 			Player.SoundInScene();
+			Director.MenuDirector.GetInstance().m_bAutoLogin = false;
 			return Menu_Download.GetInstance();
 		}
 

@@ -139,5 +139,26 @@ namespace Game.Tests
 				Object.DestroyImmediate(go);
 			}
 		}
+
+		[Fact]
+		public void TheLoadingSceneShowsOneOfItsPagesThenLoadsTheNextSceneAfterItsWait()
+		{
+			// The options page's logout (PopupCtrl) goes back to the first scene through Menu_Loading,
+			// whose card pages draw cards of the shipped tables.
+			LoadTables();
+			using (new StartupScene("Menu_Main", "Panel"))
+			{
+				Player.SoundInScene();
+				Player.NoExceptions(() => {
+					Utility.GetInstance().Next_Scenes("Menu_Download");
+					StartupScene.Frames(2);
+					Menu_Loading loading = Object.FindObjectOfType(typeof(Menu_Loading)) as Menu_Loading;
+					Assert.Single(loading.m_page_obj, page => page.activeSelf);
+					float shown = Time.time;
+					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Download"));
+					Assert.True(Time.time - shown >= 1.4f);
+				});
+			}
+		}
 	}
 }
