@@ -128,10 +128,10 @@ namespace UnityPlayer
 		static void MenuMain()
 		{
 			Panel();
-			Frame_Top top = Root<Frame_Top>("Frame_Top");
-			Lists(top, 2);
-			foreach (UISprite box in top.m_pSetDeck)
-				Child<UILabel>(box.gameObject, "Label");
+			// The top frame as its prefab wires it (built inactive, it wakes with the scene).
+			GameObject top = (GameObject)UnityEngine.Object.Instantiate(Prefab("Frame_Top"));
+			top.name = "Frame_Top";
+			s_Roots.Add(top);
 
 			GameObject stadium = Root("MainMenu");
 			MainMenu menu = stadium.AddComponent<MainMenu>();

@@ -40,7 +40,7 @@ namespace Game.Tests
 			Player.SoundInScene();
 			// The reply chain ends on the lobby: its scene stands, its stadium players dressed from
 			// the team the account had (a blank one).
-			Player.LoadScene("Menu_Main");
+			Player.LoadScene("Menu_Main", "Panel", "Frame_Top");
 			TeamInfo team = new TeamInfo();
 			team.m_tblPI[0] = new PitcherInfo();
 			team.m_tblBI[3] = new BatterInfo();

@@ -44,6 +44,7 @@ namespace Game.Tests
 				? ((GameObject)UnityEngine.Object.Instantiate(Resources.LoadAssetAtPath("Assets/Prefabs/" + name + ".prefab", typeof(GameObject)))).GetComponent<T>()
 				: new GameObject(name).AddComponent<T>();
 			screen.name = name;
+			screen.gameObject.SetActive(true);
 			Runner.RunFrames(1);
 			return screen;
 		}

@@ -41,7 +41,7 @@ namespace Game.Tests
 				Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.LOGIN);
 				Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 				StartupScene.Frames(2);
-				Player.LoadScene("Menu_Main");
+				Player.LoadScene("Menu_Main", "Panel", "Frame_Top");
 				Player.SoundInScene();
 				LobbyScene.Build();
 				List<string> errors = new List<string>();

@@ -13,11 +13,17 @@ namespace Game.Tests
 	{
 		public static void Build()
 		{
+			// A level load asked for before (a test's leave) happens first.
+			Runner.RunFrames(1);
 			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 			if (GameObject.Find("Panel") == null)
 				new GameObject("Panel").AddComponent<UIPanel>();
 			if (Object.FindObjectOfType(typeof(Frame_Top)) == null && File.Exists(Path.Combine(Application.dataPath, "Prefabs", "Frame_Top.prefab")))
-				Object.Instantiate(Resources.LoadAssetAtPath("Assets/Prefabs/Frame_Top.prefab", typeof(GameObject))).name = "Frame_Top";
+			{
+				GameObject top = (GameObject)Object.Instantiate(Resources.LoadAssetAtPath("Assets/Prefabs/Frame_Top.prefab", typeof(GameObject)));
+				top.name = "Frame_Top";
+				top.SetActive(true);
+			}
 			if (Object.FindObjectOfType(typeof(MainMenu)) != null)
 				return;
 			GameObject go = new GameObject("MainMenu");
