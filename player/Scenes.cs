@@ -198,15 +198,37 @@ namespace UnityPlayer
 
 		static void Match()
 		{
+			// The screen: GUIManager's panels (its fields, wired blank) with their lists of widgets, and
+			// the touch UI the controllers find by name.
 			GameObject panel = Panel();
 			GUIManager gui = Child<GUIManager>(panel, "GUIManager");
 			Child(gui.gameObject, "ScreenAllTouch");
-			Child<ArsenalInfo>(gui.gameObject, "ui_pitchingArsenal");
-			Child<LocationPointInfo>(gui.gameObject, "ui_selPitchingPoint");
-			Child<UIpitgtageInfo>(gui.gameObject, "ui_pitchingGage");
-			Child<BattingUIInfo>(gui.gameObject, "ui_batting");
-			Child<PowerSwingInfo>(gui.gameObject, "ui_powerSwing");
+			Child(gui.gameObject, "StrikeZonePoint");
+			List<Component> screens = new List<Component> {
+				Child<ArsenalInfo>(gui.gameObject, "ui_pitchingArsenal"),
+				Child<LocationPointInfo>(gui.gameObject, "ui_selPitchingPoint"),
+				Child<UIpitgtageInfo>(gui.gameObject, "ui_pitchingGage"),
+				Child<BattingUIInfo>(gui.gameObject, "ui_batting"),
+				Child<PowerSwingInfo>(gui.gameObject, "ui_powerSwing") };
+			// Each panel the manager holds, with its own widgets wired (blank) and its anchor.
+			foreach (FieldInfo f in typeof(GUIManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
+				if (typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
+				{
+					if (f.GetValue(gui) != null)
+						UnityEngine.Object.DestroyImmediate(((Component)f.GetValue(gui)).gameObject);
+					f.SetValue(gui, Child(gui.gameObject, f.Name).AddComponent(f.FieldType));
+					screens.Add((Component)f.GetValue(gui));
+				}
 			Board(gui.ui_ScBaseInfo);
+			// The scoreboard: twelve innings' cells a half, the totals (runs, hits, errors) of each.
+			gui.ui_scorebaordInfo.soredboard = Widgets<UILabel>(gui.ui_scorebaordInfo.gameObject, "soredboard", 27);
+			gui.ui_scorebaordInfo.resultScore = Widgets<UILabel>(gui.ui_scorebaordInfo.gameObject, "resultScore", 6);
+			foreach (Component screen in screens)
+			{
+				Lists(screen, 10);
+				screen.gameObject.AddComponent<UIAnchor>();
+			}
+			MatchScreen(gui, screens);
 
 			// The camera rig the views move.
 			GameObject pivot = Root("Camera_pivot");
@@ -214,6 +236,7 @@ namespace UnityPlayer
 			Component camera = pivot.AddComponent(cameraType);
 			Camera_Requirements requirements = (Camera_Requirements)cameraType.GetField("requirements").GetValue(camera);
 			GameObject lens = Child(pivot, "Camera");
+			lens.tag = "MainCamera";
 			requirements.pivot = pivot.transform;
 			requirements.camera = lens.AddComponent<Camera>();
 			requirements.offset = lens.transform;
@@ -223,41 +246,72 @@ namespace UnityPlayer
 			sub.AddComponent<Animator>();
 			sub.AddComponent<SubCameraManager>();
 
+			// The manager, which loads the players, the stadium and the sky from their prefabs; the
+			// catcher's trigger the pitch reaches.
 			baseBallManager manager = Root<baseBallManager>("BaseBallManager");
-			Controllers(manager, manager.gameObject);
+			manager.m_gameObject = new List<GameObject>();
+			manager.m_catcherColl.AddComponent<BoxCollider>();
+			manager.m_catcherColl.AddComponent<CatcherTrigger>();
 		}
 
-		/// <summary>
-		/// The players and the ball (under the match's manager in the scene), as their prefabs carry
-		/// them, wired where MatchManager reads them: four runners, the batter, the pitcher, the ball.
-		/// </summary>
-		public static void Controllers(baseBallManager manager, GameObject parent)
+		// The NGUI parts the match screen's scripts take from their own objects and widgets: anchors
+		// and tweens they slide and fade, the animators they play, the buttons they restyle.
+		static void MatchScreen(GUIManager gui, List<Component> screens)
 		{
-			GameObject runners = Child(parent, "Runners");
-			for (int i = 0; i < 4; i++)
+			BattingUIInfo batting = (BattingUIInfo)screens[3];
+			batting.buntui.gameObject.AddComponent<UIAnchor>();
+			Child<UIButton>(batting.gameObject, "levelswing");
+			GameObject speed = Child(gui.ui_InMenuinfo.menu[5].gameObject, "speed");
+			Child<UISprite>(speed, "Background");
+			Child<UILabel>(speed, "Label");
+			Child<UISprite>(gui.ui_InMenuinfo.menu[5].gameObject, "Background");
+			gui.ui_InMenuinfo.menu[5].gameObject.AddComponent<BoxCollider>();
+			gui.ui_matchinfo.lineUpTitle.gameObject.AddComponent<UIAnchor>();
+			gui.ui_matchinfo.lineUpTitle.gameObject.AddComponent<TweenRelativeOffset>();
+			gui.ui_matchinfo.lineupInfo.gameObject.AddComponent<TweenRelativeOffset>();
+			gui.ui_playinfo.batObject.AddComponent<TweenRelativeOffset>();
+			gui.ui_playinfo.batObject.AddComponent<UISprite>();
+			gui.ui_playinfo.pitObject.AddComponent<TweenRelativeOffset>();
+			gui.ui_playinfo.pitObject.AddComponent<UISprite>();
+			gui.ui_scorebaordInfo.nextBatBg.gameObject.AddComponent<TweenRelativeOffset>();
+			gui.ui_gameinfo.gameObject.AddComponent<Animator>();
+			gui.ui_BT_Bar.gameObject.AddComponent<TweenAlpha>();
+			gui.ui_WeatherScript2.gameObject.AddComponent<TweenAlpha>();
+			foreach (UISprite dot in Concat(gui.ui_gameinfo.strike, gui.ui_gameinfo.ball, gui.ui_gameinfo.outcnt, gui.ui_judgment_script.sprite))
 			{
-				GameObject go = Child(runners, "Runner" + i);
-				go.AddComponent<Animator>();
-				RunnerCtrl runner = go.AddComponent<RunnerCtrl>();
-				runner.m_Smog = go.AddComponent<ParticleSystem>();
-				runner.m_HelmetUse = new GameObject[] { Child(go, "Helmet0"), Child(go, "Helmet1") };
-				runner.skinrenderer = new SkinnedMeshRenderer[4];
-				for (int s = 0; s < 4; s++)
-					runner.skinrenderer[s] = go.AddComponent<SkinnedMeshRenderer>();
-				runner.Setting(i);
-				manager.m_ScRunner[i] = runner;
+				dot.gameObject.AddComponent<TweenAlpha>();
+				dot.gameObject.AddComponent<TweenScale>();
+				dot.gameObject.AddComponent<TweenPosition>();
 			}
-			GameObject batter = Child(parent, "Batter");
-			batter.AddComponent<Animator>();
-			manager.m_ScBatter = batter.AddComponent<BatterCtrl>();
-			manager.m_ScBatter.m_BatUse = new GameObject[] { Child(batter, "Bat0"), Child(batter, "Bat1") };
-			manager.m_ScBatter.m_HelmetUse = new GameObject[] { Child(batter, "Helmet0"), Child(batter, "Helmet1") };
-			GameObject pitcher = Child(parent, "Pitcher");
-			pitcher.AddComponent<Animator>();
-			manager.m_ScPitcher = pitcher.AddComponent<PitcherCtrl>();
-			manager.m_ScPitcher.m_Glove = new GameObject[] { Child(pitcher, "Glove0"), Child(pitcher, "Glove1") };
-			manager.m_ScPitcher.Init();
-			manager.m_ScBall = new BallCtrl[] { Child<BallCtrl>(parent, "Ball") };
+			foreach (GameObject effect in gui.ui_judgment_script.aniEffect)
+				effect.AddComponent<TweenPosition>();
+			foreach (UILabel score in gui.ui_scorePlus.Team_Score)
+				score.gameObject.AddComponent<TweenScale>();
+			foreach (GameObject button in ((ArsenalInfo)screens[0]).arsenalBtn)
+			{
+				button.AddComponent<UISprite>();
+				button.AddComponent<TweenPosition>();
+			}
+			((UIpitgtageInfo)screens[2]).eff.AddComponent<Animator>();
+			((PowerSwingInfo)screens[4]).m_focusHit_TouchZone.AddComponent<BoxCollider>();
+			gui.m_PvpUserProfile.m_OpponentLiveMark.AddComponent<TweenPosition>();
+			gui.ui_MyProfileEmoticon.m_SelectedEmoticon.AddComponent<UISprite>();
+			gui.ui_OpponentProfileEmoticon.m_SelectedEmoticon.AddComponent<UISprite>();
+		}
+
+		static T[] Widgets<T>(GameObject parent, string name, int count) where T : Component
+		{
+			T[] list = new T[count];
+			for (int i = 0; i < count; i++)
+				list[i] = Child<T>(parent, name + i);
+			return list;
+		}
+
+		static IEnumerable<T> Concat<T>(params T[][] lists)
+		{
+			foreach (T[] list in lists)
+				foreach (T item in list)
+					yield return item;
 		}
 
 		/// <summary>The runner board's four bases (a runner's mark and its condition).</summary>

@@ -11,7 +11,8 @@ namespace Data_Base
 		public EnumList.MATCH_TYPE type;
 		public EnumList.MATCH_SUBTYPE type_sub;
 		public int nUserSeq;
-		public TeamInfo[] teamInfo = new TeamInfo[2];
+		// Two empty teams until GameSet sets the match's own (the scene's loading shows its players first).
+		public TeamInfo[] teamInfo = new TeamInfo[2] { new TeamInfo(), new TeamInfo() };
 		public OrderInfo[] stOrder = new OrderInfo[2] { new OrderInfo(), new OrderInfo() };
 		public stINFO stInfo = new stINFO();
 		public int m_Awayindex;					// 원정 팀의 teamInfo 자리 (홈은 m_Awayindex ^ 1)

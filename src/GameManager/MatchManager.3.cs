@@ -305,6 +305,9 @@ namespace GameManager
 						baseBallManager.CPITCHER().Change_State(EnumList.PITCHING_STATE.SIGN);
 					break;
 				case EnumList.MATCH_STATE.CATCH:
+					// The catcher holds the ball now (his glove's ball shows): the pitched ball leaves the
+					// field, so its frame hands over no second catch.
+					baseBallManager.CBALL().setVisible(false);
 					// 배트에 맞지 않고 포수에게 온 공: 헛스윙이나 스트라이크 존이면 스트라이크, 아니면 볼.
 					if (baseBallManager.CBATTER().m_bSwing || baseBallManager.CBALL().Ball_isStrike())
 						Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.STRIKE, false), -1);
@@ -388,7 +391,8 @@ namespace GameManager
 			ResetPlay();
 			TootaManager.GetInstance().init();
 			baseBallManager.CBALL().Ball_initialize(BALL_TYPE.NONE);
-			baseBallManager.CPITCHER().Change_State(EnumList.PITCHING_STATE.READY);
+			// The pitcher's per-pitch reset (ready state, the last pitch's throw cleared).
+			baseBallManager.CPITCHER().pitching_Ready();
 			baseBallManager.CBATTER().Change_State(EnumList.BATTING_STATE.READY);
 			if (ui_ScBaseInfo != null)
 				ui_ScBaseInfo.SetBtnEnable(Match_isMyAttack());

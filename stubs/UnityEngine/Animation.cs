@@ -118,6 +118,12 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
 
+		public bool GetBool(string name)
+		{
+			bool b;
+			return m_Bools.TryGetValue(StringToHash(name), out b) && b;
+		}
+
 		// A trigger is a bool that stays set until reset.
 		public void SetTrigger(string name) { m_Bools[StringToHash(name)] = true; }
 

@@ -4,8 +4,8 @@
 //   {"name": "MailPage", "active": true,
 //    "components": [ {"type": "MailPage", "fields": {"m_grid": "#Grid:UIGrid"}}, {"type": "UIPanel"} ],
 //    "children": [ {"name": "Grid", ...the same shape...} ]}
-// "active" defaults to true; "components", "fields" and "children" may be left out; the root's
-// name defaults to the file's. "type" is a component type's name in the loaded assemblies (short,
+// "active" defaults to true; "tag" to "Untagged"; "components", "fields" and "children" may be
+// left out; the root's name defaults to the file's. "type" is a component type's name in the loaded assemblies (short,
 // or full with its namespace when two share the short one). A field (of any visibility, or else a
 // settable property) takes its value by its type: numbers, strings and bools as JSON; enums by name
 // or number; Vector2/3/4, Color and Quaternion as arrays of numbers; arrays and List<T> as JSON
@@ -99,6 +99,7 @@ namespace UnityEngine
 			if (parent == null) go.m_Asset = true;
 			else go.transform.SetParent(parent, false);
 			if (e.TryGetProperty("active", out value) && !value.GetBoolean()) go.SetActive(false);
+			if (e.TryGetProperty("tag", out value)) go.tag = value.GetString();
 			if (e.TryGetProperty("components", out value))
 				foreach (JsonElement c in value.EnumerateArray())
 				{

@@ -44,7 +44,7 @@ namespace UnityEngine
 			return LoadFrom(Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar)), systemTypeInstance);
 		}
 
-		// The asset at the file path less its ending: its prefab, its text file, or a blank.
+		// The asset at the file path less its ending: its prefab, its image, its text file, or a blank.
 		internal static Object LoadFrom(string full, Type type)
 		{
 			string name = Path.GetFileName(full);
@@ -53,6 +53,8 @@ namespace UnityEngine
 				GameObject prefab = Prefabs.Load(full + ".prefab");
 				if (prefab != null) return prefab;
 			}
+			if (type.IsAssignableFrom(typeof(Texture2D)) && File.Exists(full + ".png"))
+				return Image(full + ".png", name);
 			string folder = Path.GetDirectoryName(full);
 			if (type.IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(folder))
 				foreach (string file in Directory.GetFiles(folder, name + ".*"))
@@ -64,8 +66,18 @@ namespace UnityEngine
 			return Prefabs.Blank(full, name, type);
 		}
 
+		// An image file as a texture of its size.
+		static Texture2D Image(string file, string name)
+		{
+			Texture2D texture = new Texture2D(1, 1);
+			texture.LoadImage(File.ReadAllBytes(file));
+			texture.name = name;
+			return texture;
+		}
+
 		// An editor call: assetPath ("Assets/...") is read from the project folder, the parent of
-		// dataPath: a prefab, any other file as a text asset, else a blank of the asked type.
+		// dataPath: a prefab, an image as a texture (its size from the file), any other file as a text
+		// asset, else a blank of the asked type.
 		public static Object LoadAssetAtPath(string assetPath, Type type)
 		{
 			if (string.IsNullOrEmpty(assetPath)) return null;
@@ -78,6 +90,8 @@ namespace UnityEngine
 			}
 			else if (type.IsAssignableFrom(typeof(TextAsset)) && File.Exists(full))
 				return new TextAsset(name, File.ReadAllBytes(full));
+			else if (type.IsAssignableFrom(typeof(Texture2D)) && File.Exists(full))
+				return Image(full, name);
 			return Prefabs.Blank(Path.ChangeExtension(full, null), name, type);
 		}
 

@@ -9,9 +9,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The in-game match's rules (GameManager.MatchManager) on the frame loop. The match scene's
-	/// controllers need its art, so a field stands in for them: it holds the runner, batter,
-	/// pitcher and ball controllers MatchManager reads (not run), ticks MatchManager as
+	/// The in-game match's rules (GameManager.MatchManager) on the frame loop. The match scene is
+	/// loaded as the program holds it and its players held still; a field ticks MatchManager as
 	/// baseBallManager does and plays each pitch as the catcher's trigger hands it over.
 	/// </summary>
 	public class MatchTests
@@ -20,8 +19,8 @@ namespace Game.Tests
 		enum Pitch { SWING_MISS, BALL, FOUL }
 
 		/// <summary>
-		/// The match scene's part: the controllers MatchManager reads and a frame driver that ticks it as
-		/// baseBallManager.Update/LateUpdate do. A queued pitch (TOOTA) is thrown and reaches the catcher
+		/// The match scene with a frame driver that ticks MatchManager as baseBallManager.Update and
+		/// LateUpdate do. A queued pitch (TOOTA) is thrown and reaches the catcher
 		/// as CatcherTrigger hands it over; the scoreboard between halves (camera paths, art) is passed
 		/// at once; the queued result ends the play (its screen is art).
 		/// </summary>
@@ -97,10 +96,11 @@ namespace Game.Tests
 				mm.lateupdate();
 			}
 
-			// The pitch reaches the catcher (CatcherTrigger) or, fouled, is handed over as the ball does
-			// (BallCtrl: a foul's judgement, then the play's end).
+			// The pitch (the pitcher's first kind) reaches the catcher (CatcherTrigger) or, fouled, is
+			// handed over as the ball does (BallCtrl: a foul's judgement, then the play's end).
 			void Throw(MatchManager mm, Pitch pitch)
 			{
+				baseBallManager.CPITCHER().m_pitchingBall.index = 0;
 				baseBallManager.CBATTER().m_bSwing = pitch == Pitch.SWING_MISS;
 				baseBallManager.CBALL().distance = pitch == Pitch.BALL ? new Vector3(1f, 1f, 0f) : Vector3.zero;
 				if (pitch == Pitch.FOUL)

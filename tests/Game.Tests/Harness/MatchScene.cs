@@ -4,14 +4,14 @@ using Data_Base;
 using Director;
 using GameManager;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
 	/// <summary>
 	/// The match scene of the program's table for the match tests, with the two line-ups from the
-	/// shipped cards. The scene's manager is held here inactive, with the table's controllers (their
-	/// frame behaviour needs the art, so they are not run). Dispose puts back what it changed and
-	/// leaves the scene.
+	/// shipped cards. Once its manager has loaded the players, it is held inactive (the tests tick
+	/// the match). Dispose puts back what it changed and leaves the scene.
 	/// </summary>
 	class MatchScene : IDisposable
 	{
@@ -44,16 +44,22 @@ namespace Game.Tests
 			menu.setHomeAway(bMyTeamHome);
 			menu.m_bFullCount = false;
 			menu.m_bChallengeMode = false;
+			menu.m_nGameMode = EnumList.GAMEMODE.SINGLEGAME;
+			menu.m_bLeague = false;
+			// The text and parameter tables the login loads (the match screen's labels and the batting
+			// rules read them).
+			Database.GetInstance().m_isXmlTextRoad = BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+			Database.GetInstance().DB_Load_DBInfoParameter();
+			Database.GetInstance().DB_Load_DBInfoParameter2();
 
-			// The scene's camera rig; its screen (GUIManager) and manager are held here without their art.
-			Player.LoadScene("baseballGame", "Camera_pivot", "Camera_Sub");
-			m_Manager = Make("BaseBallManager", false).AddComponent<baseBallManager>();
-			baseBallManager.BBMANAGER = m_Manager;
-			// The players wake as their prefabs' copies do, then stand still.
-			GameObject players = Make("Players", true);
-			UnityPlayer.Scenes.Controllers(m_Manager, players);
-			players.SetActive(false);
-			m_Board = UnityPlayer.Scenes.Board(Make("ui_ScBaseInfo", false).AddComponent<ui_ScBaseInfo>());
+			// The scene as the program holds it: its manager loads the players from their prefabs, then
+			// it is held still (its frames and its players') and the test ticks the match itself.
+			Player.LoadScene("baseballGame");
+			Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && baseBallManager.CRUNNER(0) != null
+				&& MatchManager.GetInstance().GetState() == EnumList.MATCH_STATE.TEAM_INFO));
+			m_Manager = baseBallManager.BBMANAGER;
+			m_Manager.gameObject.SetActive(false);
+			m_Board = GUIManager.Instance.ui_ScBaseInfo;
 		}
 
 		static TeamInfo Team(PlayerData data, string name)
