@@ -190,6 +190,11 @@ namespace GameManager
 				case EnumList.MATCH_STATE.TOOTA:
 					TootaManager.GetInstance().update();
 					break;
+				case EnumList.MATCH_STATE.PITCHING:
+					// 내 공격: 스윙 버튼의 터치 (누름, 누른 채, 뗌) 가 타자의 스윙이 된다.
+					if (Match_isMyAttack())
+						baseBallManager.CBATTER().SwingUpdate();
+					break;
 				case EnumList.MATCH_STATE.CATCH:
 					if (m_time > CATCH_TIME)
 						Change_State(EnumList.MATCH_STATE.JUDGEMENT_EVENT);

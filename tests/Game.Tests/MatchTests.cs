@@ -116,6 +116,36 @@ namespace Game.Tests
 			}
 		}
 
+		sealed class Scene : MatchScene
+		{
+			public Scene() : base(9, false, false)
+			{
+			}
+		}
+
+		[Fact]
+		public void APitchAndASwingSentAsTheTouchUiSendsThemReachTheControllersAndTheMatchJudgesTheSwing()
+		{
+			// My team (0) bats first: the scene's pitcher throws on his own, the swing is tapped as the
+			// ball leaves his hand and goes through it.
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => baseBallManager.CPITCHER().m_bThrowing, 30f));
+					UnityPlayer.Commands.Run("send GUIManager SwingBtnPress");
+					Runner.RunFrames(1);
+					UnityPlayer.Commands.Run("send GUIManager SwingBtnRelease");
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT));
+					Assert.True(baseBallManager.CBATTER().m_bSwing);
+					Assert.Equal(EnumList.JUDGMENT_TYPE.STRIKE, MM.matchInfo.judgment);
+					Assert.Equal(1, MM.GetStrike());
+
+					// The next pitch comes.
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.PITCHING));
+				});
+			}
+		}
+
 		static Pitch[] Times(int count, Pitch pitch)
 		{
 			Pitch[] pitches = new Pitch[count];

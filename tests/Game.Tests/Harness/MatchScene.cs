@@ -10,8 +10,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The match scene of the program's table for the match tests, with the two line-ups from the
-	/// shipped cards. Once its manager has loaded the players, it is held inactive (the tests tick
-	/// the match). Dispose puts back what it changed and leaves the scene.
+	/// shipped cards. Once its manager has loaded the players it runs on, or is held inactive (the
+	/// tests tick the match). Dispose puts back what it changed and leaves the scene.
 	/// </summary>
 	class MatchScene : IDisposable
 	{
@@ -23,7 +23,7 @@ namespace Game.Tests
 		protected readonly baseBallManager m_Manager;
 		protected readonly ui_ScBaseInfo m_Board;
 
-		protected MatchScene(int nInning, bool bMyTeamHome)
+		protected MatchScene(int nInning, bool bMyTeamHome, bool bHold = true)
 		{
 			Player.Start();
 			PlayerData data = PlayerData.GetInstance();
@@ -53,12 +53,12 @@ namespace Game.Tests
 			Database.GetInstance().DB_Load_DBInfoParameter2();
 
 			// The scene as the program holds it: its manager loads the players from their prefabs, then
-			// it is held still (its frames and its players') and the test ticks the match itself.
+			// it runs on, or is held still (its frames and its players') and the test ticks the match.
 			Player.LoadScene("baseballGame");
 			Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && baseBallManager.CRUNNER(0) != null
 				&& MatchManager.GetInstance().GetState() == EnumList.MATCH_STATE.TEAM_INFO));
 			m_Manager = baseBallManager.BBMANAGER;
-			m_Manager.gameObject.SetActive(false);
+			m_Manager.gameObject.SetActive(!bHold);
 			m_Board = GUIManager.Instance.ui_ScBaseInfo;
 		}
 
