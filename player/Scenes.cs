@@ -192,7 +192,21 @@ namespace UnityPlayer
 		static void HomerunBattle()
 		{
 			Match();
-			Root<GameManager.HRBattleManager>("HRBattleManager");
+			GameManager.HRBattleManager hr = Root<GameManager.HRBattleManager>("HRBattleManager");
+			List<Component> panels = new List<Component>();
+			Panels(hr, panels);
+			foreach (Component panel in panels)
+				Lists(panel, 10);
+			Lists(hr.hrItemSlot.m_Buff, 10);
+			Child(hr.UIPanel_hrui, "Fever_Hit");
+			Child(hr.UIPanel_hrui, "FX_Fever_Start");
+			// The tweens the helpers pop their numbers and texts with; the final ball's mark.
+			hr.hrEffect.UPText.gameObject.AddComponent<TweenScale>();
+			hr.hrEffect.UPText.gameObject.AddComponent<TweenAlpha>();
+			hr.hrFinalBall.UILabel_finalBallNum.gameObject.AddComponent<TweenScale>();
+			Child<UISprite>(hr.hrFinalBall.gameObject, "finalBall");
+			hr.hrCombo.UILabel_ComboNum.gameObject.AddComponent<TweenScale>();
+			hr.hrCombo.UISprite_Combo.gameObject.AddComponent<TweenScale>();
 			Root("Panel_Homerun").AddComponent<UIPanel>();
 		}
 
@@ -210,15 +224,7 @@ namespace UnityPlayer
 				Child<UIpitgtageInfo>(gui.gameObject, "ui_pitchingGage"),
 				Child<BattingUIInfo>(gui.gameObject, "ui_batting"),
 				Child<PowerSwingInfo>(gui.gameObject, "ui_powerSwing") };
-			// Each panel the manager holds, with its own widgets wired (blank) and its anchor.
-			foreach (FieldInfo f in typeof(GUIManager).GetFields(BindingFlags.Instance | BindingFlags.Public))
-				if (typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
-				{
-					if (f.GetValue(gui) != null)
-						UnityEngine.Object.DestroyImmediate(((Component)f.GetValue(gui)).gameObject);
-					f.SetValue(gui, Child(gui.gameObject, f.Name).AddComponent(f.FieldType));
-					screens.Add((Component)f.GetValue(gui));
-				}
+			Panels(gui, screens);
 			Board(gui.ui_ScBaseInfo);
 			// The scoreboard: twelve innings' cells a half, the totals (runs, hits, errors) of each.
 			gui.ui_scorebaordInfo.soredboard = Widgets<UILabel>(gui.ui_scorebaordInfo.gameObject, "soredboard", 27);
@@ -252,6 +258,19 @@ namespace UnityPlayer
 			manager.m_gameObject = new List<GameObject>();
 			manager.m_catcherColl.AddComponent<BoxCollider>();
 			manager.m_catcherColl.AddComponent<CatcherTrigger>();
+		}
+
+		// Each panel a manager holds (its script fields), with the panel's own widgets wired (blank).
+		static void Panels(Component owner, List<Component> panels)
+		{
+			foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+				if (typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
+				{
+					if (f.GetValue(owner) != null)
+						UnityEngine.Object.DestroyImmediate(((Component)f.GetValue(owner)).gameObject);
+					f.SetValue(owner, Child(owner.gameObject, f.Name).AddComponent(f.FieldType));
+					panels.Add((Component)f.GetValue(owner));
+				}
 		}
 
 		// The NGUI parts the match screen's scripts take from their own objects and widgets: anchors
