@@ -147,7 +147,7 @@ namespace UnityPlayer
 			pitcher.m_playerBody = new GameObject[0];
 			pitcher.skinrenderer = Skins(menu.objPitcher);
 			menu.objDefender.AddComponent<Animator>();
-			menu.objDefender.AddComponent<DefenderCtrl>();
+			menu.objDefender.AddComponent<DefenderCtrl>().skinrenderer = Skins(menu.objDefender);
 
 			Root("98_Chat_Manager").AddComponent(typeof(MainMenu).Assembly.GetType("Chat_Manager"));
 		}
