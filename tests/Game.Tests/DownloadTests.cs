@@ -53,10 +53,14 @@ namespace Game.Tests
 				cdn.Put(folder + bundle, "data");
 		}
 
-		/// <summary>The first scene as the program loads it, with the sound player (art, not here).</summary>
+		/// <summary>
+		/// The first scene as the program loads it, with the sound player (art, not here), on a fresh
+		/// start (no earlier test's sign-in logs the title in at once).
+		/// </summary>
 		static Menu_Download StartScene()
 		{
 			Player.SoundInScene();
+			Director.MenuDirector.GetInstance().m_bAutoLogin = false;
 			return Menu_Download.GetInstance();
 		}
 
@@ -88,9 +92,9 @@ namespace Game.Tests
 					Assert.Equal(cdn.Url, BpCDNConfig.GetInstance().GameServerURL);
 					Assert.Equal(cdn.Url + "cdn/", BpCDNConfig.GetInstance().CDNURL);
 					Assert.Equal(Revision, BpCDNConfig.GetInstance().CDNDataRevision);
-					// The patch list, each of its files, then the COMMON, MENU and GAME bundles in that order.
+					// The patch list and each of its files; the COMMON, MENU and GAME bundles then load from the cache.
 					string folder = Revision + "/";
-					Assert.Equal(new[] { "PatchList.json" }.Concat(Bundles).Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
+					Assert.Equal(new[] { "PatchList.json" }.Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
 					// The list is kept for the next start.
 					Assert.Equal(Bundles, new BpAssetBundlePatchList(File.ReadAllText(LocalPatchListPath)).GeneratePatchDataFileNames());
 					// The title scene starts on the loaded text table and opens the terms to agree to.
@@ -145,7 +149,7 @@ namespace Game.Tests
 							menu.PopupClick_PopupConnect(1);
 							Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Login", 20f));
 						});
-						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1], Bundles[1], Bundles[2] }.Concat(Bundles).Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
+						Assert.Equal(new[] { "PatchList.json", Bundles[0], Bundles[1], Bundles[1], Bundles[2] }.Select(f => folder + f).ToArray(), cdn.CdnRequests.ToArray());
 						Assert.True(File.Exists(LocalPatchListPath));
 					}
 				}
@@ -169,7 +173,7 @@ namespace Game.Tests
 			team.m_tblBI[3] = new BatterInfo();
 			team.m_tblBI[3].player = new Data_Base.PlayerInfo();
 			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
-			return new StartupScene("Menu_Main", "Panel", "MainMenu");
+			return new StartupScene("Menu_Main", "Panel", "MainMenu", "Frame_Top");
 		}
 
 		[Fact]
@@ -205,17 +209,19 @@ namespace Game.Tests
 							Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.LOBBY
 								&& MaguBallData.GetInstance().m_stMaguBat.nCount == 7, 5f));
 						});
-						Assert.Equal(new[] { WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK) }, server.Requests.Select(r => r.Key).ToArray());
+						// (the lobby page then sends its own check)
+						Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK), server.Requests[0].Key);
+						Assert.Equal(1, server.Requests.Count(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK)));
 					}
 
 					// Back from a match that asks for the shop: no intro, the shop at once.
 					MenuDirector.GetInstance().m_nResultMode = 6;
+					int nBefore = server.Requests.Count;
 					using (EnterLobby())
 					{
 						Player.NoExceptions(() => StartupScene.Frames(1));
 						Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
-						Assert.True(Player.RunUntil(() => server.Requests.Count == 2));
-						Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK), server.Requests[1].Key);
+						Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK))));
 					}
 				}
 			}
