@@ -70,7 +70,7 @@ public partial class Net_Recv
 	}
 
 	/// <summary>
-	/// Places the player's own cards in the team: rows of type (0 batter, 1 pitcher), slot and
+	/// Places the player's own cards in the team: rows of type (0 batter, 1 pitcher, 2 coach, 3 cheer), slot and
 	/// the owned card's serial.
 	/// </summary>
 	private static void ReadMyLineUp(JSonUnityArray ja, TeamInfo team)
@@ -95,6 +95,18 @@ public partial class Net_Recv
 			{
 				HavePlayerInfo have = pd.DB_Get_HavePlayerData_FindToSerialIndex(nSerial, nType);
 				team.SetPitcher(nSlot, have.idx < 0 ? null : pd.GetPitcherByIndex(have.idx, have));
+			}
+			else if(nType == (int)EnumList.PLAYER_TYPE.COACH && nSlot >= 0 && nSlot < team.m_tblSI.Length)
+			{
+				HavePlayerInfo have = pd.DB_Get_HavePlayerData_FindToSerialIndex(nSerial, nType);
+				StaffInfo staff = have.idx < 0 ? null : pd.GetStaffByIndex(have.idx, have);
+				if(staff != null) { staff.setTeamInfo(team); team.m_tblSI[nSlot] = staff; }
+			}
+			else if(nType == (int)EnumList.PLAYER_TYPE.CHEER && nSlot >= 0 && nSlot < team.m_tblCI.Length)
+			{
+				HavePlayerInfo have = pd.DB_Get_HavePlayerData_FindToSerialIndex(nSerial, nType);
+				CheerInfo cheer = have.idx < 0 ? null : pd.GetCheerByIndex(have.idx, have);
+				if(cheer != null) { cheer.setTeamInfo(team); team.m_tblCI[nSlot] = cheer; }
 			}
 		}
 	}
