@@ -138,14 +138,16 @@ namespace UnityPlayer
 			menu.mainCamera = new GameObject[] { Child(stadium, "Camera0"), Child(stadium, "Camera1") };
 			foreach (GameObject camera in menu.mainCamera)
 				camera.AddComponent<DepthOfField34>();
-			menu.objbatter.AddComponent<Animator>();
-			MenuBatter batter = menu.objbatter.AddComponent<MenuBatter>();
-			batter.m_playerBody = new GameObject[0];
-			batter.skinrenderer = Skins(menu.objbatter);
-			menu.objPitcher.AddComponent<Animator>();
-			MenuPitcher pitcher = menu.objPitcher.AddComponent<MenuPitcher>();
-			pitcher.m_playerBody = new GameObject[0];
-			pitcher.skinrenderer = Skins(menu.objPitcher);
+			Batter(menu.objbatter);
+			Pitcher(menu.objPitcher);
+			// The versus screens' two batters and two pitchers (the player's, the rival's).
+			menu.m_MiddleBatter = new MenuBatter[2];
+			menu.m_MiddlePitcher = new MenuPitcher[2];
+			for (int i = 0; i < 2; i++)
+			{
+				menu.m_MiddleBatter[i] = Batter(Child(stadium, "MiddleBatter" + i));
+				menu.m_MiddlePitcher[i] = Pitcher(Child(stadium, "MiddlePitcher" + i));
+			}
 			menu.objDefender.AddComponent<Animator>();
 			menu.objDefender.AddComponent<DefenderCtrl>().skinrenderer = Skins(menu.objDefender);
 
@@ -362,6 +364,28 @@ namespace UnityPlayer
 				board.m_Runner_mak[i] = Child<UISprite>(board.gameObject, "mak" + i);
 			}
 			return board;
+		}
+
+		// A lobby character: its animator, its script and its skins.
+		static MenuBatter Batter(GameObject body)
+		{
+			body.AddComponent<Animator>();
+			MenuBatter batter = body.AddComponent<MenuBatter>();
+			batter.m_playerBody = new GameObject[0];
+			batter.skinrenderer = Skins(body);
+			// The helmet and bat worn in either hand.
+			batter.m_HelmetUse = new GameObject[] { Child(body, "Helmet0"), Child(body, "Helmet1") };
+			batter.m_BatUse = new GameObject[] { Child(body, "Bat0"), Child(body, "Bat1") };
+			return batter;
+		}
+
+		static MenuPitcher Pitcher(GameObject body)
+		{
+			body.AddComponent<Animator>();
+			MenuPitcher pitcher = body.AddComponent<MenuPitcher>();
+			pitcher.m_playerBody = new GameObject[0];
+			pitcher.skinrenderer = Skins(body);
+			return pitcher;
 		}
 
 		static SkinnedMeshRenderer[] Skins(GameObject body)

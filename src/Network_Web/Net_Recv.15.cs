@@ -616,11 +616,21 @@ public partial class Net_Recv
 		}
 		else if(director.m_nResultMode == 2)
 		{
-			if(director.m_networkGame == EnumList.HR_ONLINEGAME.ONLINE)
-				ViewManager.GetInstance().ChangeView(eMANU.NEW_HOMERUN_BATTLE);
+			// The derby pages' shops show the goods: asked for first when not there yet, their
+			// reply opens the page.
+			if(data.m_stHomerunItem.Count == 0)
+				Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_HOMERUN_PRODUCTINFO);
 			else
-				ViewManager.GetInstance().ChangeView(eMANU.HOMERUN);
+				ModeOpenHomerunPage();
 		}
+	}
+
+	private static void ModeOpenHomerunPage()
+	{
+		if(MenuDirector.GetInstance().m_networkGame == EnumList.HR_ONLINEGAME.ONLINE)
+			ViewManager.GetInstance().ChangeView(eMANU.NEW_HOMERUN_BATTLE);
+		else
+			ViewManager.GetInstance().ChangeView(eMANU.HOMERUN);
 	}
 
 	// keys: safety_code, bat_info, guny, cash, social_point
@@ -658,12 +668,14 @@ public partial class Net_Recv
 
 	// keys: item_info [[index, name, desc, price1, price_type1, price2, price_type2, value_type1, value1, value_type2, value2, buy_type, buy_count, show_value], ...], uniform_info [same rows]
 	/// <summary>
-	/// What the derby shop sells: items and uniforms.
+	/// What the derby shop sells: items and uniforms. Asked for by a derby pick, whose page opens now.
 	/// </summary>
 	void Web_Parsing_GAME_HOMERUN_PRODUCTINFO(JSonUnity jsonUnity)
 	{
 		ModeReadHomerunItems(jsonUnity.GetArrayWithKey("item_info"), Net_Data.GetInstance().m_stHomerunItem);
 		ModeReadHomerunItems(jsonUnity.GetArrayWithKey("uniform_info"), Net_Data.GetInstance().m_stHomerunUniform);
+		if(MenuDirector.GetInstance().m_nResultMode == 2 && !MenuDirector.GetInstance().m_bChallengeMode)
+			ModeOpenHomerunPage();
 	}
 
 	private static void ModeReadHomerunItems(JSonUnityArray ja, List<Net_Data.stHOMERUN_ITEM> list)

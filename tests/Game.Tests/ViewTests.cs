@@ -41,8 +41,10 @@ namespace Game.Tests
 				Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.LOGIN);
 				Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 				StartupScene.Frames(2);
-				Player.LoadScene("Menu_Main", "Panel", "Frame_Top");
 				Player.SoundInScene();
+				// The scene's stadium without its own start (the intro).
+				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+				MainMenu.GetInstance().enabled = false;
 				LobbyScene.Build();
 				List<string> errors = new List<string>();
 				Application.RegisterLogCallback((condition, stackTrace, type) => {
@@ -52,9 +54,13 @@ namespace Game.Tests
 				try
 				{
 					// (the other pages wait on account data the replies do not hold yet)
-					foreach (eMANU view in new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM })
+					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM }
+						.Select(view => (Action)(() => ViewManager.GetInstance().ChangeView(view))).ToList();
+					// Pages a mode pick opens through the replies to its requests.
+					opens.Add(MethodsManager.GetInstance().BattleHomerunSelect);
+					foreach (Action open in opens)
 					{
-						ViewManager.GetInstance().ChangeView(view);
+						open();
 						StartupScene.Frames(10);
 						Util.PopupBox.GetInstance().DeletePopupAll();
 					}
