@@ -30,9 +30,10 @@ namespace Game.Tests
 				foreach (string path in new[] { "login", "login/accountteaminfo" })
 					server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
 				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
-				// The title's table load and login, past the tutorial; the reply chain ends on the lobby.
+				// The title's table load (the player tables and the parameters) and login, past the tutorial; the reply chain ends on the lobby.
 				PlayerData.GetInstance().m_bLoad = false;
 				PlayerData.GetInstance().InitLoad();
+				Database.GetInstance().DB_Load_DBInfoParameter();
 				UserInfo.GetInstance().m_stUserInfo.Clear();
 				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
 					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
