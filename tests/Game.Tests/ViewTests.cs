@@ -35,6 +35,10 @@ namespace Game.Tests
 				PlayerData.GetInstance().InitLoad();
 				Database.GetInstance().DB_Load_DBInfoParameter();
 				UserInfo.GetInstance().m_stUserInfo.Clear();
+				// The account owns no gear (the replies' gear info).
+				UserInfo.GetInstance().m_stTotalEquipHaveList_new.Clear();
+				UserInfo.GetInstance().m_stBatEquipHaveList_new.Clear();
+				UserInfo.GetInstance().m_stPitEquipHaveList_new.Clear();
 				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
 					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
 				// The login as the title sends it; its chain ends on the lobby, which opens below in
@@ -55,7 +59,7 @@ namespace Game.Tests
 				try
 				{
 					// (the other pages wait on account data the replies do not hold yet)
-					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM }
+					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM, eMANU.EQUIT }
 						.Select(view => (Action)(() => ViewManager.GetInstance().ChangeView(view))).ToList();
 					// Pages a mode pick opens through the replies to its requests.
 					opens.Add(MethodsManager.GetInstance().BattleHomerunSelect);
