@@ -30,24 +30,24 @@ namespace Game.Tests
 				foreach (string path in new[] { "login", "login/accountteaminfo" })
 					server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
 				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
-				// The title's table load (the player tables and the parameters) and login, past the tutorial; the reply chain ends on the lobby.
+				// The title as the login scene runs it, past the tutorial: its table load (a first
+				// start's) and the login, whose reply chain ends on the title.
+				MenuDirector.GetInstance().m_bAutoLogin = false;
+				Player.LoadScene("Menu_Login");
+				StartupScene.Frames(1);
+				Database.GetInstance().m_bDataLoad = false;
 				PlayerData.GetInstance().m_bLoad = false;
-				PlayerData.GetInstance().InitLoad();
-				Database.GetInstance().DB_Load_DBInfoParameter();
-				UserInfo.GetInstance().m_stUserInfo.Clear();
 				// The account owns no gear (the replies' gear info).
 				UserInfo.GetInstance().m_stTotalEquipHaveList_new.Clear();
 				UserInfo.GetInstance().m_stBatEquipHaveList_new.Clear();
 				UserInfo.GetInstance().m_stPitEquipHaveList_new.Clear();
+				Login_Title.GetInstance().FinishDownloadContents();
 				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
 					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-				// The login as the title sends it; its chain ends on the lobby, which opens below in
-				// Menu_Main as it stands after the login.
-				Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.LOGIN);
 				Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 				StartupScene.Frames(2);
 				Player.SoundInScene();
-				// The scene's stadium without its own start (the intro).
+				// A tap on the title enters Menu_Main: its stadium without its own start (the intro).
 				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 				MainMenu.GetInstance().enabled = false;
 				LobbyScene.Build();
@@ -61,8 +61,10 @@ namespace Game.Tests
 					// (the other pages wait on account data the replies do not hold yet)
 					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM, eMANU.EQUIT }
 						.Select(view => (Action)(() => ViewManager.GetInstance().ChangeView(view))).ToList();
-					// Pages a mode pick opens through the replies to its requests.
+					// Pages that the replies to a pick's request open: the home-run battle (the mode
+					// select's pick), the club house (the lobby's club button; the account is in a club).
 					opens.Add(MethodsManager.GetInstance().BattleHomerunSelect);
+					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_INFO));
 					foreach (Action open in opens)
 					{
 						open();
