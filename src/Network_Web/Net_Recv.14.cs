@@ -691,8 +691,18 @@ public partial class Net_Recv
 			MethodsManager.GetInstance().GoSingleSeasonPage();
 			return;
 		}
+		// The card battle's page shows its items and skills: asked for first when not there yet,
+		// their reply ends the check.
+		if(data.m_sendparam[0] == "2" && data.m_CBRandomItemList.Count == 0)
+		{
+			m_bBattleInfoForRanking = true;
+			Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO);
+			return;
+		}
 		Menu_RankingCheck.GetInstance().Change_RankingCheck(RANKINGCHECK_STATE.FINISH);
 	}
+
+	private bool m_bBattleInfoForRanking = false;
 
 	// keys: league_friend_list [league rows]
 	void Web_Parsing_RANK_LEAGUEFRIENDINFO(JSonUnity jsonUnity)

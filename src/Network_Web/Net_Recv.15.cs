@@ -895,6 +895,11 @@ public partial class Net_Recv
 		data.m_NetCB_nLoseCWinPriceType	= GetKeyInt(jsonUnity, "lose_cwin_price_type", data.m_NetCB_nLoseCWinPriceType);
 		data.m_NetCB_nRefleshGold		= GetKeyInt(jsonUnity, "reflesh_gold", data.m_NetCB_nRefleshGold);
 		data.m_NetCB_nGetGold			= GetKeyInt(jsonUnity, "get_gold", data.m_NetCB_nGetGold);
+		if(m_bBattleInfoForRanking)
+		{
+			m_bBattleInfoForRanking = false;
+			Menu_RankingCheck.GetInstance().Change_RankingCheck(RANKINGCHECK_STATE.FINISH);
+		}
 	}
 
 	private static void ModeReadCBItems(JSonUnityArray ja, List<Net_Data.stCB_ITEM> list)

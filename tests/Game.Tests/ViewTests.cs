@@ -37,7 +37,9 @@ namespace Game.Tests
 				StartupScene.Frames(1);
 				Database.GetInstance().m_bDataLoad = false;
 				PlayerData.GetInstance().m_bLoad = false;
-				// The account owns no gear (the replies' gear info).
+				// A first start's league rank (none) with no ranking page open, and the account owns no gear (the replies' gear info).
+				Net_Data.GetInstance().m_LeagueInSave = 0;
+				MenuDirector.GetInstance().m_bRankPage = false;
 				UserInfo.GetInstance().m_stTotalEquipHaveList_new.Clear();
 				UserInfo.GetInstance().m_stBatEquipHaveList_new.Clear();
 				UserInfo.GetInstance().m_stPitEquipHaveList_new.Clear();
@@ -59,12 +61,19 @@ namespace Game.Tests
 				try
 				{
 					// (the other pages wait on account data the replies do not hold yet)
-					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM, eMANU.EQUIT }
+					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM, eMANU.EQUIT, eMANU.LOBBY }
 						.Select(view => (Action)(() => ViewManager.GetInstance().ChangeView(view))).ToList();
 					// Pages that the replies to a pick's request open: the home-run battle (the mode
-					// select's pick), the club house (the lobby's club button; the account is in a club).
+					// select's pick), the club house (the lobby's club button; the account is in a
+					// club), then the club list on the same data.
 					opens.Add(MethodsManager.GetInstance().BattleHomerunSelect);
 					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_INFO));
+					opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.CLUBSYSTEM_));
+					// The card battle from the lobby: the items its league check asks for, then the
+					// ranking page's ready button (the ranking page is a popup, not opened here).
+					opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.LOBBY));
+					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO));
+					opens.Add(() => CB_Util.GetInstance().Set_BattleMenu(false));
 					foreach (Action open in opens)
 					{
 						open();
