@@ -333,6 +333,9 @@ namespace Server
 		void Register(Client c, int nKind, CPacketProcessRecvData recv)
 		{
 			c.Register = recv.GetBinary(REGISTER_LENGTH) ?? new byte[REGISTER_LENGTH];
+			// A player in a room already (a friend room it opened) is not matched at random.
+			if (GameOf(c) != null)
+				return;
 			Client other = m_Clients.Find(o => o != c && o.Waiting == nKind && !o.Closed);
 			if (other == null)
 			{

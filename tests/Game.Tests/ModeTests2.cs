@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -62,6 +63,36 @@ namespace Game.Tests
 				Assert.Equal(6, net.m_BattleJoin.nwearindex);
 				net.DisconnectAll();
 				net.m_BattleJoin.Initialize();
+				net.Init_GameKey();
+			}
+		}
+
+		[Fact]
+		public void AFriendMatchRoomInvitesTheFriendInTheChatAndGivesUpTheRoomWhenTheFriendSaysNo()
+		{
+			using (Battle battle = Tcp.Start())
+			using (Socket friend = Tcp.Other(battle, Tcp.Login(88L, "pal", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER, new byte[2])))
+			{
+				CNetworkManager net = CNetworkManager.GetInstance();
+				Network.CPacketProcessFunction pvp = Network.CPacketProcessFunction.GetInstance();
+				UserInfo.GetInstance().m_stUserInfo.strNickName = "me";
+				Tcp.Read(friend, Network.E_TCPPACKET.COMM_SC_ROOM_ENTER);
+
+				// The invite popup's button (Mode_InvitePopup, needs its art) opens the room so.
+				Assert.True(net.MatchNetworking(Network.E_SOCKETTYPE.GAME, Network.E_PVPGAME_TYPE.PVPGAME_HOMERUN, Network.E_PVPMATCH_TYPE.PVPMATCH_FRIENDS));
+				pvp.sendBattleCreateRoom(Network.E_PVPGAME_TYPE.PVPGAME_HOMERUN);
+				Assert.True(Tcp.RunUntil(() => pvp.PvPRoomInfoCreate != null));
+				int nKey = pvp.PvPRoomInfoCreate.m_nBattleKey;
+				Assert.Equal(nKey, net.m_gamekey);
+
+				// The friend is invited on the chat socket (key, game, this server, the inviter) and says no.
+				byte[] invite = Tcp.Read(friend, Network.E_TCPPACKET.COMM_SC_NOTINOTICEINVITE);
+				Assert.Equal(nKey, BitConverter.ToInt32(invite, 0));
+				Assert.Equal((int)Network.E_PVPGAME_TYPE.PVPGAME_HOMERUN, BitConverter.ToInt32(invite, 4));
+				Assert.Equal("me", Encoding.UTF8.GetString(invite, 15, invite[14]));
+				friend.Send(Battle.Frame(Network.E_TCPPACKET.COMM_BATTLE_INVITE_RESULT, BitConverter.GetBytes(nKey).Concat(new byte[] { 0, 0 }).ToArray()));
+				Assert.True(Tcp.RunUntil(() => pvp.PvPRoomInfoCreate == null));
+				net.DisconnectAll();
 				net.Init_GameKey();
 			}
 		}

@@ -65,6 +65,28 @@ namespace Game.Tests
 			return Battle.Frame(Network.E_TCPPACKET.COMM_CS_LOGIN, body);
 		}
 
+		/// <summary>The body of the first packet of that kind the server sends to a socket of the test's own, within three seconds.</summary>
+		public static byte[] Read(Socket socket, Network.E_TCPPACKET message)
+		{
+			socket.ReceiveTimeout = 3000;
+			byte[] header = new byte[Network.CTCPSocket.PACKETHEADER_LENGTH];
+			while (true)
+			{
+				Fill(socket, header, 0);
+				byte[] packet = new byte[BitConverter.ToInt32(header, 1)];
+				header.CopyTo(packet, 0);
+				Fill(socket, packet, header.Length);
+				if (Network.CTCPSocket.GetPacketMessage(packet) == (short)message)
+					return Network.CTCPSocket.GetBody(packet);
+			}
+		}
+
+		static void Fill(Socket socket, byte[] buffer, int got)
+		{
+			while (got < buffer.Length)
+				got += socket.Receive(buffer, got, buffer.Length - got, SocketFlags.None);
+		}
+
 		/// <summary>Another player's client, on a socket of the test's own: it sends the packets given, in the client's framing.</summary>
 		public static Socket Other(Battle battle, params byte[][] packets)
 		{
