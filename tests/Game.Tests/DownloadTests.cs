@@ -59,7 +59,6 @@ namespace Game.Tests
 		/// </summary>
 		static Menu_Download StartScene()
 		{
-			Player.SoundInScene();
 			Director.MenuDirector.GetInstance().m_bAutoLogin = false;
 			return Menu_Download.GetInstance();
 		}
@@ -167,7 +166,6 @@ namespace Game.Tests
 		/// </summary>
 		static StartupScene EnterLobby()
 		{
-			Player.SoundInScene();
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 			TeamInfo team = new TeamInfo();
 			team.m_tblBI[3] = new BatterInfo();

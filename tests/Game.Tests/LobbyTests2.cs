@@ -55,7 +55,6 @@ namespace Game.Tests
 
 			public LobbyScene()
 			{
-				Player.SoundInScene();
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 				TeamInfo team = new TeamInfo();
 				team.m_tblBI[3] = new BatterInfo();
@@ -260,7 +259,6 @@ namespace Game.Tests
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_GEARGAMBLESELL, "\"guny\":1500");
 				Net_Data.GetInstance().m_nServerVersion = 0;
-				Player.SoundInScene();
 				// The text table, as the title screen loads it.
 				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 				PlayerData.GetInstance().m_dicEquipTable[5001] = new PlayerData.stEquip_table { index = 5001, type = 0, parts = 1, grade = 2, team = new int[] { 4, 0, 0, 0 },

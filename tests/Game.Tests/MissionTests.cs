@@ -37,7 +37,6 @@ namespace Game.Tests
 			Net_Data.GetInstance().m_nServerVersion = 0;
 			Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_TEAM_15] = true;
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
-			Player.SoundInScene();
 			// The reply chain ends on the lobby: its scene stands, its stadium players dressed from
 			// the team the account had (a blank one).
 			Player.LoadScene("Menu_Main", "Panel", "Frame_Top");

@@ -21,7 +21,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				// Four teams, three days: day 0 played, day 1 the player's team (0) plays rank 1.
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
@@ -66,7 +65,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = false;
 				ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 				server.Answer(EnumList.eWEBCOMM.GAME_HOMERUN_GAMEINFO, "\"batter_level\":[2,3,1,4],\"weather\":2,\"random_item\":-1,\"score\":150,\"battle_score\":0,"
@@ -93,7 +91,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				// HomerunUpPopup needs its art; its level-up button sets the ability (1 based) and
 				// price (500 + level x 500) and sends the request.
 				Net_Data data = Net_Data.GetInstance();
@@ -128,7 +125,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = false;
 				MenuDirector.GetInstance().m_bChallengeReturnStage = false;
 				ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
@@ -161,7 +157,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				Net_Data.GetInstance().m_nChallengeWorldIdx = 3;
 				// The login's friend list (the platform's friends info), with no friend playing.
 				MenuDirector.GetInstance().m_bGuest = false;
@@ -188,7 +183,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				MenuDirector.GetInstance().m_bChallengeMode = true;
 				Net_Data.GetInstance().m_nChallengeWorldIdx = 2;
 				Net_Data.GetInstance().m_nChallengeCur = 7;
@@ -214,9 +208,8 @@ namespace Game.Tests
 		public void SkipToTheEndPlaysTheRestOfTheGameByItself()
 		{
 			using (WebServer server = Web.Start())
-			using (new StartupScene("baseballGame", "Camera_pivot", "Camera_Sub"))
+			using (new StartupScene("baseballGame", "Panel", "Camera_pivot", "Camera_Sub"))
 			{
-				Player.SoundInScene();
 				// The match scene's manager (its Awake needs the scene) and the in-game menu's notice.
 				GameObject manager = new GameObject("baseBallManager");
 				manager.SetActive(false);
@@ -252,7 +245,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				// SeasonBattleModePage (needs its art) sends this when both players are ready.
 				server.Answer(EnumList.eWEBCOMM.GAME_PVPSTART, "\"safety_code\":9,\"guny\":300");
 				MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.SINGLEBATTLE;
@@ -277,7 +269,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				new GameObject("BattlePage").AddComponent<Menu_Battle>();
 				Menu_BattleVs vs = new GameObject("VsPanel").AddComponent<Menu_BattleVs>();
 				MenuDirector.GetInstance().m_bChallengeMode = false;

@@ -87,7 +87,6 @@ namespace Game.Tests
 			using (Battle battle = Tcp.Start())
 			using (new StartupScene("baseballGame", "Camera_pivot", "Camera_Sub"))
 			{
-				Player.SoundInScene();
 				MatchManager.GetInstance().matchInfo = new MatchInfo();
 				MatchManager.GetInstance().matchInfo.type = EnumList.MATCH_TYPE.TEAMLEAGUE;
 				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;

@@ -63,7 +63,6 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_stHavePlayer.Clear();
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 			Net_Data.GetInstance().SetButtonUnlock();
-			Player.SoundInScene();
 			LobbyScene.Build();
 			BatterInfo bat = new BatterInfo();
 			bat.Clear();

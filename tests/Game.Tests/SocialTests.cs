@@ -75,7 +75,6 @@ namespace Game.Tests
 
 		static void ClearFriends()
 		{
-			Player.SoundInScene();
 			Net_FriendManagement fm = Net_FriendManagement.GetInstance();
 			fm.m_listGameFriendData.Clear();
 			fm.m_listKakaoFriendData.Clear();

@@ -22,7 +22,6 @@ namespace Game.Tests
 		{
 			using (WebServer server = Web.Start())
 			{
-				Player.SoundInScene();
 				ClubManager cm = PlayerData.GetInstance().getClubManager();
 				cm.JoinClub = false;
 				cm.ClubBoss = false;
@@ -129,7 +128,6 @@ namespace Game.Tests
 		{
 			using (WebServer server = Web.Start())
 			{
-				Player.SoundInScene();
 				ClubInfo club = PlayerData.GetInstance().getClubManager().getMyClub();
 				club.index = 21;
 				club.joinCount = 5;

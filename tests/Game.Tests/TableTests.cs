@@ -103,7 +103,6 @@ namespace Game.Tests
 			// missing, so it stays inactive and the instance Start would set is set here.
 			LoadTables();
 			NewAccount();
-			Player.SoundInScene();
 			PlayerData.GetInstance().DB_Insert_HavePlayer(8001, 200001, 0, 0, 1);
 			BatterInfo result = PlayerData.GetInstance().GetBatterByIndex(200001);
 			result.serial_idx = 8001;
@@ -148,7 +147,6 @@ namespace Game.Tests
 			LoadTables();
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				Player.SoundInScene();
 				Player.NoExceptions(() => {
 					Utility.GetInstance().Next_Scenes("Menu_Download");
 					StartupScene.Frames(2);

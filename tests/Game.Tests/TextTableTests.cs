@@ -28,7 +28,6 @@ namespace Game.Tests
 				}
 
 				// The search box of the friend page (the page's own start lays out its art, so it stays off).
-				Player.SoundInScene();
 				Net_FriendManagement.GetInstance().m_listGameFriendData.Clear();
 				Net_FriendManagement.GetInstance().m_stRequestFriendRecommands.m_listRecvReqFriend.Clear();
 				ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;

@@ -42,7 +42,6 @@ namespace Game.Tests
 				Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 				StartupScene.Frames(2);
 				Player.LoadScene("Menu_Main", "Panel", "Frame_Top");
-				Player.SoundInScene();
 				LobbyScene.Build();
 				List<string> errors = new List<string>();
 				Application.RegisterLogCallback((condition, stackTrace, type) => {

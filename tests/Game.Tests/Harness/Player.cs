@@ -46,27 +46,6 @@ namespace Game.Tests
 			s_Roots = null;
 		}
 
-		/// <summary>
-		/// The sound player as the scene holds it, with its effect channel wired (its prefab is art
-		/// that is not here).
-		/// </summary>
-		public static void SoundInScene()
-		{
-			Sound_Control sound = UnityEngine.Object.FindObjectOfType(typeof(Sound_Control)) as Sound_Control;
-			if (sound == null)
-			{
-				GameObject go = new GameObject("Sound_Control");
-				go.AddComponent<AudioSource>();
-				sound = go.AddComponent<Sound_Control>();
-				UnityEngine.Object.DontDestroyOnLoad(go);
-			}
-			if (sound.audio_effect == null)
-			{
-				sound.audio_effect = new AudioSource[] { sound.GetComponent<AudioSource>() };
-				sound.Init_Sound();
-			}
-		}
-
 		/// <summary>Runs the step; an exception the game logged meanwhile (a handler's, a frame's) fails the test.</summary>
 		public static void NoExceptions(Action step)
 		{

@@ -1,25 +1,18 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 namespace Game.Tests
 {
 	/// <summary>
-	/// A scene of the program's table for the start-up tests (the roots named, or all of it), with
-	/// the one piece of art every request needs: the busy indicator's input lock box (asset bundle
-	/// c_popup/IndcatorLock, empty here) under the scene's "Panel". Disposing leaves the scene.
+	/// A scene of the program's table for the start-up tests (the roots named, or all of it).
+	/// Disposing leaves the scene.
 	/// </summary>
 	sealed class StartupScene : IDisposable
 	{
 		public StartupScene(string name, params string[] roots)
 		{
 			Player.Start();
-			Indicator indicator = Indicator.GetInstance();
 			Player.LoadScene(name, roots);
-			GameObject lockBox = new GameObject("IndcatorLock");
-			lockBox.transform.parent = (GameObject.Find("Panel") ?? new GameObject("Panel")).transform;
-			lockBox.SetActive(false);
-			typeof(Indicator).GetField("m_pLockBox", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(indicator, lockBox);
 		}
 
 		/// <summary>
