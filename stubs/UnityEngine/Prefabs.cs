@@ -4,8 +4,8 @@
 //   {"name": "MailPage", "active": true,
 //    "components": [ {"type": "MailPage", "fields": {"m_grid": "#Grid:UIGrid"}}, {"type": "UIPanel"} ],
 //    "children": [ {"name": "Grid", ...the same shape...} ]}
-// "active" defaults to true; "components", "fields" and "children" may be left out; the root's
-// name defaults to the file's. "type" is a component type's name in the loaded assemblies (short,
+// "active" defaults to true; "tag" to "Untagged"; "components", "fields" and "children" may be
+// left out; the root's name defaults to the file's. "type" is a component type's name in the loaded assemblies (short,
 // or full with its namespace when two share the short one). A field (of any visibility, or else a
 // settable property) takes its value by its type: numbers, strings and bools as JSON; enums by name
 // or number; Vector2/3/4, Color and Quaternion as arrays of numbers; arrays and List<T> as JSON
@@ -99,11 +99,12 @@ namespace UnityEngine
 			if (parent == null) go.m_Asset = true;
 			else go.transform.SetParent(parent, false);
 			if (e.TryGetProperty("active", out value) && !value.GetBoolean()) go.SetActive(false);
+			if (e.TryGetProperty("tag", out value)) go.tag = value.GetString();
 			if (e.TryGetProperty("components", out value))
 				foreach (JsonElement c in value.EnumerateArray())
 				{
 					Type type = ComponentType(c.GetProperty("type").GetString());
-					Component made = Exact(go, type) ?? Runner.AddComponent(go, type, false);
+					Component made = Exact(go, type, filled) ?? Runner.AddComponent(go, type, false);
 					if (made == null) continue;
 					JsonElement fields;
 					if (c.TryGetProperty("fields", out fields)) filled.Add(new KeyValuePair<Component, JsonElement>(made, fields));
@@ -115,11 +116,12 @@ namespace UnityEngine
 			return go;
 		}
 
-		// A component the object already has (one a listed component required), else null.
-		static Component Exact(GameObject go, Type type)
+		// A component the object already has and the file did not list (one a listed component
+		// required), else null: a type listed twice is put on twice.
+		static Component Exact(GameObject go, Type type, List<KeyValuePair<Component, JsonElement>> listed)
 		{
 			foreach (Component c in go.m_Components)
-				if (c.GetType() == type) return c;
+				if (c.GetType() == type && !listed.Exists(pair => pair.Key == c)) return c;
 			return null;
 		}
 

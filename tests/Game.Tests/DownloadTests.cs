@@ -59,7 +59,6 @@ namespace Game.Tests
 		/// </summary>
 		static Menu_Download StartScene()
 		{
-			Player.SoundInScene();
 			Director.MenuDirector.GetInstance().m_bAutoLogin = false;
 			return Menu_Download.GetInstance();
 		}
@@ -167,13 +166,12 @@ namespace Game.Tests
 		/// </summary>
 		static StartupScene EnterLobby()
 		{
-			Player.SoundInScene();
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 			TeamInfo team = new TeamInfo();
 			team.m_tblBI[3] = new BatterInfo();
 			team.m_tblBI[3].player = new Data_Base.PlayerInfo();
 			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
-			return new StartupScene("Menu_Main", "Panel", "MainMenu");
+			return new StartupScene("Menu_Main", "Panel", "MainMenu", "Frame_Top");
 		}
 
 		[Fact]
@@ -209,17 +207,19 @@ namespace Game.Tests
 							Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.LOBBY
 								&& MaguBallData.GetInstance().m_stMaguBat.nCount == 7, 5f));
 						});
-						Assert.Equal(new[] { WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK) }, server.Requests.Select(r => r.Key).ToArray());
+						// (the lobby page then sends its own check)
+						Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK), server.Requests[0].Key);
+						Assert.Equal(1, server.Requests.Count(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK)));
 					}
 
 					// Back from a match that asks for the shop: no intro, the shop at once.
 					MenuDirector.GetInstance().m_nResultMode = 6;
+					int nBefore = server.Requests.Count;
 					using (EnterLobby())
 					{
 						Player.NoExceptions(() => StartupScene.Frames(1));
 						Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
-						Assert.True(Player.RunUntil(() => server.Requests.Count == 2));
-						Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK), server.Requests[1].Key);
+						Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK))));
 					}
 				}
 			}
