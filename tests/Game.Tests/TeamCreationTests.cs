@@ -26,7 +26,6 @@ namespace Game.Tests
 				server.Answer(EnumList.eWEBCOMM.LOGIN_NICKNAMECHECK, "");
 				server.Answer(EnumList.eWEBCOMM.GAME_TEAMCREATE, "\"team_idx\":1,\"have_player_info\":[[1001,200001,0,0,1,0],[1101,100001,1,0,1,0]],"
 					+ "\"lineup_info\":[[0,0,1001],[1,0,1101]]");
-				Player.SoundInScene();
 				// The player signed in on the platform before the login.
 				if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
 					SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("rookie", "77", "none", false, "77", "77"));
