@@ -22,7 +22,7 @@ namespace Director
         public int m_nResultCount = 0;
         public bool m_nForYouCheck = false;
 
-        public int m_nResultMode = 0;
+        public int m_nResultMode = -1;
         public bool m_bResultLoseMode = false;
         public int m_nResultChallenge = -1;
 

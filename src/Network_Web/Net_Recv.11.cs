@@ -504,6 +504,8 @@ public partial class Net_Recv
 
 		if(Application.loadedLevelName == "Menu_Login")
 		{
+			// The tap on the title enters Menu_Main on the lobby.
+			MenuDirector.GetInstance().m_nResultMode = 0;
 			Login_Title.GetInstance().ChangeBG();
 		}
 		else
