@@ -337,9 +337,8 @@ namespace Game.Tests
 		/// <summary>
 		/// Menu_Main's chat manager (98_Chat_Manager) with its windows, and the chat server on
 		/// loopback that the CDN config's battle address points at (stubs/Server's Battle), which
-		/// records the packets the client sends (body unmasked) and sends the test's. The chat
-		/// windows and their rows are art that is not here: plain objects stand for them, with the
-		/// notice row's label and icon.
+		/// records the packets the client sends (body unmasked) and sends the test's. The manager's
+		/// start makes its windows from their prefabs.
 		/// </summary>
 		sealed class ChatRoom : IDisposable
 		{
@@ -360,44 +359,8 @@ namespace Game.Tests
 
 				m_ChatObject = GameObject.Find("98_Chat_Manager");
 				m_Chat = m_ChatObject.GetComponent(typeof(CNetworkManager).Assembly.GetType("Chat_Manager"));
-				foreach (string strWindow in new[] { "m_ChatMenu", "m_PvPChat" })
-				{
-					Chat_Window window = Child(m_ChatObject, strWindow).AddComponent<Chat_Window>();
-					window.m_ChatLine = Line(Child(window.gameObject, "Grid"));
-					SetField(strWindow, window);
-				}
-				GameObject mini = Child(m_ChatObject, "m_ChatMini");
-				mini.AddComponent<UIPanel>();
-				Chat_Mini chatMini = mini.AddComponent<Chat_Mini>();
-				chatMini.m_ChatLine = Line(mini);
-				SetField("m_ChatMini", chatMini);
 				// The room the player picked in the chat window.
 				Call<object>("SetRoomNumber", nRoom);
-			}
-
-			// A chat row: its four boxes, the notice box with its label and icon.
-			static Chat_Line Line(GameObject parent)
-			{
-				Chat_Line line = Child(parent, "m_ChatLine").AddComponent<Chat_Line>();
-				line.notify_box = Child(line.gameObject, "notify_box");
-				Child(line.notify_box, "label").AddComponent<UILabel>();
-				Child(line.notify_box, "icon").AddComponent<UISprite>();
-				line.talk_box = Child(line.gameObject, "talk_box");
-				line.item_box = Child(line.gameObject, "item_box");
-				line.boast_box = Child(line.gameObject, "boast_box");
-				return line;
-			}
-
-			static GameObject Child(GameObject parent, string strName)
-			{
-				GameObject go = new GameObject(strName);
-				go.transform.parent = parent.transform;
-				return go;
-			}
-
-			void SetField(string strName, object value)
-			{
-				m_Chat.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(m_Chat, value);
 			}
 
 			/// <summary>Calls a method of Chat_Manager (internal to the game).</summary>

@@ -39,13 +39,13 @@ namespace Game.Tests
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 			// The reply chain ends on the lobby: its scene stands, its stadium players dressed from
 			// the team the account had (a blank one).
-			Player.LoadScene("Menu_Main", "Panel", "Frame_Top");
 			TeamInfo team = new TeamInfo();
 			team.m_tblPI[0] = new PitcherInfo();
 			team.m_tblBI[3] = new BatterInfo();
 			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
-			LobbyScene.Build();
+			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+			MainMenu.GetInstance().enabled = false;
 			// The deck was just set: the team images on the stadium's players (3D art) are not redrawn.
 			Director.MenuDirector.GetInstance().m_bSetDeck = true;
 			server.Answer(EnumList.eWEBCOMM.LOGIN, Account + "," + fields);

@@ -63,7 +63,8 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_stHavePlayer.Clear();
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 			Net_Data.GetInstance().SetButtonUnlock();
-			LobbyScene.Build();
+			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+			MainMenu.GetInstance().enabled = false;
 			BatterInfo bat = new BatterInfo();
 			bat.Clear();
 			bat.Index = 12;

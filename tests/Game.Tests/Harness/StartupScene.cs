@@ -15,19 +15,6 @@ namespace Game.Tests
 			Player.LoadScene(name, roots);
 		}
 
-		/// <summary>
-		/// The CDN gateway's config as the downloader hands it on (WebServer's, with the battle/chat
-		/// server on the given loopback port and the guest notice switch as given).
-		/// </summary>
-		public static void SetCdnConfig(string strWebUrl, int nBattlePort, bool bGuestPopup)
-		{
-			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData("{\"value\":0,\"cdnInfo\":{\"domain_web\":\"" + strWebUrl + "\",\"domain_web_port\":\"0\","
-				+ "\"domain_update\":\"" + strWebUrl + "update\",\"domain_battle\":\"127.0.0.1\",\"domain_battle_port\":\"" + nBattlePort
-				+ "\",\"domain_cdn\":\"" + strWebUrl + "cdn/\",\"cdndatarevision\":\"1\",\"recommendpatchversion\":\"0\",\"compulsionpatchversion\":\"0\","
-				+ "\"patchpopupmessage\":\"-\",\"couponenable\":\"n\",\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"n\",\"crashreportenable\":\"n\","
-				+ "\"guestloginpopupenable\":\"" + (bGuestPopup ? "y" : "n") + "\",\"reviewenable\":\"n\",\"friendinvite\":\"n\"}}");
-		}
-
 		/// <summary>Runs the given number of frames.</summary>
 		public static void Frames(int count)
 		{

@@ -19,7 +19,13 @@ namespace Game.Tests
 			Player.Start();
 			Battle battle = new Battle();
 			battle.Start();
-			StartupScene.SetCdnConfig("http://127.0.0.1:" + battle.Port + "/", battle.Port, false);
+			// The server stand-in's config with its battle server on this port (its web part, which
+			// these tests do not ask, stopped again).
+			using (WebServer web = new WebServer())
+			{
+				web.Start();
+				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(web.Config(battle.Port));
+			}
 			return battle;
 		}
 
