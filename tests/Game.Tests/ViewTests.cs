@@ -48,11 +48,9 @@ namespace Game.Tests
 					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
 				Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 				StartupScene.Frames(2);
-				Player.SoundInScene();
 				// A tap on the title enters Menu_Main: its stadium without its own start (the intro).
 				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 				MainMenu.GetInstance().enabled = false;
-				LobbyScene.Build();
 				List<string> errors = new List<string>();
 				Application.RegisterLogCallback((condition, stackTrace, type) => {
 					if (type == LogType.Exception)
