@@ -44,6 +44,8 @@ namespace Game.Tests
 			team.m_tblBI[3] = new BatterInfo();
 			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
+			// The text table, as the download loads it.
+			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 			MainMenu.GetInstance().enabled = false;
 			// The deck was just set: the team images on the stadium's players (3D art) are not redrawn.

@@ -63,6 +63,8 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_stHavePlayer.Clear();
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
 			Net_Data.GetInstance().SetButtonUnlock();
+			// The text table, as the download loads it.
+			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 			MainMenu.GetInstance().enabled = false;
 			BatterInfo bat = new BatterInfo();
