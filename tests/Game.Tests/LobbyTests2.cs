@@ -88,16 +88,11 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The lobby page as its prefab opens it under the scene's Panel.</summary>
+		/// <summary>The lobby page, which the view manager opens from its prefab under the scene's Panel.</summary>
 		static MainLobbyPage OpenLobby()
 		{
-			GameObject go = new GameObject("MainLobbyPage");
-			go.SetActive(false);
-			go.transform.SetParent(GameObject.Find("Panel").transform, false);
-			MainLobbyPage page = go.AddComponent<MainLobbyPage>();
-			WireLists(page, 4);
-			go.SetActive(true);
-			return page;
+			ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
+			return GameObject.Find("Panel/MainLobbyPage(Clone)").GetComponent<MainLobbyPage>();
 		}
 
 		[Fact]
