@@ -20,6 +20,7 @@ namespace Game.Tests
 			using (new StartupScene("Menu_Login", "Panel"))
 			{
 				int nTutorialSkip = MenuDirector.GetInstance().m_nTutorialSkip;
+				bool[] bTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
 				server.Answer(EnumList.eWEBCOMM.LOGIN, "\"account_info\":[77,1,\"\",-1,1,0,100,100,\"F\"],\"notice_info\":[],"
 					+ "\"game_account_info\":[500,20,3,30,5,10,40,1,1,0,0],\"bat_info\":[5,5,600,0,0],\"ui_concept\":[0,0,0,0,0,0,0,0,0,0],"
 					+ "\"daily_mission_info\":[],\"weekly_mission_info\":[],\"monthly_mission_info\":[]");
@@ -32,8 +33,9 @@ namespace Game.Tests
 				// The text table, as the download loads it, and the card and team tables, as the title does.
 				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 				PlayerData.GetInstance().InitLoad();
-				// A build without the tutorial: the lobby marks every step done.
+				// A build without the tutorial (the lobby marks every step done), started afresh (no challenge left open).
 				MenuDirector.GetInstance().m_nTutorialSkip = 0;
+				MenuDirector.GetInstance().m_bChallengeMode = false;
 				try
 				{
 					Player.NoExceptions(() => {
@@ -66,6 +68,8 @@ namespace Game.Tests
 				finally
 				{
 					MenuDirector.GetInstance().m_nTutorialSkip = nTutorialSkip;
+					bTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
+					Util.TutorialMgr.GetInstance().ClosePop();
 					Net_Recv.GetInstance().m_bCreateTeam = false;
 				}
 			}
