@@ -108,9 +108,12 @@ namespace Game.Tests
 			using (new LobbyScene())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_LOBBYCHECK, "\"new_mail\":0,\"new_friend_request\":0");
-				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO, "\"day\":3,\"flag\":0,\"seven_days_list\":[[1,501]]");
+				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO, "\"day\":3,\"flag\":0,\"seven_days_list\":[[1,100001],[2,200001],[3,100002]]");
 				Net_Data net = Net_Data.GetInstance();
 				net.m_nServerVersion = 0;
+				// The title's table load: the event's cards are in the card tables.
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
 				// The first entry after the login on a new day, with the seven-day event on, a
 				// seven-day check-in whose reward is still to choose, and one event notice.
 				net.FirstLobbyCheck = true;
@@ -120,6 +123,7 @@ namespace Game.Tests
 				net.m_sevendaysType = 0;
 				net.nTodayCheck = 1;
 				UserInfo.GetInstance().m_stUserInfo.nAttendType = 1;
+				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.Clear();
 				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.bNoneSelect = true;
 				Net_Data.stEVENT_DATA notice = new Net_Data.stEVENT_DATA();
 				notice.Clear();
@@ -149,14 +153,18 @@ namespace Game.Tests
 				Assert.False(net.m_stEventPopup[0].bClose);
 				Assert.Equal(Vector3.zero, page.m_EventButton[1].transform.localPosition);
 
-				// The retry box (art) closes as AttendRetryPopup does: the event notice opens,
-				// then the guerrilla check hides the guerrilla icon (no guerrilla mission) and the
-				// other event icons close up, and the chain ends.
+				// The retry box (art) closes as AttendRetryPopup does: the event notice opens; its
+				// close button goes on to the guerrilla check, which hides the guerrilla icon (no
+				// guerrilla mission), the other event icons close up, and the chain ends.
 				Player.NoExceptions(() => {
 					MainLobbyPage.GetInstance().SetPopupStatus(MainLobbyPage.OPEN_EVENT);
 					StartupScene.Frames(4);
 				});
 				Assert.True(net.m_stEventPopup[0].bClose);
+				Player.NoExceptions(() => {
+					UnityEngine.Object.FindObjectOfType<EventPopup>().SendMessage("Type_01_NoButton");
+					StartupScene.Frames(4);
+				});
 				Assert.False(page.m_EventButton[2].activeSelf);
 				Assert.Equal(new Vector3(-36, 80), page.m_EventButton[0].transform.localPosition);
 				Assert.Equal(new Vector3(-36, 25), page.m_EventButton[1].transform.localPosition);
@@ -169,6 +177,10 @@ namespace Game.Tests
 				MainLobbyPage.GetInstance().SetPopupStatus(MainLobbyPage.OPEN_ATTENDANCE);
 				StartupScene.Frames(3);
 				Assert.True(UserInfo.GetInstance().m_stUserInfo.stUseAttendData.bNoneSelect);
+				// The day's check-in and the event are over for the lobbies of the tests after.
+				net.m_bSevenDaysCheck = false;
+				net.nTodayCheck = 0;
+				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.bNoneSelect = false;
 			}
 		}
 
@@ -188,7 +200,9 @@ namespace Game.Tests
 				net.m_bSevenDaysCheck = false;
 				net.nTodayCheck = 1;
 				UserInfo.GetInstance().m_stUserInfo.nAttendType = 1;
+				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.Clear();
 				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.bNoneSelect = true;
+				PlayerData.GetInstance().SetAttendData();
 				net.directMoveOhterMenu = true;
 				net.directMenuType = 1;
 				MainLobbyPage page = null;
@@ -212,6 +226,7 @@ namespace Game.Tests
 				});
 				Assert.False(page.m_EventButton[0].activeSelf);
 				Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOBBYCHECK), Assert.Single(server.Requests).Key);
+				net.nTodayCheck = 0;
 			}
 		}
 

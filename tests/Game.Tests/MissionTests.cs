@@ -18,7 +18,7 @@ namespace Game.Tests
 	public class MissionTests : System.IDisposable
 	{
 		const string Account = "\"account_info\":[77,1,\"slugger\",1,12,300,1000,1000,\"B\"],\"notice_info\":[],"
-			+ "\"game_account_info\":[5000,300,20,30,5,10,40,1,2,10,0],\"bat_info\":[5,5,600,0,0],\"ui_concept\":[0,0,0,0,0,0,1,0,0,0],"
+			+ "\"game_account_info\":[5000,300,20,30,5,10,40,0,2,10,0],\"bat_info\":[5,5,600,0,0],\"ui_concept\":[0,0,0,0,0,0,1,0,0,0],"
 			+ "\"daily_mission_info\":[1,2,3],\"weekly_mission_info\":[],\"monthly_mission_info\":[],"
 			+ "\"have_player_info\":[],\"lineup_info\":[],\"item_info\":[],\"ddrPopupInfo\":[],\"gameInfo\":[10,4,3,5,2,6],"
 			+ "\"socialAccountInfo\":[1,30,0,0,25,1,1,0,1,29,0,1,1,1],\"accountEquipmentInfo\":[],\"attendanceDate\":[3,-1],\"clearRewardList\":[],"
@@ -189,6 +189,7 @@ namespace Game.Tests
 				typeof(Mission_NewReturnUserSlot).GetField("m_MissionIdx", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(slot, (byte)10);
 				// The sign-in's friend list (none), which the friends page the mission leads to reads.
 				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
+				server.Answer(EnumList.eWEBCOMM.GAME_STADIUMBASICINFO, "\"stadium_level\":1");
 				int nBefore = server.Requests.Count;
 
 				Player.NoExceptions(() => {

@@ -72,6 +72,14 @@ namespace Game.Tests
 			pit.Index = 40;
 			CardTable<BatterInfo>("m_dicBatterTable")[12] = bat;
 			CardTable<PitcherInfo>("m_dicPitcherTable")[40] = pit;
+			// The same two at ids in the ranges the card kind is told by (batters above 200000).
+			BatterInfo bat2 = new BatterInfo();
+			bat2.Clear();
+			bat2.Index = 200012;
+			PitcherInfo pit2 = new PitcherInfo();
+			pit2.Index = 100040;
+			CardTable<BatterInfo>("m_dicBatterTable")[200012] = bat2;
+			CardTable<PitcherInfo>("m_dicPitcherTable")[100040] = pit2;
 		}
 
 		static Dictionary<int, T> CardTable<T>(string field)
@@ -263,6 +271,8 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			{
 				NewAccount();
+				// The team table the title loads (PlayerData.InitLoad): the popup names the card's team.
+				SingleTeamData.GetInstance().m_stTeamInfo.Init();
 				NewShopPage shop = Screen<NewShopPage>("NewShopPage");
 				server.Answer(EnumList.eWEBCOMM.GAME_SCOUTREPORTINFO, "\"scout_list\":[[0,12,0,300,1],[1,40,0,500,1]],\"scout_time\":3600,\"reflash_price\":20,\"reflash_price_type\":1");
 				Net_Data.GetInstance().m_nScoutReportType = 1;

@@ -1,3 +1,4 @@
+using System.Linq;
 using Data_Base;
 using LitJson;
 using Network_Web;
@@ -16,12 +17,17 @@ namespace Game.Tests
 			{
 				NewAccount();
 				// The lobby's entry queue (MainLobbyPage.OpenSevenDayMiracle) sends this request.
-				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO, "\"day\":3,\"flag\":0,\"seven_days_list\":[[1,12],[2,40],[3,12]]");
+				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO, "\"day\":3,\"flag\":0,\"seven_days_list\":[[1,200012],[2,100040],[3,200012]]");
 				Send(server, EnumList.eWEBCOMM.LOGIN_EVENTATDINFO);
 				Net_Data data = Net_Data.GetInstance();
 				Assert.Equal(3, data.m_nSevenDays_day);
 				Assert.Equal(0, data.m_nSevenDays_flag);
-				Assert.Equal(40, data.m_stSevenDaysList[1].nIndex);
+				Assert.Equal(100040, data.m_stSevenDaysList[1].nIndex);
+
+				// The popup is up; the day's card is turned first (SevenDays.CallBackPlayerOpen, reqAcceptReward 3).
+				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD, "\"flag\":3");
+				Tap(server, () => SevenDays.GetInstance().CallBackPlayerOpen(null));
+				Assert.Equal(3, data.m_nSevenDays_flag);
 
 				// SevenDays.CallBackPopupYes2 takes the card of the day chosen (reqAcceptReward 2).
 				data.m_nSevenDays_reward = 2;
@@ -42,17 +48,21 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			{
 				NewAccount();
-				server.Answer(EnumList.eWEBCOMM.ATTENDREWARDLISTREQUEST, "\"attendance_count\":4,\"attendance_list\":[[1,1,0,500],[2,2,0,10],[3,5,12,1]]");
+				// The month's 28 days, as the box lays them out.
+				server.Answer(EnumList.eWEBCOMM.ATTENDREWARDLISTREQUEST, "\"attendance_count\":4,\"attendance_list\":[[1,1,0,500],[2,2,0,10],[3,5,200012,1]"
+					+ string.Concat(Enumerable.Range(4, 25).Select(d => ",[" + d + ",0,100,1]")) + "]");
 				Send(server, EnumList.eWEBCOMM.ATTENDREWARDLISTREQUEST);
 				Net_Data data = Net_Data.GetInstance();
 				Assert.Equal(4, data.m_stAttendance.nCnt);
-				Assert.Equal(3, data.m_stAttendanceReward.Count);
-				Assert.Equal(12, data.m_stAttendanceReward[2].nValue);
+				Assert.Equal(28, data.m_stAttendanceReward.Count);
+				Assert.Equal(200012, data.m_stAttendanceReward[2].nValue);
 
 				// AttendRetryPopup's paid spin sets nRetryCount 1 and its popup keys; the retry box is art.
 				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.Clear();
 				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.nRetryCount = 1;
-				server.Answer(EnumList.eWEBCOMM.LOGIN_ATDSEVENTDAYSRETRY, "\"retry_list\":[[[0,1,0,100,\"a\"],[0,1,0,200,\"b\"]],[[1,2,0,5,\"c\"],[1,2,0,9,\"d\"]],[[2,5,12,1,\"e\"],[2,5,40,1,\"f\"]]],"
+				// The reels' other strips draw from the shipped attend table.
+				PlayerData.GetInstance().SetAttendData();
+				server.Answer(EnumList.eWEBCOMM.LOGIN_ATDSEVENTDAYSRETRY, "\"retry_list\":[[[0,1,0,100,\"a\"],[0,1,0,200,\"b\"]],[[1,2,0,5,\"c\"],[1,2,0,9,\"d\"]],[[2,5,200012,1,\"e\"],[2,5,100040,1,\"f\"]]],"
 					+ "\"retry_price\":30,\"retry_price_type\":1,\"cash\":70");
 				JsonData sent = Send(server, EnumList.eWEBCOMM.LOGIN_ATDSEVENTDAYSRETRY);
 
@@ -60,7 +70,7 @@ namespace Game.Tests
 				UserInfo.ST_ATTEND_DATA att = UserInfo.GetInstance().m_stUserInfo.stUseAttendData;
 				Assert.Equal(new[] { 0, 1, 2 }, att.nChoice_idx);
 				Assert.Equal(200, att.nRetry_count[0, 1]);
-				Assert.Equal(40, att.nRetry_idx[2, 1]);
+				Assert.Equal(100040, att.nRetry_idx[2, 1]);
 				Assert.Equal(2, att.nRetry_type[1, 0]);
 				Assert.Equal("d", att.strRetryName[1, 1]);
 				Assert.Equal(30, att.nRetry_price);
@@ -80,6 +90,9 @@ namespace Game.Tests
 				Assert.False(UserInfo.GetInstance().m_stUserInfo.stUseAttendData.bNoneSelect);
 				Assert.Equal(1, PlayerData.GetInstance().m_stHavePlayer.count);
 				Assert.Equal(9501, data.m_RecvGiftList[0].nGiftSerialIndex);
+				// The box and the reels close before the next test's lobby.
+				Util.PopupBox.GetInstance().DeletePopupAll();
+				StartupScene.Frames(1);
 			}
 		}
 
@@ -150,7 +163,7 @@ namespace Game.Tests
 				Net_Data data = Net_Data.GetInstance();
 				data.m_LuckyBallGoCheck = 0;
 				data.m_RouletteInit = true;
-				server.Answer(EnumList.eWEBCOMM.GAME_LUCKYROULETTEINFO, "\"slot_list\":[[5,0,1],[2,0,100],[1,0,3000],[3,0,10],[2,0,50],[1,0,1000],[4,0,1],[2,0,20]],"
+				server.Answer(EnumList.eWEBCOMM.GAME_LUCKYROULETTEINFO, "\"slot_list\":[[5,100040,1],[2,0,100],[1,0,3000],[3,0,10],[2,0,50],[1,0,1000],[4,0,1],[2,0,20]],"
 					+ "\"guny_reward_list\":[1000,3000,10000],\"lucky_ball_count\":1,\"start_state\":0,\"start_cash\":0,\"reset_cash\":10,\"reset_cash_type\":1");
 				JsonData sent = Send(server, EnumList.eWEBCOMM.GAME_LUCKYROULETTEINFO);
 

@@ -98,6 +98,11 @@ namespace Game.Tests
 				ClearFriends();
 				SetSocialFriends(new string[0], new[] { "s1", "s2" });
 				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+				// The friends page opens in Menu_Main, on the title's tables; its stadium tab asks for the level.
+				LobbyScene.Build();
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
+				server.Answer(EnumList.eWEBCOMM.GAME_STADIUMBASICINFO, "\"stadium_level\":1");
 				// The quick menu's Start lays out its scene buttons, so only its tap runs here.
 				GameObject go = new GameObject("QuickMenuPopup");
 				go.SetActive(false);
@@ -125,6 +130,8 @@ namespace Game.Tests
 				Assert.Equal(30, Net_Data.GetInstance().m_nGameFrinedMax);
 				// The first page went out; the menu asks for the next.
 				Assert.Equal(1, Net_Data.GetInstance().m_stMaguUserCnt);
+				// The friends page comes up here, its own requests to this server.
+				Player.NoExceptions(() => StartupScene.Frames(5));
 				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 				UnityEngine.Object.DestroyImmediate(go);
 			}

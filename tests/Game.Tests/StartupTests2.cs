@@ -122,6 +122,7 @@ namespace Game.Tests
 				Assert.Equal(new[] { true, false, true }, Net_Data.GetInstance().m_stEventPopup.Select(e => e.bFlag).ToArray());
 				PlayerPrefs.DeleteKey("EventPopup_Buy_11");
 				PlayerPrefs.DeleteKey("EventPopup_Index_12");
+				Net_Data.GetInstance().nTodayCheck = 0;
 			}
 		}
 
