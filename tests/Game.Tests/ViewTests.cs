@@ -52,7 +52,7 @@ namespace Game.Tests
 				try
 				{
 					// (the other pages wait on account data the replies do not hold yet)
-					foreach (eMANU view in new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX })
+					foreach (eMANU view in new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.FRIENDMANAGE })
 					{
 						ViewManager.GetInstance().ChangeView(view);
 						StartupScene.Frames(10);
