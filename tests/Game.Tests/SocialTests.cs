@@ -98,7 +98,9 @@ namespace Game.Tests
 				SetSocialFriends(new string[0], new[] { "s1", "s2" });
 				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 				// The friends page opens in Menu_Main, on the title's tables; its stadium tab asks for the level.
-				LobbyScene.Build();
+				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+				MainMenu.GetInstance().enabled = false;
 				PlayerData.GetInstance().m_bLoad = false;
 				PlayerData.GetInstance().InitLoad();
 				server.Answer(EnumList.eWEBCOMM.GAME_STADIUMBASICINFO, "\"stadium_level\":1");
