@@ -184,8 +184,15 @@ namespace UnityEngine
 
 		// Destruction
 
+		// Destroyed at the end of the frame; outside a frame (a start's or input's call between
+		// frames) the frame it belongs to has ended, so it goes at once.
 		internal static void ScheduleDestroy(Object obj, float delay)
 		{
+			if (!s_InFrame && delay <= 0f)
+			{
+				DestroyNow(obj);
+				return;
+			}
 			s_PendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
 		}
 
