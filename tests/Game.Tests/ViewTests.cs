@@ -72,6 +72,10 @@ namespace Game.Tests
 					opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.LOBBY));
 					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO));
 					opens.Add(() => CB_Util.GetInstance().Set_BattleMenu(false));
+					// The mode select's battle season (the card battle's check has filled the rival), then
+					// the mix formulas as the team page's button asks for them.
+					opens.Add(MethodsManager.GetInstance().BattleSeasonSelect);
+					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_INFO));
 					foreach (Action open in opens)
 					{
 						open();
