@@ -662,11 +662,12 @@ public partial class Net_Recv
 
 	void Web_Parsing_GAME_PLAYERLIST(JSonUnity jsonUnity)
 	{
-		// reply: today_scout, scout_time, scout_active
+		// reply: today_scout, scout_time, scout_active, player_list / event_player_list (the scout tabs' goods)
 		Net_Data data = Net_Data.GetInstance();
 		data.m_nTodayScout = int.Parse(jsonUnity.GetValueWithKey("today_scout"));
 		data.m_nScoutTime = int.Parse(jsonUnity.GetValueWithKey("scout_time"));
 		data.m_nScoutActive = int.Parse(jsonUnity.GetValueWithKey("scout_active"));
+		ShopReadGoodsPlayers(jsonUnity);
 
 		// The scout tab of the shop shows the list; from any other screen the shop opens on it.
 		if(ViewManager.GetInstance().m_eViewMode == eMANU.SHOP)

@@ -260,6 +260,51 @@ public partial class Net_Recv
 		}
 	}
 
+	// keys: stress_info [type, index, count, target_value, start_value, name] (the scout gauge's reward), player_list, event_player_list [[idx, state, price_type, icon, event_flag, sale, name, desc, [grade_flag x6], [price x4], [bundle x4]], ...]
+	static void ShopReadGoodsPlayers(JSonUnity jsonUnity)
+	{
+		CardShopData shop = CardShopData.GetInstance();
+		if(shop.m_stCardShop.stGoodsPlayer == null)
+			shop.m_stCardShop.Clear();
+		ShopReadGoodsPlayers(jsonUnity.GetArrayWithKey("player_list"), shop.m_stCardShop.stGoodsPlayer);
+		ShopReadGoodsPlayers(jsonUnity.GetArrayWithKey("event_player_list"), shop.m_stCardShop.stGoodsEventPlayer);
+		shop.m_stCardShop.nGoodsPlayerCnt		= shop.m_stCardShop.stGoodsPlayer.Count;
+		shop.m_stCardShop.nGoodsEventPlayerCnt	= shop.m_stCardShop.stGoodsEventPlayer.Count;
+		JSonUnityArray stress = jsonUnity.GetArrayWithKey("stress_info");
+		if(stress != null)
+		{
+			shop.m_stCardShop.stGoodsStressReward.nType			= stress.GetValueWithIndexInt(0);
+			shop.m_stCardShop.stGoodsStressReward.nIndex		= stress.GetValueWithIndexInt(1);
+			shop.m_stCardShop.stGoodsStressReward.nCount		= stress.GetValueWithIndexInt(2);
+			shop.m_stCardShop.stGoodsStressReward.nTargetValue	= stress.GetValueWithIndexInt(3);
+			shop.m_stCardShop.stGoodsStressReward.nStartValue	= stress.GetValueWithIndexInt(4);
+			shop.m_stCardShop.stGoodsStressReward.strName		= stress.GetValueWithIndex(5);
+		}
+	}
+
+	static void ShopReadGoodsPlayers(JSonUnityArray ja, List<ST_GOODS_PLAYER> list)
+	{
+		list.Clear();
+		for(int i = 0; ja != null && i < ja.Count; i++)
+		{
+			JSonUnityArray row = ja.GetArrayWithIndex(i);
+			ST_GOODS_PLAYER goods = new ST_GOODS_PLAYER();
+			goods.Clear();
+			goods.nIdx		= row.GetValueWithIndexInt(0);
+			goods.state		= row.GetValueWithIndexInt(1);
+			goods.priceType	= row.GetValueWithIndexInt(2);
+			goods.icon		= row.GetValueWithIndexInt(3);
+			goods.eventFlag	= row.GetValueWithIndexInt(4);
+			goods.sale		= row.GetValueWithIndexInt(5);
+			goods.strName	= row.GetValueWithIndex(6);
+			goods.strDesc	= row.GetValueWithIndex(7);
+			ShopCopyInts(row.GetArrayWithIndex(8), goods.gradeFlag);
+			ShopCopyInts(row.GetArrayWithIndex(9), goods.nPrice);
+			ShopCopyInts(row.GetArrayWithIndex(10), goods.nBundle);
+			list.Add(goods);
+		}
+	}
+
 	static void ShopCopyInts(JSonUnityArray ja, int[] values)
 	{
 		for(int i = 0; i < ja.Count && i < values.Length; i++)
