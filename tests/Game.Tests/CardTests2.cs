@@ -196,6 +196,12 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_listBookReward.Add(1);
 			Net_Data.GetInstance().m_bMenu_Btn_Flag = true;
 			Net_Data.GetInstance().m_nAchieveListNextSequence = 1;
+			// The book page opens in Menu_Main, on the title's tables.
+			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+			MainMenu.GetInstance().enabled = false;
+			PlayerData.GetInstance().m_bLoad = false;
+			PlayerData.GetInstance().InitLoad();
 			using (WebServer server = Web.Start())
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERBOOKREWARDLIST, "\"book_reward_list\":[2009001,2010003]");

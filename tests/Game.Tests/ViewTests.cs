@@ -59,7 +59,7 @@ namespace Game.Tests
 				try
 				{
 					// (the other pages wait on account data the replies do not hold yet)
-					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM, eMANU.EQUIT, eMANU.FRIENDMANAGE, eMANU.SHOP, eMANU.LOBBY }
+					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM, eMANU.EQUIT, eMANU.FRIENDMANAGE, eMANU.SHOP, eMANU.BOOKPAGE, eMANU.LOBBY }
 						.Select(view => (Action)(() => ViewManager.GetInstance().ChangeView(view))).ToList();
 					// Pages that the replies to a pick's request open: the home-run battle (the mode
 					// select's pick), the club house (the lobby's club button; the account is in a
