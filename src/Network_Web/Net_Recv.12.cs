@@ -662,7 +662,7 @@ public partial class Net_Recv
 
 	void Web_Parsing_GAME_PLAYERLIST(JSonUnity jsonUnity)
 	{
-		// reply: today_scout, scout_time, scout_active, player_list / event_player_list (the scout tabs' goods)
+		// reply: today_scout, scout_time, scout_active, goods_player_list / goods_event_player_list (the scout tabs' goods), stress_info
 		Net_Data data = Net_Data.GetInstance();
 		data.m_nTodayScout = int.Parse(jsonUnity.GetValueWithKey("today_scout"));
 		data.m_nScoutTime = int.Parse(jsonUnity.GetValueWithKey("scout_time"));

@@ -260,14 +260,14 @@ public partial class Net_Recv
 		}
 	}
 
-	// keys: stress_info [type, index, count, target_value, start_value, name] (the scout gauge's reward), player_list, event_player_list [[idx, state, price_type, icon, event_flag, sale, name, desc, [grade_flag x6], [price x4], [bundle x4]], ...]
+	// keys: stress_info [type, index, count, target_value, start_value, name] (the scout gauge's reward), goods_player_list, goods_event_player_list [[idx, state, price_type, icon, event_flag, sale, name, desc, [grade_flag x6], [price x4], [bundle x4]], ...]
 	static void ShopReadGoodsPlayers(JSonUnity jsonUnity)
 	{
 		CardShopData shop = CardShopData.GetInstance();
 		if(shop.m_stCardShop.stGoodsPlayer == null)
 			shop.m_stCardShop.Clear();
-		ShopReadGoodsPlayers(jsonUnity.GetArrayWithKey("player_list"), shop.m_stCardShop.stGoodsPlayer);
-		ShopReadGoodsPlayers(jsonUnity.GetArrayWithKey("event_player_list"), shop.m_stCardShop.stGoodsEventPlayer);
+		ShopReadGoodsPlayers(jsonUnity.GetArrayWithKey("goods_player_list"), shop.m_stCardShop.stGoodsPlayer);
+		ShopReadGoodsPlayers(jsonUnity.GetArrayWithKey("goods_event_player_list"), shop.m_stCardShop.stGoodsEventPlayer);
 		shop.m_stCardShop.nGoodsPlayerCnt		= shop.m_stCardShop.stGoodsPlayer.Count;
 		shop.m_stCardShop.nGoodsEventPlayerCnt	= shop.m_stCardShop.stGoodsEventPlayer.Count;
 		JSonUnityArray stress = jsonUnity.GetArrayWithKey("stress_info");
