@@ -302,6 +302,7 @@ namespace Data_Base
 			if( !m_bLoad )
 			{
 				SingleTeamData.GetInstance().m_stTeamInfo.Init();
+				SingleTeamData.GetInstance().LoadSingleScheduleTable();
 				SpecialFormData.GetInstance().LoadData();
 
 				// Database는 먼저 다 로드 하자.
@@ -334,6 +335,7 @@ namespace Data_Base
 
 				TableDataLoad( eDBINFO_TABLE_INDEX.eDBINFO_TABLE_EXPAIN );
 				TableDataLoad( eDBINFO_TABLE_INDEX.eDBINFO_TABLE_LEAGUE_TEAM );	// League
+				PennantData.GetInstance().m_stSchedule.LoadTable(-1);
 				
 				SetMixScore();
 				SetSingleMission();

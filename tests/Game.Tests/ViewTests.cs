@@ -76,6 +76,10 @@ namespace Game.Tests
 					// the mix formulas as the team page's button asks for them.
 					opens.Add(MethodsManager.GetInstance().BattleSeasonSelect);
 					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_INFO));
+					// The single season's level pick (normal) creates the season, whose reply opens the
+					// single page; then the season's record ranks.
+					opens.Add(() => PopupCtrl.GetInstance().CallBackSingleLevelSetting(new GameObject("1")));
+					opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.RECORDRANK));
 					foreach (Action open in opens)
 					{
 						open();
