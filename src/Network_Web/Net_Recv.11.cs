@@ -510,8 +510,9 @@ public partial class Net_Recv
 		}
 		else
 		{
-			Indicator.GetInstance().setMainVisible(false);
-			ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
+			// After team creation Menu_Main loads anew on the lobby, as CreateTeamPage did.
+			MenuDirector.GetInstance().m_nResultMode = 0;
+			Application.LoadLevel("Menu_Main");
 		}
 	}
 

@@ -37,13 +37,18 @@ namespace Game.Tests
 			Net_Data.GetInstance().m_nServerVersion = 0;
 			Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_TEAM_15] = true;
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
-			// The reply chain ends on the lobby: its scene stands, its stadium players dressed from
-			// the team the account had (a blank one).
+			// A team of its own: the reloaded menu opens the lobby, not team creation.
+			Net_Recv.GetInstance().m_bCreateTeam = false;
+			// The reply chain ends on the lobby: Menu_Main loads anew in full, its stadium players
+			// dressed from the team the account had (a blank one).
 			TeamInfo team = new TeamInfo();
 			team.m_tblPI[0] = new PitcherInfo();
 			team.m_tblBI[3] = new BatterInfo();
 			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
+			// The player signed in on the platform before the login (the reloaded top frame shows it).
+			if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
+				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("slugger", "77", "none", false, "77", "77"));
 			// The text table, as the download loads it.
 			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
@@ -56,10 +61,11 @@ namespace Game.Tests
 			int nBefore = server.Requests.Count;
 			Player.NoExceptions(() => {
 				Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.LOGIN);
-				// The chain ends on the lobby, whose own check follows.
+				// The chain ends on the lobby, whose own check follows (after the stadium's intro of 2 s
+				// when the scene shows it).
 				string check = WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOBBYCHECK);
 				Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == last) && server.Requests.Skip(nBefore).Any(r => r.Key == check)
-					&& Net_Data.GetInstance().m_RecvMsg != string.Empty, 2f));
+					&& Net_Data.GetInstance().m_RecvMsg != string.Empty, 4f));
 				StartupScene.Frames(5);
 			});
 		}
