@@ -398,7 +398,7 @@ namespace UnityPlayer
 
 		// The scene's lists of objects or widgets (arrays of GameObject or a component), each of
 		// the given length, where the object has them unset.
-		static void Lists(Component owner, int count)
+		public static void Lists(Component owner, int count)
 		{
 			for (Type t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))

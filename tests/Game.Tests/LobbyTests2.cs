@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Data_Base;
 using Director;
 using Network_Web;
@@ -14,31 +13,6 @@ namespace Game.Tests
 	/// <summary>The lobby's entry chain and the equipment page.</summary>
 	public class LobbyTests2
 	{
-		/// <summary>
-		/// The scene's wiring of a script's lists (the stand-in wires single fields only): each list
-		/// of objects or parts still null gets count new child objects.
-		/// </summary>
-		static void WireLists(Component owner, int count)
-		{
-			for (Type t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-				{
-					Type element = f.FieldType.GetElementType();
-					if (!f.FieldType.IsArray || f.GetValue(owner) != null || (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element)))
-						continue;
-					Array list = Array.CreateInstance(element, count);
-					for (int i = 0; i < count; i++)
-					{
-						GameObject go = new GameObject(f.Name + i);
-						go.transform.SetParent(owner.transform, false);
-						list.SetValue(element == typeof(GameObject) ? (object)go : go.AddComponent(element), i);
-					}
-					f.SetValue(owner, list);
-				}
-			}
-		}
-
 		/// <summary>
 		/// Menu_Main as the lobby needs it: the top frame, the stadium's rig (3D art without meshes)
 		/// and an account whose league team has a batter and a pitcher, with every tutorial done.
@@ -239,7 +213,7 @@ namespace Game.Tests
 			go.transform.SetParent(root.transform, false);
 			EquipPage_new page = go.AddComponent<EquipPage_new>();
 			page.enabled = false;
-			WireLists(page, 8);
+			UnityPlayer.Scenes.Lists(page, 8);
 			// The gear list's row (art): two gear cards whose tap goes to the page.
 			GameObject row = new GameObject("EquipItemList");
 			row.SetActive(false);
@@ -249,7 +223,7 @@ namespace Game.Tests
 				GameObject card = new GameObject("Equip_Card" + i);
 				card.transform.SetParent(row.transform, false);
 				card.AddComponent<UIButtonMessage>().functionName = "Select";
-				WireLists(card.AddComponent<EquipCard>(), 2);
+				UnityPlayer.Scenes.Lists(card.AddComponent<EquipCard>(), 2);
 			}
 			// The gear list: a grid of rows in a clipped panel.
 			page.m_ItemScroll.gameObject.AddComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 400, 500);
