@@ -11,11 +11,47 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The pages of Menu_Main, opened from their prefabs on the server stand-in's account.</summary>
+	/// <summary>The pages and popups of Menu_Main, opened from their prefabs on the server stand-in's account.</summary>
 	public class ViewTests
 	{
 		[Fact]
 		public void ThePagesOpenOnTheRepliesAccountWithoutAnException()
+		{
+			OpenInTheLobby(() => {
+				// (the other pages wait on account data the replies do not hold yet)
+				List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM, eMANU.EQUIT, eMANU.FRIENDMANAGE, eMANU.SHOP, eMANU.BOOKPAGE, eMANU.LOBBY }
+					.Select(view => (Action)(() => ViewManager.GetInstance().ChangeView(view))).ToList();
+				// Pages that the replies to a pick's request open: the home-run battle (the mode
+				// select's pick), the club house (the lobby's club button; the account is in a
+				// club), then the club list on the same data.
+				opens.Add(MethodsManager.GetInstance().BattleHomerunSelect);
+				opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_INFO));
+				opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.CLUBSYSTEM_));
+				// The card battle from the lobby: the items its league check asks for, then the
+				// ranking page's ready button (the ranking page is a popup, not opened here).
+				opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.LOBBY));
+				opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO));
+				opens.Add(() => CB_Util.GetInstance().Set_BattleMenu(false));
+				// The mode select's battle season (the card battle's check has filled the rival), then
+				// the mix formulas as the team page's button asks for them.
+				opens.Add(MethodsManager.GetInstance().BattleSeasonSelect);
+				opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_INFO));
+				// The single season's level pick (normal) creates the season, whose reply opens the
+				// single page; then the season's record ranks.
+				opens.Add(() => PopupCtrl.GetInstance().CallBackSingleLevelSetting(new GameObject("1")));
+				opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.RECORDRANK));
+				return opens;
+			});
+		}
+
+		[Fact]
+		public void ThePopupsOpenOnTheRepliesAccountWithoutAnException()
+		{
+			OpenInTheLobby(() => Popups.Lobby().Concat(Popups.Shop()).Concat(Popups.Team()).Concat(Popups.Club()).Concat(Popups.Modes()).ToList());
+		}
+
+		/// <summary>Logs the server's account in, enters Menu_Main and runs each open, ten frames each, closing the popups after it; no exception may be logged.</summary>
+		static void OpenInTheLobby(Func<List<Action>> opens)
 		{
 			Player.Start();
 			bool[] savedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
@@ -58,29 +94,7 @@ namespace Game.Tests
 				});
 				try
 				{
-					// (the other pages wait on account data the replies do not hold yet)
-					List<Action> opens = new[] { eMANU.LOBBY, eMANU.MAIL, eMANU.MiSSION, eMANU.MODESELECT1, eMANU.SINGLE, eMANU.CHALLENGE, eMANU.CARDMIX, eMANU.TEAM, eMANU.HOMERUN, eMANU.ITEM, eMANU.EQUIT, eMANU.FRIENDMANAGE, eMANU.SHOP, eMANU.BOOKPAGE, eMANU.LOBBY }
-						.Select(view => (Action)(() => ViewManager.GetInstance().ChangeView(view))).ToList();
-					// Pages that the replies to a pick's request open: the home-run battle (the mode
-					// select's pick), the club house (the lobby's club button; the account is in a
-					// club), then the club list on the same data.
-					opens.Add(MethodsManager.GetInstance().BattleHomerunSelect);
-					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_INFO));
-					opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.CLUBSYSTEM_));
-					// The card battle from the lobby: the items its league check asks for, then the
-					// ranking page's ready button (the ranking page is a popup, not opened here).
-					opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.LOBBY));
-					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO));
-					opens.Add(() => CB_Util.GetInstance().Set_BattleMenu(false));
-					// The mode select's battle season (the card battle's check has filled the rival), then
-					// the mix formulas as the team page's button asks for them.
-					opens.Add(MethodsManager.GetInstance().BattleSeasonSelect);
-					opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_INFO));
-					// The single season's level pick (normal) creates the season, whose reply opens the
-					// single page; then the season's record ranks.
-					opens.Add(() => PopupCtrl.GetInstance().CallBackSingleLevelSetting(new GameObject("1")));
-					opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.RECORDRANK));
-					foreach (Action open in opens)
+					foreach (Action open in opens())
 					{
 						open();
 						StartupScene.Frames(10);

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace Game.Tests
+{
+	static partial class Popups
+	{
+		/// <summary>The Modes group's popups, each opened as the game's own button or reply opens it.</summary>
+		public static List<Action> Modes()
+		{
+			return new List<Action>();
+		}
+	}
+}
