@@ -859,7 +859,8 @@ public class MenuBatter : MonoBehaviour {
 		}
 		else
 		{
-			m_MainBat = Data_Base.PlayerData.GetInstance().GetOtherTeam(_other).m_tblBI[ 3 ];
+			// Falls back to m_OtherTeam when the rival has no fourth batter, as MenuPitcher does.
+			m_MainBat = Data_Base.PlayerData.GetInstance().GetOtherTeam(_other).m_tblBI[ 3 ] ?? Data_Base.PlayerData.GetInstance().m_OtherTeam.m_tblBI[ 3 ];
 		}
 		
 		for(int i = 0 ; i < 6 ; i++ )

@@ -158,6 +158,11 @@ namespace Data_Base
 			m_stSetDeckUniform.Clear();
 			m_stTableLeagueReward.Clear();
 			m_stFacebookUserData.Clear();
+			// 상대가 아직 없을 때 메뉴 캐릭터가 입는 팀 (MenuPitcher/MenuBatter 가 비어 있는 라이벌 대신 읽는다): 빈 카드
+			for (int i = 0; i < m_OtherTeam.m_tblBI.Length; i++)
+				m_OtherTeam.SetBatter(i, new BatterInfo());
+			for (int i = 0; i < m_OtherTeam.m_tblPI.Length; i++)
+				m_OtherTeam.SetPitcher(i, new PitcherInfo());
 		}
 
 		#region 카드 조회

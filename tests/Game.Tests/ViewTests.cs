@@ -25,6 +25,8 @@ namespace Game.Tests
 				// select's pick), the club house (the lobby's club button; the account is in a
 				// club), then the club list on the same data.
 				opens.Add(MethodsManager.GetInstance().BattleHomerunSelect);
+				// The mode select's battle season, first of the battle pages: no opponent known yet.
+				opens.Add(MethodsManager.GetInstance().BattleSeasonSelect);
 				opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_INFO));
 				opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.CLUBSYSTEM_));
 				// The card battle from the lobby: the items its league check asks for, then the
@@ -32,9 +34,7 @@ namespace Game.Tests
 				opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.LOBBY));
 				opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO));
 				opens.Add(() => CB_Util.GetInstance().Set_BattleMenu(false));
-				// The mode select's battle season (the card battle's check has filled the rival), then
-				// the mix formulas as the team page's button asks for them.
-				opens.Add(MethodsManager.GetInstance().BattleSeasonSelect);
+				// The mix formulas as the team page's button asks for them.
 				opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_INFO));
 				// The single season's level pick (normal) creates the season, whose reply opens the
 				// single page; then the season's record ranks.
