@@ -10,37 +10,40 @@ namespace Game.Tests
 	public class TeamCreationTests
 	{
 		/// <summary>
-		/// Team creation as Menu_Main opens it for a teamless account: a team picked on the logo list,
-		/// a nickname typed and checked by the server, the confirm popup's yes creating the team.
+		/// Team creation as Menu_Main opens it for the server's new account: a team picked on the logo
+		/// list, a nickname typed and checked by the server, the confirm popup's yes creating the team,
+		/// then the line-up pages and the tutorial's end, which saves the tutorial, logs in anew and
+		/// enters the lobby.
 		/// </summary>
 		[Fact]
-		public void ANewAccountPicksATeamAndANicknameAndTheCreatedTeamShowsItsStartingMembers()
+		public void ANewAccountPicksATeamAndANicknameAndEntersTheLobbyAfterTheTutorial()
 		{
-			using (WebServer server = Web.Start())
-			using (new StartupScene("Menu_Login", "Panel"))
+			using (WebServer server = Web.Start(true))
+			using (new StartupScene("Menu_Download", "Panel"))
 			{
 				int nTutorialSkip = MenuDirector.GetInstance().m_nTutorialSkip;
 				bool[] bTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-				server.Answer(EnumList.eWEBCOMM.LOGIN, "\"account_info\":[77,1,\"\",-1,1,0,100,100,\"F\"],\"notice_info\":[],"
-					+ "\"game_account_info\":[500,20,3,30,5,10,40,1,1,0,0],\"bat_info\":[5,5,600,0,0],\"ui_concept\":[0,0,0,0,0,0,0,0,0,0],"
-					+ "\"daily_mission_info\":[],\"weekly_mission_info\":[],\"monthly_mission_info\":[]");
-				server.Answer(EnumList.eWEBCOMM.LOGIN_NICKNAMECHECK, "");
-				server.Answer(EnumList.eWEBCOMM.GAME_TEAMCREATE, "\"team_idx\":1,\"have_player_info\":[[1001,200001,0,0,1,0],[1101,100001,1,0,1,0]],"
-					+ "\"lineup_info\":[[0,0,1001],[1,0,1101]]");
-				// The player signed in on the platform before the login.
-				if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
-					SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("rookie", "77", "none", false, "77", "77"));
-				// The text table, as the download loads it, and the card and team tables, as the title does.
-				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
-				PlayerData.GetInstance().InitLoad();
-				// A build without the tutorial (the lobby marks every step done), started afresh (no challenge left open).
-				MenuDirector.GetInstance().m_nTutorialSkip = 0;
+				// A first start: the title loads the local tables, every tutorial step is to come.
+				MenuDirector.GetInstance().m_bAutoLogin = false;
 				MenuDirector.GetInstance().m_bChallengeMode = false;
+				MenuDirector.GetInstance().m_nTutorialSkip = -1;
+				Database.GetInstance().m_bDataLoad = false;
+				PlayerData.GetInstance().m_bLoad = false;
+				Net_Data.GetInstance().m_nServerVersion = 0;
+				// The sign-in answers the title through the delegate the download scene gave it.
+				SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
+				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
+					Database.GetInstance().m_stTutorial.bTutorialData[i] = false;
 				try
 				{
 					Player.NoExceptions(() => {
-						// A teamless account's login opens the lobby's stadium on team creation.
-						server.Request(EnumList.eWEBCOMM.LOGIN);
+						// The title: both terms ticked, then the login button; a teamless account's
+						// login opens the lobby's stadium on team creation.
+						Player.LoadScene("Menu_Login");
+						StartupScene.Frames(2);
+						GameObject.Find("Agree0/0").SendMessage("OnClick");
+						GameObject.Find("Agree1/1").SendMessage("OnClick");
+						GameObject.Find("LoginKr").SendMessage("OnClick");
 						Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/SelectTeamPage") != null));
 						// The logo list centres the one in the middle when it starts; a tap on the first picks that.
 						StartupScene.Frames(1);
@@ -53,17 +56,37 @@ namespace Game.Tests
 						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<CreateTeamInfoCheck>() != null));
 						Object.FindObjectOfType<CreateTeamInfoCheck>().transform.Find("Yes").SendMessage("OnClick");
 						Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/MainStartingMemberPage") != null));
+						// The page shows the picked team's first starting batter.
+						BatterInfo first = PlayerData.GetInstance().m_BasicTeam[UserInfo.GetInstance().m_stUserInfo.nTeamIdx].m_tblBI[0];
+						Assert.EndsWith(" " + first.player.name, Object.FindObjectOfType<MainStartingMemberPage>().m_ulMemberName.text);
+						// The batters' and pitchers' line-ups, then the tutorial's last popups up to its end.
+						for (int i = 0; i < 3; i++)
+						{
+							GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
+							StartupScene.Frames(2);
+						}
+						// (the last popup stays open while its save is answered: it is tapped once)
+						Assert.True(Player.RunUntil(() => {
+							GameObject popup = GameObject.Find("TutorialPopUp");
+							if (popup != null && EndSave(server) < 0)
+								popup.SendMessage("CallBackClose");
+							return Object.FindObjectOfType<MainLobbyPage>() != null;
+						}));
+						// The lobby's own checks, answered.
+						Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/energycheck") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 					});
 					string[] paths = server.Requests.Select(r => r.Key).ToArray();
-					Assert.Equal(new[] { "login", "login/nicknamecheck", "game/teamcreate" }, paths);
-					LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests[2].Value);
+					Assert.Equal(new[] { "login/checkver", "login", "login/nicknamecheck", "game/teamcreate" }, paths.Take(4));
+					// The tutorial's end saves it (type -1), logs in anew and loads the account's team.
+					int nEnd = EndSave(server);
+					Assert.Equal("login", paths[nEnd + 1]);
+					Assert.Contains("login/accountteaminfo", paths.Skip(nEnd + 2));
+					LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests[3].Value);
 					Assert.Equal("Slugger", (string)body["nickname"]);
 					Assert.Equal(CreateTeamDataManager.instance.CreateTeamData[0].m_TeamDBIdx, (int)body["team_idx"]);
+					// The new login holds the created team: the lobby opens on it.
 					Assert.Equal("Slugger", UserInfo.GetInstance().m_stUserInfo.strNickName);
-					Assert.Equal(1, UserInfo.GetInstance().m_stUserInfo.nTeamIndex);
-					// The page shows the picked team's first starting batter.
-					BatterInfo first = PlayerData.GetInstance().m_BasicTeam[UserInfo.GetInstance().m_stUserInfo.nTeamIdx].m_tblBI[0];
-					Assert.EndsWith(" " + first.player.name, Object.FindObjectOfType<MainStartingMemberPage>().m_ulMemberName.text);
+					Assert.Equal(CreateTeamDataManager.instance.CreateTeamData[0].m_TeamDBIdx, UserInfo.GetInstance().m_stUserInfo.nTeamIndex);
 				}
 				finally
 				{
@@ -73,6 +96,12 @@ namespace Game.Tests
 					Net_Recv.GetInstance().m_bCreateTeam = false;
 				}
 			}
+		}
+
+		// The index of the request saving the tutorial's end (type -1), or -1.
+		static int EndSave(WebServer server)
+		{
+			return server.Requests.FindIndex(r => r.Key == "game/tutorialsave" && (int)LitJson.JsonMapper.ToObject(r.Value)["type"] == -1);
 		}
 	}
 }

@@ -6,8 +6,8 @@ namespace Game.Tests
 	/// <summary>The server stand-in's web part for the tests: started on loopback with no replies but those each test sets.</summary>
 	static class Web
 	{
-		/// <summary>Starts a server and points the client at it, as the downloader hands on the gateway's config.</summary>
-		public static WebServer Start()
+		/// <summary>Starts a server (with the replies file's account when asked) and points the client at it, as the downloader hands on the gateway's config.</summary>
+		public static WebServer Start(bool bReplies = false)
 		{
 			Player.Start();
 			// The page and popups a test before left open go, as a new scene would take them.
@@ -16,7 +16,7 @@ namespace Game.Tests
 			views.ChangeView(UIManager.eMANU.LOGIN);
 			views.m_eViewMode = eView;
 			Util.PopupBox.GetInstance().DeletePopupAll();
-			WebServer server = new WebServer();
+			WebServer server = new WebServer(bReplies ? System.IO.Path.Combine(System.AppContext.BaseDirectory, "replies.json") : null);
 			server.Start();
 			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
 			return server;
