@@ -8,8 +8,8 @@ using System.Collections.Generic;
 public static class ObjectTools
 {
 	/// <summary>
-	/// Searches the whole hierarchy under parent (not parent itself), nearer levels first, so a
-	/// direct child wins over a deeper object of the same name. Inactive objects are found too
+	/// Searches the whole hierarchy under parent, nearer levels first, so a direct child wins over
+	/// a deeper object of the same name, and then parent itself. Inactive objects are found too
 	/// unless bIncludeInactive is false (then an inactive object and everything under it is
 	/// skipped). Returns null when nothing has that name.
 	/// </summary>
@@ -41,7 +41,8 @@ public static class ObjectTools
 			}
 		}
 
-		return null;
+		// The object itself when none under it has the name (a drawn card is looked up by its own name).
+		return (parent.name == name) ? parent : null;
 	}
 
 	/// <summary>
