@@ -65,7 +65,7 @@ namespace Data_Base
 		public int position2_enable;
 		public bool bLockCard;
 
-		public const int BALL_MAX = 5;
+		public const int BALL_MAX = 6;	// 구종 6칸 (ball[5] 까지 읽는다)
 		private const int RECORD_BLOCK = (int)EnumList.PIT_RECORD.MAX;
 		private const int STAMINA_NOW = 1;	// current_stamina[1] 이 지금 체력
 
