@@ -843,6 +843,7 @@ public partial class Net_Recv
 	void Web_Parsing_ITEM_GEARGAMBLEBUY(JSonUnity jsonUnity)
 	{
 		// reply: equip_list [[account_equipment_idx, equipment_idx, level], ...], guny, cash
+		ShopBought();
 		SetGearBoxResult(jsonUnity);
 	}
 

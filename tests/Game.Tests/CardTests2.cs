@@ -155,18 +155,24 @@ namespace Game.Tests
 		[Fact]
 		public void GearBoxPutsBatterAndPitcherGearInTheirOwnLists()
 		{
-			// The item page (HaveItemPage) needs its art; the request starts with the box it selects.
+			// The box opens on the item page (HaveItemPage), whose gear effect shows what it gave.
 			NewAccount();
 			UserInfo.GetInstance().m_stTotalEquipHaveList_new.Clear();
 			UserInfo.GetInstance().m_stBatEquipHaveList_new.Clear();
 			UserInfo.GetInstance().m_stPitEquipHaveList_new.Clear();
 			UserInfo.GetInstance().DB_Insert_UseItem(63, 2, 12);
-			PlayerData.GetInstance().m_dicEquipTable[5001] = new PlayerData.stEquip_table { index = 5001, type = 0, parts = 2, grade = 3, team = new int[] { 4 } };
-			PlayerData.GetInstance().m_dicEquipTable[5002] = new PlayerData.stEquip_table { index = 5002, type = 1, parts = 1, grade = 2, team = new int[0] };
 			Net_Data.GetInstance().m_nItemSerialIdx = 63;
 			Net_Data.GetInstance().m_nSend_Index = 12;
 			using (WebServer server = Web.Start())
 			{
+				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+				MainMenu.GetInstance().enabled = false;
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
+				PlayerData.GetInstance().m_dicEquipTable[5001] = new PlayerData.stEquip_table { index = 5001, type = 0, parts = 2, grade = 3, team = new int[] { 4 } };
+				PlayerData.GetInstance().m_dicEquipTable[5002] = new PlayerData.stEquip_table { index = 5002, type = 1, parts = 1, grade = 2, team = new int[] { -1, -1, -1, -1 } };
+				ViewManager.GetInstance().ChangeView(eMANU.ITEM);
 				server.Answer(EnumList.eWEBCOMM.ITEM_GEARGAMBLEUSE, "\"equip_list\":[[81,5001,0],[82,5002,1]],\"item_serial\":63,\"item_count\":1");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.ITEM_GEARGAMBLEUSE);
 				Assert.Equal(63L, (long)body["inventory_item_idx"]);
