@@ -238,6 +238,7 @@ namespace UnityPlayer
 			GUIManager gui = Child<GUIManager>(panel, "GUIManager");
 			Child(gui.gameObject, "ScreenAllTouch");
 			Child(gui.gameObject, "StrikeZonePoint");
+			Child<CB_UiCard>(gui.gameObject, "ui_Cards");
 			List<Component> screens = new List<Component> {
 				Child<ArsenalInfo>(gui.gameObject, "ui_pitchingArsenal"),
 				Child<LocationPointInfo>(gui.gameObject, "ui_selPitchingPoint"),

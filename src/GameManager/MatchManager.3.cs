@@ -109,6 +109,8 @@ namespace GameManager
 		{
 			if (matchInfo.type == EnumList.MATCH_TYPE.CARDBATTLE)
 			{
+				// 카드 테이블의 두 팀 선수 카드 (CB_UiGame 이 자리를 잡는다)
+				ui_Cards.Init_Card(Match_Get_Team(Match_Get_AWAYTeamType()), Match_Get_Team(Match_Get_HOMETeamType()));
 				CB_Manager.GetInstance().Init_Game();
 				Change_State(EnumList.MATCH_STATE.CARDBATTLE, 0, true);
 			}

@@ -123,6 +123,24 @@ namespace Game.Tests
 			}
 		}
 
+		sealed class CardBattle : MatchScene
+		{
+			public CardBattle() : base(9, false, false, "Game_CardBattle")
+			{
+			}
+		}
+
+		[Fact]
+		public void TheCardBattleSceneStartsItsSimulationOnTheCardTableAndPlaysTheGameToItsEnd()
+		{
+			using (new CardBattle())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => CB_Manager.GetInstance().Get_CurrentSimulState() == SIMUL_SCENE_TYPE.GAME_END, 1200f));
+				});
+			}
+		}
+
 		[Fact]
 		public void APitchAndASwingSentAsTheTouchUiSendsThemReachTheControllersAndTheMatchJudgesTheSwing()
 		{

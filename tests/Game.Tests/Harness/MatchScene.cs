@@ -23,7 +23,7 @@ namespace Game.Tests
 		protected readonly baseBallManager m_Manager;
 		protected readonly ui_ScBaseInfo m_Board;
 
-		protected MatchScene(int nInning, bool bMyTeamHome, bool bHold = true)
+		protected MatchScene(int nInning, bool bMyTeamHome, bool bHold = true, string strScene = "baseballGame")
 		{
 			Player.Start();
 			PlayerData data = PlayerData.GetInstance();
@@ -44,7 +44,7 @@ namespace Game.Tests
 			menu.setHomeAway(bMyTeamHome);
 			menu.m_bFullCount = false;
 			menu.m_bChallengeMode = false;
-			menu.m_nGameMode = EnumList.GAMEMODE.SINGLEGAME;
+			menu.m_nGameMode = strScene == "baseballGame" ? EnumList.GAMEMODE.SINGLEGAME : EnumList.GAMEMODE.CARDBATTLE;
 			menu.m_bLeague = false;
 			// The text and parameter tables the login loads (the match screen's labels and the batting
 			// rules read them).
@@ -54,9 +54,10 @@ namespace Game.Tests
 
 			// The scene as the program holds it: its manager loads the players from their prefabs, then
 			// it runs on, or is held still (its frames and its players') and the test ticks the match.
-			Player.LoadScene("baseballGame");
+			Player.LoadScene(strScene);
+			EnumList.MATCH_STATE eStart = strScene == "baseballGame" ? EnumList.MATCH_STATE.TEAM_INFO : EnumList.MATCH_STATE.CARDBATTLE;
 			Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && baseBallManager.CRUNNER(0) != null
-				&& MatchManager.GetInstance().GetState() == EnumList.MATCH_STATE.TEAM_INFO));
+				&& MatchManager.GetInstance().GetState() == eStart));
 			m_Manager = baseBallManager.BBMANAGER;
 			m_Manager.gameObject.SetActive(!bHold);
 			m_Board = GUIManager.Instance.ui_ScBaseInfo;
