@@ -115,6 +115,11 @@ namespace UIManager
 			{
 				m_SingleMode = m_ViewObject;
 			}
+			// The mode-select page picks the single modes (MODESELECT1) or the battle modes (MODESELECT2).
+			if (eView == eMANU.MODESELECT1 || eView == eMANU.MODESELECT2)
+			{
+				m_ViewObject.GetComponent<ModeSelectPage>().SetModeType(eView == eMANU.MODESELECT1 ? 0 : 1);
+			}
 		}
 
 		/// <summary>

@@ -25,8 +25,10 @@ namespace Game.Tests
 				// select's pick), the club house (the lobby's club button; the account is in a
 				// club), then the club list on the same data.
 				opens.Add(MethodsManager.GetInstance().BattleHomerunSelect);
-				// The mode select's battle season, first of the battle pages: no opponent known yet.
-				opens.Add(MethodsManager.GetInstance().BattleSeasonSelect);
+				// The battle modes' select (the lobby's right mode button), its left pick the battle
+				// season, first of the battle pages: no opponent known yet.
+				opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.MODESELECT2));
+				opens.Add(() => { ModeSelectPage.GetInstance().LeftModeSelect(); Assert.Equal(eMANU.NEW_SEASON_BATTLE, ViewManager.GetInstance().m_eViewMode); });
 				opens.Add(() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_INFO));
 				opens.Add(() => ViewManager.GetInstance().ChangeView(eMANU.CLUBSYSTEM_));
 				// The card battle from the lobby: the items its league check asks for, then the
