@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Network_Web;
+using UIManager;
 
 namespace Game.Tests
 {
@@ -13,31 +14,37 @@ namespace Game.Tests
 				// The lobby's VS pick opens the season battle: its friend match button opens the
 				// invite popup, its league button the ranking page of the season league.
 				MethodsManager.GetInstance().BattleSeasonSelect,
-				() => SeasonBattleModePage.GetInstance().CallBackFriendMatchBtn(),
+				After(() => SeasonBattleModePage.GetInstance() != null, () => SeasonBattleModePage.GetInstance().CallBackFriendMatchBtn()),
 				() => SeasonBattleModePage.GetInstance().CallBackLeagueRankBtn(),
 				// The ranking page's return, then the home-run battle's league button.
 				() => RankingPage.GetInstance().CallBackReturn(),
 				MethodsManager.GetInstance().BattleHomerunSelect,
-				() => HomerunBattleModePage.GetInstance().CallBackLeagueRankBtn(),
-				// The ranking page's return, the lobby, then its card battle button: its league check
-				// opens the card battle league's ranking page.
+				After(() => HomerunBattleModePage.GetInstance() != null, () => HomerunBattleModePage.GetInstance().CallBackLeagueRankBtn()),
+				// The ranking page's return; the card battle's items (as its league check
+				// asks for them) and the ranking page's ready button open the battle menu; the skill
+				// tab's button, a tap on a skill not bought yet and the skill button open the skill's
+				// buy popup.
 				() => RankingPage.GetInstance().CallBackReturn(),
-				() => UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.LOBBY),
-				() => Menu_RankingCheck.GetInstance().Init_RankingCheck(EnumList.GAMEMODE_TYPE.BATTLE_MODE),
-				// Its ready button opens the battle menu; the skill tab's button, a tap on a skill not
-				// bought yet and the skill button open the skill's buy popup.
-				() => RankingPage.GetInstance().CallBackGameReady(),
-				() => {
+				() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO),
+				After(() => Net_Data.GetInstance().m_CBRandomItemList.Count > 0, () => CB_Util.GetInstance().Set_BattleMenu(false)),
+				After(() => Menu_Battle.GetInstance() != null && Menu_Battle.GetInstance().m_vs_panel.m_vsroom.m_vsitem.GetComponentsInChildren<Menu_BattleSkillItem>(true).Length > 1, () => {
 					Menu_BattleVsItem items = Menu_Battle.GetInstance().m_vs_panel.m_vsroom.m_vsitem;
 					items.Click_SkillBuy();
 					items.GetComponentsInChildren<Menu_BattleSkillItem>()[1].Click_SkillSelect_Btn();
 					items.Click_SkillItem();
-				},
-				// The lobby's challenge button: the reply opens the challenge page, whose star
-				// reward notice opens the star reward list.
-				() => { Net_Data.GetInstance().m_bMenu_Btn_Flag = true; Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEMODEBASICINFO); },
-				() => ChallengeStarRewardNotice.GetInstance().CallBackRewardList(),
+				}),
+				// The challenge's basic info (as the lobby's challenge button asks for it) and its page:
+				// the star reward notice opens the star reward list.
+				() => Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEMODEBASICINFO),
+				() => ViewManager.GetInstance().ChangeView(eMANU.CHALLENGE),
+				After(() => Challenge_Mode.GetInstance() != null, () => ChallengeStarRewardNotice.GetInstance().CallBackRewardList()),
 			};
+		}
+
+		/// <summary>The open, once the frames have run until the replies before it have brought up what it taps.</summary>
+		static Action After(Func<bool> ready, Action open)
+		{
+			return () => { Player.RunUntil(ready); open(); };
 		}
 	}
 }
