@@ -40,13 +40,14 @@ namespace Game.Tests
 				() => shop.MiddlePanel_Bat(),
 				buy,
 				// The item page: a card pack opened, the custom card and custom gear items, the gold
-				// roulette ticket, an item's sell box.
+				// roulette ticket, an item's sell box, the mix item's box.
 				() => { shop.BUY_Event(0); ViewManager.GetInstance().ChangeView(eMANU.ITEM); },
 				() => { items = HaveItemPage.GetInstance(); use(0, 161); },
 				() => use(0, 162),
 				() => use(0, 11),
 				() => { items.ChangeHaveItem(); use(1, 31); },
 				() => { items.SelectCard(0); items.Button_1_Send(); },
+				() => { items.ChangeHaveMix(); items.SelectCard(0); items.Button_0_Send(); },
 				// The top frame's cash button: the price list; the lobby's today's player (its reply),
 				// seven-day and lucky roulette buttons.
 				() => ViewManager.GetInstance().ChangeView(eMANU.LOBBY),
