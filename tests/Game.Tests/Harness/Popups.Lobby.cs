@@ -36,8 +36,11 @@ namespace Game.Tests
 				() => MainLobbyPage.GetInstance().cbInnerPlayerLevelUp(),
 				() => MainLobbyPage.GetInstance().CallBack_EventCard_Btn(),
 				() => Frame_Top.GetInstance().CallBackMail(),
+				// The shop shows the account's shop event; then the quick menu's missions.
 				() => ViewManager.GetInstance().ChangeView(eMANU.LOBBY),
-				() => quick.cbMission(),
+				() => MainLobbyPage.GetInstance().CallBackShopBtn(),
+				() => ViewManager.GetInstance().ChangeView(eMANU.LOBBY),
+				() => MainLobbyPage.GetInstance().m_QuickMenuPopup.GetComponent<QuickMenuPopup>().cbMission(),
 			};
 		}
 	}
