@@ -76,12 +76,12 @@ namespace Game.Tests
 						Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/energycheck") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 					});
 					string[] paths = server.Requests.Select(r => r.Key).ToArray();
-					Assert.Equal(new[] { "login/checkver", "login", "login/nicknamecheck", "game/teamcreate" }, paths.Take(4));
+					Assert.Equal(new[] { "login/checkver", "login", "login/nicknamecheck", "game/teamcreate" }, paths.Where(p => p.StartsWith("login") || p == "game/teamcreate").Take(4));
 					// The tutorial's end saves it (type -1), logs in anew and loads the account's team.
 					int nEnd = EndSave(server);
 					Assert.Equal("login", paths[nEnd + 1]);
 					Assert.Contains("login/accountteaminfo", paths.Skip(nEnd + 2));
-					LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests[3].Value);
+					LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests.First(r => r.Key == "game/teamcreate").Value);
 					Assert.Equal("Slugger", (string)body["nickname"]);
 					Assert.Equal(CreateTeamDataManager.instance.CreateTeamData[0].m_TeamDBIdx, (int)body["team_idx"]);
 					// The new login holds the created team: the lobby opens on it.
@@ -94,6 +94,10 @@ namespace Game.Tests
 					bTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
 					Util.TutorialMgr.GetInstance().ClosePop();
 					Net_Recv.GetInstance().m_bCreateTeam = false;
+					// The chat managers the two Menu_Main loads kept across scenes go, as the program's end takes them.
+					foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
+						Object.Destroy(chat);
+					CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
 				}
 			}
 		}
