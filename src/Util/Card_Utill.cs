@@ -81,8 +81,8 @@ namespace Util
 				evolutionBat = new BatterInfo[MAT_SLOT_MAX];
 				evolutionPit = new PitcherInfo[MAT_SLOT_MAX];
 				evolutionCheer = new CheerInfo[MAT_SLOT_MAX];
-				m_gradeRetryBat = null;
-				m_gradeRetryPit = null;
+				m_gradeRetryBat = new BatterInfo[3];	// 등급업 재시도: 주 카드와 재료 두 장
+				m_gradeRetryPit = new PitcherInfo[3];
 				nRetryCnt = 0;
 				nRetryPriceType = 0;
 				nRetryPrice = new int[2];

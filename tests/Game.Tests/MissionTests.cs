@@ -70,6 +70,29 @@ namespace Game.Tests
 			});
 		}
 
+		[Fact]
+		public void APendingGradeUpRetryAtLoginKeepsItsCardsForTheRetryBox()
+		{
+			using (WebServer server = Web.Start())
+			{
+				try
+				{
+					// cardGradeUpRetryInfo [log idx, main card, material card, material card (0 none)].
+					Login(server, "\"achieve_info\":[1,0],\"cardGradeUpRetryInfo\":[9001,200001,200002,0]");
+					Util.Card_Utill.ST_ENCHANT_DATA retry = Util.Card_Utill.GetInstance().m_stEnchantData;
+					Assert.Equal(200001, retry.m_gradeRetryBat[0].Index);
+					Assert.Equal(9001L, retry.m_gradeRetryBat[0].serial_idx);
+					Assert.Equal(200002, retry.m_gradeRetryBat[1].Index);
+					Assert.Null(retry.m_gradeRetryBat[2]);
+					Assert.Equal(1, retry.nRetryCnt);
+				}
+				finally
+				{
+					Util.Card_Utill.GetInstance().m_stEnchantData.Clear();
+				}
+			}
+		}
+
 		/// <summary>The other tests' accounts are regular ones before the tutorial's end, as a new account is.</summary>
 		public void Dispose()
 		{
