@@ -351,6 +351,11 @@ namespace Game.Tests
 
 			public ChatRoom(int nRoom)
 			{
+				// A chat manager kept from an earlier test's Menu_Main goes first: the scene makes one
+				// only when none is kept.
+				GameObject kept = GameObject.Find("98_Chat_Manager");
+				if (kept != null)
+					UnityEngine.Object.DestroyImmediate(kept);
 				m_Scene = new StartupScene("Menu_Main", "Panel", "98_Chat_Manager");
 				Battle = Tcp.Start();
 				UserInfo.GetInstance().m_stUserInfo.strNickName = "rookie";
