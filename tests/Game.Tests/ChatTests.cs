@@ -351,8 +351,8 @@ namespace Game.Tests
 
 			public ChatRoom(int nRoom)
 			{
-				// A chat manager kept from an earlier test's Menu_Main goes first: the scene makes one
-				// only when none is kept.
+				// A chat manager an earlier test left (kept across loads) goes first, so the one found
+				// below is the room's own.
 				GameObject kept = GameObject.Find("98_Chat_Manager");
 				if (kept != null)
 					UnityEngine.Object.DestroyImmediate(kept);
