@@ -254,7 +254,7 @@ namespace Data_Base
 
 		/// <summary>
 		/// 팀 표: 클라이언트 번호, DB 번호, 로고, 이름, 타자 카드 번호들, 투수 카드 번호들, 코치 카드 번호들,
-		/// 응원단 카드 번호들 (번호들은 쉼표로 나눈다). 표 줄 순서가 배열 순서.
+		/// 응원단 카드 번호들, 선발 타자들의 수비 위치 (1 지명타자, 2 포수 … 9 우익수; 없으면 카드의 주 포지션) (번호들은 쉼표로 나눈다). 표 줄 순서가 배열 순서.
 		/// </summary>
 		private TeamInfo[] LoadTeams(string _table)
 		{
@@ -285,10 +285,11 @@ namespace Data_Base
 			team.teamLogo = I(r, 2);
 			team.teamName = S(r, 3);
 			int[] bats = IdList(r, 4);
+			int[] positions = IdList(r, 8);
 			for (int i = 0; i < bats.Length && i < team.m_tblBI.Length; i++)
 			{
 				BatterInfo b = GetBatterByIndex(bats[i]);
-				if (b != null) b.currentPosition = b.position1;
+				if (b != null) b.currentPosition = i < positions.Length ? positions[i] : b.position1;
 				team.SetBatter(i, b);
 			}
 			int[] pits = IdList(r, 5);

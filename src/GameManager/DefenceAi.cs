@@ -91,7 +91,8 @@ namespace GameManager
 				DefenderCtrl def = baseBallManager.CDEFENDER(i);
 				if (def == null)
 					continue;
-				for (int f = 0; f < ball.m_maxframe && f < ball.m_posT.Count && f < bestFrame; f++)
+				// 잡는 프레임은 1 부터 (DefenderCtrl 이 그 앞 프레임의 높이를 본다)
+				for (int f = 1; f < ball.m_maxframe && f < ball.m_posT.Count && f < bestFrame; f++)
 				{
 					if (ball.m_posT[f].y > CATCH_HEIGHT)
 						continue;

@@ -327,6 +327,8 @@ namespace GameManager
 						break;
 					m_nTagUp = 0;
 					m_nPlayOuts = 0;
+					// 타구의 길 (타자가 정한 결과로): 수비수는 이 길에서 공을 잡을 자리를 찾는다
+					baseBallManager.CBALL().HitBall();
 					baseBallManager.CDEFENDAI().Defender_HitSetting();
 					baseBallManager.CRUNNERAI().Runner_HitSetting();
 					break;
@@ -398,9 +400,10 @@ namespace GameManager
 			ResetPlay();
 			TootaManager.GetInstance().init();
 			baseBallManager.CBALL().Ball_initialize(BALL_TYPE.NONE);
-			// The pitcher's per-pitch reset (ready state, the last pitch's throw cleared).
+			// The pitcher's and the batter's per-pitch resets (ready states, the last pitch's throw
+			// cleared; a new batter's hand, looks and timing window).
 			baseBallManager.CPITCHER().pitching_Ready();
-			baseBallManager.CBATTER().Change_State(EnumList.BATTING_STATE.READY);
+			baseBallManager.CBATTER().batting_Ready();
 			if (ui_ScBaseInfo != null)
 				ui_ScBaseInfo.SetBtnEnable(Match_isMyAttack());
 
@@ -584,7 +587,8 @@ namespace GameManager
 		{
 			baseBallManager.CBATTER().Change_TeamImage();
 			baseBallManager.CPITCHER().Change_TeamImage();
-			for (int i = 1; i < 10; i++)
+			// 투수 자리의 수비수는 빼고 (DefenderCtrl.Change_TeamImage 는 타자의 수비 위치로 찾는다)
+			for (int i = (int)EnumList.DEF_TYPE.C; i < (int)EnumList.DEF_TYPE.P; i++)
 			{
 				DefenderCtrl def = baseBallManager.CDEFENDER((EnumList.DEF_TYPE)i);
 				if (def != null)

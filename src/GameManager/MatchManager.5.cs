@@ -118,7 +118,8 @@ namespace GameManager
 		public PitcherInfo Match_Get_NowPitcher() { return Match_Get_DefTeam().Get_Pitcher(Match_Get_DefOrder().PitcherCurrentIdx); }
 
 		/// <summary>
-		/// 수비 위치 _position (POSITION_MODE) 에 선 선발 타자의 팀 슬롯, 없으면 -1. _teamOffset 0 은 수비 팀, 1 은 공격 팀.
+		/// 수비 위치 _position (POSITION_MODE, DEF_TYPE 순서: 포수 1) 에 선 선발 타자의 팀 슬롯, 없으면 -1. 타자의
+		/// currentPosition 은 1 이 지명타자, 2 가 포수 … 9 가 우익수 (CB_UiCard 의 자리 표와 같다). _teamOffset 0 은 수비 팀, 1 은 공격 팀.
 		/// </summary>
 		public int Match_Get_DefenseCurPosition(int _position, int _teamOffset = 0)
 		{
@@ -127,7 +128,7 @@ namespace GameManager
 			for (int i = 0; i < OrderInfo.STARTING_MAX; i++)
 			{
 				BatterInfo bat = Match_Get_Batter(team, def.BatterStartingSlot[i]);
-				if (bat != null && bat.currentPosition == _position)
+				if (bat != null && bat.currentPosition == _position + 1)
 					return def.BatterStartingSlot[i];
 			}
 			return -1;

@@ -90,6 +90,7 @@ public partial class Net_Recv
 			{
 				HavePlayerInfo have = pd.DB_Get_HavePlayerData_FindToSerialIndex(nSerial, nType);
 				team.SetBatter(nSlot, have.idx < 0 ? null : pd.GetBatterByIndex(have.idx, have));
+				if(team.m_tblBI[nSlot] != null)	team.m_tblBI[nSlot].currentPosition = row.GetValueWithIndexInt(3);
 			}
 			else if(nType == (int)EnumList.PLAYER_TYPE.PITCHER && nSlot >= 0 && nSlot < team.m_tblPI.Length)
 			{
@@ -344,7 +345,7 @@ public partial class Net_Recv
 		}
 	}
 
-	// keys (LOGIN): have_player_info [[serial, index, type, state, level, lock], ...], lineup_info [[type, slot, serial], ...], pitcher_starting_slot
+	// keys (LOGIN): have_player_info [[serial, index, type, state, level, lock], ...], lineup_info [[type, slot, serial, position (batters: 1 DH, 2 catcher … 9 right field, 0 bench)], ...], pitcher_starting_slot
 	/// <summary>
 	/// The owned cards and the team's lineup.
 	/// </summary>
@@ -489,7 +490,7 @@ public partial class Net_Recv
 		Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO);
 	}
 
-	// keys: team_idx, lineup_info [[type, slot, serial], ...], pitcher_starting_slot
+	// keys: team_idx, lineup_info [[type, slot, serial, position (batters: 1 DH, 2 catcher … 9 right field, 0 bench)], ...], pitcher_starting_slot
 	/// <summary>
 	/// The last step of loading the account: the team's lineup. On the login scene the title is
 	/// shown (a tap enters the game); after a team was created in the menu scene, the lobby opens.
@@ -641,7 +642,7 @@ public partial class Net_Recv
 		Database.GetInstance().DB_Save_Option();
 	}
 
-	// keys: account_idx, sns_idx, nickname, profile_url, team_idx, battle_point, battle_win, lineup_info [[type, slot, card index, level], ...]
+	// keys: account_idx, sns_idx, nickname, profile_url, team_idx, battle_point, battle_win, lineup_info [[type, slot, card index, level, position (batters)], ...]
 	/// <summary>
 	/// The other player the screen asked about becomes the rival team; his equipment is asked for
 	/// next, and that reply takes the screen (m_nOtherPage) on.
@@ -679,6 +680,7 @@ public partial class Net_Recv
 				{
 					BatterInfo pBat = pd.GetBatterByIndex(nIndex);
 					if(pBat != null)	Utility.G_SetInt(pBat.g_level, nLevel);
+					if(pBat != null)	pBat.currentPosition = row.GetValueWithIndexInt(4);
 					rival.SetBatter(nSlot, pBat);
 				}
 				else if(nType == (int)EnumList.PLAYER_TYPE.PITCHER && nSlot >= 0 && nSlot < rival.m_tblPI.Length)

@@ -91,7 +91,7 @@ public partial class Net_Recv
 			values[i] = ja.GetValueWithIndexInt(i);
 	}
 
-	// keys: other_account_idx, other_sns_idx, other_nickname, other_profile_url, other_team_idx, other_battle_point, other_battle_win, other_lineup_info [[type, slot, card index, level], ...]
+	// keys: other_account_idx, other_sns_idx, other_nickname, other_profile_url, other_team_idx, other_battle_point, other_battle_win, other_lineup_info [[type, slot, card index, level, position (batters)], ...]
 	/// <summary>
 	/// The opponent the server chose becomes the rival team, as LOGIN_OTHERACCOUNTINFO fills it.
 	/// </summary>
@@ -127,6 +127,7 @@ public partial class Net_Recv
 			{
 				BatterInfo pBat = pd.GetBatterByIndex(nIndex);
 				if(pBat != null)	Utility.G_SetInt(pBat.g_level, nLevel);
+				if(pBat != null)	pBat.currentPosition = row.GetValueWithIndexInt(4);
 				rival.SetBatter(nSlot, pBat);
 			}
 			else if(nType == (int)EnumList.PLAYER_TYPE.PITCHER && nSlot >= 0 && nSlot < rival.m_tblPI.Length)

@@ -30,9 +30,9 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		// The engine's built-in layers; a project's own layers come from its settings, which are not part of the scripts.
+		// The engine's built-in layers, then the project's own layer the match names (its settings are not part of the scripts).
 		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-			"", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+			"GAMEOBJECT_BALL", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 
 		// -1 for a name no layer carries, as the engine answers.
 		public static int NameToLayer(string layerName)

@@ -142,6 +142,51 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASwingTimedToThePitchMakesContactAndTheFieldersPlayTheBall()
+		{
+			// The batter aims his hit zone at the pitch and holds the swing from the frame the ball
+			// is as many frames short of the batting window's front part (FAST) as the swing takes
+			// to reach its contact point (a held touch swings after 0.1 s, the clip reaches the
+			// form's contact point later); a swing that misses tells him how many that is.
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					BatterCtrl batter = baseBallManager.CBATTER();
+					Transform zone = MM.s_strikezone.m_BallZone.transform;
+					float frames = 9f;
+					for (int swing = 0; MM.GetState() != EnumList.MATCH_STATE.HIT; swing++)
+					{
+						Assert.True(swing < 3);
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.PITCHING && baseBallManager.CPITCHER().m_bThrowing && baseBallManager.CBALL().m_nState == BALL_TYPE.PITCHING, 30f));
+						zone.localPosition = new Vector3(baseBallManager.CBALL().distance.x, baseBallManager.CBALL().distance.y, zone.localPosition.z);
+						float z = baseBallManager.CBALL().transform.position.z, step = 0f;
+						Assert.True(Player.RunUntil(() => {
+							float now = baseBallManager.CBALL().transform.position.z, at = now - frames * (z - now);
+							step = z - now;
+							z = now;
+							return at > batter.batting_timing_middle && at <= batter.batting_timing_fast;
+						}));
+						float pressed = z, judged = z;
+						UnityPlayer.Commands.Run("send GUIManager SwingBtnPress");
+						bool swung = false;
+						Assert.True(Player.RunUntil(() => {
+							swung |= batter.m_bBattingEvent;
+							judged = baseBallManager.CBALL().transform.position.z;
+							return swung && !batter.m_bBattingEvent;
+						}));
+						frames = (pressed - judged) / step;
+						Assert.True(Player.RunUntil(() => MM.GetState() != EnumList.MATCH_STATE.PITCHING));
+					}
+					Assert.Equal(EnumList.TIMING_TYPE.FAST, batter.m_nTimingType);
+
+					// The fielders play the ball to its end (a catch, a throw or the ball's stop), judged.
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+					Assert.NotEqual(EnumList.JUDGMENT_TYPE.NONE, MM.matchInfo.judgment);
+				});
+			}
+		}
+
+		[Fact]
 		public void APitchAndASwingSentAsTheTouchUiSendsThemReachTheControllersAndTheMatchJudgesTheSwing()
 		{
 			// My team (0) bats first: the scene's pitcher throws on his own, the swing is tapped as the

@@ -26,7 +26,7 @@ namespace Game.Tests
 					+ "\"daily_mission_info\":[],\"weekly_mission_info\":[],\"monthly_mission_info\":[]");
 				server.Answer(EnumList.eWEBCOMM.LOGIN_NICKNAMECHECK, "");
 				server.Answer(EnumList.eWEBCOMM.GAME_TEAMCREATE, "\"team_idx\":1,\"have_player_info\":[[1001,200001,0,0,1,0],[1101,100001,1,0,1,0]],"
-					+ "\"lineup_info\":[[0,0,1001],[1,0,1101]]");
+					+ "\"lineup_info\":[[0,0,1001,2],[1,0,1101]]");
 				// The player signed in on the platform before the login.
 				if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
 					SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("rookie", "77", "none", false, "77", "77"));

@@ -92,6 +92,7 @@ namespace Game.Tests
 			foreach (GameObject go in m_Objects)
 				UnityEngine.Object.DestroyImmediate(go);
 			baseBallManager.BBMANAGER = null;
+			Time.timeScale = 1f;
 			MatchManager.GetInstance().matchInfo = new MatchInfo();
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = m_nTeamIdx;
 			MenuDirector.GetInstance().m_myTeam = m_nMyTeam;
