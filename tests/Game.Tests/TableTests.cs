@@ -41,7 +41,7 @@ namespace Game.Tests
 			Assert.Equal("Coach 1", data.GetStaffByIndex(700001).player.name);
 			Assert.Equal("Cheer 1", data.GetCheerByIndex(800001).player.name);
 
-			Assert.Equal(2, data.m_LeagueTeam.Length);
+			Assert.Equal(8, data.m_LeagueTeam.Length);
 			TeamInfo team = data.m_LeagueTeam[0];
 			Assert.Equal("Team 1", team.teamName);
 			Assert.Equal(200001, team.m_tblBI[0].Index);
