@@ -151,7 +151,10 @@ namespace UnityPlayer
 			menu.objDefender.AddComponent<Animator>();
 			menu.objDefender.AddComponent<DefenderCtrl>().skinrenderer = Skins(menu.objDefender);
 
-			Root("98_Chat_Manager").AddComponent(typeof(MainMenu).Assembly.GetType("Chat_Manager"));
+			// The chat manager keeps itself across loads (DontDestroyOnLoad): Menu_Main loaded again
+			// (after team creation, after a match) finds the one it made first and makes no second.
+			if (GameObject.Find("98_Chat_Manager") == null)
+				Root("98_Chat_Manager").AddComponent(typeof(MainMenu).Assembly.GetType("Chat_Manager"));
 		}
 
 		// The loading page between menus, with its eight pages (m_page_obj by index), each holding

@@ -94,7 +94,7 @@ namespace Game.Tests
 					bTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
 					Util.TutorialMgr.GetInstance().ClosePop();
 					Net_Recv.GetInstance().m_bCreateTeam = false;
-					// The chat managers the two Menu_Main loads kept across scenes go, as the program's end takes them.
+					// The chat manager Menu_Main made (kept across scenes) goes, as the program's end takes it.
 					foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
 						Object.Destroy(chat);
 					CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
