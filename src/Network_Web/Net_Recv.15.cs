@@ -964,6 +964,8 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_BATTLE_PLAYERRECORD(JSonUnity jsonUnity)
 	{
 		Web_Parsing_GAME_BATTLE_END(jsonUnity);
+		// The card battle's end waits for this reply to show its result.
+		CB_Manager.GetInstance().Change_SimulState(SIMUL_SCENE_TYPE.GAME_RESULT_VIEW);
 	}
 
 	// keys: atk_history [[index, result, change_gold, battle_time, other_name, other_team_idx, team, profile_url, team_lineup], ...], dfs_history [same rows]
