@@ -131,12 +131,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheCardBattleSceneStartsItsSimulationOnTheCardTableAndPlaysTheGameToItsEnd()
+		public void TheCardBattleSceneStartsItsSimulationOnTheCardTableAndPlaysTheGameToItsResult()
 		{
+			// The game's end sends the players' records; their reply shows the result.
+			using (Server.WebServer server = Web.Start(true))
 			using (new CardBattle())
 			{
 				Player.NoExceptions(() => {
-					Assert.True(Player.RunUntil(() => CB_Manager.GetInstance().Get_CurrentSimulState() == SIMUL_SCENE_TYPE.GAME_END, 1200f));
+					Assert.True(Player.RunUntil(() => CB_Manager.GetInstance().Get_CurrentSimulState() == SIMUL_SCENE_TYPE.GAME_RESULT_VIEW, 1200f));
+					Assert.Contains(server.Requests, r => r.Key == "game/battle_playerrecord");
 				});
 			}
 		}
