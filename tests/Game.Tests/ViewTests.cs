@@ -89,6 +89,8 @@ namespace Game.Tests
 				// A tap on the title enters Menu_Main: its stadium without its own start (the intro).
 				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 				MainMenu.GetInstance().enabled = false;
+				// (what that start does first: no tutorial running)
+				MenuDirector.GetInstance().m_bTutorial = false;
 				List<string> errors = new List<string>();
 				Application.RegisterLogCallback((condition, stackTrace, type) => {
 					if (type == LogType.Exception)
