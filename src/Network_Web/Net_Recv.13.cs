@@ -924,9 +924,11 @@ public partial class Net_Recv
 		Net_Data data = Net_Data.GetInstance();
 		data.m_bNewIcon_Mail = GetKeyInt(jsonUnity, "new_mail", P.m_stGiftInfoList.nCount > 0 ? 1 : 0) == 1;
 
-		if(ViewManager.GetInstance().m_eViewMode == eMANU.MAIL && Object.FindObjectOfType(typeof(MailPage)) != null)
+		// The mail is a popup over the view; an open one (the mail button tapped again) lists anew.
+		if(Object.FindObjectOfType(typeof(MailPage)) != null)
 		{
 			data.m_bMail_Btn_Flag = false;
+			Indicator.GetInstance().setMainVisible(false);
 			MailPage.GetInstance().InitMailList();
 		}
 		else
@@ -971,7 +973,7 @@ public partial class Net_Recv
 		ShopReadCards(jsonUnity);
 		ShopReadMoney(jsonUnity);
 
-		if(ViewManager.GetInstance().m_eViewMode == eMANU.MAIL && Object.FindObjectOfType(typeof(MailPage)) != null)
+		if(Object.FindObjectOfType(typeof(MailPage)) != null)
 			MailPage.GetInstance().InitMailList();
 		ShopShowRewards(jsonUnity);
 	}

@@ -61,7 +61,6 @@ namespace UIManager
 			case eMANU.MIXFOMULA:			return "Mix_formula";
 			case eMANU.ITEM:				return "HaveItemPage";
 			case eMANU.FRIENDMANAGE:		return "FriendManagePage";
-			case eMANU.MAIL:				return "MailPage";
 			case eMANU.MiSSION:				return "MissionPage";
 			case eMANU.BOOKPAGE:			return "BookPage";
 			case eMANU.EQUIT:				return "EquipPage";
@@ -83,6 +82,13 @@ namespace UIManager
 		/// </summary>
 		public void ChangeView(eMANU eView)
 		{
+			// The mail opens as a popup over the page shown now, which stays the view (the mail's
+			// return reads it).
+			if (eView == eMANU.MAIL)
+			{
+				Util.PopupBox.GetInstance().SetMailBox();
+				return;
+			}
 			if (m_ViewObject != null)
 			{
 				Object.Destroy(m_ViewObject);

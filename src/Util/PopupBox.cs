@@ -624,6 +624,12 @@ namespace Util
 			CreatePopup<OptionPage_New>(MENU_POPUP, "OptionPage_New", null);
 		}
 
+		/// <summary>The mail box; its script is on the child "0.MailPage", which reads the key from this root's name.</summary>
+		public void SetMailBox()
+		{
+			CreatePopup(m_PopupList, MENU_POPUP, "MailPage", null);
+		}
+
 		public void SetCustomPopup()
 		{
 			CreatePopup<CustomPoup>(MENU_POPUP, "CustomPoup", null);

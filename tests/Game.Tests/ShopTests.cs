@@ -358,7 +358,8 @@ namespace Game.Tests
 				Assert.Equal(801, gifts.stGiftInfo[0].nGiftSerialIndex);
 				Assert.Equal(802, gifts.stGiftInfo[1].nGiftSerialIndex);
 				Assert.True(data.m_bNewIcon_Mail);
-				Assert.Equal(eMANU.MAIL, ViewManager.GetInstance().m_eViewMode);
+				// The mail opens as a popup over the page, which stays the view.
+				Assert.Equal(eMANU.LOBBY, ViewManager.GetInstance().m_eViewMode);
 
 				// Page 2 adds to the list.
 				Net_Recv.GetInstance().m_nGiftPage = 2;
@@ -381,6 +382,10 @@ namespace Game.Tests
 				Assert.Empty(data.m_nGiftIdx);
 				Assert.True(data.m_bNewIcon_Mail);
 				Assert.Equal(1150, UserInfo.GetInstance().m_stUserInfo.nGuny);
+
+				// Its return closes it, keyed by the popup it sits in.
+				Player.NoExceptions(() => { UnityEngine.Object.FindObjectOfType<MailPage>().CallBackReturnBtn(); Runner.RunFrames(1); });
+				Assert.Null(UnityEngine.Object.FindObjectOfType<MailPage>());
 				Destroy(top);
 			}
 		}
