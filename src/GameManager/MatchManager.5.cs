@@ -20,6 +20,11 @@ namespace GameManager
 		public void GameSet(EnumList.MATCH_TYPE _type, EnumList.MATCH_SUBTYPE _subType)
 		{
 			MenuDirector menu = MenuDirector.GetInstance();
+			if (Network_Web.Net_Data.GetInstance().m_bQuickGame)
+			{	// 일정의 빠른 경기(ScheduleItem)는 자동 경기로
+				_subType = EnumList.MATCH_SUBTYPE.AUTO;
+				Network_Web.Net_Data.GetInstance().m_bQuickGame = false;
+			}
 			matchInfo = new MatchInfo();
 			matchInfo.type = _type;
 			matchInfo.type_sub = _subType;

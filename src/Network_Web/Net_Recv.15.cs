@@ -168,7 +168,6 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		data.m_Challenge_nSafety_code = GetKeyInt(jsonUnity, "safety_code", data.m_Challenge_nSafety_code);
-		data.m_bQuickGame = false;
 		ModeReadBat(jsonUnity);
 		ReadMoney(jsonUnity);
 

@@ -60,6 +60,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSchedulesQuickGameIsPlayedAuto()
+		{
+			using (WebServer server = Web.Start())
+			using (new StartupScene("Menu_Main", "Panel"))
+			{
+				MaguBallData.GetInstance().m_stMaguBat.nCount = 3;
+				server.Answer(EnumList.eWEBCOMM.GAME_SINGLE_START, "\"safety_code\":1," + Bats);
+
+				new GameObject("ScheduleItem").AddComponent<ScheduleItem>().callbackQuickGame();
+				Player.RunUntil(() => Application.loadedLevelName == "baseballGame", 3f);
+				// The match scene's manager sets the season game up (baseBallManager's GameSet).
+				MatchManager.GetInstance().GameSet(EnumList.MATCH_TYPE.TEAMLEAGUE, EnumList.MATCH_SUBTYPE.NONE);
+
+				Assert.Equal(1, (int)LitJson.JsonMapper.ToObject(server.Requests[0].Value)["quick_flag"]);
+				Assert.True(MatchManager.GetInstance().matchInfo.m_bAutoPlay);
+			}
+		}
+
+		[Fact]
 		public void HomerunDerbyInfoOpensTheSingleOrTheBattlePage()
 		{
 			using (WebServer server = Web.Start())
