@@ -309,6 +309,7 @@ namespace UnityPlayer
 			Child<UILabel>(speed, "Label");
 			Child<UISprite>(gui.ui_InMenuinfo.menu[5].gameObject, "Background");
 			gui.ui_InMenuinfo.menu[5].gameObject.AddComponent<BoxCollider>();
+			gui.ui_InMenuinfo.AutoInfo.AddComponent<TweenAlpha>();
 			gui.ui_matchinfo.lineUpTitle.gameObject.AddComponent<UIAnchor>();
 			gui.ui_matchinfo.lineUpTitle.gameObject.AddComponent<TweenRelativeOffset>();
 			gui.ui_matchinfo.lineupInfo.gameObject.AddComponent<TweenRelativeOffset>();
