@@ -665,34 +665,43 @@ public partial class Net_Recv
 		rival.db_idx		= GetKeyInt(jsonUnity, "team_idx", 0);
 		rival.client_idx	= Database.GetInstance().GetTeamIndexDBToClient(rival.db_idx);
 
-		JSonUnityArray ja = jsonUnity.GetArrayWithKey("lineup_info");
-		if(ja != null)
-		{
-			for(int i = 0; i < ja.Count; i++)
-			{
-				JSonUnityArray row = ja.GetArrayWithIndex(i);
-				int nType	= row.GetValueWithIndexInt(0);
-				int nSlot	= row.GetValueWithIndexInt(1);
-				int nIndex	= row.GetValueWithIndexInt(2);
-				int nLevel	= row.GetValueWithIndexInt(3);
-
-				if(nType == (int)EnumList.PLAYER_TYPE.BATTER && nSlot >= 0 && nSlot < rival.m_tblBI.Length)
-				{
-					BatterInfo pBat = pd.GetBatterByIndex(nIndex);
-					if(pBat != null)	Utility.G_SetInt(pBat.g_level, nLevel);
-					if(pBat != null)	pBat.currentPosition = row.GetValueWithIndexInt(4);
-					rival.SetBatter(nSlot, pBat);
-				}
-				else if(nType == (int)EnumList.PLAYER_TYPE.PITCHER && nSlot >= 0 && nSlot < rival.m_tblPI.Length)
-				{
-					PitcherInfo pPit = pd.GetPitcherByIndex(nIndex);
-					if(pPit != null)	Utility.G_SetInt(pPit.g_level, nLevel);
-					rival.SetPitcher(nSlot, pPit);
-				}
-			}
-		}
+		ReadRivalLineup(jsonUnity.GetArrayWithKey("lineup_info"), rival);
 
 		Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST);
+	}
+
+	/// <summary>
+	/// Another player's line-up rows [type, slot, card index, level, position (batters)] into the
+	/// rival team: the cards of the tables at their levels, in their slots.
+	/// </summary>
+	private static void ReadRivalLineup(JSonUnityArray ja, TeamInfo rival)
+	{
+		PlayerData pd = PlayerData.GetInstance();
+		for(int i = 0; ja != null && i < ja.Count; i++)
+		{
+			JSonUnityArray row = ja.GetArrayWithIndex(i);
+			int nType	= row.GetValueWithIndexInt(0);
+			int nSlot	= row.GetValueWithIndexInt(1);
+			int nIndex	= row.GetValueWithIndexInt(2);
+			int nLevel	= row.GetValueWithIndexInt(3);
+
+			if(nType == (int)EnumList.PLAYER_TYPE.BATTER && nSlot >= 0 && nSlot < rival.m_tblBI.Length)
+			{
+				BatterInfo pBat = pd.GetBatterByIndex(nIndex);
+				if(pBat != null)
+				{
+					Utility.G_SetInt(pBat.g_level, nLevel);
+					pBat.currentPosition = row.GetValueWithIndexInt(4);
+				}
+				rival.SetBatter(nSlot, pBat);
+			}
+			else if(nType == (int)EnumList.PLAYER_TYPE.PITCHER && nSlot >= 0 && nSlot < rival.m_tblPI.Length)
+			{
+				PitcherInfo pPit = pd.GetPitcherByIndex(nIndex);
+				if(pPit != null)	Utility.G_SetInt(pPit.g_level, nLevel);
+				rival.SetPitcher(nSlot, pPit);
+			}
+		}
 	}
 
 	// keys: event_popup_info [[index, e_type, resources, a_type, button_type, direct_type, active_type, buy_active_type, buy_type, buy_tab, buy_index, flag, time], ...]

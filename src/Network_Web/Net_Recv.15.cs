@@ -114,29 +114,7 @@ public partial class Net_Recv
 		rival.client_idx	= Database.GetInstance().GetTeamIndexDBToClient(rival.db_idx);
 		rival.teamName		= data.m_strRecv_KakaoNick;
 
-		JSonUnityArray ja = jsonUnity.GetArrayWithKey("other_lineup_info");
-		for(int i = 0; ja != null && i < ja.Count; i++)
-		{
-			JSonUnityArray row = ja.GetArrayWithIndex(i);
-			int nType	= row.GetValueWithIndexInt(0);
-			int nSlot	= row.GetValueWithIndexInt(1);
-			int nIndex	= row.GetValueWithIndexInt(2);
-			int nLevel	= row.GetValueWithIndexInt(3);
-
-			if(nType == (int)EnumList.PLAYER_TYPE.BATTER && nSlot >= 0 && nSlot < rival.m_tblBI.Length)
-			{
-				BatterInfo pBat = pd.GetBatterByIndex(nIndex);
-				if(pBat != null)	Utility.G_SetInt(pBat.g_level, nLevel);
-				if(pBat != null)	pBat.currentPosition = row.GetValueWithIndexInt(4);
-				rival.SetBatter(nSlot, pBat);
-			}
-			else if(nType == (int)EnumList.PLAYER_TYPE.PITCHER && nSlot >= 0 && nSlot < rival.m_tblPI.Length)
-			{
-				PitcherInfo pPit = pd.GetPitcherByIndex(nIndex);
-				if(pPit != null)	Utility.G_SetInt(pPit.g_level, nLevel);
-				rival.SetPitcher(nSlot, pPit);
-			}
-		}
+		ReadRivalLineup(jsonUnity.GetArrayWithKey("other_lineup_info"), rival);
 	}
 
 	//-------------------------------------------------------------------------
