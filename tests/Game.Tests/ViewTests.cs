@@ -101,6 +101,9 @@ namespace Game.Tests
 					foreach (Action open in opens())
 					{
 						open();
+						// The reply it asked for, as the lock box its request put up waits for it (a
+						// slow reply would land in the next open).
+						Player.RunUntil(() => GameObject.Find("IndcatorLock(Clone)") == null, 5f);
 						StartupScene.Frames(10);
 						Util.PopupBox.GetInstance().DeletePopupAll();
 					}

@@ -44,6 +44,8 @@ namespace Game.Tests
 			menu.setHomeAway(bMyTeamHome);
 			menu.m_bFullCount = false;
 			menu.m_bChallengeMode = false;
+			// An account past the tutorial (in it the card battle waits for the tutorial's popups).
+			menu.m_bTutorial = false;
 			menu.m_nGameMode = strScene == "baseballGame" ? EnumList.GAMEMODE.SINGLEGAME : EnumList.GAMEMODE.CARDBATTLE;
 			menu.m_bLeague = false;
 			// The text and parameter tables the login loads (the match screen's labels and the batting
