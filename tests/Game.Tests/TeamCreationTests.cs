@@ -65,10 +65,11 @@ namespace Game.Tests
 							GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
 							StartupScene.Frames(2);
 						}
-						// (the last popup stays open while its save is answered: it is tapped once)
+						// (the last popup stays open while its save is answered: it is tapped once, as the
+						// lock box of its request holds taps off until the answer)
 						Assert.True(Player.RunUntil(() => {
 							GameObject popup = GameObject.Find("TutorialPopUp");
-							if (popup != null && EndSave(server) < 0)
+							if (popup != null && EndSave(server) < 0 && GameObject.Find("IndcatorLock(Clone)") == null)
 								popup.SendMessage("CallBackClose");
 							return Object.FindObjectOfType<MainLobbyPage>() != null;
 						}));
