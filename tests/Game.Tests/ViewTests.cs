@@ -71,6 +71,9 @@ namespace Game.Tests
 				// The title as the login scene runs it, past the tutorial: its table load (a first
 				// start's) and the login, whose reply chain ends on the title.
 				MenuDirector.GetInstance().m_bAutoLogin = false;
+				// The player signed in on the platform before the login (the top frame shows it).
+				if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
+					SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("slugger", "77", "none", false, "77", "77"));
 				Player.LoadScene("Menu_Login");
 				StartupScene.Frames(1);
 				Database.GetInstance().m_bDataLoad = false;

@@ -12,7 +12,11 @@ namespace Game.Tests
 		/// <summary>The Club group's popups, each opened as the game's own button or reply opens it.</summary>
 		public static List<Action> Club()
 		{
-			Func<int, Club_UserInfoList> row = key => UnityEngine.Object.FindObjectsOfType<Club_UserInfoList>().First(r => r.m_nKey == key);
+			// (a member row, once the member list's reply has drawn it)
+			Func<int, Club_UserInfoList> row = key => {
+				Player.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Club_UserInfoList>().Any(r => r.m_nKey == key));
+				return UnityEngine.Object.FindObjectsOfType<Club_UserInfoList>().First(r => r.m_nKey == key);
+			};
 			Func<FriendManagementDriven> friends = () => FriendManagementDriven.GetInstance();
 			return new List<Action>
 			{
