@@ -11,7 +11,7 @@ namespace Data_Base
 	{
 		public int myLeague;
 		public int myTeam;
-		public int myYear;
+		public int myYear;							// 시즌 연도 (1 부터)
 		public int difficulty;
 		public int singleModeType;
 		public stDATAINT game;						// 지금 경기 번호 (1 부터)
@@ -37,7 +37,7 @@ namespace Data_Base
 		/// <summary>
 		/// 일정 표를 읽는다. _league 가 0 이상이면 그 리그로 바꾼다. 표 "schedule_setting" (난이도, 경기 수,
 		/// 골든글러브 경기 수) 과 "schedule_easy"/"schedule_normal"/"schedule_hard" (경기일마다 한 줄, 순위 짝들).
-		/// 팀 수는 리그 팀 표에서 오고, 시즌 전 순위는 팀 순서로, 결과와 점수는 비운다.
+		/// 팀 수는 리그 팀 표에서 오고, 시즌 전 순위는 팀 순서로, 결과와 점수는 비운다. 연도가 아직 없으면 첫 해(1)로 둔다.
 		/// </summary>
 		public void LoadTable(int _league)
 		{
@@ -83,6 +83,8 @@ namespace Data_Base
 				game = new stDATAINT();
 				Util.Utility.G_SetInt(game, 1);
 			}
+			if (myYear < 1)
+				myYear = 1;
 			gameMax = m_nMaxWeeks[Mathf.Clamp(difficulty, 0, 2)];
 			nnRestGame_cnt = 0;
 		}

@@ -471,6 +471,18 @@ namespace Network_Web
 			public stGOLDEN_GLOVE_RANK_DATA[] rank;
 		}
 
+		private static stGOLDEN_GLOVE_RANK[] NoGoldenGloveRank()
+		{
+			stGOLDEN_GLOVE_RANK[] ranks = new stGOLDEN_GLOVE_RANK[10];
+			for (int i = 0; i < ranks.Length; i++)
+			{
+				ranks[i].rank = new stGOLDEN_GLOVE_RANK_DATA[3];
+				for (int j = 0; j < ranks[i].rank.Length; j++)
+					ranks[i].rank[j].nTeam = -1;
+			}
+			return ranks;
+		}
+
 		public struct stGOLDEN_GLOVE_RANK_DATA
 		{
 			public int nTeam;
@@ -762,7 +774,8 @@ namespace Network_Web
 		public List<stEVENT_DATA> m_stEventPopup = new List<stEVENT_DATA>();
 		public List<stEVENT_INFO> m_stEvent_Info = new List<stEVENT_INFO>();
 		public List<stGOLDEN_GLOVE> m_stGoldenGlove = new List<stGOLDEN_GLOVE>();
-		public stGOLDEN_GLOVE_RANK[] m_stGoldenGloveRank = new stGOLDEN_GLOVE_RANK[10];
+		/// <summary>The ten awards' rankings (batters 0-4, pitchers 5-9), three places each; no team (-1) holds a place until the season's ranking is made.</summary>
+		public stGOLDEN_GLOVE_RANK[] m_stGoldenGloveRank = NoGoldenGloveRank();
 		public List<HR_HELP_LIST> m_stHR_Help_List = new List<HR_HELP_LIST>();
 		public stHOMERUN_EQUIPMENT_INFO[] m_stHomerunEquipmentinfo = new stHOMERUN_EQUIPMENT_INFO[0];
 		public List<stHOMERUN_FRIEND> m_stHomerunFriend = new List<stHOMERUN_FRIEND>();

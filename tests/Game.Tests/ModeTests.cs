@@ -79,6 +79,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSchedulesGoalButtonOpensTheGoalPopupOnTheFirstYearWithNoGoldenGloveRankingYet()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new StartupScene("Menu_Main", "Panel"))
+			{
+				// The login's table and text load for an account no reply has given a season year.
+				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
+				s.myYear = 0;
+				PennantData.GetInstance().m_stSchedule = s;
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
+				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+
+				Player.NoExceptions(() => {
+					ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
+					SingleModePage.GetInstance().GetComponentInChildren<ScheduleItem>().MiddleButton();
+					Player.RunUntil(() => MiddleAndGoldenPopup.GetInstance() != null && !string.IsNullOrEmpty(MiddleAndGoldenPopup.GetInstance().m_mYear[0].text), 3f);
+				});
+				Assert.Equal("1", MiddleAndGoldenPopup.GetInstance().m_mYear[0].text);
+			}
+		}
+
+		[Fact]
 		public void HomerunDerbyInfoOpensTheSingleOrTheBattlePage()
 		{
 			using (WebServer server = Web.Start())
