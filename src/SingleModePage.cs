@@ -26,6 +26,12 @@ public class SingleModePage : MonoBehaviour
 		return pInstance;
 	}
 
+	// The page is up: the busy indicator the mode's pick put up (MethodsManager.SingleSeasonSelect) goes, as the other mode pages' starts take it.
+	void OnEnable()
+	{
+		Indicator.GetInstance().setMainVisible(false);
+	}
+
 	void OnDestroy()
 	{
 		if (pInstance == this)
