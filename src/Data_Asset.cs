@@ -56,6 +56,8 @@ public enum ASSETGAME
 	g_playerspecial_kr_batter,
 	g_prefabs,
 	g_skin_catcher,
+	g_skin_fielder,
+	g_skin_runner,
 	g_skybox2,
 	g_sound_env,
 	g_sound_expain,
