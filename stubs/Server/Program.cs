@@ -20,17 +20,7 @@ namespace Server
 			WebServer web = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
 			web.Log = Console.WriteLine;
 			web.Start();
-			// The patch list names every bundle the client loads after the download (Data_Asset's
-			// enums), each a file "<name>.asset" the engine stand-in reads as its src/Assets folder.
-			System.Collections.Generic.List<string> bundles = new System.Collections.Generic.List<string>();
-			foreach (Type type in new[] { typeof(ASSETCOMMON), typeof(ASSETMENU), typeof(ASSETGAME) })
-				foreach (string name in Enum.GetNames(type))
-					if (name != "MAX")
-					{
-						bundles.Add("{\"AssetFileName\":\"" + name + ".asset\",\"Version\":1,\"CRC\":0,\"FileSize\":6,\"ListDataNames\":[\"" + name + "\"]}");
-						web.Put(web.Revision + "/" + name + ".asset", "bundle");
-					}
-			web.Put(web.Revision + "/PatchList.json", "{\"Datas\":[" + string.Join(",", bundles) + "]}");
+			web.PutBundles();
 			Battle battle = new Battle();
 			battle.Log = Console.WriteLine;
 			battle.Start();

@@ -131,6 +131,25 @@ namespace Server
 			}
 		}
 
+		/// <summary>
+		/// Puts the patch list naming every bundle the client loads after the download (Data_Asset's
+		/// enums), each a file "<name>.asset" the engine stand-in reads as its src/Assets folder; returns the list.
+		/// </summary>
+		public string PutBundles()
+		{
+			List<string> bundles = new List<string>();
+			foreach (Type type in new[] { typeof(ASSETCOMMON), typeof(ASSETMENU), typeof(ASSETGAME) })
+				foreach (string name in Enum.GetNames(type))
+					if (name != "MAX")
+					{
+						bundles.Add("{\"AssetFileName\":\"" + name + ".asset\",\"Version\":1,\"CRC\":0,\"FileSize\":6,\"ListDataNames\":[\"" + name + "\"]}");
+						Put(Revision + "/" + name + ".asset", "bundle");
+					}
+			string list = "{\"Datas\":[" + string.Join(",", bundles) + "]}";
+			Put(Revision + "/PatchList.json", list);
+			return list;
+		}
+
 		/// <summary>The web requests received so far: path and the decoded JSON body.</summary>
 		public List<KeyValuePair<string, string>> Requests
 		{

@@ -130,11 +130,37 @@ namespace Game.Tests
 			}
 		}
 
+		// The bundles the download leaves loaded from the server's patch list, which the program's
+		// match loads its art and tables from (the other tests' scenes load through the editor
+		// path); disposing drops them.
+		sealed class Bundles : IDisposable
+		{
+			public Bundles(Server.WebServer server)
+			{
+				BpAssetBundlePatchList list = new BpAssetBundlePatchList(server.PutBundles());
+				list.MakeURLData(BpCDNConfig.GetInstance().CDNURL.TrimEnd('/') + "/" + server.Revision);
+				BpAssetBundleLoader loader = new GameObject("BpResourceDownloader").AddComponent<BpAssetBundleLoader>();
+				loader.SetPatchList(list);
+				AssetBundleManager manager = AssetBundleManager.GetInstance();
+				manager.Init(loader);
+				bool bLoaded = false;
+				manager.LoadAssetBundleType(ASSETTYPE.COMMON, a => manager.LoadAssetBundleType(ASSETTYPE.MENU, b => manager.LoadAssetBundleType(ASSETTYPE.GAME, c => bLoaded = true)));
+				Assert.True(Player.RunUntil(() => bLoaded));
+			}
+
+			public void Dispose()
+			{
+				UnityEngine.Object.DestroyImmediate(AssetBundleManager.GetInstance().gameObject);
+			}
+		}
+
 		[Fact]
 		public void TheCardBattleSceneStartsItsSimulationOnTheCardTableAndPlaysTheGameToItsResult()
 		{
-			// The game's end sends the players' records; their reply shows the result.
+			// On the downloaded bundles, as the program plays it; the game's end sends the players'
+			// records, their reply shows the result.
 			using (Server.WebServer server = Web.Start(true))
+			using (new Bundles(server))
 			using (new CardBattle())
 			{
 				Player.NoExceptions(() => {
