@@ -38,9 +38,11 @@ namespace Game.Tests
 			s_Roots = null;
 		}
 
-		/// <summary>Between tests: the first scene loaded with none of its roots (none of its scripts runs).</summary>
+		/// <summary>Between tests: the first scene loaded with none of its roots (none of its scripts runs), the web requests still out dropped.</summary>
 		public static void Leave()
 		{
+			// (and no reply to a request of the last test lands in the next one)
+			WWWNetworkManager.GetInstance().StopAllCoroutines();
 			s_Roots = new string[0];
 			Application.LoadLevel("Menu_Download");
 			s_Roots = null;
@@ -57,6 +59,11 @@ namespace Game.Tests
 			try
 			{
 				step();
+			}
+			catch (Exception e) when (errors.Count > 0)
+			{
+				// (a step that stopped short: the exceptions logged before it tell why)
+				throw new Exception(e.Message + "\n" + string.Join("\n", errors), e);
 			}
 			finally
 			{
