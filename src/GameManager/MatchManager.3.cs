@@ -353,6 +353,8 @@ namespace GameManager
 				case EnumList.MATCH_STATE.RESULT:
 					Match_check_savePitcher(matchInfo.winTeam, true);
 					Match_check_PitcherRecord();
+					if (matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE || matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
+						Send_SingleResult();
 					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.SCOREBOARD_1);
 					if (ui_scorebaordInfo != null)
 						ui_scorebaordInfo.setVisible(true, true);
@@ -367,6 +369,16 @@ namespace GameManager
 				default:
 					break;
 			}
+		}
+
+		// 시즌 경기의 결과 저장: 내 팀의 홈/원정(1 원정, 0 홈)과 두 팀 점수를 Single_RewardOk 와 저장 요청이 읽는 칸에.
+		void Send_SingleResult()
+		{
+			string[] param = Network_Web.Net_Data.GetInstance().m_sendparam;
+			param[2] = matchInfo.m_Awayindex == 0 ? "1" : "0";
+			param[(int)Network_Web.Net_Data.eSendParam.Team_Score] = Match_Get_Score(0, INNING_SLOT).ToString();
+			param[(int)Network_Web.Net_Data.eSendParam.Rival_Score] = Match_Get_Score(1, INNING_SLOT).ToString();
+			Network_Web.Net_Mgr.GetInstance().Web_Request(matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE ? EnumList.eWEBCOMM.GAME_SINGLE_PENNANTRACERESULTSAVE : EnumList.eWEBCOMM.GAME_SINGLE_POSTSEASONRESULTSAVE);
 		}
 
 		// 한 타석의 시작: 타자를 홈 주자 자리(0)에 세우고 카운트를 지운다.

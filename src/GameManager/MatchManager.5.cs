@@ -21,7 +21,8 @@ namespace GameManager
 		{
 			MenuDirector menu = MenuDirector.GetInstance();
 			if (Network_Web.Net_Data.GetInstance().m_bQuickGame)
-			{	// 일정의 빠른 경기(ScheduleItem)는 자동 경기로
+			{	// 일정의 빠른 경기(ScheduleItem)는 시즌 경기를 자동 경기로
+				_type = EnumList.MATCH_TYPE.TEAMLEAGUE;
 				_subType = EnumList.MATCH_SUBTYPE.AUTO;
 				Network_Web.Net_Data.GetInstance().m_bQuickGame = false;
 			}

@@ -374,6 +374,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSchedulesQuickGameIsTheSeasonsGameAndItsEndSavesTheScore()
+		{
+			// The quick game (ScheduleItem) is the season's game played auto; my team (0) at home wins
+			// on a walk-off walk, and the result state sends the score to be kept.
+			using (WebServer server = Web.Start(true))
+			{
+				using (Field field = new Field(1, true))
+				{
+					// The match is set up as baseBallManager sets up a single game outside the league.
+					Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+					MM.GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.NONE);
+					Player.NoExceptions(() => {
+						field.PlayToTheEnd(() => MM.Match_Get_AttTeamType() == 1 ? Pitch.SWING_MISS : Pitch.BALL);
+						MM.lateupdate();
+						Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/single_pennantraceresultsave") && Network_Web.Net_Data.GetInstance().m_RecvMsg != string.Empty));
+					});
+					Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
+					LitJson.JsonData sent = LitJson.JsonMapper.ToObject(server.Requests.Find(r => r.Key == "game/single_pennantraceresultsave").Value);
+					Assert.Equal(1, (int)sent["my_team_score"]);
+					Assert.Equal(0, (int)sent["enemy_team_score"]);
+				}
+			}
+		}
+
+		[Fact]
 		public void TheResultNamesThePitchersOfTheDecidingRunsAndTheRelieverWhoHeldTheLead()
 		{
 			// Two innings, my team (0) away. It goes ahead off the home starter in the first; its reliever
