@@ -123,6 +123,13 @@ namespace Game.Tests
 			}
 		}
 
+		sealed class HomeScene : MatchScene
+		{
+			public HomeScene() : base(1, true, false)
+			{
+			}
+		}
+
 		sealed class CardBattle : MatchScene
 		{
 			public CardBattle() : base(9, false, false, "Game_CardBattle")
@@ -370,6 +377,21 @@ namespace Game.Tests
 				Assert.Equal(1, Inning());
 				Assert.False(MM.matchInfo.stInfo.bhalf);
 				Assert.Equal(3, MM.GetOutCount());
+			}
+		}
+
+		[Fact]
+		public void ATiredPitchersNoticeComesAtHisPitchAndGoes()
+		{
+			// My team (0) at home pitches first with a tired starter: the notice shows, slides by and goes.
+			using (new HomeScene())
+			{
+				Player.NoExceptions(() => {
+					PitcherInfo pit = MM.Match_Get_Pitcher(0, 0);
+					pit.Set_Pitcher_stamina(EnumList.STACHANGE_TYPE.CUSTOM, pit.Get_TotalStamina(-1) * 0.2f, 0);
+					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<NoticePopup>() != null, 30f));
+					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<NoticePopup>() == null));
+				});
 			}
 		}
 
