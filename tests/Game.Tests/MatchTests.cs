@@ -123,6 +123,13 @@ namespace Game.Tests
 			}
 		}
 
+		sealed class HomeScene : MatchScene
+		{
+			public HomeScene() : base(1, true, false)
+			{
+			}
+		}
+
 		sealed class CardBattle : MatchScene
 		{
 			public CardBattle() : base(9, false, false, "Game_CardBattle")
@@ -396,6 +403,46 @@ namespace Game.Tests
 				Assert.Equal(1, Inning());
 				Assert.False(MM.matchInfo.stInfo.bhalf);
 				Assert.Equal(3, MM.GetOutCount());
+			}
+		}
+
+		[Fact]
+		public void ATiredPitchersNoticeComesAtHisPitchAndGoes()
+		{
+			// My team (0) at home pitches first with a tired starter: the notice shows, slides by and goes.
+			using (new HomeScene())
+			{
+				Player.NoExceptions(() => {
+					PitcherInfo pit = MM.Match_Get_Pitcher(0, 0);
+					pit.Set_Pitcher_stamina(EnumList.STACHANGE_TYPE.CUSTOM, pit.Get_TotalStamina(-1) * 0.2f, 0);
+					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<NoticePopup>() != null, 30f));
+					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<NoticePopup>() == null));
+				});
+			}
+		}
+
+		[Fact]
+		public void TheSchedulesQuickGameIsTheSeasonsGameAndItsEndSavesTheScore()
+		{
+			// The quick game (ScheduleItem) is the season's game played auto; my team (0) at home wins
+			// on a walk-off walk, and the result state sends the score to be kept.
+			using (WebServer server = Web.Start(true))
+			{
+				using (Field field = new Field(1, true))
+				{
+					// The match is set up as baseBallManager sets up a single game outside the league.
+					Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+					MM.GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.NONE);
+					Player.NoExceptions(() => {
+						field.PlayToTheEnd(() => MM.Match_Get_AttTeamType() == 1 ? Pitch.SWING_MISS : Pitch.BALL);
+						MM.lateupdate();
+						Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/single_pennantraceresultsave") && Network_Web.Net_Data.GetInstance().m_RecvMsg != string.Empty));
+					});
+					Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
+					LitJson.JsonData sent = LitJson.JsonMapper.ToObject(server.Requests.Find(r => r.Key == "game/single_pennantraceresultsave").Value);
+					Assert.Equal(1, (int)sent["my_team_score"]);
+					Assert.Equal(0, (int)sent["enemy_team_score"]);
+				}
 			}
 		}
 
