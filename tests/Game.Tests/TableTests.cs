@@ -145,6 +145,8 @@ namespace Game.Tests
 			// The options page's logout (PopupCtrl) goes back to the first scene through Menu_Loading,
 			// whose card pages draw cards of the shipped tables.
 			LoadTables();
+			// (a menu's mode: after a card battle the loading may show the deck list, which reads the account's team)
+			Director.MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.SINGLEGAME;
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				Player.NoExceptions(() => {
