@@ -47,8 +47,7 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 			// The player signed in on the platform before the login (the reloaded top frame shows it).
-			if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
-				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("slugger", "77", "none", false, "77", "77"));
+			Player.SignIn();
 			// The text table, as the download loads it.
 			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");

@@ -69,7 +69,7 @@ namespace Game.Tests
 						// lock box of its request holds taps off until the answer)
 						Assert.True(Player.RunUntil(() => {
 							GameObject popup = GameObject.Find("TutorialPopUp");
-							if (popup != null && EndSave(server) < 0 && GameObject.Find("IndcatorLock(Clone)") == null)
+							if (popup != null && EndSave(server) < 0 && !Player.Locked)
 								popup.SendMessage("CallBackClose");
 							return Object.FindObjectOfType<MainLobbyPage>() != null;
 						}));

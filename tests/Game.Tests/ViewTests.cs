@@ -71,9 +71,7 @@ namespace Game.Tests
 				// The title as the login scene runs it, past the tutorial: its table load (a first
 				// start's) and the login, whose reply chain ends on the title.
 				MenuDirector.GetInstance().m_bAutoLogin = false;
-				// The player signed in on the platform before the login (the top frame shows it).
-				if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
-					SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("slugger", "77", "none", false, "77", "77"));
+				Player.SignIn();
 				Player.LoadScene("Menu_Login");
 				StartupScene.Frames(1);
 				Database.GetInstance().m_bDataLoad = false;
@@ -106,7 +104,7 @@ namespace Game.Tests
 						open();
 						// The reply it asked for, as the lock box its request put up waits for it (a
 						// slow reply would land in the next open).
-						Player.RunUntil(() => GameObject.Find("IndcatorLock(Clone)") == null, 5f);
+						Player.RunUntil(() => !Player.Locked, 5f);
 						StartupScene.Frames(10);
 						Util.PopupBox.GetInstance().DeletePopupAll();
 					}

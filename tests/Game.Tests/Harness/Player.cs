@@ -48,6 +48,19 @@ namespace Game.Tests
 			s_Roots = null;
 		}
 
+		/// <summary>The player signed in on the platform before the login (the top frame reads the user).</summary>
+		public static void SignIn()
+		{
+			if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
+				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("slugger", "77", "none", false, "77", "77"));
+		}
+
+		/// <summary>True while the busy indicator's lock box holds taps off: a web request is out.</summary>
+		public static bool Locked
+		{
+			get { return GameObject.Find("IndcatorLock(Clone)") != null; }
+		}
+
 		/// <summary>Runs the step; an exception the game logged meanwhile (a handler's, a frame's) fails the test.</summary>
 		public static void NoExceptions(Action step)
 		{

@@ -14,8 +14,9 @@ namespace Game.Tests
 		{
 			// (a member row, once the member list's reply has drawn it)
 			Func<int, Club_UserInfoList> row = key => {
-				Player.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Club_UserInfoList>().Any(r => r.m_nKey == key));
-				return UnityEngine.Object.FindObjectsOfType<Club_UserInfoList>().First(r => r.m_nKey == key);
+				Club_UserInfoList found = null;
+				Player.RunUntil(() => (found = UnityEngine.Object.FindObjectsOfType<Club_UserInfoList>().FirstOrDefault(r => r.m_nKey == key)) != null);
+				return found;
 			};
 			Func<FriendManagementDriven> friends = () => FriendManagementDriven.GetInstance();
 			return new List<Action>
