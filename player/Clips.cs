@@ -1,4 +1,4 @@
-// The Unity player's stand-in: the events the match's animation clips raise (the clips are art that is not here).
+// The Unity player's stand-in: the events the animation clips raise (the match's pitch, a card pack's reveal; the clips are art that is not here).
 using UnityEngine;
 
 namespace UnityPlayer
@@ -30,6 +30,33 @@ namespace UnityPlayer
 				m_fOn = 0f;
 			else if (m_fOn < time && (m_fOn += Time.deltaTime) >= time)
 				SendMessage(message);
+		}
+	}
+
+	/// <summary>
+	/// The events of the clip an object plays as it is shown (a layout whose animation plays when
+	/// it turns on): each message goes up to the script that takes it, its given seconds after the
+	/// object turned on, as the clip's events call the script's methods. A prefab names it on the object.
+	/// </summary>
+	public class ShownClipEvents : MonoBehaviour
+	{
+		public float[] time;
+		public string[] message;
+
+		float m_fOn;
+
+		void OnEnable()
+		{
+			m_fOn = 0f;
+		}
+
+		void Update()
+		{
+			float fBefore = m_fOn;
+			m_fOn += Time.deltaTime;
+			for (int i = 0; i < time.Length; i++)
+				if (fBefore < time[i] && m_fOn >= time[i])
+					SendMessageUpwards(message[i]);
 		}
 	}
 }

@@ -3062,6 +3062,7 @@ public class NewShopPage : MonoBehaviour
 		m_NewShopPage.transform.localPosition = Vector3.zero;
 
 		Frame_Top.GetInstance().CallBackAllReflash( false );
+		m_HaveCardCnt.text	= string.Format("{0}/{1}", PlayerData.GetInstance().m_stHavePlayer.count, UserInfo.GetInstance().m_stUserInfo.nSlot);
 
 		//Option#Indicator#Disabled
 		m_Mask.SetActive(false);
