@@ -258,10 +258,9 @@ public class MissionPage : MonoBehaviour
      *----------------------------------------------*/
     public void InitIndex(int _index = -1)
     {
-        // The array is sized only once, from m_nMax at the first call. If a later InitDay sees
-        // more missions, writes past the first size go out of range. The same holds for the
-        // shortcut arrays and for the weekly and monthly versions.
-        if(m_nIndex == null) m_nIndex = new int[2, m_nMax];;
+        // The array grows with the list: a reply may bring more missions than the page was built
+        // with. The same holds for the shortcut arrays and for the weekly and monthly versions.
+        if(m_nIndex == null || m_nIndex.GetLength(1) < m_nMax) m_nIndex = new int[2, m_nMax];
 
         // -1 clears both rows. 0 or 1 clears just that row.
         if(_index == -1){
@@ -278,7 +277,7 @@ public class MissionPage : MonoBehaviour
     }
     private void InitWeeklyIndex(int _index = -1)
     {
-        if(m_nWeeklyIndex == null) m_nWeeklyIndex = new int[2, m_nWeeklyMax];
+        if(m_nWeeklyIndex == null || m_nWeeklyIndex.GetLength(1) < m_nWeeklyMax) m_nWeeklyIndex = new int[2, m_nWeeklyMax];
 
         if(_index.Equals(-1)){
             for(int i=0; i<m_nWeeklyMax; i++){
@@ -292,7 +291,7 @@ public class MissionPage : MonoBehaviour
     }
     private void InitMonthlyIndex(int _index = -1)
     {
-        if(m_nMonthlyIndex == null) m_nMonthlyIndex = new int[2, m_nMonthlyMax];
+        if(m_nMonthlyIndex == null || m_nMonthlyIndex.GetLength(1) < m_nMonthlyMax) m_nMonthlyIndex = new int[2, m_nMonthlyMax];
 
         if(_index.Equals(-1)){
             for(int i=0; i<m_nMonthlyMax; i++){
@@ -348,7 +347,7 @@ public class MissionPage : MonoBehaviour
         m_nDayCount = MissionData.GetInstance().Check_MissionCompleteRewardCount(MISSIONTYPE.DAILY);
         m_nMax = _dailyList.Length;
 
-        if(m_nShortcutType == null) m_nShortcutType = new int[m_nMax];
+        if(m_nShortcutType == null || m_nShortcutType.Length < m_nMax) m_nShortcutType = new int[m_nMax];
         
         InitIndex(0);
         DrawDayProgress();
@@ -474,7 +473,7 @@ public class MissionPage : MonoBehaviour
         m_nWeeklyCount = MissionData.GetInstance().Check_MissionCompleteRewardCount(MISSIONTYPE.WEEK);
         m_nWeeklyMax = _weeklyList.Length;
         
-        if(m_nWeeklyShortcutType == null)
+        if(m_nWeeklyShortcutType == null || m_nWeeklyShortcutType.Length < m_nWeeklyMax)
             m_nWeeklyShortcutType = new int[m_nWeeklyMax];
 
         InitWeeklyIndex(0);
@@ -571,7 +570,7 @@ public class MissionPage : MonoBehaviour
         m_nMonthlyCount = MissionData.GetInstance().Check_MissionCompleteRewardCount(MISSIONTYPE.MONTH);
         m_nMonthlyMax = _monthlyList.Length;
         
-        if(m_nMonthlyShortcutType == null)
+        if(m_nMonthlyShortcutType == null || m_nMonthlyShortcutType.Length < m_nMonthlyMax)
             m_nMonthlyShortcutType = new int[m_nMonthlyMax];
 
         InitMonthlyIndex(0);
