@@ -39,7 +39,7 @@ public class AttendanceBox : MonoBehaviour
 		m_ButtonType[1].SetActive(false);
 		m_ButtonType[2].SetActive(false);
 
-        Indicator.GetInstance().Disabled();
+        Indicator.GetInstance().setMainVisible(false);
 		Network_Web.Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 	}
 
