@@ -60,7 +60,7 @@ public class RewardCard : MonoBehaviour
 
 	/// <summary>
 	/// 보상 한 장. 재화는 재화 아이콘과 수, 아이템은 아이템 표의 아이콘과 이름, 선수 카드는 카드 이름을 쓴다.
-	/// _serial 이 있으면 시리얼 칸에 쓴다. _target, _function 이 있으면 누를 때 그쪽으로 보낸다.
+	/// _serial 이 있으면 시리얼 칸에 쓴다. _target 이 있으면 카드를 그 칸 아래에 놓고, _function 이 있으면 누를 때 그쪽으로 보낸다.
 	/// </summary>
 	public void DrawRewardCard(int _type, int _index, long _count, long _serial = 0, GameObject _target = null, string _function = null, bool _bName = true, bool _bCount = true)
 	{
@@ -102,6 +102,8 @@ public class RewardCard : MonoBehaviour
 			m_CardSerialCount.text = _serial > 0 ? _serial.ToString() : string.Empty;
 		if (m_Price != null)
 			m_Price.gameObject.SetActive(false);
+		if (_target != null)
+			transform.parent = _target.transform;
 		SetButton(_target, _function);
 	}
 
