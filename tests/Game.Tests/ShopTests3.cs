@@ -128,5 +128,175 @@ namespace Game.Tests
 				Assert.Equal("10/100", NewShopPage.GetInstance().m_HaveCardCnt.text);
 			}
 		}
-	}
+	
+
+		[Fact]
+		public void AMailGiftIsClaimedFromItsRowAndTheRestWithTheClaimAllButton()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				server.Answer(EnumList.eWEBCOMM.MESSAGE_LIST, "\"gift_list\":[[3001,0,0,1000,\"GM\",\"Gold\",\"\",604800],[3002,0,0,500,\"GM\",\"Gold\",\"\",604800],[3003,0,0,700,\"GM\",\"Gold\",\"\",604800]],\"new_mail\":1");
+				LitJson.JsonData one = null, all = null;
+				Player.NoExceptions(() => {
+					TapFor(server, "btnMail", EnumList.eWEBCOMM.MESSAGE_LIST);
+					one = TapFor(server, "m_MailDrag2/Grid/0/m_Button", EnumList.eWEBCOMM.MESSAGE_RECEIVE);
+					all = TapFor(server, "m_AllBtnMask0", EnumList.eWEBCOMM.MESSAGE_RECEIVE);
+				});
+				Assert.Equal(new[] { 3001 }, one["gift_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
+				Assert.Equal(new[] { 3003, 3002 }, all["gift_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
+				Assert.Equal(0, MailPage.GetInstance().m_MailList.Sum(list => list.Count));
+			}
+		}
+
+		/// <summary>The daily missions of the account: [mission, progress] per slot, as the login's list sets them.</summary>
+		static void DailyMissions(params int[][] missions)
+		{
+			MissionData data = MissionData.GetInstance();
+			data.Init_MissionData(MISSIONTYPE.ALL);
+			for (int i = 0; i < missions.Length; i++)
+				data.Init_MissionData(MISSIONTYPE.DAILY, i, missions[i][1], missions[i][0], 0);
+			data.Sort_MissionList(MISSIONTYPE.DAILY);
+			data.Convert_MissionListArry(MISSIONTYPE.DAILY);
+			data.Clear_MissionInfoList();
+		}
+
+		[Fact]
+		public void AClaimedDailyMissionKeepsThePageEvenWhenTheReplyListsMoreMissions()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// Mission 1 (goal 1) done, mission 2 going; the reply (the file's) lists three daily missions.
+				DailyMissions(new[] { 1, 1 }, new[] { 2, 0 });
+				using (new Lobby(server))
+				{
+					LitJson.JsonData sent = null;
+					Player.NoExceptions(() => {
+						Tap("btnMission");
+						StartupScene.Frames(3);
+						sent = TapFor(server, "m_ScrollDay/Grid/clip_0/Anchor/Buttons/Button_Reward", EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD);
+					});
+					Assert.Equal(1, (int)sent["mission_idx_list"][0]);
+					Assert.Equal(0, (int)sent["achieve"]);
+					Assert.Equal(eMANU.MiSSION, ViewManager.GetInstance().m_eViewMode);
+					Assert.NotNull(GameObject.Find("0.MissionPage/m_ScrollDay/Grid/clip_0"));
+				}
+			}
+		}
+
+		[Fact]
+		public void AnAchievementIsClaimedOnTheAchievementPageWhichStaysShown()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// Level 1 (Achieve 2, 20 hearts sent) reached.
+				AchieveManager.instance.currentLevel = 1;
+				AchieveManager.instance.LoadAchieves();
+				AchieveManager.instance.SerServerInfo(1, 20);
+				using (new Lobby(server))
+				{
+					LitJson.JsonData sent = null;
+					Player.NoExceptions(() => {
+						Tap("btnMainMission");
+						StartupScene.Frames(10);
+						// The achievement tab hides only the missions' remaining time.
+						Assert.Null(GameObject.Find("0.MissionPage/RemainTime"));
+						sent = TapFor(server, "m_Achieves0/m_RewardButton", EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD);
+					});
+					Assert.Equal(1, (int)sent["achieve"]);
+					Assert.Equal(2, (int)sent["mission_idx_list"][0]);
+					Assert.NotNull(GameObject.Find("0.MissionPage/m_Achieves0"));
+				}
+			}
+		}
+
+		[Fact]
+		public void TheAttendanceBoxFreesTheTapsAndItsRetryReelsSendTheChoiceTaken()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				// The month's rewards (the file's), as the lobby's entry asks for them; today's check-in
+				// is on a special week whose reward is still to pick on the reels.
+				// (its reply opens the box, closed here: the test opens it by the quick menu's button)
+				Player.NoExceptions(() => {
+					server.Request(EnumList.eWEBCOMM.ATTENDREWARDLISTREQUEST);
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					StartupScene.Frames(2);
+				});
+				Net_Data.GetInstance().nTodayCheck = 1;
+				UserInfo.GetInstance().m_stUserInfo.nAttendType = 2;
+				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.Clear();
+				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.bNoneSelect = true;
+				for (int i = 0; i < 3; i++)
+					UserInfo.GetInstance().m_stUserInfo.stUseAttendData.nChoice_idx[i] = i;
+				// The reels' other strips draw from the shipped attend table.
+				PlayerData.GetInstance().SetAttendData();
+				LitJson.JsonData sent = null;
+				Player.NoExceptions(() => {
+					Tap("btnAttend");
+					StartupScene.Frames(3);
+					Assert.NotNull(UnityEngine.Object.FindObjectOfType<AttendanceBox>());
+					Assert.False(Indicator.GetInstance().ActiveSelf());
+					Tap("btnYes");
+					// The three reels spin and stop.
+					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<AttendRetryPopup>() != null, 2f));
+					StartupScene.Frames(400);
+					Tap("Choice/1");
+					sent = TapFor(server, "btnYes", EnumList.eWEBCOMM.LOGIN_ATDSEVENDAYSCHOICE);
+				});
+				Assert.Equal(new[] { -1, 1, -1 }, sent["choice_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
+				Assert.Null(UnityEngine.Object.FindObjectOfType<AttendRetryPopup>());
+			}
+		}
+
+		[Fact]
+		public void TheRouletteSpinsPaysInABoxAndClosesWithItsSlotCards()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					TapFor(server, "btnLuckyRoulette", EnumList.eWEBCOMM.GAME_LUCKYROULETTEINFO);
+					Assert.False(GameObject.Find("m_LuckyBallPopup") != null);
+					TapFor(server, "StartBtn2", EnumList.eWEBCOMM.GAME_LUCKYROULETTEUSE);
+					// The wheel turns for seven seconds; the prize's box comes up.
+					Assert.True(Player.RunUntil(() => GameObject.Find("Buttons/btn_ok") != null, 15f));
+					Tap("Buttons/btn_ok");
+					StartupScene.Frames(2);
+					Tap("btnClose");
+					StartupScene.Frames(2);
+				});
+				Assert.Null(UnityEngine.Object.FindObjectOfType<LuckyRoulettePopup>());
+				Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<RewardCard>(), card => card.transform.parent == null);
+				Assert.Null(GameObject.Find("Buttons/btn_ok"));
+			}
+		}
+
+		[Fact]
+		public void ANewUsersMissionRewardIsClaimedFromTheTopFramesIconWhichGoesAfterTheLast()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// The login names a new user on mission 1, done.
+				UserInfo.GetInstance().m_stUiConcept.new_return_user = 1;
+				AchieveManager.instance.userType = 1;
+				Mission_NewReturnUserMgr.instance.LoadData();
+				Mission_NewReturnUserMgr.instance.SetServerInfo(1, 999);
+				using (new Lobby(server))
+				{
+					LitJson.JsonData sent = null;
+					Player.NoExceptions(() => {
+						Tap("m_MissionNewUser");
+						StartupScene.Frames(2);
+						// The file's reply: that was the last mission (255).
+						sent = TapFor(server, "Slots/Slot1/RewardButton", EnumList.eWEBCOMM.LOGIN_NEWCOMEBACKMISSIONREWARD);
+					});
+					Assert.Equal(1, (int)sent["mission_idx"]);
+					Assert.Null(GameObject.Find("m_MissionNewUser"));
+					AchieveManager.instance.userType = 0;
+				}
+			}
+		}
+}
 }
