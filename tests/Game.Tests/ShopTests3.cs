@@ -238,12 +238,12 @@ namespace Game.Tests
 					StartupScene.Frames(3);
 					Assert.NotNull(UnityEngine.Object.FindObjectOfType<AttendanceBox>());
 					Assert.False(Indicator.GetInstance().ActiveSelf());
-					Tap("btnYes");
+					Tap(UnityEngine.Object.FindObjectOfType<AttendanceBox>().name + "/btnYes");
 					// The three reels spin and stop.
 					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<AttendRetryPopup>() != null, 2f));
 					StartupScene.Frames(400);
 					Tap("Choice/1");
-					sent = TapFor(server, "btnYes", EnumList.eWEBCOMM.LOGIN_ATDSEVENDAYSCHOICE);
+					sent = TapFor(server, UnityEngine.Object.FindObjectOfType<AttendRetryPopup>().name + "/btnYes", EnumList.eWEBCOMM.LOGIN_ATDSEVENDAYSCHOICE);
 				});
 				Assert.Equal(new[] { -1, 1, -1 }, sent["choice_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
 				Assert.Null(UnityEngine.Object.FindObjectOfType<AttendRetryPopup>());
@@ -264,7 +264,7 @@ namespace Game.Tests
 					Assert.True(Player.RunUntil(() => GameObject.Find("Buttons/btn_ok") != null, 15f));
 					Tap("Buttons/btn_ok");
 					StartupScene.Frames(2);
-					Tap("btnClose");
+					Tap(UnityEngine.Object.FindObjectOfType<LuckyRoulettePopup>().name + "/btnClose");
 					StartupScene.Frames(2);
 				});
 				Assert.Null(UnityEngine.Object.FindObjectOfType<LuckyRoulettePopup>());
