@@ -25,7 +25,6 @@ public class Frame_Top : UnityEngine.MonoBehaviour
             }
         }
 
-        string kakaopicstr = SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo.ImageURL;
         // Guests always get the empty placeholder texture instead of a profile picture.
         if (Director.MenuDirector.GetInstance().m_bGuest)
         {
@@ -35,6 +34,7 @@ public class Frame_Top : UnityEngine.MonoBehaviour
         {
             if (myKakaoPic != null)
             {
+                string kakaopicstr = SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo.ImageURL;
                 myKakaoPic.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadTexture(kakaopicstr);
                 // If the picture is not cached yet, a placeholder shows until the download
                 // coroutine sets the real texture.

@@ -781,6 +781,8 @@ public class PopupCtrl : MonoBehaviour
 		for(int i = 0 ; i<PennantData.GetInstance().m_stSchedule.m_nMaxTeam ; i++) {
 			PlayerData.GetInstance().m_LeagueTeam[i] = null;
 		}
+		PlayerData.GetInstance().m_bLoad = false;
+		MenuDirector.GetInstance().m_bAutoLogin = false;
 		
 		Net_Data.GetInstance().nDoNotShowIntro = 0;
 		// This loads the download scene with the intro flag reset.

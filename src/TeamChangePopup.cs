@@ -52,6 +52,7 @@ public class TeamChangePopup : MonoBehaviour
 				++nCnt;
 			}
 		}
+		uiReuseGrid.UpdateAllItemData();
 		m_LastCheckText.text = BpTextResourceManager.GetInstance ().GetStringWithKey ("TeamChangePopup_text0", new object[0]);
 
 		Indicator.GetInstance().Disabled();

@@ -1081,6 +1081,8 @@ public partial class Net_Recv
 		UserInfo P = UserInfo.GetInstance();
 		P.m_stUserInfo.strNickName = jsonUnity.GetValueWithKey("nickname") ?? Net_Data.GetInstance().m_strBufNickName;
 		ReadMoney(jsonUnity);
+		if(Frame_Top.GetInstance() != null)
+			Frame_Top.GetInstance().m_strName.text = P.m_stUserInfo.strNickName;
 
 		NicNameChange pChange = NicNameChange.GetInstance();
 		if(pChange != null)

@@ -580,7 +580,11 @@ namespace Util
 
 		public void SetTeamInfoBox()
 		{
-			CreatePopup<TeamInfoPopup>(MENU_POPUP, "TeamInfoPopup", null);
+			TeamInfoPopup popup = CreatePopup<TeamInfoPopup>(MENU_POPUP, "TeamInfoPopup", null);
+			if (popup != null)
+			{
+				popup.Init_Diagram();
+			}
 		}
 
 		public void SetTeamPowInfoBox()
