@@ -211,6 +211,7 @@ public class TeamInfoPopup : MonoBehaviour {
 			{
 				// 레벨업 보상 카드
 				rewardObject = (GameObject)GameObject.Instantiate(baseObject, boxPos, boxRot);
+				rewardObject.transform.parent = m_GradeRewardBG[0].transform;
 				
 				// 이건 보상 카드는 선택하기 어렵다.
 				rewardObject.GetComponent<BoxCollider>().enabled = false;
@@ -261,6 +262,7 @@ public class TeamInfoPopup : MonoBehaviour {
 			{
 				// 레벨업 보상 카드
 				rewardObject = (GameObject)GameObject.Instantiate(baseObject, boxPos, boxRot);
+				rewardObject.transform.parent = m_GradeRewardBG[1].transform;
 
 				// 이건 보상 카드는 선택하기 어렵다.
 				rewardObject.GetComponent<BoxCollider>().enabled = false;

@@ -1074,7 +1074,8 @@ public partial class Net_Recv
 
 	// keys: nickname, cash
 	/// <summary>
-	/// The nickname card was used: the new name and the cash left are shown and the popup closes.
+	/// The nickname card was used: the new name (on the top bar and an open team info popup) and
+	/// the cash left are shown and the popup closes.
 	/// </summary>
 	void Web_Parsing_ITEM_NICKNAMECHANGE(JSonUnity jsonUnity)
 	{
@@ -1083,6 +1084,8 @@ public partial class Net_Recv
 		ReadMoney(jsonUnity);
 		if(Frame_Top.GetInstance() != null)
 			Frame_Top.GetInstance().m_strName.text = P.m_stUserInfo.strNickName;
+		if(TeamInfoPopup.m_myPlayerName != null)
+			TeamInfoPopup.m_myPlayerName.text = P.m_stUserInfo.strNickName;
 
 		NicNameChange pChange = NicNameChange.GetInstance();
 		if(pChange != null)
