@@ -1,0 +1,331 @@
+using System;
+using System.IO;
+using System.Linq;
+using Data_Base;
+using Director;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The account's screens from the top bar: options, logout, team info, real-team and nickname change, the buy buttons, grade rewards; and the guest login.</summary>
+	public class AccountTests
+	{
+		/// <summary>The replies file's account (its team made) logged in through the title and Menu_Main entered, as the title's tap enters it.</summary>
+		static WebServer EnterLobby()
+		{
+			Player.Start();
+			WebServer server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
+			server.Start();
+			LitJson.JsonData replies = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
+			replies["login"]["account_info"][2] = "Slugger";
+			replies["login"]["account_info"][3] = 1;
+			replies["login/accountteaminfo"]["team_idx"] = 1;
+			foreach (string path in new[] { "login", "login/accountteaminfo" })
+				server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
+			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
+			MenuDirector.GetInstance().m_bAutoLogin = false;
+			MenuDirector.GetInstance().m_bGuest = false;
+			Player.SignIn();
+			Player.LoadScene("Menu_Login");
+			StartupScene.Frames(1);
+			Database.GetInstance().m_bDataLoad = false;
+			PlayerData.GetInstance().m_bLoad = false;
+			Net_Data.GetInstance().m_LeagueInSave = 0;
+			MenuDirector.GetInstance().m_bRankPage = false;
+			Login_Title.GetInstance().FinishDownloadContents();
+			for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
+				Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
+			Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "login/accountteaminfo") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
+			StartupScene.Frames(2);
+			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+			MainMenu.GetInstance().enabled = false;
+			MenuDirector.GetInstance().m_bTutorial = false;
+			ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
+			StartupScene.Frames(2);
+			return server;
+		}
+
+		static void Leave(WebServer server)
+		{
+			Util.PopupBox.GetInstance().DeletePopupAll();
+			ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
+			server.Dispose();
+			Player.Leave();
+		}
+
+		/// <summary>A tap on the object (found by name or path), as its button passes it on.</summary>
+		static void Tap(string name)
+		{
+			GameObject go = GameObject.Find(name);
+			Assert.True(go != null, name + " is not shown");
+			go.SendMessage("OnClick");
+		}
+
+		/// <summary>Taps, then runs frames until the request's reply was handled.</summary>
+		static void TapFor(WebServer server, string name, string path)
+		{
+			int nBefore = server.Requests.Count;
+			Tap(name);
+			Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == path) && !Player.Locked), path);
+			StartupScene.Frames(2);
+		}
+
+		[Fact]
+		public void EachOptionTabOpensAndAPushSwitchSavedIsSentAndGivenBackAtTheNextLogin()
+		{
+			WebServer server = EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Tap("btnOption");
+					StartupScene.Frames(2);
+					for (int i = 4; i >= 0; i--)
+					{
+						Tap("OptionPage/Tab/" + i);
+						Assert.NotNull(GameObject.Find("OptionPage/m_Page" + i));
+					}
+					// The notice page's gift switch, turned off and saved.
+					Tap("OptionPage/Tab/3");
+					Assert.True(Database.GetInstance().m_stOption.bGift);
+					Tap("m_opt_Gift");
+					Assert.False(Database.GetInstance().m_stOption.bGift);
+					Tap("OptionPage/btnReturn");
+					StartupScene.Frames(1);
+					TapFor(server, "btn_yes", "login/optionstatechange");
+				});
+				LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "login/optionstatechange").Value);
+				Assert.Equal(0, (int)body["gift"]);
+				Assert.Equal(1, (int)body["event"]);
+				Assert.Null(UnityEngine.Object.FindObjectOfType<OptionPage_New>());
+				// The next login's account gives the saved switches back.
+				Database.GetInstance().m_stOption.bGift = true;
+				server.Request(EnumList.eWEBCOMM.LOGIN);
+				Assert.False(Database.GetInstance().m_stOption.bGift);
+				Assert.True(Database.GetInstance().m_stOption.bEvent);
+			}
+			finally
+			{
+				Leave(server);
+			}
+		}
+
+		[Fact]
+		public void LogoutReturnsToATitleThatWaitsForTheLoginAndALoginThenLoadsTheAccount()
+		{
+			WebServer server = EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Tap("btnOption");
+					StartupScene.Frames(2);
+					Tap("OptionPage/Tab/4");
+					Tap("m_LogOutButton0");
+					StartupScene.Frames(1);
+					Tap("btn_yes");
+					// The platform's logout answers on a later frame; its notice's yes leaves for the title.
+					Assert.True(Player.RunUntil(() => GameObject.Find("btn_yes") != null));
+					Tap("btn_yes");
+					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
+				});
+				Assert.Equal("Menu_Download", MenuDirector.GetInstance().m_strloadScene);
+				Assert.False(MenuDirector.GetInstance().m_bAutoLogin);
+				Assert.False(PlayerData.GetInstance().m_bLoad);
+
+				// The title offers the terms and the login, and sends nothing until the login is tapped.
+				int nSent = server.Requests.Count;
+				Player.NoExceptions(() => {
+					Player.LoadScene("Menu_Login");
+					StartupScene.Frames(5);
+					Assert.Equal(nSent, server.Requests.Count);
+					Tap("Agree0/0");
+					Tap("Agree1/1");
+					Tap("LoginKr");
+					// The login reloads the tables logout dropped: the account's league team is read again.
+					Assert.True(Player.RunUntil(() => server.Requests.Skip(nSent).Any(r => r.Key == "login/accountteaminfo") && !Player.Locked));
+					StartupScene.Frames(2);
+				});
+				Assert.Equal(new[] { "login/checkver", "login" }, server.Requests.Skip(nSent).Select(r => r.Key).Take(2));
+				Assert.NotNull(PlayerData.GetInstance().GetMyLeagueTeam());
+			}
+			finally
+			{
+				Leave(server);
+			}
+		}
+
+		[Fact]
+		public void TheTeamInfoShowsTheTeamItsOwnerAndCardsAndTheGradeRewardsHoldTheirCards()
+		{
+			WebServer server = EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Tap("Frame_Top/btnTeamInfo");
+					StartupScene.Frames(3);
+				});
+				TeamInfoPopup popup = UnityEngine.Object.FindObjectOfType<TeamInfoPopup>();
+				int nTeam = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+				Assert.Equal(BpTextResourceManager.GetInstance().GetStringIndexWithKey("TEAM_SAMSUNG", nTeam), popup.m_PopupText[0].text);
+				Assert.NotEqual(string.Empty, popup.m_PopupText[0].text);
+				Assert.Equal("Slugger", popup.m_PlayerName.text);
+				// The two best batters' and pitchers' cards, and the next grades' reward cards in their slots.
+				Assert.All(popup.m_CardBG, bg => Assert.Equal(1, bg.transform.childCount));
+				Assert.All(popup.m_GradeRewardBG, bg => Assert.NotNull(bg.GetComponentInChildren<RewardCard>()));
+				Assert.NotNull(popup.transform.Find("btnNickNameChange"));
+				Assert.NotNull(popup.transform.Find("btnTeamChange"));
+
+				// The top bar's grade rewards: each row's card is inside the row.
+				Player.NoExceptions(() => {
+					Tap("Frame_Top/btnGradeReward");
+					StartupScene.Frames(3);
+				});
+				GradeRewardList[] rows = UnityEngine.Object.FindObjectsOfType<GradeRewardList>();
+				Assert.NotEmpty(rows);
+				Assert.All(rows, row => Assert.Equal(row.m_Parent.transform, row.GetComponentInChildren<RewardCard>().transform.parent));
+			}
+			finally
+			{
+				Leave(server);
+			}
+		}
+
+		[Fact]
+		public void ARealTeamPickedFromTheListIsSentAndTheLobbyReloadsOnIt()
+		{
+			WebServer server = EnterLobby();
+			try
+			{
+				int nTeam = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+				Player.NoExceptions(() => {
+					Tap("Frame_Top/btnTeamInfo");
+					StartupScene.Frames(2);
+					TapFor(server, "btnTeamChange", "item/itemlist");
+					Tap("btn_price");
+					StartupScene.Frames(2);
+				});
+				// The list holds the other teams, drawn from its row template.
+				TeamChangePopupLogo[] rows = UnityEngine.Object.FindObjectsOfType<TeamChangePopupLogo>().Where(r => r.gameObject.activeInHierarchy).ToArray();
+				Assert.NotEmpty(rows);
+				Assert.DoesNotContain(nTeam, rows.Select(r => r.Idx));
+				int nPick = rows[0].Idx;
+				Player.NoExceptions(() => {
+					Tap(rows[0].name);
+					Tap("TeamChangePage/OK");
+					TapFor(server, "LastCheckPage/Yes", "item/teamchange");
+					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
+				});
+				LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "item/teamchange").Value);
+				Assert.Equal(Database.GetInstance().GetTeamIndexClientToDB(nPick), (int)body["team_idx"]);
+				Assert.Equal(nPick, UserInfo.GetInstance().m_stUserInfo.nTeamIdx);
+			}
+			finally
+			{
+				Leave(server);
+			}
+		}
+
+		[Fact]
+		public void ANicknameChangeRenamesTheTopBarAndTheTeamInfo()
+		{
+			WebServer server = EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Tap("Frame_Top/btnTeamInfo");
+					StartupScene.Frames(2);
+					// (the name entry opens at once: a nickname change has no price box)
+					TapFor(server, "btnNickNameChange", "item/itemlist");
+					UIInput input = GameObject.Find("m_NicName").GetComponent<UIInput>();
+					input.value = "Batter9";
+					input.Submit();
+					TapFor(server, "m_Page0/btnCheck", "login/nicknamecheck");
+					TapFor(server, "m_Page1/btnChange", "item/nicknamechange");
+				});
+				Assert.Equal("Batter9", Frame_Top.GetInstance().m_strName.text);
+				Assert.Equal("Batter9", UnityEngine.Object.FindObjectOfType<TeamInfoPopup>().m_PlayerName.text);
+			}
+			finally
+			{
+				Leave(server);
+			}
+		}
+
+		[Fact]
+		public void TheTopBarsBuyButtonsOpenThePriceListOnTheirTabs()
+		{
+			WebServer server = EnterLobby();
+			try
+			{
+				foreach (var button in new[] { ("btnBatBuy", 2), ("btnGunyBuy", 1), ("btnCashBuy", 0) })
+				{
+					Player.NoExceptions(() => {
+						TapFor(server, "Frame_Top/" + button.Item1, "item/goodspurchaselist");
+						StartupScene.Frames(2);
+					});
+					Assert.Equal(button.Item2, Net_Data.GetInstance().m_nPricebuyTab);
+					Assert.NotNull(GameObject.Find("m_TabOBJ" + button.Item2));
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					StartupScene.Frames(1);
+				}
+			}
+			finally
+			{
+				Leave(server);
+			}
+		}
+
+		[Fact]
+		public void AGuestLogsInFromTheTitleAndEntersTheLobby()
+		{
+			WebServer server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
+			server.Start();
+			try
+			{
+				Player.Start();
+				LitJson.JsonData replies = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
+				replies["login"]["account_info"][2] = "Slugger";
+				replies["login"]["account_info"][3] = 1;
+				replies["login/accountteaminfo"]["team_idx"] = 1;
+				foreach (string path in new[] { "login", "login/accountteaminfo" })
+					server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
+				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
+				BpCDNConfig.GetInstance().GuestLoginPopupEnable = true;
+				// A guest has no platform user.
+				MenuDirector.GetInstance().m_bAutoLogin = false;
+				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(null);
+				SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
+				Database.GetInstance().m_bDataLoad = false;
+				PlayerData.GetInstance().m_bLoad = false;
+				Player.NoExceptions(() => {
+					Player.LoadScene("Menu_Login");
+					StartupScene.Frames(2);
+					Tap("Agree0/0");
+					Tap("Agree1/1");
+					TapFor(server, "GuestLogin", "login/guestmessage");
+					Tap("btn_yes");
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "login/accountteaminfo") && !Player.Locked));
+					StartupScene.Frames(2);
+					// The title's tap enters Menu_Main; the top bar opens on the lobby.
+					Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+					MainMenu.GetInstance().enabled = false;
+					MenuDirector.GetInstance().m_bTutorial = false;
+					ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
+					StartupScene.Frames(3);
+				});
+				Assert.True(MenuDirector.GetInstance().m_bGuest);
+				Assert.Equal(new[] { "login/guestmessage", "login/checkid", "login/checkver", "login" }, server.Requests.Select(r => r.Key).Take(4));
+				Assert.True(Frame_Top.GetInstance().gameObject.activeInHierarchy);
+			}
+			finally
+			{
+				MenuDirector.GetInstance().m_bGuest = false;
+				PlayerPrefs.DeleteKey("Guest_Login");
+				Player.SignIn();
+				Leave(server);
+			}
+		}
+	}
+}
