@@ -157,6 +157,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void WithdrawingLeavesTheGameAndReturnsToATitleThatWaitsForTheLogin()
+		{
+			WebServer server = EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Tap("btnOption");
+					StartupScene.Frames(2);
+					Tap("OptionPage/Tab/4");
+					Tap("btnLeave");
+					StartupScene.Frames(1);
+					// The platform unregisters the account, then the server's leave; its notice's yes leaves for the title.
+					TapFor(server, "btn_yes", "game/leave");
+					Tap("btn_yes");
+					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
+				});
+				Assert.False(MenuDirector.GetInstance().m_bAutoLogin);
+				Assert.False(PlayerData.GetInstance().m_bLoad);
+			}
+			finally
+			{
+				Leave(server);
+			}
+		}
+
+		[Fact]
 		public void TheTeamInfoShowsTheTeamItsOwnerAndCardsAndTheGradeRewardsHoldTheirCards()
 		{
 			WebServer server = EnterLobby();
