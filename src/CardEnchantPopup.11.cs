@@ -225,6 +225,14 @@ public partial class CardEnchantPopup : MonoBehaviour
     }
 
     /// <summary>
+    /// The upgrade button: a press, as the tutorial's step presses it.
+    /// </summary>
+    public void LevelUpBtn()
+    {
+        LevelUpBtnEvent(1);
+    }
+
+    /// <summary>
     /// Answer of the upgrade confirm popup: 1 sends the upgrade of the open tab (level up, grade
     /// up or evolution with the chosen materials); any other answer does nothing.
     /// </summary>

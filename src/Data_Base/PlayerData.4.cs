@@ -141,6 +141,7 @@ namespace Data_Base
 				b.maxLevel = I(r, 20);
 				b.maxGrade = I(r, 21);
 				b.nextGrade = I(r, 22);
+				b.gradeUpIdx = b.Index;	// 등급업이 되는 카드: 같은 카드의 다음 등급
 				for (int i = 0; i < 3; i++)
 					b.potential[i] = I(r, 23 + i);
 				b.enchant = (CARD_ENCHANT)I(r, 26);
@@ -180,6 +181,7 @@ namespace Data_Base
 				p.maxLevel = I(r, 17);
 				p.maxGrade = I(r, 18);
 				p.nextGrade = I(r, 19);
+				p.gradeUpIdx = p.Index;
 				for (int i = 0; i < 3; i++)
 					p.potential[i] = I(r, 20 + i);
 				p.enchant = (CARD_ENCHANT)I(r, 23);

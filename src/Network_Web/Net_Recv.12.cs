@@ -430,6 +430,9 @@ public partial class Net_Recv
 	{
 		// reply: account_player_idx, level, exp, grade, delete_list [account_player_idx, ...], guny, cash
 		SetTeamCardEnchantResult(jsonUnity);
+		// The level tab is redrawn on the new level, as the level-up effect's close redraws it.
+		if(CardEnchantPopup.pInstance != null)
+			CardEnchantPopup.pInstance.LevelUpReflashed();
 	}
 
 	void Web_Parsing_GAME_CARDGRADEUP(JSonUnity jsonUnity)

@@ -250,6 +250,28 @@ namespace Network_Web
             WWWNetworkManager.GetInstance().BeginRequest(Net_Data.GetInstance().GetUrl(EnumList.eWEBCOMM.GAME_CARDENCHANT), sb.ToString(), Net_Recv.GetInstance().WWWCallbackDelegate, false, EnumList.eWEBCOMM.GAME_CARDENCHANT, 3, 10f);
         }
 
+        /// <summary>
+        /// The serials of the grade-up materials the open tab picked (m_nGradeAndEvolutionType 1:
+        /// the grade tab's gradeBat/Pit/Cheer, 0: the next tab's evolutionBat/Pit/Cheer), as
+        /// "serial|serial|...".
+        /// </summary>
+        private string GetGradeMaterialList()
+        {
+            Card_Utill.ST_ENCHANT_DATA st = Card_Utill.GetInstance().m_stEnchantData;
+            bool bGrade = Net_Data.GetInstance().m_nGradeAndEvolutionType == 1;
+            BatterInfo[] bat = bGrade ? st.gradeBat : st.evolutionBat;
+            PitcherInfo[] pit = bGrade ? st.gradePit : st.evolutionPit;
+            CheerInfo[] cheer = bGrade ? st.gradeCheer : st.evolutionCheer;
+            System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
+            for (int i = 0; bat != null && i < bat.Length; i++)
+            {
+                if (bat[i] != null) list.Add(bat[i].serial_idx.ToString());
+                else if (pit != null && pit[i] != null) list.Add(pit[i].serial_idx.ToString());
+                else if (cheer != null && cheer[i] != null) list.Add(cheer[i].serial_idx.ToString());
+            }
+            return string.Join("|", list);
+        }
+
         public void Web_MakePost_GAME_CARDGRADEUP()
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
@@ -262,7 +284,7 @@ namespace Network_Web
             inJSON.WritePropertyName("account_player_idx");
             inJSON.Write(GetEnchantCardSerial());
             inJSON.WritePropertyName("material_list");
-            inJSON.Write(GetEnchantMaterialList());
+            inJSON.Write(GetGradeMaterialList());
             inJSON.WriteObjectEnd();
 
             WWWNetworkManager.GetInstance().BeginRequest(Net_Data.GetInstance().GetUrl(EnumList.eWEBCOMM.GAME_CARDGRADEUP), sb.ToString(), Net_Recv.GetInstance().WWWCallbackDelegate, false, EnumList.eWEBCOMM.GAME_CARDGRADEUP, 3, 10f);
