@@ -486,7 +486,12 @@ public partial class Net_Recv
 		for(int i = 0; data.m_stMixCardInfo != null && i < data.m_stMixCardInfo.Length; i++)
 		{
 			if(data.m_stMixCardInfo[i].card != null)
+			{
 				PlayerData.GetInstance().DB_Delete_HavePlayer(data.m_stMixCardInfo[i].serial_idx, data.m_stMixCardInfo[i].type);
+				// and leave their mix slots
+				UnityEngine.Object.Destroy(data.m_stMixCardInfo[i].card);
+				data.m_stMixCardInfo[i].Clear();
+			}
 		}
 		data.m_stRecv_cardBuy.nCntRecvCard = InsertTeamCardList(jsonUnity);
 		SetTeamCardMoney(jsonUnity);
@@ -499,6 +504,8 @@ public partial class Net_Recv
 		{
 			CardMixPage.GetInstance().cardScrollReflash();
 			CardMixPage.GetInstance().ItemBuyReflashed();
+			// The page's counts after a combine.
+			CardMixPage.GetInstance().CallBackMixVisible();
 		}
 	}
 
