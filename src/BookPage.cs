@@ -126,6 +126,7 @@ public class BookPage : MonoBehaviour
 
         InitSortPopup();
         InitAllBookList(m_nSelAllYear, m_nSelAllTeam);
+        InitBookList(m_nSelYear, m_nSelTeam);
         InitEventBookList();
 
         CallBackBook();

@@ -58,9 +58,9 @@ public class HaveItemList : MonoBehaviour
 			this.m_pRewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard", new object[0]));
 			this.m_pReward = (GameObject)UnityEngine.Object.Instantiate(this.m_pRewardCard, this.m_Panel[0].transform.localPosition, this.m_Panel[0].transform.rotation);
 			this.m_RewardCard[0] = this.m_pReward.GetComponent<RewardCard>();
-			// The slot back is passed as parent only on creation. Later redraws pass null so the
-			// existing card stays where it is.
-			this.m_RewardCard[0].DrawRewardCard(type1, index1, cnt1, 0L, this.m_SlotBack[0].gameObject, null, false, false);
+			this.m_pReward.transform.parent = this.m_SlotBack[0].transform;
+			// The card goes under the slot back only on creation; later redraws leave it where it is.
+			this.m_RewardCard[0].DrawRewardCard(type1, index1, cnt1, 0L, null, null, false, false);
 			this.m_RewardCard[0].m_Button.target = target;
 			if (bPack)
 			{
@@ -133,7 +133,8 @@ public class HaveItemList : MonoBehaviour
 			{
 				this.m_pReward = (GameObject)UnityEngine.Object.Instantiate(this.m_pRewardCard, this.m_Panel[1].transform.localPosition, this.m_Panel[1].transform.rotation);
 				this.m_RewardCard[1] = this.m_pReward.GetComponent<RewardCard>();
-				this.m_RewardCard[1].DrawRewardCard(type2, index2, cnt2, 0L, this.m_SlotBack[1].gameObject, null, false, false);
+				this.m_pReward.transform.parent = this.m_SlotBack[1].transform;
+				this.m_RewardCard[1].DrawRewardCard(type2, index2, cnt2, 0L, null, null, false, false);
 				this.m_RewardCard[1].m_Button.target = target;
 				if (bPack)
 				{

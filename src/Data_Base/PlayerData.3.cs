@@ -415,14 +415,16 @@ namespace Data_Base
 				{
 					BatterInfo pBat = GetBatterByIndex(nIndex);
 					if (pBat != null) { stHP.grade = pBat.grade; stHP.maxLevel = pBat.maxLevel; stHP.nextGrade = pBat.nextGrade; stHP.MaxGrade = pBat.maxGrade; }
-					if (nIndex >= 0 && nIndex < m_nCheckBat.Length) m_nCheckBat[nIndex] = '1';
+					int nMark = BookMark(nType, nIndex);
+					if (nMark >= 0 && nMark < m_nCheckBat.Length) m_nCheckBat[nMark] = '1';
 				}
 				break;
 			case PLAYER_TYPE.PITCHER:
 				{
 					PitcherInfo pPit = GetPitcherByIndex(nIndex);
 					if (pPit != null) { stHP.grade = pPit.grade; stHP.maxLevel = pPit.maxLevel; stHP.nextGrade = pPit.nextGrade; stHP.MaxGrade = pPit.maxGrade; }
-					if (nIndex >= 0 && nIndex < m_nCheckPit.Length) m_nCheckPit[nIndex] = '1';
+					int nMark = BookMark(nType, nIndex);
+					if (nMark >= 0 && nMark < m_nCheckPit.Length) m_nCheckPit[nMark] = '1';
 				}
 				break;
 			case PLAYER_TYPE.COACH:
@@ -589,11 +591,26 @@ namespace Data_Base
 		}
 
 		/// <summary>
+		/// 도감 표시 칸: 카드 번호(200001 …)가 아니라 그 카드 선수의 sidx (표시 배열은 1500 칸). 표에 없는 카드는 -1.
+		/// </summary>
+		private int BookMark(int _type, int _index)
+		{
+			if (_type == (int)PLAYER_TYPE.PITCHER)
+			{
+				PitcherInfo pPit;
+				return m_dicPitcherTable.TryGetValue(_index, out pPit) ? pPit.sidx : -1;
+			}
+			BatterInfo pBat;
+			return m_dicBatterTable.TryGetValue(_index, out pBat) ? pBat.sidx : -1;
+		}
+
+		/// <summary>
 		/// 이 카드를 가진 적이 있는지 (m_nCheckBat / m_nCheckPit 표시).
 		/// </summary>
 		public bool GetMarkingHavePlayer(int _type, int _index)
 		{
 			char[] check = _type == (int)PLAYER_TYPE.PITCHER ? m_nCheckPit : m_nCheckBat;
+			_index = BookMark(_type, _index);
 			if (_index < 0 || _index >= check.Length)
 				return false;
 			return check[_index] == '1';
@@ -605,6 +622,7 @@ namespace Data_Base
 		public bool GetMarkingMaxPlayer(int _type, int _index)
 		{
 			char[] check = _type == (int)PLAYER_TYPE.PITCHER ? pitLevelMax : batLevelMax;
+			_index = BookMark(_type, _index);
 			if (_index < 0 || _index >= check.Length)
 				return false;
 			return check[_index] == '1';
