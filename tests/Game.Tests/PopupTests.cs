@@ -1,0 +1,107 @@
+using System.Linq;
+using Data_Base;
+using Director;
+using Network_Web;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The message popups PopupBox opens, closed by their own buttons (PopupCtrl's handlers).</summary>
+	public class PopupTests
+	{
+		/// <summary>
+		/// Team creation with no nickname typed: the nickname's yes opens the error popup, and its OK
+		/// closes it, leaving the nickname entry to be filled.
+		/// </summary>
+		[Fact]
+		public void TheEmptyNicknamesErrorClosesByItsOkButton()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new StartupScene("Menu_Download", "Panel"))
+			{
+				int nTutorialSkip = MenuDirector.GetInstance().m_nTutorialSkip;
+				bool[] bTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
+				MenuDirector.GetInstance().m_bAutoLogin = false;
+				MenuDirector.GetInstance().m_bChallengeMode = false;
+				MenuDirector.GetInstance().m_nTutorialSkip = -1;
+				Database.GetInstance().m_bDataLoad = false;
+				PlayerData.GetInstance().m_bLoad = false;
+				Net_Data.GetInstance().m_nServerVersion = 0;
+				SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
+				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
+					Database.GetInstance().m_stTutorial.bTutorialData[i] = false;
+				try
+				{
+					Player.NoExceptions(() => {
+						Player.LoadScene("Menu_Login");
+						StartupScene.Frames(2);
+						GameObject.Find("Agree0/0").SendMessage("OnClick");
+						GameObject.Find("Agree1/1").SendMessage("OnClick");
+						GameObject.Find("LoginKr").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/SelectTeamPage") != null));
+						StartupScene.Frames(1);
+						GameObject.Find("SelectTeamPage/Scroll/0").SendMessage("OnClick");
+						GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
+						// The nickname's yes with nothing typed (error popups an earlier test left go first).
+						Util.PopupBox.GetInstance().DeleteErrorPopupAll();
+						GameObject.Find("NickName").transform.parent.Find("Yes").SendMessage("OnClick");
+						Assert.Single(Util.PopupBox.GetInstance().m_ErrorPopupList);
+						GameObject error = Util.PopupBox.GetInstance().m_ErrorPopupList[0].pObject;
+						Assert.Equal("CreateTeamPage_text0-1", error.transform.Find("Desc").GetComponent<UILabel>().text);
+						error.transform.Find("btn_ok").SendMessage("OnClick");
+						StartupScene.Frames(1);
+						Assert.Empty(Util.PopupBox.GetInstance().m_ErrorPopupList);
+						Assert.True(error == null);
+						Assert.NotNull(GameObject.Find("NickName"));
+						Assert.DoesNotContain(server.Requests, r => r.Key == "login/nicknamecheck");
+					});
+				}
+				finally
+				{
+					MenuDirector.GetInstance().m_nTutorialSkip = nTutorialSkip;
+					bTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
+					foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
+						Object.Destroy(chat);
+					CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A cash purchase the store leaves unpaid (billing never pays): its notice's OK closes it and
+		/// frees the shop's buy buttons, so the next purchase starts.
+		/// </summary>
+		[Fact]
+		public void TheUnpaidPurchasesNoticeClosesByItsOkAndFreesTheBuyButtons()
+		{
+			using (WebServer server = Web.Start())
+			{
+				ShopTests.NewAccount();
+				// The store answers the title's listener, as the download scene set it.
+				SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
+				Net_Data data = Net_Data.GetInstance();
+				data.m_bMenu_Btn_Flag = false;
+				data.m_bCash_Btn_Flag = false;
+				data.m_Present_AccountIdx = 0;
+				data.m_strExchangeKey = "cash_100";
+				Player.NoExceptions(() => {
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					// The shop's buy button locks the buttons and starts the store's purchase.
+					Assert.False(data.CheckButtonLocking());
+					Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_TEMP_CASHSAVE);
+					Assert.True(Player.RunUntil(() => Util.PopupBox.GetInstance().m_PopupList.Count > 0));
+					GameObject notice = Util.PopupBox.GetInstance().m_PopupList[0].pObject;
+					Assert.Equal("Utility_text14", notice.transform.Find("Desc").GetComponent<UILabel>().text);
+					Assert.True(data.CheckButtonLocking());
+					notice.transform.Find("btn_ok").SendMessage("OnClick");
+					StartupScene.Frames(1);
+					Assert.Empty(Util.PopupBox.GetInstance().m_PopupList);
+					// The next purchase's button press goes through.
+					Assert.False(data.CheckButtonLocking());
+				});
+				data.SetButtonUnlock();
+			}
+		}
+	}
+}
