@@ -1,11 +1,12 @@
-// The Unity player's stand-in: the events the match's animation clips raise (the clips are art that is not here).
+// The Unity player's stand-in: the events the animation clips raise (the clips are art that is not here).
 using UnityEngine;
 
 namespace UnityPlayer
 {
 	/// <summary>
-	/// One event of the clip an animator plays while a bool parameter is on: the message is sent to
-	/// the object the given seconds after the parameter turns on, as the clip's event calls the
+	/// One event of the clip an animator plays while a bool parameter is on, or, with no parameter,
+	/// of the clip its object starts when it is shown: the message is sent to the object the given
+	/// seconds after the parameter turns on (or the object is shown), as the clip's event calls the
 	/// script's method. A prefab names it beside the animator.
 	/// </summary>
 	public class ClipEvent : MonoBehaviour
@@ -17,14 +18,22 @@ namespace UnityPlayer
 		Animator m_Animator;
 		float m_fOn = -1f;
 
+		void OnEnable()
+		{
+			m_fOn = -1f;
+		}
+
 		void Update()
 		{
-			if (m_Animator == null)
-				m_Animator = GetComponent<Animator>();
-			if (!m_Animator.GetBool(parameter))
+			if (!string.IsNullOrEmpty(parameter))
 			{
-				m_fOn = -1f;
-				return;
+				if (m_Animator == null)
+					m_Animator = GetComponent<Animator>();
+				if (!m_Animator.GetBool(parameter))
+				{
+					m_fOn = -1f;
+					return;
+				}
 			}
 			if (m_fOn < 0f)
 				m_fOn = 0f;
