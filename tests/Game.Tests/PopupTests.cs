@@ -103,5 +103,35 @@ namespace Game.Tests
 				data.SetButtonUnlock();
 			}
 		}
+
+		/// <summary>
+		/// What a purchase's reply grants shows in the acquire box; its OK closes it with the key it
+		/// holds after its own.
+		/// </summary>
+		[Fact]
+		public void ThePurchasesAcquireBoxClosesByItsOkButton()
+		{
+			using (WebServer server = Web.Start())
+			{
+				ShopTests.NewAccount();
+				Util.PopupBox.GetInstance().DeletePopupAll();
+				GunyCashData.GetInstance().m_stGunyExchangeList[0].nIndex = 7;
+				NewShopPage shop = ShopTests.Screen<NewShopPage>("NewShopPage");
+				shop.m_nTopTab = (int)NewShopPage.T_TAB.PRICE;
+				shop.m_nMiddleTab = (int)NewShopPage.M_TAB.GOLD;
+				shop.m_nSelect = new int[(int)NewShopPage.M_TAB.SPONSOR + 2];
+				server.Answer(EnumList.eWEBCOMM.ITEM_EXCHANGECASH, "\"guny\":6000,\"cash\":80,\"reward_list\":[[8,20,1,0]]");
+				ShopTests.Tap(server, () => shop.BUY_Event(1));
+				Player.NoExceptions(() => {
+					GameObject box = Assert.Single(Util.PopupBox.GetInstance().m_PopupList).pObject;
+					Assert.StartsWith("Utility_text6", box.transform.Find("Item0").GetComponent<UILabel>().text);
+					box.transform.Find("Buttons/btn_ok").SendMessage("OnClick");
+					StartupScene.Frames(1);
+					Assert.Empty(Util.PopupBox.GetInstance().m_PopupList);
+					Assert.True(box == null);
+				});
+				ShopTests.Destroy(shop);
+			}
+		}
 	}
 }
