@@ -84,8 +84,8 @@ namespace Server
 				+ "\",\"domain_update\":\"" + Url + "update\",\"domain_battle\":\"127.0.0.1\",\"domain_battle_port\":\"" + nBattlePort
 				+ "\",\"domain_cdn\":\"" + CdnUrl + "\",\"cdndatarevision\":\"" + Revision + "\",\"recommendpatchversion\":\"0\","
 				+ "\"compulsionpatchversion\":\"" + CompulsionPatchVersion + "\",\"patchpopupmessage\":\"-\",\"couponenable\":\"n\","
-				+ "\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"n\",\"crashreportenable\":\"n\",\"guestloginpopupenable\":\"n\","
-				+ "\"reviewenable\":\"n\",\"friendinvite\":\"n\"}}";
+				+ "\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"y\",\"crashreportenable\":\"n\",\"guestloginpopupenable\":\"n\","
+				+ "\"reviewenable\":\"n\",\"friendinvite\":\"y\"}}";
 		}
 
 		/// <summary>Writes the config as the QA config file the downloader reads from the data folder.</summary>
