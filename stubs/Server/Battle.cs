@@ -75,6 +75,8 @@ namespace Server
 		public int Port;
 		/// <summary>Gets a line for each packet received.</summary>
 		public Action<string> Log;
+		/// <summary>The nickname of a player's account (by its id, the sign-in key) as the web server keeps it; null when it knows none.</summary>
+		public Func<long, string> Nickname;
 		/// <summary>Request kinds the server records but leaves for the test to answer.</summary>
 		public readonly HashSet<E_TCPPACKET> TestAnswers = new HashSet<E_TCPPACKET>();
 
@@ -289,7 +291,7 @@ namespace Server
 						if (friend.Room >= 0 && !friend.Closed && (friend.Id == lFriend || (friend.Id != c.Id && !Has(lFriend))))
 						{
 							game.Invited.Add(friend);
-							Send(friend, E_TCPPACKET.COMM_SC_NOTINOTICEINVITE, Body(w => { w.Write(game.Key); w.Write(nType); w.Write(0); w.Write((short)0); Text(w, c.Nick); }));
+							Send(friend, E_TCPPACKET.COMM_SC_NOTINOTICEINVITE, Body(w => { w.Write(game.Key); w.Write(nType); w.Write(0); w.Write((short)0); Text(w, Nick(c)); }));
 						}
 					}
 					break;
@@ -455,19 +457,25 @@ namespace Server
 		}
 
 		// A player as the join answer and the real-join notice read it: id, nickname, picture, register fields.
-		static void Player(BinaryWriter w, Client c)
+		void Player(BinaryWriter w, Client c)
 		{
 			w.Write(c.Id);
-			Text(w, c.Nick);
+			Text(w, Nick(c));
 			Text(w, c.Picture);
 			w.Write(c.Register);
 		}
 
 		// The sender of a chat notice: id, nickname.
-		static void Who(BinaryWriter w, Client c)
+		void Who(BinaryWriter w, Client c)
 		{
 			w.Write(c.Id);
-			Text(w, c.Nick);
+			Text(w, Nick(c));
+		}
+
+		// A player's nickname: its account's (the login may come before the team is made), else the one it told.
+		string Nick(Client c)
+		{
+			return Nickname?.Invoke(c.Id) ?? c.Nick;
 		}
 
 		// A string with its one-byte length.

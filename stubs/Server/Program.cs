@@ -23,6 +23,7 @@ namespace Server
 			web.PutBundles();
 			Battle battle = new Battle();
 			battle.Log = Console.WriteLine;
+			battle.Nickname = web.Nickname;
 			battle.Start();
 			int nBattlePort = battle.Port;
 

@@ -31,6 +31,7 @@ namespace Server
 		readonly Dictionary<string, byte[]> m_Files = new Dictionary<string, byte[]>();
 		readonly List<KeyValuePair<string, string>> m_Requests = new List<KeyValuePair<string, string>>();
 		readonly List<KeyValuePair<string, Dictionary<string, string>>> m_Sent = new List<KeyValuePair<string, Dictionary<string, string>>>();
+		readonly Dictionary<string, int> m_Accounts = new Dictionary<string, int>();
 		readonly List<string> m_CdnRequests = new List<string>();
 
 		public string Url;
@@ -38,6 +39,10 @@ namespace Server
 		/// <summary>The CDN data revision the config names; its patch list is served empty unless one is put.</summary>
 		public int Revision = 1;
 		public string CompulsionPatchVersion = "0";
+		/// <summary>The account index the first sign-in gets; each new sign-in key the next free one.</summary>
+		public const int FirstAccount = 10001;
+		/// <summary>The server's own account, the rival the replies name ("Rival", team 2): no sign-in gets it.</summary>
+		public const int RivalAccount = 10002;
 		public int ServerVersion = 0;
 		/// <summary>A CDN path answered 404 while it is set.</summary>
 		public string Failing;
@@ -77,15 +82,18 @@ namespace Server
 			new Thread(Serve) { IsBackground = true }.Start();
 		}
 
-		/// <summary>The gateway's config (as BpCDNConfig parses it) with the web, CDN and update on this server and the battle server on the given port.</summary>
+		/// <summary>
+		/// The gateway's config (as BpCDNConfig parses it) with the web, CDN and update on this server and the battle server on the given port,
+		/// each optional feature the client reads on (coupon, friend point gifts, the guest login notice, the review, friend invites).
+		/// </summary>
 		public string Config(int nBattlePort)
 		{
 			return "{\"value\":0,\"cdnInfo\":{\"domain_web\":\"" + Url + "\",\"domain_web_port\":\"" + Port
 				+ "\",\"domain_update\":\"" + Url + "update\",\"domain_battle\":\"127.0.0.1\",\"domain_battle_port\":\"" + nBattlePort
 				+ "\",\"domain_cdn\":\"" + CdnUrl + "\",\"cdndatarevision\":\"" + Revision + "\",\"recommendpatchversion\":\"0\","
-				+ "\"compulsionpatchversion\":\"" + CompulsionPatchVersion + "\",\"patchpopupmessage\":\"-\",\"couponenable\":\"n\","
-				+ "\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"y\",\"crashreportenable\":\"n\",\"guestloginpopupenable\":\"n\","
-				+ "\"reviewenable\":\"n\",\"friendinvite\":\"y\"}}";
+				+ "\"compulsionpatchversion\":\"" + CompulsionPatchVersion + "\",\"patchpopupmessage\":\"-\",\"couponenable\":\"y\","
+				+ "\"giftitemenable\":\"n\",\"giftsocialpointenable\":\"y\",\"crashreportenable\":\"n\",\"guestloginpopupenable\":\"y\","
+				+ "\"reviewenable\":\"y\",\"friendinvite\":\"y\"}}";
 		}
 
 		/// <summary>Writes the config as the QA config file the downloader reads from the data folder.</summary>
@@ -238,6 +246,7 @@ namespace Server
 			}
 
 			string fields;
+			int nAccount = Account(path, sent);
 			lock (m_Replies)
 			{
 				if (!m_Replies.TryGetValue(path, out fields) && !m_FileReplies.TryGetValue(path, out fields))
@@ -250,23 +259,110 @@ namespace Server
 			{
 				m_Requests.Add(new KeyValuePair<string, string>(path, param));
 				m_Sent.Add(new KeyValuePair<string, Dictionary<string, string>>(path, sent));
-				reply = "{\"value\":0,\"server_ver\":" + ServerVersion + (fields.Trim().Length > 0 ? "," + s_Placeholder.Replace(fields, m => Fill(m.Groups[1].Value, m.Groups[2].Value)) : "") + "}";
+				reply = "{\"value\":0,\"server_ver\":" + ServerVersion + (fields.Trim().Length > 0 ? "," + s_Placeholder.Replace(fields, m => Fill(m.Groups[1].Value, m.Groups[2].Value, nAccount)) : "") + "}";
 			}
 			return WWWNetworkManager.BPEncrypt_Base64(reply);
 		}
 
 		/// <summary>
-		/// A placeholder's value as JSON: the field "name" of the latest request that sent it (this one
-		/// first), or "path:field" of the latest request to that path; else the default.
+		/// The account a request is of: the one its "account_idx" names, but for the login the account
+		/// of its sign-in key ("sns_idx"), a new one for a key not seen before, put in its "account_idx"
+		/// for the reply (its own team and nickname come from that account's requests alone).
 		/// </summary>
-		string Fill(string name, string strDefault)
+		int Account(string path, Dictionary<string, string> sent)
 		{
+			string key;
+			if (path == "login" && sent.TryGetValue("sns_idx", out key))
+			{
+				key = key.Trim('"');
+				int nAccount;
+				lock (m_Accounts)
+				{
+					if (!m_Accounts.TryGetValue(key, out nAccount))
+					{
+						nAccount = FirstAccount + m_Accounts.Count;
+						if (nAccount >= RivalAccount)
+						{
+							nAccount++;
+						}
+						m_Accounts[key] = nAccount;
+					}
+				}
+				sent["account_idx"] = nAccount.ToString();
+			}
+			return Of(sent);
+		}
+
+		/// <summary>The nickname the account of a sign-in key made its team with (as its login gets it back); null for a key not signed in or no team yet.</summary>
+		public string Nickname(long lKey)
+		{
+			int nAccount;
+			lock (m_Accounts)
+			{
+				if (!m_Accounts.TryGetValue(lKey.ToString(), out nAccount))
+				{
+					return null;
+				}
+			}
+			string nickname;
+			lock (m_Requests)
+			{
+				nickname = JsonSerializer.Deserialize<string>(Fill("game/teamcreate:nickname", string.Empty, nAccount));
+			}
+			return nickname.Length > 0 ? nickname : null;
+		}
+
+		/// <summary>The latest account signed in, but the one given, that made its team; 0 none.</summary>
+		int Other(int nAccount)
+		{
+			for (int i = m_Sent.Count - 1; i >= 0; i--)
+			{
+				int nOther = Of(m_Sent[i].Value);
+				if (m_Sent[i].Key == "game/teamcreate" && nOther != nAccount && IsAccount(nOther))
+				{
+					return nOther;
+				}
+			}
+			return 0;
+		}
+
+		bool IsAccount(int nAccount)
+		{
+			lock (m_Accounts)
+			{
+				return m_Accounts.ContainsValue(nAccount);
+			}
+		}
+
+		static int Of(Dictionary<string, string> sent)
+		{
+			string value;
+			int nAccount;
+			return sent.TryGetValue("account_idx", out value) && int.TryParse(value, out nAccount) ? nAccount : 0;
+		}
+
+		/// <summary>
+		/// A placeholder's value as JSON: the field "name" of the latest request of the account that sent
+		/// it (this one first), or "path:field" of the account's latest request to that path; "~name" the
+		/// same of another account (the latest other one signed in that made its team); else the default.
+		/// </summary>
+		string Fill(string name, string strDefault, int nAccount)
+		{
+			if (name.StartsWith("~"))
+			{
+				name = name.Substring(1);
+				nAccount = Other(nAccount);
+				if (nAccount == 0)
+				{
+					return Default(strDefault);
+				}
+			}
 			int nCut = name.IndexOf(':');
 			string path = nCut >= 0 ? name.Substring(0, nCut) : null;
 			string field = nCut >= 0 ? name.Substring(nCut + 1) : name;
 			for (int i = m_Sent.Count - 1; i >= 0; i--)
 			{
-				if (path != null && m_Sent[i].Key != path)
+				if (Of(m_Sent[i].Value) != nAccount || path != null && m_Sent[i].Key != path)
 				{
 					continue;
 				}
@@ -280,6 +376,11 @@ namespace Server
 					break;
 				}
 			}
+			return Default(strDefault);
+		}
+
+		static string Default(string strDefault)
+		{
 			double d;
 			if (strDefault == "true" || strDefault == "false" || strDefault == "null"
 				|| double.TryParse(strDefault, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d))

@@ -72,6 +72,8 @@ namespace Game.Tests
 				// start's) and the login, whose reply chain ends on the title.
 				MenuDirector.GetInstance().m_bAutoLogin = false;
 				Player.SignIn();
+				// (and its friends, none, as the sign-in's user info asks for them)
+				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
 				Player.LoadScene("Menu_Login");
 				StartupScene.Frames(1);
 				Database.GetInstance().m_bDataLoad = false;

@@ -57,9 +57,9 @@ namespace Game.Tests
 				() => { CreateClubPage.GetInstance().CallBack_CreateClub(); UnityEngine.Object.FindObjectOfType<CreateClubPopup>().CallBack_EmblemSelect(); },
 				() => { CreateClubPage.GetInstance().CallBack_Reflash(); Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<ClubListItem>() != null); UnityEngine.Object.FindObjectOfType<ClubListItem>().clickShowClubInfo(); },
 				// The friends page as the friend list's reply opens it (the request reads the sign-in's
-				// friends, which the test's login has not asked for), then the stadium's explore (the
-				// page's start asks for the stadiums) and upgrade.
-				() => { UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.FRIENDMANAGE); Player.RunUntil(() => Net_FriendManagement.GetInstance().m_stStadiumInfo.listFriendStadiumData.Count > 0); },
+				// friends, which the test's login has not asked for), then the stadium's explore (its
+				// tab asks for the stadiums) and upgrade.
+				() => { UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.FRIENDMANAGE); StartupScene.Frames(1); GameObject.Find("m_TabBtn0").SendMessage("OnClick"); Player.RunUntil(() => Net_FriendManagement.GetInstance().m_stStadiumInfo.listFriendStadiumData.Count > 0); },
 				() => friends().StadiumExploreBtn(0),
 				() => { friends().StadiumUpBtn(); Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<StadiumUpPopup>() != null); },
 			};

@@ -16,6 +16,9 @@ namespace Game.Tests
 			views.ChangeView(UIManager.eMANU.LOGIN);
 			views.m_eViewMode = eView;
 			Util.PopupBox.GetInstance().DeletePopupAll();
+			// A new or returning user's missions an earlier test's login loaded end with that test.
+			AchieveManager.instance.userType = 0;
+			typeof(Mission_NewReturnUserMgr).GetField("m_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			WebServer server = new WebServer(bReplies ? System.IO.Path.Combine(System.AppContext.BaseDirectory, "replies.json") : null);
 			server.Start();
 			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
