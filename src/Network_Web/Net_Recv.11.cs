@@ -502,6 +502,9 @@ public partial class Net_Recv
 		team.client_idx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 		ReadMyLineUp(jsonUnity.GetArrayWithKey("lineup_info"), team);
 		team.PitcherStartingSlot = GetKeyInt(jsonUnity, "pitcher_starting_slot", team.PitcherStartingSlot);
+		// The gear the account owns, in the new gear system the gear page lists.
+		if(UserInfo.GetInstance().m_stUiConcept.new_equip == 1)
+			Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_ACCOUNTGEARINFO);
 
 		if(Application.loadedLevelName == "Menu_Login")
 		{

@@ -1,0 +1,173 @@
+using System.Linq;
+using Data_Base;
+using Director;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The server stand-in's accounts as the game meets them: each sign-in key its own account, team
+	/// and nickname; the account's data the jobs list (missions, a friend request).
+	/// </summary>
+	public class ServerAccountTests
+	{
+		/// <summary>The login the title sends once the platform signed in with this key.</summary>
+		static void Login(WebServer server, string strKey)
+		{
+			Net_Data.GetInstance().m_nLoginData.sns_idx = strKey;
+			Net_Data.GetInstance().m_nServerVersion = 0;
+			server.Request(EnumList.eWEBCOMM.LOGIN);
+		}
+
+		/// <summary>The title's start: the platform's user, the account cleared (InitData), the text table and the local tables.</summary>
+		static void Tables()
+		{
+			Player.SignIn();
+			UserInfo.GetInstance().m_stUserInfo.Clear();
+			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+			PlayerData.GetInstance().m_bLoad = false;
+			PlayerData.GetInstance().InitLoad();
+		}
+
+		/// <summary>What a login with no team leaves (Menu_Main's team creation, its chat manager) goes, as the program's end takes it.</summary>
+		static void Leave()
+		{
+			Net_Recv.GetInstance().m_bCreateTeam = false;
+			foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
+				Object.Destroy(chat);
+			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
+		}
+
+		[Fact]
+		public void EachSignInKeyHasItsOwnAccountWithItsOwnTeamAndNickname()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				UserInfo.ST_USERINFO user() => UserInfo.GetInstance().m_stUserInfo;
+				try
+				{
+					Tables();
+					Player.NoExceptions(() => {
+						// A first sign-in: a new account with no team, which the player makes.
+						Login(server, "111");
+						Assert.Equal(WebServer.FirstAccount, user().nUserSeq);
+						Assert.Equal(-1, user().nTeamIndex);
+						Net_Data.GetInstance().m_strBufNickName = "Slugger";
+						CreateTeamDataManager.instance.m_iTeamIdx = 0;
+						server.Request(EnumList.eWEBCOMM.GAME_TEAMCREATE);
+
+						// Another key on the same server: an account of its own, still to make its team.
+						Login(server, "222");
+						Assert.NotEqual(WebServer.FirstAccount, user().nUserSeq);
+						Assert.NotEqual(WebServer.RivalAccount, user().nUserSeq);
+						Assert.Equal(-1, user().nTeamIndex);
+						Assert.Equal(string.Empty, user().strNickName);
+
+						// The first key signs in again: its own account, team and nickname.
+						Login(server, "111");
+						Assert.Equal(WebServer.FirstAccount, user().nUserSeq);
+						Assert.Equal("Slugger", user().strNickName);
+						Assert.NotEqual(-1, user().nTeamIndex);
+					});
+				}
+				finally
+				{
+					Leave();
+				}
+			}
+		}
+
+		[Fact]
+		public void TheLoginListsTheAccountsMissionsFromTheMissionTable()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				try
+				{
+					Tables();
+					Player.NoExceptions(() => {
+						Login(server, "111");
+						Net_Data.GetInstance().m_strBufNickName = "Slugger";
+						CreateTeamDataManager.instance.m_iTeamIdx = 0;
+						server.Request(EnumList.eWEBCOMM.GAME_TEAMCREATE);
+						Login(server, "111");
+					});
+					// The daily and weekly missions, each a row of the shipped mission table.
+					Assert.Equal(new[] { "Mission 1", "Mission 2", "Mission 3" }, MissionData.GetInstance().Get_MissionTargetArray(MISSIONTYPE.DAILY).Select(m => m.strName).ToArray());
+					Assert.Equal("Mission 11", Assert.Single(MissionData.GetInstance().Get_MissionTargetArray(MISSIONTYPE.WEEK)).strName);
+					// A new user's missions, the first of the shipped new-user table.
+					Assert.True(AchieveManager.instance.IsNewReturnMissionUser());
+					Assert.Equal("Mission 1", Mission_NewReturnUserMgr.instance.GetCurrentMissionInfo().title);
+				}
+				finally
+				{
+					Leave();
+				}
+			}
+		}
+
+		[Fact]
+		public void AFriendRequestOfTheAccountIsAcceptedThroughItsButtons()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				Net_FriendManagement fm = Net_FriendManagement.GetInstance();
+				fm.m_listGameFriendData.Clear();
+				fm.m_stRequestFriendRecommands.m_listRecvReqFriend.Clear();
+				MenuDirector.GetInstance().m_bGuest = false;
+				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+				Net_Data.GetInstance().m_nServerVersion = 0;
+				// The sign-in's friends (none), as its user info asks for them.
+				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
+				Tables();
+				try
+				{
+					Player.NoExceptions(() => {
+						// The account with its team made, in the lobby its login ends on.
+						Login(server, "111");
+						Net_Data.GetInstance().m_strBufNickName = "Slugger";
+						CreateTeamDataManager.instance.m_iTeamIdx = 0;
+						server.Request(EnumList.eWEBCOMM.GAME_TEAMCREATE);
+						// (past the tutorial, whose end logs in anew)
+						Net_Recv.GetInstance().m_bCreateTeam = false;
+						Login(server, "111");
+						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && !Player.Locked));
+						StartupScene.Frames(2);
+						// The lobby's quick menu opens the friends page, its request tab the requests.
+						GameObject.Find("btnQuickMenu0").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.FRIENDMANAGE && !Player.Locked));
+						StartupScene.Frames(2);
+						GameObject.Find("m_TabBtn3").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => GameObject.Find("m_gridRequestFriend/FriendReq_0/btn_Yes") != null && !Player.Locked));
+						Assert.Equal(WebServer.RivalAccount, Assert.Single(fm.m_stRequestFriendRecommands.m_listRecvReqFriend).nUserIndex);
+						int nFriends = fm.m_listGameFriendData.Count;
+
+						// Its accept button, then the confirm popup's yes.
+						GameObject.Find("m_gridRequestFriend/FriendReq_0/btn_Yes").SendMessage("OnClick");
+						StartupScene.Frames(1);
+						Object.FindObjectsOfType<PopupCtrl>().Single(p => p.transform.Find("btn_yes") != null && p.transform.Find("btn_yes").gameObject.activeInHierarchy)
+							.transform.Find("btn_yes").SendMessage("OnClick");
+						string path = WebServer.PathOf(EnumList.eWEBCOMM.FRIEND_REQUESTRESULT);
+						Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == path) && !Player.Locked));
+						LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == path).Value);
+						Assert.Equal(1, (int)body["buddy_request_idx"]);
+						// The request leaves the list; its account joins the friends.
+						Assert.Empty(fm.m_stRequestFriendRecommands.m_listRecvReqFriend);
+						Assert.Equal(nFriends + 1, fm.m_listGameFriendData.Count);
+						Assert.Equal(WebServer.RivalAccount, fm.m_listGameFriendData.Last().nUserIndex);
+					});
+				}
+				finally
+				{
+					ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+					Leave();
+				}
+			}
+		}
+	}
+}
