@@ -41,6 +41,23 @@ namespace Game.Tests
 			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
 		}
 
+		/// <summary>A new account signed in with its team made and past the tutorial (whose end logs in anew), in the lobby its login ends on.</summary>
+		static void Lobby(WebServer server)
+		{
+			Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+			// The sign-in's friends (none), as its user info asks for them.
+			SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
+			Tables();
+			Login(server, "111");
+			Net_Data.GetInstance().m_strBufNickName = "Slugger";
+			CreateTeamDataManager.instance.m_iTeamIdx = 0;
+			server.Request(EnumList.eWEBCOMM.GAME_TEAMCREATE);
+			Net_Recv.GetInstance().m_bCreateTeam = false;
+			Login(server, "111");
+			Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && !Player.Locked));
+			StartupScene.Frames(2);
+		}
+
 		[Fact]
 		public void EachSignInKeyHasItsOwnAccountWithItsOwnTeamAndNickname()
 		{
@@ -81,29 +98,73 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheLoginListsTheAccountsMissionsFromTheMissionTable()
+		public void TheMissionButtonListsTheAccountsMissionsFromTheMissionTable()
 		{
 			using (WebServer server = Web.Start(true))
 			{
 				try
 				{
-					Tables();
 					Player.NoExceptions(() => {
-						Login(server, "111");
-						Net_Data.GetInstance().m_strBufNickName = "Slugger";
-						CreateTeamDataManager.instance.m_iTeamIdx = 0;
-						server.Request(EnumList.eWEBCOMM.GAME_TEAMCREATE);
-						Login(server, "111");
+						Lobby(server);
+						// A new user's missions, the first of the shipped new-user table.
+						Assert.True(AchieveManager.instance.IsNewReturnMissionUser());
+						Assert.Equal("Mission 1", Mission_NewReturnUserMgr.instance.GetCurrentMissionInfo().title);
+						// The quick menu's mission button: the daily and weekly missions, rows of the shipped mission table.
+						GameObject.Find("btnMission").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => GameObject.Find("m_ScrollDay/Grid/clip_0/Name") != null && !Player.Locked));
 					});
-					// The daily and weekly missions, each a row of the shipped mission table.
-					Assert.Equal(new[] { "Mission 1", "Mission 2", "Mission 3" }, MissionData.GetInstance().Get_MissionTargetArray(MISSIONTYPE.DAILY).Select(m => m.strName).ToArray());
-					Assert.Equal("Mission 11", Assert.Single(MissionData.GetInstance().Get_MissionTargetArray(MISSIONTYPE.WEEK)).strName);
-					// A new user's missions, the first of the shipped new-user table.
-					Assert.True(AchieveManager.instance.IsNewReturnMissionUser());
-					Assert.Equal("Mission 1", Mission_NewReturnUserMgr.instance.GetCurrentMissionInfo().title);
+					// (claimable ones first: the order follows the progress)
+					string[] daily = { "Mission 1", "Mission 2", "Mission 3" };
+					Assert.Equal(daily, MissionData.GetInstance().Get_MissionTargetArray(MISSIONTYPE.DAILY).Select(m => m.strName).OrderBy(n => n).ToArray());
+					Assert.Contains(GameObject.Find("m_ScrollDay/Grid/clip_0/Name").GetComponent<UILabel>().text, daily);
+					Assert.Contains(GameObject.Find("m_ScrollDay/Grid/clip_1/Name").GetComponent<UILabel>().text, daily);
+					Assert.Equal("Mission 11", GameObject.Find("m_ScrollWeekly/Grid/clip_0/Name").GetComponent<UILabel>().text);
 				}
 				finally
 				{
+					ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
+					Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+					Leave();
+				}
+			}
+		}
+
+		[Fact]
+		public void TheAccountsGearIsWornThroughTheGearPage()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				try
+				{
+					string path = WebServer.PathOf(EnumList.eWEBCOMM.ITEM_ACCOUNTGEAREQUIP);
+					Player.NoExceptions(() => {
+						Lobby(server);
+						// The gear the login asked for: the account's piece of the shipped gear table.
+						Assert.Equal(1, Assert.Single(UserInfo.GetInstance().m_stTotalEquipHaveList_new).nIndex);
+						// The lobby's equipment button; the first batter tapped twice picks him, the
+						// gear piece tapped twice asks to wear it, the popup's confirm wears it.
+						GameObject.Find("btnEquipment").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => GameObject.Find("m_pGrid0/0/0") != null && !Player.Locked));
+						StartupScene.Frames(2);
+						GameObject.Find("m_pGrid0/0/0").SendMessage("OnClick");
+						GameObject.Find("m_pGrid0/0/0").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => GameObject.Find("m_ItemScroll/Grid/0/Equip_Card0") != null));
+						GameObject.Find("m_ItemScroll/Grid/0/Equip_Card0").SendMessage("OnClick");
+						GameObject.Find("m_ItemScroll/Grid/0/Equip_Card0").SendMessage("OnClick");
+						GameObject.Find("m_Popup/m_PopBtn0/1").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == path) && !Player.Locked));
+					});
+					LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests.Single(r => r.Key == path).Value);
+					Assert.Equal(5001, (int)body["account_equipment_idx"]);
+					Assert.Equal(1, (int)body["equipment_idx"]);
+					Assert.Equal(PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].serial_idx, (long)body["account_player_idx"]);
+					// The batter wears it.
+					Assert.Equal(1, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].m_equipData_new.nIndex[0]);
+				}
+				finally
+				{
+					ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
+					Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 					Leave();
 				}
 			}
@@ -118,24 +179,10 @@ namespace Game.Tests
 				fm.m_listGameFriendData.Clear();
 				fm.m_stRequestFriendRecommands.m_listRecvReqFriend.Clear();
 				MenuDirector.GetInstance().m_bGuest = false;
-				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
-				Net_Data.GetInstance().m_nServerVersion = 0;
-				// The sign-in's friends (none), as its user info asks for them.
-				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
-				Tables();
 				try
 				{
 					Player.NoExceptions(() => {
-						// The account with its team made, in the lobby its login ends on.
-						Login(server, "111");
-						Net_Data.GetInstance().m_strBufNickName = "Slugger";
-						CreateTeamDataManager.instance.m_iTeamIdx = 0;
-						server.Request(EnumList.eWEBCOMM.GAME_TEAMCREATE);
-						// (past the tutorial, whose end logs in anew)
-						Net_Recv.GetInstance().m_bCreateTeam = false;
-						Login(server, "111");
-						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && !Player.Locked));
-						StartupScene.Frames(2);
+						Lobby(server);
 						// The lobby's quick menu opens the friends page, its request tab the requests.
 						GameObject.Find("btnQuickMenu0").SendMessage("OnClick");
 						Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.FRIENDMANAGE && !Player.Locked));
