@@ -109,6 +109,11 @@ namespace Game.Tests
 						// A new user's missions, the first of the shipped new-user table.
 						Assert.True(AchieveManager.instance.IsNewReturnMissionUser());
 						Assert.Equal("Mission 1", Mission_NewReturnUserMgr.instance.GetCurrentMissionInfo().title);
+						// The top bar shows the new user's icon alone; its tap opens those missions.
+						Assert.Null(GameObject.Find("Frame_Top/m_MissionReturnUser"));
+						GameObject.Find("Frame_Top/m_MissionNewUser").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<Mission_NewReturnUser>() != null));
+						Object.Destroy(Object.FindObjectOfType<Mission_NewReturnUser>().gameObject);
 						// The quick menu's mission button: the daily and weekly missions, rows of the shipped mission table.
 						GameObject.Find("btnMission").SendMessage("OnClick");
 						Assert.True(Player.RunUntil(() => GameObject.Find("m_ScrollDay/Grid/clip_0/Name") != null && !Player.Locked));
