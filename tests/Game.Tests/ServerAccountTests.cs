@@ -59,6 +59,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheServersConfigOffersTheGuestLoginWithItsNotice()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new StartupScene("Menu_Download", "Panel"))
+			{
+				Player.NoExceptions(() => {
+					MenuDirector.GetInstance().m_bAutoLogin = false;
+					Player.LoadScene("Menu_Login");
+					StartupScene.Frames(2);
+					// The title's guest button shows; its tap asks the server for the guest notice first.
+					GameObject.Find("Panel/Login_KakaoBtn(Clone)/GuestLogin").SendMessage("OnClick");
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_GUESTMESSAGE)) && !Player.Locked));
+				});
+			}
+		}
+
+		[Fact]
 		public void EachSignInKeyHasItsOwnAccountWithItsOwnTeamAndNickname()
 		{
 			using (WebServer server = Web.Start(true))
@@ -188,6 +205,8 @@ namespace Game.Tests
 				{
 					Player.NoExceptions(() => {
 						Lobby(server);
+						// The lobby's quick menu shows the coupon button; it opens the coupon view (closed at once).
+						GameObject.Find("btnQuickMenu6").SendMessage("OnClick");
 						// The lobby's quick menu opens the friends page, its request tab the requests.
 						GameObject.Find("btnQuickMenu0").SendMessage("OnClick");
 						Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.FRIENDMANAGE && !Player.Locked));
