@@ -430,6 +430,9 @@ public partial class Net_Recv
 	{
 		// reply: account_player_idx, level, exp, grade, delete_list [account_player_idx, ...], guny, cash
 		SetTeamCardEnchantResult(jsonUnity);
+		// The level tab is redrawn on the new level, as the level-up effect's close redraws it.
+		if(CardEnchantPopup.pInstance != null)
+			CardEnchantPopup.pInstance.LevelUpReflashed();
 	}
 
 	void Web_Parsing_GAME_CARDGRADEUP(JSonUnity jsonUnity)
@@ -483,7 +486,12 @@ public partial class Net_Recv
 		for(int i = 0; data.m_stMixCardInfo != null && i < data.m_stMixCardInfo.Length; i++)
 		{
 			if(data.m_stMixCardInfo[i].card != null)
+			{
 				PlayerData.GetInstance().DB_Delete_HavePlayer(data.m_stMixCardInfo[i].serial_idx, data.m_stMixCardInfo[i].type);
+				// and leave their mix slots
+				UnityEngine.Object.Destroy(data.m_stMixCardInfo[i].card);
+				data.m_stMixCardInfo[i].Clear();
+			}
 		}
 		data.m_stRecv_cardBuy.nCntRecvCard = InsertTeamCardList(jsonUnity);
 		SetTeamCardMoney(jsonUnity);
@@ -496,6 +504,8 @@ public partial class Net_Recv
 		{
 			CardMixPage.GetInstance().cardScrollReflash();
 			CardMixPage.GetInstance().ItemBuyReflashed();
+			// The page's counts after a combine.
+			CardMixPage.GetInstance().CallBackMixVisible();
 		}
 	}
 
