@@ -10,7 +10,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The server stand-in's accounts as the game meets them: each sign-in key its own account, team
-	/// and nickname; the account's data the jobs list (missions, a friend request).
+	/// and nickname; the optional features its config turns on (the guest login, the coupon); the
+	/// account's data the jobs list (missions, a new user's missions, a friend request, a gear piece).
 	/// </summary>
 	public class ServerAccountTests
 	{
