@@ -1,0 +1,313 @@
+using System;
+using System.IO;
+using System.Linq;
+using Data_Base;
+using Director;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The card jobs from the lobby, by taps: line-ups, set decks, level-up, grade-up, evolution,
+	/// potential and leadership, the mix, the inventory and the book, on the server stand-in's
+	/// account (the replies file's).
+	/// </summary>
+	public class CardTests3
+	{
+		/// <summary>
+		/// The replies' account logged in (its team 1 made, every tutorial done) and its lobby open
+		/// in Menu_Main. Disposing leaves the scene and puts the tutorial back.
+		/// </summary>
+		sealed class Lobby : IDisposable
+		{
+			public readonly WebServer Server;
+			readonly bool[] m_SavedTutorial;
+
+			public Lobby()
+			{
+				Player.Start();
+				m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
+				Server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
+				Server.Start();
+				LitJson.JsonData replies = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
+				replies["login"]["account_info"][2] = "Slugger";
+				replies["login"]["account_info"][3] = 1;
+				replies["login/accountteaminfo"]["team_idx"] = 1;
+				foreach (string path in new[] { "login", "login/accountteaminfo" })
+					Server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
+				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(Server.Config(Server.Port));
+				Util.PopupBox.GetInstance().DeletePopupAll();
+				// The title's table load and login, as the login scene runs them.
+				MenuDirector.GetInstance().m_bAutoLogin = false;
+				Player.SignIn();
+				Player.LoadScene("Menu_Login");
+				StartupScene.Frames(1);
+				Database.GetInstance().m_bDataLoad = false;
+				PlayerData.GetInstance().m_bLoad = false;
+				Net_Data.GetInstance().m_LeagueInSave = 0;
+				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+				Net_Data.GetInstance().m_bCard_Change_Flag = false;
+				MenuDirector.GetInstance().m_bRankPage = false;
+				UserInfo.GetInstance().m_stTotalEquipHaveList_new.Clear();
+				UserInfo.GetInstance().m_stBatEquipHaveList_new.Clear();
+				UserInfo.GetInstance().m_stPitEquipHaveList_new.Clear();
+				Login_Title.GetInstance().FinishDownloadContents();
+				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
+					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
+				Assert.True(Player.RunUntil(() => Server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
+				StartupScene.Frames(2);
+				// The title's tap: Menu_Main, its stadium without its intro, then the lobby page.
+				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+				MainMenu.GetInstance().enabled = false;
+				MenuDirector.GetInstance().m_bTutorial = false;
+				ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
+				Player.RunUntil(() => !Player.Locked, 5f);
+				StartupScene.Frames(5);
+				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+			}
+
+			/// <summary>A tap on the active object at the path, then a few frames (and the reply of a request it sent).</summary>
+			public void Tap(string path)
+			{
+				GameObject go = GameObject.Find(path);
+				Assert.True(go != null, "no active " + path);
+				go.SendMessage("OnClick");
+				Player.RunUntil(() => !Player.Locked, 5f);
+				StartupScene.Frames(3);
+			}
+
+			/// <summary>The body of the request to the path, once it was sent.</summary>
+			public LitJson.JsonData Sent(EnumList.eWEBCOMM eType)
+			{
+				string path = WebServer.PathOf(eType);
+				Assert.True(Player.RunUntil(() => Server.Requests.Any(r => r.Key == path)), "no " + path);
+				return LitJson.JsonMapper.ToObject(Server.Requests.Last(r => r.Key == path).Value);
+			}
+
+			public void Dispose()
+			{
+				Util.PopupBox.GetInstance().DeletePopupAll();
+				ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
+				m_SavedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
+				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+				Server.Dispose();
+				Player.Leave();
+			}
+		}
+
+		static string Label(string path)
+		{
+			GameObject go = GameObject.Find(path);
+			Assert.True(go != null, "no active " + path);
+			return go.GetComponent<UILabel>().text;
+		}
+
+		[Fact]
+		public void ALineUpSlotThenABenchCardSwapsThem()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					// The sixth batter (a grade-3 card) picked twice, then the bench's first grade-3 card twice.
+					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/5/5");
+					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/5/5");
+					lobby.Tap("TeamManagerment(Clone)/m_Draggable0/Grid/100");
+					lobby.Tap("TeamManagerment(Clone)/m_Draggable0/Grid/100");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_LINEUPCHANGE);
+				});
+				Assert.Equal(1006L, (long)body["account_player_idx1"]);
+				Assert.Equal(5, (int)body["line_up_slot2"]);
+				Assert.Contains((long)body["account_player_idx2"], new long[] { 1020, 1021 });
+			}
+		}
+
+		[Fact]
+		public void TheSetDeckPopupListsTheDecksOfBothTabsAndItsSearch()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				SetdeckInfo popup = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("Frame_Top/m_pSetDeck0");
+					popup = UnityEngine.Object.FindObjectOfType<SetdeckInfo>();
+					Assert.NotNull(popup);
+					lobby.Tap(popup.name + "/btnMainSearch");
+				});
+				Assert.Equal("Team 1 2014", popup.m_SetDeck[0].transform.Find("Grid/0/1.Name").GetComponent<UILabel>().text);
+				Assert.Equal("Team 2 2014", popup.m_SetDeck[1].transform.Find("Grid/1/1.Name").GetComponent<UILabel>().text);
+				// The search lists the first tab's deck with its bonuses.
+				Transform row = popup.m_Scroll.transform.Find("Grid/0");
+				Assert.Equal("Team 1 2014", row.Find("name").GetComponent<UILabel>().text);
+				Assert.Equal("[96EEFE]2[-]", row.Find("Label0").GetComponent<UILabel>().text);
+			}
+		}
+
+		/// <summary>Lobby button, the select popup's first batter and its button: the upgrade popup on that tab.</summary>
+		static void OpenUpgrade(Lobby lobby, string strButton)
+		{
+			lobby.Tap("MainLobbyPage(Clone)/" + strButton);
+			lobby.Tap("StartingSlot(Clone)/0");
+			lobby.Tap("m_SelectButton");
+		}
+
+		[Fact]
+		public void TwoMaterialsLevelACardUpAndThePopupShowsItsNewLevel()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					OpenUpgrade(lobby, "btnLevelUp");
+					Assert.Equal("Lv.1", Label("m_LvText0"));
+					lobby.Tap("m_ScrollView0/Grid/0");
+					lobby.Tap("m_ScrollView0/Grid/1");
+					lobby.Tap("m_LvGradeButton0");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_CARDENCHANT);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(3);
+				});
+				Assert.Equal(1001L, (long)body["account_player_idx"]);
+				Assert.Equal(2, ((string)body["material_list"]).Split('|').Length);
+				// The reply's level 2 on the popup, as on the team.
+				Assert.Equal("Lv.2", Label("m_LvText0"));
+				Assert.Equal(2, Util.Utility.G_GetInt(PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].g_level));
+			}
+		}
+
+		[Fact]
+		public void AGradeUpSendsTheMaterialsPickedOnItsTab()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					OpenUpgrade(lobby, "btnGradeUp");
+					// The bench's grade-1 cards at their top level are the materials.
+					lobby.Tap("m_ScrollView1/Grid/0");
+					lobby.Tap("m_LvGradeButton0");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_CARDGRADEUP);
+				});
+				Assert.Equal(1001L, (long)body["account_player_idx"]);
+				Assert.Contains((string)body["material_list"], new[] { "1017", "1018" });
+			}
+		}
+
+		[Fact]
+		public void AnEvolutionShowsItsTargetAndSendsItsMaterial()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					OpenUpgrade(lobby, "btnEvolution");
+					lobby.Tap("m_ScrollView2/Grid/0");
+					lobby.Tap("m_LvGradeButton0");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_CARDGRADEUP);
+				});
+				Assert.Equal(0, Net_Data.GetInstance().m_nGradeAndEvolutionType);
+				Assert.Contains((string)body["material_list"], new[] { "1017", "1018" });
+			}
+		}
+
+		[Fact]
+		public void APotentialIsEnabledOnAGradeThreeBatter()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/2/2");
+					lobby.Tap("TeamManagerment(Clone)/btnCardPoten");
+					lobby.Tap("m_PotenButton0");
+					lobby.Tap("m_Poten_YesType0");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_POTENTIALENABLE);
+				});
+				Assert.Equal(1003L, (long)body["account_player_idx"]);
+				// The card's potentials by the potential table.
+				Assert.Equal("Power", Label("m_PotenName0"));
+			}
+		}
+
+		[Fact]
+		public void ACoachsLeadershipSendsTheLeadershipRequest()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					lobby.Tap("TeamManagerment(Clone)/2.tab");
+					lobby.Tap("TeamManagerment(Clone)/m_pGrid4/0/0");
+					lobby.Tap("TeamManagerment(Clone)/btnCardPoten");
+					lobby.Tap("m_PotenButton0");
+					lobby.Tap("m_Poten_YesType0");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_LEADERSHIPENABLE);
+				});
+				Assert.Equal(1201L, (long)body["account_player_idx"]);
+				Assert.DoesNotContain(lobby.Server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_POTENTIALENABLE));
+			}
+		}
+
+		[Fact]
+		public void ThreeCardsTappedIntoTheMixComposeAndLeaveTheirSlots()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				LitJson.JsonData body = null;
+				int nBefore = 0;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnCompose");
+					nBefore = PlayerData.GetInstance().m_stHavePlayer.count;
+					lobby.Tap("m_BatterDraggable/Grid/0");
+					lobby.Tap("m_BatterDraggable/Grid/1");
+					lobby.Tap("m_BatterDraggable/Grid/2");
+					lobby.Tap("btnCardMix");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_PLAYERCOMPOSE);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(3);
+				});
+				Assert.Equal(3, ((string)body["material_list"]).Split('|').Length);
+				// Three used, one made.
+				Assert.Equal(nBefore - 2, PlayerData.GetInstance().m_stHavePlayer.count);
+				Assert.All(Net_Data.GetInstance().m_stMixCardInfo, slot => Assert.Null(slot.card));
+				Assert.Equal(TeamData.GetInstance().m_HaveList[0].Count.ToString(), Label("m_BatterNum"));
+			}
+		}
+
+		[Fact]
+		public void AnItemCellOpensItsItem()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnItem");
+					lobby.Tap("m_Scroll0/Grid/0/m_SlotBack1/1");
+				});
+				// The second item of the account (use item 161), under its slot.
+				Assert.Equal("[ff6600]Item 161", Label("m_InboxText0"));
+			}
+		}
+
+		[Fact]
+		public void TheBookCountsTheOwnedCardsOfATeamsSeason()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				Player.NoExceptions(() => lobby.Tap("MainLobbyPage(Clone)/btnBook"));
+				Assert.Equal(eMANU.BOOKPAGE, ViewManager.GetInstance().m_eViewMode);
+				// The team tab is drawn on its season and team (none of the cards is of 2013).
+				Assert.Equal("(0/0)", Label("m_BookSelect3"));
+				// Team 2 of 2014: the account owns its batter (200003) and its pitcher (100002).
+				PlayerData.GetInstance().SetCollectionSort(2014, 2);
+				Assert.Equal(2, PlayerData.GetInstance().GetCollection().Count);
+				Assert.Equal(2, PlayerData.GetInstance().m_nCollectionHaveCount);
+			}
+		}
+	}
+}
