@@ -208,6 +208,8 @@ namespace UnityPlayer
 		{
 			Match();
 			Root<CB_Manager>("BattleGameManager");
+			// The GUI camera the cut-in shakes.
+			Root<GuiCameraManager>("GUICamera");
 		}
 
 		// The home-run battle: the match scene with the home-run manager and its helpers, and the

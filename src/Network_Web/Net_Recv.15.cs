@@ -1109,6 +1109,7 @@ public partial class Net_Recv
 	{
 		Net_Data data = Net_Data.GetInstance();
 		ModeReadRival(jsonUnity);
+		data.m_strSend_OtherNick = data.m_strRecv_KakaoNick;
 
 		if(ViewManager.GetInstance().m_eViewMode == eMANU.BATTLE && Menu_Battle.GetInstance() != null)
 		{
@@ -1118,7 +1119,6 @@ public partial class Net_Recv
 		}
 
 		data.m_bBattleVS = true;
-		data.m_strSend_OtherNick = data.m_strRecv_KakaoNick;
 		ViewManager.GetInstance().ChangeView(eMANU.BATTLE);
 	}
 
