@@ -174,6 +174,9 @@ namespace Game.Tests
 					Assert.True(Player.RunUntil(() => CB_Manager.GetInstance().Get_CurrentSimulState() == SIMUL_SCENE_TYPE.GAME_RESULT_VIEW, 1200f));
 					Assert.Contains(server.Requests, r => r.Key == "game/battle_playerrecord");
 				});
+				// The simulation's constants (the parameter table) let the batters hit: runs are scored.
+				LitJson.JsonData sent = LitJson.JsonMapper.ToObject(server.Requests.Find(r => r.Key == "game/battle_playerrecord").Value);
+				Assert.True((int)sent["my_team_score"] + (int)sent["enemy_team_score"] > 0);
 			}
 		}
 
