@@ -598,9 +598,9 @@ public class HomerunShop_Uniform : MonoBehaviour
 				Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount.ToString()
 			});
 			string egg2 = string.Empty;
-			// Locked uniforms are offered with the second price and type and no callback, with the
-			// current progress and threshold shown in the message.
-			PopupBox.GetInstance().SetPopupBox_TypeF(BpTextResourceManager.GetInstance().GetStringWithKey("HomerunPage_text32", new object[0]), message, text, string.Empty, string.Empty, Net_Data.GetInstance().m_stHomerunUniform[nSel].nPriceType2, Net_Data.GetInstance().m_stHomerunUniform[nSel].nPrice2, egg2, null, ObjectTools.findChild(this.m_pSelectUniform, "card", true), -1);
+			// Locked uniforms are offered with the second price and type, with the current progress
+			// and threshold shown in the message.
+			PopupBox.GetInstance().SetPopupBox_TypeF(BpTextResourceManager.GetInstance().GetStringWithKey("HomerunPage_text32", new object[0]), message, text, string.Empty, string.Empty, Net_Data.GetInstance().m_stHomerunUniform[nSel].nPriceType2, Net_Data.GetInstance().m_stHomerunUniform[nSel].nPrice2, egg2, new PopupCtrl.SelectIconDelegate(this.UniformPopup), ObjectTools.findChild(this.m_pSelectUniform, "card", true), -1);
 		}
 	}
 

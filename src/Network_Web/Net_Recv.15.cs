@@ -696,7 +696,7 @@ public partial class Net_Recv
 	void Web_Parsing_GAME_HOMERUN_EQUIPMENTBUY(JSonUnity jsonUnity)
 	{
 		ReadMoney(jsonUnity);
-		Director.MenuDirector.GetInstance().m_nHomerunUniform = Net_Data.GetInstance().m_nHomerunEquipBuy[0];
+		Director.MenuDirector.GetInstance().m_nHomerunUniform = Net_Data.GetInstance().m_nHomerunEquipBuy[0] - 30000;
 
 		HomerunShop_Uniform shop = ModeFindUniformShop();
 		if(shop != null)
@@ -709,7 +709,7 @@ public partial class Net_Recv
 	/// </summary>
 	void Web_Parsing_GAME_HOMERUN_EQUIP(JSonUnity jsonUnity)
 	{
-		Director.MenuDirector.GetInstance().m_nHomerunUniform = Net_Data.GetInstance().m_nHomerunEquipBuy[0];
+		Director.MenuDirector.GetInstance().m_nHomerunUniform = Net_Data.GetInstance().m_nHomerunEquipBuy[0] - 30000;
 
 		HomerunShop_Uniform shop = ModeFindUniformShop();
 		if(shop != null)
