@@ -67,7 +67,7 @@ namespace Game.Tests
 					runShop.CallBackBatterUpTepBtn();
 					runShop.m_Tep[2].GetComponent<HomerunShop_BatteUp>().CallBackBatterUpBtn();
 				},
-				() => { runShop.CallBackDressTepBtn(); runShop.m_Tep[1].GetComponent<HomerunShop_Uniform>().CallBackWearAndBuy1(null); },
+				() => { runShop.CallBackDressTepBtn(); StartupScene.Frames(1); runShop.m_Tep[1].GetComponent<HomerunShop_Uniform>().CallBackWearAndBuy1(null); },
 				() => {
 					GameObject slot = GameObject.Find("clip_0001/card");
 					slot.SendMessage("OnClick");
