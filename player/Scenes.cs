@@ -218,6 +218,13 @@ namespace UnityPlayer
 		{
 			Match();
 			GameManager.HRBattleManager hr = Root<GameManager.HRBattleManager>("HRBattleManager");
+			// The balance the manager takes from the scene (EnumList.eHR_BALANCE order): a minute's play,
+			// the scores by judgment, the critical chance, the fever's fill, the pitch speeds, the straight ball.
+			float[] b = hr.HR_Balance;
+			b[0] = 60f; b[1] = 100f; b[2] = 70f; b[3] = 50f; b[4] = 100f; b[5] = 1f;
+			b[11] = 5f; b[12] = 50f; b[13] = 0.1f;
+			b[16] = 10f; b[17] = 7f; b[18] = 5f; b[21] = 1f; b[22] = 1f; b[23] = 1f; b[24] = 1f;
+			b[33] = 120f; b[34] = 100f; b[35] = 150f; b[36] = 0.5f; b[41] = 100f;
 			List<Component> panels = new List<Component>();
 			Panels(hr, panels);
 			foreach (Component panel in panels)
@@ -233,6 +240,12 @@ namespace UnityPlayer
 			hr.hrCombo.UILabel_ComboNum.gameObject.AddComponent<TweenScale>();
 			hr.hrCombo.UISprite_Combo.gameObject.AddComponent<TweenScale>();
 			Root("Panel_Homerun").AddComponent<UIPanel>();
+			// The single derby's result screen (hidden until the end's reply), its button back to the menus.
+			GameObject result = (GameObject)UnityEngine.Object.Instantiate(Prefab("HR_Single_Result"));
+			result.name = "HR_Single_Result";
+			result.transform.parent = hr.UIPanel_hrui.transform;
+			result.transform.Find("btnOk").GetComponent<UIButtonMessage>().target = hr.gameObject;
+			result.SetActive(false);
 		}
 
 		static void Match()

@@ -224,6 +224,9 @@ namespace GameManager
 					m_fNextBall = -1f;
 					Set_JudgmentScore();
 					Active_ResultEffect(true);
+					// 혼자 하는 경기는 점수를 보내고, 그 답이 결과 화면을 연다
+					if (MenuDirector.GetInstance().m_networkGame == EnumList.HR_ONLINEGAME.NONE)
+						Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_HOMERUN_END);
 					break;
 				case EnumList.HR_STATE.HR_STATE_END_REWARD:
 					Active_ResultEffect(false);

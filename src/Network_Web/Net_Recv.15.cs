@@ -626,12 +626,18 @@ public partial class Net_Recv
 
 	// keys: level, exp, cur_exp_max, next_exp, reward_exp, reward_point, rader_point, game_reward_list, guny, cash, social_point, best_score
 	/// <summary>
-	/// The derby result was kept: its rewards, and the best score when this one beat it.
+	/// The derby result was kept: its rewards, and the best score when this one beat it; the
+	/// result screen shows.
 	/// </summary>
 	void Web_Parsing_GAME_HOMERUN_END(JSonUnity jsonUnity)
 	{
 		ModeReadGameEndReward(jsonUnity);
 		Net_Data.GetInstance().m_stHomerunGameInfo.score = GetKeyInt(jsonUnity, "best_score", Net_Data.GetInstance().m_stHomerunGameInfo.score);
+
+		GameManager.HRBattleManager hr = GameManager.HRBattleManager.GetInstance();
+		HR_Single_Result result = (hr != null) ? ObjectTools.findChild<HR_Single_Result>(hr.UIPanel_hrui, "HR_Single_Result") : null;
+		if(result != null)
+			result.Show_Single_Result();
 	}
 
 	// keys: other_account_idx, other_sns_idx, other_nickname, other_profile_url, other_team_idx, other_battle_point, other_battle_win, other_lineup_info
