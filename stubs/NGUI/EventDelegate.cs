@@ -15,7 +15,34 @@ public class EventDelegate
 
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
+	[SerializeField] List<Parameter> mParameters;
 	Callback mCachedCallback;
+
+	/// <summary>
+	/// An argument of the named method: the object itself, or the value of its field or property
+	/// of that name (e.g. a button's "name").
+	/// </summary>
+
+	[System.Serializable]
+	public class Parameter
+	{
+		public Object obj;
+		public string field;
+
+		public object value
+		{
+			get
+			{
+				string strField = this.@field;
+				if (obj == null || string.IsNullOrEmpty(strField)) return obj;
+				System.Type t = obj.GetType();
+				PropertyInfo p = t.GetProperty(strField, BindingFlags.Instance | BindingFlags.Public);
+				if (p != null) return p.GetValue(obj, null);
+				FieldInfo f = t.GetField(strField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				return f != null ? f.GetValue(obj) : null;
+			}
+		}
+	}
 
 	public EventDelegate () { }
 
@@ -38,8 +65,8 @@ public class EventDelegate
 	}
 
 	/// <summary>
-	/// Calls the delegate, or the target's parameterless method of that name. False when there is
-	/// nothing to call.
+	/// Calls the delegate, or the target's method of that name with the parameters' values. False
+	/// when there is nothing to call.
 	/// </summary>
 
 	public bool Execute ()
@@ -51,14 +78,22 @@ public class EventDelegate
 		}
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
 
+		int nCount = mParameters == null ? 0 : mParameters.Count;
 		for (System.Type t = mTarget.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 		{
-			MethodInfo m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public |
-				BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+			MethodInfo m = null;
+			foreach (MethodInfo c in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (c.Name == mMethodName && c.GetParameters().Length == nCount) m = c;
 			if (m == null) continue;
+			object[] args = null;
+			if (nCount > 0)
+			{
+				args = new object[nCount];
+				for (int i = 0; i < nCount; ++i) args[i] = mParameters[i].value;
+			}
 			try
 			{
-				m.Invoke(mTarget, null);
+				m.Invoke(mTarget, args);
 			}
 			catch (TargetInvocationException e)
 			{
