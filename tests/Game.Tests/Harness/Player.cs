@@ -48,11 +48,14 @@ namespace Game.Tests
 			s_Roots = null;
 		}
 
-		/// <summary>The player signed in on the platform before the login (the top frame reads the user).</summary>
+		/// <summary>The player signed in on the platform before the login (the top frame reads the user, the friends page its friends).</summary>
 		public static void SignIn()
 		{
 			if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo == null)
 				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("slugger", "77", "none", false, "77", "77"));
+			// (with its friends, none, as the sign-in hands them over)
+			if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().FriendsList == null)
+				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
 		}
 
 		/// <summary>True while the busy indicator's lock box holds taps off: a web request is out.</summary>

@@ -56,10 +56,9 @@ namespace Game.Tests
 				() => { Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_INFO); Player.RunUntil(() => CreateClubPage.GetInstance() != null); },
 				() => { CreateClubPage.GetInstance().CallBack_CreateClub(); UnityEngine.Object.FindObjectOfType<CreateClubPopup>().CallBack_EmblemSelect(); },
 				() => { CreateClubPage.GetInstance().CallBack_Reflash(); Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<ClubListItem>() != null); UnityEngine.Object.FindObjectOfType<ClubListItem>().clickShowClubInfo(); },
-				// The friends page as the friend list's reply opens it (the request reads the sign-in's
-				// friends, which the test's login has not asked for), then the stadium's explore (the
-				// page's start asks for the stadiums) and upgrade.
-				() => { UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.FRIENDMANAGE); Player.RunUntil(() => Net_FriendManagement.GetInstance().m_stStadiumInfo.listFriendStadiumData.Count > 0); },
+				// The friends page as the friend list's reply opens it (on the invitation tab), then the
+				// stadium's explore (the stadium tab's button asks for the stadiums) and upgrade.
+				() => { UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.FRIENDMANAGE); StartupScene.Frames(2); GameObject.Find("0.FriendManagePage/m_TabBtn0").SendMessage("OnClick"); Player.RunUntil(() => Net_FriendManagement.GetInstance().m_stStadiumInfo.listFriendStadiumData.Count > 0); },
 				() => friends().StadiumExploreBtn(0),
 				() => { friends().StadiumUpBtn(); Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<StadiumUpPopup>() != null); },
 			};
