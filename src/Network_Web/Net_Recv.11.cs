@@ -601,6 +601,13 @@ public partial class Net_Recv
 		Net_Data.GetInstance().m_bCreateTeamCheck = false;
 
 		P.m_stUserInfo.strNickName	= Net_Data.GetInstance().m_strBufNickName;
+		// The chat logged in before the player had a nickname: it logs in anew with it, as the
+		// options' logout does.
+		if(CNetworkManager.GetInstance().IsConnect(Network.E_SOCKETTYPE.CHAT))
+		{
+			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
+			CNetworkManager.GetInstance().ReconnectToChatServer();
+		}
 		P.m_stUserInfo.nTeamIndex	= GetKeyInt(jsonUnity, "team_idx", P.m_stUserInfo.nTeamIndex);
 		P.m_stUserInfo.nTeamIdx		= Database.GetInstance().GetTeamIndexDBToClient(P.m_stUserInfo.nTeamIndex);
 

@@ -18,9 +18,12 @@ namespace Game.Tests
 		[Fact]
 		public void ANewAccountPicksATeamAndANicknameAndEntersTheLobbyAfterTheTutorial()
 		{
+			using (Server.Battle battle = Tcp.Start())
 			using (WebServer server = Web.Start(true))
 			using (new StartupScene("Menu_Download", "Panel"))
 			{
+				// (the chat on the battle server stand-in)
+				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(battle.Port));
 				int nTutorialSkip = MenuDirector.GetInstance().m_nTutorialSkip;
 				bool[] bTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
 				// A first start: the title loads the local tables, every tutorial step is to come.
@@ -88,6 +91,10 @@ namespace Game.Tests
 					// The new login holds the created team: the lobby opens on it.
 					Assert.Equal("Slugger", UserInfo.GetInstance().m_stUserInfo.strNickName);
 					Assert.Equal(CreateTeamDataManager.instance.CreateTeamData[0].m_TeamDBIdx, UserInfo.GetInstance().m_stUserInfo.nTeamIndex);
+					// The chat logged in before the nickname was given, and anew with it once the team was made.
+					Assert.Equal(0, Tcp.Next(battle, Network.E_TCPPACKET.COMM_CS_LOGIN).Body[8]);
+					byte[] login = Tcp.Next(battle, Network.E_TCPPACKET.COMM_CS_LOGIN).Body;
+					Assert.Equal("Slugger", System.Text.Encoding.UTF8.GetString(login, 9, login[8]));
 				}
 				finally
 				{
