@@ -40,6 +40,8 @@ namespace Game.Tests
 				Database.GetInstance().m_bDataLoad = false;
 				PlayerData.GetInstance().m_bLoad = false;
 				Net_Data.GetInstance().m_LeagueInSave = 0;
+				// (no menu button's request left out by an earlier test)
+				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 				MenuDirector.GetInstance().m_bRankPage = false;
 				Login_Title.GetInstance().FinishDownloadContents();
 				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
@@ -53,7 +55,8 @@ namespace Game.Tests
 				{
 					Player.NoExceptions(() => {
 						ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
-						Player.RunUntil(() => !Player.Locked, 5f);
+						// (the lobby's own checks answered, the last of which is the energy's)
+						Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK)) && !Player.Locked && !Net_Data.GetInstance().m_bMenu_Btn_Flag, 5f);
 						StartupScene.Frames(2);
 						taps(server);
 					});
@@ -122,10 +125,9 @@ namespace Game.Tests
 				Assert.NotNull(GameObject.Find("m_gridRecommendFriend/FriendReq_0/btn_Request"));
 				Assert.Null(GameObject.Find("m_gridRecommendFriend/FriendReq_0/btn_Yes"));
 				Assert.Null(GameObject.Find("0.FriendManagePage/m_EmptyOBJ4"));
-				// The received request accepted: the confirmation's yes (the message box's) sends the answer.
+				// The received request accepted: the confirmation's yes sends the answer.
 				Tap("m_gridRequestFriend/FriendReq_0/btn_Yes");
-				Util.PopupBox.GetInstance().DeletePopupAll();
-				FriendManagementDriven.GetInstance().RequestCallEvent(1);
+				Tap("btn_yes");
 				Assert.Equal(1, (int)Sent(server, EnumList.eWEBCOMM.FRIEND_REQUESTRESULT)["is_accept"]);
 			}, json => json["friend/requestandrecommendlist"]["request_list"] = LitJson.JsonMapper.ToObject("[[7, 10003, \"Lee\", \"10003\"]]"));
 		}

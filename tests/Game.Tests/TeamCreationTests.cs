@@ -22,8 +22,11 @@ namespace Game.Tests
 			using (WebServer server = Web.Start(true))
 			using (new StartupScene("Menu_Download", "Panel"))
 			{
-				// (the chat on the battle server stand-in)
+				// (the chat on the battle server stand-in, with no chat manager of an earlier test left)
 				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(battle.Port));
+				foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
+					Object.DestroyImmediate(chat);
+				CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
 				int nTutorialSkip = MenuDirector.GetInstance().m_nTutorialSkip;
 				bool[] bTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
 				// A first start: the title loads the local tables, every tutorial step is to come.
