@@ -233,5 +233,22 @@ namespace Game.Tests
 				Assert.Null(GameObject.Find("m_TabPanel1"));
 			});
 		}
+
+		[Fact]
+		public void ARankedPlayersLineUpButtonOpensTheVersusPanelAgainstHim()
+		{
+			InTheLobby(server => {
+				// The lobby's card battle pick (its mode button) checks the league and shows the ranking.
+				MainLobbyPage.GetInstance().callbackInnerBattleSingle();
+				Assert.True(Player.RunUntil(() => GameObject.Find("m_pScroll_League/Grid/clip_001/LineUp_Btn") != null && !Player.Locked, 5f));
+				Assert.Equal("Rival", Net_Data.GetInstance().m_stLeagueInfo.stLeagueList[1].strName);
+				Tap("m_pScroll_League/Grid/clip_001/LineUp_Btn");
+				Assert.Equal("Rival", (string)Sent(server, EnumList.eWEBCOMM.LOGIN_OTHERACCOUNTINFO)["nickname"]);
+				Sent(server, EnumList.eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST);
+				Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.BATTLE && Menu_Battle.GetInstance() != null && Menu_Battle.GetInstance().m_vs_panel.gameObject.activeSelf, 5f));
+				Assert.Null(GameObject.Find("RankingPage(Clone)"));
+				Assert.Equal(2, PlayerData.GetInstance().m_RivalTeam.db_idx);
+			});
+		}
 	}
 }
