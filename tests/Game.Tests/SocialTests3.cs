@@ -185,6 +185,16 @@ namespace Game.Tests
 				Assert.Null(UnityEngine.Object.FindObjectOfType<StadiumUpPopup>());
 				Assert.Equal(2, info.nStadiumLevel);
 				Assert.Equal("LV.2", Label("0.FriendManagePage/m_StadiumText1"));
+				// A second purchase: the next level's row is read, one more level.
+				Tap("m_TabPanel0/btn_StadiumUp");
+				Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<StadiumUpPopup>() != null, 3f));
+				popup = UnityEngine.Object.FindObjectOfType<StadiumUpPopup>().transform;
+				Tap(popup.Find("m_ButtonType0").gameObject, "m_ButtonType0");
+				Assert.True(Player.RunUntil(() => popup.Find("m_ButtonType1").gameObject.activeSelf, 8f));
+				Tap(popup.Find("m_ButtonType1").gameObject, "m_ButtonType1");
+				Tap(popup.Find("btn_Close").gameObject, "btn_Close");
+				Assert.Equal(3, info.nStadiumLevel);
+				Assert.Equal(2, server.Requests.Count(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_STADIUMLEVELUP)));
 			});
 		}
 
