@@ -49,6 +49,8 @@ namespace Game.Tests
 				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 				MainMenu.GetInstance().enabled = false;
 				Net_Data.GetInstance().FirstLobbyCheck = false;
+				// (no attendance of an earlier test's login left to open)
+				Net_Data.GetInstance().nTodayCheck = 0;
 				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 				server.Answer(EnumList.eWEBCOMM.GAME_LOBBYCHECK, "\"new_mail\":0,\"new_friend_request\":0");
 				Player.NoExceptions(() => {
