@@ -430,6 +430,9 @@ public partial class Net_Recv
 	{
 		// reply: account_player_idx, level, exp, grade, delete_list [account_player_idx, ...], guny, cash
 		SetTeamCardEnchantResult(jsonUnity);
+		// The level tab is redrawn on the new level, as the level-up effect's close redraws it.
+		if(CardEnchantPopup.pInstance != null)
+			CardEnchantPopup.pInstance.LevelUpReflashed();
 	}
 
 	void Web_Parsing_GAME_CARDGRADEUP(JSonUnity jsonUnity)
@@ -483,7 +486,12 @@ public partial class Net_Recv
 		for(int i = 0; data.m_stMixCardInfo != null && i < data.m_stMixCardInfo.Length; i++)
 		{
 			if(data.m_stMixCardInfo[i].card != null)
+			{
 				PlayerData.GetInstance().DB_Delete_HavePlayer(data.m_stMixCardInfo[i].serial_idx, data.m_stMixCardInfo[i].type);
+				// and leave their mix slots
+				UnityEngine.Object.Destroy(data.m_stMixCardInfo[i].card);
+				data.m_stMixCardInfo[i].Clear();
+			}
 		}
 		data.m_stRecv_cardBuy.nCntRecvCard = InsertTeamCardList(jsonUnity);
 		SetTeamCardMoney(jsonUnity);
@@ -496,6 +504,8 @@ public partial class Net_Recv
 		{
 			CardMixPage.GetInstance().cardScrollReflash();
 			CardMixPage.GetInstance().ItemBuyReflashed();
+			// The page's counts after a combine.
+			CardMixPage.GetInstance().CallBackMixVisible();
 		}
 	}
 
@@ -1006,9 +1016,16 @@ public partial class Net_Recv
 
 		// The other player's data is complete; the screen that asked (m_nOtherPage) goes on.
 		// Page 1 is the battle menu's opponent; pages 3 and 4 are the battle-mode pages, which
-		// already show the opponent that joined.
+		// already show the opponent that joined. From the ranking page (2, its versus button; 6
+		// and -1, a ranked player's or friend's line-up) the battle menu opens on the versus
+		// panel against him, whose back button returns to the ranking.
 		if(m_nOtherPage == 1)
 			Menu_Battle.GetInstance().CompleteNet_VsInfo();
+		else if(Director.MenuDirector.GetInstance().m_bRankPage && (m_nOtherPage == 2 || m_nOtherPage == 6 || m_nOtherPage == -1))
+		{
+			Net_Data.GetInstance().m_bBattleVS = true;
+			ViewManager.GetInstance().ChangeView(eMANU.BATTLE);
+		}
 	}
 
 	void Web_Parsing_GAME_PLAYERBOOKSAVE(JSonUnity jsonUnity)
