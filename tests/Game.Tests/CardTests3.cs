@@ -137,7 +137,10 @@ namespace Game.Tests
 					popup = UnityEngine.Object.FindObjectOfType<SetdeckInfo>();
 					Assert.NotNull(popup);
 					lobby.Tap(popup.name + "/btnMainSearch");
+					// The search's row, tapped, shows its deck on the main view.
+					lobby.Tap(popup.name + "/m_Scroll/Grid/0/0.List");
 				});
+				Assert.Equal("Team 1 2014", popup.m_SelectName.text);
 				Assert.Equal("Team 1 2014", popup.m_SetDeck[0].transform.Find("Grid/0/1.Name").GetComponent<UILabel>().text);
 				Assert.Equal("Team 2 2014", popup.m_SetDeck[1].transform.Find("Grid/1/1.Name").GetComponent<UILabel>().text);
 				// The search lists the first tab's deck with its bonuses.
