@@ -150,6 +150,36 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void TheCardBattlesTrioPopupListsATrioAndOffersToMoveItIn()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				Menu_PopupDeckItem row = null;
+				Player.NoExceptions(() => {
+					// The card battle's room, as its league check opens it.
+					Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					CB_Util.GetInstance().Set_BattleMenu(false);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(3);
+					// The first batter of the trio (200001, first in the order) goes to the bench: the trio is owned, not placed.
+					TeamInfo team = PlayerData.GetInstance().GetMyLeagueTeam();
+					BatterInfo first = team.m_tblBI[0];
+					team.m_tblBI[0] = team.m_tblBI[1];
+					team.m_tblBI[1] = first;
+					// The room's set-effect mark (the one shown) opens the trio popup.
+					lobby.Tap("m_vs_panel/" + new[] { "m_vs_panel/m_trioeff0", "m_vs_panel/m_trioeff1" }.Select(GameObject.Find).First(go => go != null).name);
+					row = GameObject.Find("m_trio_popup/m_ItemDraggablePanel2/Grid/0").GetComponent<Menu_PopupDeckItem>();
+					lobby.Tap("m_trio_popup/m_ItemDraggablePanel2/Grid/0/m_enabled_sprite");
+				});
+				Assert.Equal("Set 1", row.m_deck_name.text);
+				Assert.Equal("battle_room_sf_btn4", row.m_enabled_sprite.spriteName);
+				// Its move asks to be confirmed.
+				Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), label => label.text == "Menu_PopupDeckItem_text3");
+			}
+		}
+
 		/// <summary>Lobby button, the select popup's first batter and its button: the upgrade popup on that tab.</summary>
 		static void OpenUpgrade(Lobby lobby, string strButton)
 		{
