@@ -260,10 +260,16 @@ namespace Game.Tests
 					lobby.Tap("m_PotenButton0");
 					lobby.Tap("m_Poten_YesType0");
 					body = lobby.Sent(EnumList.eWEBCOMM.GAME_POTENTIALENABLE);
+					// The gauge runs to the result; its button then closes the box on the card's tab.
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_Poten_YesType1") != null));
+					Assert.NotNull(GameObject.Find("m_SubCardUpgradePopup/m_Success"));
+					lobby.Tap("m_Poten_YesType1");
 				});
 				Assert.Equal(1003L, (long)body["account_player_idx"]);
-				// The card's potentials by the potential table.
+				// The card's potentials by the potential table, the first one now on.
 				Assert.Equal("Power", Label("m_PotenName0"));
+				Assert.Equal("[00FF00](+3)", Label("m_PotenState0"));
+				Assert.Equal(1, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[2].potential_select);
 			}
 		}
 
