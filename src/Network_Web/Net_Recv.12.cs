@@ -417,9 +417,16 @@ public partial class Net_Recv
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("delete_list");
 		for(i = 0; ja != null && i < ja.Count; i++)
 			PlayerData.GetInstance().DB_Delete_HavePlayer(ja.GetValueWithIndexLong(i), nType);
-		long[] slot = Card_Utill.GetInstance().m_stEnchantData.slot;
-		for(i = 0; slot != null && i < slot.Length; i++)
-			slot[i] = -1;
+		// and leave the material slots (their serials and cards).
+		Card_Utill.ST_ENCHANT_DATA st = Card_Utill.GetInstance().m_stEnchantData;
+		for(i = 0; st.slot != null && i < st.slot.Length; i++)
+		{
+			st.slot[i] = -1;
+			st.matBat[i] = null;
+			st.matPit[i] = null;
+			st.matSttaf[i] = null;
+			st.matCheer[i] = null;
+		}
 		TeamData.GetInstance().setHaveList(false);
 
 		if(CardEnchantPopup.pInstance != null)

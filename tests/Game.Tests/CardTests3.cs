@@ -206,7 +206,10 @@ namespace Game.Tests
 				});
 				Assert.Equal(1001L, (long)body["account_player_idx"]);
 				Assert.Equal(2, ((string)body["material_list"]).Split('|').Length);
-				// The reply's level 2 on the popup, as on the team.
+				// The reply's level 2 on the popup, as on the team, with the used materials gone
+				// (no preview of a further level blinks in).
+				Assert.Equal(0, Util.Card_Utill.GetInstance().Get_Sum_MatExp());
+				Player.RunUntil(() => false, 2.5f);
 				Assert.Equal("Lv.2", Label("m_LvText0"));
 				Assert.Equal(2, Util.Utility.G_GetInt(PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].g_level));
 			}
