@@ -137,13 +137,46 @@ namespace Game.Tests
 					popup = UnityEngine.Object.FindObjectOfType<SetdeckInfo>();
 					Assert.NotNull(popup);
 					lobby.Tap(popup.name + "/btnMainSearch");
+					// The search's row, tapped, shows its deck on the main view.
+					lobby.Tap(popup.name + "/m_Scroll/Grid/0/0.List");
 				});
+				Assert.Equal("Team 1 2014", popup.m_SelectName.text);
 				Assert.Equal("Team 1 2014", popup.m_SetDeck[0].transform.Find("Grid/0/1.Name").GetComponent<UILabel>().text);
 				Assert.Equal("Team 2 2014", popup.m_SetDeck[1].transform.Find("Grid/1/1.Name").GetComponent<UILabel>().text);
 				// The search lists the first tab's deck with its bonuses.
 				Transform row = popup.m_Scroll.transform.Find("Grid/0");
 				Assert.Equal("Team 1 2014", row.Find("name").GetComponent<UILabel>().text);
 				Assert.Equal("[96EEFE]2[-]", row.Find("Label0").GetComponent<UILabel>().text);
+			}
+		}
+
+		[Fact]
+		public void TheCardBattlesTrioPopupListsATrioAndOffersToMoveItIn()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				Menu_PopupDeckItem row = null;
+				Player.NoExceptions(() => {
+					// The card battle's room, as its league check opens it.
+					Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					CB_Util.GetInstance().Set_BattleMenu(false);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(3);
+					// The first batter of the trio (200001, first in the order) goes to the bench: the trio is owned, not placed.
+					TeamInfo team = PlayerData.GetInstance().GetMyLeagueTeam();
+					BatterInfo first = team.m_tblBI[0];
+					team.m_tblBI[0] = team.m_tblBI[1];
+					team.m_tblBI[1] = first;
+					// The room's set-effect mark (the one shown) opens the trio popup.
+					lobby.Tap("m_vs_panel/" + new[] { "m_vs_panel/m_trioeff0", "m_vs_panel/m_trioeff1" }.Select(GameObject.Find).First(go => go != null).name);
+					row = GameObject.Find("m_trio_popup/m_ItemDraggablePanel2/Grid/0").GetComponent<Menu_PopupDeckItem>();
+					lobby.Tap("m_trio_popup/m_ItemDraggablePanel2/Grid/0/m_enabled_sprite");
+				});
+				Assert.Equal("Set 1", row.m_deck_name.text);
+				Assert.Equal("battle_room_sf_btn4", row.m_enabled_sprite.spriteName);
+				// Its move asks to be confirmed.
+				Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), label => label.text == "Menu_PopupDeckItem_text3");
 			}
 		}
 
@@ -173,7 +206,10 @@ namespace Game.Tests
 				});
 				Assert.Equal(1001L, (long)body["account_player_idx"]);
 				Assert.Equal(2, ((string)body["material_list"]).Split('|').Length);
-				// The reply's level 2 on the popup, as on the team.
+				// The reply's level 2 on the popup, as on the team, with the used materials gone
+				// (no preview of a further level blinks in).
+				Assert.Equal(0, Util.Card_Utill.GetInstance().Get_Sum_MatExp());
+				Player.RunUntil(() => false, 2.5f);
 				Assert.Equal("Lv.2", Label("m_LvText0"));
 				Assert.Equal(2, Util.Utility.G_GetInt(PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].g_level));
 			}
@@ -227,10 +263,16 @@ namespace Game.Tests
 					lobby.Tap("m_PotenButton0");
 					lobby.Tap("m_Poten_YesType0");
 					body = lobby.Sent(EnumList.eWEBCOMM.GAME_POTENTIALENABLE);
+					// The gauge runs to the result; its button then closes the box on the card's tab.
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_Poten_YesType1") != null));
+					Assert.NotNull(GameObject.Find("m_SubCardUpgradePopup/m_Success"));
+					lobby.Tap("m_Poten_YesType1");
 				});
 				Assert.Equal(1003L, (long)body["account_player_idx"]);
-				// The card's potentials by the potential table.
+				// The card's potentials by the potential table, the first one now on.
 				Assert.Equal("Power", Label("m_PotenName0"));
+				Assert.Equal("[00FF00](+3)", Label("m_PotenState0"));
+				Assert.Equal(1, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[2].potential_select);
 			}
 		}
 
