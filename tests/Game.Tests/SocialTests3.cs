@@ -211,7 +211,7 @@ namespace Game.Tests
 				Assert.Equal(1, (int)Sent(server, EnumList.eWEBCOMM.CLUB_FACILITYLEVELUP)["facility_type"]);
 				Assert.Equal(2, PlayerData.GetInstance().getClubManager().getMyClub().clubHouseLv);
 				Assert.Null(GameObject.Find("m_objExPopup"));
-			}, json => json["club/facilitylevelup"]["facility_level"] = 2);
+			});
 		}
 
 		[Fact]
