@@ -32,4 +32,30 @@ namespace UnityPlayer
 				SendMessage(message);
 		}
 	}
+
+	/// <summary>
+	/// The length of the clip an animator state plays: the state's normalized time runs over it, as
+	/// the clip's art would make it. A prefab names it beside the animator.
+	/// </summary>
+	public class ClipLength : MonoBehaviour
+	{
+		public string state;
+		public float length;
+
+		void Awake()
+		{
+			Animator animator = GetComponent<Animator>();
+			AnimatorOverrideController over = animator.runtimeAnimatorController as AnimatorOverrideController;
+			if (over == null)
+			{
+				over = new AnimatorOverrideController();
+				over.runtimeAnimatorController = animator.runtimeAnimatorController;
+				animator.runtimeAnimatorController = over;
+			}
+			AnimationClip clip = new AnimationClip();
+			clip.name = state;
+			clip.length = length;
+			over[state] = clip;
+		}
+	}
 }

@@ -86,6 +86,14 @@ namespace UnityPlayer
 			return Child(parent, name).AddComponent<T>();
 		}
 
+		// A scene button: its tap sends the handler to the target, as the scene's UIButtonMessage does.
+		static void Tap(GameObject button, GameObject target, string functionName)
+		{
+			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+			message.target = target;
+			message.functionName = functionName;
+		}
+
 		// The UI root the screens open under (found by name "Panel").
 		static GameObject Panel()
 		{
@@ -309,6 +317,12 @@ namespace UnityPlayer
 			Child<UILabel>(speed, "Label");
 			Child<UISprite>(gui.ui_InMenuinfo.menu[5].gameObject, "Background");
 			gui.ui_InMenuinfo.menu[5].gameObject.AddComponent<BoxCollider>();
+			// The menu bar's buttons: pause, view, auto, skip to the end, paid auto play.
+			Tap(gui.ui_InMenuinfo.menu[0].gameObject, gui.gameObject, "testBtnClick");
+			Tap(gui.ui_InMenuinfo.menu[2].gameObject, gui.gameObject, "CallbackViewChange");
+			Tap(gui.ui_InMenuinfo.menu[5].gameObject, gui.ui_InMenuinfo.gameObject, "CallBack_AutoPlayBtn");
+			Tap(gui.ui_InMenuinfo.menu[6].gameObject, gui.gameObject, "CallBackDirectEnd");
+			Tap(gui.ui_InMenuinfo.menu[7].gameObject, gui.gameObject, "CallBackAutoPlay_Dir");
 			gui.ui_InMenuinfo.AutoInfo.AddComponent<TweenAlpha>();
 			gui.ui_matchinfo.lineUpTitle.gameObject.AddComponent<UIAnchor>();
 			gui.ui_matchinfo.lineUpTitle.gameObject.AddComponent<TweenRelativeOffset>();
@@ -338,6 +352,12 @@ namespace UnityPlayer
 			}
 			((UIpitgtageInfo)screens[2]).eff.AddComponent<Animator>();
 			((PowerSwingInfo)screens[4]).m_focusHit_TouchZone.AddComponent<BoxCollider>();
+			// The hit zone's four guide marks and their material, placed and tinted at each batter's ready.
+			BallZoneInfo ballZone = gui.s_strikezone.m_BallZone;
+			ballZone.guide = new Transform[4];
+			for (int i = 0; i < ballZone.guide.Length; i++)
+				ballZone.guide[i] = Child(ballZone.gameObject, "guide" + i).transform;
+			ballZone.guideMat = new Material((Shader)null);
 			gui.m_PvpUserProfile.m_OpponentLiveMark.AddComponent<TweenPosition>();
 			gui.ui_MyProfileEmoticon.m_SelectedEmoticon.AddComponent<UISprite>();
 			gui.ui_OpponentProfileEmoticon.m_SelectedEmoticon.AddComponent<UISprite>();

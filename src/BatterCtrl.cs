@@ -348,7 +348,7 @@ public class BatterCtrl : MonoBehaviour
 						}
 						if (TutorialMgr.GetInstance().m_eType == eTUTORIAL.GAME_SINGLE_10)
 						{
-							if (m_nTimingType >= TIMING_TYPE.SLOW && m_nTimingType <= TIMING_TYPE.FAST)
+							if (m_nTimingType >= TIMING_TYPE.FAST && m_nTimingType <= TIMING_TYPE.SLOW)
 							{
 								m_nHitting_result = 3;
 								
@@ -384,7 +384,7 @@ public class BatterCtrl : MonoBehaviour
 							Sound_Control.GetInstance().Play_MultySound(CM_SOUND.shout04);
 						}
 
-						if (m_nTimingType <= TIMING_TYPE.FAST)
+						if (m_nTimingType <= TIMING_TYPE.SLOW)
 						{
 							if (MatchManager.GetInstance().matchInfo.type == MATCH_TYPE.HOMERUN_BATTLE)
 							{

@@ -39,6 +39,15 @@ namespace UnityEngine
 					m_Overrides[name] = value;
 			}
 		}
+
+		// The clip of a base layer state played by its hash, when an override names it.
+		internal AnimationClip ClipOfState(int fullPath)
+		{
+			foreach (KeyValuePair<string, AnimationClip> pair in m_Overrides)
+				if (Animator.StringToHash("Base Layer." + pair.Key) == fullPath)
+					return pair.Value;
+			return null;
+		}
 	}
 
 	public struct AnimatorStateInfo
@@ -53,7 +62,7 @@ namespace UnityEngine
 	}
 
 	// Each layer's state runs on game time from where it was played: normalizedTime grows by speed over the
-	// state's length (its clip's length when an override names it, one second otherwise).
+	// state's length (its clip's length when an override names it, by name or by the hash it was played by; one second otherwise).
 	public class Animator : Behaviour
 	{
 		class LayerState
@@ -162,12 +171,13 @@ namespace UnityEngine
 			m_Layers[layer] = s;
 		}
 
+		// An override that does not name the state's clip leaves it to the controller it overrides.
 		float Length(LayerState s)
 		{
-			AnimatorOverrideController over = runtimeAnimatorController as AnimatorOverrideController;
-			if (over != null && s.shortName != null)
+			for (AnimatorOverrideController over = runtimeAnimatorController as AnimatorOverrideController; over != null;
+				over = over.runtimeAnimatorController as AnimatorOverrideController)
 			{
-				AnimationClip clip = over[s.shortName];
+				AnimationClip clip = s.shortName != null ? over[s.shortName] : over.ClipOfState(s.fullPath);
 				if (clip != null && clip.length > 0f)
 					return clip.length;
 			}
