@@ -315,8 +315,9 @@ namespace Game.Tests
 					StartupScene.Frames(3);
 				});
 				Assert.Equal(3, ((string)body["material_list"]).Split('|').Length);
-				// Three used, one made.
+				// Three used, one made (the reply's new card).
 				Assert.Equal(nBefore - 2, PlayerData.GetInstance().m_stHavePlayer.count);
+				Assert.Equal(200002, PlayerData.GetInstance().DB_Get_HavePlayerData_FindToSerialIndex(1030, 0).idx);
 				Assert.All(Net_Data.GetInstance().m_stMixCardInfo, slot => Assert.Null(slot.card));
 				Assert.Equal(TeamData.GetInstance().m_HaveList[0].Count.ToString(), Label("m_BatterNum"));
 			}
