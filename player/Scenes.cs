@@ -237,6 +237,8 @@ namespace UnityPlayer
 			hr.hrEffect.UPText.gameObject.AddComponent<TweenAlpha>();
 			hr.hrFinalBall.UILabel_finalBallNum.gameObject.AddComponent<TweenScale>();
 			Child<UISprite>(hr.hrFinalBall.gameObject, "finalBall");
+			// The fever gauge's bonus ball, which network games hide.
+			Child(hr.hrPiver.gameObject, "bonus_ball");
 			hr.hrCombo.UILabel_ComboNum.gameObject.AddComponent<TweenScale>();
 			hr.hrCombo.UISprite_Combo.gameObject.AddComponent<TweenScale>();
 			Root("Panel_Homerun").AddComponent<UIPanel>();

@@ -394,7 +394,7 @@ namespace Server
 			Send(c, E_TCPPACKET.COMM_SC_BATTLEJOIN, Body(w => { w.Write(0); Player(w, other); }));
 			if (!Free(game, 1 - nSide))
 			{
-				Send(game.Joined[1 - nSide], E_TCPPACKET.COMM_SC_NOTIBATTLEREALJOIN, Body(w => Player(w, c)));
+				Send(game.Joined[1 - nSide], E_TCPPACKET.COMM_SC_NOTIBATTLEREALJOIN, Body(w => Player(w, game.Player[nSide])));
 				Send(c, E_TCPPACKET.COMM_SC_NOTIBATTLEREALJOIN, Body(w => Player(w, other)));
 			}
 		}
