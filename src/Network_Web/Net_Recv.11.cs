@@ -502,6 +502,9 @@ public partial class Net_Recv
 		team.client_idx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 		ReadMyLineUp(jsonUnity.GetArrayWithKey("lineup_info"), team);
 		team.PitcherStartingSlot = GetKeyInt(jsonUnity, "pitcher_starting_slot", team.PitcherStartingSlot);
+		// The gear the account owns, in the new gear system the gear page lists.
+		if(UserInfo.GetInstance().m_stUiConcept.new_equip == 1)
+			Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_ACCOUNTGEARINFO);
 
 		if(Application.loadedLevelName == "Menu_Login")
 		{
@@ -601,6 +604,13 @@ public partial class Net_Recv
 		Net_Data.GetInstance().m_bCreateTeamCheck = false;
 
 		P.m_stUserInfo.strNickName	= Net_Data.GetInstance().m_strBufNickName;
+		// The chat logged in before the player had a nickname: it logs in anew with it, as the
+		// options' logout does.
+		if(CNetworkManager.GetInstance().IsConnect(Network.E_SOCKETTYPE.CHAT))
+		{
+			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
+			CNetworkManager.GetInstance().ReconnectToChatServer();
+		}
 		P.m_stUserInfo.nTeamIndex	= GetKeyInt(jsonUnity, "team_idx", P.m_stUserInfo.nTeamIndex);
 		P.m_stUserInfo.nTeamIdx		= Database.GetInstance().GetTeamIndexDBToClient(P.m_stUserInfo.nTeamIndex);
 

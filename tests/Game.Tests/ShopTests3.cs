@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Data_Base;
+using Director;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.ShopTests;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The lobby's jobs tapped through from the lobby page: card packs, mail, missions and
+	/// achievements, attendance, the lucky roulette and the new-user missions.
+	/// </summary>
+	public class ShopTests3
+	{
+		/// <summary>
+		/// The lobby page on Menu_Main (top frame, stadium), on an account past every tutorial with a
+		/// batter and a pitcher, the lobby's entry chain done. Disposing puts back what it replaced.
+		/// </summary>
+		sealed class Lobby : IDisposable
+		{
+			readonly List<SingleTeamData.stTeam> m_SavedTeamTable = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
+			readonly TeamInfo[] m_SavedTeams = PlayerData.GetInstance().m_LeagueTeam;
+			readonly bool[] m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
+			readonly bool m_bSavedSetDeck = MenuDirector.GetInstance().m_bSetDeck;
+
+			public Lobby(WebServer server)
+			{
+				NewAccount();
+				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
+				TeamInfo team = new TeamInfo();
+				team.m_tblBI[3] = new BatterInfo();
+				team.m_tblBI[3].player = new Data_Base.PlayerInfo();
+				team.m_tblPI[0] = new PitcherInfo();
+				team.m_tblPI[0].player = new Data_Base.PlayerInfo();
+				team.m_setDeck[0].team = new int[] { 0 };
+				team.m_setDeck[1].team = new int[] { 0 };
+				PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
+				SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = new List<SingleTeamData.stTeam> { new SingleTeamData.stTeam() };
+				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
+					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
+				MenuDirector.GetInstance().m_bSetDeck = true;
+				MenuDirector.GetInstance().m_bTutorial = false;
+				// The stadium's players are dressed from that team when the scene starts.
+				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+				MainMenu.GetInstance().enabled = false;
+				Net_Data.GetInstance().FirstLobbyCheck = false;
+				// (no attendance of an earlier test's login left to open)
+				Net_Data.GetInstance().nTodayCheck = 0;
+				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+				server.Answer(EnumList.eWEBCOMM.GAME_LOBBYCHECK, "\"new_mail\":0,\"new_friend_request\":0");
+				Player.NoExceptions(() => {
+					ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
+					StartupScene.Frames(5);
+					Player.RunUntil(() => !Player.Locked, 5f);
+				});
+			}
+
+			public void Dispose()
+			{
+				Util.PopupBox.GetInstance().DeletePopupAll();
+				SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = m_SavedTeamTable;
+				PlayerData.GetInstance().m_LeagueTeam = m_SavedTeams;
+				m_SavedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
+				MenuDirector.GetInstance().m_bSetDeck = m_bSavedSetDeck;
+				Player.Leave();
+			}
+		}
+
+		/// <summary>A tap on the active object at the path (its button passes it on).</summary>
+		static void Tap(string path)
+		{
+			GameObject button = GameObject.Find(path);
+			Assert.True(button != null, path + " is not on screen");
+			button.SendMessage("OnClick");
+		}
+
+		/// <summary>A tap, then frames until the server has the request of that path and its reply is handled.</summary>
+		static LitJson.JsonData TapFor(WebServer server, string path, EnumList.eWEBCOMM eType)
+		{
+			string strPath = WebServer.PathOf(eType);
+			int nBefore = server.Requests.Count;
+			Tap(path);
+			Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == strPath) && !Player.Locked && Net_Data.GetInstance().m_RecvMsg != string.Empty, 10f), strPath + " not answered");
+			StartupScene.Frames(2);
+			return LitJson.JsonMapper.ToObject(server.Requests.Skip(nBefore).Last(r => r.Key == strPath).Value);
+		}
+
+		const string ScoutGoods = "\"today_scout\":0,\"scout_time\":0,\"scout_active\":0,\"goods_player_list\":[[1,1,1,1,0,0,\"Batter Scout\",\"A batter card\",[1,1,1,-1,-1,-1],[100,280,450,850],[1,3,5,10]]],"
+			+ "\"goods_event_player_list\":[],\"stress_info\":[0,0,1000,100000,0,\"Scout Bonus\"]";
+
+		[Fact]
+		public void ATenCardPackBoughtOnTheScoutTabShowsEachCardAndClosesOnTheNewCount()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERLIST, ScoutGoods);
+				// Today's player offered beside the packs: a batter of the test's card table.
+				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":50,\"price_type\":1,\"time\":7200,\"today_scout\":0");
+				server.Answer(EnumList.eWEBCOMM.ITEM_CARDBUY, "\"card_list\":[" + string.Join(",", Enumerable.Range(0, 10).Select(i => "[" + (9001 + i) + ",12,0,0,1]"))
+					+ "],\"guny\":1000,\"cash\":20,\"stress_value\":0,\"stress_reward\":0");
+				LitJson.JsonData sent = null;
+				Player.NoExceptions(() => {
+					Tap("btnShop");
+					StartupScene.Frames(3);
+					TapFor(server, "m_OpenButton0", EnumList.eWEBCOMM.GAME_PLAYERLIST);
+					Tap("CardBuyButton3");
+					StartupScene.Frames(2);
+					sent = TapFor(server, "btn_price", EnumList.eWEBCOMM.ITEM_CARDBUY);
+					// The pack opens, the layout of ten drops in and its clip turns each card over.
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_CloseButton") != null, 20f));
+				});
+				Assert.Equal(4, (int)sent["bundle"]);
+				GameObject layout = GameObject.Find("m_GetCard3");
+				for (int i = 0; i < 10; i++)
+					Assert.NotNull(layout.transform.Find("GetCard_" + i).GetComponentInChildren<UISprite>());
+				Assert.Equal(10, Enumerable.Range(0, 10).Count(i => layout.transform.Find("GetCard_" + i).childCount == 2
+					&& layout.transform.Find("GetCard_" + i).GetChild(0).gameObject.activeSelf));
+
+				Player.NoExceptions(() => {
+					Tap("m_CloseButton/btn_close");
+					StartupScene.Frames(2);
+				});
+				Assert.Null(UnityEngine.Object.FindObjectOfType<CardBuyEffectPopup>());
+				Assert.Equal("10/100", NewShopPage.GetInstance().m_HaveCardCnt.text);
+			}
+		}
+	
+
+		[Fact]
+		public void AMailGiftIsClaimedFromItsRowAndTheRestWithTheClaimAllButton()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				server.Answer(EnumList.eWEBCOMM.MESSAGE_LIST, "\"gift_list\":[[3001,0,0,1000,\"GM\",\"Gold\",\"\",604800],[3002,0,0,500,\"GM\",\"Gold\",\"\",604800],[3003,0,0,700,\"GM\",\"Gold\",\"\",604800]],\"new_mail\":1");
+				LitJson.JsonData one = null, all = null;
+				Player.NoExceptions(() => {
+					TapFor(server, "btnMail", EnumList.eWEBCOMM.MESSAGE_LIST);
+					one = TapFor(server, "m_MailDrag2/Grid/0/m_Button", EnumList.eWEBCOMM.MESSAGE_RECEIVE);
+					all = TapFor(server, "m_AllBtnMask0", EnumList.eWEBCOMM.MESSAGE_RECEIVE);
+				});
+				Assert.Equal(new[] { 3001 }, one["gift_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
+				Assert.Equal(new[] { 3003, 3002 }, all["gift_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
+				Assert.Equal(0, MailPage.GetInstance().m_MailList.Sum(list => list.Count));
+			}
+		}
+
+		/// <summary>The daily missions of the account: [mission, progress] per slot, as the login's list sets them.</summary>
+		static void DailyMissions(params int[][] missions)
+		{
+			MissionData data = MissionData.GetInstance();
+			data.Init_MissionData(MISSIONTYPE.ALL);
+			for (int i = 0; i < missions.Length; i++)
+				data.Init_MissionData(MISSIONTYPE.DAILY, i, missions[i][1], missions[i][0], 0);
+			data.Sort_MissionList(MISSIONTYPE.DAILY);
+			data.Convert_MissionListArry(MISSIONTYPE.DAILY);
+			data.Clear_MissionInfoList();
+		}
+
+		[Fact]
+		public void AClaimedDailyMissionKeepsThePageEvenWhenTheReplyListsMoreMissions()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// Mission 1 (goal 1) done, mission 2 going; the reply (the file's) lists three daily missions.
+				DailyMissions(new[] { 1, 1 }, new[] { 2, 0 });
+				using (new Lobby(server))
+				{
+					LitJson.JsonData sent = null;
+					Player.NoExceptions(() => {
+						Tap("btnMission");
+						StartupScene.Frames(3);
+						sent = TapFor(server, "m_ScrollDay/Grid/clip_0/Anchor/Buttons/Button_Reward", EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD);
+					});
+					Assert.Equal(1, (int)sent["mission_idx_list"][0]);
+					Assert.Equal(0, (int)sent["achieve"]);
+					Assert.Equal(eMANU.MiSSION, ViewManager.GetInstance().m_eViewMode);
+					Assert.NotNull(GameObject.Find("0.MissionPage/m_ScrollDay/Grid/clip_0"));
+				}
+			}
+		}
+
+		[Fact]
+		public void AnAchievementIsClaimedOnTheAchievementPageWhichStaysShown()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// Level 1 (Achieve 2, 20 hearts sent) reached.
+				AchieveManager.instance.currentLevel = 1;
+				AchieveManager.instance.LoadAchieves();
+				AchieveManager.instance.SerServerInfo(1, 20);
+				using (new Lobby(server))
+				{
+					LitJson.JsonData sent = null;
+					Player.NoExceptions(() => {
+						Tap("btnMainMission");
+						StartupScene.Frames(10);
+						// The achievement tab hides only the missions' remaining time.
+						Assert.Null(GameObject.Find("0.MissionPage/RemainTime"));
+						sent = TapFor(server, "m_Achieves0/m_RewardButton", EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD);
+					});
+					Assert.Equal(1, (int)sent["achieve"]);
+					Assert.Equal(2, (int)sent["mission_idx_list"][0]);
+					Assert.NotNull(GameObject.Find("0.MissionPage/m_Achieves0"));
+				}
+			}
+		}
+
+		[Fact]
+		public void TheAttendanceBoxFreesTheTapsAndItsRetryReelsSendTheChoiceTaken()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				// The month's rewards (the file's), as the lobby's entry asks for them; today's check-in
+				// is on a special week whose reward is still to pick on the reels.
+				// (its reply opens the box, closed here: the test opens it by the quick menu's button)
+				Player.NoExceptions(() => {
+					server.Request(EnumList.eWEBCOMM.ATTENDREWARDLISTREQUEST);
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					StartupScene.Frames(2);
+				});
+				Net_Data.GetInstance().nTodayCheck = 1;
+				UserInfo.GetInstance().m_stUserInfo.nAttendType = 2;
+				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.Clear();
+				UserInfo.GetInstance().m_stUserInfo.stUseAttendData.bNoneSelect = true;
+				for (int i = 0; i < 3; i++)
+					UserInfo.GetInstance().m_stUserInfo.stUseAttendData.nChoice_idx[i] = i;
+				// The reels' other strips draw from the shipped attend table.
+				PlayerData.GetInstance().SetAttendData();
+				LitJson.JsonData sent = null;
+				Player.NoExceptions(() => {
+					Tap("btnAttend");
+					StartupScene.Frames(3);
+					Assert.NotNull(UnityEngine.Object.FindObjectOfType<AttendanceBox>());
+					Assert.False(Indicator.GetInstance().ActiveSelf());
+					Tap(UnityEngine.Object.FindObjectOfType<AttendanceBox>().name + "/btnYes");
+					// The three reels spin and stop.
+					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<AttendRetryPopup>() != null, 2f));
+					StartupScene.Frames(400);
+					Tap("Choice/1");
+					sent = TapFor(server, UnityEngine.Object.FindObjectOfType<AttendRetryPopup>().name + "/btnYes", EnumList.eWEBCOMM.LOGIN_ATDSEVENDAYSCHOICE);
+				});
+				Assert.Equal(new[] { -1, 1, -1 }, sent["choice_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
+				Assert.Null(UnityEngine.Object.FindObjectOfType<AttendRetryPopup>());
+			}
+		}
+
+		[Fact]
+		public void TheRouletteSpinsPaysInABoxAndClosesWithItsSlotCards()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					TapFor(server, "btnLuckyRoulette", EnumList.eWEBCOMM.GAME_LUCKYROULETTEINFO);
+					Assert.False(GameObject.Find("m_LuckyBallPopup") != null);
+					TapFor(server, "StartBtn2", EnumList.eWEBCOMM.GAME_LUCKYROULETTEUSE);
+					// The wheel turns for seven seconds; the prize's box comes up.
+					Assert.True(Player.RunUntil(() => GameObject.Find("Buttons/btn_ok") != null, 15f));
+					Tap("Buttons/btn_ok");
+					StartupScene.Frames(2);
+					Tap(UnityEngine.Object.FindObjectOfType<LuckyRoulettePopup>().name + "/btnClose");
+					StartupScene.Frames(2);
+				});
+				Assert.Null(UnityEngine.Object.FindObjectOfType<LuckyRoulettePopup>());
+				Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<RewardCard>(), card => card.transform.parent == null);
+				Assert.Null(GameObject.Find("Buttons/btn_ok"));
+			}
+		}
+
+		[Fact]
+		public void ANewUsersMissionRewardIsClaimedFromTheTopFramesIconWhichGoesAfterTheLast()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// The login names a new user on mission 1, done.
+				UserInfo.GetInstance().m_stUiConcept.new_return_user = 1;
+				AchieveManager.instance.userType = 1;
+				Mission_NewReturnUserMgr.instance.LoadData();
+				Mission_NewReturnUserMgr.instance.SetServerInfo(1, 999);
+				using (new Lobby(server))
+				{
+					LitJson.JsonData sent = null;
+					Player.NoExceptions(() => {
+						Tap("m_MissionNewUser");
+						StartupScene.Frames(2);
+						// The file's reply: that was the last mission (255).
+						sent = TapFor(server, "Slots/Slot1/RewardButton", EnumList.eWEBCOMM.LOGIN_NEWCOMEBACKMISSIONREWARD);
+					});
+					Assert.Equal(1, (int)sent["mission_idx"]);
+					Assert.Null(GameObject.Find("m_MissionNewUser"));
+					AchieveManager.instance.userType = 0;
+				}
+			}
+		}
+}
+}
