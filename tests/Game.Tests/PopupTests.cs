@@ -69,39 +69,65 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A cash purchase the store leaves unpaid (billing never pays): its notice's OK closes it and
-		/// frees the shop's buy buttons, so the next purchase starts.
+		/// A cash purchase the store leaves unpaid (billing never pays), tapped from the top bar's cash
+		/// button: its notice's OK closes it and frees the buy buttons, the price list closes by its close
+		/// button, and the shop's cash goods start the next purchase.
 		/// </summary>
 		[Fact]
 		public void TheUnpaidPurchasesNoticeClosesByItsOkAndFreesTheBuyButtons()
 		{
-			using (WebServer server = Web.Start())
+			using (WebServer server = Web.Start(true))
+			using (new ShopTests3.Lobby(server))
 			{
-				ShopTests.NewAccount();
 				// The store answers the title's listener, as the download scene set it.
 				SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
+				server.Answer(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST, "\"cash_list\":[[1,100,10,1200,\"cash_100\",0]],\"guny_list\":[[1,10,5000,1,0]],\"bat_list\":[[1,10,5,1,0]],\"event_buy\":0");
 				Net_Data data = Net_Data.GetInstance();
-				data.m_bMenu_Btn_Flag = false;
 				data.m_bCash_Btn_Flag = false;
-				data.m_Present_AccountIdx = 0;
-				data.m_strExchangeKey = "cash_100";
 				Player.NoExceptions(() => {
 					Util.PopupBox.GetInstance().DeletePopupAll();
-					// The shop's buy button locks the buttons and starts the store's purchase.
-					Assert.False(data.CheckButtonLocking());
-					Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_TEMP_CASHSAVE);
-					Assert.True(Player.RunUntil(() => Util.PopupBox.GetInstance().m_PopupList.Count > 0));
-					GameObject notice = Util.PopupBox.GetInstance().m_PopupList[0].pObject;
-					Assert.Equal("Utility_text14", notice.transform.Find("Desc").GetComponent<UILabel>().text);
-					Assert.True(data.CheckButtonLocking());
+					// The top bar's cash button asks for the goods and opens the price list on its cash tab.
+					GameObject.Find("btnCashBuy").SendMessage("OnClick");
+					Assert.True(Player.RunUntil(() => PriceBuyPopup.GetInstance() != null, 10f));
+					StartupScene.Frames(1);
+					GameObject prices = PriceBuyPopup.GetInstance().gameObject;
+					data.m_strExchangeKey = string.Empty;
+					prices.transform.Find("BuyBtn").SendMessage("OnClick");
+					GameObject notice = Notice();
+					Assert.Equal("cash_100", data.m_strExchangeKey);
 					notice.transform.Find("btn_ok").SendMessage("OnClick");
 					StartupScene.Frames(1);
-					Assert.Empty(Util.PopupBox.GetInstance().m_PopupList);
-					// The next purchase's button press goes through.
-					Assert.False(data.CheckButtonLocking());
+					Assert.True(notice == null);
+					prices.transform.Find("CloseBtn").SendMessage("OnClick");
+					StartupScene.Frames(1);
+					Assert.True(prices == null);
+					// The shop's cash goods: the next purchase's button press goes through.
+					GameObject.Find("btnShop").SendMessage("OnClick");
+					StartupScene.Frames(3);
+					int nBefore = server.Requests.Count;
+					GameObject.Find("m_OpenButton4").SendMessage("OnClick");
+					Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST)) && !Player.Locked, 10f));
+					StartupScene.Frames(2);
+					data.m_strExchangeKey = string.Empty;
+					GameObject.Find("MaguballShop/Bottom1/BuyButton").SendMessage("OnClick");
+					notice = Notice();
+					Assert.Equal("cash_100", data.m_strExchangeKey);
+					notice.transform.Find("btn_ok").SendMessage("OnClick");
+					StartupScene.Frames(1);
+					Assert.True(notice == null);
+					Assert.DoesNotContain(Util.PopupBox.GetInstance().m_PopupList, p => p.pObject.transform.Find("Desc") != null);
 				});
 				data.SetButtonUnlock();
 			}
+		}
+
+		/// <summary>The unpaid notice the store's answer opens, with the buy buttons locked meanwhile.</summary>
+		static GameObject Notice()
+		{
+			Assert.True(Player.RunUntil(() => Util.PopupBox.GetInstance().m_PopupList.Any(p => p.pObject.transform.Find("Desc") != null), 5f));
+			GameObject notice = Util.PopupBox.GetInstance().m_PopupList.Last().pObject;
+			Assert.Equal("Utility_text14", notice.transform.Find("Desc").GetComponent<UILabel>().text);
+			return notice;
 		}
 
 		/// <summary>

@@ -21,7 +21,7 @@ namespace Game.Tests
 		/// The lobby page on Menu_Main (top frame, stadium), on an account past every tutorial with a
 		/// batter and a pitcher, the lobby's entry chain done. Disposing puts back what it replaced.
 		/// </summary>
-		sealed class Lobby : IDisposable
+		internal sealed class Lobby : IDisposable
 		{
 			readonly List<SingleTeamData.stTeam> m_SavedTeamTable = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
 			readonly TeamInfo[] m_SavedTeams = PlayerData.GetInstance().m_LeagueTeam;
