@@ -70,8 +70,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A cash purchase the store leaves unpaid (billing never pays), tapped from the top bar's cash
-		/// button: its notice's OK closes it and frees the buy buttons, the price list closes by its close
-		/// button, and the shop's cash goods start the next purchase.
+		/// button on the goods picked in its list: its notice's OK closes it and frees the buy buttons, the
+		/// price list closes by its close button, and the shop's cash goods start the next purchase.
 		/// </summary>
 		[Fact]
 		public void TheUnpaidPurchasesNoticeClosesByItsOkAndFreesTheBuyButtons()
@@ -81,7 +81,7 @@ namespace Game.Tests
 			{
 				// The store answers the title's listener, as the download scene set it.
 				SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
-				server.Answer(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST, "\"cash_list\":[[1,100,10,1200,\"cash_100\",0]],\"guny_list\":[[1,10,5000,1,0]],\"bat_list\":[[1,10,5,1,0]],\"event_buy\":0");
+				server.Answer(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST, "\"cash_list\":[[1,100,10,1200,\"cash_100\",0],[2,500,50,5500,\"cash_500\",0]],\"guny_list\":[[1,10,5000,1,0]],\"bat_list\":[[1,10,5,1,0]],\"event_buy\":0");
 				Net_Data data = Net_Data.GetInstance();
 				data.m_bCash_Btn_Flag = false;
 				Player.NoExceptions(() => {
@@ -92,9 +92,10 @@ namespace Game.Tests
 					StartupScene.Frames(1);
 					GameObject prices = PriceBuyPopup.GetInstance().gameObject;
 					data.m_strExchangeKey = string.Empty;
+					prices.transform.Find("m_TabOBJ0/m_ScrollView0/Grid/1").SendMessage("OnClick");
 					prices.transform.Find("BuyBtn").SendMessage("OnClick");
 					GameObject notice = Notice();
-					Assert.Equal("cash_100", data.m_strExchangeKey);
+					Assert.Equal("cash_500", data.m_strExchangeKey);
 					notice.transform.Find("btn_ok").SendMessage("OnClick");
 					StartupScene.Frames(1);
 					Assert.True(notice == null);
