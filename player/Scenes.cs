@@ -324,6 +324,12 @@ namespace UnityPlayer
 			Tap(gui.ui_InMenuinfo.menu[6].gameObject, gui.gameObject, "CallBackDirectEnd");
 			Tap(gui.ui_InMenuinfo.menu[7].gameObject, gui.gameObject, "CallBackAutoPlay_Dir");
 			gui.ui_InMenuinfo.AutoInfo.AddComponent<TweenAlpha>();
+			// The skip's and the paid auto play's notices, their text faded in.
+			foreach (GameObject notice in new[] { gui.ui_InMenuinfo.EndDesc, gui.ui_InMenuinfo.EndDesc1, gui.ui_InMenuinfo.AutoPlayDesc1 })
+			{
+				notice.AddComponent<UILabel>();
+				notice.AddComponent<TweenAlpha>();
+			}
 			gui.ui_matchinfo.lineUpTitle.gameObject.AddComponent<UIAnchor>();
 			gui.ui_matchinfo.lineUpTitle.gameObject.AddComponent<TweenRelativeOffset>();
 			gui.ui_matchinfo.lineupInfo.gameObject.AddComponent<TweenRelativeOffset>();

@@ -1,4 +1,5 @@
 using GameManager;
+using Server;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,30 @@ namespace Game.Tests
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
 					Assert.NotEqual(EnumList.JUDGMENT_TYPE.NONE, MM.matchInfo.judgment);
 				});
+			}
+		}
+
+		[Fact]
+		public void TheSkipButtonAsksItsPriceFromTheSkipTableAndOnYesTheGamePlaysOnByItself()
+		{
+			// The menu bar's skip button: its price (the shipped single_skip table, by inning) in a
+			// popup; yes asks the server and hands the rest of the game to auto play.
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				// The account's cash (the server stand-in's) pays the price.
+				long cash = Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash;
+				Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash = 300;
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					UnityPlayer.Commands.Run("send menu6 OnClick");
+					Assert.Equal(0f, Time.timeScale);
+					UnityPlayer.Commands.Run("send btn_yes OnClick");
+					Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/skipcheck") && MM.matchInfo.m_bAutoPlay, 10f));
+					Assert.True(baseBallManager.BBMANAGER.m_debug_skip_Ingame);
+					Assert.Equal(1f, Time.timeScale);
+				});
+				Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash = cash;
 			}
 		}
 	}
