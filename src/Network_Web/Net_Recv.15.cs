@@ -267,17 +267,24 @@ public partial class Net_Recv
 		GoldenGlovePopup.GetInstance().m_nRewardState = (list.Count > 0) ? 1 : 0;
 	}
 
-	// keys: middle_purpose_count, middle_purpose_inning
+	// keys: middle_purpose_count, middle_purpose_inning, retry_price, retry_price_type
 	/// <summary>
 	/// The goals reached so far this season and the innings played for them, which the goal and
 	/// golden glove popup (MiddleAndGoldenPopup) reads; the popup opens, or when it is up shows,
-	/// on the tab the schedule button chose (m_nSinglePopup).
+	/// on the tab the schedule button chose (m_nSinglePopup). The prices (and their kinds) of drawing
+	/// the goals again, by how many times they were, are what the goal setting shows.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_MIDDLEPURPOSEINFO(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
 		data.m_stMiddlePurposeInfo.nCnt		= GetKeyInt(jsonUnity, "middle_purpose_count", 0);
 		data.m_stMiddlePurposeInfo.nInning	= GetKeyInt(jsonUnity, "middle_purpose_inning", 0);
+		JSonUnityArray prices = jsonUnity.GetArrayWithKey("retry_price");
+		int nPrices = prices == null ? 0 : prices.Count;
+		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryPrice = new int[nPrices];
+		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryPriceType = new int[nPrices];
+		ModeCopyInts(prices, TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryPrice);
+		ModeCopyInts(jsonUnity.GetArrayWithKey("retry_price_type"), TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryPriceType);
 
 		MiddleAndGoldenPopup popup = MiddleAndGoldenPopup.GetInstance();
 		if(popup != null)
