@@ -232,6 +232,8 @@ namespace UnityPlayer
 			Lists(hr.hrItemSlot.m_Buff, 10);
 			Child(hr.UIPanel_hrui, "Fever_Hit");
 			Child(hr.UIPanel_hrui, "FX_Fever_Start");
+			// The fever gauge's bonus ball, which a network game hides.
+			Child(hr.hrPiver.gameObject, "bonus_ball");
 			// The tweens the helpers pop their numbers and texts with; the final ball's mark.
 			hr.hrEffect.UPText.gameObject.AddComponent<TweenScale>();
 			hr.hrEffect.UPText.gameObject.AddComponent<TweenAlpha>();

@@ -399,6 +399,10 @@ public class CNetReceive
                 {
                     m_networkmanager.m_netsend.Send_BattleJoin();
                 }
+                else if (Network.CPacketProcessFunction.GetInstance().PvPGameType == Network.E_PVPGAME_TYPE.PVPGAME_LEAGUE)
+                {
+                    m_networkmanager.m_netsend.Send_BattleRegister_Season();
+                }
                 else
                 {
                     m_networkmanager.m_netsend.Send_BattleRegister();
@@ -442,6 +446,10 @@ public class CNetReceive
                     {
                         HomerunBattleModePage.GetInstance().Change_HRMode_State(HBATTLENET_MENU_STATE.JOINGAME_ENTER);
                     }
+                    else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+                    {
+                        SeasonBattleModePage.GetInstance().Change_SeasonMode_State(SBATTLENET_MENU_STATE.JOINGAME_ENTER);
+                    }
                     else
                     {
                         HRBattleOnline_Menu.GetInstance().Change_HRBattleOnline_MenuState(HRBATTLENET_MENU_STATE.JOINGAME_ENTER);
@@ -451,7 +459,10 @@ public class CNetReceive
 				{
                     // When a join fails, the client registers again rather than leaving
                     // matchmaking.
-                    m_networkmanager.m_netsend.Send_BattleRegister();
+                    if (Network.CPacketProcessFunction.GetInstance().PvPGameType == Network.E_PVPGAME_TYPE.PVPGAME_LEAGUE)
+                        m_networkmanager.m_netsend.Send_BattleRegister_Season();
+                    else
+                        m_networkmanager.m_netsend.Send_BattleRegister();
 				}	
 			}
 			break;
@@ -479,6 +490,10 @@ public class CNetReceive
 					// The raw state byte is shifted by 2 into HB_CHANGE_STATE. For example, a byte
 					// of 1 becomes enum value 3. The older menu takes the raw char.
 					HomerunBattleModePage.GetInstance().CallBack_MyChangeState((HB_CHANGE_STATE)(2 + (int)BitConverter.ToChar(byBuffer, nOffset)));
+				}
+				else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+				{
+					SeasonBattleModePage.GetInstance().CallBack_MyChangeState((SB_CHANGE_STATE)(2 + (int)BitConverter.ToChar(byBuffer, nOffset)));
 				}
 				else
 				{

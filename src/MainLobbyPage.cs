@@ -1181,6 +1181,7 @@ public class MainLobbyPage : MonoBehaviour
 	/// </summary>
 	public void callbackInnerNormalVS(){
 
+		Director.MenuDirector.GetInstance().m_nModeSelectPage				= 2;
 		if(CheckPvPLeagueFlag())return;
 		GotoPvPMode();
 	}
@@ -1188,6 +1189,7 @@ public class MainLobbyPage : MonoBehaviour
 		if ( Net_Data.GetInstance().m_bMenu_Btn_Flag ) 
 			return;
 			
+		Director.MenuDirector.GetInstance().m_nModeSelectPage				= 2;
 		MethodsManager.GetInstance().BattleHomerunSelect();
 	}
 
