@@ -399,7 +399,7 @@ public class CNetReceive
                 {
                     m_networkmanager.m_netsend.Send_BattleJoin();
                 }
-                else if (Network.CPacketProcessFunction.GetInstance().PvPGameType == Network.E_PVPGAME_TYPE.PVPGAME_LEAGUE)
+                else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
                 {
                     m_networkmanager.m_netsend.Send_BattleRegister_Season();
                 }
@@ -459,10 +459,7 @@ public class CNetReceive
 				{
                     // When a join fails, the client registers again rather than leaving
                     // matchmaking.
-                    if (Network.CPacketProcessFunction.GetInstance().PvPGameType == Network.E_PVPGAME_TYPE.PVPGAME_LEAGUE)
-                        m_networkmanager.m_netsend.Send_BattleRegister_Season();
-                    else
-                        m_networkmanager.m_netsend.Send_BattleRegister();
+                    m_networkmanager.m_netsend.Send_BattleRegister();
 				}	
 			}
 			break;

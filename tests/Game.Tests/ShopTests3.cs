@@ -21,7 +21,7 @@ namespace Game.Tests
 		/// The lobby page on Menu_Main (top frame, stadium), on an account past every tutorial with a
 		/// batter and a pitcher, the lobby's entry chain done. Disposing puts back what it replaced.
 		/// </summary>
-		sealed class Lobby : IDisposable
+		internal sealed class Lobby : IDisposable
 		{
 			readonly List<SingleTeamData.stTeam> m_SavedTeamTable = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
 			readonly TeamInfo[] m_SavedTeams = PlayerData.GetInstance().m_LeagueTeam;
@@ -49,6 +49,8 @@ namespace Game.Tests
 				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 				MainMenu.GetInstance().enabled = false;
 				Net_Data.GetInstance().FirstLobbyCheck = false;
+				// (no attendance of an earlier test's login left to open)
+				Net_Data.GetInstance().nTodayCheck = 0;
 				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 				server.Answer(EnumList.eWEBCOMM.GAME_LOBBYCHECK, "\"new_mail\":0,\"new_friend_request\":0");
 				Player.NoExceptions(() => {
