@@ -19,7 +19,7 @@ namespace Server
 	/// and the reply fields for its path (an override set by Answer, else replies.json), their
 	/// placeholders filled from what the client sent, encoded the same way.
 	/// </summary>
-	public sealed class WebServer : IDisposable
+	public sealed partial class WebServer : IDisposable
 	{
 		public const string QAConfigFile = "BpQACDNConfig.dat";
 
@@ -247,9 +247,11 @@ namespace Server
 
 			string fields;
 			int nAccount = Account(path, sent);
+			bool bFile;
 			lock (m_Replies)
 			{
-				if (!m_Replies.TryGetValue(path, out fields) && !m_FileReplies.TryGetValue(path, out fields))
+				bFile = !m_Replies.TryGetValue(path, out fields);
+				if (bFile && !m_FileReplies.TryGetValue(path, out fields))
 				{
 					fields = string.Empty;
 				}
@@ -259,6 +261,7 @@ namespace Server
 			{
 				m_Requests.Add(new KeyValuePair<string, string>(path, param));
 				m_Sent.Add(new KeyValuePair<string, Dictionary<string, string>>(path, sent));
+				fields = Friends(path, sent, nAccount, fields, bFile);
 				reply = "{\"value\":0,\"server_ver\":" + ServerVersion + (fields.Trim().Length > 0 ? "," + s_Placeholder.Replace(fields, m => Fill(m.Groups[1].Value, m.Groups[2].Value, nAccount)) : "") + "}";
 			}
 			return WWWNetworkManager.BPEncrypt_Base64(reply);
@@ -276,6 +279,7 @@ namespace Server
 			{
 				key = key.Trim('"');
 				int nAccount;
+				bool bNew = false;
 				lock (m_Accounts)
 				{
 					if (!m_Accounts.TryGetValue(key, out nAccount))
@@ -286,7 +290,12 @@ namespace Server
 							nAccount++;
 						}
 						m_Accounts[key] = nAccount;
+						bNew = true;
 					}
+				}
+				if (bNew)
+				{
+					NewFriends(nAccount);
 				}
 				sent["account_idx"] = nAccount.ToString();
 			}
@@ -344,14 +353,14 @@ namespace Server
 		/// <summary>
 		/// A placeholder's value as JSON: the field "name" of the latest request of the account that sent
 		/// it (this one first), or "path:field" of the account's latest request to that path; "~name" the
-		/// same of another account (the latest other one signed in that made its team); else the default.
+		/// same of another account (the one given, else the latest other one signed in that made its team); else the default.
 		/// </summary>
-		string Fill(string name, string strDefault, int nAccount)
+		string Fill(string name, string strDefault, int nAccount, int nOther = 0)
 		{
 			if (name.StartsWith("~"))
 			{
 				name = name.Substring(1);
-				nAccount = Other(nAccount);
+				nAccount = nOther != 0 ? nOther : Other(nAccount);
 				if (nAccount == 0)
 				{
 					return Default(strDefault);
