@@ -576,6 +576,10 @@ public class CNetReceive
 			{
 				HomerunBattleModePage.GetInstance().Change_HRMode_State(HBATTLENET_MENU_STATE.DEMY_DATA);
 			}
+			else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+			{
+				SeasonBattleModePage.GetInstance().Change_SeasonMode_State(SBATTLENET_MENU_STATE.DEMY_DATA);
+			}
 			else
 			{
 				HRBattleOnline_Menu.GetInstance().Change_HRBattleOnline_MenuState(HRBATTLENET_MENU_STATE.DEMY_DATA);
