@@ -364,6 +364,7 @@ namespace GameManager
 			PitcherCtrl pitcher = baseBallManager.CPITCHER();
 			pitcher.m_pitchingBall.type = type;
 			pitcher.m_pitchingBall.ballspeed = speed;
+			pitcher.m_pitchingBall.ballspeed_virtual = Database.GetInstance().m_stParameter.stPitchingBallParam.ball_speed_virtual_cons;
 			baseBallManager.CBALL().pitching_Set_PosData(type);
 		}
 
