@@ -21,7 +21,7 @@ namespace Game.Tests
 		/// The replies' account logged in (its team 1 made, every tutorial done) and its lobby open
 		/// in Menu_Main. Disposing leaves the scene and puts the tutorial back.
 		/// </summary>
-		sealed class Lobby : IDisposable
+		internal sealed class Lobby : IDisposable
 		{
 			public readonly WebServer Server;
 			readonly bool[] m_SavedTutorial;

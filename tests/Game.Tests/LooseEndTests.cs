@@ -63,5 +63,36 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void TheBooksSortPopupPicksTheYearByTapsAndItsTeamTabListsThatSeasonsTeams()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				BookPage page = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnBook");
+					page = BookPage.GetInstance();
+					lobby.Tap("0.BookPage/m_BookPage0/btnSort");
+					Assert.True(page.m_SortPopup.activeSelf);
+					// The newest season (2014, the shipped cards' year), then the team tab.
+					lobby.Tap("m_SortPopup/m_AllSortYear/Year01");
+					lobby.Tap("m_SortPopup/btnTeam");
+				});
+				// The team tab: "all" and the season's two teams can be picked, no other.
+				Assert.True(page.m_AllSortTeam.activeSelf);
+				Assert.False(page.m_AllSortYear.activeSelf);
+				Assert.Equal(new[] { "common_list_bg_S", "common_list_bg_S", "common_list_bg_S", "common_inbox_50" },
+					page.m_AllSortTeamSprite.Take(4).Select(s => s.spriteName).ToArray());
+				// Team 2 picked and searched: its batter and pitcher of 2014, both owned.
+				Player.NoExceptions(() => {
+					lobby.Tap("m_SortPopup/m_AllSortTeam/Team02");
+					lobby.Tap("m_SortPopup/btnSearch");
+				});
+				Assert.False(page.m_SortPopup.activeSelf);
+				Assert.Equal("2/2", page.m_BookCount.text);
+				Assert.NotNull(GameObject.Find("0.BookPage/m_ScrollAllBook/Grid/clip_0000"));
+		}
+		}
 	}
 }

@@ -25,11 +25,12 @@ namespace Game.Tests
 					GameObject.Find("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/0").SendMessage("OnClick");
 					ScoutMixEffect.GetInstance().callbackShowPlayerInfo("result_card");
 				},
-				// The book: the year 2014 button, the search, a tap on the list's second card.
+				// The book: its sort button, the year 2014 button, the search, a tap on the list's second card.
 				() => ViewManager.GetInstance().ChangeView(eMANU.BOOKPAGE),
 				() => {
-					GameObject.Find("BookPage(Clone)/0.BookPage/Year01").SendMessage("OnClick");
-					BookPage.GetInstance().CallBackSearch();
+					GameObject.Find("BookPage(Clone)/0.BookPage/m_BookPage0/btnSort").SendMessage("OnClick");
+					GameObject.Find("m_SortPopup/m_AllSortYear/Year01").SendMessage("OnClick");
+					GameObject.Find("m_SortPopup/btnSearch").SendMessage("OnClick");
 					GameObject.Find("BookPage(Clone)/0.BookPage/m_ScrollAllBook/Grid/clip_0000/1").SendMessage("OnClick");
 				},
 				// The lobby's set deck button (the team page's information button opens the same
