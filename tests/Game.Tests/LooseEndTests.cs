@@ -92,7 +92,7 @@ namespace Game.Tests
 				Assert.False(page.m_SortPopup.activeSelf);
 				Assert.Equal("2/2", page.m_BookCount.text);
 				Assert.NotNull(GameObject.Find("0.BookPage/m_ScrollAllBook/Grid/clip_0000"));
-		}
+			}
 		}
 	}
 }
