@@ -393,6 +393,8 @@ namespace GameManager
 			baseBallManager.CRUNNER(0).Runner_Set(att.BatterCurrentIdx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, def.PitcherCurrentIdx, att.BatterStartingRotation, -1);
 			baseBallManager.CBATTER().Init();
 			baseBallManager.CPITCHER().Pitcher_initialize(Match_Get_DefTeamType(), false);
+			// 수비 팀의 유니폼과 수비수의 이름, 능력, 발 빠르기 (공수 교대 뒤 새 수비 팀)
+			Change_TeamImages();
 			baseBallManager.CDEFENDAI().Defender_Initialize(matchInfo.m_formation);
 		}
 
