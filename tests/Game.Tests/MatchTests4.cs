@@ -1,0 +1,52 @@
+using GameManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// A ball in play in the match, as the scene plays it on its own: its flight, the fielders who
+	/// chase it and the judgement of the play.
+	/// </summary>
+	public class MatchTests4
+	{
+		sealed class Scene : MatchScene
+		{
+			public Scene() : base(9, false, false)
+			{
+			}
+		}
+
+		static MatchManager MM { get { return MatchManager.GetInstance(); } }
+
+		[Fact]
+		public void AnAutoGamesLineDriveToCentreFallsForAHit()
+		{
+			// The auto button hands the batting to the AI; the hit ball table's single to centre
+			// (the ball's own pick of a kind of hit) flies a line drive the fielders reach only after
+			// it bounces, so the batter-runner is judged safe on base, not out.
+			using (new Scene())
+			{
+				BallCtrl ball = baseBallManager.CBALL();
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					UnityPlayer.Commands.Run("send menu5 OnClick");
+					ball.m_BallDebug = true;
+					ball.m_debugballtype = 6;
+					bool hit = false;
+					for (int n = 0; n < 5 && !hit; n++)
+					{
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+						EnumList.JUDGMENT_TYPE judgment = MM.matchInfo.judgment;
+						hit = (judgment == EnumList.JUDGMENT_TYPE.BOUND || judgment == EnumList.JUDGMENT_TYPE.SAFE)
+							&& ball.m_Ball.m_bBound && !baseBallManager.CRUNNER(0).m_data.m_bOut;
+					}
+					Assert.True(hit);
+				});
+				ball.m_BallDebug = false;
+				ball.m_debugballtype = -1;
+			}
+		}
+	}
+}
