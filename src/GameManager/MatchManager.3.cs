@@ -444,17 +444,17 @@ namespace GameManager
 		{
 			switch (matchInfo.judgment)
 			{
-				case EnumList.JUDGMENT_TYPE.HOMERUN:
 				case EnumList.JUDGMENT_TYPE.FOUL:
 				case EnumList.JUDGMENT_TYPE.OUT_FOUL:
-				case EnumList.JUDGMENT_TYPE.GROUND_RULE_DOUBLE:
 					return m_time > DEAD_BALL_TIME;
 			}
-			if (m_time < PLAY_SETTLE_TIME)
+			// 홈런과 인정 2루타는 죽은 공: 주자들이 준 루까지 (홈런은 홈까지) 다 간 뒤에 끝난다.
+			bool bDeadBall = matchInfo.judgment == EnumList.JUDGMENT_TYPE.HOMERUN || matchInfo.judgment == EnumList.JUDGMENT_TYPE.GROUND_RULE_DOUBLE;
+			if (m_time < (bDeadBall ? DEAD_BALL_TIME : PLAY_SETTLE_TIME))
 				return false;
 			if (GetOutCount() >= 3)
 				return true;
-			if (baseBallManager.CBALL().m_Ball.haveplayer == -1)
+			if (!bDeadBall && baseBallManager.CBALL().m_Ball.haveplayer == -1)
 				return false;
 			for (int i = 0; i < 4; i++)
 			{

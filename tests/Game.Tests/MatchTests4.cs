@@ -48,5 +48,37 @@ namespace Game.Tests
 				ball.m_debugballtype = -1;
 			}
 		}
+			[Fact]
+		public void AnAutoGamesHomeRunScoresTheBatterAfterHisTrotAroundTheBases()
+		{
+			// A home run is a dead ball, but the play lasts until the batter (and any runner) has
+			// run round to home: each scores, and the batter is recorded as having come home.
+			using (new Scene())
+			{
+				BallCtrl ball = baseBallManager.CBALL();
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					UnityPlayer.Commands.Run("send menu5 OnClick");
+					ball.m_BallDebug = true;
+					ball.m_debugballtype = 2;
+					bool homerun = false;
+					for (int n = 0; n < 5 && !homerun; n++)
+					{
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+						int team = MM.Match_Get_AttTeamType();
+						int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+						if (MM.matchInfo.judgment == EnumList.JUDGMENT_TYPE.HOMERUN)
+						{
+							homerun = true;
+							Assert.True(MM.Match_Get_Score(team, MatchManager.INNING_SLOT) > runs);
+						}
+					}
+					Assert.True(homerun);
+				});
+				ball.m_BallDebug = false;
+				ball.m_debugballtype = -1;
+			}
+		}
 	}
 }
