@@ -355,6 +355,8 @@ namespace GameManager
 					Match_check_PitcherRecord();
 					if (matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE || matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
 						Send_SingleResult();
+					else if (MenuDirector.GetInstance().m_bChallengeMode)	// 도전 모드 경기의 결과 (일일 도전은 월드 결과)
+						Network_Web.Net_Mgr.GetInstance().Web_Request(Network_Web.Net_Data.GetInstance().m_nChallengeWorldIdx == 5 ? EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEWORLDMODEEND : EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEMODEEND);
 					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.SCOREBOARD_1);
 					if (ui_scorebaordInfo != null)
 						ui_scorebaordInfo.setVisible(true, true);
