@@ -355,8 +355,8 @@ namespace GameManager
 					Match_check_PitcherRecord();
 					if (matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE || matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
 						Send_SingleResult();
-					else if (MenuDirector.GetInstance().m_bChallengeMode)	// 도전 모드 경기의 결과 (일일 도전은 월드 결과)
-						Network_Web.Net_Mgr.GetInstance().Web_Request(Network_Web.Net_Data.GetInstance().m_nChallengeWorldIdx == 5 ? EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEWORLDMODEEND : EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEMODEEND);
+					else if (MenuDirector.GetInstance().m_bChallengeMode)
+						Send_ChallengeResult();
 					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.SCOREBOARD_1);
 					if (ui_scorebaordInfo != null)
 						ui_scorebaordInfo.setVisible(true, true);
@@ -381,6 +381,18 @@ namespace GameManager
 			param[(int)Network_Web.Net_Data.eSendParam.Team_Score] = Match_Get_Score(0, INNING_SLOT).ToString();
 			param[(int)Network_Web.Net_Data.eSendParam.Rival_Score] = Match_Get_Score(1, INNING_SLOT).ToString();
 			Network_Web.Net_Mgr.GetInstance().Web_Request(matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE ? EnumList.eWEBCOMM.GAME_SINGLE_PENNANTRACERESULTSAVE : EnumList.eWEBCOMM.GAME_SINGLE_POSTSEASONRESULTSAVE);
+		}
+
+		// 도전 모드 경기의 결과 (일일 도전은 월드 결과): 경기 종류(0, 한 경기), 이닝, 풀카운트, 두 팀 점수를 저장 요청이 읽는 칸에.
+		void Send_ChallengeResult()
+		{
+			string[] param = Network_Web.Net_Data.GetInstance().m_sendparam;
+			param[0] = "0";
+			param[1] = Utility.G_GetInt(matchInfo.m_nInningMode).ToString();
+			param[2] = matchInfo.bFullCountMode ? "1" : "0";
+			param[(int)Network_Web.Net_Data.eSendParam.Team_Score] = Match_Get_Score(0, INNING_SLOT).ToString();
+			param[(int)Network_Web.Net_Data.eSendParam.Rival_Score] = Match_Get_Score(1, INNING_SLOT).ToString();
+			Network_Web.Net_Mgr.GetInstance().Web_Request(Network_Web.Net_Data.GetInstance().m_nChallengeWorldIdx == 5 ? EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEWORLDMODEEND : EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEMODEEND);
 		}
 
 		// 한 타석의 시작: 타자를 홈 주자 자리(0)에 세우고 카운트를 지운다.
