@@ -388,6 +388,53 @@ public class MethodsManager : MonoBehaviour {
 		}
 
 		/// <summary>
+		/// The player's season game was kept: its day is recorded in the schedule as
+		/// SetAutoPlayRecord records a day, the player's pairing with the match's score and the
+		/// day's other pairings simulated, and the season moves on to its next game. The match
+		/// stays the one the result screens read.
+		/// </summary>
+		public void SetMyGameRecord()
+		{
+				MatchInfo myMatch = MatchManager.GetInstance().matchInfo;
+				int nMenuMyTeam = Director.MenuDirector.GetInstance().m_myTeam;
+				int nMenuCpuTeam = Director.MenuDirector.GetInstance().m_cpuTeam;
+				int nMyScore = MatchManager.GetInstance().Match_Get_Score(0, 15);
+				int nEnemyScore = MatchManager.GetInstance().Match_Get_Score(1, 15);
+				int gc = Net_Data.GetInstance().m_nCurrentGameCount;
+				PennantData.GetInstance().Schedule_Setting(gc, 0, false);
+				for (int i = 0; i < PennantData.GetInstance().m_stSchedule.m_nMaxTeam / 2; i++)
+				{
+						int nTeamA = PennantData.GetInstance().GetScheduleTeam(i, 0);
+						int nTeamB = PennantData.GetInstance().GetScheduleTeam(i, 1);
+						int nScoreA = nTeamA == UserInfo.GetInstance().m_stUserInfo.nTeamIdx ? nMyScore : nEnemyScore;
+						int nScoreB = nTeamA == UserInfo.GetInstance().m_stUserInfo.nTeamIdx ? nEnemyScore : nMyScore;
+						if (nTeamA != UserInfo.GetInstance().m_stUserInfo.nTeamIdx && nTeamB != UserInfo.GetInstance().m_stUserInfo.nTeamIdx)
+						{
+								Director.MenuDirector.GetInstance().m_myTeam = nTeamA;
+								Director.MenuDirector.GetInstance().m_cpuTeam = nTeamB;
+								MatchManager.GetInstance().matchInfo = new MatchInfo();
+								new Simulator().init(nTeamA, nTeamB, EnumList.MATCH_TYPE.TEAMLEAGUE, false);
+								SetPlayerData(nTeamA, nTeamB);
+								nScoreA = MatchManager.GetInstance().Match_Get_Score(0, 15);
+								nScoreB = MatchManager.GetInstance().Match_Get_Score(1, 15);
+						}
+						PennantData.GetInstance().m_stSchedule.scheduleScore[nTeamA, gc] = nScoreA;
+						PennantData.GetInstance().m_stSchedule.scheduleScore[nTeamB, gc] = nScoreB;
+						PennantData.GetInstance().m_stSchedule.gameResult[nTeamA, gc] = nScoreA > nScoreB ? 1 : (nScoreA < nScoreB ? 3 : 2);
+						PennantData.GetInstance().m_stSchedule.gameResult[nTeamB, gc] = nScoreA > nScoreB ? 3 : (nScoreA < nScoreB ? 1 : 2);
+						PennantData.GetInstance().m_stSchedule.scheduleLoseScore[nTeamA] = nScoreB;
+						PennantData.GetInstance().m_stSchedule.scheduleLoseScore[nTeamB] = nScoreA;
+				}
+				MatchManager.GetInstance().matchInfo = myMatch;
+				Director.MenuDirector.GetInstance().m_myTeam = nMenuMyTeam;
+				Director.MenuDirector.GetInstance().m_cpuTeam = nMenuCpuTeam;
+				for (int i = 0; i < 2; i++)
+						myMatch.teamInfo[i].matchInfo = myMatch;
+				int nCurrGame = Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game);
+				Util.Utility.G_SetInt(PennantData.GetInstance().m_stSchedule.game, nCurrGame + 1);
+		}
+
+		/// <summary>
 		/// Copies the simulated box score into both league teams' stored records: 15 batter slots
 		/// and 10 pitcher slots per side, side 0 being myTeam and 1 aiTeam.
 		/// </summary>

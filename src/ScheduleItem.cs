@@ -133,6 +133,7 @@ public class ScheduleItem : MonoBehaviour
 		// out.
 		MatchManager.GetInstance().matchInfo.type_sub = EnumList.MATCH_SUBTYPE.AUTO;
 		Net_Data.GetInstance().m_bQuickGame = true;
+		MethodsManager.GetInstance().SetCurrentGameCount();
 		Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_SINGLE_START);
 	}
 }

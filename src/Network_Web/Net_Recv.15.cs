@@ -187,11 +187,13 @@ public partial class Net_Recv
 	// keys: level, exp, cur_exp_max, next_exp, reward_exp, reward_point, rader_point, game_reward_list, guny, cash, social_point
 	/// <summary>
 	/// The result of a season game (regular or post season) was kept; its rewards are read for
-	/// the result screen.
+	/// the result screen, and a regular season game's day goes into the schedule, which moves on.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_PENNANTRACERESULTSAVE(JSonUnity jsonUnity)
 	{
 		ModeReadGameEndReward(jsonUnity);
+		if(GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE)
+			MethodsManager.GetInstance().SetMyGameRecord();
 	}
 
 	// keys: -

@@ -450,6 +450,66 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASeasonGamesSaveRecordsItsDayAndTheNextQuickGameIsTheSeasonsNextGame()
+		{
+			// Two teams, three days, the player's team (0) plays team 1 each day. The first game is won
+			// 1:0 on a walk-off walk; its save reply records the day, the result screen counts one game
+			// played of three, and the schedule's quick game starts the second day.
+			stSCHEDULE season;
+			using (WebServer server = Web.Start(true))
+			{
+				using (Field field = new Field(1, true))
+				{
+					stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
+					s.difficulty = 0;
+					s.m_nMaxTeam = 2;
+					s.m_nMaxWeeks = new int[] { 3, 3, 3 };
+					s.m_nMaxGoldendGloveWeeks = new int[] { 3, 3, 3 };
+					s.m_listScheduleTableHard = new int[] { 0, 1, 0, 1, 0, 1 };
+					s.schedule = new int[1, 1, 2];
+					s.BeforeSeasonRanking = new int[] { 0, 1 };
+					s.SeasonRanking = new int[] { 1, 2 };
+					s.scheduleScore = new int[,] { { -1, -1, -1 }, { -1, -1, -1 } };
+					s.gameResult = new int[2, 3];
+					s.scheduleLoseScore = new int[2];
+					s.game = new stDATAINT();
+					Util.Utility.G_SetInt(s.game, 1);
+					PennantData.GetInstance().m_stSchedule = s;
+					PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { PlayerData.GetInstance().m_LeagueTeam[0], PlayerData.GetInstance().m_SingleTeam[0] };
+					Network_Web.Net_Data.GetInstance().m_nCurrentGameCount = 0;
+					Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+					MM.GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.NONE);
+					Player.NoExceptions(() => {
+						field.PlayToTheEnd(() => MM.Match_Get_AttTeamType() == 1 ? Pitch.SWING_MISS : Pitch.BALL);
+						MM.lateupdate();
+						Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/single_pennantraceresultsave") && Network_Web.Net_Data.GetInstance().m_RecvMsg != string.Empty));
+						SingleResult.GetInstance().Show_ResultReward();
+					});
+					Assert.Equal(1, (int)LitJson.JsonMapper.ToObject(server.Requests.Find(r => r.Key == "game/single_pennantraceresultsave").Value)["game_count"]);
+					Assert.Equal("1/3", SingleResult.GetInstance().m_GameCount.text);
+					Assert.Equal(1, PennantData.GetInstance().m_stSchedule.scheduleScore[0, 0]);
+					Assert.Equal(0, PennantData.GetInstance().m_stSchedule.scheduleScore[1, 0]);
+					season = PennantData.GetInstance().m_stSchedule;
+				}
+				using (new StartupScene("Menu_Main", "Panel"))
+				{
+					// The season as the game left it (the match scene's end loads the tables again).
+					PennantData.GetInstance().m_stSchedule = season;
+					UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
+					MaguBallData.GetInstance().m_stMaguBat.nCount = 3;
+					server.Requests.Clear();
+					Player.NoExceptions(() => {
+						UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.SINGLE);
+						UnityPlayer.Commands.Run("send btn_QuickGame OnClick");
+						Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/single_start")));
+					});
+					Assert.Equal(1, (int)LitJson.JsonMapper.ToObject(server.Requests.Find(r => r.Key == "game/single_start").Value)["game_count"]);
+					Assert.Equal(2, Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game));
+				}
+			}
+		}
+
+		[Fact]
 		public void TheResultNamesThePitchersOfTheDecidingRunsAndTheRelieverWhoHeldTheLead()
 		{
 			// Two innings, my team (0) away. It goes ahead off the home starter in the first; its reliever

@@ -65,6 +65,9 @@ namespace Game.Tests
 			using (WebServer server = Web.Start())
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
+				// The login's table load (the season's schedule with it).
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
 				MaguBallData.GetInstance().m_stMaguBat.nCount = 3;
 				server.Answer(EnumList.eWEBCOMM.GAME_SINGLE_START, "\"safety_code\":1," + Bats);
 
