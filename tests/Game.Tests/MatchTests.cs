@@ -424,6 +424,29 @@ namespace Game.Tests
 			}
 		}
 
+		// A season of the two teams the match scene holds, three days, the player's team (0) playing
+		// team 1 each day, at its first game.
+		static void TwoTeamSeason()
+		{
+			stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
+			s.difficulty = 0;
+			s.m_nMaxTeam = 2;
+			s.m_nMaxWeeks = new int[] { 3, 3, 3 };
+			s.m_nMaxGoldendGloveWeeks = new int[] { 3, 3, 3 };
+			s.m_listScheduleTableHard = new int[] { 0, 1, 0, 1, 0, 1 };
+			s.schedule = new int[1, 1, 2];
+			s.BeforeSeasonRanking = new int[] { 0, 1 };
+			s.SeasonRanking = new int[] { 1, 2 };
+			s.scheduleScore = new int[,] { { -1, -1, -1 }, { -1, -1, -1 } };
+			s.gameResult = new int[2, 3];
+			s.scheduleLoseScore = new int[2];
+			s.game = new stDATAINT();
+			Util.Utility.G_SetInt(s.game, 1);
+			PennantData.GetInstance().m_stSchedule = s;
+			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { PlayerData.GetInstance().m_LeagueTeam[0], PlayerData.GetInstance().m_SingleTeam[0] };
+			Network_Web.Net_Data.GetInstance().m_nCurrentGameCount = 0;
+		}
+
 		[Fact]
 		public void TheSchedulesQuickGameIsTheSeasonsGameAndItsEndSavesTheScore()
 		{
@@ -434,6 +457,7 @@ namespace Game.Tests
 				using (Field field = new Field(1, true))
 				{
 					// The match is set up as baseBallManager sets up a single game outside the league.
+					TwoTeamSeason();
 					Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
 					MM.GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.NONE);
 					Player.NoExceptions(() => {
@@ -460,23 +484,7 @@ namespace Game.Tests
 			{
 				using (Field field = new Field(1, true))
 				{
-					stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-					s.difficulty = 0;
-					s.m_nMaxTeam = 2;
-					s.m_nMaxWeeks = new int[] { 3, 3, 3 };
-					s.m_nMaxGoldendGloveWeeks = new int[] { 3, 3, 3 };
-					s.m_listScheduleTableHard = new int[] { 0, 1, 0, 1, 0, 1 };
-					s.schedule = new int[1, 1, 2];
-					s.BeforeSeasonRanking = new int[] { 0, 1 };
-					s.SeasonRanking = new int[] { 1, 2 };
-					s.scheduleScore = new int[,] { { -1, -1, -1 }, { -1, -1, -1 } };
-					s.gameResult = new int[2, 3];
-					s.scheduleLoseScore = new int[2];
-					s.game = new stDATAINT();
-					Util.Utility.G_SetInt(s.game, 1);
-					PennantData.GetInstance().m_stSchedule = s;
-					PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { PlayerData.GetInstance().m_LeagueTeam[0], PlayerData.GetInstance().m_SingleTeam[0] };
-					Network_Web.Net_Data.GetInstance().m_nCurrentGameCount = 0;
+					TwoTeamSeason();
 					Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
 					MM.GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.NONE);
 					Player.NoExceptions(() => {
