@@ -239,11 +239,13 @@ namespace UnityPlayer
 				Lists(panel, 10);
 			Lists(hr.hrItemSlot.m_Buff, 10);
 			Child(hr.UIPanel_hrui, "Fever_Hit");
-			Child(hr.UIPanel_hrui, "FX_Fever_Start");
-			// The tweens the helpers pop their numbers and texts with; the final ball's mark.
+			Child(Child(hr.UIPanel_hrui, "FX_Fever_Start"), "Fx_Fever_Body");
+			// The tweens the helpers pop their numbers (the score's plus, the combo's gold) and texts with; the final ball's mark.
 			hr.hrEffect.UPText.gameObject.AddComponent<TweenScale>();
 			hr.hrEffect.UPText.gameObject.AddComponent<TweenAlpha>();
 			hr.hrFinalBall.UILabel_finalBallNum.gameObject.AddComponent<TweenScale>();
+			hr.hrScore.Go_GetGold.AddComponent<TweenAlpha>();
+			hr.hrScore.UILabel_ScoreView.gameObject.AddComponent<TweenAlpha>();
 			Child<UISprite>(hr.hrFinalBall.gameObject, "finalBall");
 			// The fever gauge's bonus ball, which network games hide.
 			Child(hr.hrPiver.gameObject, "bonus_ball");

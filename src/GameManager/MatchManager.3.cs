@@ -399,11 +399,12 @@ namespace GameManager
 		// 투구 하나의 시작
 		void Enter_Toota()
 		{
-			// 홈런 배틀은 처음 한 번 타자를 홈런 타석에 세운다 (공이 올 때마다 투수와 타자는 HRBattleManager 가 움직인다).
+			// 홈런 배틀은 처음 한 번 타자를 홈런 타석에 세운다 (손, 모습, 타이밍 창; 공이 올 때마다 투수와 타자는 HRBattleManager 가 움직인다).
 			if (matchInfo.type == EnumList.MATCH_TYPE.HOMERUN_BATTLE)
 			{
 				if (TootaManager.GetInstance().GetState() != EnumList.TOOTA_STATE.HOMERUNBATTLE)
 				{
+					baseBallManager.CBATTER().batting_Ready();
 					TootaManager.GetInstance().init();
 					TootaManager.GetInstance().Change_State(EnumList.TOOTA_STATE.HOMERUNBATTLE, true);
 				}
