@@ -43,6 +43,8 @@ namespace Game.Tests
 				// (no menu button's request left out by an earlier test)
 				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 				MenuDirector.GetInstance().m_bRankPage = false;
+				// (the replies' account signs in on the platform, as no guest)
+				MenuDirector.GetInstance().m_bGuest = false;
 				Login_Title.GetInstance().FinishDownloadContents();
 				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
 					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
