@@ -355,6 +355,8 @@ namespace GameManager
 					Match_check_PitcherRecord();
 					if (matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE || matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
 						Send_SingleResult();
+					else if (MenuDirector.GetInstance().m_bChallengeMode)
+						Send_ChallengeResult();
 					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.SCOREBOARD_1);
 					if (ui_scorebaordInfo != null)
 						ui_scorebaordInfo.setVisible(true, true);
@@ -381,6 +383,18 @@ namespace GameManager
 			Network_Web.Net_Mgr.GetInstance().Web_Request(matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE ? EnumList.eWEBCOMM.GAME_SINGLE_PENNANTRACERESULTSAVE : EnumList.eWEBCOMM.GAME_SINGLE_POSTSEASONRESULTSAVE);
 		}
 
+		// 도전 모드 경기의 결과 (일일 도전은 월드 결과): 경기 종류(0, 한 경기), 이닝, 풀카운트, 두 팀 점수를 저장 요청이 읽는 칸에.
+		void Send_ChallengeResult()
+		{
+			string[] param = Network_Web.Net_Data.GetInstance().m_sendparam;
+			param[0] = "0";
+			param[1] = Utility.G_GetInt(matchInfo.m_nInningMode).ToString();
+			param[2] = matchInfo.bFullCountMode ? "1" : "0";
+			param[(int)Network_Web.Net_Data.eSendParam.Team_Score] = Match_Get_Score(0, INNING_SLOT).ToString();
+			param[(int)Network_Web.Net_Data.eSendParam.Rival_Score] = Match_Get_Score(1, INNING_SLOT).ToString();
+			Network_Web.Net_Mgr.GetInstance().Web_Request(Network_Web.Net_Data.GetInstance().m_nChallengeWorldIdx == 5 ? EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEWORLDMODEEND : EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEMODEEND);
+		}
+
 		// 한 타석의 시작: 타자를 홈 주자 자리(0)에 세우고 카운트를 지운다.
 		void Set_AtBat()
 		{
@@ -393,6 +407,8 @@ namespace GameManager
 			baseBallManager.CRUNNER(0).Runner_Set(att.BatterCurrentIdx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, def.PitcherCurrentIdx, att.BatterStartingRotation, -1);
 			baseBallManager.CBATTER().Init();
 			baseBallManager.CPITCHER().Pitcher_initialize(Match_Get_DefTeamType(), false);
+			// 수비 팀의 유니폼과 수비수의 이름, 능력, 발 빠르기 (공수 교대 뒤 새 수비 팀)
+			Change_TeamImages();
 			baseBallManager.CDEFENDAI().Defender_Initialize(matchInfo.m_formation);
 		}
 
@@ -442,17 +458,17 @@ namespace GameManager
 		{
 			switch (matchInfo.judgment)
 			{
-				case EnumList.JUDGMENT_TYPE.HOMERUN:
 				case EnumList.JUDGMENT_TYPE.FOUL:
 				case EnumList.JUDGMENT_TYPE.OUT_FOUL:
-				case EnumList.JUDGMENT_TYPE.GROUND_RULE_DOUBLE:
 					return m_time > DEAD_BALL_TIME;
 			}
-			if (m_time < PLAY_SETTLE_TIME)
+			// 홈런과 인정 2루타는 죽은 공: 주자들이 준 루까지 (홈런은 홈까지) 다 간 뒤에 끝난다.
+			bool bDeadBall = matchInfo.judgment == EnumList.JUDGMENT_TYPE.HOMERUN || matchInfo.judgment == EnumList.JUDGMENT_TYPE.GROUND_RULE_DOUBLE;
+			if (m_time < (bDeadBall ? DEAD_BALL_TIME : PLAY_SETTLE_TIME))
 				return false;
 			if (GetOutCount() >= 3)
 				return true;
-			if (baseBallManager.CBALL().m_Ball.haveplayer == -1)
+			if (!bDeadBall && baseBallManager.CBALL().m_Ball.haveplayer == -1)
 				return false;
 			for (int i = 0; i < 4; i++)
 			{
