@@ -183,16 +183,24 @@ namespace Server
 				{
 					return;
 				}
-				string path = context.Request.Url.AbsolutePath.TrimStart('/');
-				byte[] bytes = path.StartsWith("cdn/") ? Cdn(path.Substring(4)) : Encoding.UTF8.GetBytes(Web(path, new StreamReader(context.Request.InputStream).ReadToEnd()));
-				if (bytes == null)
+				try
 				{
-					context.Response.StatusCode = 404;
-					bytes = new byte[0];
+					string path = context.Request.Url.AbsolutePath.TrimStart('/');
+					byte[] bytes = path.StartsWith("cdn/") ? Cdn(path.Substring(4)) : Encoding.UTF8.GetBytes(Web(path, new StreamReader(context.Request.InputStream).ReadToEnd()));
+					if (bytes == null)
+					{
+						context.Response.StatusCode = 404;
+						bytes = new byte[0];
+					}
+					context.Response.ContentLength64 = bytes.Length;
+					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+					context.Response.Close();
 				}
-				context.Response.ContentLength64 = bytes.Length;
-				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-				context.Response.Close();
+				catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException)
+				{
+					// (the server was stopped while it answered: the reply is dropped)
+					return;
+				}
 			}
 		}
 
