@@ -56,23 +56,6 @@ namespace Game.Tests
 			Player.Leave();
 		}
 
-		/// <summary>A tap on the object (found by name or path), as its button passes it on.</summary>
-		static void Tap(string name)
-		{
-			GameObject go = GameObject.Find(name);
-			Assert.True(go != null, name + " is not shown");
-			go.SendMessage("OnClick");
-		}
-
-		/// <summary>Taps, then runs frames until the request's reply was handled.</summary>
-		static void TapFor(WebServer server, string name, string path)
-		{
-			int nBefore = server.Requests.Count;
-			Tap(name);
-			Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == path) && !Player.Locked), path);
-			StartupScene.Frames(2);
-		}
-
 		[Fact]
 		public void EachOptionTabOpensAndAPushSwitchSavedIsSentAndGivenBackAtTheNextLogin()
 		{
@@ -80,21 +63,21 @@ namespace Game.Tests
 			try
 			{
 				Player.NoExceptions(() => {
-					Tap("btnOption");
+					Player.Tap("btnOption");
 					StartupScene.Frames(2);
 					for (int i = 4; i >= 0; i--)
 					{
-						Tap("OptionPage/Tab/" + i);
+						Player.Tap("OptionPage/Tab/" + i);
 						Assert.NotNull(GameObject.Find("OptionPage/m_Page" + i));
 					}
 					// The notice page's gift switch, turned off and saved.
-					Tap("OptionPage/Tab/3");
+					Player.Tap("OptionPage/Tab/3");
 					Assert.True(Database.GetInstance().m_stOption.bGift);
-					Tap("m_opt_Gift");
+					Player.Tap("m_opt_Gift");
 					Assert.False(Database.GetInstance().m_stOption.bGift);
-					Tap("OptionPage/btnReturn");
+					Player.Tap("OptionPage/btnReturn");
 					StartupScene.Frames(1);
-					TapFor(server, "btn_yes", "login/optionstatechange");
+					Player.TapFor(server, "btn_yes", "login/optionstatechange");
 				});
 				LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "login/optionstatechange").Value);
 				Assert.Equal(0, (int)body["gift"]);
@@ -119,15 +102,15 @@ namespace Game.Tests
 			try
 			{
 				Player.NoExceptions(() => {
-					Tap("btnOption");
+					Player.Tap("btnOption");
 					StartupScene.Frames(2);
-					Tap("OptionPage/Tab/4");
-					Tap("m_LogOutButton0");
+					Player.Tap("OptionPage/Tab/4");
+					Player.Tap("m_LogOutButton0");
 					StartupScene.Frames(1);
-					Tap("btn_yes");
+					Player.Tap("btn_yes");
 					// The platform's logout answers on a later frame; its notice's yes leaves for the title.
 					Assert.True(Player.RunUntil(() => GameObject.Find("btn_yes") != null));
-					Tap("btn_yes");
+					Player.Tap("btn_yes");
 					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
 				});
 				Assert.Equal("Menu_Download", MenuDirector.GetInstance().m_strloadScene);
@@ -140,9 +123,9 @@ namespace Game.Tests
 					Player.LoadScene("Menu_Login");
 					StartupScene.Frames(5);
 					Assert.Equal(nSent, server.Requests.Count);
-					Tap("Agree0/0");
-					Tap("Agree1/1");
-					Tap("LoginKr");
+					Player.Tap("Agree0/0");
+					Player.Tap("Agree1/1");
+					Player.Tap("LoginKr");
 					// The login reloads the tables logout dropped: the account's league team is read again.
 					Assert.True(Player.RunUntil(() => server.Requests.Skip(nSent).Any(r => r.Key == "login/accountteaminfo") && !Player.Locked));
 					StartupScene.Frames(2);
@@ -163,14 +146,14 @@ namespace Game.Tests
 			try
 			{
 				Player.NoExceptions(() => {
-					Tap("btnOption");
+					Player.Tap("btnOption");
 					StartupScene.Frames(2);
-					Tap("OptionPage/Tab/4");
-					Tap("btnLeave");
+					Player.Tap("OptionPage/Tab/4");
+					Player.Tap("btnLeave");
 					StartupScene.Frames(1);
 					// The platform unregisters the account, then the server's leave; its notice's yes leaves for the title.
-					TapFor(server, "btn_yes", "game/leave");
-					Tap("btn_yes");
+					Player.TapFor(server, "btn_yes", "game/leave");
+					Player.Tap("btn_yes");
 					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
 				});
 				Assert.False(MenuDirector.GetInstance().m_bAutoLogin);
@@ -189,7 +172,7 @@ namespace Game.Tests
 			try
 			{
 				Player.NoExceptions(() => {
-					Tap("Frame_Top/btnTeamInfo");
+					Player.Tap("Frame_Top/btnTeamInfo");
 					StartupScene.Frames(3);
 				});
 				TeamInfoPopup popup = UnityEngine.Object.FindObjectOfType<TeamInfoPopup>();
@@ -205,7 +188,7 @@ namespace Game.Tests
 
 				// The top bar's grade rewards: each row's card is inside the row.
 				Player.NoExceptions(() => {
-					Tap("Frame_Top/btnGradeReward");
+					Player.Tap("Frame_Top/btnGradeReward");
 					StartupScene.Frames(3);
 				});
 				GradeRewardList[] rows = UnityEngine.Object.FindObjectsOfType<GradeRewardList>();
@@ -226,10 +209,10 @@ namespace Game.Tests
 			{
 				int nTeam = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 				Player.NoExceptions(() => {
-					Tap("Frame_Top/btnTeamInfo");
+					Player.Tap("Frame_Top/btnTeamInfo");
 					StartupScene.Frames(2);
-					TapFor(server, "btnTeamChange", "item/itemlist");
-					Tap("btn_price");
+					Player.TapFor(server, "btnTeamChange", "item/itemlist");
+					Player.Tap("btn_price");
 					StartupScene.Frames(2);
 				});
 				// The list holds the other teams, drawn from its row template.
@@ -238,9 +221,9 @@ namespace Game.Tests
 				Assert.DoesNotContain(nTeam, rows.Select(r => r.Idx));
 				int nPick = rows[0].Idx;
 				Player.NoExceptions(() => {
-					Tap(rows[0].name);
-					Tap("TeamChangePage/OK");
-					TapFor(server, "LastCheckPage/Yes", "item/teamchange");
+					Player.Tap(rows[0].name);
+					Player.Tap("TeamChangePage/OK");
+					Player.TapFor(server, "LastCheckPage/Yes", "item/teamchange");
 					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
 				});
 				LitJson.JsonData body = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "item/teamchange").Value);
@@ -260,15 +243,15 @@ namespace Game.Tests
 			try
 			{
 				Player.NoExceptions(() => {
-					Tap("Frame_Top/btnTeamInfo");
+					Player.Tap("Frame_Top/btnTeamInfo");
 					StartupScene.Frames(2);
 					// (the name entry opens at once: a nickname change has no price box)
-					TapFor(server, "btnNickNameChange", "item/itemlist");
+					Player.TapFor(server, "btnNickNameChange", "item/itemlist");
 					UIInput input = GameObject.Find("m_NicName").GetComponent<UIInput>();
 					input.value = "Batter9";
 					input.Submit();
-					TapFor(server, "m_Page0/btnCheck", "login/nicknamecheck");
-					TapFor(server, "m_Page1/btnChange", "item/nicknamechange");
+					Player.TapFor(server, "m_Page0/btnCheck", "login/nicknamecheck");
+					Player.TapFor(server, "m_Page1/btnChange", "item/nicknamechange");
 				});
 				Assert.Equal("Batter9", Frame_Top.GetInstance().m_strName.text);
 				Assert.Equal("Batter9", UnityEngine.Object.FindObjectOfType<TeamInfoPopup>().m_PlayerName.text);
@@ -288,7 +271,7 @@ namespace Game.Tests
 				foreach (var button in new[] { ("btnBatBuy", 2), ("btnGunyBuy", 1), ("btnCashBuy", 0) })
 				{
 					Player.NoExceptions(() => {
-						TapFor(server, "Frame_Top/" + button.Item1, "item/goodspurchaselist");
+						Player.TapFor(server, "Frame_Top/" + button.Item1, "item/goodspurchaselist");
 						StartupScene.Frames(2);
 					});
 					Assert.Equal(button.Item2, Net_Data.GetInstance().m_nPricebuyTab);
@@ -328,10 +311,10 @@ namespace Game.Tests
 				Player.NoExceptions(() => {
 					Player.LoadScene("Menu_Login");
 					StartupScene.Frames(2);
-					Tap("Agree0/0");
-					Tap("Agree1/1");
-					TapFor(server, "GuestLogin", "login/guestmessage");
-					Tap("btn_yes");
+					Player.Tap("Agree0/0");
+					Player.Tap("Agree1/1");
+					Player.TapFor(server, "GuestLogin", "login/guestmessage");
+					Player.Tap("btn_yes");
 					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "login/accountteaminfo") && !Player.Locked));
 					StartupScene.Frames(2);
 					// The title's tap enters Menu_Main; the top bar opens on the lobby.

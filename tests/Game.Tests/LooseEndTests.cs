@@ -10,13 +10,6 @@ namespace Game.Tests
 	/// <summary>Jobs tapped through from the lobby: the shop's event notice and the book's year.</summary>
 	public class LooseEndTests
 	{
-		static void Tap(string path)
-		{
-			GameObject button = GameObject.Find(path);
-			Assert.True(button != null, path + " is not on screen");
-			button.SendMessage("OnClick");
-		}
-
 		[Fact]
 		public void TheShopsEventNoticeClosesByItsButtonAndIsGoneBackInTheLobby()
 		{
@@ -35,7 +28,7 @@ namespace Game.Tests
 				{
 					EventPopup popup = null;
 					Player.NoExceptions(() => {
-						Tap("btnShop");
+						Player.Tap("btnShop");
 						StartupScene.Frames(3);
 						popup = Object.FindObjectOfType<EventPopup>();
 						Assert.NotNull(popup);
@@ -43,14 +36,14 @@ namespace Game.Tests
 						Assert.True(popup.m_Type[0].activeSelf);
 						Assert.False(popup.m_ButtonType[1].activeSelf);
 						Assert.False(popup.m_CheckButton[0].activeSelf);
-						Tap(popup.name + "/m_ButtonType0/btn_today");
-						Tap(popup.name + "/m_ButtonType0/btn_yes");
+						Player.Tap(popup.name + "/m_ButtonType0/btn_today");
+						Player.Tap(popup.name + "/m_ButtonType0/btn_yes");
 						StartupScene.Frames(2);
 					});
 					Assert.Null(Object.FindObjectOfType<EventPopup>());
 					Assert.True(net.m_stEventPopup[0].bClose);
 					Player.NoExceptions(() => {
-						Tap("btnReturn");
+						Player.Tap("btnReturn");
 						Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.LOBBY && !Player.Locked, 5f));
 					});
 					Assert.Equal(eMANU.LOBBY, ViewManager.GetInstance().m_eViewMode);

@@ -38,7 +38,7 @@ namespace Game.Tests
 		static void ReadyAndStart(WebServer server, Socket rival, string strPage, string strScene)
 		{
 			Assert.True(Player.RunUntil(() => GameObject.Find(strPage + "/m_BtnReady") != null, 6f));
-			Tap(strPage + "/m_BtnReady");
+			Player.Tap(strPage + "/m_BtnReady");
 			rival.Send(Battle.Frame(Network.E_TCPPACKET.COMM_CS_BATTLEREADY, new byte[0]));
 			Assert.True(Player.RunUntil(() => Application.loadedLevelName == strScene, 10f), string.Join(" ", server.Requests.Select(r => r.Key)));
 			StartupScene.Frames(30);
@@ -59,9 +59,9 @@ namespace Game.Tests
 				{
 					Player.NoExceptions(() => {
 						// Straight from the lobby, without the VS tab first.
-						Tap("btnInnerNormalVS");
+						Player.Tap("btnInnerNormalVS");
 						Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_MatchButton") != null && !Player.Locked, 6f));
-						Tap("SeasonBattleModePage(Clone)/m_MatchButton");
+						Player.Tap("SeasonBattleModePage(Clone)/m_MatchButton");
 						// The season's own register: the league score, the line-up's card, the innings and full count picked on the page.
 						Battle.Packet register = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
 						SeasonBattleModePage page = SeasonBattleModePage.GetInstance();
@@ -98,9 +98,9 @@ namespace Game.Tests
 				try
 				{
 					Player.NoExceptions(() => {
-						Tap("btnInnerHomerunVS");
+						Player.Tap("btnInnerHomerunVS");
 						Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_MatchButton") != null && !Player.Locked, 6f));
-						Tap("HomerunBattleModePage(Clone)/m_MatchButton");
+						Player.Tap("HomerunBattleModePage(Clone)/m_MatchButton");
 						Battle.Packet register = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
 						// The rival's battle score differs from the client's: the notice must carry the rival's register.
 						BitConverter.GetBytes(1500).CopyTo(register.Body, 5);

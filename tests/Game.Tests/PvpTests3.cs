@@ -22,11 +22,11 @@ namespace Game.Tests
 				try
 				{
 					Player.NoExceptions(() => {
-						Tap("btnModeVS");
-						Tap("btnInnerNormalVS");
+						Player.Tap("btnModeVS");
+						Player.Tap("btnInnerNormalVS");
 						Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_MatchButton") != null && !Player.Locked, 6f));
 						StartupScene.Frames(2);
-						Tap("SeasonBattleModePage(Clone)/m_MatchButton");
+						Player.Tap("SeasonBattleModePage(Clone)/m_MatchButton");
 						battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
 						// The page's wait runs out: the practice opponent is made and readied, the player readies too.
 						Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/pvpstart"), 30f));

@@ -71,20 +71,12 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>A tap on the active object at the path (its button passes it on).</summary>
-		static void Tap(string path)
-		{
-			GameObject button = GameObject.Find(path);
-			Assert.True(button != null, path + " is not on screen");
-			button.SendMessage("OnClick");
-		}
-
 		/// <summary>A tap, then frames until the server has the request of that path and its reply is handled.</summary>
 		static LitJson.JsonData TapFor(WebServer server, string path, EnumList.eWEBCOMM eType)
 		{
 			string strPath = WebServer.PathOf(eType);
 			int nBefore = server.Requests.Count;
-			Tap(path);
+			Player.Tap(path);
 			Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == strPath) && !Player.Locked && Net_Data.GetInstance().m_RecvMsg != string.Empty, 10f), strPath + " not answered");
 			StartupScene.Frames(2);
 			return LitJson.JsonMapper.ToObject(server.Requests.Skip(nBefore).Last(r => r.Key == strPath).Value);
@@ -106,10 +98,10 @@ namespace Game.Tests
 					+ "],\"guny\":1000,\"cash\":20,\"stress_value\":0,\"stress_reward\":0");
 				LitJson.JsonData sent = null;
 				Player.NoExceptions(() => {
-					Tap("btnShop");
+					Player.Tap("btnShop");
 					StartupScene.Frames(3);
 					TapFor(server, "m_OpenButton0", EnumList.eWEBCOMM.GAME_PLAYERLIST);
-					Tap("CardBuyButton3");
+					Player.Tap("CardBuyButton3");
 					StartupScene.Frames(2);
 					sent = TapFor(server, "btn_price", EnumList.eWEBCOMM.ITEM_CARDBUY);
 					// The pack opens, the layout of ten drops in and its clip turns each card over.
@@ -123,7 +115,7 @@ namespace Game.Tests
 					&& layout.transform.Find("GetCard_" + i).GetChild(0).gameObject.activeSelf));
 
 				Player.NoExceptions(() => {
-					Tap("m_CloseButton/btn_close");
+					Player.Tap("m_CloseButton/btn_close");
 					StartupScene.Frames(2);
 				});
 				Assert.Null(UnityEngine.Object.FindObjectOfType<CardBuyEffectPopup>());
@@ -174,7 +166,7 @@ namespace Game.Tests
 				{
 					LitJson.JsonData sent = null;
 					Player.NoExceptions(() => {
-						Tap("btnMission");
+						Player.Tap("btnMission");
 						StartupScene.Frames(3);
 						sent = TapFor(server, "m_ScrollDay/Grid/clip_0/Anchor/Buttons/Button_Reward", EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD);
 					});
@@ -199,7 +191,7 @@ namespace Game.Tests
 				{
 					LitJson.JsonData sent = null;
 					Player.NoExceptions(() => {
-						Tap("btnMainMission");
+						Player.Tap("btnMainMission");
 						StartupScene.Frames(10);
 						// The achievement tab hides only the missions' remaining time.
 						Assert.Null(GameObject.Find("0.MissionPage/RemainTime"));
@@ -236,15 +228,15 @@ namespace Game.Tests
 				PlayerData.GetInstance().SetAttendData();
 				LitJson.JsonData sent = null;
 				Player.NoExceptions(() => {
-					Tap("btnAttend");
+					Player.Tap("btnAttend");
 					StartupScene.Frames(3);
 					Assert.NotNull(UnityEngine.Object.FindObjectOfType<AttendanceBox>());
 					Assert.False(Indicator.GetInstance().ActiveSelf());
-					Tap(UnityEngine.Object.FindObjectOfType<AttendanceBox>().name + "/btnYes");
+					Player.Tap(UnityEngine.Object.FindObjectOfType<AttendanceBox>().name + "/btnYes");
 					// The three reels spin and stop.
 					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<AttendRetryPopup>() != null, 2f));
 					StartupScene.Frames(400);
-					Tap("Choice/1");
+					Player.Tap("Choice/1");
 					sent = TapFor(server, UnityEngine.Object.FindObjectOfType<AttendRetryPopup>().name + "/btnYes", EnumList.eWEBCOMM.LOGIN_ATDSEVENDAYSCHOICE);
 				});
 				Assert.Equal(new[] { -1, 1, -1 }, sent["choice_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
@@ -264,9 +256,9 @@ namespace Game.Tests
 					TapFor(server, "StartBtn2", EnumList.eWEBCOMM.GAME_LUCKYROULETTEUSE);
 					// The wheel turns for seven seconds; the prize's box comes up.
 					Assert.True(Player.RunUntil(() => GameObject.Find("Buttons/btn_ok") != null, 15f));
-					Tap("Buttons/btn_ok");
+					Player.Tap("Buttons/btn_ok");
 					StartupScene.Frames(2);
-					Tap(UnityEngine.Object.FindObjectOfType<LuckyRoulettePopup>().name + "/btnClose");
+					Player.Tap(UnityEngine.Object.FindObjectOfType<LuckyRoulettePopup>().name + "/btnClose");
 					StartupScene.Frames(2);
 				});
 				Assert.Null(UnityEngine.Object.FindObjectOfType<LuckyRoulettePopup>());
@@ -289,7 +281,7 @@ namespace Game.Tests
 				{
 					LitJson.JsonData sent = null;
 					Player.NoExceptions(() => {
-						Tap("m_MissionNewUser");
+						Player.Tap("m_MissionNewUser");
 						StartupScene.Frames(2);
 						// The file's reply: that was the last mission (255).
 						sent = TapFor(server, "Slots/Slot1/RewardButton", EnumList.eWEBCOMM.LOGIN_NEWCOMEBACKMISSIONREWARD);

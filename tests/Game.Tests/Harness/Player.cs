@@ -64,6 +64,23 @@ namespace Game.Tests
 			get { return GameObject.Find("IndcatorLock(Clone)") != null; }
 		}
 
+		/// <summary>A tap on the object (found by name or path), as its button passes it on.</summary>
+		public static void Tap(string path)
+		{
+			GameObject button = GameObject.Find(path);
+			Assert.True(button != null, path + " is not on screen");
+			button.SendMessage("OnClick");
+		}
+
+		/// <summary>Taps, then runs frames until the request of that path was sent and its reply handled.</summary>
+		public static void TapFor(WebServer server, string path, string request)
+		{
+			int nBefore = server.Requests.Count;
+			Tap(path);
+			Assert.True(RunUntil(() => System.Linq.Enumerable.Any(System.Linq.Enumerable.Skip(server.Requests, nBefore), r => r.Key == request) && !Locked), request);
+			StartupScene.Frames(2);
+		}
+
 		/// <summary>Runs the step; an exception the game logged meanwhile (a handler's, a frame's) fails the test.</summary>
 		public static void NoExceptions(Action step)
 		{
