@@ -207,6 +207,10 @@ public class HomerunPage : MonoBehaviour
 
 		MenuDirector director = MenuDirector.GetInstance();
 		director.m_nGameMode = EnumList.GAMEMODE.HOMERUNBATTLE;
+		// The player's team and a computer team, as the battle's start sets them: the scene then
+		// loads as a game of this account (else as a test start, with every tutorial step done).
+		director.m_myTeam = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+		director.m_cpuTeam = Random.Range(0, 8);
 		director.m_networkGame = MenuDirector.GAMETYPE.LOCAL;
 		director.m_bHRMenuOnlineState = EnumList.HR_ONLINEMENU.HR_GAME_SINGLE;
 		director.m_nHomerunPlayer = bat;

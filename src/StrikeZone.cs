@@ -121,8 +121,9 @@ public class StrikeZone : MonoBehaviour {
 				// Past the plate, the marker snaps to the ball's distance x and y, raised by 0.67.
 				ScalePoint.transform.position = new Vector3( baseBallManager.CBALL().distance.x, baseBallManager.CBALL().distance.y+0.67f, 0.45f );
 				
-				// 튜토리얼일 경우에는 ボール位置を fix 
+				// 튜토리얼일 경우에는 ボール位置を fix (the single game's step; the home-run derby has its own)
 				if( bTutorial == false
+				   && GameManager.MatchManager.GetInstance().matchInfo.type != EnumList.MATCH_TYPE.HOMERUN_BATTLE
 				   && GameManager.MatchManager.GetInstance().Match_isMyAttack() == true
 				   && Util.TutorialMgr.GetInstance().IsTutorial(EnumList.eTUTORIAL.GAME_SINGLE_2) == false )
 				{

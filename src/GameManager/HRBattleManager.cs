@@ -85,7 +85,8 @@ namespace GameManager
 
 		void Start()
 		{
-			bHrTutorialMgr = MenuDirector.GetInstance().m_bTutorial;
+			// 튜토리얼 계정이 홈런 더비 안내를 아직 보지 않았을 때만 (거절하면 그 단계들이 끝난 것으로 남는다)
+			bHrTutorialMgr = MenuDirector.GetInstance().m_bTutorial && !TutorialMgr.GetInstance().IsTutorial(EnumList.eTUTORIAL.GAME_HOMERUN_1);
 			ChangeState(EnumList.HR_STATE.HR_STATE_START, 0f);
 		}
 
@@ -198,6 +199,10 @@ namespace GameManager
 					{
 						HRBattleGo_Time();
 						HR_BallThrow();
+					}
+					else
+					{
+						TutorialMgr.GetInstance().ShowTutorialPop(EnumList.eTUTORIAL.GAME_HOMERUN_1);
 					}
 					break;
 				case EnumList.HR_STATE.HR_STATE_INDEMNIFY_END:
