@@ -113,16 +113,16 @@ namespace Game.Tests
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
-					// The sixth batter (a grade-3 card) picked twice, then the bench's first grade-3 card twice.
-					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/5/5");
-					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/5/5");
+					// The third batter (the first baseman) picked twice, then the first owned first baseman (a grade-3 player not in the line-up) twice.
+					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/2/2");
+					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/2/2");
 					lobby.Tap("TeamManagerment(Clone)/m_Draggable0/Grid/100");
 					lobby.Tap("TeamManagerment(Clone)/m_Draggable0/Grid/100");
 					body = lobby.Sent(EnumList.eWEBCOMM.GAME_LINEUPCHANGE);
 				});
-				Assert.Equal(1006L, (long)body["account_player_idx1"]);
-				Assert.Equal(5, (int)body["line_up_slot2"]);
-				Assert.Contains((long)body["account_player_idx2"], new long[] { 1020, 1021 });
+				Assert.Equal(1003L, (long)body["account_player_idx1"]);
+				Assert.Equal(2, (int)body["line_up_slot2"]);
+				Assert.Equal(1019L, (long)body["account_player_idx2"]);
 			}
 		}
 
@@ -171,10 +171,6 @@ namespace Game.Tests
 					nFirstSerial = first.serial_idx;
 					team.m_tblBI[0] = team.m_tblBI[1];
 					team.m_tblBI[1] = first;
-					// Fifteen different players in the order and on the bench, as the move's check asks (the
-					// shipped cards are of three players only).
-					for (int i = 0; i < 15; i++)
-						team.m_tblBI[i].sidx = 101 + i;
 					// The room's set-effect mark (the one shown) opens the trio popup.
 					lobby.Tap("m_vs_panel/" + new[] { "m_vs_panel/m_trioeff0", "m_vs_panel/m_trioeff1" }.Select(GameObject.Find).First(go => go != null).name);
 					row = GameObject.Find("m_trio_popup/m_ItemDraggablePanel2/Grid/0").GetComponent<Menu_PopupDeckItem>();
@@ -271,7 +267,7 @@ namespace Game.Tests
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
-					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/2/2");
+					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/3/3");
 					lobby.Tap("TeamManagerment(Clone)/btnCardPoten");
 					lobby.Tap("m_PotenButton0");
 					lobby.Tap("m_Poten_YesType0");
@@ -281,11 +277,11 @@ namespace Game.Tests
 					Assert.NotNull(GameObject.Find("m_SubCardUpgradePopup/m_Success"));
 					lobby.Tap("m_Poten_YesType1");
 				});
-				Assert.Equal(1003L, (long)body["account_player_idx"]);
+				Assert.Equal(1004L, (long)body["account_player_idx"]);
 				// The card's potentials by the potential table, the first one now on.
 				Assert.Equal("Power", Label("m_PotenName0"));
 				Assert.Equal("[00FF00](+3)", Label("m_PotenState0"));
-				Assert.Equal(1, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[2].potential_select);
+				Assert.Equal(1, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[3].potential_select);
 			}
 		}
 
@@ -359,10 +355,10 @@ namespace Game.Tests
 				Assert.Equal(eMANU.BOOKPAGE, ViewManager.GetInstance().m_eViewMode);
 				// The team tab is drawn on its season and team (none of the cards is of 2013).
 				Assert.Equal("(0/0)", Label("m_BookSelect3"));
-				// Team 2 of 2014: the account owns its batter (200003) and its pitcher (100002).
+				// Team 2 of 2014: the account owns its five batters (200003 and four more) and its pitcher (100002).
 				PlayerData.GetInstance().SetCollectionSort(2014, 2);
-				Assert.Equal(2, PlayerData.GetInstance().GetCollection().Count);
-				Assert.Equal(2, PlayerData.GetInstance().m_nCollectionHaveCount);
+				Assert.Equal(6, PlayerData.GetInstance().GetCollection().Count);
+				Assert.Equal(6, PlayerData.GetInstance().m_nCollectionHaveCount);
 			}
 		}
 	}

@@ -77,13 +77,13 @@ namespace Game.Tests
 				Assert.False(page.m_AllSortYear.activeSelf);
 				Assert.Equal(new[] { "common_list_bg_S", "common_list_bg_S", "common_list_bg_S", "common_inbox_50" },
 					page.m_AllSortTeamSprite.Take(4).Select(s => s.spriteName).ToArray());
-				// Team 2 picked and searched: its batter and pitcher of 2014, both owned.
+				// Team 2 picked and searched: its batters and pitcher of 2014, all owned.
 				Player.NoExceptions(() => {
 					lobby.Tap("m_SortPopup/m_AllSortTeam/Team02");
 					lobby.Tap("m_SortPopup/btnSearch");
 				});
 				Assert.False(page.m_SortPopup.activeSelf);
-				Assert.Equal("2/2", page.m_BookCount.text);
+				Assert.Equal("6/6", page.m_BookCount.text);
 				Assert.NotNull(GameObject.Find("0.BookPage/m_ScrollAllBook/Grid/clip_0000"));
 			}
 		}
