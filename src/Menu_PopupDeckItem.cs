@@ -160,7 +160,7 @@ public class Menu_PopupDeckItem : MonoBehaviour
 						//9타선까지는 원하는 위치에 놓여 있는가?
 						if(j < 9)
 						{
-							if(j == find_slot) break;
+							if(j == find_slot) { isCheck = true; break; }
 							else
 							{
 								changeBatSlot(j, find_slot);
@@ -366,8 +366,9 @@ public class Menu_PopupDeckItem : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Puts owned batter _slot2 into table slot _slot1 and writes the replaced batter back into
-	/// that owned-list entry, keeping its equipment where the index is above 0.
+	/// Puts owned batter _slot2 into table slot _slot1, at the replaced batter's field position,
+	/// and writes the replaced batter back into that owned-list entry, keeping its equipment where
+	/// the index is above 0.
 	/// </summary>
 	void changeBatSlot2(int _slot1, int _slot2)
 	{
@@ -376,6 +377,7 @@ public class Menu_PopupDeckItem : MonoBehaviour
 		
 		PlayerData.GetInstance().m_tblBI_copy[_slot1] = PlayerData.GetInstance().GetBatterByIndex(tempHaveBatter.idx, tempHaveBatter);
 		PlayerData.GetInstance().m_tblBI_copy[_slot1].setTeamInfo(PlayerData.GetInstance().GetMyLeagueTeam());
+		PlayerData.GetInstance().m_tblBI_copy[_slot1].currentPosition = tempBatter.currentPosition;
 		tempHaveBatter.serial_idx = tempBatter.serial_idx;
 		tempHaveBatter.type = 0;
 		tempHaveBatter.idx = tempBatter.Index;
