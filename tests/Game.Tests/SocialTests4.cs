@@ -91,6 +91,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ARankedPlayersLineUpButtonShowsHisLineUpBesideMine()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Transform compare = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerBattleSingle");
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_pScroll_League/Grid/clip_001/LineUp_Btn") != null && !Player.Locked, 5f));
+					lobby.Tap("m_pScroll_League/Grid/clip_001/LineUp_Btn");
+					lobby.Sent(EnumList.eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST);
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_vs_panel/11_lineup_btn") != null && !Player.Locked, 5f));
+					// The versus panel's line-up button: the two teams side by side, then their batters.
+					lobby.Tap("m_vs_panel/11_lineup_btn");
+					compare = GameObject.Find("m_vs_panel/m_vscompare").transform;
+					Assert.Equal("Rival", compare.Find("m_compare_info/m_vs_object1/team_name").GetComponent<UILabel>().text);
+					lobby.Tap("m_vscompare/m_compare_btn1");
+					StartupScene.Frames(2);
+				});
+				Transform grid = compare.Find("m_compare_batter/Grid");
+				Assert.Equal(15, grid.childCount);
+				Assert.True(compare.Find("m_compare_batter").gameObject.activeSelf);
+				Assert.False(compare.Find("m_compare_info").gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
 		public void TheFriendSearchFindsAPlayerByNicknameAndAsksHim()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
