@@ -238,6 +238,7 @@ namespace UnityPlayer
 			foreach (Component panel in panels)
 				Lists(panel, 10);
 			Lists(hr.hrItemSlot.m_Buff, 10);
+			ItemSlots(hr.hrItemSlot);
 			Child(hr.UIPanel_hrui, "Fever_Hit");
 			Child(Child(hr.UIPanel_hrui, "FX_Fever_Start"), "Fx_Fever_Body");
 			// The tweens the helpers pop their numbers (the score's plus, the combo's gold) and texts with; the final ball's mark.
@@ -258,6 +259,31 @@ namespace UnityPlayer
 			result.transform.parent = hr.UIPanel_hrui.transform;
 			result.transform.Find("btnOk").GetComponent<UIButtonMessage>().target = hr.gameObject;
 			result.SetActive(false);
+		}
+
+		// The battle's item bar: its two slots (a button holding the item's sprite, its name, the get and use
+		// effects and the pop tween) and the rival's two.
+		static void ItemSlots(HRItemSlot bar)
+		{
+			const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+			List<HRItemSlot.HRItem>[] items = { new List<HRItemSlot.HRItem>(), new List<HRItemSlot.HRItem>() };
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject slot = Child(bar.gameObject, i.ToString());
+				slot.AddComponent<BoxCollider>();
+				Tap(slot, bar.gameObject, "ClickItem");
+				HRItemSlot.HRItem item = new HRItemSlot.HRItem();
+				typeof(HRItemSlot.HRItem).GetField("m_SlotSprite", Private).SetValue(item, slot.AddComponent<UISprite>());
+				typeof(HRItemSlot.HRItem).GetField("m_ItemSprite", Private).SetValue(item, Child<UISprite>(slot, "item"));
+				items[0].Add(item);
+				items[1].Add(new HRItemSlot.HRItem());
+			}
+			typeof(HRItemSlot).GetField("m_Items", Private).SetValue(bar, items[0]);
+			typeof(HRItemSlot).GetField("m_OtherItems", Private).SetValue(bar, items[1]);
+			typeof(HRItemSlot).GetField("m_FxGetItems", Private).SetValue(bar, new[] { Child(bar.gameObject, "fx_get0"), Child(bar.gameObject, "fx_get1") });
+			typeof(HRItemSlot).GetField("m_FxUseItem", Private).SetValue(bar, new[] { Child(bar.gameObject, "fx_use0"), Child(bar.gameObject, "fx_use1") });
+			typeof(HRItemSlot).GetField("m_ItemNames", Private).SetValue(bar, Widgets<UILabel>(bar.gameObject, "name", 2));
+			typeof(HRItemSlot).GetField("m_Scales", Private).SetValue(bar, Widgets<TweenScale>(bar.gameObject, "scale", 2));
 		}
 
 		static void Match()

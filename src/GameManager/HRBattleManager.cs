@@ -51,6 +51,7 @@ namespace GameManager
 		float m_fStateDelay = 0f;
 		float m_fNextBall = -1f;				// 다음 공까지 남은 시간 (-1 은 기다리지 않음)
 		bool m_bBallLive = false;				// 던진 공이 아직 판정되지 않았다
+		bool m_bLoaded = false;					// 한 판의 처음을 마쳤다 (대전은 서버의 시작을 기다린다)
 
 		// 판정과 기록
 		public int[] iJudgment = new int[JUDGMENT_MAX];					// 판정별 횟수
@@ -85,7 +86,8 @@ namespace GameManager
 
 		void Start()
 		{
-			bHrTutorialMgr = MenuDirector.GetInstance().m_bTutorial;
+			// 안내(튜토리얼)는 혼자 하는 경기의 것: 대전은 제 시간으로 간다
+			bHrTutorialMgr = MenuDirector.GetInstance().m_bTutorial && MenuDirector.GetInstance().m_networkGame == EnumList.HR_ONLINEGAME.NONE;
 			ChangeState(EnumList.HR_STATE.HR_STATE_START, 0f);
 		}
 
@@ -105,11 +107,23 @@ namespace GameManager
 			{
 				case EnumList.HR_STATE.HR_STATE_START:
 					// 경기장 로딩과 경기 설정(MatchManager)이 끝나 타석에 서면 시작
-					if (!bNotyetGoState && MatchManager.GetInstance().GetState() == EnumList.MATCH_STATE.TOOTA)
+					// 대전은 점수판을 열고 로딩 끝을 알린 뒤, 둘 다 로딩되면 서버가 준비 상태(4)로 시작한다
+					if (!bNotyetGoState && !m_bLoaded && MatchManager.GetInstance().GetState() == EnumList.MATCH_STATE.TOOTA)
 					{
 						Game_Initialize();
-						ChangeState(EnumList.HR_STATE.HR_STATE_PLAYREADY, READY_TIME);
+						m_bLoaded = true;
+						if (MenuDirector.GetInstance().m_networkGame != EnumList.HR_ONLINEGAME.NONE)
+							HRBattleOnline_Game.GetInstance().Show_HRBattle();
+						if (MenuDirector.GetInstance().m_networkGame == EnumList.HR_ONLINEGAME.ONLINE)
+							HRBattleOnline_Game.GetInstance().Send_BattleLoadingFinish();
+						else
+							ChangeState(EnumList.HR_STATE.HR_STATE_PLAYREADY, READY_TIME);
 					}
+					break;
+				case EnumList.HR_STATE.HR_STATE_END_WAIT:
+					// 대전: 서버가 끝(승자)을 알리면 (연습 상대는 바로) 결과 화면
+					if (!bNotyetGoState && (MenuDirector.GetInstance().m_networkGame != EnumList.HR_ONLINEGAME.ONLINE || HRBattleOnline_Game.GetInstance().m_OnlineGameEnd))
+						ChangeState(EnumList.HR_STATE.HR_STATE_END_REAL, 0f);
 					break;
 				case EnumList.HR_STATE.HR_STATE_PLAY:
 					hrTime.PlayTime_Update();
@@ -227,9 +241,24 @@ namespace GameManager
 					// 혼자 하는 경기는 점수를 보내고, 그 답이 결과 화면을 연다
 					if (MenuDirector.GetInstance().m_networkGame == EnumList.HR_ONLINEGAME.NONE)
 						Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_HOMERUN_END);
+					else
+						ChangeState(EnumList.HR_STATE.HR_STATE_END_WAIT, 0f);
+					break;
+				case EnumList.HR_STATE.HR_STATE_END_REAL:
+					HRBattleOnline_Result.GetInstance().Show_HRBattleOnline_Result();
 					break;
 				case EnumList.HR_STATE.HR_STATE_END_REWARD:
 					Active_ResultEffect(false);
+					// 대전은 결과를 보고 대전 서버를 떠나 메뉴로
+					if (MenuDirector.GetInstance().m_networkGame != EnumList.HR_ONLINEGAME.NONE)
+					{
+						if (CNetworkManager.GetInstance().IsConnect(Network.E_SOCKETTYPE.GAME))
+						{
+							CNetworkManager.GetInstance().m_netsend.Send_Battle(Network.E_TCPPACKET.COMM_CS_BATTLELEAVE);
+							CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.GAME);
+						}
+						Goto_MainMenu();
+					}
 					break;
 				case EnumList.HR_STATE.HR_STATE_CHALLENGE:
 					Goto_MainMenu();
@@ -461,7 +490,7 @@ namespace GameManager
 			}
 			else
 			{
-				HRBattleOnline_Game.GetInstance().Plus_NowItemNScoreOnline(0, _score, -1);
+				HRBattleOnline_Game.GetInstance().Plus_NowItemNScoreOnline(0, _score, 0);
 			}
 		}
 

@@ -56,6 +56,12 @@ namespace Server
 			public readonly int[] Score = new int[2];
 			public readonly byte[][] Items = { new byte[2], new byte[2] };
 			public readonly bool[] Ready = new bool[2];
+			/// <summary>Each side's scene loaded; the hits of its counted so far; the match over (its end told).</summary>
+			public readonly bool[] Loaded = new bool[2];
+			public readonly int[] Hits = new int[2];
+			public bool Over;
+			/// <summary>The match's clock: time up, then the end.</summary>
+			public Timer Clock;
 			/// <summary>The chat connections a friend room's invite went to.</summary>
 			public readonly List<Client> Invited = new List<Client>();
 		}
@@ -64,6 +70,8 @@ namespace Server
 		const byte MASK = 0x5A;
 		/// <summary>The score that wins a home-run battle (CNetworkManager.m_gameMaxscore).</summary>
 		const int MAX_SCORE = 30000;
+		/// <summary>The state notices of the match (Receive_NotiBattleChangeState): play starts, time is up.</summary>
+		const byte STATE_TIMEUP = 1, STATE_PLAYREADY = 4;
 
 		readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
 		readonly List<Client> m_Clients = new List<Client>();
@@ -79,6 +87,8 @@ namespace Server
 		public Func<long, string> Nickname;
 		/// <summary>Request kinds the server records but leaves for the test to answer.</summary>
 		public readonly HashSet<E_TCPPACKET> TestAnswers = new HashSet<E_TCPPACKET>();
+		/// <summary>A home-run battle's length from the start told to its end of play (the players' readying and a minute's play), and the time after it for the last balls before the end.</summary>
+		public int PlayMs = 63000, FinalMs = 10000;
 
 		public void Start()
 		{
@@ -236,22 +246,47 @@ namespace Server
 						{
 							game.Ready[0] = game.Ready[1] = false;
 							game.Score[0] = game.Score[1] = 0;
+							game.Hits[0] = game.Hits[1] = 0;
+							game.Loaded[0] = game.Loaded[1] = false;
+							game.Over = false;
 							ToGame(game, null, E_TCPPACKET.COMM_SC_NOTIBATTLESTART, BitConverter.GetBytes(MAX_SCORE));
 						}
 					}
 					break;
+				// The scene is loaded: once both sides are, play starts on both and the match's clock runs.
+				case E_TCPPACKET.COMM_CS_BATTLELOADING:
+					Send(c, eMessage, Result(0));
+					game = GameOf(c);
+					if (game != null && !game.Over)
+					{
+						game.Loaded[Side(game, c)] = true;
+						if (game.Loaded[0] && game.Loaded[1] && game.Clock == null)
+						{
+							ToGame(game, null, E_TCPPACKET.COMM_SC_NOTIBATTLECHANGESTATE, new[] { STATE_PLAYREADY });
+							game.Clock = new Timer(o => TimeUp(game), null, PlayMs, Timeout.Infinite);
+						}
+					}
+					break;
+				// A hit's score (its number, the score, the item used): counted once, in order, while the match
+				// runs; the answer is the hit counted (-1 none) and the side's total, the other side is told the total.
 				case E_TCPPACKET.COMM_CS_BATTLEOBTAINSCORE:
 					short nHit = recv.GetInt16();
 					int nScore = recv.GetInt32();
-					Send(c, eMessage, Body(w => { w.Write(nHit); w.Write(nScore); }));
 					game = GameOf(c);
-					if (game != null)
+					int nMine = game != null ? Side(game, c) : 0;
+					bool bCounted = game != null && !game.Over && nHit == game.Hits[nMine];
+					if (bCounted)
 					{
-						int nSide = Side(game, c);
-						game.Score[nSide] += nScore;
-						ToGame(game, c, E_TCPPACKET.COMM_SC_NOTIBATTLENOWSCORE, BitConverter.GetBytes(game.Score[nSide]));
-						if (game.Score[nSide] >= MAX_SCORE)
-							ToGame(game, null, E_TCPPACKET.COMM_SC_NOTIBATTLEEND, BitConverter.GetBytes(c.Id));
+						game.Hits[nMine]++;
+						game.Score[nMine] = Math.Max(game.Score[nMine] + nScore, 0);
+					}
+					int nTotal = game != null ? game.Score[nMine] : 0;
+					Send(c, eMessage, Body(w => { w.Write((short)(bCounted ? nHit : -1)); w.Write(nTotal); }));
+					if (bCounted)
+					{
+						ToGame(game, c, E_TCPPACKET.COMM_SC_NOTIBATTLENOWSCORE, BitConverter.GetBytes(nTotal));
+						if (nTotal >= MAX_SCORE)
+							End(game);
 					}
 					break;
 				case E_TCPPACKET.COMMON_CS_BATTLEUSEITEM:
@@ -337,6 +372,29 @@ namespace Server
 						GameOf(c).Ready[1] = true;
 					break;
 			}
+		}
+
+		// The match's play time is up: both are told, and after the last balls the match ends.
+		void TimeUp(Game game)
+		{
+			lock (m_Lock)
+			{
+				if (game.Over)
+					return;
+				ToGame(game, null, E_TCPPACKET.COMM_SC_NOTIBATTLECHANGESTATE, new[] { STATE_TIMEUP });
+				game.Clock = new Timer(o => { lock (m_Lock) End(game); }, null, FinalMs, Timeout.Infinite);
+			}
+		}
+
+		// The end of the match to both: the winner is the side of the higher score (0 on a tie).
+		void End(Game game)
+		{
+			if (game.Over)
+				return;
+			game.Over = true;
+			int nWinner = game.Score[0] == game.Score[1] ? -1 : game.Score[0] > game.Score[1] ? 0 : 1;
+			long lWinner = nWinner < 0 || game.Player[nWinner] == null ? 0 : game.Player[nWinner].Id;
+			ToGame(game, null, E_TCPPACKET.COMM_SC_NOTIBATTLEEND, BitConverter.GetBytes(lWinner));
 		}
 
 		bool Has(long lId)
