@@ -7,13 +7,16 @@ namespace UnityPlayer
 	/// One event of the clip an animator plays while a bool parameter is on, or, with no parameter,
 	/// of the clip its object starts when it is shown: the message is sent to the object the given
 	/// seconds after the parameter turns on (or the object is shown), as the clip's event calls the
-	/// script's method. A prefab names it beside the animator.
+	/// script's method. A prefab names it beside the animator, and the state the parameter's
+	/// transition enters when it names one (its clip then runs to its end as the state's time; while
+	/// the parameter stays on, the state is entered again once it has played out or was left).
 	/// </summary>
 	public class ClipEvent : MonoBehaviour
 	{
 		public string parameter;
 		public float time;
 		public string message;
+		public string state;
 
 		Animator m_Animator;
 		float m_fOn = -1f;
@@ -36,9 +39,22 @@ namespace UnityPlayer
 				}
 			}
 			if (m_fOn < 0f)
+			{
 				m_fOn = 0f;
+				if (!string.IsNullOrEmpty(state))
+					m_Animator.Play(state);
+			}
+			else if (!string.IsNullOrEmpty(state) && Played(m_Animator.GetCurrentAnimatorStateInfo(0)))
+				m_fOn = -1f;
 			else if (m_fOn < time && (m_fOn += Time.deltaTime) >= time)
 				SendMessage(message);
+		}
+
+		// The state's clip has played out, or another state was played over it: the parameter still
+		// on takes the transition into it again.
+		bool Played(AnimatorStateInfo info)
+		{
+			return info.nameHash != Animator.StringToHash("Base Layer." + state) || info.normalizedTime >= 1f;
 		}
 	}
 

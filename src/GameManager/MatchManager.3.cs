@@ -341,6 +341,9 @@ namespace GameManager
 					// 견제: m_nState_type 이 견제할 베이스. 투수가 그 베이스로 던진다.
 					m_recv_Holdrun_base = m_nState_type;
 					baseBallManager.CPITCHER().Change_State(EnumList.PITCHING_STATE.PITCHING_AI);
+					// 마운드의 투수(수비수 P)가 공을 쥐고, 던질 베이스를 받아 (DefenderCtrl 이 대기 중에 던진다)
+					baseBallManager.CBALL().Ball_catching((int)EnumList.DEF_TYPE.P);
+					baseBallManager.CDEFENDER((int)EnumList.DEF_TYPE.P).m_ThrowingObj = m_nState_type;
 					break;
 				case EnumList.MATCH_STATE.JUDGEMENT_EVENT:
 					if (ui_judgment_script != null)
@@ -429,6 +432,8 @@ namespace GameManager
 			ResetPlay();
 			TootaManager.GetInstance().init();
 			baseBallManager.CBALL().Ball_initialize(BALL_TYPE.NONE);
+			// 수비수는 투구마다 제자리로 (지난 파울이나 견제에서 잡은 공, 맡은 행동을 지운다)
+			baseBallManager.CDEFENDAI().Defender_Initialize(matchInfo.m_formation);
 			// The pitcher's and the batter's per-pitch resets (ready states, the last pitch's throw
 			// cleared; a new batter's hand, looks and timing window).
 			baseBallManager.CPITCHER().pitching_Ready();
