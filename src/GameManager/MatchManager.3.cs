@@ -304,6 +304,13 @@ namespace GameManager
 					Change_TeamImages();
 					break;
 				case EnumList.MATCH_STATE.TOOTA:
+					// 스킵 (GUIManager.CallBackDirectEnd 의 응답이 켠다): 남은 경기는 시뮬레이션으로 끝내고 결과로
+					if (baseBallManager.BBMANAGER.m_debug_skip_Ingame && matchInfo.type != EnumList.MATCH_TYPE.HOMERUN_BATTLE)
+					{
+						new Simulator().init(Match_Get_AWAYTeam().db_idx, Match_Get_HOMETeam().db_idx, matchInfo.type, true);
+						Change_State(EnumList.MATCH_STATE.RESULT, 0, true);
+						break;
+					}
 					Enter_Toota();
 					break;
 				case EnumList.MATCH_STATE.PITCHING:
@@ -354,8 +361,12 @@ namespace GameManager
 					CB_Manager.GetInstance().judgment_ABResult = Get_ABResult();
 					break;
 				case EnumList.MATCH_STATE.RESULT:
-					Match_check_savePitcher(matchInfo.winTeam, true);
-					Match_check_PitcherRecord();
+					// (스킵한 경기는 시뮬레이션이 승패 투수와 경기 수를 이미 적었다)
+					if (!baseBallManager.BBMANAGER.m_debug_skip_Ingame)
+					{
+						Match_check_savePitcher(matchInfo.winTeam, true);
+						Match_check_PitcherRecord();
+					}
 					if (matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE || matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
 						Send_SingleResult();
 					else if (MenuDirector.GetInstance().m_bChallengeMode)

@@ -60,5 +60,70 @@ namespace Game.Tests
 				});
 			}
 		}
+
+		[Fact]
+		public void ThePauseButtonStopsTheGameAndItsResumeButtonPlaysOn()
+		{
+			// The menu bar's pause opens the pause view and stops time; its resume button closes it
+			// and the game goes on from where it stood.
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					UnityPlayer.Commands.Run("send menu5 OnClick");
+					Player.Tap("menu0");
+					Assert.Equal(0f, Time.timeScale);
+					Assert.NotNull(GameObject.Find("pause"));
+					EnumList.MATCH_STATE eState = MM.GetState();
+					Player.Tap("pause/btn1");
+					Assert.Equal(1f, Time.timeScale);
+					Assert.Null(GameObject.Find("pause"));
+					Assert.True(Player.RunUntil(() => MM.GetState() != eState, 30f));
+				});
+			}
+		}
+
+		[Fact]
+		public void ThePausesGiveUpButtonLeavesTheGameForTheMainMenu()
+		{
+			// Giving up from the pause view tells the server the game was left and goes back to the
+			// main menu, with time running again.
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					Player.Tap("menu0");
+					Player.Tap("pause/btn3");
+					Assert.Equal(1f, Time.timeScale);
+					Assert.Equal("Menu_Loading", Application.loadedLevelName);
+					Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/gameout")));
+				});
+			}
+		}
+
+		[Fact]
+		public void TheSkipEndsTheGameWithTheRestSimulatedAndShowsItsResultScreens()
+		{
+			// Yes to the skip's price: the skip check's reply turns the skip on, and at the next pitch
+			// the rest of the game is simulated from the inning, count and score it stood at; the
+			// game ends with its result and its result screens.
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				long cash = Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash;
+				Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash = 300;
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					Player.Tap("menu6");
+					Player.Tap("btn_yes");
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.RESULT, 120f));
+					Assert.True(MM.Match_Check_MatchEnd());
+					Assert.True(Util.Utility.G_GetInt(MM.matchInfo.stInfo.inning) >= 8);
+					Assert.True(Player.RunUntil(() => GameObject.Find("ui_single_resultreward") != null, 60f));
+				});
+				Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash = cash;
+			}
+		}
 	}
 }
