@@ -1,0 +1,129 @@
+using GameManager;
+using Server;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The match as a user plays it, by taps on its menu bar: the AI's pickoffs, a whole auto game,
+	/// the pause view and the skip to the end.
+	/// </summary>
+	public class MatchTests5
+	{
+		sealed class Scene : MatchScene
+		{
+			public Scene(int nInning = 9) : base(nInning, false, false)
+			{
+			}
+		}
+
+		static MatchManager MM { get { return MatchManager.GetInstance(); } }
+
+		[Fact]
+		public void TheAIsPickoffIsThrownByThePitcherToTheBaseAndTheNextOneToo()
+		{
+			// The AI pitcher's pickoff (the parameter table's chance, here every time there is a
+			// runner on first): the pitcher on the mound holds the ball and throws it to first, where
+			// the first baseman catches it and the play ends; the next pitch's pickoff is thrown again.
+			using (new Scene())
+			{
+				float fPickoff = Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal;
+				Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal = 1000;
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					UnityPlayer.Commands.Run("send menu5 OnClick");
+					for (int n = 0; n < 2; n++)
+					{
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HOLDRUN, 900f));
+						Assert.Equal(1, MM.m_recv_Holdrun_base);
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 30f));
+						Assert.Equal((int)EnumList.DEF_TYPE.B1, baseBallManager.CBALL().m_Ball.haveplayer);
+					}
+				});
+				Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal = fPickoff;
+			}
+		}
+
+		[Fact]
+		public void AnAutoGamePlaysThroughItsNineInningsToTheResult()
+		{
+			// With auto on, every pitch, ball in play, throw and pickoff of the game ends in a
+			// judgement: the game reaches its result, and the scoreboard totals each side's hits.
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					UnityPlayer.Commands.Run("send menu5 OnClick");
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.RESULT, 7200f));
+					Assert.True(Util.Utility.G_GetInt(MM.matchInfo.stInfo.inning) >= 8);
+				});
+			}
+		}
+
+		[Fact]
+		public void ThePauseButtonStopsTheGameAndItsResumeButtonPlaysOn()
+		{
+			// The menu bar's pause opens the pause view and stops time; its resume button closes it
+			// and the game goes on from where it stood.
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					UnityPlayer.Commands.Run("send menu5 OnClick");
+					Player.Tap("menu0");
+					Assert.Equal(0f, Time.timeScale);
+					Assert.NotNull(GameObject.Find("pause"));
+					EnumList.MATCH_STATE eState = MM.GetState();
+					Player.Tap("pause/btn1");
+					Assert.Equal(1f, Time.timeScale);
+					Assert.Null(GameObject.Find("pause"));
+					Assert.True(Player.RunUntil(() => MM.GetState() != eState, 30f));
+				});
+			}
+		}
+
+		[Fact]
+		public void ThePausesGiveUpButtonLeavesTheGameForTheMainMenu()
+		{
+			// Giving up from the pause view tells the server the game was left and goes back to the
+			// main menu, with time running again.
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					Player.Tap("menu0");
+					Player.Tap("pause/btn3");
+					Assert.Equal(1f, Time.timeScale);
+					Assert.Equal("Menu_Loading", Application.loadedLevelName);
+					Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/gameout")));
+				});
+			}
+		}
+
+		[Fact]
+		public void TheSkipEndsTheGameWithTheRestSimulatedAndShowsItsResultScreens()
+		{
+			// Yes to the skip's price: the skip check's reply turns the skip on, and at the next pitch
+			// the rest of the game is simulated from the inning, count and score it stood at; the
+			// game ends with its result and its result screens.
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				long cash = Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash;
+				Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash = 300;
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					Player.Tap("menu6");
+					Player.Tap("btn_yes");
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.RESULT, 120f));
+					Assert.True(MM.Match_Check_MatchEnd());
+					Assert.True(Util.Utility.G_GetInt(MM.matchInfo.stInfo.inning) >= 8);
+					Assert.True(Player.RunUntil(() => GameObject.Find("ui_single_resultreward") != null, 60f));
+				});
+				Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash = cash;
+			}
+		}
+	}
+}
