@@ -1,0 +1,48 @@
+using System.Linq;
+using Data_Base;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The single season's page by taps: its goals.</summary>
+	public class SeasonTests
+	{
+		[Fact]
+		public void AGoalIsChosenFromTheSchedulesGoalEntryAndKept()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new StartupScene("Menu_Main", "Panel"))
+			{
+				// The login's table and text load, a first season at its first game, no goals drawn before.
+				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
+				s.myYear = 0;
+				s.game = null;
+				PennantData.GetInstance().m_stSchedule = s;
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
+				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+				PlayerPrefs.DeleteKey("MiddlePurposeData");
+
+				Player.NoExceptions(() => {
+					ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
+					Player.TapFor(server, "ScheduleItem/m_MiddleInfo", "game/single_middlepurposeinfo");
+					// The goal page's next button opens the goal setting with three goals drawn.
+					Player.Tap("m_MiddlePage1/btnNext");
+					Assert.True(GameObject.Find("m_middlePurposeSetting") != null, "goal setting");
+					Player.Tap("m_Cover1");
+					Player.TapFor(server, "btn_Yes", "game/single_middlepurposesave");
+				});
+				LitJson.JsonData sent = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/single_middlepurposesave").Value);
+				// The season's difficulty (0) draws from its nine goals (18 to 26), each to be reached 1 or 2 times.
+				Assert.InRange((int)sent["middle_purpose_idx"], 18, 26);
+				Assert.InRange((int)sent["middle_purpose_goal_count"], 1, 2);
+				Assert.Equal((int)sent["middle_purpose_idx"], TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nIndex);
+				// The kept goal closes the popup.
+				Assert.Null(MiddleAndGoldenPopup.GetInstance());
+			}
+		}
+	}
+}
