@@ -44,5 +44,21 @@ namespace Game.Tests
 				Assert.Null(MiddleAndGoldenPopup.GetInstance());
 			}
 		}
+
+		[Fact]
+		public void TheDaysResultNamesEachLeagueTeamOfItsPairings()
+		{
+			Player.Start();
+			PlayerData.GetInstance().m_bLoad = false;
+			PlayerData.GetInstance().InitLoad();
+			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+
+			// The day's result (SingleResult.initSchedule) names the teams of each pairing by their
+			// league index: the eight teams of the league table, each its own.
+			int nTeams = PlayerData.GetInstance().m_LeagueTeam.Length;
+			Assert.Equal(8, nTeams);
+			string[] names = Enumerable.Range(0, nTeams).Select(t => BpTextResourceManager.GetInstance().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", t)).ToArray();
+			Assert.Equal(new[] { "T1", "T2", "T3", "T4", "T5", "T6", "T7", "T8" }, names);
+		}
 	}
 }
