@@ -13,53 +13,28 @@ namespace Game.Tests
 	/// <summary>The account's screens from the top bar: options, logout, team info, real-team and nickname change, the buy buttons, grade rewards; and the guest login.</summary>
 	public class AccountTests
 	{
-		/// <summary>The replies file's account (its team made) logged in through the title and Menu_Main entered, as the title's tap enters it.</summary>
-		static WebServer EnterLobby()
+		/// <summary>The option page's account tab's button (logout, withdraw), its confirmation, then its notice's yes, which leaves for the title (no auto login, the account to load again).</summary>
+		static void LeaveForTheTitle(string button, Action confirm)
 		{
-			Player.Start();
-			WebServer server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
-			server.Start();
-			LitJson.JsonData replies = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
-			replies["login"]["account_info"][2] = "Slugger";
-			replies["login"]["account_info"][3] = 1;
-			replies["login/accountteaminfo"]["team_idx"] = 1;
-			foreach (string path in new[] { "login", "login/accountteaminfo" })
-				server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
-			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
-			MenuDirector.GetInstance().m_bAutoLogin = false;
-			MenuDirector.GetInstance().m_bGuest = false;
-			Player.SignIn();
-			Player.LoadScene("Menu_Login");
-			StartupScene.Frames(1);
-			Database.GetInstance().m_bDataLoad = false;
-			PlayerData.GetInstance().m_bLoad = false;
-			Net_Data.GetInstance().m_LeagueInSave = 0;
-			MenuDirector.GetInstance().m_bRankPage = false;
-			Login_Title.GetInstance().FinishDownloadContents();
-			for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-				Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-			Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "login/accountteaminfo") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
-			StartupScene.Frames(2);
-			Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
-			MainMenu.GetInstance().enabled = false;
-			MenuDirector.GetInstance().m_bTutorial = false;
-			ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
-			StartupScene.Frames(2);
-			return server;
-		}
-
-		static void Leave(WebServer server)
-		{
-			Util.PopupBox.GetInstance().DeletePopupAll();
-			ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
-			server.Dispose();
-			Player.Leave();
+			Player.NoExceptions(() => {
+				Player.Tap("btnOption");
+				StartupScene.Frames(2);
+				Player.Tap("OptionPage/Tab/4");
+				Player.Tap(button);
+				StartupScene.Frames(1);
+				confirm();
+				Assert.True(Player.RunUntil(() => GameObject.Find("btn_yes") != null));
+				Player.Tap("btn_yes");
+				Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
+			});
+			Assert.False(MenuDirector.GetInstance().m_bAutoLogin);
+			Assert.False(PlayerData.GetInstance().m_bLoad);
 		}
 
 		[Fact]
 		public void EachOptionTabOpensAndAPushSwitchSavedIsSentAndGivenBackAtTheNextLogin()
 		{
-			WebServer server = EnterLobby();
+			WebServer server = Player.EnterLobby();
 			try
 			{
 				Player.NoExceptions(() => {
@@ -91,31 +66,19 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Leave(server);
+				Player.LeaveLobby(server);
 			}
 		}
 
 		[Fact]
 		public void LogoutReturnsToATitleThatWaitsForTheLoginAndALoginThenLoadsTheAccount()
 		{
-			WebServer server = EnterLobby();
+			WebServer server = Player.EnterLobby();
 			try
 			{
-				Player.NoExceptions(() => {
-					Player.Tap("btnOption");
-					StartupScene.Frames(2);
-					Player.Tap("OptionPage/Tab/4");
-					Player.Tap("m_LogOutButton0");
-					StartupScene.Frames(1);
-					Player.Tap("btn_yes");
-					// The platform's logout answers on a later frame; its notice's yes leaves for the title.
-					Assert.True(Player.RunUntil(() => GameObject.Find("btn_yes") != null));
-					Player.Tap("btn_yes");
-					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
-				});
+				// (the platform's logout answers on a later frame, with the notice)
+				LeaveForTheTitle("m_LogOutButton0", () => Player.Tap("btn_yes"));
 				Assert.Equal("Menu_Download", MenuDirector.GetInstance().m_strloadScene);
-				Assert.False(MenuDirector.GetInstance().m_bAutoLogin);
-				Assert.False(PlayerData.GetInstance().m_bLoad);
 
 				// The title offers the terms and the login, and sends nothing until the login is tapped.
 				int nSent = server.Requests.Count;
@@ -135,40 +98,29 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Leave(server);
+				Player.LeaveLobby(server);
 			}
 		}
 
 		[Fact]
 		public void WithdrawingLeavesTheGameAndReturnsToATitleThatWaitsForTheLogin()
 		{
-			WebServer server = EnterLobby();
+			WebServer server = Player.EnterLobby();
 			try
 			{
-				Player.NoExceptions(() => {
-					Player.Tap("btnOption");
-					StartupScene.Frames(2);
-					Player.Tap("OptionPage/Tab/4");
-					Player.Tap("btnLeave");
-					StartupScene.Frames(1);
-					// The platform unregisters the account, then the server's leave; its notice's yes leaves for the title.
-					Player.TapFor(server, "btn_yes", "game/leave");
-					Player.Tap("btn_yes");
-					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Loading"));
-				});
-				Assert.False(MenuDirector.GetInstance().m_bAutoLogin);
-				Assert.False(PlayerData.GetInstance().m_bLoad);
+				// The platform unregisters the account, then the server's leave, with the notice.
+				LeaveForTheTitle("btnLeave", () => Player.TapFor(server, "btn_yes", "game/leave"));
 			}
 			finally
 			{
-				Leave(server);
+				Player.LeaveLobby(server);
 			}
 		}
 
 		[Fact]
 		public void TheTeamInfoShowsTheTeamItsOwnerAndCardsAndTheGradeRewardsHoldTheirCards()
 		{
-			WebServer server = EnterLobby();
+			WebServer server = Player.EnterLobby();
 			try
 			{
 				Player.NoExceptions(() => {
@@ -197,14 +149,14 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Leave(server);
+				Player.LeaveLobby(server);
 			}
 		}
 
 		[Fact]
 		public void ARealTeamPickedFromTheListIsSentAndTheLobbyReloadsOnIt()
 		{
-			WebServer server = EnterLobby();
+			WebServer server = Player.EnterLobby();
 			try
 			{
 				int nTeam = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
@@ -232,14 +184,14 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Leave(server);
+				Player.LeaveLobby(server);
 			}
 		}
 
 		[Fact]
 		public void ANicknameChangeRenamesTheTopBarAndTheTeamInfo()
 		{
-			WebServer server = EnterLobby();
+			WebServer server = Player.EnterLobby();
 			try
 			{
 				Player.NoExceptions(() => {
@@ -258,14 +210,14 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Leave(server);
+				Player.LeaveLobby(server);
 			}
 		}
 
 		[Fact]
 		public void TheTopBarsBuyButtonsOpenThePriceListOnTheirTabs()
 		{
-			WebServer server = EnterLobby();
+			WebServer server = Player.EnterLobby();
 			try
 			{
 				foreach (var button in new[] { ("btnBatBuy", 2), ("btnGunyBuy", 1), ("btnCashBuy", 0) })
@@ -282,25 +234,16 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Leave(server);
+				Player.LeaveLobby(server);
 			}
 		}
 
 		[Fact]
 		public void AGuestLogsInFromTheTitleAndEntersTheLobby()
 		{
-			WebServer server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
-			server.Start();
+			WebServer server = Player.RepliesServer();
 			try
 			{
-				Player.Start();
-				LitJson.JsonData replies = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
-				replies["login"]["account_info"][2] = "Slugger";
-				replies["login"]["account_info"][3] = 1;
-				replies["login/accountteaminfo"]["team_idx"] = 1;
-				foreach (string path in new[] { "login", "login/accountteaminfo" })
-					server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
-				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
 				BpCDNConfig.GetInstance().GuestLoginPopupEnable = true;
 				// A guest has no platform user.
 				MenuDirector.GetInstance().m_bAutoLogin = false;
@@ -333,7 +276,7 @@ namespace Game.Tests
 				MenuDirector.GetInstance().m_bGuest = false;
 				PlayerPrefs.DeleteKey("Guest_Login");
 				Player.SignIn();
-				Leave(server);
+				Player.LeaveLobby(server);
 			}
 		}
 	}

@@ -24,49 +24,10 @@ namespace Game.Tests
 		internal sealed class Lobby : IDisposable
 		{
 			public readonly WebServer Server;
-			readonly bool[] m_SavedTutorial;
 
 			public Lobby()
 			{
-				Player.Start();
-				m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-				Server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
-				Server.Start();
-				LitJson.JsonData replies = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
-				replies["login"]["account_info"][2] = "Slugger";
-				replies["login"]["account_info"][3] = 1;
-				replies["login/accountteaminfo"]["team_idx"] = 1;
-				foreach (string path in new[] { "login", "login/accountteaminfo" })
-					Server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
-				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(Server.Config(Server.Port));
-				Util.PopupBox.GetInstance().DeletePopupAll();
-				// The title's table load and login, as the login scene runs them.
-				MenuDirector.GetInstance().m_bAutoLogin = false;
-				Player.SignIn();
-				Player.LoadScene("Menu_Login");
-				StartupScene.Frames(1);
-				Database.GetInstance().m_bDataLoad = false;
-				PlayerData.GetInstance().m_bLoad = false;
-				Net_Data.GetInstance().m_LeagueInSave = 0;
-				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
-				Net_Data.GetInstance().m_bCard_Change_Flag = false;
-				MenuDirector.GetInstance().m_bRankPage = false;
-				UserInfo.GetInstance().m_stTotalEquipHaveList_new.Clear();
-				UserInfo.GetInstance().m_stBatEquipHaveList_new.Clear();
-				UserInfo.GetInstance().m_stPitEquipHaveList_new.Clear();
-				Login_Title.GetInstance().FinishDownloadContents();
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-				Assert.True(Player.RunUntil(() => Server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
-				StartupScene.Frames(2);
-				// The title's tap: Menu_Main, its stadium without its intro, then the lobby page.
-				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
-				MainMenu.GetInstance().enabled = false;
-				MenuDirector.GetInstance().m_bTutorial = false;
-				ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
-				Player.RunUntil(() => !Player.Locked, 5f);
-				StartupScene.Frames(5);
-				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+				Server = Player.EnterLobby();
 			}
 
 			/// <summary>A tap on the active object at the path, then a few frames (and the reply of a request it sent).</summary>
@@ -89,12 +50,7 @@ namespace Game.Tests
 
 			public void Dispose()
 			{
-				Util.PopupBox.GetInstance().DeletePopupAll();
-				ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
-				m_SavedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
-				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
-				Server.Dispose();
-				Player.Leave();
+				Player.LeaveLobby(Server);
 			}
 		}
 

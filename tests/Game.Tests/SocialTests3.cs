@@ -19,56 +19,15 @@ namespace Game.Tests
 		/// </summary>
 		static void InTheLobby(Action<WebServer> taps, Action<LitJson.JsonData> replies = null)
 		{
-			Player.Start();
-			bool[] savedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-			using (WebServer server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json")))
+			// (every path answered from the replies as given, with the test's changes)
+			WebServer server = Player.EnterLobby(replies ?? (json => { }));
+			try
 			{
-				server.Start();
-				LitJson.JsonData json = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
-				json["login"]["account_info"][2] = "Slugger";
-				json["login"]["account_info"][3] = 1;
-				json["login/accountteaminfo"]["team_idx"] = 1;
-				if (replies != null)
-					replies(json);
-				foreach (string path in json.Keys)
-					server.AnswerPath(path, json[path].ToJson().Substring(1, json[path].ToJson().Length - 2));
-				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
-				MenuDirector.GetInstance().m_bAutoLogin = false;
-				Player.SignIn();
-				Player.LoadScene("Menu_Login");
-				StartupScene.Frames(1);
-				Database.GetInstance().m_bDataLoad = false;
-				PlayerData.GetInstance().m_bLoad = false;
-				Net_Data.GetInstance().m_LeagueInSave = 0;
-				// (no menu button's request left out by an earlier test)
-				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
-				MenuDirector.GetInstance().m_bRankPage = false;
-				// (the replies' account signs in on the platform, as no guest)
-				MenuDirector.GetInstance().m_bGuest = false;
-				Login_Title.GetInstance().FinishDownloadContents();
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-				Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
-				StartupScene.Frames(2);
-				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
-				MainMenu.GetInstance().enabled = false;
-				MenuDirector.GetInstance().m_bTutorial = false;
-				try
-				{
-					Player.NoExceptions(() => {
-						ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
-						// (the lobby's own checks answered, the last of which is the energy's)
-						Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK)) && !Player.Locked && !Net_Data.GetInstance().m_bMenu_Btn_Flag, 5f);
-						StartupScene.Frames(2);
-						taps(server);
-					});
-				}
-				finally
-				{
-					Util.PopupBox.GetInstance().DeletePopupAll();
-					ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
-					savedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
-				}
+				Player.NoExceptions(() => taps(server));
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
 			}
 		}
 

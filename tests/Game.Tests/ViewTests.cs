@@ -55,70 +55,30 @@ namespace Game.Tests
 		/// <summary>Logs the server's account in, enters Menu_Main and runs each open, ten frames each, closing the popups after it; no exception may be logged.</summary>
 		static void OpenInTheLobby(Func<List<Action>> opens)
 		{
-			Player.Start();
-			bool[] savedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-			using (WebServer server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json")))
+			WebServer server = Player.EnterLobby();
+			List<string> errors = new List<string>();
+			Application.RegisterLogCallback((condition, stackTrace, type) => {
+				if (type == LogType.Exception)
+					errors.Add(ViewManager.GetInstance().m_eViewMode + ": " + condition + "\n" + stackTrace);
+			});
+			try
 			{
-				server.Start();
-				// The account of the replies, its team (1) made.
-				LitJson.JsonData replies = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
-				replies["login"]["account_info"][2] = "Slugger";
-				replies["login"]["account_info"][3] = 1;
-				replies["login/accountteaminfo"]["team_idx"] = 1;
-				foreach (string path in new[] { "login", "login/accountteaminfo" })
-					server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
-				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
-				// The title as the login scene runs it, past the tutorial: its table load (a first
-				// start's) and the login, whose reply chain ends on the title.
-				MenuDirector.GetInstance().m_bAutoLogin = false;
-				Player.SignIn();
-				// (and its friends, none, as the sign-in's user info asks for them)
-				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
-				Player.LoadScene("Menu_Login");
-				StartupScene.Frames(1);
-				Database.GetInstance().m_bDataLoad = false;
-				PlayerData.GetInstance().m_bLoad = false;
-				// A first start's league rank (none) with no ranking page open, and the account owns no gear (the replies' gear info).
-				Net_Data.GetInstance().m_LeagueInSave = 0;
-				MenuDirector.GetInstance().m_bRankPage = false;
-				UserInfo.GetInstance().m_stTotalEquipHaveList_new.Clear();
-				UserInfo.GetInstance().m_stBatEquipHaveList_new.Clear();
-				UserInfo.GetInstance().m_stPitEquipHaveList_new.Clear();
-				Login_Title.GetInstance().FinishDownloadContents();
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-				Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
-				StartupScene.Frames(2);
-				// A tap on the title enters Menu_Main: its stadium without its own start (the intro).
-				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
-				MainMenu.GetInstance().enabled = false;
-				// (what that start does first: no tutorial running)
-				MenuDirector.GetInstance().m_bTutorial = false;
-				List<string> errors = new List<string>();
-				Application.RegisterLogCallback((condition, stackTrace, type) => {
-					if (type == LogType.Exception)
-						errors.Add(ViewManager.GetInstance().m_eViewMode + ": " + condition + "\n" + stackTrace);
-				});
-				try
+				foreach (Action open in opens())
 				{
-					foreach (Action open in opens())
-					{
-						open();
-						// The reply it asked for, as the lock box its request put up waits for it (a
-						// slow reply would land in the next open).
-						Player.RunUntil(() => !Player.Locked, 5f);
-						StartupScene.Frames(10);
-						Util.PopupBox.GetInstance().DeletePopupAll();
-					}
+					open();
+					// The reply it asked for, as the lock box its request put up waits for it (a
+					// slow reply would land in the next open).
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(10);
+					Util.PopupBox.GetInstance().DeletePopupAll();
 				}
-				finally
-				{
-					Application.RegisterLogCallback(null);
-					ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
-					savedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
-				}
-				Assert.True(errors.Count == 0, string.Join("\n", errors.Select(e => string.Join("\n", e.Split('\n').Take(3)))));
 			}
+			finally
+			{
+				Application.RegisterLogCallback(null);
+				Player.LeaveLobby(server);
+			}
+			Assert.True(errors.Count == 0, string.Join("\n", errors.Select(e => string.Join("\n", e.Split('\n').Take(3)))));
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Game.Tests
 	/// device SDKs' stand-ins and its scene table, from which a test builds the roots it runs (all of a scene unless it names
 	/// them), and the frame loop.
 	/// </summary>
-	static class Player
+	static partial class Player
 	{
 		static bool s_bStarted;
 		static string[] s_Roots;
