@@ -20,31 +20,11 @@ namespace Game.Tests
 		/// </summary>
 		sealed class LobbyScene : IDisposable
 		{
+			readonly LobbyTeam m_Team = new LobbyTeam();
 			readonly StartupScene m_Scene;
-			readonly List<SingleTeamData.stTeam> m_SavedTeamTable = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
-			readonly TeamInfo[] m_SavedTeams = PlayerData.GetInstance().m_LeagueTeam;
-			readonly int m_nSavedTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
-			readonly bool[] m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-			readonly bool m_bSavedSetDeck = MenuDirector.GetInstance().m_bSetDeck;
 
 			public LobbyScene()
 			{
-				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
-				TeamInfo team = new TeamInfo();
-				team.m_tblBI[3] = new BatterInfo();
-				team.m_tblBI[3].player = new Data_Base.PlayerInfo();
-				team.m_tblPI[0] = new PitcherInfo();
-				team.m_tblPI[0].player = new Data_Base.PlayerInfo();
-				team.m_setDeck[0].team = new int[] { 0 };
-				team.m_setDeck[1].team = new int[] { 0 };
-				PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
-				// The team table (asset bundle data): the account's team, whose uniform the players wear.
-				SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = new List<SingleTeamData.stTeam> { new SingleTeamData.stTeam() };
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-				// The deck was just set: the team images on the stadium's players (3D art) are not redrawn.
-				MenuDirector.GetInstance().m_bSetDeck = true;
-
 				// The top frame and the stadium of the scene; the stadium's own start (the intro and the first view) is not the lobby page's.
 				m_Scene = new StartupScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 				MainMenu.GetInstance().enabled = false;
@@ -53,11 +33,7 @@ namespace Game.Tests
 			public void Dispose()
 			{
 				m_Scene.Dispose();
-				SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = m_SavedTeamTable;
-				PlayerData.GetInstance().m_LeagueTeam = m_SavedTeams;
-				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = m_nSavedTeamIdx;
-				m_SavedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
-				MenuDirector.GetInstance().m_bSetDeck = m_bSavedSetDeck;
+				m_Team.Dispose();
 				Net_Data.GetInstance().m_stEventPopup.Clear();
 			}
 		}

@@ -19,52 +19,23 @@ namespace Game.Tests
 		{
 			using (WebServer server = Web.Start(true))
 			using (new StartupScene("Menu_Download", "Panel"))
+			using (new FirstStart())
 			{
-				int nTutorialSkip = MenuDirector.GetInstance().m_nTutorialSkip;
-				bool[] bTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-				MenuDirector.GetInstance().m_bAutoLogin = false;
-				MenuDirector.GetInstance().m_bChallengeMode = false;
-				MenuDirector.GetInstance().m_nTutorialSkip = -1;
-				Database.GetInstance().m_bDataLoad = false;
-				PlayerData.GetInstance().m_bLoad = false;
-				Net_Data.GetInstance().m_nServerVersion = 0;
-				SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = false;
-				try
-				{
-					Player.NoExceptions(() => {
-						Player.LoadScene("Menu_Login");
-						StartupScene.Frames(2);
-						GameObject.Find("Agree0/0").SendMessage("OnClick");
-						GameObject.Find("Agree1/1").SendMessage("OnClick");
-						GameObject.Find("LoginKr").SendMessage("OnClick");
-						Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/SelectTeamPage") != null));
-						StartupScene.Frames(1);
-						GameObject.Find("SelectTeamPage/Scroll/0").SendMessage("OnClick");
-						GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
-						// The nickname's yes with nothing typed (error popups an earlier test left go first).
-						Util.PopupBox.GetInstance().DeleteErrorPopupAll();
-						GameObject.Find("NickName").transform.parent.Find("Yes").SendMessage("OnClick");
-						Assert.Single(Util.PopupBox.GetInstance().m_ErrorPopupList);
-						GameObject error = Util.PopupBox.GetInstance().m_ErrorPopupList[0].pObject;
-						Assert.Equal("CreateTeamPage_text0-1", error.transform.Find("Desc").GetComponent<UILabel>().text);
-						error.transform.Find("btn_ok").SendMessage("OnClick");
-						StartupScene.Frames(1);
-						Assert.Empty(Util.PopupBox.GetInstance().m_ErrorPopupList);
-						Assert.True(error == null);
-						Assert.NotNull(GameObject.Find("NickName"));
-						Assert.DoesNotContain(server.Requests, r => r.Key == "login/nicknamecheck");
-					});
-				}
-				finally
-				{
-					MenuDirector.GetInstance().m_nTutorialSkip = nTutorialSkip;
-					bTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
-					foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
-						Object.Destroy(chat);
-					CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
-				}
+				Player.NoExceptions(() => {
+					FirstStart.ToTheNickname();
+					// The nickname's yes with nothing typed (error popups an earlier test left go first).
+					Util.PopupBox.GetInstance().DeleteErrorPopupAll();
+					GameObject.Find("NickName").transform.parent.Find("Yes").SendMessage("OnClick");
+					Assert.Single(Util.PopupBox.GetInstance().m_ErrorPopupList);
+					GameObject error = Util.PopupBox.GetInstance().m_ErrorPopupList[0].pObject;
+					Assert.Equal("CreateTeamPage_text0-1", error.transform.Find("Desc").GetComponent<UILabel>().text);
+					error.transform.Find("btn_ok").SendMessage("OnClick");
+					StartupScene.Frames(1);
+					Assert.Empty(Util.PopupBox.GetInstance().m_ErrorPopupList);
+					Assert.True(error == null);
+					Assert.NotNull(GameObject.Find("NickName"));
+					Assert.DoesNotContain(server.Requests, r => r.Key == "login/nicknamecheck");
+				});
 			}
 		}
 

@@ -23,27 +23,12 @@ namespace Game.Tests
 		/// </summary>
 		internal sealed class Lobby : IDisposable
 		{
-			readonly List<SingleTeamData.stTeam> m_SavedTeamTable = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
-			readonly TeamInfo[] m_SavedTeams = PlayerData.GetInstance().m_LeagueTeam;
-			readonly bool[] m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-			readonly bool m_bSavedSetDeck = MenuDirector.GetInstance().m_bSetDeck;
+			readonly LobbyTeam m_Team;
 
 			public Lobby(WebServer server)
 			{
 				NewAccount();
-				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
-				TeamInfo team = new TeamInfo();
-				team.m_tblBI[3] = new BatterInfo();
-				team.m_tblBI[3].player = new Data_Base.PlayerInfo();
-				team.m_tblPI[0] = new PitcherInfo();
-				team.m_tblPI[0].player = new Data_Base.PlayerInfo();
-				team.m_setDeck[0].team = new int[] { 0 };
-				team.m_setDeck[1].team = new int[] { 0 };
-				PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { team };
-				SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = new List<SingleTeamData.stTeam> { new SingleTeamData.stTeam() };
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-				MenuDirector.GetInstance().m_bSetDeck = true;
+				m_Team = new LobbyTeam();
 				MenuDirector.GetInstance().m_bTutorial = false;
 				// The stadium's players are dressed from that team when the scene starts.
 				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
@@ -63,10 +48,7 @@ namespace Game.Tests
 			public void Dispose()
 			{
 				Util.PopupBox.GetInstance().DeletePopupAll();
-				SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo = m_SavedTeamTable;
-				PlayerData.GetInstance().m_LeagueTeam = m_SavedTeams;
-				m_SavedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
-				MenuDirector.GetInstance().m_bSetDeck = m_bSavedSetDeck;
+				m_Team.Dispose();
 				Player.Leave();
 			}
 		}

@@ -22,39 +22,12 @@ namespace Game.Tests
 			using (WebServer server = Web.Start(true))
 			using (new StartupScene("Menu_Download", "Panel"))
 			{
-				// (the chat on the battle server stand-in, with no chat manager of an earlier test left)
+				// (the chat on the battle server stand-in)
 				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(battle.Port));
-				foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
-					Object.DestroyImmediate(chat);
-				CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
-				int nTutorialSkip = MenuDirector.GetInstance().m_nTutorialSkip;
-				bool[] bTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-				// A first start: the title loads the local tables, every tutorial step is to come.
-				MenuDirector.GetInstance().m_bAutoLogin = false;
-				MenuDirector.GetInstance().m_bChallengeMode = false;
-				MenuDirector.GetInstance().m_nTutorialSkip = -1;
-				Database.GetInstance().m_bDataLoad = false;
-				PlayerData.GetInstance().m_bLoad = false;
-				Net_Data.GetInstance().m_nServerVersion = 0;
-				// The sign-in answers the title through the delegate the download scene gave it.
-				SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = false;
-				try
+				using (new FirstStart())
 				{
 					Player.NoExceptions(() => {
-						// The title: both terms ticked, then the login button; a teamless account's
-						// login opens the lobby's stadium on team creation.
-						Player.LoadScene("Menu_Login");
-						StartupScene.Frames(2);
-						GameObject.Find("Agree0/0").SendMessage("OnClick");
-						GameObject.Find("Agree1/1").SendMessage("OnClick");
-						GameObject.Find("LoginKr").SendMessage("OnClick");
-						Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/SelectTeamPage") != null));
-						// The logo list centres the one in the middle when it starts; a tap on the first picks that.
-						StartupScene.Frames(1);
-						GameObject.Find("SelectTeamPage/Scroll/0").SendMessage("OnClick");
-						GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
+						FirstStart.ToTheNickname();
 						UIInput input = GameObject.Find("NickName").GetComponent<UIInput>();
 						input.value = "Slugger";
 						input.Submit();
@@ -98,17 +71,6 @@ namespace Game.Tests
 					Assert.Equal(0, Tcp.Next(battle, Network.E_TCPPACKET.COMM_CS_LOGIN).Body[8]);
 					byte[] login = Tcp.Next(battle, Network.E_TCPPACKET.COMM_CS_LOGIN).Body;
 					Assert.Equal("Slugger", System.Text.Encoding.UTF8.GetString(login, 9, login[8]));
-				}
-				finally
-				{
-					MenuDirector.GetInstance().m_nTutorialSkip = nTutorialSkip;
-					bTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
-					Util.TutorialMgr.GetInstance().ClosePop();
-					Net_Recv.GetInstance().m_bCreateTeam = false;
-					// The chat manager Menu_Main made (kept across scenes) goes, as the program's end takes it.
-					foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
-						Object.Destroy(chat);
-					CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
 				}
 			}
 		}
