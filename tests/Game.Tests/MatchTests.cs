@@ -506,11 +506,19 @@ namespace Game.Tests
 					UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 					MaguBallData.GetInstance().m_stMaguBat.nCount = 3;
 					server.Requests.Clear();
-					Player.NoExceptions(() => {
-						UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.SINGLE);
-						UnityPlayer.Commands.Run("send btn_QuickGame OnClick");
-						Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/single_start")));
-					});
+					try
+					{
+						Player.NoExceptions(() => {
+							UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.SINGLE);
+							UnityPlayer.Commands.Run("send btn_QuickGame OnClick");
+							Assert.True(Player.RunUntil(() => server.Requests.Exists(r => r.Key == "game/single_start")));
+						});
+					}
+					finally
+					{
+						// (the quick game's flag is for the match scene this test does not play: no later match plays auto)
+						Network_Web.Net_Data.GetInstance().m_bQuickGame = false;
+					}
 					Assert.Equal(1, (int)LitJson.JsonMapper.ToObject(server.Requests.Find(r => r.Key == "game/single_start").Value)["game_count"]);
 					Assert.Equal(2, Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game));
 				}

@@ -47,6 +47,10 @@ namespace Game.Tests
 
 			public void Dispose()
 			{
+				// The mission page is left by the top bar's back button, which forgets the tab it showed (the
+				// next page opens on the daily missions, not on this test's achievements).
+				if (MissionPage.GetInstance() != null)
+					Player.Tap("Frame_Top/btnReturn");
 				Util.PopupBox.GetInstance().DeletePopupAll();
 				m_Team.Dispose();
 				Player.Leave();
