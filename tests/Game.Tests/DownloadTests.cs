@@ -177,6 +177,8 @@ namespace Game.Tests
 		[Fact]
 		public void TheLobbyEntryChecksTheEnergyAndOpensTheViewTheResultModeAsksFor()
 		{
+			// (the program started, its tables readable, before the account's state is saved: this may run first)
+			Player.Start();
 			List<SingleTeamData.stTeam> saved = SingleTeamData.GetInstance().m_stTeamInfo.m_listTeamInfo;
 			TeamInfo[] savedTeams = PlayerData.GetInstance().m_LeagueTeam;
 			int nSavedTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
@@ -229,6 +231,9 @@ namespace Game.Tests
 				PlayerData.GetInstance().m_LeagueTeam = savedTeams;
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = nSavedTeamIdx;
 				MenuDirector.GetInstance().m_bSetDeck = bSavedSetDeck;
+				// (no match's result mode or its shop page left to a later test, which a popup's yes would refresh)
+				MenuDirector.GetInstance().m_nResultMode = 0;
+				ViewManager.GetInstance().m_eViewMode = eMANU.LOGIN;
 			}
 		}
 	}

@@ -51,6 +51,8 @@ namespace Game.Tests
 				// The account's cash (the server stand-in's) pays the price.
 				long cash = Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash;
 				Data_Base.UserInfo.GetInstance().m_stUserInfo.nCash = 300;
+				// (the match entered from the lobby, not from a shop page an earlier test left, which the popup's yes would refresh)
+				UIManager.ViewManager.GetInstance().m_eViewMode = UIManager.eMANU.LOBBY;
 				Player.NoExceptions(() => {
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
 					UnityPlayer.Commands.Run("send menu6 OnClick");
