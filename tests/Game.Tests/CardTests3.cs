@@ -36,7 +36,7 @@ namespace Game.Tests
 				GameObject go = GameObject.Find(path);
 				Assert.True(go != null, "no active " + path);
 				go.SendMessage("OnClick");
-				Player.RunUntil(() => !Player.Locked, 5f);
+				Player.Answered();
 				StartupScene.Frames(3);
 			}
 

@@ -35,6 +35,7 @@ namespace Game.Tests
 			int nBefore = server.Requests.Count;
 			server.Request(EnumList.eWEBCOMM.LOGIN);
 			Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Skip(nBefore).Any(r => r.Key == "game/energycheck") && !Player.Locked));
+			Player.Answered();
 			StartupScene.Frames(2);
 		}
 
@@ -45,7 +46,7 @@ namespace Game.Tests
 			Assert.True(Player.RunUntil(() => (go = GameObject.Find(path)) != null && go.activeInHierarchy, 3f), "no active " + path);
 			go.SendMessage("OnClick");
 			StartupScene.Frames(1);
-			Player.RunUntil(() => !Player.Locked, 5f);
+			Player.Answered();
 			StartupScene.Frames(2);
 		}
 
@@ -55,9 +56,11 @@ namespace Game.Tests
 			int nBefore = server.Requests.Count;
 			Tap("btnQuickMenu0");
 			Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.FRIENDMANAGE && server.Requests.Skip(nBefore).Any(r => r.Key == "friend/maguuserlist") && !Player.Locked));
+			Player.Answered();
 			StartupScene.Frames(2);
 			Tap("0.FriendManagePage/m_TabBtn3");
 			Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == "friend/requestandrecommendlist") && !Player.Locked));
+			Player.Answered();
 			StartupScene.Frames(2);
 		}
 

@@ -152,7 +152,7 @@ namespace Game.Tests
 				manager.Init(loader);
 				bool bLoaded = false;
 				manager.LoadAssetBundleType(ASSETTYPE.COMMON, a => manager.LoadAssetBundleType(ASSETTYPE.MENU, b => manager.LoadAssetBundleType(ASSETTYPE.GAME, c => bLoaded = true)));
-				Assert.True(Player.RunUntil(() => bLoaded));
+				Assert.True(Player.RunUntil(() => bLoaded, 60f));
 			}
 
 			public void Dispose()

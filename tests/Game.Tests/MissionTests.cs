@@ -65,6 +65,8 @@ namespace Game.Tests
 				string check = WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOBBYCHECK);
 				Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == last) && server.Requests.Skip(nBefore).Any(r => r.Key == check)
 					&& Net_Data.GetInstance().m_RecvMsg != string.Empty, 4f));
+				// (the lobby's own requests answered before the test's step)
+				Player.Answered();
 				StartupScene.Frames(5);
 			});
 		}

@@ -44,7 +44,7 @@ namespace Game.Tests
 			Assert.True(go != null && go.activeInHierarchy, "no active " + path);
 			go.SendMessage("OnClick");
 			StartupScene.Frames(1);
-			Player.RunUntil(() => !Player.Locked, 5f);
+			Player.Answered();
 			StartupScene.Frames(2);
 		}
 

@@ -66,9 +66,8 @@ namespace Game.Tests
 				foreach (Action open in opens())
 				{
 					open();
-					// The reply it asked for, as the lock box its request put up waits for it (a
-					// slow reply would land in the next open).
-					Player.RunUntil(() => !Player.Locked, 5f);
+					// The reply it asked for (a slow reply would land in the next open).
+					Player.Answered();
 					StartupScene.Frames(10);
 					Util.PopupBox.GetInstance().DeletePopupAll();
 				}

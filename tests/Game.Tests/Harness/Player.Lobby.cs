@@ -87,6 +87,7 @@ namespace Game.Tests
 				ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
 				// (the lobby's own checks answered: its check, the energy's)
 				RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOBBYCHECK)) && server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_ENERGYCHECK)) && !Locked && !Net_Data.GetInstance().m_bMenu_Btn_Flag, 5f);
+				Answered();
 				StartupScene.Frames(5);
 			});
 			Net_Data.GetInstance().m_bMenu_Btn_Flag = false;

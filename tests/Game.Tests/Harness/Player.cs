@@ -64,6 +64,17 @@ namespace Game.Tests
 			get { return GameObject.Find("IndcatorLock(Clone)") != null; }
 		}
 
+		/// <summary>
+		/// Runs frames until no web request is out (its reply in, and handled a frame later), for a few frames on end,
+		/// and no lock box holds taps off: a slow reply lands in the step that asked for it, not in the next.
+		/// </summary>
+		public static bool Answered(float maxSeconds = 10f)
+		{
+			System.Reflection.FieldInfo inFlight = typeof(WWW).GetField("s_InFlight", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			int nQuiet = 0;
+			return RunUntil(() => (nQuiet = (int)inFlight.GetValue(null) == 0 && !Locked ? nQuiet + 1 : 0) > 2, maxSeconds);
+		}
+
 		/// <summary>A tap on the object (found by name or path), as its button passes it on.</summary>
 		public static void Tap(string path)
 		{
@@ -78,6 +89,7 @@ namespace Game.Tests
 			int nBefore = server.Requests.Count;
 			Tap(path);
 			Assert.True(RunUntil(() => System.Linq.Enumerable.Any(System.Linq.Enumerable.Skip(server.Requests, nBefore), r => r.Key == request) && !Locked), request);
+			Answered();
 			StartupScene.Frames(2);
 		}
 

@@ -31,7 +31,7 @@ namespace Game.Tests
 				// The gear tab: the box's buy box, its yes (the gear effect, closed as its button does).
 				() => shop.MiddlePanel_Equip(),
 				buy,
-				() => { shop.BUY_Event(1); StartupScene.Frames(2); UnityEngine.Object.FindObjectOfType<EquipBuyPopup>().SendMessage("Close"); },
+				() => { shop.BUY_Event(1); Player.Answered(); StartupScene.Frames(2); UnityEngine.Object.FindObjectOfType<EquipBuyPopup>().SendMessage("Close"); },
 				// The package, gold and bat tabs' buy boxes.
 				() => shop.MiddlePanel_Package(),
 				buy,
