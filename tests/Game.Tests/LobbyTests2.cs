@@ -55,9 +55,10 @@ namespace Game.Tests
 				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO, "\"day\":3,\"flag\":0,\"seven_days_list\":[[1,100001],[2,200001],[3,100002]]");
 				Net_Data net = Net_Data.GetInstance();
 				net.m_nServerVersion = 0;
-				// The title's table load: the event's cards are in the card tables.
+				// The title's table load: the event's cards are in the card tables; the text table, as the download loads it.
 				PlayerData.GetInstance().m_bLoad = false;
 				PlayerData.GetInstance().InitLoad();
+				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 				// The first entry after the login on a new day, with the seven-day event on, a
 				// seven-day check-in whose reward is still to choose, and one event notice.
 				net.FirstLobbyCheck = true;

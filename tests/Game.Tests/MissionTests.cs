@@ -37,8 +37,9 @@ namespace Game.Tests
 			Net_Data.GetInstance().m_nServerVersion = 0;
 			Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_TEAM_15] = true;
 			ViewManager.GetInstance().m_eViewMode = eMANU.LOBBY;
-			// A team of its own: the reloaded menu opens the lobby, not team creation.
+			// A team of its own, out of challenge mode: the reloaded menu opens the lobby, not team creation or an earlier test's challenge.
 			Net_Recv.GetInstance().m_bCreateTeam = false;
+			Director.MenuDirector.GetInstance().m_bChallengeMode = false;
 			// The reply chain ends on the lobby: Menu_Main loads anew in full, its stadium players
 			// dressed from the team the account had (a blank one).
 			TeamInfo team = new TeamInfo();

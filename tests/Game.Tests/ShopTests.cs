@@ -55,6 +55,8 @@ namespace Game.Tests
 		/// </summary>
 		internal static void NewAccount()
 		{
+			// (the program started, its tables readable: this may run first)
+			Player.Start();
 			UserInfo.GetInstance().m_stUserInfo.Clear();
 			UserInfo.GetInstance().m_stUserInfo.nSlot = 100;
 			UserInfo.GetInstance().m_stUserInfo.nGuny = 1000;

@@ -103,6 +103,9 @@ namespace Game.Tests
 				s_SavedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
 			s_SavedTutorial = null;
 			Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+			// (a challenge page the test opened leaves no challenge mode to the next test's menu)
+			MenuDirector.GetInstance().m_bChallengeMode = false;
+			MenuDirector.GetInstance().m_bChallengeReturnStage = false;
 			server.Dispose();
 			Leave();
 		}
