@@ -158,6 +158,8 @@ namespace UnityPlayer
 			}
 			menu.objDefender.AddComponent<Animator>();
 			menu.objDefender.AddComponent<DefenderCtrl>().skinrenderer = Skins(menu.objDefender);
+			// The start page the challenge's versus page puts its batter and pitcher under.
+			Root("3.StartPage");
 
 			// The chat manager keeps itself across loads (DontDestroyOnLoad): Menu_Main loaded again
 			// (after team creation, after a match) finds the one it made first and makes no second.

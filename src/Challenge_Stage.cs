@@ -393,9 +393,9 @@ public class Challenge_Stage : MonoBehaviour
     /// <param name="_idx"></param>
     public void SetTutorialStageItem_Click(int _idx)
     {
-        // Uses the most recently bound stage item from the scroll callback, so it needs at least
-        // one item to have been set up first.
-        m_stageitem.m_markArray[_idx].CallBack_MarkBtn();
+        // The tutorial's stages are the first page's marks (stage 1 to 4), on the scroll's first
+        // item; the most recently bound item is the last page.
+        m_scroll.Head.Target.GetComponent<Challenge_StageItem>().m_markArray[_idx].CallBack_MarkBtn();
     }
 
     public void SetStageListVisible(bool _show)
