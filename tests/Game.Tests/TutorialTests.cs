@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using Data_Base;
+using Director;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Util;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+	/// <summary>The menus' tutorial steps of an account that has not seen them, by taps on the tutorial popup.</summary>
+	public class TutorialTests
+	{
+		/// <summary>
+		/// The replies file's account logged in with the steps from the given one on not seen yet (as
+		/// a new account has them; the earlier ones done), then the lobby shown; the steps and the
+		/// tutorial's state are put back after.
+		/// </summary>
+		sealed class Lobby : IDisposable
+		{
+			public readonly WebServer Server;
+			readonly bool[] m_SavedTutorial;
+
+			public Lobby(EnumList.eTUTORIAL first)
+			{
+				Player.Start();
+				m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
+				Server = new WebServer(Path.Combine(AppContext.BaseDirectory, "replies.json"));
+				Server.Start();
+				LitJson.JsonData replies = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
+				replies["login"]["account_info"][2] = "Slugger";
+				replies["login"]["account_info"][3] = 1;
+				replies["login/accountteaminfo"]["team_idx"] = 1;
+				foreach (string path in new[] { "login", "login/accountteaminfo" })
+					Server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
+				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(Server.Config(Server.Port));
+				MenuDirector.GetInstance().m_bAutoLogin = false;
+				MenuDirector.GetInstance().m_bGuest = false;
+				MenuDirector.GetInstance().m_bChallengeMode = false;
+				MenuDirector.GetInstance().m_bChallengeReturnStage = false;
+				Net_Data.GetInstance().m_nChallengeWorldIdx = 0;
+				Player.SignIn();
+				Player.LoadScene("Menu_Login");
+				StartupScene.Frames(1);
+				Database.GetInstance().m_bDataLoad = false;
+				PlayerData.GetInstance().m_bLoad = false;
+				Net_Data.GetInstance().m_LeagueInSave = 0;
+				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+				MenuDirector.GetInstance().m_bRankPage = false;
+				Login_Title.GetInstance().FinishDownloadContents();
+				bool[] data = Database.GetInstance().m_stTutorial.bTutorialData;
+				for (int i = 0; i < data.Length; i++)
+					data[i] = i < (int)first;
+				Assert.True(Player.RunUntil(() => Server.Requests.Any(r => r.Key == "login/accountteaminfo") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
+				if (SeldeTraAccount.SeldeTraAccountManager.GetInstance().FriendsList == null)
+					SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetFriendsInfoList(new SeldeTraAccount.SeldeTraAccountFriendsInfoList(0, 0));
+				StartupScene.Frames(2);
+				Player.LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu", "3.StartPage");
+				MainMenu.GetInstance().enabled = false;
+				MenuDirector.GetInstance().m_bTutorial = false;
+				ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
+				Assert.True(Player.RunUntil(() => Server.Requests.Any(r => r.Key == "game/lobbycheck") && !Player.Locked, 5f));
+				StartupScene.Frames(2);
+			}
+
+			public void Dispose()
+			{
+				TutorialMgr.GetInstance().ClosePop();
+				TutorialMgr.GetInstance().m_eType = EnumList.eTUTORIAL.NONE;
+				Array.Copy(m_SavedTutorial, Database.GetInstance().m_stTutorial.bTutorialData, m_SavedTutorial.Length);
+				MenuDirector.GetInstance().m_bTutorial = false;
+				MenuDirector.GetInstance().m_bChallengeMode = false;
+				MenuDirector.GetInstance().m_bChallengeReturnStage = false;
+				Net_Data.GetInstance().m_ChallengeFriend.Clear();
+				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
+				PopupBox.GetInstance().DeletePopupAll();
+				Server.Dispose();
+				Player.Leave();
+			}
+		}
+
+		static string StepText()
+		{
+			return GameObject.Find("TutorialPopUp/m_PageList0/Label").GetComponent<UILabel>().text;
+		}
+
+		[Fact]
+		public void ANewAccountsChallengeTutorialLeadsFromTheLobbyByTapsToItsFirstStagesMatch()
+		{
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MENU_CAHLLENGE_1))
+			{
+				Player.NoExceptions(() => {
+					// The lobby opens the challenge's first step; its next button leads into challenge mode, on world 1.
+					Assert.Equal("Tutorial_MENU_CAHLLENGE_1", StepText());
+					Player.TapFor(lobby.Server, "TutorialPopUp/m_PageList0/Next", "game/challenge_challengemodedetailinfo");
+					Assert.Equal(1, Net_Data.GetInstance().m_nChallengeWorldIdx);
+					Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp/m_PageList2/Touch_pos/Button") != null && !Player.Locked, 5f));
+					// The stage step: stage 1 chosen, its start pressed by the step's touch button.
+					Assert.Equal("Stage 1", GameObject.Find("ChallengeStageInfo(Clone)/m_gamename_label").GetComponent<UILabel>().text);
+					Assert.Equal(EnumList.eTUTORIAL.MENU_CAHLLENGE_5, TutorialMgr.GetInstance().m_eType);
+					Player.TapFor(lobby.Server, "TutorialPopUp/m_PageList2/Touch_pos/Button", "game/homerun_gameinfo");
+					Assert.NotNull(Challenge_Single.GetInstance());
+					Assert.Equal("Tutorial_MENU_CAHLLENGE_6", StepText());
+					// The stage's page step leads to the start step, whose touch button starts the match.
+					Player.Tap("TutorialPopUp/m_PageList0/Next");
+					Assert.Equal(EnumList.eTUTORIAL.MENU_CAHLLENGE_7, TutorialMgr.GetInstance().m_eType);
+					Player.Tap("TutorialPopUp/m_PageList2/Touch_pos/Button");
+					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/single_start"), 8f));
+					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "baseballGame", 3f));
+				});
+			}
+		}
+	}
+}
