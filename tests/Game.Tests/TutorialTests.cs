@@ -114,5 +114,40 @@ namespace Game.Tests
 				});
 			}
 		}
+		// The lobby's question whether to take the mode's tutorial, answered yes.
+		static void AnswerYes(string text)
+		{
+			PopupCtrl ask = Object.FindObjectsOfType<PopupCtrl>().Single(p => p.transform.Find("Desc").GetComponent<UILabel>().text == text);
+			Player.Tap(ask.name + "/btn_yes");
+		}
+
+		[Fact]
+		public void ANewAccountsBattleTutorialLeadsFromTheLobbyByTapsThroughTheBattleRoomsStepsToItsGame()
+		{
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MENU_CAHLLENGE_8))
+			{
+				Player.NoExceptions(() => {
+					// The battle button asks whether to take the tutorial; yes opens the battle room on its first step.
+					Player.Tap("btnInnerBattleSingle");
+					AnswerYes("Tutorial_Skip_Popup_Text4");
+					Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp/m_PageList0/Next") != null && !Player.Locked, 6f));
+					Assert.Equal("Tutorial_MENU_CAHLLENGE_24", StepText());
+					// Its next button leads to the skill steps, whose touch buttons open the skills and equip the first.
+					Player.Tap("TutorialPopUp/m_PageList0/Next");
+					Assert.Equal(EnumList.eTUTORIAL.MENU_CAHLLENGE_25, TutorialMgr.GetInstance().m_eType);
+					Player.Tap("TutorialPopUp/m_PageList2/Touch_pos/Button");
+					Assert.Equal(EnumList.eTUTORIAL.MENU_CAHLLENGE_26, TutorialMgr.GetInstance().m_eType);
+					Player.Tap("TutorialPopUp/m_PageList2/Touch_pos/Button");
+					StartupScene.Frames(2);
+					Assert.Equal("Tutorial_MENU_CAHLLENGE_27", StepText());
+					Player.Tap("TutorialPopUp/m_PageList0/Next");
+					Assert.Equal(EnumList.eTUTORIAL.MENU_CAHLLENGE_28, TutorialMgr.GetInstance().m_eType);
+					// The start step's touch button starts the battle game.
+					Player.Tap("TutorialPopUp/m_PageList2/Touch_pos/Button");
+					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/battle_start"), 5f));
+					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Game_CardBattle", 5f));
+				});
+			}
+		}
 	}
 }
