@@ -146,6 +146,19 @@ namespace Game.Tests
 					Player.Tap("TutorialPopUp/m_PageList2/Touch_pos/Button");
 					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/battle_start"), 5f));
 					Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Game_CardBattle", 5f));
+					// In the game its first step, then the simulation's join step at the sixth inning: the text
+					// steps' next button leads to the touch step, whose button joins and plays on.
+					string seen = "";
+					Assert.True(Player.RunUntil(() => {
+						if (GameObject.Find("TutorialPopUp") == null || Player.Locked)
+							return false;
+						EnumList.eTUTORIAL step = TutorialMgr.GetInstance().m_eType;
+						seen += step + ",";
+						Player.Tap(GameObject.Find("TutorialPopUp/m_PageList2/Touch_pos/Button") != null ? "TutorialPopUp/m_PageList2/Touch_pos/Button" : "TutorialPopUp/m_PageList0/Next");
+						return step == EnumList.eTUTORIAL.GAME_BATTLE_2;
+					}, 300f), seen);
+					Assert.Equal("MENU_CAHLLENGE_29,GAME_BATTLE_1,GAME_BATTLE_2,", seen);
+					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/battle_join"), 5f));
 				});
 			}
 		}
