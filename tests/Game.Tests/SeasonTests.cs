@@ -20,6 +20,7 @@ namespace Game.Tests
 				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
 				s.myYear = 0;
 				s.game = null;
+				s.difficulty = 0;
 				PennantData.GetInstance().m_stSchedule = s;
 				PlayerData.GetInstance().m_bLoad = false;
 				PlayerData.GetInstance().InitLoad();
