@@ -25,7 +25,7 @@ namespace Game.Tests
 			public readonly WebServer Server;
 			readonly bool[] m_SavedTutorial;
 
-			public Lobby(EnumList.eTUTORIAL first)
+			public Lobby(EnumList.eTUTORIAL first, int nSlot = 0)
 			{
 				Player.Start();
 				m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
@@ -35,6 +35,8 @@ namespace Game.Tests
 				replies["login"]["account_info"][2] = "Slugger";
 				replies["login"]["account_info"][3] = 1;
 				replies["login/accountteaminfo"]["team_idx"] = 1;
+				if (nSlot > 0)
+					replies["login"]["game_account_info"][3] = nSlot;
 				foreach (string path in new[] { "login", "login/accountteaminfo" })
 					Server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
 				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(Server.Config(Server.Port));
@@ -159,6 +161,44 @@ namespace Game.Tests
 					}, 300f), seen);
 					Assert.Equal("MENU_CAHLLENGE_29,GAME_BATTLE_1,GAME_BATTLE_2,", seen);
 					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/battle_join"), 5f));
+				});
+			}
+		}
+		// Taps each step as it shows (a text step's next button, a touch step's button) until the last
+		// one given has been tapped; the steps seen, in order.
+		static string TapSteps(EnumList.eTUTORIAL until, float maxSeconds)
+		{
+			string seen = "";
+			GameObject last = null;
+			Assert.True(Player.RunUntil(() => {
+				GameObject pop = GameObject.Find("TutorialPopUp");
+				if (pop == null || pop == last)
+					return false;
+				StartupScene.Frames(5);
+				last = pop;
+				EnumList.eTUTORIAL step = TutorialMgr.GetInstance().m_eType;
+				seen += step + ",";
+				Player.Tap(GameObject.Find("TutorialPopUp/m_PageList2/Touch_pos/Button") != null ? "TutorialPopUp/m_PageList2/Touch_pos/Button" : "TutorialPopUp/m_PageList0/Next");
+				return step == until;
+			}, maxSeconds), seen);
+			return seen;
+		}
+
+		[Fact]
+		public void ANewAccountsTeamTutorialLeadsThroughTeamManagementByTapsToTheCardsLevelUp()
+		{
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MENU_TEAM_1))
+			{
+				Player.NoExceptions(() => {
+					// The shop's steps done, the tutorial running on: the team button opens team management on its first step.
+					MenuDirector.GetInstance().m_bTutorial = true;
+					Player.Tap("btnChangePlayer");
+					// Its steps by taps: the recommended line-up, the first batter's card, its level-up
+					// page and the material slots filled, the level-up pressed.
+					Assert.Equal("MENU_TEAM_1,MENU_TEAM_3,MENU_TEAM_4,MENU_TEAM_6,MENU_TEAM_7,MENU_TEAM_8,MENU_TEAM_9,",
+						TapSteps(EnumList.eTUTORIAL.MENU_TEAM_9, 30f));
+					Assert.Contains(lobby.Server.Requests, r => r.Key == "game/recommendlineupchange");
+					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/cardenchant") && !Player.Locked, 5f));
 				});
 			}
 		}
