@@ -202,5 +202,31 @@ namespace Game.Tests
 				});
 			}
 		}
+		[Fact]
+		public void TheChallengeTutorialsSecondStageLeadsByTapsThroughItsAutoItemStepsToTheMatch()
+		{
+			// The first stage's steps done (the account back from its first challenge match), the tutorial running.
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MENU_CAHLLENGE_8))
+			{
+				Player.NoExceptions(() => {
+					MenuDirector.GetInstance().m_bTutorial = true;
+					Player.TapFor(lobby.Server, "btnInnerChallengeSingle", "game/challenge_challengemodebasicinfo");
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_world_btn0") != null, 3f));
+					Player.Tap("m_world_btn0");
+					Player.Tap("m_world_btn0");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ChallengeWorldInfo(Clone)") != null, 3f));
+					Player.TapFor(lobby.Server, "ChallengeWorldInfo(Clone)/btn_ok", "game/challenge_challengemodekakaolist");
+					Player.Tap("0/Marks/mark0");
+					StartupScene.Frames(2);
+					Player.TapFor(lobby.Server, "ChallengeStageInfo(Clone)/m_start_btn", "game/homerun_gameinfo");
+					// The stage's page opens on the second stage's step; its steps choose the auto item and start the match.
+					Assert.Equal("Tutorial_MENU_CAHLLENGE_11", StepText());
+					Assert.Equal("MENU_CAHLLENGE_11,MENU_CAHLLENGE_13,MENU_CAHLLENGE_14,MENU_CAHLLENGE_15,",
+						TapSteps(EnumList.eTUTORIAL.MENU_CAHLLENGE_15, 10f));
+					Assert.True(MenuDirector.GetInstance().m_bAutoBtn);
+					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/single_start"), 8f));
+				});
+			}
+		}
 	}
 }
