@@ -228,5 +228,24 @@ namespace Game.Tests
 				});
 			}
 		}
+		[Fact]
+		public void TheFriendsStadiumTutorialLeadsByTapsToItsSecondStepWhichSavesIt()
+		{
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.POPUP_FRIEND_1))
+			{
+				Player.NoExceptions(() => {
+					// The friends page's stadium tab, the friends' stadiums listed: its first step.
+					Player.TapFor(lobby.Server, "btnQuickMenu0", "friend/maguuserlist");
+					Player.Tap("m_TabBtn0");
+					Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp") != null && !Player.Locked, 5f));
+					Assert.Equal("Tutorial_POPUP_FRIEND_1", StepText());
+					// Its next button leads to the second step, whose next button closes it and saves the tutorial.
+					Player.Tap("TutorialPopUp/m_PageList0/Next");
+					Assert.Equal("Tutorial_POPUP_FRIEND_2", StepText());
+					Player.TapFor(lobby.Server, "TutorialPopUp/m_PageList0/Next", "game/tutorialsave");
+					Assert.Null(GameObject.Find("TutorialPopUp"));
+				});
+			}
+		}
 	}
 }
