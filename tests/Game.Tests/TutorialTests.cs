@@ -25,7 +25,7 @@ namespace Game.Tests
 			public readonly WebServer Server;
 			readonly bool[] m_SavedTutorial;
 
-			public Lobby(EnumList.eTUTORIAL first)
+			public Lobby(EnumList.eTUTORIAL first, int nSlot = 0)
 			{
 				Player.Start();
 				m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
@@ -35,6 +35,8 @@ namespace Game.Tests
 				replies["login"]["account_info"][2] = "Slugger";
 				replies["login"]["account_info"][3] = 1;
 				replies["login/accountteaminfo"]["team_idx"] = 1;
+				if (nSlot > 0)
+					replies["login"]["game_account_info"][3] = nSlot;
 				foreach (string path in new[] { "login", "login/accountteaminfo" })
 					Server.AnswerPath(path, replies[path].ToJson().Substring(1, replies[path].ToJson().Length - 2));
 				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(Server.Config(Server.Port));
@@ -159,6 +161,89 @@ namespace Game.Tests
 					}, 300f), seen);
 					Assert.Equal("MENU_CAHLLENGE_29,GAME_BATTLE_1,GAME_BATTLE_2,", seen);
 					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/battle_join"), 5f));
+				});
+			}
+		}
+		// Taps each step as it shows (a text step's next button, a touch step's button) until the last
+		// one given has been tapped; the steps seen, in order.
+		static string TapSteps(EnumList.eTUTORIAL until, float maxSeconds)
+		{
+			string seen = "";
+			GameObject last = null;
+			Assert.True(Player.RunUntil(() => {
+				GameObject pop = GameObject.Find("TutorialPopUp");
+				if (pop == null || pop == last)
+					return false;
+				StartupScene.Frames(5);
+				last = pop;
+				EnumList.eTUTORIAL step = TutorialMgr.GetInstance().m_eType;
+				seen += step + ",";
+				Player.Tap(GameObject.Find("TutorialPopUp/m_PageList2/Touch_pos/Button") != null ? "TutorialPopUp/m_PageList2/Touch_pos/Button" : "TutorialPopUp/m_PageList0/Next");
+				return step == until;
+			}, maxSeconds), seen);
+			return seen;
+		}
+
+		[Fact]
+		public void ANewAccountsTeamTutorialLeadsThroughTeamManagementByTapsToTheCardsLevelUp()
+		{
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MENU_TEAM_1))
+			{
+				Player.NoExceptions(() => {
+					// The shop's steps done, the tutorial running on: the team button opens team management on its first step.
+					MenuDirector.GetInstance().m_bTutorial = true;
+					Player.Tap("btnChangePlayer");
+					// Its steps by taps: the recommended line-up, the first batter's card, its level-up
+					// page and the material slots filled, the level-up pressed.
+					Assert.Equal("MENU_TEAM_1,MENU_TEAM_3,MENU_TEAM_4,MENU_TEAM_6,MENU_TEAM_7,MENU_TEAM_8,MENU_TEAM_9,",
+						TapSteps(EnumList.eTUTORIAL.MENU_TEAM_9, 30f));
+					Assert.Contains(lobby.Server.Requests, r => r.Key == "game/recommendlineupchange");
+					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/cardenchant") && !Player.Locked, 5f));
+				});
+			}
+		}
+		[Fact]
+		public void TheChallengeTutorialsSecondStageLeadsByTapsThroughItsAutoItemStepsToTheMatch()
+		{
+			// The first stage's steps done (the account back from its first challenge match), the tutorial running.
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MENU_CAHLLENGE_8))
+			{
+				Player.NoExceptions(() => {
+					MenuDirector.GetInstance().m_bTutorial = true;
+					Player.TapFor(lobby.Server, "btnInnerChallengeSingle", "game/challenge_challengemodebasicinfo");
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_world_btn0") != null, 3f));
+					Player.Tap("m_world_btn0");
+					Player.Tap("m_world_btn0");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ChallengeWorldInfo(Clone)") != null, 3f));
+					Player.TapFor(lobby.Server, "ChallengeWorldInfo(Clone)/btn_ok", "game/challenge_challengemodekakaolist");
+					Player.Tap("0/Marks/mark0");
+					StartupScene.Frames(2);
+					Player.TapFor(lobby.Server, "ChallengeStageInfo(Clone)/m_start_btn", "game/homerun_gameinfo");
+					// The stage's page opens on the second stage's step; its steps choose the auto item and start the match.
+					Assert.Equal("Tutorial_MENU_CAHLLENGE_11", StepText());
+					Assert.Equal("MENU_CAHLLENGE_11,MENU_CAHLLENGE_13,MENU_CAHLLENGE_14,MENU_CAHLLENGE_15,",
+						TapSteps(EnumList.eTUTORIAL.MENU_CAHLLENGE_15, 10f));
+					Assert.True(MenuDirector.GetInstance().m_bAutoBtn);
+					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Any(r => r.Key == "game/single_start"), 8f));
+				});
+			}
+		}
+		[Fact]
+		public void TheFriendsStadiumTutorialLeadsByTapsToItsSecondStepWhichSavesIt()
+		{
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.POPUP_FRIEND_1))
+			{
+				Player.NoExceptions(() => {
+					// The friends page's stadium tab, the friends' stadiums listed: its first step.
+					Player.TapFor(lobby.Server, "btnQuickMenu0", "friend/maguuserlist");
+					Player.Tap("m_TabBtn0");
+					Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp") != null && !Player.Locked, 5f));
+					Assert.Equal("Tutorial_POPUP_FRIEND_1", StepText());
+					// Its next button leads to the second step, whose next button closes it and saves the tutorial.
+					Player.Tap("TutorialPopUp/m_PageList0/Next");
+					Assert.Equal("Tutorial_POPUP_FRIEND_2", StepText());
+					Player.TapFor(lobby.Server, "TutorialPopUp/m_PageList0/Next", "game/tutorialsave");
+					Assert.Null(GameObject.Find("TutorialPopUp"));
 				});
 			}
 		}
