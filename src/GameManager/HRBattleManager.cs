@@ -126,6 +126,9 @@ namespace GameManager
 						ChangeState(EnumList.HR_STATE.HR_STATE_END_REAL, 0f);
 					break;
 				case EnumList.HR_STATE.HR_STATE_PLAY:
+					// 대전은 서버가 끝을 알리면 (목표 점수) 그대로 끝
+					if (Battle_End())
+						break;
 					hrTime.PlayTime_Update();
 					if (hrTime.GetPlayTime() <= 0f && !bNotyetGoState)
 					{
@@ -135,6 +138,8 @@ namespace GameManager
 					Update_NextBall();
 					break;
 				case EnumList.HR_STATE.HR_STATE_PLAYBOUNSSWING_PLAY:
+					if (Battle_End())
+						break;
 					// 보너스 스윙: 파이널 볼을 다 쓰면 끝
 					if (hrFinalBall.GetFinalBallNum() <= 0 && m_fNextBall < 0f && !m_bBallLive && !bNotyetGoState)
 					{
@@ -144,6 +149,15 @@ namespace GameManager
 					Update_NextBall();
 					break;
 			}
+		}
+
+		// 대전에서 서버가 끝(승자)을 알렸다: 남은 공 없이 끝으로
+		bool Battle_End()
+		{
+			if (bNotyetGoState || MenuDirector.GetInstance().m_networkGame == EnumList.HR_ONLINEGAME.NONE || !HRBattleOnline_Game.GetInstance().m_OnlineGameEnd)
+				return false;
+			ChangeState(EnumList.HR_STATE.HR_STATE_END, 0f);
+			return true;
 		}
 
 		void Update_NextBall()

@@ -88,7 +88,7 @@ namespace Server
 		/// <summary>Request kinds the server records but leaves for the test to answer.</summary>
 		public readonly HashSet<E_TCPPACKET> TestAnswers = new HashSet<E_TCPPACKET>();
 		/// <summary>A home-run battle's length from the start told to its end of play (the players' readying and a minute's play), and the time after it for the last balls before the end.</summary>
-		public int PlayMs = 63000, FinalMs = 10000;
+		public int PlayMs = 63000, FinalMs = 30000;
 
 		public void Start()
 		{
