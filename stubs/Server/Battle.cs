@@ -16,7 +16,9 @@ namespace Server
 	/// with the packet the client's receiver reads for it, tells chat lines, boasts and card notices
 	/// to the others in the chat room, pairs two players that register for a match (the game key
 	/// and this server, as Receive_NotiBattleRegister reads it), opens friend rooms with their
-	/// invites, and hands relays to the players of the match. Records every packet received for
+	/// invites, and hands relays to the players of the match; a home-run battle's play starts once both
+	/// are loaded, each hit's score is counted and told, and its clock ends the match with the winner.
+	/// Records every packet received for
 	/// the tests (Take) and sends a test's own (Send).
 	/// </summary>
 	public sealed class Battle : IDisposable
