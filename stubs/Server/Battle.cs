@@ -16,7 +16,9 @@ namespace Server
 	/// with the packet the client's receiver reads for it, tells chat lines, boasts and card notices
 	/// to the others in the chat room, pairs two players that register for a match (the game key
 	/// and this server, as Receive_NotiBattleRegister reads it), opens friend rooms with their
-	/// invites, and hands relays to the players of the match. Records every packet received for
+	/// invites, and hands relays to the players of the match; a home-run battle's play starts once both
+	/// are loaded, each hit's score is counted and told, and its clock ends the match with the winner.
+	/// Records every packet received for
 	/// the tests (Take) and sends a test's own (Send).
 	/// </summary>
 	public sealed class Battle : IDisposable
@@ -88,7 +90,7 @@ namespace Server
 		/// <summary>Request kinds the server records but leaves for the test to answer.</summary>
 		public readonly HashSet<E_TCPPACKET> TestAnswers = new HashSet<E_TCPPACKET>();
 		/// <summary>A home-run battle's length from the start told to its end of play (the players' readying and a minute's play), and the time after it for the last balls before the end.</summary>
-		public int PlayMs = 63000, FinalMs = 10000;
+		public int PlayMs = 63000, FinalMs = 30000;
 
 		public void Start()
 		{
