@@ -83,9 +83,10 @@ namespace Game.Tests
 					Assert.True(Tcp.RunUntil(() => GameObject.Find("02_chat_mini/m_ChatLine/item_box") != null));
 					Player.NoExceptions(() => chat.Lobby.Tap("Frame_Top/btnChat"));
 				}
-				GameObject window = GameObject.Find("01_chat_window");
-				Assert.NotNull(window);
-				Transform line = window.GetComponentsInChildren<Transform>().Last(t => t.name == "item_box");
+				// The open window's row of the boast.
+				Transform line = null;
+				Assert.True(Tcp.RunUntil(() => GameObject.Find("01_chat_window") != null
+					&& (line = GameObject.Find("01_chat_window").GetComponentsInChildren<Transform>().LastOrDefault(t => t.name == "item_box")) != null));
 				Assert.Equal("[FFFFFF]Pitcher[-]", line.Find("00_nick_label").GetComponent<UILabel>().text);
 			}
 		}
@@ -149,17 +150,33 @@ namespace Game.Tests
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
-				Player.NoExceptions(() => {
-					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
-					lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalSingle");
-					Assert.True(Player.RunUntil(() => GameObject.Find("ScheduleItem/m_MiddleInfo") != null && !Player.Locked, 5f));
-					lobby.Tap("ScheduleItem/m_MiddleInfo");
-					lobby.Sent(EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSEINFO);
-					Assert.True(Player.RunUntil(() => GameObject.Find("btn_Record") != null, 3f));
-					lobby.Tap("btn_Record");
-					Assert.True(Player.RunUntil(() => GameObject.Find("RecordRank(Clone)/m_TabButton/3") != null, 3f));
-				});
-				Assert.Equal(UIManager.eMANU.RECORDRANK, UIManager.ViewManager.GetInstance().m_eViewMode);
+				// (the season's goal as a new account's, whatever an earlier test left)
+				Data_Base.TeamLeagueData league = Data_Base.TeamLeagueData.GetInstance();
+				Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE goal = league.m_stTeamLeagueData.stMiddlePurpose;
+				int nSinglePopup = Net_Data.GetInstance().m_nSinglePopup;
+				int nMiddlePurpose = Director.MenuDirector.GetInstance().m_nMiddlePurpose;
+				league.m_stTeamLeagueData.stMiddlePurpose = new Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE();
+				try
+				{
+					Player.NoExceptions(() => {
+						lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+						lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalSingle");
+						Assert.True(Player.RunUntil(() => GameObject.Find("ScheduleItem/m_MiddleInfo") != null && !Player.Locked, 5f));
+						lobby.Tap("ScheduleItem/m_MiddleInfo");
+						lobby.Sent(EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSEINFO);
+						Assert.True(Player.RunUntil(() => GameObject.Find("btn_Record") != null, 3f));
+						lobby.Tap("btn_Record");
+						Assert.True(Player.RunUntil(() => GameObject.Find("RecordRank(Clone)/m_TabButton/3") != null, 3f));
+					});
+					Assert.Equal(UIManager.eMANU.RECORDRANK, UIManager.ViewManager.GetInstance().m_eViewMode);
+				}
+				finally
+				{
+					// (the goal and the popup's tab the entry chose left to no later test)
+					league.m_stTeamLeagueData.stMiddlePurpose = goal;
+					Net_Data.GetInstance().m_nSinglePopup = nSinglePopup;
+					Director.MenuDirector.GetInstance().m_nMiddlePurpose = nMiddlePurpose;
+				}
 			}
 		}
 	}
