@@ -46,6 +46,7 @@ public class ClubHouse : MonoBehaviour
 	public void Start () 
     {
         pInstance = this;
+        Frame_Top.GetInstance().InitFrameTop((int)EnumList.eFRAME_TOP_TYPE.CLUB_HOUSE);
 
         pfTabs = new GameObject[obj_Tab.Length];
 

@@ -1078,6 +1078,12 @@ public class Frame_Top : UnityEngine.MonoBehaviour
             case (int)EnumList.eFRAME_TOP_TYPE.LOBBY:
                 break;
 
+            case (int)EnumList.eFRAME_TOP_TYPE.CLUB_HOUSE:
+                Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
+                UIManager.ViewManager.GetInstance().SetPrevView();
+                MainMenu.GetInstance().SetStadiumAni(0);
+                break;
+
             case (int)EnumList.eFRAME_TOP_TYPE.MODESELECT_HRQUIZ:
             case (int)EnumList.eFRAME_TOP_TYPE.MODESELECT_HRDERBY:
                 ModeSelectPage.GetInstance().CallBackReturnBtn();
