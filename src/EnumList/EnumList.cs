@@ -342,8 +342,12 @@ namespace EnumList
 
 		// Frame_Top's names for the screens the pages open with these numbers: the home-run battle
 		// page opens 4, the item page 9, the team page 10, card enchant 11, card mix 12, equipment
-		// 14, the friend page (with the friends' stadiums) 15.
+		// 14, the friend page (with the friends' stadiums) 15, the ranking page 7, the battle
+		// season 22; the ranking page's return hands the home-run page back 3.
 		HOMERUNBATTLE = HR_BATTLE,
+		HOMERUNDERBY_ITEM = HR_SINGLE,
+		HOMERUNBATTLE_RANKING = LEAGUE_RANK,
+		MODESELECT_24H = SEASON_BATTLE,
 		HOMERUNCHALLENGE = HR_CHALLENGE,
 		MYITEM = HAVE_ITEM,
 		TEAMMANAGER = TEAM_MGR,
@@ -356,13 +360,10 @@ namespace EnumList
 		HOMERUNQUIZ = MAX + 1,
 		HOMERUNQUIZ_ITEM,
 		HOMERUNDERBY,
-		HOMERUNDERBY_ITEM,
 		HOMERUNBATTLE_NEW,
 		HOMERUNBATTLE_NEW_NEW,
-		HOMERUNBATTLE_RANKING,
 		MODESELECT_HRQUIZ,
 		MODESELECT_HRDERBY,
-		MODESELECT_24H,
 		MODESELECT_RANKMATCH,
 		MODESELECT_DERBYUSER,
 		MODESELECT_TEAM,
