@@ -1,0 +1,137 @@
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The pages the lobby's buttons open, left by taps: the top frame's return or the page's own
+	/// return button brings the player back to the lobby.
+	/// </summary>
+	public class ReturnTests
+	{
+		static void Back(CardTests3.Lobby lobby, string button)
+		{
+			Player.NoExceptions(() => {
+				lobby.Tap(button);
+				Player.Answered();
+				StartupScene.Frames(3);
+			});
+			Assert.Equal(eMANU.LOBBY, ViewManager.GetInstance().m_eViewMode);
+			Assert.NotNull(GameObject.Find("MainLobbyPage(Clone)"));
+		}
+
+		[Fact]
+		public void TheClubHouseReturnsToTheLobbyByTheTopFramesReturn()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/ClubButton");
+					lobby.Sent(EnumList.eWEBCOMM.CLUB_INFO);
+					Assert.True(Player.RunUntil(() => GameObject.Find("ClubHouse(Clone)") != null && !Player.Locked, 5f));
+				});
+				Assert.Equal(eMANU.CLUBHOUSE, ViewManager.GetInstance().m_eViewMode);
+				Back(lobby, "Frame_Top/btnReturn");
+				Assert.Null(GameObject.Find("ClubHouse(Clone)"));
+			}
+		}
+
+		[Fact]
+		public void TheClubListClosesToTheLobby()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				// (a player in no club: the club button opens the club list)
+				lobby.Server.Answer(EnumList.eWEBCOMM.CLUB_INFO, "\"make_user_grade\":0,\"make_money_type\":0,\"make_money\":100,\"is_join\":0,\"club_list\":[],\"join_list\":[]");
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/ClubButton");
+					Assert.True(Player.RunUntil(() => GameObject.Find("CreateClubPage(Clone)/btnClose") != null && !Player.Locked, 5f));
+				});
+				Back(lobby, "CreateClubPage(Clone)/btnClose");
+				Assert.Null(GameObject.Find("CreateClubPage(Clone)"));
+			}
+		}
+
+		[Fact]
+		public void TheRecordRanksReturnButtonLeavesThem()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				// (the season's goal as a new account's, whatever an earlier test left)
+				Data_Base.TeamLeagueData league = Data_Base.TeamLeagueData.GetInstance();
+				Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE goal = league.m_stTeamLeagueData.stMiddlePurpose;
+				int nSinglePopup = Net_Data.GetInstance().m_nSinglePopup;
+				int nMiddlePurpose = Director.MenuDirector.GetInstance().m_nMiddlePurpose;
+				league.m_stTeamLeagueData.stMiddlePurpose = new Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE();
+				try
+				{
+					Player.NoExceptions(() => {
+						lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+						lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalSingle");
+						Assert.True(Player.RunUntil(() => GameObject.Find("ScheduleItem/m_MiddleInfo") != null && !Player.Locked, 5f));
+						lobby.Tap("ScheduleItem/m_MiddleInfo");
+						Assert.True(Player.RunUntil(() => GameObject.Find("btn_Record") != null, 3f));
+						lobby.Tap("btn_Record");
+						Assert.True(Player.RunUntil(() => GameObject.Find("RecordRank(Clone)/btnReturn") != null, 3f));
+					});
+					Back(lobby, "RecordRank(Clone)/btnReturn");
+					Assert.Null(GameObject.Find("RecordRank(Clone)"));
+				}
+				finally
+				{
+					league.m_stTeamLeagueData.stMiddlePurpose = goal;
+					Net_Data.GetInstance().m_nSinglePopup = nSinglePopup;
+					Director.MenuDirector.GetInstance().m_nMiddlePurpose = nMiddlePurpose;
+				}
+			}
+		}
+
+		[Fact]
+		public void TheSingleSeasonsReturnButtonLeavesIt()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalSingle");
+					Assert.True(Player.RunUntil(() => GameObject.Find("SingleModePage(Clone)/btnReturn") != null && !Player.Locked, 5f));
+				});
+				Back(lobby, "SingleModePage(Clone)/btnReturn");
+				Assert.Null(GameObject.Find("SingleModePage(Clone)"));
+			}
+		}
+
+		[Fact]
+		public void TheRankingPageReturnsByTheTopFramesReturn()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerBattleSingle");
+					Assert.True(Player.RunUntil(() => GameObject.Find("RankingPage(Clone)") != null && !Player.Locked, 5f));
+				});
+				Back(lobby, "Frame_Top/btnReturn");
+				Assert.True(Player.RunUntil(() => GameObject.Find("RankingPage(Clone)") == null, 2f));
+			}
+		}
+
+		[Fact]
+		public void TheBattleSeasonReturnsByTheTopFramesReturn()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeVS");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalVS");
+					Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)") != null && !Player.Locked, 5f));
+				});
+				Assert.Equal(eMANU.NEW_SEASON_BATTLE, ViewManager.GetInstance().m_eViewMode);
+				Back(lobby, "Frame_Top/btnReturn");
+				Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)"));
+			}
+		}
+	}
+}
