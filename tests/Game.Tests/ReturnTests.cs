@@ -133,5 +133,21 @@ namespace Game.Tests
 				Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)"));
 			}
 		}
+
+		[Fact]
+		public void TheModeSelectPageOpensFromTheLobbyAndReturnsByTheTopFramesReturn()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => lobby.Tap("MainLobbyPage(Clone)/btnRightMode"));
+				Assert.Equal(eMANU.MODESELECT2, ViewManager.GetInstance().m_eViewMode);
+				Assert.NotNull(GameObject.Find("ModeSelectPage(Clone)"));
+				Back(lobby, "Frame_Top/btnReturn");
+				Player.NoExceptions(() => lobby.Tap("MainLobbyPage(Clone)/btnLeftMode"));
+				Assert.Equal(eMANU.MODESELECT1, ViewManager.GetInstance().m_eViewMode);
+				Back(lobby, "Frame_Top/btnReturn");
+				Assert.Null(GameObject.Find("ModeSelectPage(Clone)"));
+			}
+		}
 	}
 }
