@@ -782,7 +782,7 @@ public class MainLobbyPage : MonoBehaviour
         // 팀 관리 튜토리얼일 때 확인
 		
         if ( bTutoTeam ) { 
-            Invoke( "CallBackManagementBtn" , 0.5f );
+            Invoke( "CallBackTeamManagementBtn" , 0.5f );
             return;
         }
         // The lobby check request is skipped when jumping straight to another menu, because the
