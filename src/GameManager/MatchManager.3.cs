@@ -639,6 +639,8 @@ namespace GameManager
 				if (def != null)
 					def.Change_TeamImage();
 			}
+			// 투수 자리의 수비수는 지금 투수로 (이름, 손, 발 빠르기; 자동 경기 종류도)
+			baseBallManager.CDEFENDER(EnumList.DEF_TYPE.P).Change_Setting();
 			for (int i = 0; i < 4; i++)
 				baseBallManager.CRUNNER(i).Change_TeamImage();
 		}

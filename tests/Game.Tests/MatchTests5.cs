@@ -62,6 +62,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSeasonsQuickGamePlayedAutoHasItsLineDrivesFallForHits()
+		{
+			// The schedule's quick game is the season's game played auto from the start: the
+			// fielder on the mound runs at his own speed too, so a line drive to centre (the hit
+			// ball table's single) gets past him and falls for a hit, the batter safe on base.
+			Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+			using (new Scene())
+			{
+				BallCtrl ball = baseBallManager.CBALL();
+				Player.NoExceptions(() => {
+					Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
+					Assert.True(MM.matchInfo.m_bAutoPlay);
+					ball.m_BallDebug = true;
+					ball.m_debugballtype = 6;
+					bool hit = false;
+					for (int n = 0; n < 5 && !hit; n++)
+					{
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+						hit = ball.m_Ball.m_bBound && !baseBallManager.CRUNNER(0).m_data.m_bOut;
+					}
+					Assert.True(hit);
+				});
+				ball.m_BallDebug = false;
+				ball.m_debugballtype = -1;
+			}
+		}
+
+		[Fact]
 		public void ThePauseButtonStopsTheGameAndItsResumeButtonPlaysOn()
 		{
 			// The menu bar's pause opens the pause view and stops time; its resume button closes it
