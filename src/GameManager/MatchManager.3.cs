@@ -320,8 +320,10 @@ namespace GameManager
 					break;
 				case EnumList.MATCH_STATE.CATCH:
 					// The catcher holds the ball now (his glove's ball shows): the pitched ball leaves the
-					// field, so its frame hands over no second catch.
+					// field, so its frame hands over no second catch, and a swing still going meets no
+					// pitched ball.
 					baseBallManager.CBALL().setVisible(false);
+					baseBallManager.CBALL().m_nState = BALL_TYPE.CATCHING;
 					// 배트에 맞지 않고 포수에게 온 공: 헛스윙이나 스트라이크 존이면 스트라이크, 아니면 볼.
 					if (baseBallManager.CBATTER().m_bSwing || baseBallManager.CBALL().Ball_isStrike())
 						Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.STRIKE, false), -1);

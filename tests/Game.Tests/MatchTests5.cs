@@ -91,6 +91,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASwingTooLateForThePitchIsASwingingStrikeNotABallInPlay()
+		{
+			// My team bats first. A swing started as the pitch is about to reach the catcher gets to
+			// its contact point only after the catch: it meets no pitched ball (even one the hit
+			// ball table would put in play), the pitch is a swinging strike and the next pitch comes.
+			using (new Scene())
+			{
+				BallCtrl ball = baseBallManager.CBALL();
+				ball.m_BallDebug = true;
+				ball.m_debugballtype = 6;
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.PITCHING && baseBallManager.CPITCHER().m_bThrowing
+						&& baseBallManager.CBALL().m_nState == BALL_TYPE.PITCHING && baseBallManager.CBALL().transform.position.z < 3f, 30f));
+					UnityPlayer.Commands.Run("send GUIManager SwingBtnPress");
+					Runner.RunFrames(1);
+					UnityPlayer.Commands.Run("send GUIManager SwingBtnRelease");
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT || MM.GetState() == EnumList.MATCH_STATE.HIT, 10f));
+					Assert.Equal(EnumList.MATCH_STATE.JUDGEMENT_EVENT, MM.GetState());
+					Assert.Equal(EnumList.JUDGMENT_TYPE.STRIKE, MM.matchInfo.judgment);
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.PITCHING, 30f));
+				});
+				ball.m_BallDebug = false;
+				ball.m_debugballtype = -1;
+			}
+		}
+
+		[Fact]
 		public void ThePauseButtonStopsTheGameAndItsResumeButtonPlaysOn()
 		{
 			// The menu bar's pause opens the pause view and stops time; its resume button closes it
