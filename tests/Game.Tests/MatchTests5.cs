@@ -62,6 +62,62 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSeasonsQuickGamePlayedAutoHasItsLineDrivesFallForHits()
+		{
+			// The schedule's quick game is the season's game played auto from the start: the
+			// fielder on the mound runs at his own speed too, so a line drive to centre (the hit
+			// ball table's single) gets past him and falls for a hit, the batter safe on base.
+			Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+			using (new Scene())
+			{
+				BallCtrl ball = baseBallManager.CBALL();
+				Player.NoExceptions(() => {
+					Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
+					Assert.True(MM.matchInfo.m_bAutoPlay);
+					ball.m_BallDebug = true;
+					ball.m_debugballtype = 6;
+					bool hit = false;
+					for (int n = 0; n < 5 && !hit; n++)
+					{
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+						hit = ball.m_Ball.m_bBound && !baseBallManager.CRUNNER(0).m_data.m_bOut;
+					}
+					Assert.True(hit);
+				});
+				ball.m_BallDebug = false;
+				ball.m_debugballtype = -1;
+			}
+		}
+
+		[Fact]
+		public void ASwingTooLateForThePitchIsASwingingStrikeNotABallInPlay()
+		{
+			// My team bats first. A swing started as the pitch is about to reach the catcher gets to
+			// its contact point only after the catch: it meets no pitched ball (even one the hit
+			// ball table would put in play), the pitch is a swinging strike and the next pitch comes.
+			using (new Scene())
+			{
+				BallCtrl ball = baseBallManager.CBALL();
+				ball.m_BallDebug = true;
+				ball.m_debugballtype = 6;
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.PITCHING && baseBallManager.CPITCHER().m_bThrowing
+						&& baseBallManager.CBALL().m_nState == BALL_TYPE.PITCHING && baseBallManager.CBALL().transform.position.z < 3f, 30f));
+					UnityPlayer.Commands.Run("send GUIManager SwingBtnPress");
+					Runner.RunFrames(1);
+					UnityPlayer.Commands.Run("send GUIManager SwingBtnRelease");
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT || MM.GetState() == EnumList.MATCH_STATE.HIT, 10f));
+					Assert.Equal(EnumList.MATCH_STATE.JUDGEMENT_EVENT, MM.GetState());
+					Assert.Equal(EnumList.JUDGMENT_TYPE.STRIKE, MM.matchInfo.judgment);
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.PITCHING, 30f));
+				});
+				ball.m_BallDebug = false;
+				ball.m_debugballtype = -1;
+			}
+		}
+
+		[Fact]
 		public void ThePauseButtonStopsTheGameAndItsResumeButtonPlaysOn()
 		{
 			// The menu bar's pause opens the pause view and stops time; its resume button closes it
