@@ -351,6 +351,8 @@ namespace EnumList
 		INFOCARD = COMPOSE,
 		EQUIP = EQUIP_MGR,
 		STADIUM = FRIEND_MGR,
+		// The card battle room opens 6 (its title and the match background; back leaves the room).
+		HOMERUNBATTLE_NEW_NEW = BATTLE,
 
 		// Home-run mode screens no page opens yet; they follow MAX.
 		HOMERUNQUIZ = MAX + 1,
@@ -358,7 +360,6 @@ namespace EnumList
 		HOMERUNDERBY,
 		HOMERUNDERBY_ITEM,
 		HOMERUNBATTLE_NEW,
-		HOMERUNBATTLE_NEW_NEW,
 		HOMERUNBATTLE_RANKING,
 		MODESELECT_HRQUIZ,
 		MODESELECT_HRDERBY,
