@@ -351,8 +351,10 @@ namespace EnumList
 		INFOCARD = COMPOSE,
 		EQUIP = EQUIP_MGR,
 		STADIUM = FRIEND_MGR,
-		// The card battle room opens 6 (its title and the match background; back leaves the room).
+		// The card battle room opens 6 (its title and the match background; back leaves the room),
+		// the league's ranking page 7 (back closes it).
 		HOMERUNBATTLE_NEW_NEW = BATTLE,
+		HOMERUNBATTLE_RANKING = LEAGUE_RANK,
 
 		// Home-run mode screens no page opens yet; they follow MAX.
 		HOMERUNQUIZ = MAX + 1,
@@ -360,7 +362,6 @@ namespace EnumList
 		HOMERUNDERBY,
 		HOMERUNDERBY_ITEM,
 		HOMERUNBATTLE_NEW,
-		HOMERUNBATTLE_RANKING,
 		MODESELECT_HRQUIZ,
 		MODESELECT_HRDERBY,
 		MODESELECT_24H,
