@@ -135,7 +135,7 @@ namespace Game.Tests
 					Player.Tap("battle_vsitem/m_useitem3");
 					Player.Tap("m_popupbattle/btn_close");
 					Assert.Null(GameObject.Find("Menu_Battle(Clone)/m_popupbattle"));
-					Assert.Single(server.Requests.Where(r => r.Key == "game/battle_randomitemsave"));
+					Assert.Single(server.Requests, r => r.Key == "game/battle_randomitemsave");
 				});
 			}
 		}
