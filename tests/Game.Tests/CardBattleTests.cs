@@ -139,5 +139,26 @@ namespace Game.Tests
 				});
 			}
 		}
+
+		[Fact]
+		public void TheRoomsRefreshButtonAsksAtItsPriceAndItsPriceButtonMatchesANewRival()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					OpenRoom(server);
+					int nMatchings = server.Requests.Count(r => r.Key == "rank/battleleaguematching");
+					Player.Tap("m_vsinfo/btn_refresh");
+					Assert.Equal(Net_Data.GetInstance().m_NetCB_nRefleshGold.ToString(), GameObject.Find("m_popupbattle/m_btn_price/Price").GetComponent<UILabel>().text);
+					Player.TapFor(server, "m_popupbattle/m_btn_price", "game/otheraccountequipmentlist");
+					Assert.Null(GameObject.Find("Menu_Battle(Clone)/m_popupbattle"));
+					Assert.Equal(nMatchings + 1, server.Requests.Count(r => r.Key == "rank/battleleaguematching"));
+					Assert.Equal(1, (int)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "rank/battleleaguematching").Value)["refresh_flag"]);
+					// The room stays, with the rival matched.
+					Assert.Equal("Rival", GameObject.Find("m_vsinfo/m_info_name1").GetComponent<UILabel>().text);
+				});
+			}
+		}
 	}
 }
