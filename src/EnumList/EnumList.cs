@@ -355,13 +355,14 @@ namespace EnumList
 		INFOCARD = COMPOSE,
 		EQUIP = EQUIP_MGR,
 		STADIUM = FRIEND_MGR,
+		// The card battle room opens 6 (its title and the match background; back leaves the room).
+		HOMERUNBATTLE_NEW_NEW = BATTLE,
 
 		// Home-run mode screens no page opens yet; they follow MAX.
 		HOMERUNQUIZ = MAX + 1,
 		HOMERUNQUIZ_ITEM,
 		HOMERUNDERBY,
 		HOMERUNBATTLE_NEW,
-		HOMERUNBATTLE_NEW_NEW,
 		MODESELECT_HRQUIZ,
 		MODESELECT_HRDERBY,
 		MODESELECT_RANKMATCH,
