@@ -4,6 +4,7 @@ using Network_Web;
 using UIManager;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -59,6 +60,36 @@ namespace Game.Tests
 			Assert.Equal(8, nTeams);
 			string[] names = Enumerable.Range(0, nTeams).Select(t => BpTextResourceManager.GetInstance().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", t)).ToArray();
 			Assert.Equal(new[] { "T1", "T2", "T3", "T4", "T5", "T6", "T7", "T8" }, names);
+		}
+
+		[Fact]
+		public void TheChallengeStagesResultPopupShowsItsMissionsOnTheirBackgrounds()
+		{
+			using (WebServer server = Web.Start())
+			using (new StartupScene("Menu_Main", "Panel"))
+			{
+				// World 1's first stage just played (its three missions from the shipped stage table).
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
+				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+				Net_Data data = Net_Data.GetInstance();
+				data.m_nChallengeWorldIdx = 1;
+				data.m_nChallengeCur = 0;
+				data.m_stChallengeWorld.Clear();
+				Net_Data.stCHALLENGE_WORLD world = new Net_Data.stCHALLENGE_WORLD();
+				world.nWorldIndex = 1;
+				world.nWorldCount = 10;
+				data.m_stChallengeWorld.Add(world);
+				PlayerData.GetInstance().Set_ChallengeModeWorldData(1);
+
+				// The game's last result screen (Single_Result.Click_NextStep) opens it in challenge mode.
+				Player.NoExceptions(() => Util.PopupBox.GetInstance().SetChallengePopup_Result(true));
+				ChallengePopup popup = Object.FindObjectOfType<ChallengePopup>();
+				Assert.NotNull(popup);
+				Assert.Equal(1f, popup.m_pMissionName[0].alpha);
+				Assert.False(string.IsNullOrEmpty(popup.m_pMissionName[0].text));
+				Util.PopupBox.GetInstance().DeletePopupAll();
+			}
 		}
 	}
 }
