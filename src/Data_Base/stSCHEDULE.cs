@@ -14,7 +14,7 @@ namespace Data_Base
 		public int myYear;							// 시즌 연도 (1 부터)
 		public int difficulty;
 		public int singleModeType;
-		public stDATAINT game;						// 지금 경기 번호 (1 부터)
+		public stDATAINT game;						// 치른 경기 수 (새 시즌은 0)
 		public int gameMax;
 		public int nnRestGame_cnt;					// 오늘 자동으로 치른 다른 팀 경기 수
 
@@ -81,7 +81,7 @@ namespace Data_Base
 			if (game == null)
 			{
 				game = new stDATAINT();
-				Util.Utility.G_SetInt(game, 1);
+				Util.Utility.G_SetInt(game, 0);
 			}
 			if (myYear < 1)
 				myYear = 1;

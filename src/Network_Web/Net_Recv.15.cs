@@ -168,8 +168,8 @@ public partial class Net_Recv
 
 	// keys: team_league_state (1 while the season is played)
 	/// <summary>
-	/// The new season exists on the server at the difficulty the player chose: it starts from
-	/// its first game, the difficulty popup closes and the single season page opens on it.
+	/// The new season exists on the server at the difficulty the player chose: it starts with
+	/// no game played, the difficulty popup closes and the single season page opens on it.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_PENNANTRACECREATE(JSonUnity jsonUnity)
 	{
@@ -177,7 +177,7 @@ public partial class Net_Recv
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = GetKeyInt(jsonUnity, "team_league_state", 1);
 		pennant.m_stSchedule.difficulty = Net_Data.GetInstance().m_nSingleLevel;
 		pennant.m_stSchedule.gameMax = pennant.m_stSchedule.m_nMaxWeeks[pennant.m_stSchedule.difficulty];
-		Utility.G_SetInt(pennant.m_stSchedule.game, 1);
+		Utility.G_SetInt(pennant.m_stSchedule.game, 0);
 
 		PopupBox.GetInstance().DeletePopupAll();
 		Indicator.GetInstance().setMainVisible(true);
