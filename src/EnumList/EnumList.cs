@@ -341,10 +341,10 @@ namespace EnumList
 		MAX,
 
 		// Frame_Top's names for the screens the pages open with these numbers: the home-run battle
-		// page opens 4, the item page 9, the team page 10, card enchant 11, card mix 12, equipment
+		// page opens 4, the challenge page 8, the item page 9, the team page 10, card enchant 11, card mix 12, equipment
 		// 14, the friend page (with the friends' stadiums) 15.
 		HOMERUNBATTLE = HR_BATTLE,
-		HOMERUNCHALLENGE = HR_CHALLENGE,
+		HOMERUNCHALLENGE = CHALLENGE,
 		MYITEM = HAVE_ITEM,
 		TEAMMANAGER = TEAM_MGR,
 		PLAYER = LEVELUP,
