@@ -735,7 +735,15 @@ public class TutorialPopUp : MonoBehaviour {
             Network_Web.Net_Data.GetInstance().m_strSend_OtherNick = null;
             MenuDirector.GetInstance().m_nResultMode = 0;
             MenuDirector.GetInstance().m_bChallengeReturnStage = false;
-            UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.LOBBY);
+            // Skipped at the team creation's last step, the step's save loads the new account in
+            // full as its close does (the scene's models have no team yet); that ends in the lobby.
+            if (m_eType == EnumList.eTUTORIAL.CREATE_END)
+            {
+                Network_Web.Net_Data.GetInstance().m_nTutorialSaveType = -1;
+                Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_TUTORIALSAVE);
+            }
+            else
+                UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.LOBBY);
             Indicator.GetInstance().Active();
         }
         else
