@@ -13,7 +13,7 @@ using Object = UnityEngine.Object;
 namespace Game.Tests
 {
 	/// <summary>The menus' tutorial steps of an account that has not seen them, by taps on the tutorial popup.</summary>
-	public class TutorialTests
+	public partial class TutorialTests
 	{
 		/// <summary>
 		/// The replies file's account logged in with the steps from the given one on not seen yet (as

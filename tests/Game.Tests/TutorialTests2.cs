@@ -1,0 +1,73 @@
+using System.Linq;
+using Data_Base;
+using Director;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+	/// <summary>The tutorial skipped at the team creation's end, and the challenge's return, by taps.</summary>
+	public partial class TutorialTests
+	{
+		[Fact]
+		public void TheTutorialSkippedAtTheTeamCreationsEndLoadsTheAccountAndOpensTheLobbyOnItsTeam()
+		{
+			using (Server.Battle battle = Tcp.Start())
+			using (WebServer server = Web.Start(true))
+			using (new StartupScene("Menu_Download", "Panel"))
+			{
+				BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(battle.Port));
+				using (new FirstStart())
+				{
+					Player.NoExceptions(() => {
+						FirstStart.ToTheNickname();
+						UIInput input = GameObject.Find("NickName").GetComponent<UIInput>();
+						input.value = "Slugger";
+						input.Submit();
+						GameObject.Find("NickName").transform.parent.Find("Yes").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<CreateTeamInfoCheck>() != null));
+						Object.FindObjectOfType<CreateTeamInfoCheck>().transform.Find("Yes").SendMessage("OnClick");
+						Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/MainStartingMemberPage") != null));
+						for (int i = 0; i < 3; i++)
+						{
+							GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
+							StartupScene.Frames(2);
+						}
+						// The creation's last step skipped: its skip popup's yes.
+						Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp") != null && !Player.Locked));
+						Assert.Equal(EnumList.eTUTORIAL.CREATE_END, Util.TutorialMgr.GetInstance().m_eType);
+						GameObject.Find("TutorialPopUp").SendMessage("CallBackSkip");
+						Player.Tap("TutorialPopUp/m_skipPopup/btnYes");
+						// The step's save, a new login with the team, and the lobby on it.
+						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
+					});
+					string[] paths = server.Requests.Select(r => r.Key).ToArray();
+					int nSave = server.Requests.FindIndex(r => r.Key == "game/tutorialsave" && (int)LitJson.JsonMapper.ToObject(r.Value)["type"] == -1);
+					Assert.True(nSave > 0);
+					Assert.Contains("login", paths.Skip(nSave));
+					Assert.Contains("game/tutorialskip", paths);
+					Assert.Null(GameObject.Find("CreateTeamPage_New"));
+					Assert.True(Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_CAHLLENGE_1]);
+				}
+			}
+		}
+
+		[Fact]
+		public void TheFramesReturnButtonLeadsFromChallengeModeBackToTheLobby()
+		{
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MAX))
+			{
+				Player.NoExceptions(() => {
+					Player.TapFor(lobby.Server, "btnInnerChallengeSingle", "game/challenge_challengemodebasicinfo");
+					Assert.True(Player.RunUntil(() => Challenge_Mode.GetInstance() != null && ViewManager.GetInstance().m_eViewMode == eMANU.CHALLENGE && !Player.Locked, 5f));
+					Player.Tap("Frame_Top/btnReturn");
+					Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.LOBBY && Object.FindObjectOfType<MainLobbyPage>() != null, 5f));
+					Assert.False(MenuDirector.GetInstance().m_bChallengeMode);
+				});
+			}
+		}
+	}
+}
