@@ -196,6 +196,8 @@ namespace Game.Tests
 				Assert.Equal(1, Card_Utill.GetInstance().m_stEnchantData.nRetryCnt);
 				Assert.Equal(500, UserInfo.GetInstance().m_stUserInfo.nGuny);
 			}
+			// (no retry left pending, which a later lobby's team button would open)
+			Card_Utill.GetInstance().m_stEnchantData.Clear();
 		}
 
 		[Fact]

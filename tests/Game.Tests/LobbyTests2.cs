@@ -25,6 +25,8 @@ namespace Game.Tests
 
 			public LobbyScene()
 			{
+				// (no grade-up retry an earlier test left pending, which the team button would open first)
+				Util.Card_Utill.GetInstance().m_stEnchantData.Clear();
 				// The top frame and the stadium of the scene; the stadium's own start (the intro and the first view) is not the lobby page's.
 				m_Scene = new StartupScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 				MainMenu.GetInstance().enabled = false;

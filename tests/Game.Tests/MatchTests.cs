@@ -426,6 +426,17 @@ namespace Game.Tests
 
 		// A season of the two teams the match scene holds, three days, the player's team (0) playing
 		// team 1 each day, at its first game.
+		/// <summary>The season's schedule as it was before the test, put back when disposed (a later test's season is the account's own).</summary>
+		sealed class KeptSeason : IDisposable
+		{
+			readonly stSCHEDULE m_Saved = PennantData.GetInstance().m_stSchedule;
+
+			public void Dispose()
+			{
+				PennantData.GetInstance().m_stSchedule = m_Saved;
+			}
+		}
+
 		static void TwoTeamSeason()
 		{
 			stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
@@ -452,6 +463,7 @@ namespace Game.Tests
 		{
 			// The quick game (ScheduleItem) is the season's game played auto; my team (0) at home wins
 			// on a walk-off walk, and the result state sends the score to be kept.
+			using (new KeptSeason())
 			using (WebServer server = Web.Start(true))
 			{
 				using (Field field = new Field(1, true))
@@ -480,6 +492,7 @@ namespace Game.Tests
 			// 1:0 on a walk-off walk; its save reply records the day, the result screen counts one game
 			// played of three, and the schedule's quick game starts the second day.
 			stSCHEDULE season;
+			using (new KeptSeason())
 			using (WebServer server = Web.Start(true))
 			{
 				using (Field field = new Field(1, true))

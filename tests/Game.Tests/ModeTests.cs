@@ -69,6 +69,8 @@ namespace Game.Tests
 				PlayerData.GetInstance().m_bLoad = false;
 				PlayerData.GetInstance().InitLoad();
 				MaguBallData.GetInstance().m_stMaguBat.nCount = 3;
+				// (the account's team, as its login gives it, not an earlier test's cleared account)
+				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 				server.Answer(EnumList.eWEBCOMM.GAME_SINGLE_START, "\"safety_code\":1," + Bats);
 
 				new GameObject("ScheduleItem").AddComponent<ScheduleItem>().callbackQuickGame();
