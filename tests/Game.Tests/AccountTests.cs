@@ -159,6 +159,8 @@ namespace Game.Tests
 			WebServer server = Player.EnterLobby();
 			try
 			{
+				// (no team league running, as an earlier test's league page may leave it: a running league holds the change)
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = 0;
 				int nTeam = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 				Player.NoExceptions(() => {
 					Player.Tap("Frame_Top/btnTeamInfo");
