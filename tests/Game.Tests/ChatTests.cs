@@ -351,11 +351,9 @@ namespace Game.Tests
 
 			public ChatRoom(int nRoom)
 			{
-				// A chat manager an earlier test left (kept across loads) goes first, so the one found
-				// below is the room's own.
-				GameObject kept = GameObject.Find("98_Chat_Manager");
-				if (kept != null)
-					UnityEngine.Object.DestroyImmediate(kept);
+				// The chat managers an earlier test left (kept across loads) go first, with their socket, so the
+				// one found below is the room's own and no other logs in to the room's server.
+				Player.RemoveChat();
 				m_Scene = new StartupScene("Menu_Main", "Panel", "98_Chat_Manager");
 				Battle = Tcp.Start();
 				UserInfo.GetInstance().m_stUserInfo.strNickName = "rookie";

@@ -116,9 +116,7 @@ namespace Game.Tests
 					Util.PopupBox.GetInstance().DeletePopupAll();
 					Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 					Net_Recv.GetInstance().m_bCreateTeam = false;
-					foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
-						Object.Destroy(chat);
-					CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
+					Player.RemoveChat();
 				}
 			}
 		}

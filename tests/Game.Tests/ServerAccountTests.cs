@@ -37,9 +37,7 @@ namespace Game.Tests
 		static void Leave()
 		{
 			Net_Recv.GetInstance().m_bCreateTeam = false;
-			foreach (GameObject chat in Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
-				Object.Destroy(chat);
-			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
+			Player.RemoveChat();
 		}
 
 		/// <summary>A new account signed in with its team made and past the tutorial (whose end logs in anew), in the lobby its login ends on.</summary>

@@ -19,7 +19,7 @@ namespace Game.Tests
 
 		public FirstStart()
 		{
-			RemoveChat();
+			Player.RemoveChat();
 			MenuDirector.GetInstance().m_bAutoLogin = false;
 			MenuDirector.GetInstance().m_bChallengeMode = false;
 			MenuDirector.GetInstance().m_nTutorialSkip = -1;
@@ -49,21 +49,13 @@ namespace Game.Tests
 			Player.Tap("CreateTeamPage_New/Next");
 		}
 
-		// The chat manager Menu_Main made (kept across scenes) goes, as the program's end takes it.
-		static void RemoveChat()
-		{
-			foreach (GameObject chat in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
-				UnityEngine.Object.DestroyImmediate(chat);
-			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
-		}
-
 		public void Dispose()
 		{
 			MenuDirector.GetInstance().m_nTutorialSkip = m_nTutorialSkip;
 			m_Tutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
 			Util.TutorialMgr.GetInstance().ClosePop();
 			Net_Recv.GetInstance().m_bCreateTeam = false;
-			RemoveChat();
+			Player.RemoveChat();
 		}
 	}
 }

@@ -94,6 +94,17 @@ namespace Game.Tests
 			return server;
 		}
 
+		/// <summary>
+		/// The chat managers Menu_Main made (kept across scenes) go and the chat socket closes, with no reconnect
+		/// wanted, as the program's end takes them: no chat of an earlier test logs in to a later test's server.
+		/// </summary>
+		public static void RemoveChat()
+		{
+			foreach (GameObject chat in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
+				UnityEngine.Object.DestroyImmediate(chat);
+			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
+		}
+
 		/// <summary>Leaves the lobby EnterLobby entered: its popups and page, the tutorial as it was, the server, the scene.</summary>
 		public static void LeaveLobby(WebServer server)
 		{
