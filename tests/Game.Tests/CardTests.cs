@@ -17,6 +17,8 @@ namespace Game.Tests
 		/// </summary>
 		internal static TeamInfo NewAccount()
 		{
+			// (the program started, its tables readable: this may run first)
+			Player.Start();
 			UserInfo.GetInstance().m_stUserInfo.Clear();
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 			UserInfo.GetInstance().m_stUserInfo.nSlot = 100;
