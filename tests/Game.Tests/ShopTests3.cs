@@ -41,7 +41,7 @@ namespace Game.Tests
 				Player.NoExceptions(() => {
 					ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
 					StartupScene.Frames(5);
-					Player.RunUntil(() => !Player.Locked, 5f);
+					Player.Answered();
 				});
 			}
 
@@ -64,6 +64,8 @@ namespace Game.Tests
 			int nBefore = server.Requests.Count;
 			Player.Tap(path);
 			Assert.True(Player.RunUntil(() => server.Requests.Skip(nBefore).Any(r => r.Key == strPath) && !Player.Locked && Net_Data.GetInstance().m_RecvMsg != string.Empty, 10f), strPath + " not answered");
+			// (the reply a lobby check's late reply stood in for above)
+			Player.Answered();
 			StartupScene.Frames(2);
 			return LitJson.JsonMapper.ToObject(server.Requests.Skip(nBefore).Last(r => r.Key == strPath).Value);
 		}
