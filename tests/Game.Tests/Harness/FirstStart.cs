@@ -27,6 +27,10 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_bLoad = false;
 			Net_Data.GetInstance().m_nServerVersion = 0;
 			SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
+			// The text table, as the download loads it, and the tutorial's table read anew on it (an earlier test may
+			// have read it before any text was loaded, leaving its popups without their texts).
+			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+			typeof(Util.TutorialMgr).GetField("m_bLoad", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Util.TutorialMgr.GetInstance(), false);
 			for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
 				Database.GetInstance().m_stTutorial.bTutorialData[i] = false;
 		}
