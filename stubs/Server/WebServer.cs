@@ -196,9 +196,9 @@ namespace Server
 					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 					context.Response.Close();
 				}
-				catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException)
+				catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException || e is InvalidOperationException && !m_Listener.IsListening)
 				{
-					// (the server was stopped while it answered: the reply is dropped)
+					// (the server was stopped while it answered, its response closed with it: the reply is dropped)
 					return;
 				}
 			}
