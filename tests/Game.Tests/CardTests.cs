@@ -17,6 +17,8 @@ namespace Game.Tests
 		/// </summary>
 		internal static TeamInfo NewAccount()
 		{
+			// (the program started, its tables readable: this may run first)
+			Player.Start();
 			UserInfo.GetInstance().m_stUserInfo.Clear();
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 			UserInfo.GetInstance().m_stUserInfo.nSlot = 100;
@@ -196,6 +198,8 @@ namespace Game.Tests
 				Assert.Equal(1, Card_Utill.GetInstance().m_stEnchantData.nRetryCnt);
 				Assert.Equal(500, UserInfo.GetInstance().m_stUserInfo.nGuny);
 			}
+			// (no retry left pending, which a later lobby's team button would open)
+			Card_Utill.GetInstance().m_stEnchantData.Clear();
 		}
 
 		[Fact]

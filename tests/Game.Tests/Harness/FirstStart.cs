@@ -19,7 +19,7 @@ namespace Game.Tests
 
 		public FirstStart()
 		{
-			RemoveChat();
+			Player.RemoveChat();
 			MenuDirector.GetInstance().m_bAutoLogin = false;
 			MenuDirector.GetInstance().m_bChallengeMode = false;
 			MenuDirector.GetInstance().m_nTutorialSkip = -1;
@@ -27,6 +27,10 @@ namespace Game.Tests
 			PlayerData.GetInstance().m_bLoad = false;
 			Net_Data.GetInstance().m_nServerVersion = 0;
 			SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
+			// The text table, as the download loads it, and the tutorial's table read anew on it (an earlier test may
+			// have read it before any text was loaded, leaving its popups without their texts).
+			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+			typeof(Util.TutorialMgr).GetField("m_bLoad", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Util.TutorialMgr.GetInstance(), false);
 			for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
 				Database.GetInstance().m_stTutorial.bTutorialData[i] = false;
 		}
@@ -49,21 +53,13 @@ namespace Game.Tests
 			Player.Tap("CreateTeamPage_New/Next");
 		}
 
-		// The chat manager Menu_Main made (kept across scenes) goes, as the program's end takes it.
-		static void RemoveChat()
-		{
-			foreach (GameObject chat in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.name == "98_Chat_Manager"))
-				UnityEngine.Object.DestroyImmediate(chat);
-			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
-		}
-
 		public void Dispose()
 		{
 			MenuDirector.GetInstance().m_nTutorialSkip = m_nTutorialSkip;
 			m_Tutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
 			Util.TutorialMgr.GetInstance().ClosePop();
 			Net_Recv.GetInstance().m_bCreateTeam = false;
-			RemoveChat();
+			Player.RemoveChat();
 		}
 	}
 }
