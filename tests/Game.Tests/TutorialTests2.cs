@@ -61,6 +61,7 @@ namespace Game.Tests
 			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MAX))
 			{
 				Player.NoExceptions(() => {
+					Player.Answered();
 					Player.TapFor(lobby.Server, "btnInnerChallengeSingle", "game/challenge_challengemodebasicinfo");
 					Assert.True(Player.RunUntil(() => Challenge_Mode.GetInstance() != null && ViewManager.GetInstance().m_eViewMode == eMANU.CHALLENGE && !Player.Locked, 5f));
 					Player.Tap("Frame_Top/btnReturn");
