@@ -39,7 +39,7 @@ namespace Game.Tests
 						// The creation's last step skipped: its skip popup's yes.
 						Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp") != null && !Player.Locked));
 						Assert.Equal(EnumList.eTUTORIAL.CREATE_END, Util.TutorialMgr.GetInstance().m_eType);
-						GameObject.Find("TutorialPopUp").SendMessage("CallBackSkip");
+						Player.Tap("TutorialPopUp/m_Skip");
 						Player.Tap("TutorialPopUp/m_skipPopup/btnYes");
 						// The step's save, a new login with the team, and the lobby on it.
 						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
@@ -52,6 +52,27 @@ namespace Game.Tests
 					Assert.Null(GameObject.Find("CreateTeamPage_New"));
 					Assert.True(Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_CAHLLENGE_1]);
 				}
+			}
+		}
+
+		[Fact]
+		public void TheLobbysChallengeTutorialIsSkippedByItsSkipButtonAndLeavesTheLobbyFree()
+		{
+			using (Lobby lobby = new Lobby(EnumList.eTUTORIAL.MENU_CAHLLENGE_1))
+			{
+				Player.NoExceptions(() => {
+					Assert.Equal("Tutorial_MENU_CAHLLENGE_1", StepText());
+					// Its skip button asks; no keeps the step, yes skips the tutorial's first part.
+					Player.Tap("TutorialPopUp/m_Skip");
+					Player.Tap("TutorialPopUp/m_skipPopup/btnNo");
+					Assert.False(GameObject.Find("TutorialPopUp/m_skipPopup") != null);
+					Player.Tap("TutorialPopUp/m_Skip");
+					Player.TapFor(lobby.Server, "TutorialPopUp/m_skipPopup/btnYes", "game/tutorialskip");
+					Assert.True(Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_CAHLLENGE_1]);
+					Assert.False(MenuDirector.GetInstance().m_bChallengeMode);
+					// The lobby takes taps again: the derby's button asks for its game.
+					Player.TapFor(lobby.Server, "btnInnerHomerunSingle", "game/homerun_gameinfo");
+				});
 			}
 		}
 
