@@ -926,6 +926,8 @@ public partial class Net_Recv
 		for(int i = 0; i < bData.Length; i++)
 			bData[i] = true;
 		MenuDirector.GetInstance().m_bTutorial = false;
+		// The tutorial is over: its popup goes (a skip in the menus leaves it over the lobby).
+		Util.TutorialMgr.GetInstance().ClosePop();
 	}
 
 	// keys: difficult

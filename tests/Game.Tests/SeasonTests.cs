@@ -27,6 +27,7 @@ namespace Game.Tests
 				PlayerData.GetInstance().InitLoad();
 				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 				PlayerPrefs.DeleteKey("MiddlePurposeData");
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
 
 				Player.NoExceptions(() => {
 					ViewManager.GetInstance().ChangeView(eMANU.SINGLE);

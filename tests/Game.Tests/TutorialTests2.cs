@@ -70,6 +70,7 @@ namespace Game.Tests
 					Player.TapFor(lobby.Server, "TutorialPopUp/m_skipPopup/btnYes", "game/tutorialskip");
 					Assert.True(Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_CAHLLENGE_1]);
 					Assert.False(MenuDirector.GetInstance().m_bChallengeMode);
+					Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp") == null, 2f));
 					// The lobby takes taps again: the derby's button asks for its game.
 					Player.TapFor(lobby.Server, "btnInnerHomerunSingle", "game/homerun_gameinfo");
 				});
