@@ -926,8 +926,10 @@ public partial class Net_Recv
 		for(int i = 0; i < bData.Length; i++)
 			bData[i] = true;
 		MenuDirector.GetInstance().m_bTutorial = false;
-		// The tutorial is over: its popup goes (a skip in the menus leaves it over the lobby).
+		// The tutorial is over: its popup goes (a skip in the menus leaves it over the lobby), and no step is
+		// current (challenge mode would take the lobby's first step as still running and jump to world 1).
 		Util.TutorialMgr.GetInstance().ClosePop();
+		Util.TutorialMgr.GetInstance().m_eType = EnumList.eTUTORIAL.NONE;
 	}
 
 	// keys: difficult

@@ -45,6 +45,7 @@ namespace Game.Tests
 				MenuDirector.GetInstance().m_bChallengeMode = false;
 				MenuDirector.GetInstance().m_bChallengeReturnStage = false;
 				Net_Data.GetInstance().m_nChallengeWorldIdx = 0;
+				TutorialMgr.GetInstance().m_eType = EnumList.eTUTORIAL.NONE;
 				Player.SignIn();
 				Player.LoadScene("Menu_Login");
 				StartupScene.Frames(1);

@@ -71,8 +71,9 @@ namespace Game.Tests
 					Assert.True(Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_CAHLLENGE_1]);
 					Assert.False(MenuDirector.GetInstance().m_bChallengeMode);
 					Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp") == null, 2f));
-					// The lobby takes taps again: the derby's button asks for its game.
+					// The lobby takes taps again: the derby's button asks for its game; challenge mode opens on its world map.
 					Player.TapFor(lobby.Server, "btnInnerHomerunSingle", "game/homerun_gameinfo");
+					Assert.Equal(EnumList.eTUTORIAL.NONE, Util.TutorialMgr.GetInstance().m_eType);
 				});
 			}
 		}
