@@ -483,6 +483,85 @@ namespace Network_Web
 			return ranks;
 		}
 
+		/// <summary>
+		/// The season's golden glove ranking from the league teams' season records (block 2 of
+		/// m_Record, the block RecordRank reads): batters 0-4 by home runs, average, hits, runs
+		/// batted in and steals, pitchers 5-9 by wins, ERA, strikeouts, holds and saves. Average
+		/// (1) and ERA (6) go into value2, the decimals the popup shows; the lowest ERA wins among
+		/// the pitchers who got an out.
+		/// </summary>
+		public void SetGoldenGloveRank()
+		{
+			stGOLDEN_GLOVE_RANK[] ranks = NoGoldenGloveRank();
+			TeamInfo[] teams = PlayerData.GetInstance().m_LeagueTeam;
+			for (int award = 0; award < ranks.Length; award++)
+			{
+				List<stGOLDEN_GLOVE_RANK_DATA> list = new List<stGOLDEN_GLOVE_RANK_DATA>();
+				for (int t = 0; t < teams.Length; t++)
+				{
+					if (teams[t] == null)
+						continue;
+					int count = award < 5 ? teams[t].m_tblBI.Length : teams[t].m_tblPI.Length;
+					for (int s = 0; s < count; s++)
+					{
+						stGOLDEN_GLOVE_RANK_DATA st = new stGOLDEN_GLOVE_RANK_DATA();
+						st.nTeam = t;
+						st.team_slot_index = s;
+						if (award < 5)
+						{
+							BatterInfo bat = teams[t].m_tblBI[s];
+							if (bat == null)
+								continue;
+							st.nIndex = bat.Index;
+							switch (award)
+							{
+							case 0: st.value = bat.Get_Record(EnumList.BAT_RECORD.HR, 2); break;
+							case 1: st.value2 = bat.Get_RecordAVG(2); break;
+							case 2: st.value = bat.Get_RecordHIT(2); break;
+							case 3: st.value = bat.Get_Record(EnumList.BAT_RECORD.RBI, 2); break;
+							case 4: st.value = bat.Get_Record(EnumList.BAT_RECORD.SB, 2); break;
+							}
+						}
+						else
+						{
+							PitcherInfo pit = teams[t].m_tblPI[s];
+							if (pit == null)
+								continue;
+							st.nIndex = pit.Index;
+							switch (award)
+							{
+							case 5: st.value = pit.Get_Record(EnumList.PIT_RECORD.W, 2); break;
+							case 6: st.value = pit.Get_Record(EnumList.PIT_RECORD.O, 2); st.value2 = pit.Get_RecordERA(2); break;
+							case 7: st.value = pit.Get_Record(EnumList.PIT_RECORD.K, 2); break;
+							case 8: st.value = pit.Get_Record(EnumList.PIT_RECORD.HLD, 2); break;
+							case 9: st.value = pit.Get_Record(EnumList.PIT_RECORD.SV, 2); break;
+							}
+						}
+						if (award != 1 && award != 6)
+							st.value2 = st.value;
+						list.Add(st);
+					}
+				}
+				int ranked = award;
+				list.Sort(delegate(stGOLDEN_GLOVE_RANK_DATA a, stGOLDEN_GLOVE_RANK_DATA b)
+				{
+					int c;
+					if (ranked == 6)
+					{
+						c = (b.value > 0).CompareTo(a.value > 0);
+						if (c == 0) c = a.value2.CompareTo(b.value2);
+					}
+					else
+						c = b.value2.CompareTo(a.value2);
+					if (c == 0) c = a.nTeam.CompareTo(b.nTeam);
+					return c != 0 ? c : a.team_slot_index.CompareTo(b.team_slot_index);
+				});
+				for (int r = 0; r < ranks[award].rank.Length && r < list.Count; r++)
+					ranks[award].rank[r] = list[r];
+			}
+			m_stGoldenGloveRank = ranks;
+		}
+
 		public struct stGOLDEN_GLOVE_RANK_DATA
 		{
 			public int nTeam;

@@ -274,7 +274,8 @@ public partial class Net_Recv
 	/// The goals reached so far this season and the innings played for them, which the goal and
 	/// golden glove popup (MiddleAndGoldenPopup) reads; the popup opens, or when it is up shows,
 	/// on the tab the schedule button chose (m_nSinglePopup). The prices (and their kinds) of drawing
-	/// the goals again, by how many times they were, are what the goal setting shows.
+	/// the goals again, by how many times they were, are what the goal setting shows. The golden
+	/// glove ranking the popup's golden glove reads is made from the season's records so far.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_MIDDLEPURPOSEINFO(JSonUnity jsonUnity)
 	{
@@ -287,6 +288,7 @@ public partial class Net_Recv
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryPriceType = new int[nPrices];
 		ModeCopyInts(prices, TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryPrice);
 		ModeCopyInts(jsonUnity.GetArrayWithKey("retry_price_type"), TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryPriceType);
+		data.SetGoldenGloveRank();
 
 		MiddleAndGoldenPopup popup = MiddleAndGoldenPopup.GetInstance();
 		if(popup != null)
