@@ -267,6 +267,8 @@ public partial class Net_Recv
 		ReadMoney(jsonUnity);
 
 		GoldenGlovePopup.GetInstance().m_nRewardState = (list.Count > 0) ? 1 : 0;
+		// The popup held taps off (its Start showed the indicator) until its rewards were known.
+		Indicator.GetInstance().setMainVisible(false);
 	}
 
 	// keys: middle_purpose_count, middle_purpose_inning, retry_price, retry_price_type
