@@ -46,6 +46,22 @@ namespace Game.Tests
 						Assert.True(hr.hrNextPlan.goNextPlan.activeSelf);
 						Assert.Equal("Second", hr.hrNextPlan.UILabel_NextPlan_Name.text);
 						Assert.Equal("300", hr.hrNextPlan.UILabel_NextPlan_Score.text);
+						// Home runs tapped as the pitch comes in pass that friend: the panel slides out and in with the next one ahead.
+						for (int swing = 0; hr.hrScore.GetNowScore() < 300; swing++)
+						{
+							Assert.True(swing < 12);
+							int judged = hr.iJudgment.Sum();
+							Assert.True(Player.RunUntil(() => baseBallManager.CPITCHER().m_bThrowing && baseBallManager.CBALL().m_nState == BALL_TYPE.PITCHING
+								&& baseBallManager.CBALL().transform.position.z > 2.5f && baseBallManager.CBALL().transform.position.z < 9f, 30f));
+							UnityPlayer.Commands.Run("send GUIManager SwingBtnPress");
+							Runner.RunFrames(1);
+							UnityPlayer.Commands.Run("send GUIManager SwingBtnRelease");
+							Assert.True(Player.RunUntil(() => hr.iJudgment.Sum() > judged, 10f));
+						}
+						Assert.True(hr.hrScore.GetNowScore() < 900);
+						Assert.True(Player.RunUntil(() => hr.hrNextPlan.UILabel_NextPlan_Name.text == "First", 5f));
+						Assert.Equal("900", hr.hrNextPlan.UILabel_NextPlan_Score.text);
+						Assert.True(hr.hrNextPlan.goNextPlan.activeSelf);
 						Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/homerun_end") && Net_Data.GetInstance().m_RecvMsg != string.Empty, 120f));
 						StartupScene.Frames(2);
 						Assert.NotNull(GameObject.Find("HR_Single_Result/ULgameScore"));
