@@ -32,6 +32,9 @@ namespace Game.Tests
 				PennantData.GetInstance().m_stSchedule = s;
 
 				TeamLeagueData.ST_TEAMLEAGUEDATA league = TeamLeagueData.GetInstance().m_stTeamLeagueData;
+				// (the player's team one of the league's, whatever an earlier test left)
+				int nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 1;
 				Net_Data.stMIDDLE_PURPOSE_INFO middle = Net_Data.GetInstance().m_stMiddlePurposeInfo;
 				try
 				{
@@ -88,6 +91,7 @@ namespace Game.Tests
 				{
 					// The next cases start on a season with no game played, no goal and no golden glove shown.
 					TeamLeagueData.GetInstance().m_stTeamLeagueData = league;
+					UserInfo.GetInstance().m_stUserInfo.nTeamIdx = nTeamIdx;
 					Net_Data.GetInstance().m_stMiddlePurposeInfo = middle;
 					s = PennantData.GetInstance().m_stSchedule;
 					s.game = null;
