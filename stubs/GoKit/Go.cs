@@ -5,8 +5,10 @@ using UnityEngine;
 /// <summary>
 /// Holds the running tweens and advances them by Time.deltaTime in its Update. Its game object is
 /// made, and kept across scene loads, the first time a tween is added. A tween that ends is dropped
-/// and destroyed, after its completion handler has run.
+/// and destroyed, after its completion handler has run. Its Update runs before the scripts', so
+/// they read where the tweens put their targets this frame, however late the object was made.
 /// </summary>
+[DefaultExecutionOrder( -100 )]
 public class Go : MonoBehaviour
 {
 	static Go _instance;

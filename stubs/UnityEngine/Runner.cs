@@ -124,6 +124,27 @@ namespace UnityEngine
 			return c;
 		}
 
+		// A script runs after those made before it, unless its execution order is lower than theirs.
+		static int Place(Type type)
+		{
+			int order = Order(type);
+			int n = s_Scripts.FindIndex(s => Order(s.GetType()) > order);
+			return n < 0 ? s_Scripts.Count : n;
+		}
+
+		static readonly Dictionary<Type, int> s_Orders = new Dictionary<Type, int>();
+
+		static int Order(Type type)
+		{
+			int order;
+			if (!s_Orders.TryGetValue(type, out order))
+			{
+				DefaultExecutionOrder attr = (DefaultExecutionOrder)Attribute.GetCustomAttribute(type, typeof(DefaultExecutionOrder), true);
+				s_Orders[type] = order = attr == null ? 0 : attr.order;
+			}
+			return order;
+		}
+
 		// Makes the component and puts it on the object, without any callback.
 		internal static Component Create(GameObject go, Type type)
 		{
@@ -139,7 +160,7 @@ namespace UnityEngine
 			}
 			c.m_GameObject = go;
 			go.m_Components.Add(c);
-			if (c is MonoBehaviour) s_Scripts.Add((MonoBehaviour)c);
+			if (c is MonoBehaviour) s_Scripts.Insert(Place(type), (MonoBehaviour)c);
 			return c;
 		}
 
