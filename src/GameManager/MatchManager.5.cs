@@ -45,6 +45,9 @@ namespace GameManager
 				TeamInfo team = matchInfo.teamInfo[i];
 				team.matchInfo = matchInfo;
 				Set_Order(matchInfo.stOrder[i], team);
+				for (int j = 0; j < TeamInfo.BATTER_MAX; j++)
+					if (team.Get_Batter(j) != null)
+						team.Get_Batter(j).InitializeRecord(1);		// 이 경기의 기록 (기록 자리 1) 은 0 부터
 			}
 			Reset_Count();
 			m_bMatchEnd = false;

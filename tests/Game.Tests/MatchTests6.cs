@@ -1,0 +1,50 @@
+using Data_Base;
+using GameManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Two of the season's quick games played one after the other in one session, on the same teams.
+	/// </summary>
+	public class MatchTests6
+	{
+		sealed class Scene : MatchScene
+		{
+			public Scene() : base(9, false, false)
+			{
+			}
+		}
+
+		static MatchManager MM { get { return MatchManager.GetInstance(); } }
+
+		[Fact]
+		public void TheSecondQuickGameOfASessionStartsItsScoreboardAtNoHits()
+		{
+			// The first quick game (played auto, its line drives falling for hits) gets hits on the
+			// board; the schedule's next quick game loads the match again on the same teams: its
+			// scoreboard shows no hits for either side, and the records its result reads are its own.
+			Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+			using (new Scene())
+			{
+				TeamInfo[] teams = { MM.matchInfo.teamInfo[0], MM.matchInfo.teamInfo[1] };
+				baseBallManager.CBALL().m_BallDebug = true;
+				baseBallManager.CBALL().m_debugballtype = 6;
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1) > 0, 900f));
+
+					Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+					Player.LoadScene("baseballGame");
+					Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && MM.GetState() == EnumList.MATCH_STATE.SCOREBOARD, 60f));
+				});
+				Assert.Same(teams[0], MM.matchInfo.teamInfo[0]);
+				Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
+				ScoreBoardInfo board = GUIManager.Instance.ui_scorebaordInfo;
+				Assert.Equal("0", board.resultScore[1].text);
+				Assert.Equal("0", board.resultScore[4].text);
+				Assert.Equal(0, teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1));
+			}
+		}
+	}
+}
