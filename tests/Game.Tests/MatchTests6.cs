@@ -26,24 +26,35 @@ namespace Game.Tests
 			// board; the schedule's next quick game loads the match again on the same teams: its
 			// scoreboard shows no hits for either side, and the records its result reads are its own.
 			Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
-			using (new Scene())
+			try
 			{
-				TeamInfo[] teams = { MM.matchInfo.teamInfo[0], MM.matchInfo.teamInfo[1] };
-				baseBallManager.CBALL().m_BallDebug = true;
-				baseBallManager.CBALL().m_debugballtype = 6;
-				Player.NoExceptions(() => {
-					Assert.True(Player.RunUntil(() => teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1) > 0, 900f));
+				using (new Scene())
+				{
+					TeamInfo[] teams = { MM.matchInfo.teamInfo[0], MM.matchInfo.teamInfo[1] };
+					baseBallManager.CBALL().m_BallDebug = true;
+					baseBallManager.CBALL().m_debugballtype = 6;
+					Player.NoExceptions(() => {
+						Assert.True(Player.RunUntil(() => teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1) > 0, 900f));
+						// (the play after the hit ends and the next pitch is due)
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 120f));
 
-					Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
-					Player.LoadScene("baseballGame");
-					Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && MM.GetState() == EnumList.MATCH_STATE.SCOREBOARD, 60f));
-				});
-				Assert.Same(teams[0], MM.matchInfo.teamInfo[0]);
-				Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
-				ScoreBoardInfo board = GUIManager.Instance.ui_scorebaordInfo;
-				Assert.Equal("0", board.resultScore[1].text);
-				Assert.Equal("0", board.resultScore[4].text);
-				Assert.Equal(0, teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1));
+						Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+						Player.LoadScene("baseballGame");
+						Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && MM.GetState() == EnumList.MATCH_STATE.SCOREBOARD, 120f),
+							"state " + MM.GetState() + ", time scale " + Time.timeScale);
+					});
+					Assert.Same(teams[0], MM.matchInfo.teamInfo[0]);
+					Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
+					ScoreBoardInfo board = GUIManager.Instance.ui_scorebaordInfo;
+					Assert.Equal("0", board.resultScore[1].text);
+					Assert.Equal("0", board.resultScore[4].text);
+					Assert.Equal(0, teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1));
+				}
+			}
+			finally
+			{
+				// (no later match plays as the quick game)
+				Network_Web.Net_Data.GetInstance().m_bQuickGame = false;
 			}
 		}
 	}
