@@ -22,9 +22,9 @@ namespace Game.Tests
 		[Fact]
 		public void TheSecondQuickGameOfASessionStartsItsScoreboardAtNoHits()
 		{
-			// The first quick game (played auto, its line drives falling for hits) gets hits on the
-			// board; the schedule's next quick game loads the match again on the same teams: its
-			// scoreboard shows no hits for either side, and the records its result reads are its own.
+			// The first quick game (played auto, its line drives falling for hits) gets both sides hits;
+			// the schedule's next quick game loads the match again on the same teams: it starts with no
+			// hits for either side, and its scoreboard and the records its result reads are its own.
 			Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
 			try
 			{
@@ -34,21 +34,22 @@ namespace Game.Tests
 					baseBallManager.CBALL().m_BallDebug = true;
 					baseBallManager.CBALL().m_debugballtype = 6;
 					Player.NoExceptions(() => {
-						Assert.True(Player.RunUntil(() => teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1) > 0, 900f));
+						Assert.True(Player.RunUntil(() => teams[0].Get_RecordHIT(1) > 0 && teams[1].Get_RecordHIT(1) > 0, 1800f));
 						// (the play after the hit ends and the next pitch is due)
 						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 120f));
 
 						Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
 						Player.LoadScene("baseballGame");
-						Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && MM.GetState() == EnumList.MATCH_STATE.SCOREBOARD, 120f),
-							"state " + MM.GetState() + ", time scale " + Time.timeScale);
+						Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && MM.GetState() == EnumList.MATCH_STATE.TEAM_INFO, 60f));
+						Assert.Same(teams[0], MM.matchInfo.teamInfo[0]);
+						Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
+						Assert.Equal(0, teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1));
+						// The board after the first half: the away side's own hits, none for the home side (yet to bat).
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.SCOREBOARD, 600f));
 					});
-					Assert.Same(teams[0], MM.matchInfo.teamInfo[0]);
-					Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
 					ScoreBoardInfo board = GUIManager.Instance.ui_scorebaordInfo;
-					Assert.Equal("0", board.resultScore[1].text);
+					Assert.Equal(MM.Match_Get_AWAYTeam().Get_RecordHIT(1).ToString(), board.resultScore[1].text);
 					Assert.Equal("0", board.resultScore[4].text);
-					Assert.Equal(0, teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1));
 				}
 			}
 			finally
