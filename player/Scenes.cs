@@ -254,6 +254,8 @@ namespace UnityPlayer
 			Child(hr.hrPiver.gameObject, "bonus_ball");
 			hr.hrCombo.UILabel_ComboNum.gameObject.AddComponent<TweenScale>();
 			hr.hrCombo.UISprite_Combo.gameObject.AddComponent<TweenScale>();
+			// (the next friend's panel slides in and out by its own tween)
+			hr.hrNextPlan.goNextPlan.AddComponent<TweenRelativeOffset>();
 			Root("Panel_Homerun").AddComponent<UIPanel>();
 			// The single derby's result screen (hidden until the end's reply), its button back to the menus.
 			GameObject result = (GameObject)UnityEngine.Object.Instantiate(Prefab("HR_Single_Result"));

@@ -58,6 +58,9 @@ namespace Game.Tests
 			MenuDirector.GetInstance().m_nTutorialSkip = m_nTutorialSkip;
 			m_Tutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
 			Util.TutorialMgr.GetInstance().ClosePop();
+			// (and the step the new account's lobby started, the challenge's first, runs no more)
+			Util.TutorialMgr.GetInstance().m_eType = EnumList.eTUTORIAL.NONE;
+			MenuDirector.GetInstance().m_bTutorial = false;
 			Net_Recv.GetInstance().m_bCreateTeam = false;
 			Player.RemoveChat();
 		}
