@@ -96,13 +96,25 @@ namespace Game.Tests
 				PlayerData.GetInstance().m_bLoad = false;
 				PlayerData.GetInstance().InitLoad();
 				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
-
-				Player.NoExceptions(() => {
-					ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
-					SingleModePage.GetInstance().GetComponentInChildren<ScheduleItem>().MiddleButton();
-					Player.RunUntil(() => MiddleAndGoldenPopup.GetInstance() != null && !string.IsNullOrEmpty(MiddleAndGoldenPopup.GetInstance().m_mYear[0].text), 3f);
-				});
-				Assert.Equal("1", MiddleAndGoldenPopup.GetInstance().m_mYear[0].text);
+				// (no goal chosen yet, the popup on its first tab, whatever an earlier test left)
+				TeamLeagueData.ST_MIDDLEPURPOSE goal = TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose;
+				int nSinglePopup = Net_Data.GetInstance().m_nSinglePopup;
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
+				Net_Data.GetInstance().m_nSinglePopup = 0;
+				try
+				{
+					Player.NoExceptions(() => {
+						ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
+						SingleModePage.GetInstance().GetComponentInChildren<ScheduleItem>().MiddleButton();
+						Player.RunUntil(() => MiddleAndGoldenPopup.GetInstance() != null && !string.IsNullOrEmpty(MiddleAndGoldenPopup.GetInstance().m_mYear[0].text), 3f);
+					});
+					Assert.Equal("1", MiddleAndGoldenPopup.GetInstance().m_mYear[0].text);
+				}
+				finally
+				{
+					TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = goal;
+					Net_Data.GetInstance().m_nSinglePopup = nSinglePopup;
+				}
 			}
 		}
 
