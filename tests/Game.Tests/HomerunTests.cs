@@ -25,6 +25,8 @@ namespace Game.Tests
 					data[i] = false;
 				data[(int)EnumList.eTUTORIAL.GAME_SINGLE_2] = false;
 				MenuDirector.GetInstance().m_bTutorial = true;
+				// (the tutorial's table read anew on the lobby's text table: an earlier test may have read it with no texts loaded)
+				typeof(Util.TutorialMgr).GetField("m_bLoad", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Util.TutorialMgr.GetInstance(), false);
 				// The parameter table the login loads (the pitch's speed and the batter's timing window read it).
 				Database.GetInstance().DB_Load_DBInfoParameter();
 				Database.GetInstance().DB_Load_DBInfoParameter2();
