@@ -15,6 +15,8 @@ namespace Game.Tests
 		{
 			public Scene(int nInning = 9) : base(nInning, false, false)
 			{
+				// (the match entered from the lobby, not from a shop page an earlier test left, which a popup's yes would refresh)
+				UIManager.ViewManager.GetInstance().m_eViewMode = UIManager.eMANU.LOBBY;
 			}
 		}
 
