@@ -27,6 +27,8 @@ namespace Game.Tests
 				PlayerData.GetInstance().InitLoad();
 				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
 				PlayerPrefs.DeleteKey("MiddlePurposeData");
+				// (the season's goal as a new account's, not one an earlier test's goal reward ended)
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
 
 				Player.NoExceptions(() => {
 					ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
