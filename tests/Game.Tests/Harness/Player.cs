@@ -119,7 +119,26 @@ namespace Game.Tests
 
 		public static bool RunUntil(Func<bool> condition, float maxSeconds = 10f)
 		{
-			return Runner.RunUntil(condition, maxSeconds);
+			// (the frames' clock is the game's own, a reply of the server stand-in comes in real time, which a busy
+			// machine stretches: while a request is still out when the frames' time is up, its reply is waited for
+			// up to as many seconds of real time, then handled)
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+			bool bDone = Runner.RunUntil(condition, maxSeconds);
+			bool bWaited = false;
+			while (!bDone && InFlight > 0 && watch.Elapsed.TotalSeconds < maxSeconds)
+			{
+				bWaited = true;
+				bDone = Runner.RunUntil(condition, 1f);
+			}
+			if (!bDone && bWaited)
+				bDone = Runner.RunUntil(condition, 1f);
+			return bDone;
+		}
+
+		/// <summary>The web requests still out (their replies not in yet).</summary>
+		static int InFlight
+		{
+			get { return (int)typeof(WWW).GetField("s_InFlight", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null); }
 		}
 	}
 }
