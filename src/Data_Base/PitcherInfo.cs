@@ -304,9 +304,15 @@ namespace Data_Base
 		}
 
 		#region 기록
+		// As the batter's: this game's record (block 1), which the match's screens read, and beside it the
+		// season's (block 2) or the card battle's (block 3).
 		public void Add_record(EnumList.PIT_RECORD type, int index)
 		{
-			m_Record[(int)type + RECORD_BLOCK * index]++;
+			m_Record[(int)type + RECORD_BLOCK]++;
+			if (GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE)
+				m_Record[(int)type + RECORD_BLOCK * 2]++;
+			else if (GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.CARDBATTLE)
+				m_Record[(int)type + RECORD_BLOCK * 3]++;
 		}
 
 		public int Get_Record(EnumList.PIT_RECORD type, int index)

@@ -307,7 +307,7 @@ namespace Game.Tests
 					Assert.Equal(0, MM.GetBall());
 					Assert.Equal(1, MM.Match_Get_AttOrder().BatterStartingRotation);
 					Assert.Equal(1, leadoff.Get_Record(EnumList.BAT_RECORD.BB, 1));
-					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.BB, 0));
+					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.BB, 1));
 
 					// The next walk forces both: bases loaded, nobody scores.
 					field.Play(Times(4, Pitch.BALL));
@@ -318,7 +318,7 @@ namespace Game.Tests
 					field.Play(Times(4, Pitch.BALL));
 					Assert.Equal(1, Score(0));
 					Assert.Equal(1, MM.Match_Get_Score(0, 0));
-					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.R, 0));
+					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.R, 1));
 					Assert.Equal(new[] { 2, 1, 0 }, new[] { baseBallManager.CRUNNER(1).m_data.m_idx, baseBallManager.CRUNNER(2).m_data.m_idx, baseBallManager.CRUNNER(3).m_data.m_idx });
 					Assert.Equal(0, MM.GetOutCount());
 					Assert.False(MM.matchInfo.stInfo.bhalf);
@@ -346,8 +346,8 @@ namespace Game.Tests
 					Assert.Equal(0, MM.GetBall());
 					Assert.Equal(1, MM.Match_Get_AttOrder().BatterStartingRotation);
 					Assert.Equal(1, leadoff.Get_Record(EnumList.BAT_RECORD.K, 1));
-					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.K, 0));
-					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.O, 0));
+					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.K, 1));
+					Assert.Equal(1, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.O, 1));
 
 					// A walk puts a runner on first; two more strike-outs end the half.
 					field.Play(Times(4, Pitch.BALL));
@@ -567,16 +567,16 @@ namespace Game.Tests
 				PitcherInfo homeReliever = MM.Match_Get_Pitcher(1, 1);
 				Assert.Equal(0, MM.matchInfo.winPitcher);
 				Assert.Equal(1, MM.matchInfo.losePitcher);
-				Assert.Equal(1, homeStarter.Get_Record(EnumList.PIT_RECORD.W, 0));
-				Assert.Equal(1, awayReliever.Get_Record(EnumList.PIT_RECORD.L, 0));
-				Assert.Equal(1, homeReliever.Get_Record(EnumList.PIT_RECORD.SV, 0));
-				Assert.Equal(0, awayStarter.Get_Record(EnumList.PIT_RECORD.W, 0));
-				Assert.Equal(0, homeStarter.Get_Record(EnumList.PIT_RECORD.L, 0));
-				Assert.Equal(0, homeStarter.Get_Record(EnumList.PIT_RECORD.SV, 0));
+				Assert.Equal(1, homeStarter.Get_Record(EnumList.PIT_RECORD.W, 1));
+				Assert.Equal(1, awayReliever.Get_Record(EnumList.PIT_RECORD.L, 1));
+				Assert.Equal(1, homeReliever.Get_Record(EnumList.PIT_RECORD.SV, 1));
+				Assert.Equal(0, awayStarter.Get_Record(EnumList.PIT_RECORD.W, 1));
+				Assert.Equal(0, homeStarter.Get_Record(EnumList.PIT_RECORD.L, 1));
+				Assert.Equal(0, homeStarter.Get_Record(EnumList.PIT_RECORD.SV, 1));
 				foreach (PitcherInfo pit in new[] { awayStarter, awayReliever, homeStarter, homeReliever })
 				{
-					Assert.Equal(1, pit.Get_Record(EnumList.PIT_RECORD.GAME, 0));
-					Assert.Equal(0, pit.Get_Record(EnumList.PIT_RECORD.CG, 0));
+					Assert.Equal(1, pit.Get_Record(EnumList.PIT_RECORD.GAME, 1));
+					Assert.Equal(0, pit.Get_Record(EnumList.PIT_RECORD.CG, 1));
 				}
 			}
 		}

@@ -1,3 +1,4 @@
+using System.Linq;
 using Data_Base;
 using GameManager;
 using UnityEngine;
@@ -19,6 +20,11 @@ namespace Game.Tests
 
 		static MatchManager MM { get { return MatchManager.GetInstance(); } }
 
+		static int HitsAllowed(TeamInfo team)
+		{
+			return team.m_tblPI.Where(p => p != null).Sum(p => p.Get_Record(EnumList.PIT_RECORD.H, 1));
+		}
+
 		[Fact]
 		public void TheSecondQuickGameOfASessionStartsItsScoreboardAtNoHits()
 		{
@@ -37,13 +43,16 @@ namespace Game.Tests
 						Assert.True(Player.RunUntil(() => teams[0].Get_RecordHIT(1) > 0 && teams[1].Get_RecordHIT(1) > 0, 1800f));
 						// (the play after the hit ends and the next pitch is due)
 						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 120f));
+						// Each side's hits stand in this game's record of the other side's pitchers, as the result screens read them.
+						Assert.Equal(teams[0].Get_RecordHIT(1), HitsAllowed(teams[1]));
+						Assert.Equal(teams[1].Get_RecordHIT(1), HitsAllowed(teams[0]));
 
 						Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
 						Player.LoadScene("baseballGame");
 						Assert.True(Player.RunUntil(() => baseBallManager.BBMANAGER != null && MM.GetState() == EnumList.MATCH_STATE.TEAM_INFO, 60f));
 						Assert.Same(teams[0], MM.matchInfo.teamInfo[0]);
 						Assert.Equal(EnumList.MATCH_TYPE.TEAMLEAGUE, MM.matchInfo.type);
-						Assert.Equal(0, teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1));
+						Assert.Equal(0, teams[0].Get_RecordHIT(1) + teams[1].Get_RecordHIT(1) + HitsAllowed(teams[0]) + HitsAllowed(teams[1]));
 						// The board after the first half: the away side's own hits, none for the home side (yet to bat).
 						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.SCOREBOARD, 600f));
 					});
