@@ -35,6 +35,8 @@ namespace Game.Tests
 				// (the player's team one of the league's, whatever an earlier test left)
 				int nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 1;
+				// (no goal chosen, not one an earlier test's goal reward ended)
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
 				Net_Data.stMIDDLE_PURPOSE_INFO middle = Net_Data.GetInstance().m_stMiddlePurposeInfo;
 				try
 				{
