@@ -11,22 +11,27 @@ namespace Game.Tests
 	/// <summary>The single season's page by taps: its goals.</summary>
 	public class SeasonTests
 	{
+		// The login's table and text loaded, a first season at its first game at the plain difficulty, no goals drawn before.
+		internal static void FirstSeason()
+		{
+			stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
+			s.myYear = 0;
+			s.game = null;
+			s.difficulty = 0;
+			PennantData.GetInstance().m_stSchedule = s;
+			PlayerData.GetInstance().m_bLoad = false;
+			PlayerData.GetInstance().InitLoad();
+			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+			PlayerPrefs.DeleteKey("MiddlePurposeData");
+		}
+
 		[Fact]
 		public void AGoalIsChosenFromTheSchedulesGoalEntryAndKept()
 		{
 			using (WebServer server = Web.Start(true))
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
-				// The login's table and text load, a first season at its first game, no goals drawn before.
-				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-				s.myYear = 0;
-				s.game = null;
-				s.difficulty = 0;
-				PennantData.GetInstance().m_stSchedule = s;
-				PlayerData.GetInstance().m_bLoad = false;
-				PlayerData.GetInstance().InitLoad();
-				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
-				PlayerPrefs.DeleteKey("MiddlePurposeData");
+				FirstSeason();
 				// (the season's goal as a new account's, not one an earlier test's goal reward ended)
 				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
 

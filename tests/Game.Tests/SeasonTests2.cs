@@ -17,16 +17,8 @@ namespace Game.Tests
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				// The login's table and text load; the season's three games are played.
+				SeasonTests.FirstSeason();
 				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-				s.myYear = 0;
-				s.game = null;
-				s.difficulty = 0;
-				PennantData.GetInstance().m_stSchedule = s;
-				PlayerData.GetInstance().m_bLoad = false;
-				PlayerData.GetInstance().InitLoad();
-				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
-				PlayerPrefs.DeleteKey("MiddlePurposeData");
-				s = PennantData.GetInstance().m_stSchedule;
 				s.game = new stDATAINT();
 				Util.Utility.G_SetInt(s.game, PennantData.GetInstance().m_stSchedule.m_nMaxGoldendGloveWeeks[0]);
 				PennantData.GetInstance().m_stSchedule = s;
