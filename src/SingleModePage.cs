@@ -30,6 +30,9 @@ public class SingleModePage : MonoBehaviour
 	void OnEnable()
 	{
 		Indicator.GetInstance().setMainVisible(false);
+		// No season being played (none made yet, or the last one ended or was reset): the difficulty pick makes one.
+		if (Data_Base.TeamLeagueData.GetInstance().m_stTeamLeagueData.nState != 1)
+			Util.PopupBox.GetInstance().SetSingleLevelBox();
 	}
 
 	void OnDestroy()

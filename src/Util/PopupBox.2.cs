@@ -495,6 +495,16 @@ namespace Util
 		}
 
 		/// <summary>
+		/// The new season's difficulty pick: its level buttons, named by their level (2 easy, 1
+		/// normal, 0 hard), create the season at that level (PopupCtrl.CallBackSingleLevelSetting);
+		/// its prev button closes it.
+		/// </summary>
+		public void SetSingleLevelBox()
+		{
+			CreatePopup(m_PopupList, MENU_POPUP, "SingleLevelBox", null);
+		}
+
+		/// <summary>
 		/// The visit to a friend's stadium: the friend's name, stadium level and team logo, from
 		/// the game friends or else the social ones. pEvent gets 1 to visit. The friend list
 		/// turns the indicator on before asking; the popup turns it off.
