@@ -222,6 +222,16 @@ public class MethodsManager : MonoBehaviour {
 								}
 								else
 								{
+										// The player's day: the match is the player's pairing, side 0 away and side 1 at home as SetAutoPlayRecord plays them.
+										for (j = 0; j < PennantData.GetInstance().m_stSchedule.m_nMaxTeam / 2; j++)
+										{
+												int nSide = PennantData.GetInstance().GetScheduleTeam(j, 1) == UserInfo.GetInstance().m_stUserInfo.nTeamIdx ? 1 : 0;
+												if (PennantData.GetInstance().GetScheduleTeam(j, nSide) != UserInfo.GetInstance().m_stUserInfo.nTeamIdx)
+														continue;
+												Director.MenuDirector.GetInstance().m_myTeam = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+												Director.MenuDirector.GetInstance().m_cpuTeam = PennantData.GetInstance().GetScheduleTeam(j, nSide ^ 1);
+												Director.MenuDirector.GetInstance().setHomeAway(nSide == 1);
+										}
 										break;
 								}
 						}

@@ -29,7 +29,8 @@ namespace GameManager
 			matchInfo = new MatchInfo();
 			matchInfo.type = _type;
 			matchInfo.type_sub = _subType;
-			matchInfo.teamInfo[0] = PlayerData.GetInstance().GetMyLeagueTeam();
+			// 리그 경기의 내 팀 자리는 메뉴가 정한 팀 (일정의 다른 경기는 MethodsManager 가 그 두 팀을 정해 Simulator 로)
+			matchInfo.teamInfo[0] = _type == EnumList.MATCH_TYPE.TEAMLEAGUE && menu.m_myTeam >= 0 ? PlayerData.GetInstance().m_LeagueTeam[menu.m_myTeam] : PlayerData.GetInstance().GetMyLeagueTeam();
 			matchInfo.teamInfo[1] = PlayerData.GetInstance().GetAITeam();
 			matchInfo.m_Awayindex = menu.getHomeAway() ? 1 : 0;
 			matchInfo.stadium = menu.m_Stadium;
