@@ -11,6 +11,8 @@ public class SingleModePage : MonoBehaviour
 {
 	public GameObject m_ReadyPage;
 	public UILabel m_PostRankLabel;
+	public UIGrid m_ScheduleGrid;
+	public GameObject m_ScheduleItem;
 
 	public bool m_SingleStart = false;
 	public bool m_bPostSeason = false;
@@ -30,6 +32,7 @@ public class SingleModePage : MonoBehaviour
 	void OnEnable()
 	{
 		Indicator.GetInstance().setMainVisible(false);
+		SetSchedule();
 	}
 
 	void OnDestroy()
@@ -37,6 +40,45 @@ public class SingleModePage : MonoBehaviour
 		if (pInstance == this)
 			pInstance = null;
 	}
+
+	/// <summary>
+	/// Lists the season's days in the schedule grid, one ScheduleItem row each. A day the team does not play
+	/// (Schedule_Setting false) is a break; else the row is the team's next game against the other side of its
+	/// pairing, side 0 at home as the day's result (SingleResult) reads it, with both scores (-1 until played)
+	/// and the team's result (1 win, 2 draw, 3 loss).
+	/// </summary>
+	public void SetSchedule()
+	{
+		Data_Base.PennantData pennant = Data_Base.PennantData.GetInstance();
+		int nMyTeam = Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+		int nGame = 0;
+		for (int day = 0; day < pennant.m_stSchedule.m_nMaxWeeks[pennant.m_stSchedule.difficulty]; day++)
+		{
+			GameObject row = NGUITools.AddChild(m_ScheduleGrid.gameObject, m_ScheduleItem);
+			row.name = m_ScheduleItem.name;
+			row.SetActive(true);
+			ScheduleItem item = row.GetComponent<ScheduleItem>();
+			if (!pennant.Schedule_Setting(day, 0, false))
+			{
+				item.SetScheduleItem(nGame, -1, -1, true, string.Empty, string.Empty, string.Empty);
+				continue;
+			}
+			nGame++;
+			for (int i = 0; i < pennant.m_stSchedule.m_nMaxTeam / 2; i++)
+			{
+				int nHome = pennant.GetScheduleTeam(i, 0);
+				int nAway = pennant.GetScheduleTeam(i, 1);
+				if (nHome == nMyTeam || nAway == nMyTeam)
+					item.SetScheduleItem(nGame, pennant.m_stSchedule.scheduleScore[nHome, day], pennant.m_stSchedule.scheduleScore[nAway, day], false,
+						Data_Base.SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(nHome == nMyTeam ? nAway : nHome),
+						nHome == nMyTeam ? "single_icon_home" : "single_icon_away", m_strResultSprite[pennant.m_stSchedule.gameResult[nMyTeam, day]]);
+			}
+		}
+		m_ScheduleGrid.repositionNow = true;
+	}
+
+	// The result mark of gameResult: none while unplayed, then win, draw, loss.
+	private static readonly string[] m_strResultSprite = { string.Empty, "single_icon_win", "single_icon_draw", "single_icon_lose" };
 
 	/// <summary>
 	/// Shows the team's final place of the regular season.

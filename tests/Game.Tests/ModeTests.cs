@@ -101,6 +101,9 @@ namespace Game.Tests
 				int nSinglePopup = Net_Data.GetInstance().m_nSinglePopup;
 				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
 				Net_Data.GetInstance().m_nSinglePopup = 0;
+				// (the player's team one of the league's, whose schedule the page lists, whatever an earlier test left)
+				int nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 				try
 				{
 					Player.NoExceptions(() => {
@@ -114,6 +117,7 @@ namespace Game.Tests
 				{
 					TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = goal;
 					Net_Data.GetInstance().m_nSinglePopup = nSinglePopup;
+					UserInfo.GetInstance().m_stUserInfo.nTeamIdx = nTeamIdx;
 				}
 			}
 		}

@@ -11,7 +11,7 @@ namespace Game.Tests
 	/// <summary>The single season's page by taps: its goals.</summary>
 	public class SeasonTests
 	{
-		// The login's table and text loaded, a first season at its first game at the plain difficulty, no goals drawn before.
+		// The login's table and text loaded, a first season at its first game at the plain difficulty, no goals drawn before, the player's team the league's first.
 		internal static void FirstSeason()
 		{
 			stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
@@ -19,6 +19,8 @@ namespace Game.Tests
 			s.game = null;
 			s.difficulty = 0;
 			PennantData.GetInstance().m_stSchedule = s;
+			// (the player's team one of the league's, whose schedule the page lists, whatever an earlier test left)
+			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 			PlayerData.GetInstance().m_bLoad = false;
 			PlayerData.GetInstance().InitLoad();
 			BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");

@@ -1,0 +1,70 @@
+using Data_Base;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The single season page's schedule by taps.</summary>
+	public class ScheduleTests
+	{
+		[Fact]
+		public void TheSeasonPageListsTheTeamsGamesWithThePlayedOnesScoreAndResult()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				// The shipped season (six days, difficulty 0) with its first game played: the team (2) won
+				// 5:3 at home against team 3 (the first day's pairing 2-3), as a game's save records it.
+				int nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
+				int nDifficulty = s.difficulty;
+				int nGame = Util.Utility.G_GetInt(s.game);
+				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 2;
+				s.difficulty = 0;
+				s.scheduleScore[2, 0] = 5;
+				s.scheduleScore[3, 0] = 3;
+				s.gameResult[2, 0] = 1;
+				s.gameResult[3, 0] = 3;
+				Util.Utility.G_SetInt(s.game, 1);
+				PennantData.GetInstance().m_stSchedule = s;
+				try
+				{
+					Player.NoExceptions(() => {
+						lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+						lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalSingle");
+						Assert.True(Player.RunUntil(() => GameObject.Find("ScheduleGrid/ScheduleItem") != null && !Player.Locked, 5f));
+					});
+					ScheduleItem[] rows = GameObject.Find("ScheduleGrid").GetComponentsInChildren<ScheduleItem>();
+					Assert.Equal(6, rows.Length);
+					// The game played: its number, both scores, home, won.
+					Assert.Equal("ScheduleItem_text0 1", rows[0].m_GameCount.text);
+					Assert.Equal("5", rows[0].m_HomeScore.text);
+					Assert.Equal("3", rows[0].m_AwayScore.text);
+					Assert.Equal("single_icon_home", rows[0].m_HomeAwayLogo.spriteName);
+					Assert.Equal("single_icon_win", rows[0].m_Result.spriteName);
+					Assert.False(rows[0].m_ThisGame.activeSelf);
+					// The next game (day 2, team 2 away at team 1) is this game, with its quick game; no score yet.
+					Assert.Equal("ScheduleItem_text0 2", rows[1].m_GameCount.text);
+					Assert.Equal(string.Empty, rows[1].m_HomeScore.text);
+					Assert.Equal("single_icon_away", rows[1].m_HomeAwayLogo.spriteName);
+					Assert.Equal(string.Empty, rows[1].m_Result.spriteName);
+					Assert.True(rows[1].m_btn_QuickGame.activeInHierarchy);
+					// The sixth game holds the mid-season goal entry in place of its number.
+					Assert.True(rows[5].m_MiddleInfo.activeSelf);
+					Assert.False(rows[5].m_GameCount.gameObject.activeSelf);
+				}
+				finally
+				{
+					s = PennantData.GetInstance().m_stSchedule;
+					s.scheduleScore[2, 0] = -1;
+					s.scheduleScore[3, 0] = -1;
+					s.gameResult[2, 0] = 0;
+					s.gameResult[3, 0] = 0;
+					s.difficulty = nDifficulty;
+					Util.Utility.G_SetInt(s.game, nGame);
+					PennantData.GetInstance().m_stSchedule = s;
+					UserInfo.GetInstance().m_stUserInfo.nTeamIdx = nTeamIdx;
+				}
+			}
+		}
+	}
+}
