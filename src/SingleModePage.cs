@@ -47,7 +47,7 @@ public class SingleModePage : MonoBehaviour
 	/// <summary>
 	/// Lists the season's days in the schedule grid, one ScheduleItem row each. A day the team does not play
 	/// (Schedule_Setting false) is a break; else the row is the team's next game against the other side of its
-	/// pairing, side 0 at home as the day's result (SingleResult) reads it, with both scores (-1 until played)
+	/// pairing, side 0 away and side 1 at home, as the games are played (MethodsManager.SetAutoPlayRecord), with both scores (-1 until played)
 	/// and the team's result (1 win, 2 draw, 3 loss).
 	/// </summary>
 	public void SetSchedule()
@@ -69,8 +69,8 @@ public class SingleModePage : MonoBehaviour
 			nGame++;
 			for (int i = 0; i < pennant.m_stSchedule.m_nMaxTeam / 2; i++)
 			{
-				int nHome = pennant.GetScheduleTeam(i, 0);
-				int nAway = pennant.GetScheduleTeam(i, 1);
+				int nAway = pennant.GetScheduleTeam(i, 0);
+				int nHome = pennant.GetScheduleTeam(i, 1);
 				if (nHome == nMyTeam || nAway == nMyTeam)
 					item.SetScheduleItem(nGame, pennant.m_stSchedule.scheduleScore[nHome, day], pennant.m_stSchedule.scheduleScore[nAway, day], false,
 						Data_Base.SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(nHome == nMyTeam ? nAway : nHome),

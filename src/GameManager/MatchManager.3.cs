@@ -389,11 +389,12 @@ namespace GameManager
 			}
 		}
 
-		// 시즌 경기의 결과 저장: 내 팀의 홈/원정(1 원정, 0 홈)과 두 팀 점수를 Single_RewardOk 와 저장 요청이 읽는 칸에.
+		// 시즌 경기의 결과 저장: 내 팀의 홈/원정(1 원정, 0 홈), 상대 팀 이름과 두 팀 점수를 Single_RewardOk 와 저장 요청이 읽는 칸에.
 		void Send_SingleResult()
 		{
 			string[] param = Network_Web.Net_Data.GetInstance().m_sendparam;
 			param[2] = matchInfo.m_Awayindex == 0 ? "1" : "0";
+			param[1] = matchInfo.teamInfo[1].teamName;
 			param[(int)Network_Web.Net_Data.eSendParam.Team_Score] = Match_Get_Score(0, INNING_SLOT).ToString();
 			param[(int)Network_Web.Net_Data.eSendParam.Rival_Score] = Match_Get_Score(1, INNING_SLOT).ToString();
 			Network_Web.Net_Mgr.GetInstance().Web_Request(matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE ? EnumList.eWEBCOMM.GAME_SINGLE_PENNANTRACERESULTSAVE : EnumList.eWEBCOMM.GAME_SINGLE_POSTSEASONRESULTSAVE);

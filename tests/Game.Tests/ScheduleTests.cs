@@ -13,7 +13,7 @@ namespace Game.Tests
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
 				// The shipped season (six days, difficulty 0) with its first game played: the team (2) won
-				// 5:3 at home against team 3 (the first day's pairing 2-3), as a game's save records it.
+				// 5:3 away at team 3 (the first day's pairing 2-3: side 0 away), as a game's save records it.
 				int nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
 				int nDifficulty = s.difficulty;
@@ -35,17 +35,17 @@ namespace Game.Tests
 					});
 					ScheduleItem[] rows = GameObject.Find("ScheduleGrid").GetComponentsInChildren<ScheduleItem>();
 					Assert.Equal(6, rows.Length);
-					// The game played: its number, both scores, home, won.
+					// The game played: its number, both scores, away, won.
 					Assert.Equal("ScheduleItem_text0 1", rows[0].m_GameCount.text);
-					Assert.Equal("5", rows[0].m_HomeScore.text);
-					Assert.Equal("3", rows[0].m_AwayScore.text);
-					Assert.Equal("single_icon_home", rows[0].m_HomeAwayLogo.spriteName);
+					Assert.Equal("3", rows[0].m_HomeScore.text);
+					Assert.Equal("5", rows[0].m_AwayScore.text);
+					Assert.Equal("single_icon_away", rows[0].m_HomeAwayLogo.spriteName);
 					Assert.Equal("single_icon_win", rows[0].m_Result.spriteName);
 					Assert.False(rows[0].m_ThisGame.activeSelf);
-					// The next game (day 2, team 2 away at team 1) is this game, with its quick game; no score yet.
+					// The next game (day 2, team 1 at team 2) is this game, with its quick game; no score yet.
 					Assert.Equal("ScheduleItem_text0 2", rows[1].m_GameCount.text);
 					Assert.Equal(string.Empty, rows[1].m_HomeScore.text);
-					Assert.Equal("single_icon_away", rows[1].m_HomeAwayLogo.spriteName);
+					Assert.Equal("single_icon_home", rows[1].m_HomeAwayLogo.spriteName);
 					Assert.Equal(string.Empty, rows[1].m_Result.spriteName);
 					Assert.True(rows[1].m_btn_QuickGame.activeInHierarchy);
 					// The sixth game holds the mid-season goal entry in place of its number.
