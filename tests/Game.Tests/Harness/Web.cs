@@ -19,6 +19,8 @@ namespace Game.Tests
 			// A new or returning user's missions an earlier test's login loaded end with that test.
 			AchieveManager.instance.userType = 0;
 			typeof(Mission_NewReturnUserMgr).GetField("m_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			// (and the mission page's tab kept for a return to it, which its page's back button forgets)
+			typeof(MissionPage).GetField("m_TabIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, -1);
 			WebServer server = new WebServer(bReplies ? System.IO.Path.Combine(System.AppContext.BaseDirectory, "replies.json") : null);
 			server.Start();
 			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
