@@ -44,6 +44,35 @@ namespace Game.Tests
 			StartupScene.Frames(30);
 		}
 
+		/// <summary>
+		/// The lobby's button opens the battle page; its match button registers on the battle server (the check reads the
+		/// register's body and may change it into the rival's), the rival pairs and joins, both ready: the match's scene.
+		/// The rival's sockets go in the list as they open, for the caller to close.
+		/// </summary>
+		static void PairAndStart(WebServer server, Battle battle, string strButton, string strPage, string strScene, List<Socket> rival, Action<byte[]> register, Func<bool> joined)
+		{
+			Player.Tap(strButton);
+			Assert.True(Player.RunUntil(() => GameObject.Find(strPage + "/m_MatchButton") != null && !Player.Locked, 6f));
+			// (the page's own requests answered: the league's info the register reads lands before it, not after)
+			Player.Answered();
+			Player.Tap(strPage + "/m_MatchButton");
+			byte[] body = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER).Body;
+			register(body);
+			rival.AddRange(Rival(battle, body));
+			Assert.True(Tcp.RunUntil(joined));
+			ReadyAndStart(server, rival[1], strPage, strScene);
+		}
+
+		// The rival's sockets closed and the client off the battle server, its pairing forgotten.
+		static void LeaveBattle(List<Socket> rival)
+		{
+			foreach (Socket s in rival)
+				s.Close();
+			CNetworkManager.GetInstance().DisconnectAll();
+			CNetworkManager.GetInstance().m_BattleJoin.Initialize();
+			CNetworkManager.GetInstance().Init_GameKey();
+		}
+
 		[Fact]
 		public void TheLobbysSeasonVsButtonPairsTwoPlayersAndLoadsTheirMatch()
 		{
@@ -51,38 +80,27 @@ namespace Game.Tests
 			using (Battle battle = BattleServer(server))
 			using (new Lobby(server))
 			{
-				Socket[] rival = null;
+				List<Socket> rival = new List<Socket>();
 				// The title's parameter table the page's innings reward reads; the account's derby score, not its league's.
 				Data_Base.Database.GetInstance().DB_Load_DBInfoParameter();
 				Net_Data.GetInstance().m_stHomerunGameInfo.battleScore = 1800;
 				try
 				{
-					Player.NoExceptions(() => {
-						// Straight from the lobby, without the VS tab first.
-						Player.Tap("btnInnerNormalVS");
-						Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_MatchButton") != null && !Player.Locked, 6f));
-						Player.Tap("SeasonBattleModePage(Clone)/m_MatchButton");
+					// Straight from the lobby, without the VS tab first.
+					Player.NoExceptions(() => PairAndStart(server, battle, "btnInnerNormalVS", "SeasonBattleModePage(Clone)", "baseballGame", rival, body => {
 						// The season's own register: the league score, the line-up's card, the innings and full count picked on the page.
-						Battle.Packet register = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
 						SeasonBattleModePage page = SeasonBattleModePage.GetInstance();
-						Assert.Equal(page.GetMyLeagueScore(), BitConverter.ToInt32(register.Body, 5));
-						Assert.Equal(MenuDirector.GetInstance().m_nSeasonPlayer.Index, BitConverter.ToInt32(register.Body, 9));
-						Assert.Equal(page.m_InningCount.GetSeverInning(), register.Body[18]);
-						Assert.Equal(page.m_InningCount.GetSeverFullCount(), register.Body[19]);
-						rival = Rival(battle, register.Body);
-						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.bJoined));
-						ReadyAndStart(server, rival[1], "SeasonBattleModePage(Clone)", "baseballGame");
-					});
+						Assert.Equal(page.GetMyLeagueScore(), BitConverter.ToInt32(body, 5));
+						Assert.Equal(MenuDirector.GetInstance().m_nSeasonPlayer.Index, BitConverter.ToInt32(body, 9));
+						Assert.Equal(page.m_InningCount.GetSeverInning(), body[18]);
+						Assert.Equal(page.m_InningCount.GetSeverFullCount(), body[19]);
+					}, () => CNetworkManager.GetInstance().m_BattleJoin.bJoined));
 					Assert.Equal(3, (int)Sent(server, "game/pvpstart")["game_mode"]);
 					Assert.Equal("rival", CNetworkManager.GetInstance().m_BattleJoin.strNickName);
 				}
 				finally
 				{
-					foreach (Socket s in rival ?? new Socket[0])
-						s.Close();
-					CNetworkManager.GetInstance().DisconnectAll();
-					CNetworkManager.GetInstance().m_BattleJoin.Initialize();
-					CNetworkManager.GetInstance().Init_GameKey();
+					LeaveBattle(rival);
 				}
 			}
 		}
@@ -94,30 +112,18 @@ namespace Game.Tests
 			using (Battle battle = BattleServer(server))
 			using (new Lobby(server))
 			{
-				Socket[] rival = null;
+				List<Socket> rival = new List<Socket>();
 				try
 				{
-					Player.NoExceptions(() => {
-						Player.Tap("btnInnerHomerunVS");
-						Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_MatchButton") != null && !Player.Locked, 6f));
-						Player.Tap("HomerunBattleModePage(Clone)/m_MatchButton");
-						Battle.Packet register = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
-						// The rival's battle score differs from the client's: the notice must carry the rival's register.
-						BitConverter.GetBytes(1500).CopyTo(register.Body, 5);
-						rival = Rival(battle, register.Body);
-						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.hr_battlepoint == 1500));
-						ReadyAndStart(server, rival[1], "HomerunBattleModePage(Clone)", "Game_HomerunBattle");
-					});
+					// The rival's battle score differs from the client's: the notice must carry the rival's register.
+					Player.NoExceptions(() => PairAndStart(server, battle, "btnInnerHomerunVS", "HomerunBattleModePage(Clone)", "Game_HomerunBattle", rival,
+						body => BitConverter.GetBytes(1500).CopyTo(body, 5), () => CNetworkManager.GetInstance().m_BattleJoin.hr_battlepoint == 1500));
 					Assert.Equal(2, (int)Sent(server, "game/pvpstart")["game_mode"]);
 					Assert.Equal("rival", CNetworkManager.GetInstance().m_BattleJoin.strNickName);
 				}
 				finally
 				{
-					foreach (Socket s in rival ?? new Socket[0])
-						s.Close();
-					CNetworkManager.GetInstance().DisconnectAll();
-					CNetworkManager.GetInstance().m_BattleJoin.Initialize();
-					CNetworkManager.GetInstance().Init_GameKey();
+					LeaveBattle(rival);
 					Time.timeScale = 1f;
 				}
 			}

@@ -25,6 +25,8 @@ namespace Game.Tests
 						Player.Tap("btnModeVS");
 						Player.Tap("btnInnerNormalVS");
 						Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_MatchButton") != null && !Player.Locked, 6f));
+						// (the page's own requests answered: the league's info lands on the page, not in the match)
+						Player.Answered();
 						StartupScene.Frames(2);
 						Player.Tap("SeasonBattleModePage(Clone)/m_MatchButton");
 						battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);

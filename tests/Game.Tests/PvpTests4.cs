@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using Data_Base;
@@ -38,17 +39,12 @@ namespace Game.Tests
 				MenuDirector.GetInstance().m_bTutorial = false;
 				Database.GetInstance().DB_Load_DBInfoParameter();
 				Database.GetInstance().DB_Load_DBInfoParameter2();
-				Socket[] rival = null;
+				List<Socket> rival = new List<Socket>();
 				int mine = 0;
 				try
 				{
 					Player.NoExceptions(() => {
-						Player.Tap("btnInnerHomerunVS");
-						Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_MatchButton") != null && !Player.Locked, 6f));
-						Player.Tap("HomerunBattleModePage(Clone)/m_MatchButton");
-						rival = Rival(battle, battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER).Body);
-						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.bJoined));
-						ReadyAndStart(server, rival[1], "HomerunBattleModePage(Clone)", "Game_HomerunBattle");
+						PairAndStart(server, battle, "btnInnerHomerunVS", "HomerunBattleModePage(Clone)", "Game_HomerunBattle", rival, body => { }, () => CNetworkManager.GetInstance().m_BattleJoin.bJoined);
 						GameManager.HRBattleManager hr = GameManager.HRBattleManager.GetInstance();
 						// The scene tells it is loaded; play starts once the rival's is too.
 						battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLELOADING);
@@ -96,11 +92,7 @@ namespace Game.Tests
 				}
 				finally
 				{
-					foreach (Socket s in rival ?? new Socket[0])
-						s.Close();
-					CNetworkManager.GetInstance().DisconnectAll();
-					CNetworkManager.GetInstance().m_BattleJoin.Initialize();
-					CNetworkManager.GetInstance().Init_GameKey();
+					LeaveBattle(rival);
 					Time.timeScale = 1f;
 				}
 			}
