@@ -15,72 +15,9 @@ namespace Game.Tests
 	/// </summary>
 	public class CardBattleTests
 	{
-		/// <summary>
-		/// The server stand-in's account logged in and on the lobby (every tutorial done), as the
-		/// title's login leaves it. Disposing puts back the tutorial and leaves the scene.
-		/// </summary>
-		sealed class Lobby : IDisposable
-		{
-			readonly bool[] m_SavedTutorial = (bool[])Database.GetInstance().m_stTutorial.bTutorialData.Clone();
-			readonly StartupScene m_Scene;
-
-			public Lobby(WebServer server)
-			{
-				MenuDirector.GetInstance().m_bChallengeMode = false;
-				MenuDirector.GetInstance().m_bTutorial = false;
-				MenuDirector.GetInstance().m_bResultLoseMode = false;
-				Net_Data.GetInstance().m_nChallengeWorldIdx = 0;
-				Net_Data.GetInstance().m_bBattleVS = false;
-				Net_Data.GetInstance().m_strSend_OtherNick = null;
-				PlayerData.GetInstance().m_bLoad = false;
-				PlayerData.GetInstance().InitLoad();
-				UserInfo.GetInstance().m_stUserInfo.Clear();
-				Net_Data.GetInstance().m_nServerVersion = 0;
-				Database.GetInstance().DB_Load_SkillUpgradeFail();
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-				UIManager.ViewManager.GetInstance().m_eViewMode = UIManager.eMANU.LOBBY;
-				Net_Recv.GetInstance().m_bCreateTeam = false;
-				Net_Data.GetInstance().FirstLobbyCheck = false;
-				Net_Data.GetInstance().m_LeagueInSave = 0;
-				Net_Data.GetInstance().m_LeagueOutSave = 0;
-				Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
-				Player.SignIn();
-				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
-				m_Scene = new StartupScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
-				MainMenu.GetInstance().enabled = false;
-				MenuDirector.GetInstance().m_bSetDeck = true;
-				// The account after its team creation (team 2, "Slugger").
-				System.Text.Json.Nodes.JsonNode replies = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "replies.json")));
-				replies["login"]["account_info"] = System.Text.Json.Nodes.JsonNode.Parse("[10001, 1, \"Slugger\", 2, 1, 0, 0, 100, \"F\"]");
-				replies["login/accountteaminfo"]["team_idx"] = 2;
-				foreach (string path in new[] { "login", "login/accountteaminfo" })
-				{
-					string fields = replies[path].ToJsonString();
-					server.AnswerPath(path, fields.Substring(1, fields.Length - 2));
-				}
-				Player.NoExceptions(() => {
-					Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.LOGIN);
-					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/lobbycheck") && server.Requests.Any(r => r.Key == "game/energycheck") && !Player.Locked, 6f));
-					Player.Answered();
-					StartupScene.Frames(5);
-				});
-				for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
-					Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
-				Net_Data.GetInstance().SetButtonUnlock();
-			}
-
-			public void Dispose()
-			{
-				m_SavedTutorial.CopyTo(Database.GetInstance().m_stTutorial.bTutorialData, 0);
-				Util.PopupBox.GetInstance().DeletePopupAll();
-				m_Scene.Dispose();
-			}
-		}
-
 		// The lobby's card battle button (the league's ranking page's ready button when it comes
 		// first), until the room shows its rival.
-		static void OpenRoom(WebServer server)
+		internal static void OpenRoom(WebServer server)
 		{
 			Player.Tap("btnInnerBattleSingle");
 			Player.RunUntil(() => GameObject.Find("m_ReadyBtn") != null || GameObject.Find("Menu_Battle(Clone)") != null, 10f);
@@ -95,7 +32,7 @@ namespace Game.Tests
 		public void TheRoomsTopFrameReturnButtonLeavesTheRoomForTheRankingAndItsReturnForTheLobby()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new Lobby(server))
+			using (new ModeTests3.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					OpenRoom(server);
@@ -121,7 +58,7 @@ namespace Game.Tests
 		public void TheRoomsBattlePopupStartsHiddenTheRandomItemOpensItAndItsPriceButtonBuysTheItem()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new Lobby(server))
+			using (new ModeTests3.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					OpenRoom(server);
@@ -144,7 +81,7 @@ namespace Game.Tests
 		public void TheRoomsRefreshButtonAsksAtItsPriceAndItsPriceButtonMatchesANewRival()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new Lobby(server))
+			using (new ModeTests3.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					OpenRoom(server);
