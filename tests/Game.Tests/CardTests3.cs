@@ -106,45 +106,6 @@ namespace Game.Tests
 			}
 		}
 
-		[Fact]
-		public void TheCardBattlesTrioPopupListsATrioAndMovesItInOnTheConfirm()
-		{
-			using (Lobby lobby = new Lobby())
-			{
-				Menu_PopupDeckItem row = null;
-				LitJson.JsonData body = null;
-				long nFirstSerial = 0;
-				Player.NoExceptions(() => {
-					// The lobby's card battle button: the league's ranking page, whose ready button opens the room.
-					lobby.Tap("MainLobbyPage(Clone)/btnInnerBattleSingle");
-					Assert.True(Player.RunUntil(() => GameObject.Find("RankingPage/m_ReadyBtn") != null && !Player.Locked, 10f), "no ranking page");
-					lobby.Tap("RankingPage/m_ReadyBtn");
-					Assert.True(Player.RunUntil(() => GameObject.Find("m_vs_panel") != null && !Player.Locked, 10f), "no card battle room");
-					StartupScene.Frames(3);
-					// The first batter of the trio (200001, first in the order) swaps with the second: the trio is owned, not placed.
-					TeamInfo team = PlayerData.GetInstance().GetMyLeagueTeam();
-					BatterInfo first = team.m_tblBI[0];
-					nFirstSerial = first.serial_idx;
-					team.m_tblBI[0] = team.m_tblBI[1];
-					team.m_tblBI[1] = first;
-					// The room's set-effect mark (the one shown) opens the trio popup.
-					lobby.Tap("m_vs_panel/" + new[] { "m_vs_panel/m_trioeff0", "m_vs_panel/m_trioeff1" }.Select(GameObject.Find).First(go => go != null).name);
-					row = GameObject.Find("m_trio_popup/m_ItemDraggablePanel2/Grid/0").GetComponent<Menu_PopupDeckItem>();
-					Assert.Equal("Set 1", row.m_deck_name.text);
-					Assert.Equal("battle_room_sf_btn4", row.m_enabled_sprite.spriteName);
-					lobby.Tap("m_trio_popup/m_ItemDraggablePanel2/Grid/0/m_enabled_sprite");
-					// Its move asks to be confirmed; the confirm's yes sends the new order.
-					UILabel desc = UnityEngine.Object.FindObjectsOfType<UILabel>().FirstOrDefault(label => label.text == "Menu_PopupDeckItem_text3");
-					Assert.NotNull(desc);
-					lobby.Tap(desc.transform.parent.name + "/btn_yes");
-					body = lobby.Sent(EnumList.eWEBCOMM.GAME_RECOMMENDLINEUPCHANGE);
-				});
-				// The trio's first card goes back to the first slot.
-				Assert.StartsWith(nFirstSerial + "/0=", (string)body["batter_line_up"]);
-				Assert.Equal(1, (int)body["line_up_scene"]);
-			}
-		}
-
 		/// <summary>Lobby button, the select popup's first batter and its button: the upgrade popup on that tab.</summary>
 		static void OpenUpgrade(Lobby lobby, string strButton)
 		{

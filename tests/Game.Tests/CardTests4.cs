@@ -55,11 +55,13 @@ namespace Game.Tests
 					OpenTrioPopup(lobby);
 					row = GameObject.Find("m_trio_popup/m_ItemDraggablePanel2/Grid/0").GetComponent<Menu_PopupDeckItem>();
 					// Owned, its first card already in place: it can be moved in.
+					Assert.Equal("Set 1", row.m_deck_name.text);
 					Assert.Equal("battle_room_sf_btn4", row.m_enabled_sprite.spriteName);
 					body = MoveTrio(lobby);
 				});
 				// The first card stays, the second and third come up from the fourth and third slots.
 				Assert.StartsWith("1001/0=1|1003/1=3|1004/2=4|1002/3=2|", (string)body["batter_line_up"]);
+				Assert.Equal(1, (int)body["line_up_scene"]);
 				TeamInfo team = PlayerData.GetInstance().GetMyLeagueTeam();
 				Assert.Equal(new[] { 200001, 200002, 200003 }, team.m_tblBI.Take(3).Select(b => b.Index).ToArray());
 				row = GameObject.Find("m_trio_popup/m_ItemDraggablePanel2/Grid/0").GetComponent<Menu_PopupDeckItem>();
