@@ -1,3 +1,4 @@
+using System;
 using GameManager;
 using UnityEngine;
 using Xunit;
@@ -19,66 +20,66 @@ namespace Game.Tests
 
 		static MatchManager MM { get { return MatchManager.GetInstance(); } }
 
-		[Fact]
-		public void AnAutoGamesLineDriveToCentreFallsForAHit()
+		/// <summary>
+		/// The auto button hands the batting to the AI, the ball's own pick of a kind of hit set to the given one of the hit
+		/// ball table; each ball put in play (up to five) goes to the play's check until it holds.
+		/// </summary>
+		static void AutoGame(int nBallType, Func<BallCtrl, bool> play)
 		{
-			// The auto button hands the batting to the AI; the hit ball table's single to centre
-			// (the ball's own pick of a kind of hit) flies a line drive the fielders reach only after
-			// it bounces, so the batter-runner is judged safe on base, not out.
 			using (new Scene())
 			{
 				BallCtrl ball = baseBallManager.CBALL();
-				Player.NoExceptions(() => {
-					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
-					UnityPlayer.Commands.Run("send menu5 OnClick");
-					ball.m_BallDebug = true;
-					ball.m_debugballtype = 6;
-					bool hit = false;
-					for (int n = 0; n < 5 && !hit; n++)
-					{
-						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
-						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
-						EnumList.JUDGMENT_TYPE judgment = MM.matchInfo.judgment;
-						hit = (judgment == EnumList.JUDGMENT_TYPE.BOUND || judgment == EnumList.JUDGMENT_TYPE.SAFE)
-							&& ball.m_Ball.m_bBound && !baseBallManager.CRUNNER(0).m_data.m_bOut;
-					}
-					Assert.True(hit);
-				});
-				ball.m_BallDebug = false;
-				ball.m_debugballtype = -1;
+				try
+				{
+					Player.NoExceptions(() => {
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+						UnityPlayer.Commands.Run("send menu5 OnClick");
+						ball.m_BallDebug = true;
+						ball.m_debugballtype = nBallType;
+						bool held = false;
+						for (int n = 0; n < 5 && !held; n++)
+						{
+							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+							held = play(ball);
+						}
+						Assert.True(held);
+					});
+				}
+				finally
+				{
+					ball.m_BallDebug = false;
+					ball.m_debugballtype = -1;
+				}
 			}
 		}
-			[Fact]
+
+		[Fact]
+		public void AnAutoGamesLineDriveToCentreFallsForAHit()
+		{
+			// The hit ball table's single to centre flies a line drive the fielders reach only after
+			// it bounces, so the batter-runner is judged safe on base, not out.
+			AutoGame(6, ball => {
+				Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+				EnumList.JUDGMENT_TYPE judgment = MM.matchInfo.judgment;
+				return (judgment == EnumList.JUDGMENT_TYPE.BOUND || judgment == EnumList.JUDGMENT_TYPE.SAFE)
+					&& ball.m_Ball.m_bBound && !baseBallManager.CRUNNER(0).m_data.m_bOut;
+			});
+		}
+
+		[Fact]
 		public void AnAutoGamesHomeRunScoresTheBatterAfterHisTrotAroundTheBases()
 		{
 			// A home run is a dead ball, but the play lasts until the batter (and any runner) has
 			// run round to home: each scores, and the batter is recorded as having come home.
-			using (new Scene())
-			{
-				BallCtrl ball = baseBallManager.CBALL();
-				Player.NoExceptions(() => {
-					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
-					UnityPlayer.Commands.Run("send menu5 OnClick");
-					ball.m_BallDebug = true;
-					ball.m_debugballtype = 2;
-					bool homerun = false;
-					for (int n = 0; n < 5 && !homerun; n++)
-					{
-						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
-						int team = MM.Match_Get_AttTeamType();
-						int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
-						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
-						if (MM.matchInfo.judgment == EnumList.JUDGMENT_TYPE.HOMERUN)
-						{
-							homerun = true;
-							Assert.True(MM.Match_Get_Score(team, MatchManager.INNING_SLOT) > runs);
-						}
-					}
-					Assert.True(homerun);
-				});
-				ball.m_BallDebug = false;
-				ball.m_debugballtype = -1;
-			}
+			AutoGame(2, ball => {
+				int team = MM.Match_Get_AttTeamType();
+				int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
+				Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+				if (MM.matchInfo.judgment != EnumList.JUDGMENT_TYPE.HOMERUN)
+					return false;
+				Assert.True(MM.Match_Get_Score(team, MatchManager.INNING_SLOT) > runs);
+				return true;
+			});
 		}
 	}
 }
