@@ -27,23 +27,12 @@ namespace Game.Tests
 				using (new FirstStart())
 				{
 					Player.NoExceptions(() => {
-						FirstStart.ToTheNickname();
-						UIInput input = GameObject.Find("NickName").GetComponent<UIInput>();
-						input.value = "Slugger";
-						input.Submit();
-						GameObject.Find("NickName").transform.parent.Find("Yes").SendMessage("OnClick");
-						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<CreateTeamInfoCheck>() != null));
-						Object.FindObjectOfType<CreateTeamInfoCheck>().transform.Find("Yes").SendMessage("OnClick");
-						Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/MainStartingMemberPage") != null));
-						// The page shows the picked team's first starting batter.
-						BatterInfo first = PlayerData.GetInstance().m_BasicTeam[UserInfo.GetInstance().m_stUserInfo.nTeamIdx].m_tblBI[0];
-						Assert.EndsWith(" " + first.player.name, Object.FindObjectOfType<MainStartingMemberPage>().m_ulMemberName.text);
-						// The batters' and pitchers' line-ups, then the tutorial's last popups up to its end.
-						for (int i = 0; i < 3; i++)
-						{
-							GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
-							StartupScene.Frames(2);
-						}
+						ToTheCreationsEnd(() => {
+							// The page shows the picked team's first starting batter.
+							BatterInfo first = PlayerData.GetInstance().m_BasicTeam[UserInfo.GetInstance().m_stUserInfo.nTeamIdx].m_tblBI[0];
+							Assert.EndsWith(" " + first.player.name, Object.FindObjectOfType<MainStartingMemberPage>().m_ulMemberName.text);
+						});
+						// Then the tutorial's last popups up to its end.
 						// (the last popup stays open while its save is answered: it is tapped once, as the
 						// lock box of its request holds taps off until the answer)
 						Assert.True(Player.RunUntil(() => {
@@ -72,6 +61,29 @@ namespace Game.Tests
 					byte[] login = Tcp.Next(battle, Network.E_TCPPACKET.COMM_CS_LOGIN).Body;
 					Assert.Equal("Slugger", System.Text.Encoding.UTF8.GetString(login, 9, login[8]));
 				}
+			}
+		}
+
+		/// <summary>
+		/// From the first start to the team creation's last step: the nickname typed and checked, the confirm popup's yes
+		/// creating the team, the first line-up page (handed to the check), then the batters' and pitchers' line-ups.
+		/// </summary>
+		internal static void ToTheCreationsEnd(System.Action firstPage = null)
+		{
+			FirstStart.ToTheNickname();
+			UIInput input = GameObject.Find("NickName").GetComponent<UIInput>();
+			input.value = "Slugger";
+			input.Submit();
+			GameObject.Find("NickName").transform.parent.Find("Yes").SendMessage("OnClick");
+			Assert.True(Player.RunUntil(() => Object.FindObjectOfType<CreateTeamInfoCheck>() != null));
+			Object.FindObjectOfType<CreateTeamInfoCheck>().transform.Find("Yes").SendMessage("OnClick");
+			Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/MainStartingMemberPage") != null));
+			if (firstPage != null)
+				firstPage();
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
+				StartupScene.Frames(2);
 			}
 		}
 

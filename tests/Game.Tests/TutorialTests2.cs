@@ -23,19 +23,7 @@ namespace Game.Tests
 				using (new FirstStart())
 				{
 					Player.NoExceptions(() => {
-						FirstStart.ToTheNickname();
-						UIInput input = GameObject.Find("NickName").GetComponent<UIInput>();
-						input.value = "Slugger";
-						input.Submit();
-						GameObject.Find("NickName").transform.parent.Find("Yes").SendMessage("OnClick");
-						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<CreateTeamInfoCheck>() != null));
-						Object.FindObjectOfType<CreateTeamInfoCheck>().transform.Find("Yes").SendMessage("OnClick");
-						Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/MainStartingMemberPage") != null));
-						for (int i = 0; i < 3; i++)
-						{
-							GameObject.Find("CreateTeamPage_New/Next").SendMessage("OnClick");
-							StartupScene.Frames(2);
-						}
+						TeamCreationTests.ToTheCreationsEnd();
 						// The creation's last step skipped: its skip popup's yes.
 						Assert.True(Player.RunUntil(() => GameObject.Find("TutorialPopUp") != null && !Player.Locked));
 						Assert.Equal(EnumList.eTUTORIAL.CREATE_END, Util.TutorialMgr.GetInstance().m_eType);
