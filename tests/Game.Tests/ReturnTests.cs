@@ -58,34 +58,10 @@ namespace Game.Tests
 		public void TheRecordRanksReturnButtonLeavesThem()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
-			{
-				// (the season's goal as a new account's, whatever an earlier test left)
-				Data_Base.TeamLeagueData league = Data_Base.TeamLeagueData.GetInstance();
-				Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE goal = league.m_stTeamLeagueData.stMiddlePurpose;
-				int nSinglePopup = Net_Data.GetInstance().m_nSinglePopup;
-				int nMiddlePurpose = Director.MenuDirector.GetInstance().m_nMiddlePurpose;
-				league.m_stTeamLeagueData.stMiddlePurpose = new Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE();
-				try
-				{
-					Player.NoExceptions(() => {
-						lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
-						lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalSingle");
-						Assert.True(Player.RunUntil(() => GameObject.Find("ScheduleItem/m_MiddleInfo") != null && !Player.Locked, 5f));
-						lobby.Tap("ScheduleItem/m_MiddleInfo");
-						Assert.True(Player.RunUntil(() => GameObject.Find("btn_Record") != null, 3f));
-						lobby.Tap("btn_Record");
-						Assert.True(Player.RunUntil(() => GameObject.Find("RecordRank(Clone)/btnReturn") != null, 3f));
-					});
+				SocialTests4.ToTheRecordRanks(lobby, () => {
 					Back(lobby, "RecordRank(Clone)/btnReturn");
 					Assert.Null(GameObject.Find("RecordRank(Clone)"));
-				}
-				finally
-				{
-					league.m_stTeamLeagueData.stMiddlePurpose = goal;
-					Net_Data.GetInstance().m_nSinglePopup = nSinglePopup;
-					Director.MenuDirector.GetInstance().m_nMiddlePurpose = nMiddlePurpose;
-				}
-			}
+				});
 		}
 
 		[Fact]

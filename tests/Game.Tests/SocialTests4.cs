@@ -145,39 +145,45 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// The single season's schedule from the lobby, its goal entry (the goals asked for) and their record button: the
+		/// record ranks, on a new account's goal whatever an earlier test left; then the step, and the goal put back.
+		/// </summary>
+		internal static void ToTheRecordRanks(CardTests3.Lobby lobby, System.Action then)
+		{
+			Data_Base.TeamLeagueData league = Data_Base.TeamLeagueData.GetInstance();
+			Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE goal = league.m_stTeamLeagueData.stMiddlePurpose;
+			int nSinglePopup = Net_Data.GetInstance().m_nSinglePopup;
+			int nMiddlePurpose = Director.MenuDirector.GetInstance().m_nMiddlePurpose;
+			league.m_stTeamLeagueData.stMiddlePurpose = new Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE();
+			try
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalSingle");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ScheduleItem/m_MiddleInfo") != null && !Player.Locked, 5f));
+					lobby.Tap("ScheduleItem/m_MiddleInfo");
+					lobby.Sent(EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSEINFO);
+					Assert.True(Player.RunUntil(() => GameObject.Find("btn_Record") != null, 3f));
+					lobby.Tap("btn_Record");
+					Assert.True(Player.RunUntil(() => GameObject.Find("RecordRank(Clone)/m_TabButton/3") != null && GameObject.Find("RecordRank(Clone)/btnReturn") != null, 3f));
+				});
+				then();
+			}
+			finally
+			{
+				// (the goal and the popup's tab the entry chose left to no later test)
+				league.m_stTeamLeagueData.stMiddlePurpose = goal;
+				Net_Data.GetInstance().m_nSinglePopup = nSinglePopup;
+				Director.MenuDirector.GetInstance().m_nMiddlePurpose = nMiddlePurpose;
+			}
+		}
+
 		[Fact]
 		public void TheSchedulesGoalEntryOpensTheGoalsAndTheirRecordButtonTheRecordRanks()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
-			{
-				// (the season's goal as a new account's, whatever an earlier test left)
-				Data_Base.TeamLeagueData league = Data_Base.TeamLeagueData.GetInstance();
-				Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE goal = league.m_stTeamLeagueData.stMiddlePurpose;
-				int nSinglePopup = Net_Data.GetInstance().m_nSinglePopup;
-				int nMiddlePurpose = Director.MenuDirector.GetInstance().m_nMiddlePurpose;
-				league.m_stTeamLeagueData.stMiddlePurpose = new Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE();
-				try
-				{
-					Player.NoExceptions(() => {
-						lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
-						lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalSingle");
-						Assert.True(Player.RunUntil(() => GameObject.Find("ScheduleItem/m_MiddleInfo") != null && !Player.Locked, 5f));
-						lobby.Tap("ScheduleItem/m_MiddleInfo");
-						lobby.Sent(EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSEINFO);
-						Assert.True(Player.RunUntil(() => GameObject.Find("btn_Record") != null, 3f));
-						lobby.Tap("btn_Record");
-						Assert.True(Player.RunUntil(() => GameObject.Find("RecordRank(Clone)/m_TabButton/3") != null, 3f));
-					});
-					Assert.Equal(UIManager.eMANU.RECORDRANK, UIManager.ViewManager.GetInstance().m_eViewMode);
-				}
-				finally
-				{
-					// (the goal and the popup's tab the entry chose left to no later test)
-					league.m_stTeamLeagueData.stMiddlePurpose = goal;
-					Net_Data.GetInstance().m_nSinglePopup = nSinglePopup;
-					Director.MenuDirector.GetInstance().m_nMiddlePurpose = nMiddlePurpose;
-				}
-			}
+				ToTheRecordRanks(lobby, () => Assert.Equal(UIManager.eMANU.RECORDRANK, UIManager.ViewManager.GetInstance().m_eViewMode));
 		}
 	}
 }
