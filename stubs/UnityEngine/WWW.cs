@@ -11,7 +11,8 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
 	// A request starts when the WWW is made and runs in the background; a coroutine may yield it
-	// and resumes once it is done.
+	// and resumes once it is done. As in the engine, a request sent over the network is seen done
+	// (or failed) no sooner than the frame after the one that made it, however fast the answer.
 	public sealed class WWW : IDisposable
 	{
 		static readonly HttpClient s_Client = new HttpClient();
@@ -20,6 +21,7 @@ namespace UnityEngine
 		readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
 		readonly object m_Lock = new object();
 		volatile bool m_Done;
+		int m_SentFrame = -1;
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
 		Texture2D m_Texture;
@@ -73,12 +75,12 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 
-		public bool isDone { get { return m_Done; } }
+		public bool isDone { get { return m_Done && Time.frameCount > m_SentFrame; } }
 
-		public float progress { get { return m_Done ? 1f : 0f; } }
+		public float progress { get { return isDone ? 1f : 0f; } }
 
 		// Null while running and on success; the failure or the HTTP status otherwise.
-		public string error { get { lock (m_Lock) return m_Error; } }
+		public string error { get { if (!isDone) return null; lock (m_Lock) return m_Error; } }
 
 		public byte[] bytes { get { lock (m_Lock) return m_Bytes; } }
 
@@ -92,7 +94,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!m_Done) return null;
+				if (!isDone) return null;
 				if (m_Texture == null)
 				{
 					m_Texture = new Texture2D(8, 8);
@@ -108,7 +110,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!m_Done || error != null) return null;
+				if (!isDone || error != null) return null;
 				string file = System.IO.Path.GetFileName(new Uri(url).AbsolutePath);
 				if (m_Bundle == null && file.EndsWith(".asset")) m_Bundle = new AssetBundle(file.Substring(0, file.Length - 6));
 				return m_Bundle;
@@ -122,6 +124,7 @@ namespace UnityEngine
 
 		void Send(HttpMethod method, byte[] body, Hashtable headers)
 		{
+			m_SentFrame = Time.frameCount;
 			HttpRequestMessage request;
 			try
 			{
