@@ -174,9 +174,11 @@ namespace Game.Tests
 					Assert.True(Player.RunUntil(() => CB_Manager.GetInstance().Get_CurrentSimulState() == SIMUL_SCENE_TYPE.GAME_RESULT_VIEW, 1200f));
 					Assert.Contains(server.Requests, r => r.Key == "game/battle_playerrecord");
 				});
-				// The simulation's constants (the parameter table) let the batters hit: runs are scored.
+				// The simulation's constants (the parameter table) let the batters hit: hits are made (runs most games,
+				// but a game without a run is one the dice may give), and the score sent is the board's.
+				Assert.True(MM.matchInfo.teamInfo[0].Get_RecordHIT(1) + MM.matchInfo.teamInfo[1].Get_RecordHIT(1) > 0);
 				LitJson.JsonData sent = LitJson.JsonMapper.ToObject(server.Requests.Find(r => r.Key == "game/battle_playerrecord").Value);
-				Assert.True((int)sent["my_team_score"] + (int)sent["enemy_team_score"] > 0);
+				Assert.Equal(MM.Match_Get_Score(0, MatchManager.INNING_SLOT) + MM.Match_Get_Score(1, MatchManager.INNING_SLOT), (int)sent["my_team_score"] + (int)sent["enemy_team_score"]);
 			}
 		}
 
