@@ -107,7 +107,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Lobby button, the select popup's first batter and its button: the upgrade popup on that tab.</summary>
-		static void OpenUpgrade(Lobby lobby, string strButton)
+		internal static void OpenUpgrade(Lobby lobby, string strButton)
 		{
 			lobby.Tap("MainLobbyPage(Clone)/" + strButton);
 			lobby.Tap("StartingSlot(Clone)/0");
@@ -199,26 +199,6 @@ namespace Game.Tests
 				Assert.Equal("Power", Label("m_PotenName0"));
 				Assert.Equal("[00FF00](+3)", Label("m_PotenState0"));
 				Assert.Equal(1, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[3].potential_select);
-			}
-		}
-
-		[Fact]
-		public void ACoachsLeadershipSendsTheLeadershipRequest()
-		{
-			using (Lobby lobby = new Lobby())
-			{
-				LitJson.JsonData body = null;
-				Player.NoExceptions(() => {
-					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
-					lobby.Tap("TeamManagerment(Clone)/2.tab");
-					lobby.Tap("TeamManagerment(Clone)/m_pGrid4/0/0");
-					lobby.Tap("TeamManagerment(Clone)/btnCardPoten");
-					lobby.Tap("m_PotenButton0");
-					lobby.Tap("m_Poten_YesType0");
-					body = lobby.Sent(EnumList.eWEBCOMM.GAME_LEADERSHIPENABLE);
-				});
-				Assert.Equal(1201L, (long)body["account_player_idx"]);
-				Assert.DoesNotContain(lobby.Server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_POTENTIALENABLE));
 			}
 		}
 

@@ -104,9 +104,7 @@ namespace Game.Tests
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
 				Player.NoExceptions(() => {
-					lobby.Tap("MainLobbyPage(Clone)/btnLevelUp");
-					lobby.Tap("StartingSlot(Clone)/0");
-					lobby.Tap("m_SelectButton");
+					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
 					Assert.NotNull(Object.FindObjectOfType<CardEnchantPopup>());
 					lobby.Tap(Object.FindObjectOfType<SelectPlayerPopup>().name + "/btnClose");
 					StartupScene.Frames(2);
@@ -121,6 +119,7 @@ namespace Game.Tests
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
+				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 					lobby.Tap("TeamManagerment(Clone)/2.tab");
@@ -128,11 +127,14 @@ namespace Game.Tests
 					lobby.Tap("TeamManagerment(Clone)/btnCardPoten");
 					lobby.Tap("m_PotenButton0");
 					lobby.Tap("m_Poten_YesType0");
-					lobby.Sent(EnumList.eWEBCOMM.GAME_LEADERSHIPENABLE);
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_LEADERSHIPENABLE);
 					Assert.True(Player.RunUntil(() => GameObject.Find("m_Poten_YesType1") != null));
 					Assert.NotNull(GameObject.Find("m_SubCardUpgradePopup/m_Success"));
 					lobby.Tap("m_Poten_YesType1");
 				});
+				// The coach's leadership request, not a player's potential one.
+				Assert.Equal(1201L, (long)body["account_player_idx"]);
+				Assert.DoesNotContain(lobby.Server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_POTENTIALENABLE));
 				// The coach's first leadership (the reply's [1, 0, 0]) now on.
 				Assert.Equal("Control", Label("m_PotenName0"));
 				Assert.Equal("[00FF00](+3)", Label("m_PotenState0"));
