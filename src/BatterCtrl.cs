@@ -1494,7 +1494,9 @@ public class BatterCtrl : MonoBehaviour
 		}
 		else if (TutorialMgr.GetInstance().m_eType == eTUTORIAL.GAME_SINGLE_20)
 		{
+			// The pitching tutorial's last pitch (its step 20) is swung at; with it the tutorial ends.
 			result = 1;
+			TutorialMgr.GetInstance().m_eType = eTUTORIAL.NONE;
 		}
 
 		if (result == 0)

@@ -422,7 +422,7 @@ namespace Data_Base
 			case PLAYER_TYPE.PITCHER:
 				{
 					PitcherInfo pPit = GetPitcherByIndex(nIndex);
-					if (pPit != null) { stHP.grade = pPit.grade; stHP.maxLevel = pPit.maxLevel; stHP.nextGrade = pPit.nextGrade; stHP.MaxGrade = pPit.maxGrade; }
+					if (pPit != null) { stHP.grade = pPit.grade; stHP.maxLevel = pPit.maxLevel; stHP.nextGrade = pPit.nextGrade; stHP.MaxGrade = pPit.maxGrade; stHP.current_stamina[1] = pPit.current_stamina[1]; }
 					int nMark = BookMark(nType, nIndex);
 					if (nMark >= 0 && nMark < m_nCheckPit.Length) m_nCheckPit[nMark] = '1';
 				}
