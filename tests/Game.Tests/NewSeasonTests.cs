@@ -16,6 +16,7 @@ namespace Game.Tests
 			{
 				TeamLeagueData league = TeamLeagueData.GetInstance();
 				int nState = league.m_stTeamLeagueData.nState;
+				TeamLeagueData.ST_MIDDLEPURPOSE middle = league.m_stTeamLeagueData.stMiddlePurpose;
 				stSCHEDULE schedule = PennantData.GetInstance().m_stSchedule;
 				int nGame = Util.Utility.G_GetInt(schedule.game);
 				int nLevel = Net_Data.GetInstance().m_nSingleLevel;
@@ -52,6 +53,7 @@ namespace Game.Tests
 				finally
 				{
 					league.m_stTeamLeagueData.nState = nState;
+					league.m_stTeamLeagueData.stMiddlePurpose = middle;
 					PennantData.GetInstance().m_stSchedule = schedule;
 					Util.Utility.G_SetInt(schedule.game, nGame);
 					Net_Data.GetInstance().m_nSingleLevel = nLevel;
