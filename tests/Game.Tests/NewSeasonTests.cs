@@ -1,3 +1,4 @@
+using System.Linq;
 using Data_Base;
 using Network_Web;
 using UIManager;
@@ -6,11 +7,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The single season's new season by taps: its difficulty pick.</summary>
+	/// <summary>The single season's new season by taps: its difficulty pick, and its first goal.</summary>
 	public class NewSeasonTests
 	{
 		[Fact]
-		public void WithNoSeasonTheSeasonPagesDifficultyPickCreatesOneAtTheLevelTapped()
+		public void WithNoSeasonTheSeasonPagesDifficultyPickCreatesOneAtTheLevelTappedWhoseGoalEntryClaimsNoReward()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
@@ -23,6 +24,8 @@ namespace Game.Tests
 				// The last season ended (as the season's end leaves it, GoldenGlovePopup.CallBackSeason), one game into it.
 				league.m_stTeamLeagueData.nState = 2;
 				Util.Utility.G_SetInt(schedule.game, 1);
+				// (the goal state as a new account's, never set)
+				league.m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
 				try
 				{
 					LitJson.JsonData sent = null;
@@ -40,6 +43,15 @@ namespace Game.Tests
 					Assert.Equal(0, Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game));
 					Assert.Equal(eMANU.SINGLE, ViewManager.GetInstance().m_eViewMode);
 					Assert.Null(GameObject.Find("Window/Buttons/2"));
+
+					// Its goal entry opens the goal setting: no goal is set yet, so no goal reward is claimed.
+					Player.NoExceptions(() => {
+						Assert.True(Player.RunUntil(() => GameObject.Find("ScheduleItem/m_MiddleInfo") != null && !Player.Locked, 5f));
+						lobby.Tap("ScheduleItem/m_MiddleInfo");
+						lobby.Sent(EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSEINFO);
+						Assert.True(Player.RunUntil(() => GameObject.Find("m_middlePurposeSetting") != null && !Player.Locked, 5f), "goal setting");
+					});
+					Assert.DoesNotContain(lobby.Server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSEREWARD));
 
 					// Back to the season being played: no pick.
 					Player.NoExceptions(() => {
