@@ -164,25 +164,38 @@ namespace GameManager
 		}
 
 		/// <summary>
-		/// 공을 쥔 수비수가 던질 베이스: 아직 베이스에 닿지 않은 주자 가운데 가장 앞선 주자가 향하는 베이스.
+		/// 공을 쥔 수비수가 던질 베이스: 아직 베이스에 닿지 않은 주자 가운데 송구가 먼저 닿는 가장 앞선 주자가 향하는 베이스
+		/// (송구가 늦는 주자는 두고 다음 주자를 본다; 아무도 잡을 수 없으면 가장 뒤의 주자가 향하는 베이스).
 		/// 그 베이스를 자기가 커버하고 있으면 던지지 않는다. 뛰는 주자가 없으면 -1 (공을 쥐고 플레이 끝).
 		/// </summary>
 		public int Get_ThrowBase(int _player)
 		{
 			int target = -1;
 			int lead = -1;
+			int trail = -1;
+			int trailOrder = int.MaxValue;
+			DefenderCtrl thrower = baseBallManager.CDEFENDER(_player);
 			for (int i = 0; i < 4; i++)
 			{
-				Runner_Data r = baseBallManager.CRUNNER(i).m_data;
+				RunnerCtrl runner = baseBallManager.CRUNNER(i);
+				Runner_Data r = runner.m_data;
 				if (r.m_idx == -1 || r.m_bOut || r.m_bScore || r.m_bArrive || r.m_basenext == -1)
 					continue;
 				int order = r.m_basenext == 0 ? 4 : r.m_basenext;	// 홈이 가장 앞
-				if (order > lead)
+				if (order < trailOrder)
+				{
+					trailOrder = order;
+					trail = r.m_basenext;
+				}
+				bool bTouchBase = false;
+				if (order > lead && thrower.Get_ThrowTime(r.m_basenext, ref bTouchBase) < runner.Get_Basenext_Time(r.m_basenext))
 				{
 					lead = order;
 					target = r.m_basenext;
 				}
 			}
+			if (target == -1)
+				target = trail;
 			if (target != -1 && Get_ActionPlayer((EnumList.DEF_ACTION)target) == _player)
 				return -1;
 			return target;
