@@ -37,6 +37,9 @@ namespace GameManager
 			matchInfo.m_Weather = menu.m_Weather;
 			matchInfo.bFullCountMode = menu.m_bFullCount;
 			matchInfo.m_bAutoPlay = _subType == EnumList.MATCH_SUBTYPE.AUTO;
+			// 도전 모드에서 자동 아이템(Challenge_Single 의 m_bAutoBtn)을 쓴 경기는 처음부터 자동 경기
+			if (menu.m_bChallengeMode && menu.m_bAutoBtn)
+				matchInfo.m_bAutoPlay = matchInfo.m_bAutoPlayItem = true;
 			Utility.G_SetInt(matchInfo.m_nInningMode, menu.m_Inning > 0 ? menu.m_Inning : INNING_DEFAULT);
 			matchInfo.stInfo.Clear();
 			Utility.G_SetInt(matchInfo.stInfo.inning, 0);		// 이닝은 0 부터 (화면에는 +1)
