@@ -1,0 +1,303 @@
+// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups and the mail taken.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace Server
+{
+	public sealed partial class WebServer
+	{
+		/// <summary>The cards a pack holds, in turn: the batter cards the game ships (c_dbfile/batter_card), the book's season first.</summary>
+		static readonly int[] s_PackCards = { 200018, 200019, 200020, 200001, 200002, 200003, 200004, 200005, 200006, 200007, 200008, 200009, 200010, 200011, 200013, 200014, 200015, 200016, 200017 };
+		/// <summary>The new and returning users' missions the game ships (c_dbfile/new_mission_data), by user type.</summary>
+		static readonly Dictionary<int, int[]> s_NewUserMissions = new Dictionary<int, int[]> { { 1, new[] { 0, 1 } }, { 2, new[] { 10, 11 } }, { 3, new[] { 20 } } };
+		/// <summary>The first serial of the cards an account buys, past the ones the replies name.</summary>
+		const int FirstBoughtSerial = 5001;
+
+		/// <summary>What an account's play changed, first taken from the replies file's account.</summary>
+		sealed class Progress
+		{
+			/// <summary>The cards bought, as the login lists the owned ones.</summary>
+			public readonly JsonArray Cards = new JsonArray();
+			public int Bought;
+			/// <summary>The missions as the client saves them: [type, slot, mission, progress, state (2 claimed)].</summary>
+			public JsonArray Missions = new JsonArray();
+			public int AchieveLevel, AchieveValue;
+			/// <summary>[user type, mission (255 none), progress].</summary>
+			public int[] NewUser = { 0, 255, 0 };
+			/// <summary>The card battle skill owned of each type (its code) and the type worn.</summary>
+			public readonly SortedDictionary<int, int> Skills = new SortedDictionary<int, int>();
+			public int SkillWorn = -1;
+			/// <summary>The derby batter's trained levels.</summary>
+			public int[] BatterLevels = new int[0];
+			public readonly HashSet<int> MailTaken = new HashSet<int>();
+		}
+
+		readonly Dictionary<int, Progress> m_Progress = new Dictionary<int, Progress>();
+
+		Progress ProgressOf(int nAccount)
+		{
+			Progress p;
+			if (m_Progress.TryGetValue(nAccount, out p))
+			{
+				return p;
+			}
+			p = new Progress();
+			JsonObject login = FileReply("login");
+			if (login?["editedGameMissionInfo"] is JsonArray missions)
+			{
+				foreach (JsonNode row in missions)
+				{
+					p.Missions.Add(new JsonArray((int)row[3], (int)row[0], (int)row[1], (int)row[2], (int)row[4]));
+				}
+			}
+			if (login?["achieve_info"] is JsonArray achieve)
+			{
+				p.AchieveLevel = (int)achieve[0];
+				p.AchieveValue = (int)achieve[1];
+			}
+			if (login?["newComebackMissionInfo"] is JsonArray newUser)
+			{
+				p.NewUser = newUser.Select(n => (int)n).ToArray();
+			}
+			// (the shipped skill table holds two levels of each type: codes 2 * type and the one after)
+			if (FileReply("game/battle_basicinfo")?["skill_info"] is JsonArray skills)
+			{
+				foreach (JsonNode row in skills)
+				{
+					p.Skills[(int)row[0] / 2] = (int)row[0];
+					if ((int)row[1] == 1)
+					{
+						p.SkillWorn = (int)row[0] / 2;
+					}
+				}
+			}
+			if (FileReply("game/homerun_gameinfo")?["batter_level"] is JsonArray levels)
+			{
+				p.BatterLevels = levels.Select(n => (int)n).ToArray();
+			}
+			m_Progress[nAccount] = p;
+			return p;
+		}
+
+		JsonObject FileReply(string path)
+		{
+			string fields;
+			return m_FileReplies.TryGetValue(path, out fields) ? JsonNode.Parse("{" + fields + "}").AsObject() : null;
+		}
+
+		/// <summary>
+		/// Keeps what a request changes of the account's state and, for a reply from the replies file,
+		/// answers from it: a card pack holds as many cards as the pack bought (the shop's own goods list
+		/// says how many), the login lists the cards bought, the missions and achievement saved or claimed
+		/// and the new user's mission; a claim marks its missions claimed and moves the achievement or the
+		/// new user's mission on; a level-up raises the skill or the derby stat asked for; the mail taken
+		/// leaves the list.
+		/// </summary>
+		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
+		{
+			if (nAccount == 0)
+			{
+				return fields;
+			}
+			Progress p = ProgressOf(nAccount);
+			JsonObject body = null;
+			try
+			{
+				body = JsonNode.Parse("{" + string.Join(",", sent.Select(s => "\"" + s.Key + "\":" + s.Value)) + "}").AsObject();
+			}
+			catch (Exception)
+			{
+				body = new JsonObject();
+			}
+			JsonObject reply = bFile && fields.Trim().Length > 0 ? JsonNode.Parse("{" + fields + "}").AsObject() : new JsonObject();
+			switch (path)
+			{
+				case "login":
+					if (reply["have_player_info"] is JsonArray owned)
+					{
+						foreach (JsonNode card in p.Cards)
+						{
+							owned.Add(card.DeepClone());
+						}
+					}
+					if (reply["achieve_info"] != null)
+					{
+						reply["achieve_info"] = new JsonArray(p.AchieveLevel, p.AchieveValue);
+					}
+					if (reply["editedGameMissionInfo"] != null)
+					{
+						reply["editedGameMissionInfo"] = new JsonArray(p.Missions.Select(m => (JsonNode)new JsonArray((int)m[1], (int)m[2], (int)m[3], (int)m[0], (int)m[4])).ToArray());
+					}
+					if (reply["newComebackMissionInfo"] != null)
+					{
+						reply["newComebackMissionInfo"] = new JsonArray(p.NewUser.Select(n => (JsonNode)n).ToArray());
+					}
+					break;
+				case "item/cardbuy":
+					if (reply["card_list"] is JsonArray cards && cards.Count > 0)
+					{
+						JsonNode template = cards[0];
+						cards.Clear();
+						for (int i = PackCount(Int(sent, "shop_index"), Int(sent, "bundle")); i > 0; i--)
+						{
+							JsonArray card = template.DeepClone().AsArray();
+							card[0] = FirstBoughtSerial + p.Bought;
+							card[1] = s_PackCards[p.Bought % s_PackCards.Length];
+							p.Bought++;
+							cards.Add(card);
+							JsonArray have = card.DeepClone().AsArray();
+							have.Add(0);
+							p.Cards.Add(have);
+						}
+					}
+					break;
+				case "game/missionandachievesave":
+					p.AchieveLevel = Int(sent, "achieve_level");
+					p.AchieveValue = Int(sent, "achieve_value");
+					if (body["mission_list"] is JsonArray saved && saved.Count > 0)
+					{
+						p.Missions = saved.DeepClone().AsArray();
+					}
+					break;
+				case "game/missionandachievereward":
+					foreach (JsonNode mission in p.Missions)
+					{
+						string list = (int)mission[0] == 2 ? "weekly_idx_list" : (int)mission[0] == 3 ? "monthly_idx_list" : "mission_idx_list";
+						if ((int)mission[0] == Int(sent, "mission_type") && Int(sent, "achieve") == 0 && body[list] is JsonArray ids && ids.Any(id => (int)id == (int)mission[2]))
+						{
+							mission[4] = 2;
+						}
+					}
+					if (Int(sent, "achieve") == 1)
+					{
+						p.AchieveLevel++;
+						p.AchieveValue = 0;
+					}
+					break;
+				case "game/achievereward":
+				case "game/achievementcomplete":
+					p.AchieveLevel = Int(sent, "achieve_level") + 1;
+					p.AchieveValue = 0;
+					break;
+				case "login/newcomebackmissionsave":
+					p.NewUser[1] = Int(sent, "mission_idx");
+					p.NewUser[2] = Int(sent, "progress");
+					break;
+				case "login/newcomebackmissionreward":
+					int[] newUserMissions;
+					int nNext = s_NewUserMissions.TryGetValue(p.NewUser[0], out newUserMissions) ? Array.IndexOf(newUserMissions, Int(sent, "mission_idx")) + 1 : 0;
+					p.NewUser[1] = nNext > 0 && nNext < newUserMissions.Length ? newUserMissions[nNext] : 255;
+					p.NewUser[2] = 0;
+					if (reply["mission_idx"] != null)
+					{
+						reply["mission_idx"] = p.NewUser[1];
+						reply["progress"] = 0;
+					}
+					break;
+				case "game/battle_skillbuy":
+					p.Skills[Int(sent, "skill_type")] = Int(sent, "skill_idx");
+					break;
+				case "game/battle_skillequip":
+					p.SkillWorn = Int(sent, "skill_type");
+					break;
+				case "game/battle_skilllevelup":
+					int nType = Int(sent, "skill_type"), nSkill;
+					bool bRaised = p.Skills.TryGetValue(nType, out nSkill) && nSkill == nType * 2;
+					if (bRaised)
+					{
+						p.Skills[nType] = nSkill + 1;
+					}
+					if (reply["result"] != null)
+					{
+						reply["result"] = bRaised ? 1 : 0;
+						reply["skill_idx"] = p.Skills.TryGetValue(nType, out nSkill) ? nSkill : -1;
+					}
+					break;
+				case "game/battle_basicinfo":
+					if (reply["skill_info"] != null)
+					{
+						reply["skill_info"] = new JsonArray(p.Skills.Select(s => (JsonNode)new JsonArray(s.Value, s.Key == p.SkillWorn ? 1 : 0)).ToArray());
+					}
+					break;
+				case "game/homerun_levelenchant":
+					int nStat = Int(sent, "level_type") - 1;
+					bool bTrained = nStat >= 0 && nStat < p.BatterLevels.Length;
+					if (bTrained)
+					{
+						p.BatterLevels[nStat]++;
+					}
+					if (reply["success"] != null)
+					{
+						reply["success"] = bTrained ? 1 : 0;
+						reply["fail_count"] = 0;
+					}
+					break;
+				case "message/receive":
+					if (body["gift_idx_list"] is JsonArray taken)
+					{
+						foreach (JsonNode gift in taken)
+						{
+							p.MailTaken.Add((int)gift);
+						}
+					}
+					break;
+			}
+			if (!bFile || fields.Trim().Length == 0)
+			{
+				return fields;
+			}
+			if (path.StartsWith("game/homerun_") && reply["batter_level"] != null)
+			{
+				reply["batter_level"] = new JsonArray(p.BatterLevels.Select(n => (JsonNode)n).ToArray());
+			}
+			if (path.StartsWith("game/") && path.Contains("achieve") && reply["achieve_level"] != null)
+			{
+				reply["achieve_level"] = p.AchieveLevel;
+				reply["achieve_value"] = p.AchieveValue;
+				if (reply["mission_list"] != null)
+				{
+					reply["mission_list"] = p.Missions.DeepClone();
+				}
+			}
+			if (path == "message/list" && reply["gift_list"] is JsonArray mail)
+			{
+				foreach (JsonNode gift in mail.Where(g => p.MailTaken.Contains((int)g[0])).ToList())
+				{
+					mail.Remove(gift);
+				}
+				reply["new_mail"] = mail.Count > 0 ? 1 : 0;
+			}
+			return Inner(reply.ToJsonString(s_Plain));
+		}
+
+		/// <summary>How many cards the shop's goods list (its reply to the card shop's list) gives for a pack's bundle (1 based); 1 when it names none.</summary>
+		int PackCount(int nShopIndex, int nBundle)
+		{
+			string fields;
+			lock (m_Replies)
+			{
+				if (!m_Replies.TryGetValue("game/playerlist", out fields) && !m_FileReplies.TryGetValue("game/playerlist", out fields))
+				{
+					return 1;
+				}
+			}
+			JsonObject goods = JsonNode.Parse("{" + fields + "}").AsObject();
+			foreach (string list in new[] { "goods_player_list", "goods_event_player_list" })
+			{
+				if (goods[list] is JsonArray rows)
+				{
+					foreach (JsonNode row in rows)
+					{
+						if ((int)row[0] == nShopIndex && row[10] is JsonArray counts && nBundle >= 1 && nBundle <= counts.Count)
+						{
+							return (int)counts[nBundle - 1];
+						}
+					}
+				}
+			}
+			return 1;
+		}
+	}
+}
