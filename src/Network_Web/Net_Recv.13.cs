@@ -1010,7 +1010,8 @@ public partial class Net_Recv
 	}
 
 	/// <summary>
-	/// achieve_level and achieve_value: the achievement the player is on and its progress.
+	/// achieve_level and achieve_value: the achievement the player is on and its progress (the list
+	/// from that level, as the login loads it).
 	/// </summary>
 	static void ShopReadAchieve(JSonUnity jsonUnity)
 	{
@@ -1020,6 +1021,7 @@ public partial class Net_Recv
 
 		ushort nLevel = (ushort)int.Parse(strLevel);
 		AchieveManager.instance.currentLevel = nLevel;
+		AchieveManager.instance.LoadAchieves();
 		AchieveManager.instance.SerServerInfo(nLevel, GetKeyInt(jsonUnity, "achieve_value", 0));
 	}
 

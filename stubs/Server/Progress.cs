@@ -97,10 +97,6 @@ namespace Server
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
-			if (nAccount == 0)
-			{
-				return fields;
-			}
 			Progress p = ProgressOf(nAccount);
 			JsonObject body = null;
 			try

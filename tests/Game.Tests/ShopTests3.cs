@@ -58,7 +58,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>A tap, then frames until the server has the request of that path and its reply is handled.</summary>
-		static LitJson.JsonData TapFor(WebServer server, string path, EnumList.eWEBCOMM eType)
+		internal static LitJson.JsonData TapFor(WebServer server, string path, EnumList.eWEBCOMM eType)
 		{
 			string strPath = WebServer.PathOf(eType);
 			int nBefore = server.Requests.Count;
@@ -70,20 +70,13 @@ namespace Game.Tests
 			return LitJson.JsonMapper.ToObject(server.Requests.Skip(nBefore).Last(r => r.Key == strPath).Value);
 		}
 
-		const string ScoutGoods = "\"today_scout\":0,\"scout_time\":0,\"scout_active\":0,\"goods_player_list\":[[1,1,1,1,0,0,\"Batter Scout\",\"A batter card\",[1,1,1,-1,-1,-1],[100,280,450,850],[1,3,5,10]]],"
-			+ "\"goods_event_player_list\":[],\"stress_info\":[0,0,1000,100000,0,\"Scout Bonus\"]";
-
 		[Fact]
 		public void ATenCardPackBoughtOnTheScoutTabShowsEachCardAndClosesOnTheNewCount()
 		{
-			using (WebServer server = Web.Start(true))
-			using (new Lobby(server))
+			// (the account of the stand-in's replies, its 33 cards, as the pack's cards come from the shipped card table)
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
-				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERLIST, ScoutGoods);
-				// Today's player offered beside the packs: a batter of the test's card table.
-				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":50,\"price_type\":1,\"time\":7200,\"today_scout\":0");
-				server.Answer(EnumList.eWEBCOMM.ITEM_CARDBUY, "\"card_list\":[" + string.Join(",", Enumerable.Range(0, 10).Select(i => "[" + (9001 + i) + ",12,0,0,1]"))
-					+ "],\"guny\":1000,\"cash\":20,\"stress_value\":0,\"stress_reward\":0");
+				WebServer server = lobby.Server;
 				LitJson.JsonData sent = null;
 				Player.NoExceptions(() => {
 					Player.Tap("btnShop");
@@ -107,7 +100,7 @@ namespace Game.Tests
 					StartupScene.Frames(2);
 				});
 				Assert.Null(UnityEngine.Object.FindObjectOfType<CardBuyEffectPopup>());
-				Assert.Equal("10/100", NewShopPage.GetInstance().m_HaveCardCnt.text);
+				Assert.Equal("43/40", NewShopPage.GetInstance().m_HaveCardCnt.text);
 			}
 		}
 	
