@@ -188,8 +188,12 @@ public class RewardCard : MonoBehaviour
 		}
 		if (m_CardSerialCount != null)
 			m_CardSerialCount.text = string.Empty;
-		SetButton(_target, _function);
+		SetButton(_target, _function ?? s_ShopSelect[_shopType]);
 	}
+
+	// A shop row's tap goes to its tab's selection on the page that drew it.
+	static readonly string[] s_ShopSelect = { "SelectMiddle_SCOUT", "SelectMiddle_SCOUT", "SelectMiddle_ITEM", "SelectMiddle_PACKAGE",
+		"SelectMiddle_EQUIP", "SelectMiddle_MAGUBALL", "SelectMiddle_GOLD", "SelectMiddle_BAT" };
 
 	// 팔 상품이 없는 칸
 	public void DrawEmptyCard(int _shopType)
