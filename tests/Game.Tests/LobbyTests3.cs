@@ -96,5 +96,135 @@ namespace Game.Tests
 				Assert.Equal(5, Util.Card_Utill.GetInstance().m_nTeamPage);
 			}
 		}
+
+		[Fact]
+		public void TheMiniAchievementOpensTheMissionPageWhoseAttendanceButtonOpensTheCheckIn()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// Level 1 (Achieve 2) under way: the lobby's mini achievement shows it.
+				AchieveManager.instance.currentLevel = 1;
+				AchieveManager.instance.LoadAchieves();
+				using (new ShopTests3.Lobby(server))
+				{
+					// The month's rewards, as the lobby's entry asks for them (its reply's box closed).
+					Player.NoExceptions(() => {
+						server.Request(EnumList.eWEBCOMM.ATTENDREWARDLISTREQUEST);
+						Util.PopupBox.GetInstance().DeletePopupAll();
+						StartupScene.Frames(2);
+					});
+					Player.NoExceptions(() => {
+						Player.Tap("MainMission");
+						StartupScene.Frames(10);
+						Assert.Equal(eMANU.MiSSION, ViewManager.GetInstance().m_eViewMode);
+						Player.Tap("0.MissionPage/btnAttendance");
+						StartupScene.Frames(3);
+					});
+					Assert.NotNull(Object.FindObjectOfType<AttendanceBox>());
+				}
+			}
+		}
+
+		[Fact]
+		public void TheTopBarsSocialButtonOpensFriendManagement()
+		{
+			WebServer server = Player.EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => Player.TapFor(server, "Frame_Top/btnSocial", "friend/maguuserlist"));
+				Assert.Equal(eMANU.FRIENDMANAGE, ViewManager.GetInstance().m_eViewMode);
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
+		}
+
+		[Fact]
+		public void TheLevelUpPopupsInfoButtonOpensTheGradeRewardsAndItsYesButtonClosesIt()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ShopTests3.Lobby(server))
+			{
+				User_UpGradePopup popup = null;
+				Player.NoExceptions(() => {
+					// As the level-up effect's clip event opens it on the lobby.
+					Util.PopupBox.GetInstance().SetUserUpgradeBox(2, true);
+					StartupScene.Frames(2);
+					popup = Object.FindObjectOfType<User_UpGradePopup>();
+					Player.Tap(popup.name + "/btnInfo");
+					StartupScene.Frames(2);
+					Assert.NotNull(Object.FindObjectOfType<User_GradeRewardPopup>());
+					Player.Tap(popup.name + "/btnYes");
+					StartupScene.Frames(2);
+				});
+				Assert.Null(Object.FindObjectOfType<User_UpGradePopup>());
+			}
+		}
+
+		[Fact]
+		public void TheOptionPagesLinksOpenTheirWebViewsAndTheInquiryTheConsult()
+		{
+			WebServer server = Player.EnterLobby();
+			{
+				// The customer support's native side, which the inquiry calls.
+				System.Collections.Generic.List<string> consult = new System.Collections.Generic.List<string>();
+				AndroidJavaClass.RegisterHandler("bp.bridge.BridgeForQUASARENCustomerSupport", (method, args) => { consult.Add(method); return null; });
+				bool bGift = BpCDNConfig.GetInstance().GiftSocialPointEnable;
+				BpCDNConfig.GetInstance().GiftSocialPointEnable = true;
+				try
+				{
+					Player.NoExceptions(() => {
+						Player.Tap("btnOption");
+						StartupScene.Frames(3);
+						Player.Tap("OptionPage/Tab/4");
+						StartupScene.Frames(1);
+						foreach (string[] link in new[] { new[] { "btnHelp", "WebView_Help", "help.html" }, new[] { "btnFAQ", "WebView_FAQ", "faq.asp" },
+							new[] { "btnPolicy", "WebView_Policy", "policy.asp" }, new[] { "m_HomepageButton", "WebView_HomePage", "cafe_url_text1" } })
+						{
+							Player.Tap(link[0]);
+							Assert.True(Player.RunUntil(() => GameObject.Find(link[1]) != null && (GameObject.Find(link[1]).GetComponent<BpWebView.BpWebViewUnit>().URL ?? "").Contains(link[2]), 2f), link[0]);
+							// (its close button touched, the view goes)
+							Assert.True(Player.RunUntil(() => GameObject.Find(link[1]) == null, 2f), link[0]);
+							StartupScene.Frames(2);
+						}
+						Player.Tap("btnInquiry");
+					});
+					Assert.Contains("ShowConsult", consult);
+				}
+				finally
+				{
+					BpCDNConfig.GetInstance().GiftSocialPointEnable = bGift;
+					Player.LeaveLobby(server);
+				}
+			}
+		}
+
+		[Fact]
+		public void TheLockedGiftSwitchOfABlockedAccountTellsWhy()
+		{
+			WebServer server = Player.EnterLobby();
+			{
+				SeldeTraAccount.SeldeTraAccountUserInfo user = SeldeTraAccount.SeldeTraAccountManager.GetInstance().MyUserInfo;
+				SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(new SeldeTraAccount.SeldeTraAccountUserInfo("slugger", "77", "none", true, "77", "77"));
+				try
+				{
+					Player.NoExceptions(() => {
+						Player.Tap("btnOption");
+						StartupScene.Frames(3);
+						Player.Tap("OptionPage/Tab/3");
+						StartupScene.Frames(1);
+						Player.Tap("m_opt_Gift/KakaoBlock");
+						StartupScene.Frames(2);
+					});
+					Assert.Contains(Object.FindObjectsOfType<UILabel>(), label => label.text == "Net_Recv_text74");
+				}
+				finally
+				{
+					SeldeTraAccount.SeldeTraAccountManager.GetInstance().SetUserInfo(user);
+					Player.LeaveLobby(server);
+				}
+			}
+		}
 	}
 }
