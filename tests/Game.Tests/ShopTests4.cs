@@ -31,6 +31,10 @@ namespace Game.Tests
 			using (WebServer server = Web.Start(true))
 			using (new ShopTests3.Lobby(server))
 			{
+				// An account with the scout report off: the tab shows today's player alone.
+				Net_Data.GetInstance().m_nScoutActive = 0;
+				// (no offer of today's player loaded yet: the tab asks for it)
+				Net_Data.GetInstance().m_stTodayPlayerInfo.nTime = 0;
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERLIST, ScoutGoods.Replace("\"scout_active\":1", "\"scout_active\":0"));
 				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":70,\"price_type\":1,\"time\":7200,\"today_scout\":0");
 				Player.NoExceptions(() => {
@@ -42,6 +46,40 @@ namespace Game.Tests
 				TodayScoutPopup popup = Object.FindObjectOfType<TodayScoutPopup>();
 				Assert.NotNull(popup);
 				Assert.Equal("70", popup.m_Gold.text);
+			}
+		}
+
+		[Fact]
+		public void TheStressBarsButtonTogglesItsTextAndAPackThatFillsTheBarShowsTheRewardUntilItsYes()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ShopTests3.Lobby(server))
+			{
+				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERLIST, ScoutGoods);
+				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":50,\"price_type\":1,\"time\":7200,\"today_scout\":0");
+				// The pack bought fills the bar (100000) and earns its reward.
+				server.Answer(EnumList.eWEBCOMM.ITEM_CARDBUY, "\"card_list\":[[9001,12,0,0,1]],\"guny\":1000,\"cash\":20,\"stress_value\":100000,\"stress_reward\":1");
+				GameObject notice = null;
+				Player.NoExceptions(() => {
+					OpenScoutTab(server);
+					GameObject text = NewShopPage.GetInstance().m_StressText[1].gameObject;
+					Assert.True(text.activeSelf);
+					Player.Tap("StressDescBtn");
+					Assert.False(text.activeSelf);
+					Player.Tap("StressDescBtn");
+					Assert.True(text.activeSelf);
+
+					Player.Tap("CardBuyButton0");
+					StartupScene.Frames(2);
+					Player.TapFor(server, "btn_price", WebServer.PathOf(EnumList.eWEBCOMM.ITEM_CARDBUY));
+					CardBuyEffectPopup popup = Object.FindObjectOfType<CardBuyEffectPopup>();
+					notice = popup.m_StressParent[1];
+					Assert.True(Player.RunUntil(() => notice.activeSelf, 20f));
+					Player.Tap(popup.name + "/m_StressParent1/btnStressYes");
+					StartupScene.Frames(1);
+				});
+				Assert.False(notice.activeSelf);
+				Assert.Equal(new Vector3(0.4f, 0.4f, 1), Object.FindObjectOfType<CardBuyEffectPopup>().m_StressParent[0].transform.localScale);
 			}
 		}
 
