@@ -226,5 +226,45 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void TheGuerrillaIconOfADoneGuerrillaMissionClaimsItsReward()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// The login's guerrilla mission: mission 1, done, its reward not taken.
+				MissionData data = MissionData.GetInstance();
+				data.Init_MissionData(MISSIONTYPE.GUERILLA);
+				data.Init_MissionData(MISSIONTYPE.GUERILLA, 0, 1, 1, 1);
+				data.Sort_MissionList(MISSIONTYPE.GUERILLA);
+				data.Convert_MissionListArry(MISSIONTYPE.GUERILLA);
+				data.Clear_MissionInfoList();
+				try
+				{
+					using (new ShopTests3.Lobby(server))
+					{
+						LitJson.JsonData sent = null;
+						Player.NoExceptions(() => {
+							// The lobby's entry chain ends on the guerrilla check, which shows the icon.
+							Assert.True(Player.RunUntil(() => GameObject.Find("m_EventButton2") != null, 5f));
+							Player.TapFor(server, "m_EventButton2", WebServer.PathOf(EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD));
+							sent = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD)).Value);
+						});
+						Assert.Equal(1, (int)sent["mission_idx_list"][0]);
+						// The cheer girl's guide comes up after the reward; its close button takes it away.
+						Assert.NotNull(Object.FindObjectOfType<GuerrillaPopup>());
+						Player.NoExceptions(() => {
+							Player.Tap("GuerrillaPopup/btnCancel");
+							StartupScene.Frames(2);
+						});
+						Assert.Null(Object.FindObjectOfType<GuerrillaPopup>());
+					}
+				}
+				finally
+				{
+					data.Init_MissionData(MISSIONTYPE.GUERILLA);
+				}
+			}
+		}
 	}
 }
