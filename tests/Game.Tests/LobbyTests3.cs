@@ -266,5 +266,66 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void TheQuickMenusMixFormulaButtonOpensTheFormulasWhoseButtonsSearchShowBuyAndLock()
+		{
+			// (the replies' account, whose team table names the formulas' teams)
+			WebServer server = Player.EnterLobby();
+			try
+			{
+				ScoutMixEffect formulas = null;
+				Player.NoExceptions(() => {
+					Player.TapFor(server, "objMixFormula", "item/compose_formula_info");
+					Assert.True(Player.RunUntil(() => GameObject.Find("Mix_formula(Clone)") != null));
+					StartupScene.Frames(3);
+					formulas = ScoutMixEffect.GetInstance();
+					// The team search: a team that has formulas picked, then searched; the search box closes.
+					Player.Tap("btnSort");
+					Assert.True(formulas.searchPopup.activeSelf);
+					GameObject pick = Enumerable.Range(1, 19).Select(i => GameObject.Find("searchPopup/objteam/team" + i)).First(t => t.GetComponent<UISprite>().spriteName == "common_list_bg_S");
+					Player.Tap("searchPopup/objteam/" + pick.name);
+					Assert.Equal("common_list_bg_S_me", pick.GetComponent<UISprite>().spriteName);
+					string team = pick.transform.Find("Label").GetComponent<UILabel>().text;
+					Player.Tap("searchPopup/btnOK");
+					Assert.False(formulas.searchPopup.activeSelf);
+					Assert.Equal(team, formulas.lb_search.text);
+					Player.Tap("btnSort");
+					Player.Tap("searchPopup/btnClose");
+					Assert.False(formulas.searchPopup.activeSelf);
+					// The reset time's notice.
+					Player.Tap("btnResetTime");
+					StartupScene.Frames(2);
+					Assert.Contains(Object.FindObjectsOfType<UILabel>(), label => label.text.StartsWith("mix_text10"));
+					Util.PopupBox.GetInstance().DeletePopupAll();
+
+					// The list's first formula: its result card's info, then bought.
+					Player.Tap("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/0");
+					StartupScene.Frames(1);
+					Player.Tap("result_card");
+					StartupScene.Frames(2);
+					Assert.NotNull(Object.FindObjectOfType<PlayerInfoPopup>());
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					StartupScene.Frames(1);
+					// Its first ingredient's info, and the lock of an owned ingredient.
+					Player.Tap("0.ingredient");
+					StartupScene.Frames(2);
+					Assert.NotNull(Object.FindObjectOfType<PlayerInfoPopup>());
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					StartupScene.Frames(1);
+					int owned = Enumerable.Range(0, 5).First(i => GameObject.Find(i + ".ingredient/" + i + ".lock") != null);
+					Player.TapFor(server, owned + ".ingredient/" + owned + ".lock/m_CardLock" + owned, WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOCKCARD));
+					Assert.Equal("ui_icon_lock", GameObject.Find("m_CardLock" + owned).GetComponent<UISprite>().spriteName);
+					Player.Tap("obj_buyBtn");
+					StartupScene.Frames(2);
+					Player.TapFor(server, "btn_yes", "item/compose_formula_buy");
+				});
+				Assert.Equal(1, (int)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "item/compose_formula_buy").Value)["formula_idx"]);
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
+		}
 	}
 }
