@@ -94,5 +94,107 @@ namespace Game.Tests
 				Assert.Equal((int)order["position1"], PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].currentPosition);
 			}
 		}
+
+		[Fact]
+		public void TheAutoLineUpPopupsYesBringsTheBetterOwnedCardIntoTheLineUp()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					OpenTeam(lobby);
+					lobby.Tap(Team + "btnAutoLineUp");
+					AutoLineUpPopup popup = Object.FindObjectOfType<AutoLineUpPopup>();
+					Assert.NotNull(popup);
+					// Its cancel closes it; a second tap opens it again.
+					lobby.Tap(popup.name + "/btnCancel");
+					Assert.Null(Object.FindObjectOfType<AutoLineUpPopup>());
+					TeamManagerment.GetInstance().m_bAutoFlag = false;
+					lobby.Tap(Team + "btnAutoLineUp");
+					lobby.Tap(Object.FindObjectOfType<AutoLineUpPopup>().name + "/btnOK");
+					lobby.Sent(EnumList.eWEBCOMM.GAME_LINEUPCHANGE);
+					Assert.True(Player.RunUntil(() => !TeamManagerment.GetInstance().m_bAutoFlag, 10f));
+					// (its first change)
+					body = LitJson.JsonMapper.ToObject(lobby.Server.Requests.First(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_LINEUPCHANGE)).Value);
+				});
+				Assert.Null(Object.FindObjectOfType<AutoLineUpPopup>());
+				// The owned grade-3 first baseman takes the third slot from the line-up's one.
+				Assert.Equal(1003L, (long)body["account_player_idx1"]);
+				Assert.Equal(1019L, (long)body["account_player_idx2"]);
+				Assert.Equal(2, (int)body["line_up_slot2"]);
+				Assert.Equal(1019L, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[2].serial_idx);
+			}
+		}
+
+		[Fact]
+		public void TheCardInfoButtonOpensThePickedCardsUpgradePopupOnItsInfoTab()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					OpenTeam(lobby);
+					lobby.Tap(Team + "m_pGrid0/0/0");
+					lobby.Tap(Team + "btnCardInfo");
+					Assert.True(Player.RunUntil(() => Object.FindObjectOfType<CardEnchantPopup>() != null && !Player.Locked));
+				});
+				Assert.Equal(4, Net_Data.GetInstance().m_nCardUpgradePopupTab);
+				Assert.Equal(1001L, Util.Card_Utill.GetInstance().m_stEnchantData.batter.serial_idx);
+			}
+		}
+
+		[Fact]
+		public void TheMixFormulaButtonAsksForTheFormulasAndOpensTheirPage()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					OpenTeam(lobby);
+					lobby.Tap(Team + "MixFormula");
+					lobby.Sent(EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_INFO);
+					Assert.True(Player.RunUntil(() => GameObject.Find("Mix_formula(Clone)") != null && !Player.Locked));
+				});
+				Assert.Equal(3, Net_Data.GetInstance().formulaRemainCount);
+			}
+		}
+
+		[Fact]
+		public void TheLegendAndSetDeckInfoButtonsOpenTheirPopups()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					OpenTeam(lobby);
+					lobby.Tap(Team + "btnLegendInfo");
+					Transform box = GameObject.Find("btn_ok").transform.parent;
+					// No transferred or legend card in the line-up.
+					Assert.Equal("0/3", box.Find("Count0").GetComponent<UILabel>().text);
+					Assert.Equal("0/5", box.Find("Count1").GetComponent<UILabel>().text);
+					lobby.Tap(box.name + "/btn_ok");
+					lobby.Tap(Team + "btnSetDeckInfo");
+				});
+				SetdeckInfo popup = Object.FindObjectOfType<SetdeckInfo>();
+				Assert.NotNull(popup);
+				Assert.Equal("Team 1 2014", popup.m_SetDeck[0].transform.Find("Grid/0/1.Name").GetComponent<UILabel>().text);
+			}
+		}
+
+		[Fact]
+		public void TheMixAndItemButtonsOpenTheirPages()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					OpenTeam(lobby);
+					lobby.Tap(Team + "btnMix");
+					Assert.True(Player.RunUntil(() => CardMixPage.GetInstance() != null && !Player.Locked));
+					Assert.Equal(eMANU.CARDMIX, ViewManager.GetInstance().m_eViewMode);
+					CardMixPage.GetInstance().CallBackReturnBtn();
+					Assert.True(Player.RunUntil(() => GameObject.Find("TeamManagerment(Clone)") != null && !Player.Locked));
+					lobby.Tap(Team + "btnItem");
+					Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked));
+				});
+				Assert.Equal(eMANU.ITEM, ViewManager.GetInstance().m_eViewMode);
+			}
+		}
 	}
 }
