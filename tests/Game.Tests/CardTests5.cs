@@ -196,5 +196,119 @@ namespace Game.Tests
 				Assert.Equal(eMANU.ITEM, ViewManager.GetInstance().m_eViewMode);
 			}
 		}
+
+		/// <summary>The team page's mix button: the card mix page.</summary>
+		static CardMixPage OpenMix(CardTests3.Lobby lobby)
+		{
+			OpenTeam(lobby);
+			lobby.Tap(Team + "btnMix");
+			Assert.True(Player.RunUntil(() => CardMixPage.GetInstance() != null && !Player.Locked));
+			StartupScene.Frames(3);
+			return CardMixPage.GetInstance();
+		}
+
+		[Fact]
+		public void TheMixPagesTabsListEachKindOfCardAndAutoAddFillsTheSlotsFromTheOpenOne()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				CardMixPage page = null;
+				Player.NoExceptions(() => {
+					page = OpenMix(lobby);
+					lobby.Tap("0.Script/m_PitcherButton");
+					Assert.Equal(1, page.mSelectTab);
+					Assert.True(page.m_PitcherSlot.activeSelf);
+					Assert.False(page.m_BatterSlot.activeSelf);
+					Assert.NotNull(page.m_PitcherDraggable.transform.Find("Grid/0"));
+					lobby.Tap("0.Script/m_StaffButton");
+					Assert.Equal(2, page.mSelectTab);
+					Assert.True(page.m_StaffSlot.activeSelf);
+					lobby.Tap("0.Script/m_BatterButton");
+					Assert.Equal(0, page.mSelectTab);
+					lobby.Tap("0.Script/btnAutoAdd");
+				});
+				// The owned batters (none locked) fill the mix slots.
+				Net_Data.stMIX_DATA[] slots = Net_Data.GetInstance().m_stMixCardInfo.Where(info => info.card != null).ToArray();
+				Assert.True(slots.Length >= 3, "auto add placed " + slots.Length);
+				Assert.All(slots, info => Assert.Equal(0, info.type));
+			}
+		}
+
+		[Fact]
+		public void TheMixPagesFortuneItemIsBoughtFromItsButtonThenPickedInItsBox()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData buy = null;
+				CardMixPage page = null;
+				Player.NoExceptions(() => {
+					page = OpenMix(lobby);
+					// None owned: the button offers to buy one.
+					lobby.Tap("0.Script/btnItem0");
+					Assert.True(Player.RunUntil(() => GameObject.Find("btn_price") != null && !Player.Locked));
+					lobby.Tap(GameObject.Find("btn_price").transform.parent.name + "/btn_price");
+					buy = lobby.Sent(EnumList.eWEBCOMM.ITEM_USEITEMBUY);
+					Assert.True(Player.RunUntil(() => UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 10).nCount > 0 && !Player.Locked));
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					// Now its box: cancel, then open again, unpick and pick, and yes.
+					lobby.Tap("0.Script/btnItem0");
+					lobby.Tap("0.Script/m_ItemBox0/btnCancel");
+					Assert.False(page.m_ItemBox[0].activeSelf);
+					lobby.Tap("0.Script/btnItem0");
+					lobby.Tap("0.Script/m_ItemBox0/btnSelect");
+					lobby.Tap("0.Script/m_ItemBox0/btnSelect");
+					lobby.Tap("0.Script/m_ItemBox0/btnYes");
+				});
+				Assert.Equal(10, (int)buy["shop_index"]);
+				Assert.False(page.m_ItemBox[0].activeSelf);
+				Assert.Equal(2001L, Net_Data.GetInstance().m_MixItemSerial1);
+				Assert.Equal("Item 10", page.m_Item_Name[0].text);
+				// Its no takes it off again.
+				Player.NoExceptions(() => {
+					lobby.Tap("0.Script/btnItem0");
+					lobby.Tap("0.Script/m_ItemBox0/btnNo");
+				});
+				Assert.Equal(-1L, Net_Data.GetInstance().m_MixItemSerial1);
+				Assert.False(page.m_Item_OBJ[0].activeSelf);
+			}
+		}
+
+		[Fact]
+		public void TheMixPagesGradeItemBoxPicksAnOwnedGradeItem()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				CardMixPage page = null;
+				Player.NoExceptions(() => {
+					// The account owns two of the rare grade's item (9).
+					UserInfo.GetInstance().DB_Insert_UseItem(3001, 2, 9);
+					page = OpenMix(lobby);
+					lobby.Tap("0.Script/btnItem1");
+					Assert.True(page.m_ItemBox[1].activeSelf);
+					// The rare item is picked first; a tap unpicks it, another picks it again.
+					Assert.True(page.m_Item_1_Cover[0].activeSelf);
+					lobby.Tap("0.Script/m_ItemBox1/0");
+					Assert.False(page.m_Item_1_Cover[0].activeSelf);
+					lobby.Tap("0.Script/m_ItemBox1/1");
+					Assert.False(page.m_Item_1_Cover[1].activeSelf);
+					lobby.Tap("0.Script/m_ItemBox1/0");
+					Assert.True(page.m_Item_1_Cover[0].activeSelf);
+					lobby.Tap("0.Script/m_ItemBox1/btnYes");
+				});
+				Assert.False(page.m_ItemBox[1].activeSelf);
+				Assert.Equal(3001L, Net_Data.GetInstance().m_MixItemSerial2);
+				Assert.Equal("Item 9", page.m_Item_Name[1].text);
+				Player.NoExceptions(() => {
+					lobby.Tap("0.Script/btnItem1");
+					lobby.Tap("0.Script/m_ItemBox1/btnCancel");
+					Assert.False(page.m_ItemBox[1].activeSelf);
+					Assert.Equal(3001L, Net_Data.GetInstance().m_MixItemSerial2);
+					lobby.Tap("0.Script/btnItem1");
+					lobby.Tap("0.Script/m_ItemBox1/btnNo");
+				});
+				Assert.Equal(-1L, Net_Data.GetInstance().m_MixItemSerial2);
+				Assert.False(page.m_Item_OBJ[1].activeSelf);
+			}
+		}
 	}
 }
