@@ -30,6 +30,12 @@ namespace Game.Tests
 				Server = Player.EnterLobby();
 			}
 
+			/// <summary>The same with the test's changes to the replies (Player.EnterLobby's).</summary>
+			public Lobby(Action<LitJson.JsonData> replies)
+			{
+				Server = Player.EnterLobby(replies);
+			}
+
 			/// <summary>A tap on the active object at the path, then a few frames (and the reply of a request it sent).</summary>
 			public void Tap(string path)
 			{
