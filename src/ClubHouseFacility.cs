@@ -123,5 +123,8 @@ public class ClubHouseFacility : MonoBehaviour
     {
         Init_ExText(m_nExIndex);
         SetExPopupOnOff(false);
+        Reflash_ClubPoint();
+        foreach (ClubHouseFacility_Item item in GetComponentsInChildren<ClubHouseFacility_Item>())
+            item.Start();
     }
 }

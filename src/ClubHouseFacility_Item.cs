@@ -32,7 +32,7 @@ public class ClubHouseFacility_Item : MonoBehaviour
 
     ClubInfo m_MyClubInfo;
 
-    void Start()
+    public void Start()
     {
         m_MyClubInfo = PlayerData.GetInstance().getClubManager().getMyClub();
 

@@ -148,6 +148,15 @@ public class ClubPopupDonateItem : MonoBehaviour
 
 	public void DonateOk()
 	{
+		Net_Data netData = Net_Data.GetInstance();
+		int[][] giveCount = { batGiveCount, friendPointGiveCount, goldGiveCount };
+
+		netData.clubDonationIndex = netData.nDonateIndex;
+		netData.clubDonationType = netData.nDonateItemType;
+		netData.clubDonationCount = giveCount [donateType] [selectIndex];
+
+		Net_Mgr.GetInstance ().Web_Request (EnumList.eWEBCOMM.CLUB_DONATE);
+		ClosePopup ();
 	}
 
 	void Update()

@@ -865,8 +865,8 @@ public class FriendManagementDriven : MonoBehaviour
 				Network_Web.Net_Data.GetInstance().m_bNewIcon_StadiumExplore = false;
 			}
 			m_EmptyOBJ[(int)FRIENDMANAGE_EMPTY_LABEL.eFRIENDMANAGE_EMPTY_LABEL_STADIUM].SetActive(false);
-			m_scrFriendStadium.MakeFriendStadiumData();
 		}
+		m_scrFriendStadium.MakeFriendStadiumData();
 
 		m_TabEffect.SetActive(true);
 

@@ -633,11 +633,16 @@ public partial class Net_Recv
 
 	// keys: reward_list, guny, cash, social_point
 	/// <summary>
-	/// What the exploration found.
+	/// What the exploration found; the friend's stadium leaves the list with its reward taken.
 	/// </summary>
 	void Web_Parsing_GAME_STADIUMVISITREWARD(JSonUnity jsonUnity)
 	{
 		SocialShowRewards(jsonUnity);
+
+		Net_FriendManagement.ST_STADIUM_INFO info = Net_FriendManagement.GetInstance().m_stStadiumInfo;
+		int nSelect = FriendManagementDriven.GetInstance().m_nSelectNum;
+		if(nSelect >= 0 && nSelect < info.listFriendStadiumData.Count)
+			info.listFriendStadiumData.RemoveAt(nSelect);
 
 		FriendManagementDriven page = SocialFriendPage();
 		if(page != null)
