@@ -106,6 +106,9 @@ public class UIInput : MonoBehaviour
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
+	// The label showing the value, when a prefab gives one; never wired blank.
+	[HideInInspector] public UILabel label;
+
 	[SerializeField] string mValue = "";
 
 	public string value
@@ -116,6 +119,7 @@ public class UIInput : MonoBehaviour
 			string s = value ?? "";
 			if (mValue == s) return;
 			mValue = s;
+			if (label != null) label.text = s;
 			Raise(onChange);
 		}
 	}
