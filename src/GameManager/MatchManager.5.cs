@@ -32,6 +32,11 @@ namespace GameManager
 			// 리그 경기의 내 팀 자리는 메뉴가 정한 팀 (일정의 다른 경기는 MethodsManager 가 그 두 팀을 정해 Simulator 로)
 			matchInfo.teamInfo[0] = _type == EnumList.MATCH_TYPE.TEAMLEAGUE && menu.m_myTeam >= 0 ? PlayerData.GetInstance().m_LeagueTeam[menu.m_myTeam] : PlayerData.GetInstance().GetMyLeagueTeam();
 			matchInfo.teamInfo[1] = PlayerData.GetInstance().GetAITeam();
+			if (_type == EnumList.MATCH_TYPE.CARDBATTLE)
+			{	// 카드배틀: 두 팀이 장착한 스킬 (내 것은 방에서 고른 것, 상대 것은 battle_start 의 답)
+				matchInfo.teamInfo[0].m_nCBSkill = Network_Web.Net_Data.GetInstance().m_NetCB_nMySkill;
+				matchInfo.teamInfo[1].m_nCBSkill = Network_Web.Net_Data.GetInstance().m_NetCB_nOtherSkill;
+			}
 			matchInfo.m_Awayindex = menu.getHomeAway() ? 1 : 0;
 			matchInfo.stadium = menu.m_Stadium;
 			matchInfo.m_Weather = menu.m_Weather;

@@ -1,0 +1,80 @@
+using System.Linq;
+using Director;
+using Server;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The match screens' buttons, tapped as a player taps them.</summary>
+	public class MatchTests7
+	{
+		/// <summary>
+		/// From the lobby's card battle room with the auto-skill item bought and the owned skill worn, its start, until
+		/// the battle scene's game runs.
+		/// </summary>
+		static void ToTheCardBattle(WebServer server)
+		{
+			// (the parameter table the login loads, the simulation's)
+			Data_Base.Database.GetInstance().DB_Load_DBInfoParameter();
+			Data_Base.Database.GetInstance().DB_Load_DBInfoParameter2();
+			CardBattleTests.OpenRoom(server);
+			Player.Tap("battle_vsitem/m_useitem1");
+			Player.Tap("battle_vsitem/m_skill_btn1");
+			Player.Tap("12_skillitem_grid/0/m_skillitem0/04_item_box");
+			Player.Tap("m_StartButton1");
+			Assert.True(Player.RunUntil(() => CB_Manager.GetInstance() != null && GameObject.Find("m_gamespeed_btn0") != null
+				&& CB_Manager.GetInstance().Get_CurrentSimulState() > SIMUL_SCENE_TYPE.START, 60f));
+		}
+
+		[Fact]
+		public void TheCardBattlesSpeedAutoAndChatButtonsChangeTheGameAndItsSkillButtonReservesTheSkill()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				try
+				{
+					Player.NoExceptions(() => {
+						ToTheCardBattle(server);
+						UISprite speed = GameObject.Find("m_uigameinfo/m_gamespeed1").GetComponent<UISprite>();
+
+						// The speed buttons: up, then down twice to the slowest.
+						Player.Tap("m_gamespeed_btn0");
+						Assert.Equal("battle_speed_fast", speed.spriteName);
+						Assert.Equal(2.5f, Time.timeScale);
+						Player.Tap("m_gamespeed_btn1");
+						Player.Tap("m_gamespeed_btn1");
+						Assert.Equal("battle_speed_slow", speed.spriteName);
+						Assert.Equal(1f, Time.timeScale);
+
+						// Auto change starts on, and auto skill with its item bought: each tap turns its switch off.
+						CB_UiGame game = CB_Manager.GetInstance().m_uigame;
+						Assert.True(game.Get_AutoChange() && game.Get_AutoSkill());
+						Player.Tap("72_autochange");
+						Assert.False(game.Get_AutoChange());
+						Player.Tap("71_autoskill");
+						Assert.False(game.Get_AutoSkill());
+
+						// The chat button opens the chat window, and again closes it.
+						Player.Tap("00_chat_btn");
+						Assert.NotNull(GameObject.Find("01_chat_window"));
+						Player.Tap("00_chat_btn");
+						Assert.Null(GameObject.Find("01_chat_window"));
+
+						// The worn skill's button (its side's), once its cool time has run, reserves the skill.
+						int nMine = System.Array.FindIndex(game.m_uiskill.m_skillbtn, b => b.gameObject.activeSelf && b.normalSprite == "battle_skill_bg");
+						Assert.True(nMine >= 0);
+						Assert.True(Player.RunUntil(() => game.m_uiskill.m_skillbtn[nMine].isEnabled, 60f));
+						Player.Tap("m_uiskill/m_skillbtn" + nMine);
+						Assert.Equal("BattlePage_New_label40", GameObject.Find(string.Format("m_skillbtn{0}/10{0}_skill_txt", nMine)).GetComponent<UILabel>().text);
+					});
+				}
+				finally
+				{
+					Time.timeScale = 1f;
+				}
+			}
+		}
+	}
+}
