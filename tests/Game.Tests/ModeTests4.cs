@@ -1,0 +1,135 @@
+using System.Linq;
+using Data_Base;
+using Director;
+using Network_Web;
+using Server;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The mode pages' buttons before a game, tapped as a player taps them.</summary>
+	public class ModeTests4
+	{
+		[Fact]
+		public void TheSeasonPagesItemBoxesTurnTheirItemsItsPitcherChangePicksTheStarterAndItsCompareShowsTheTeams()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				// (the parameter table the login loads: the innings' rewards)
+				Database.GetInstance().DB_Load_DBInfoParameter();
+				try
+				{
+					Player.NoExceptions(() => {
+						Player.Tap("btnModeVS");
+						Player.Tap("btnInnerNormalVS");
+						Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_ModeShop/m_ShopItem/m_ItemObj0") != null && !Player.Locked, 6f));
+
+						// The stamina and contact boxes turn their items on, a second tap off again.
+						Player.Tap("m_ShopItem/m_ItemObj0");
+						Player.Tap("m_ShopItem/m_ItemObj2");
+						Assert.True(MenuDirector.GetInstance().m_bHpDecineBtn);
+						Assert.True(MenuDirector.GetInstance().m_bContBtn);
+						Assert.NotNull(GameObject.Find("m_ShopItem/m_ItemCheck2"));
+						Player.Tap("m_ShopItem/m_ItemObj2");
+						Assert.False(MenuDirector.GetInstance().m_bContBtn);
+						Assert.Null(GameObject.Find("m_ShopItem/m_ItemCheck2"));
+
+						// The pitcher change lists the bench; the second card and the change button make him the
+						// starter, the page's card shows him.
+						TeamInfo team = PlayerData.GetInstance().m_LeagueTeam[UserInfo.GetInstance().m_stUserInfo.nTeamIdx];
+						Player.Tap("SeasonBattleModePage(Clone)/btn_change");
+						Player.Tap("m_PitcherChange/m_CardSlot1/1");
+						Assert.Equal(team.m_tblPI[1].getPlayerName(), GameObject.Find("m_PitcherChange/m_PlayName11").GetComponent<UILabel>().text);
+						Player.Tap("m_PitcherChange/change_btn");
+						Assert.Equal(1, team.PitcherStartingSlot);
+						Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)/m_PitcherChange"));
+						Assert.Equal(team.m_tblPI[1].getPlayerName(), GameObject.Find("m_Player0/m_CardSlot").GetComponentsInChildren<UILabel>().First(l => l.name == "m_Name").text);
+
+						// The compare button shows the two teams, its close button hides them.
+						Player.Tap("SeasonBattleModePage(Clone)/btn_compare");
+						Assert.Equal("Slugger", GameObject.Find("m_VSCompare/m_compare_info/m_vs_object0/team_name").GetComponent<UILabel>().text);
+						Player.Tap("m_VSCompare/btn_CloseCompare");
+						Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)/m_VSCompare"));
+					});
+				}
+				finally
+				{
+					MenuDirector.GetInstance().m_bHpDecineBtn = false;
+					MenuDirector.GetInstance().m_bContBtn = false;
+					UserInfo.GetInstance().m_stUserInfo.nVirtualUseGuny = 0;
+				}
+			}
+		}
+
+		[Fact]
+		public void TheDerbyPagesItemBoxesEachTurnTheirItemOnAndHoldItsPrice()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				try
+				{
+					Player.NoExceptions(() => {
+						Player.Tap("btnModeVS");
+						Player.Tap("btnInnerHomerunVS");
+						Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_ModeShop/m_Tep0/m_ItemObj0") != null && !Player.Locked, 6f));
+						int nHeld = UserInfo.GetInstance().m_stUserInfo.nVirtualUseGuny;
+						for (int i = 0; i < 4; i++)
+						{
+							Player.Tap("m_Tep0/m_ItemObj" + i);
+							Assert.True(MenuDirector.GetInstance().m_nHomerunItem[i]);
+							Assert.NotNull(GameObject.Find("m_Tep0/m_ItemCheck" + i));
+						}
+						// Each item's price is held until the game.
+						Assert.Equal(nHeld + Enumerable.Range(0, 4).Sum(i => Net_Data.GetInstance().m_stHomerunItem[i].nPrice1), UserInfo.GetInstance().m_stUserInfo.nVirtualUseGuny);
+					});
+				}
+				finally
+				{
+					for (int i = 0; i < MenuDirector.GetInstance().m_nHomerunItem.Length; i++)
+						MenuDirector.GetInstance().m_nHomerunItem[i] = false;
+					UserInfo.GetInstance().m_stUserInfo.nVirtualUseGuny = 0;
+				}
+			}
+		}
+
+		[Fact]
+		public void TheGoalSettingsRewardButtonNamesTheGoalsRewardAndThePopupsTabsSwitch()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new StartupScene("Menu_Main", "Panel"))
+			{
+				SeasonTests.FirstSeason();
+				// (no goal set, as a new season leaves it)
+				TeamLeagueData.ST_MIDDLEPURPOSE goal = new TeamLeagueData.ST_MIDDLEPURPOSE();
+				goal.nIndex = -1;
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = goal;
+
+				Player.NoExceptions(() => {
+					ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
+					Player.TapFor(server, "ScheduleItem/m_MiddleInfo", "game/single_middlepurposeinfo");
+
+					// The second goal's reward button opens the reward popup naming that goal; its close hides it.
+					Player.Tap("m_middlePurposeSetting/btn_Item1");
+					string strGoal = GameObject.Find("m_middlePurposeSetting/m_TargetText1").GetComponent<UILabel>().text;
+					strGoal = strGoal.Substring(strGoal.IndexOf(" : ") + 3, strGoal.IndexOf('\n') - strGoal.IndexOf(" : ") - 3);
+					Assert.NotNull(GameObject.Find("m_middlePurposeSetting/m_ClickPopupType1"));
+					Assert.StartsWith(strGoal + " ", GameObject.Find("m_ClickPopup/m_ClickPopup_Title").GetComponent<UILabel>().text);
+					Player.Tap("m_ClickPopup/btn_ClickPopupClose");
+					Assert.Null(GameObject.Find("m_middlePurposeSetting/m_ClickPopup"));
+
+					// The tabs: the first shows its page, the second its own.
+					Player.Tap("m_TabBtn0/0");
+					Assert.NotNull(GameObject.Find("m_Tab0"));
+					Assert.Null(GameObject.Find("m_Tab1"));
+					Player.Tap("m_TabBtn1/1");
+					Assert.NotNull(GameObject.Find("m_Tab1"));
+					Assert.Null(GameObject.Find("m_Tab0"));
+				});
+			}
+		}
+	}
+}
