@@ -208,6 +208,41 @@ public partial class CardEnchantPopup : MonoBehaviour
         icon.spriteName = string.Format("common2_card_{0}", idx);
     }
 
+    /// <summary>
+    /// After a grade-up or an evolution, as LevelUpReflashed after a level-up: the open tab's
+    /// material slots emptied (their cards and materials), sized again by the card's new grade as
+    /// the tab's change sizes them, and the tab drawn again on that grade.
+    /// </summary>
+    public void GradeReflashed()
+    {
+        bool bGrade = m_nTabSelect == (int)CM_TAB.GRADE;
+        GameObject[] cards = bGrade ? m_NewGradeCard : m_GradeCard;
+        GameObject[] cardsBG = bGrade ? m_NewGradeCard_BG : m_GradeCard_BG;
+        for (int i = 0; i < cardsBG.Length; i++)
+        {
+            if (cards != null && i < cards.Length && cards[i] != null)
+                DestroyImmediate(cards[i]);
+            cardsBG[i].name = (-1).ToString();
+        }
+
+        Card_Utill.ST_ENCHANT_DATA st = m_Card_Utill.m_stEnchantData;
+        System.Array.Clear(bGrade ? st.gradeBat : st.evolutionBat, 0, st.gradeBat.Length);
+        System.Array.Clear(bGrade ? st.gradePit : st.evolutionPit, 0, st.gradePit.Length);
+        System.Array.Clear(bGrade ? st.gradeCheer : st.evolutionCheer, 0, st.gradeCheer.Length);
+
+        int nMatCnt = m_Card_Utill.Get_MatCnt(st.nType == 0 ? st.batter.grade : st.pitcher.grade);
+        if (bGrade)
+        {
+            m_NewGradeCard = new GameObject[nMatCnt];
+            SetNewGrade();
+        }
+        else
+        {
+            m_GradeCard = new GameObject[nMatCnt];
+            SetGrade();
+        }
+    }
+
     #endregion
 
     /// <summary>

@@ -446,6 +446,9 @@ public partial class Net_Recv
 	{
 		// reply: account_player_idx, level, exp, grade, delete_list [account_player_idx, ...], guny, cash
 		SetTeamCardEnchantResult(jsonUnity);
+		// The grade-up or evolution tab is redrawn on the new grade, its used materials out of their slots.
+		if(CardEnchantPopup.pInstance != null)
+			CardEnchantPopup.pInstance.GradeReflashed();
 	}
 
 	void Web_Parsing_GAME_MIXUPGRADE(JSonUnity jsonUnity)
