@@ -691,9 +691,10 @@ public partial class Net_Recv
 			MethodsManager.GetInstance().GoSingleSeasonPage();
 			return;
 		}
-		// The card battle's page shows its items and skills: asked for first when not there yet,
-		// their reply ends the check.
-		if(data.m_sendparam[0] == "2" && data.m_CBRandomItemList.Count == 0)
+		// The card battle's page shows its items and skills, and every ranking page opens it (its
+		// ready button, a ranked player's line-up, the tutorial's game): asked for first when not
+		// there yet, their reply ends the check.
+		if(data.m_CBRandomItemList.Count == 0)
 		{
 			m_bBattleInfoForRanking = true;
 			Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_BATTLE_BASICINFO);

@@ -1,0 +1,51 @@
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The ranking page and the card battle's versus pages it opens, from the lobby by taps on the
+	/// server stand-in's account.
+	/// </summary>
+	public class RankingTests
+	{
+		/// <summary>The lobby's versus season, then its ranking button: the ranking page over it.</summary>
+		static void OpenVsRanking(CardTests3.Lobby lobby)
+		{
+			lobby.Tap("MainLobbyPage(Clone)/btnModeVS");
+			lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalVS");
+			Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_BtnRanking") != null && !Player.Locked, 5f), "no versus season");
+			lobby.Tap("SeasonBattleModePage(Clone)/m_BtnRanking");
+			Assert.True(Player.RunUntil(() => GameObject.Find("m_pScroll_League/Grid/clip_001/LineUp_Btn") != null && !Player.Locked, 5f), "no ranking");
+		}
+
+		[Fact]
+		public void ARankedPlayerOpensFromTheVersusSeasonsRankingAndItsReturnLeaves()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				// (a player who has not opened the card battle since he signed in: its basic info not read yet)
+				Net_Data.GetInstance().m_CBRandomItemList.Clear();
+				Player.NoExceptions(() => {
+					OpenVsRanking(lobby);
+					lobby.Tap("m_pScroll_League/Grid/clip_001/LineUp_Btn");
+					lobby.Sent(EnumList.eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST);
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_vs_panel/m_vsroom/m_vsinfo/m_info_name1") != null && !Player.Locked, 5f), "no versus panel");
+				});
+				Assert.Equal("Rival", GameObject.Find("m_vs_panel/m_vsroom/m_vsinfo/m_info_name1").GetComponent<UILabel>().text);
+				// The card battle's items priced from its basic info, asked for on the way.
+				Assert.NotEmpty(Net_Data.GetInstance().m_CBRandomItemList);
+				Player.NoExceptions(() => {
+					lobby.Tap("Frame_Top/btnReturn");
+					Player.Answered();
+					StartupScene.Frames(3);
+				});
+				Assert.Null(GameObject.Find("Menu_Battle(Clone)"));
+				Assert.Equal(eMANU.LOBBY, ViewManager.GetInstance().m_eViewMode);
+				Assert.NotNull(GameObject.Find("RankingPage(Clone)"));
+			}
+		}
+	}
+}
