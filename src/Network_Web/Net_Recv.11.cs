@@ -605,9 +605,11 @@ public partial class Net_Recv
 
 		P.m_stUserInfo.strNickName	= Net_Data.GetInstance().m_strBufNickName;
 		// The chat logged in before the player had a nickname: it logs in anew with it, as the
-		// options' logout does.
+		// options' logout does. The lines of the first login go with it: the new login enters the
+		// room again and tells so.
 		if(CNetworkManager.GetInstance().IsConnect(Network.E_SOCKETTYPE.CHAT))
 		{
+			Chat_Manager.GetInstance().GetListData().Clear();
 			CNetworkManager.GetInstance().Disconnect(Network.E_SOCKETTYPE.CHAT);
 			CNetworkManager.GetInstance().ReconnectToChatServer();
 		}
