@@ -1,0 +1,80 @@
+using Network_Web;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The enchant popup's upgrades by taps from the lobby, on the server stand-in's account: the
+	/// open popup after the reply.
+	/// </summary>
+	public class CardTests6
+	{
+		static string Label(string path)
+		{
+			GameObject go = GameObject.Find(path);
+			Assert.True(go != null, "no active " + path);
+			return go.GetComponent<UILabel>().text;
+		}
+
+		/// <summary>
+		/// The upgrade popup on the tab of the lobby's button, its first material picked and the
+		/// upgrade sent; the popup once the reply (grade 2) is in.
+		/// </summary>
+		static void UpgradeByTheFirstMaterial(CardTests3.Lobby lobby, string strButton, string strList)
+		{
+			CardTests3.OpenUpgrade(lobby, strButton);
+			lobby.Tap(strList + "/Grid/0");
+			lobby.Tap("m_LvGradeButton0");
+			lobby.Sent(EnumList.eWEBCOMM.GAME_CARDGRADEUP);
+			Player.RunUntil(() => !Player.Locked, 5f);
+			StartupScene.Frames(3);
+		}
+
+		[Fact]
+		public void AGradeUpShowsTheNewGradeInTheOpenPopupWithItsMaterialGone()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					UpgradeByTheFirstMaterial(lobby, "btnGradeUp", "m_ScrollView1");
+					Assert.Equal("CardEnchantPopup_text16", Label("m_NewGrade_Text4"));
+				});
+				Assert.Null(GameObject.Find("m_NewGradeCard_BG0/Batter_Card(Clone)"));
+				Assert.NotNull(GameObject.Find("m_NewGradeCard_BG0/-1"));
+				Assert.All(Util.Card_Utill.GetInstance().m_stEnchantData.gradeBat, b => Assert.Null(b));
+			}
+		}
+
+		[Fact]
+		public void AnEvolutionShowsTheNewGradeInTheOpenPopupWithItsMaterialGone()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					UpgradeByTheFirstMaterial(lobby, "btnEvolution", "m_ScrollView2");
+					Assert.Equal("CardEnchantPopup_text16", Label("m_Grade_Text4"));
+				});
+				Assert.NotNull(GameObject.Find("m_GradeCard_BG0/-1"));
+				Assert.All(Util.Card_Utill.GetInstance().m_stEnchantData.evolutionBat, b => Assert.Null(b));
+			}
+		}
+
+		[Fact]
+		public void TheLevelTabsStatLabelsTakeTheirBonusOnceWhateverTheRedraws()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					// Each pick and its check-out redraws the experience and the stats it raises.
+					lobby.Tap("m_ScrollView0/Grid/0");
+					lobby.Tap("m_ScrollView0/Grid/0");
+					lobby.Tap("m_ScrollView0/Grid/1");
+				});
+				Assert.Equal("BATTER_STATE_NAME_1 (+0)", Label("m_LvText1"));
+				Assert.Equal("BATTER_STATE_NAME_2 (+0)", Label("m_LvText2"));
+			}
+		}
+	}
+}
