@@ -976,7 +976,11 @@ public partial class Net_Recv
 		ModeReadBattleHistory(jsonUnity.GetArrayWithKey("dfs_history"), Net_Data.GetInstance().m_stRecv_dfshistory);
 
 		if(RankingPage.GetInstance() != null)
+		{
+			RankingPage.GetInstance().InitRank_History1();
+			RankingPage.GetInstance().InitRank_History2();
 			RankingPage.GetInstance().SetChangeTab(3);
+		}
 	}
 
 	private static void ModeReadBattleHistory(JSonUnityArray ja, List<Net_Data.ST_CARD_BATTLE_HISTORY> list)

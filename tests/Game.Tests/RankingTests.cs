@@ -47,5 +47,75 @@ namespace Game.Tests
 				Assert.NotNull(GameObject.Find("RankingPage(Clone)"));
 			}
 		}
+		/// <summary>The lobby's card battle button: its ranking page, answered.</summary>
+		static void OpenCardBattleRanking(CardTests3.Lobby lobby)
+		{
+			lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+			lobby.Tap("MainLobbyPage(Clone)/btnInnerBattleSingle");
+			Assert.True(Player.RunUntil(() => GameObject.Find("RankingPage/m_ReadyBtn") != null && !Player.Locked, 10f), "no ranking page");
+		}
+
+		[Fact]
+		public void TheHistoryTabListsTheBattlesAndItsButtonsSwitchAttackAndDefence()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Transform row = null;
+				Player.NoExceptions(() => {
+					OpenCardBattleRanking(lobby);
+					lobby.Tap("RankingPage/m_TabSprite3/3");
+					lobby.Sent(EnumList.eWEBCOMM.GAME_BATTLE_HISTORY);
+					Assert.True(Player.RunUntil(() => GameObject.Find("RankingPage/m_TabPanel3") != null && !Player.Locked, 5f), "no history tab");
+					row = GameObject.Find("m_pScroll_History1/Grid/clip_000").transform;
+					lobby.Tap("RankingPage/m_TabPanel3/btnDef");
+				});
+				Assert.Equal("Rival", row.Find("Name").GetComponent<UILabel>().text);
+				Assert.Null(GameObject.Find("RankingPage/m_TabPanel0"));
+				Assert.Null(GameObject.Find("RankingPage/m_pHistoryPage0"));
+				Assert.NotNull(GameObject.Find("RankingPage/m_pHistoryPage1"));
+				Player.NoExceptions(() => lobby.Tap("RankingPage/m_TabPanel3/btnAtt"));
+				Assert.NotNull(GameObject.Find("RankingPage/m_pHistoryPage0"));
+				Assert.Null(GameObject.Find("RankingPage/m_pHistoryPage1"));
+			}
+		}
+
+		[Fact]
+		public void TheLeagueInfoTabAndItsButtonShowTheLeagueInfo()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					OpenCardBattleRanking(lobby);
+					lobby.Tap("RankingPage/m_TabSprite2/2");
+					Assert.NotNull(GameObject.Find("RankingPage/m_TabPanel2"));
+					lobby.Tap("RankingPage/m_TabSprite0/0");
+					Assert.Null(GameObject.Find("RankingPage/m_TabPanel2"));
+					lobby.Tap("RankingPage/m_TabSprite2/2");
+					lobby.Tap("RankingPage/m_TabPanel2/LeagueInfoBtn");
+				});
+				Assert.NotNull(GameObject.Find("RankingPage/m_TabPanel2"));
+				Assert.Null(GameObject.Find("RankingPage/m_TabPanel0"));
+				Assert.Equal("common_tab_btn_2", GameObject.Find("RankingPage/m_TabSprite2").GetComponent<UISprite>().spriteName);
+			}
+		}
+
+		[Fact]
+		public void TheCardBattlesRankButtonOpensTheRankingOverTheLobby()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					OpenCardBattleRanking(lobby);
+					lobby.Tap("RankingPage/m_ReadyBtn");
+					Assert.True(Player.RunUntil(() => GameObject.Find("Menu_Battle(Clone)/m_LeagueRankBtn") != null && !Player.Locked, 10f), "no card battle page");
+					lobby.Tap("Menu_Battle(Clone)/m_LeagueRankBtn");
+					Player.Answered();
+					StartupScene.Frames(3);
+				});
+				Assert.Equal(eMANU.LOBBY, ViewManager.GetInstance().m_eViewMode);
+				Assert.Null(GameObject.Find("Menu_Battle(Clone)"));
+				Assert.NotNull(GameObject.Find("RankingPage(Clone)"));
+			}
+		}
 	}
 }
