@@ -38,5 +38,20 @@ namespace Game.Tests
 				}
 			}
 		}
+		[Fact]
+		public void TheEnchantPopupsShopButtonOpensTheShopAndClosesThePopup()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					lobby.Tap("m_PlayerShopBtn");
+					Player.Answered();
+					StartupScene.Frames(3);
+				});
+				Assert.Equal(UIManager.eMANU.SHOP, UIManager.ViewManager.GetInstance().m_eViewMode);
+				Assert.Null(Object.FindObjectOfType<CardEnchantPopup>());
+			}
+		}
 	}
 }
