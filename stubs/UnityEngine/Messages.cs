@@ -13,24 +13,26 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo[]> s_Methods = new Dictionary<(Type, string), MethodInfo[]>();
 
 		// The script's own methods of that name with no or one parameter, of any access, from the
-		// most derived class up to the engine's; the nearest declaration of each arity wins.
+		// most derived class up to the engine's; the nearest parameterless one wins, and every
+		// one-parameter overload is kept, nearest first, for Pick to match the value's type.
 		internal static MethodInfo[] Find(Type type, string name)
 		{
 			(Type, string) key = (type, name);
 			MethodInfo[] found;
 			if (s_Methods.TryGetValue(key, out found)) return found;
-			MethodInfo none = null, one = null;
+			MethodInfo none = null;
+			List<MethodInfo> ones = new List<MethodInfo>();
 			for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(Declared))
 				{
 					if (m.Name != name || m.IsGenericMethodDefinition) continue;
 					int count = m.GetParameters().Length;
 					if (count == 0 && none == null) none = m;
-					else if (count == 1 && one == null) one = m;
+					else if (count == 1) ones.Add(m);
 				}
 			List<MethodInfo> list = new List<MethodInfo>();
 			if (none != null) list.Add(none);
-			if (one != null) list.Add(one);
+			list.AddRange(ones);
 			found = list.ToArray();
 			s_Methods[key] = found;
 			return found;
@@ -78,15 +80,19 @@ namespace UnityEngine
 			if (routine != null) target.StartCoroutine(routine);
 		}
 
-		// Picks the overload that fits the value: the one-parameter method when a value is given
-		// and fits it, else the parameterless one, else the one-parameter one.
+		// Picks the overload that fits the value: the first one-parameter method whose parameter
+		// takes the value when a value is given, else the parameterless one, else the first
+		// one-parameter one.
 		internal static MethodInfo Pick(MethodInfo[] methods, object value)
 		{
 			MethodInfo none = null, one = null;
 			foreach (MethodInfo m in methods)
 				if (m.GetParameters().Length == 0) none = m;
-				else one = m;
-			if (one != null && value != null && one.GetParameters()[0].ParameterType.IsInstanceOfType(value)) return one;
+				else
+				{
+					if (value != null && m.GetParameters()[0].ParameterType.IsInstanceOfType(value)) return m;
+					if (one == null) one = m;
+				}
 			return none ?? one;
 		}
 

@@ -53,5 +53,20 @@ namespace Game.Tests
 				Assert.Null(Object.FindObjectOfType<CardEnchantPopup>());
 			}
 		}
+		[Fact]
+		public void TheEnchantPopupsInfoTabShowsItsScoutBoxByItsButton()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					lobby.Tap("m_TabButton4/4");
+					Assert.NotNull(GameObject.Find("m_TabPanel4"));
+					lobby.Tap("m_Normal_MerBtn");
+				});
+				Assert.NotNull(GameObject.Find("m_SubCardUpgradePopup"));
+				Assert.Equal("User_UpGrade_label1", GameObject.Find("m_SubCardUpgradePopup").GetComponent<SubCardUpgradePopup>().m_sctBtnOkLabel.text);
+			}
+		}
 	}
 }
