@@ -257,11 +257,9 @@ public class CNetworkManager : MonoBehaviour
 		return Data_Base.UserInfo.GetInstance().m_stUserInfo.strNickName;
 	}
 
-	/// <summary>The player's id (the account's sns_idx); 0 before login.</summary>
+	/// <summary>The player's id on the battle server: the account's index (the pages ask the web server for the rival's account by it); 0 before login.</summary>
 	public long Get_GameID()
 	{
-		long id;
-		long.TryParse(Network_Web.Net_Data.GetInstance().m_nLoginData.sns_idx, out id);
-		return id;
+		return Data_Base.UserInfo.GetInstance().m_stUserInfo.nUserSeq;
 	}
 }

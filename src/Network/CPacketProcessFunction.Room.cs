@@ -273,11 +273,13 @@ namespace Network
 		/// <summary>
 		/// The other player came into this player's room: the same opponent fields as the answer to
 		/// a battle join (after its result code). The page shows the opponent and asks for their
-		/// equipment.
+		/// equipment. The player who was in the room first (its join answer held no one) is at home
+		/// in a league match, the one who came in is away.
 		/// </summary>
 		private void Receive_NotiRealJoin(CPacketProcessRecvData recvData)
 		{
 			Packet_SC_BattleJoin other = CNetworkManager.GetInstance().m_BattleJoin;
+			bool bFirstIn = other.nOtherid == 0;
 			other.nOtherid = recvData.GetInt64();
 			other.wNickNameLen = recvData.GetUInt8();
 			other.strNickName = recvData.GetString(other.wNickNameLen).TrimEnd('\0');
@@ -297,6 +299,7 @@ namespace Network
 
 			if (PvPGameType == E_PVPGAME_TYPE.PVPGAME_LEAGUE && SeasonBattleModePage.GetInstance() != null)
 			{
+				SeasonBattleModePage.GetInstance().SetHomeSetting(bFirstIn);
 				SeasonBattleModePage.GetInstance().Change_SeasonMode_State(SBATTLENET_MENU_STATE.OTHER_ENTER);
 				SeasonBattleModePage.GetInstance().CallBack_OtherChangeState(SB_CHANGE_STATE.IN, false);
 			}

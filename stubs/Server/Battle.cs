@@ -85,7 +85,7 @@ namespace Server
 		public int Port;
 		/// <summary>Gets a line for each packet received.</summary>
 		public Action<string> Log;
-		/// <summary>The nickname of a player's account (by its id, the sign-in key) as the web server keeps it; null when it knows none.</summary>
+		/// <summary>The nickname of a player's account (by its id, the account index) as the web server keeps it; null when it knows none.</summary>
 		public Func<long, string> Nickname;
 		/// <summary>Request kinds the server records but leaves for the test to answer.</summary>
 		public readonly HashSet<E_TCPPACKET> TestAnswers = new HashSet<E_TCPPACKET>();
@@ -436,8 +436,9 @@ namespace Server
 
 		/// <summary>
 		/// A player joins the match of the key on this connection: its side is the one registered by
-		/// the same player (else the side not on a connection yet). The answer holds the other side;
-		/// once both are in, each is told of the other (the pages wait for that to show them).
+		/// the same player (else the side not on a connection yet). The answer holds the other side once
+		/// it is in (else no one: the first in learns of the other by the notice); once both are in, each
+		/// is told of the other (the pages wait for that to show them).
 		/// </summary>
 		void Join(Client c, int nKey)
 		{
@@ -465,7 +466,7 @@ namespace Server
 				game.Player[nSide] = c;
 			game.Joined[nSide] = c;
 			Client other = game.Player[1 - nSide];
-			Send(c, E_TCPPACKET.COMM_SC_BATTLEJOIN, Body(w => { w.Write(0); Player(w, other); }));
+			Send(c, E_TCPPACKET.COMM_SC_BATTLEJOIN, Body(w => { w.Write(0); Player(w, Free(game, 1 - nSide) ? new Client() : other); }));
 			if (!Free(game, 1 - nSide))
 			{
 				Send(game.Joined[1 - nSide], E_TCPPACKET.COMM_SC_NOTIBATTLEREALJOIN, Body(w => Player(w, game.Player[nSide])));

@@ -310,16 +310,13 @@ namespace Server
 			return Of(sent);
 		}
 
-		/// <summary>The nickname the account of a sign-in key made its team with (as its login gets it back); null for a key not signed in or no team yet.</summary>
-		public string Nickname(long lKey)
+		/// <summary>The nickname an account (by its index, the battle login's id) made its team with; null for an account not signed in or no team yet.</summary>
+		public string Nickname(long lAccount)
 		{
-			int nAccount;
-			lock (m_Accounts)
+			int nAccount = (int)lAccount;
+			if (lAccount != nAccount || !IsAccount(nAccount))
 			{
-				if (!m_Accounts.TryGetValue(lKey.ToString(), out nAccount))
-				{
-					return null;
-				}
+				return null;
 			}
 			string nickname;
 			lock (m_Requests)
