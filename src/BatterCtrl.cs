@@ -175,10 +175,10 @@ public class BatterCtrl : MonoBehaviour
 				{
 					if(MatchManager.GetInstance().Match_isMyAttack() == false)
 					{
-						if(baseBallManager.CBALL().GetPosZ() < 3f)
+						if(baseBallManager.CBALL().pitchingTween != null && baseBallManager.CBALL().GetPosZ() < 3f)
 						{
 							// Without remote batting data, the opponent's pitch is held before it
-							// reaches z 3.
+							// reaches z 3 (once it is thrown).
 							baseBallManager.CBALL().pitchingTween.pause();
 						}
 					}

@@ -338,6 +338,9 @@ namespace GameManager
 					m_nPlayOuts = 0;
 					// 타구의 길 (타자가 정한 결과로): 수비수는 이 길에서 공을 잡을 자리를 찾는다
 					baseBallManager.CBALL().HitBall();
+					// 라이브 PvP 의 공격 쪽: 타격을 수비 쪽에 (그쪽은 이 타구를 그대로 친다)
+					if (baseBallManager.BBMANAGER.m_Single_Pvp_Mode && m_bPvp_Live_Play && Match_isMyAttack())
+						Network.CPacketProcessFunction.GetInstance().sendBatter_Batting(true);
 					baseBallManager.CDEFENDAI().Defender_HitSetting();
 					baseBallManager.CRUNNERAI().Runner_HitSetting();
 					break;

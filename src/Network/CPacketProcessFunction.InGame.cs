@@ -14,6 +14,7 @@ namespace Network
 			switch (eRelay)
 			{
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_PITCHER_PITCHING:	Recv_Pitcher_Pitching(recvData); break;
+				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_BATTER_BATTING:		Recv_Batter_Batting(bMine, recvData); break;
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_PITCHER_HOLDRUN:	Recv_Pitcher_Holdrun(bMine, recvData); break;
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_BATTER_STEAL:		Recv_Batter_Steal(bMine); break;
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_EMOTICON:			Recv_Emoticon(recvData); break;
@@ -52,6 +53,55 @@ namespace Network
 			baseBallManager.CBALL().distance = recvData.GetVector3();
 			// sets the pitch on the pitcher and starts the pitching state
 			pitcher.testPitching();
+		}
+
+		/// <summary>
+		/// The batting side's play of the pitch, once its ball is hit or reaches the catcher: the swing
+		/// (type, -1 none, and the pitch's time at it), the timing and hit result judged, whether the
+		/// hit stops the play, whether the ball was hit, and the hit ball's power and angles. The
+		/// pitching side holds the pitch short of the plate until it comes.
+		/// </summary>
+		public void sendBatter_Batting(bool bHit)
+		{
+			BatterCtrl batter = baseBallManager.CBATTER();
+			BallCtrl ball = baseBallManager.CBALL();
+			RelayData relayData = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_BATTER_BATTING);
+			relayData.SetInt32(batter.m_bSwing ? batter.m_SwingType : -1);
+			relayData.SetFloat(batter.m_SwingTime);
+			relayData.SetInt32((int)batter.m_nTimingType);
+			relayData.SetInt32(batter.m_nHitting_result);
+			relayData.SetUInt8((byte)(batter.m_tempStop_play ? 1 : 0));
+			relayData.SetUInt8((byte)(bHit ? 1 : 0));
+			relayData.SetFloat(ball.ballData_power);
+			relayData.SetFloat(ball.ballData_angleX);
+			relayData.SetFloat(ball.ballData_angleY);
+			sendBattleRelayData(relayData);
+		}
+
+		/// <summary>The pitching side plays the batter's swing as it came (BatterCtrl replays it) and lets the held pitch fly on.</summary>
+		private void Recv_Batter_Batting(bool bMine, CPacketProcessRecvData recvData)
+		{
+			if (bMine)
+				return;
+
+			BatterCtrl batter = baseBallManager.CBATTER();
+			BallCtrl ball = baseBallManager.CBALL();
+			batter.m_RecvSwingType = recvData.GetInt32();
+			batter.m_RecvSwingTime = recvData.GetFloat();
+			batter.m_nRecvTimingType = (EnumList.TIMING_TYPE)recvData.GetInt32();
+			batter.m_nRecvHitting_result = recvData.GetInt32();
+			batter.m_RecvStop_play = recvData.GetUInt8() != 0;
+			bool bHit = recvData.GetUInt8() != 0;
+			ball.ballData_power = recvData.GetFloat();
+			ball.ballData_angleX = recvData.GetFloat();
+			ball.ballData_angleY = recvData.GetFloat();
+			// (the hit's flight reads the result, which the replayed swing's contact would set the same)
+			batter.m_nTimingType = batter.m_nRecvTimingType;
+			batter.m_nHitting_result = batter.m_nRecvHitting_result;
+			MatchManager.GetInstance().m_recv_match_state = bHit ? EnumList.MATCH_STATE.HIT : EnumList.MATCH_STATE.NONE;
+			batter.m_recvBattingFalg = true;
+			if (ball.pitchingTween != null)
+				ball.pitchingTween.play();
 		}
 
 		/// <summary>The opponent's pickoff throw: the base, and 1 when the runner is out.</summary>

@@ -54,6 +54,14 @@ public abstract class AbstractGoTween
 	}
 
 
+	/// <summary>Runs a paused tween on from where it stopped.</summary>
+	public void play()
+	{
+		if( state == GoTweenState.Paused )
+			state = GoTweenState.Running;
+	}
+
+
 	/// <summary>
 	/// Jumps to the end of the last iteration, leaving the targets there, and fires the completion
 	/// handler. An endless tween has no end and is left as it is.
