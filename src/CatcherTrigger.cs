@@ -18,9 +18,6 @@ public class CatcherTrigger : MonoBehaviour
 			}
 			else if (baseBallManager.CBALL().get_BallType() == BALL_TYPE.PITCHING)
 			{
-				// 라이브 PvP 의 공격 쪽: 치지 않은 공의 스윙을 수비 쪽에 (그쪽은 공을 잡기 전에 멈추고 기다린다)
-				if (baseBallManager.BBMANAGER.m_Single_Pvp_Mode && MatchManager.GetInstance().m_bPvp_Live_Play && MatchManager.GetInstance().Match_isMyAttack())
-					Network.CPacketProcessFunction.GetInstance().sendBatter_Batting(false);
 				if (baseBallManager.CPITCHER().m_Pitching_Type == 3)
 				{ //현재 투구가 폭투 일경우
 					Go.removeTween(baseBallManager.CBALL().pitchingTween);

@@ -324,6 +324,7 @@ namespace GameManager
 					// pitched ball.
 					baseBallManager.CBALL().setVisible(false);
 					baseBallManager.CBALL().m_nState = BALL_TYPE.CATCHING;
+					Send_PvpBatting(false);
 					// 배트에 맞지 않고 포수에게 온 공: 헛스윙이나 스트라이크 존이면 스트라이크, 아니면 볼.
 					if (baseBallManager.CBATTER().m_bSwing || baseBallManager.CBALL().Ball_isStrike())
 						Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.STRIKE, false), -1);
@@ -338,13 +339,12 @@ namespace GameManager
 					m_nPlayOuts = 0;
 					// 타구의 길 (타자가 정한 결과로): 수비수는 이 길에서 공을 잡을 자리를 찾는다
 					baseBallManager.CBALL().HitBall();
-					// 라이브 PvP 의 공격 쪽: 타격을 수비 쪽에 (그쪽은 이 타구를 그대로 친다)
-					if (baseBallManager.BBMANAGER.m_Single_Pvp_Mode && m_bPvp_Live_Play && Match_isMyAttack())
-						Network.CPacketProcessFunction.GetInstance().sendBatter_Batting(true);
+					Send_PvpBatting(true);
 					baseBallManager.CDEFENDAI().Defender_HitSetting();
 					baseBallManager.CRUNNERAI().Runner_HitSetting();
 					break;
 				case EnumList.MATCH_STATE.WILD_PITCH:
+					Send_PvpBatting(false);
 					Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.BALL, false), -1);
 					m_nHitball_type = EnumList.HITBALL_TYPE.WILDPITCH;
 					baseBallManager.CDEFENDAI().Defender_HitSetting();

@@ -30,6 +30,7 @@ namespace GameManager
                     {
                         if (m_recv_JugmentFlag)
                         {
+                            m_recv_JugmentFlag = false;
                             // A true judgement result skips the judgement phase and goes straight
                             // to the in-game result.
                             if (Match_judgment_Event() == true)
@@ -48,6 +49,7 @@ namespace GameManager
                 {
                     if (m_nNextState == EnumList.MATCH_STATE.JUDGEMENT_EVENT)
                     {
+                        Send_PvpJugmentEvent();
                         if (Match_judgment_Event() == true)
                         {
                             m_nNextState = EnumList.MATCH_STATE.CARDBATTLE_INGAME_RESULT;

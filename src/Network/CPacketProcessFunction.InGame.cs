@@ -137,6 +137,12 @@ namespace Network
 			baseBallManager.CPITCHER().set_Emoticon(recvData.GetInt32());
 		}
 
+		/// <summary>The attacking side's judgement of the play is in: it tells the defending side.</summary>
+		public void SendJugmentEvent()
+		{
+			sendBattleRelayData(new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT));
+		}
+
 		/// <summary>The attacking side's judgement is in: the defending side's pending judgement may go on.</summary>
 		private void Recv_JugmentEvent(bool bMine)
 		{

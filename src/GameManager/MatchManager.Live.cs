@@ -1,0 +1,25 @@
+namespace GameManager
+{
+	/// <summary>
+	/// 라이브 PvP 경기: 공격 쪽이 한 투구의 타격을 수비 쪽에 알린다.
+	/// </summary>
+	public partial class MatchManager
+	{
+		/// <summary>
+		/// 라이브 PvP 의 공격 쪽에서 공이 맞거나 포수에게 갔을 때: 스윙과 타격을 수비 쪽에 (그쪽은 공을 포수 앞에서
+		/// 멈추고 이것을 기다린다).
+		/// </summary>
+		void Send_PvpBatting(bool bHit)
+		{
+			if (baseBallManager.BBMANAGER.m_Single_Pvp_Mode && m_bPvp_Live_Play && Match_isMyAttack())
+				Network.CPacketProcessFunction.GetInstance().sendBatter_Batting(bHit);
+		}
+
+		/// <summary>라이브 PvP 의 공격 쪽이 판정에 들어갈 때: 수비 쪽의 판정도 들어가게 (그쪽은 이것을 기다린다).</summary>
+		void Send_PvpJugmentEvent()
+		{
+			if (baseBallManager.BBMANAGER.m_Single_Pvp_Mode && m_bPvp_Live_Play && Match_isMyAttack())
+				Network.CPacketProcessFunction.GetInstance().SendJugmentEvent();
+		}
+	}
+}
