@@ -376,6 +376,8 @@ namespace GameManager
 						Send_SingleResult();
 					else if (MenuDirector.GetInstance().m_bChallengeMode)
 						Send_ChallengeResult();
+					else if (matchInfo.type == EnumList.MATCH_TYPE.PVPTEAMLEAGUE)
+						Send_PvpEnd();
 					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.SCOREBOARD_1);
 					if (ui_scorebaordInfo != null)
 						ui_scorebaordInfo.setVisible(true, true);

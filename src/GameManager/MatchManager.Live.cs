@@ -15,6 +15,15 @@ namespace GameManager
 				Network.CPacketProcessFunction.GetInstance().sendBatter_Batting(bHit);
 		}
 
+		/// <summary>PvP 경기의 끝: 두 팀 점수를 PvP 종료 요청이 읽는 칸에 넣고 보낸다.</summary>
+		void Send_PvpEnd()
+		{
+			string[] param = Network_Web.Net_Data.GetInstance().m_sendparam;
+			param[(int)Network_Web.Net_Data.eSendParam.Team_Score] = Match_Get_Score(0, INNING_SLOT).ToString();
+			param[(int)Network_Web.Net_Data.eSendParam.Rival_Score] = Match_Get_Score(1, INNING_SLOT).ToString();
+			Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_PVPEND);
+		}
+
 		/// <summary>라이브 PvP 의 공격 쪽이 판정에 들어갈 때: 수비 쪽의 판정도 들어가게 (그쪽은 이것을 기다린다).</summary>
 		void Send_PvpJugmentEvent()
 		{
