@@ -402,13 +402,13 @@ public class GoldenGlovePopup : MonoBehaviour {
         int teamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
         string description = PennantData.GetInstance().m_stSchedule.SeasonRanking[teamIdx].ToString();
         // SeasonRanking holds the user team's final place. Places above 4 get the "no" icon and
-        // CallBackSeason, while places 1-4 get the rematch icon and no callback.
+        // CallBackSeason, while places 1-4 get the rematch icon and CallBackPostSeason.
         if (PennantData.GetInstance().m_stSchedule.SeasonRanking[teamIdx] > 4) {
             description = BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text2", description);
             PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text3"), description, "common2_icon_nono", string.Empty, CallBackSeason, 0, 0);
         } else {
             description = BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text4", description);
-            PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text3"), description, "common2_icon_re_match", string.Empty, null, 0, 0);
+            PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text3"), description, "common2_icon_re_match", string.Empty, CallBackPostSeason, 0, 0);
         }
 
         Sound_Control.GetInstance().Pause_Music_Main();
@@ -437,7 +437,7 @@ public class GoldenGlovePopup : MonoBehaviour {
             PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text3"), description, "common2_icon_nono", string.Empty, CallBackSeason, 0, 0);
         } else {
             description = BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text8", description);
-            PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text3"), description, "common2_icon_re_match", string.Empty, null, 0, 0);
+            PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("GoldenGlovePopup_text3"), description, "common2_icon_re_match", string.Empty, CallBackPostSeason, 0, 0);
         }
     }
     /// <summary>
@@ -448,5 +448,12 @@ public class GoldenGlovePopup : MonoBehaviour {
             return;
         }
         TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = 2;
+    }
+
+    /// <summary>
+    /// A team placed 1 to 4 goes on to its post season, from the season page's ready page.
+    /// </summary>
+    public void CallBackPostSeason(int value) {
+        SingleModePage.GetInstance().StartPostSeason();
     }
 }

@@ -188,9 +188,22 @@ public class MethodsManager : MonoBehaviour {
 		/// Walks the schedule columns (days) and finds the first day where more than one team still
 		/// has score -1 (unplayed). Days that Schedule_Setting rejects are auto-simulated and the
 		/// loop moves on; the first accepted day stops the loop and becomes m_nCurrentGameCount.
+		/// In the post season the game is its next one, against the opponent its schedule holds,
+		/// the team placed higher at home.
 		/// </summary>
 		public void SetCurrentGameCount()
 		{
+				if (Director.MenuDirector.GetInstance().m_bPostSeason)
+				{
+						int nGame = PennantData.GetInstance().m_stPostSeason.nGame;
+						int nMyTeam = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+						int nEnemy = Net_Data.GetInstance().m_stSingleScheduleData[nGame];
+						Net_Data.GetInstance().m_nCurrentGameCount = nGame;
+						Director.MenuDirector.GetInstance().m_myTeam = nMyTeam;
+						Director.MenuDirector.GetInstance().m_cpuTeam = nEnemy;
+						Director.MenuDirector.GetInstance().setHomeAway(PennantData.GetInstance().m_stSchedule.SeasonRanking[nMyTeam] < PennantData.GetInstance().m_stSchedule.SeasonRanking[nEnemy]);
+						return;
+				}
 				if (Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game) > 1)
 				{
 						//휴식일 정리해서 넘겨준다

@@ -759,6 +759,9 @@ public class PopupCtrl : MonoBehaviour
 	{
 		int nKey = int.Parse(_Button.transform.parent.parent.parent.name);
 		Util.PopupBox.GetInstance().DeletePopup(nKey);	
+		// No season is made: back to the mode select the season page was chosen from.
+		MenuDirector.GetInstance().m_nModeSelectPage = 1;
+		UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.MODESELECT1);
 	}
 	
 	public void CallBackTeamInfo(GameObject _Button)

@@ -5,7 +5,7 @@ using UIManager;
 /// The single season page (view SINGLE). m_ReadyPage holds the schedule and start controls; it is
 /// hidden while the season-end golden glove popup is up. m_SingleStart is the page's game-start
 /// flag, which the failed start answer clears, and m_bPostSeason marks the post season, when
-/// the mid-season goals are closed.
+/// the mid-season goals are closed; m_PostSeason, on the ready page, shows the place and starts the post season's games.
 /// </summary>
 public class SingleModePage : MonoBehaviour
 {
@@ -13,6 +13,7 @@ public class SingleModePage : MonoBehaviour
 	public UILabel m_PostRankLabel;
 	public UIGrid m_ScheduleGrid;
 	public GameObject m_ScheduleItem;
+	public GameObject m_PostSeason;
 
 	public bool m_SingleStart = false;
 	public bool m_bPostSeason = false;
@@ -32,6 +33,11 @@ public class SingleModePage : MonoBehaviour
 	void OnEnable()
 	{
 		Indicator.GetInstance().setMainVisible(false);
+		// (a post season being played goes on over the page's visits and the matches)
+		m_bPostSeason = Director.MenuDirector.GetInstance().m_bPostSeason;
+		m_PostSeason.SetActive(m_bPostSeason);
+		if (m_bPostSeason)
+			SetPostRank();
 		SetSchedule();
 		// No season being played (none made yet, or the last one ended or was reset): the difficulty pick makes one.
 		if (Data_Base.TeamLeagueData.GetInstance().m_stTeamLeagueData.nState != 1)
@@ -92,6 +98,37 @@ public class SingleModePage : MonoBehaviour
 		int nRank = Data_Base.PennantData.GetInstance().m_stSchedule.SeasonRanking[Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIdx];
 		if (m_PostRankLabel != null)
 			m_PostRankLabel.text = BpTextResourceManager.GetInstance().GetStringWithKey("SingleResult_text2", nRank);
+	}
+
+	/// <summary>
+	/// The post season of a team placed 1 to 4 (the golden glove's place popup): two playoff games and the series
+	/// (ePOSTSEASON), against the other teams of the top four from the lowest placed up. Its schedule is saved and the
+	/// ready page shows the start of its first game.
+	/// </summary>
+	public void StartPostSeason()
+	{
+		Data_Base.PennantData pennant = Data_Base.PennantData.GetInstance();
+		int nMyTeam = Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+		System.Collections.Generic.List<int> schedule = Network_Web.Net_Data.GetInstance().m_stSingleScheduleData;
+		schedule.Clear();
+		for (int nRank = 4; nRank >= 1; nRank--)
+			for (int t = 0; t < pennant.m_stSchedule.m_nMaxTeam; t++)
+				if (t != nMyTeam && pennant.m_stSchedule.SeasonRanking[t] == nRank)
+					schedule.Add(t);
+		pennant.m_stPostSeason.nGame = 0;
+		Director.MenuDirector.GetInstance().m_bPostSeason = true;
+		m_bPostSeason = true;
+		Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_SINGLE_POSTSEASONSCHEDULESAVE);
+		m_PostSeason.SetActive(true);
+	}
+
+	/// <summary>
+	/// The post season's next game starts as the schedule's quick game starts a season game (its game and teams are
+	/// the post season's, MethodsManager.SetCurrentGameCount).
+	/// </summary>
+	public void CallBackPostSeasonStart()
+	{
+		m_ScheduleItem.GetComponent<ScheduleItem>().callbackQuickGame();
 	}
 
 	/// <summary>

@@ -1,9 +1,10 @@
 namespace Data_Base
 {
 	/// <summary>
-	/// 포스트시즌 상태. 지금 이 클라이언트에서 읽고 쓰는 값이 없어 PennantData 가 자리만 가진다.
+	/// 포스트시즌 상태. 상대 팀들은 Net_Data.m_stSingleScheduleData (ePOSTSEASON 순서), 진행은 여기에.
 	/// </summary>
 	public struct stPOSTSEASON
 	{
+		public int nGame;							// 치른 포스트시즌 경기 수 (다음 경기의 ePOSTSEASON)
 	}
 }

@@ -21,8 +21,8 @@ namespace GameManager
 		{
 			MenuDirector menu = MenuDirector.GetInstance();
 			if (Network_Web.Net_Data.GetInstance().m_bQuickGame)
-			{	// 일정의 빠른 경기(ScheduleItem)는 시즌 경기를 자동 경기로
-				_type = EnumList.MATCH_TYPE.TEAMLEAGUE;
+			{	// 일정의 빠른 경기(ScheduleItem)는 시즌 경기 (포스트시즌이면 그 경기) 를 자동 경기로
+				_type = menu.m_bPostSeason ? EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON : EnumList.MATCH_TYPE.TEAMLEAGUE;
 				_subType = EnumList.MATCH_SUBTYPE.AUTO;
 				Network_Web.Net_Data.GetInstance().m_bQuickGame = false;
 			}
@@ -30,7 +30,7 @@ namespace GameManager
 			matchInfo.type = _type;
 			matchInfo.type_sub = _subType;
 			// 리그 경기의 내 팀 자리는 메뉴가 정한 팀 (일정의 다른 경기는 MethodsManager 가 그 두 팀을 정해 Simulator 로)
-			matchInfo.teamInfo[0] = _type == EnumList.MATCH_TYPE.TEAMLEAGUE && menu.m_myTeam >= 0 ? PlayerData.GetInstance().m_LeagueTeam[menu.m_myTeam] : PlayerData.GetInstance().GetMyLeagueTeam();
+			matchInfo.teamInfo[0] = (_type == EnumList.MATCH_TYPE.TEAMLEAGUE || _type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON) && menu.m_myTeam >= 0 ? PlayerData.GetInstance().m_LeagueTeam[menu.m_myTeam] : PlayerData.GetInstance().GetMyLeagueTeam();
 			matchInfo.teamInfo[1] = PlayerData.GetInstance().GetAITeam();
 			matchInfo.m_Awayindex = menu.getHomeAway() ? 1 : 0;
 			matchInfo.stadium = menu.m_Stadium;

@@ -190,12 +190,25 @@ public partial class Net_Recv
 	/// <summary>
 	/// The result of a season game (regular or post season) was kept; its rewards are read for
 	/// the result screen, and a regular season game's day goes into the schedule, which moves on.
+	/// A post season goes on to its next game after a win; a loss or a draw, or its series
+	/// played, ends it and the season, so the season page opens a new season's pick.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_PENNANTRACERESULTSAVE(JSonUnity jsonUnity)
 	{
 		ModeReadGameEndReward(jsonUnity);
 		if(GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE)
 			MethodsManager.GetInstance().SetMyGameRecord();
+		else if(GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
+		{
+			Net_Data data = Net_Data.GetInstance();
+			bool bWin = int.Parse(data.m_sendparam[(int)Net_Data.eSendParam.Team_Score]) > int.Parse(data.m_sendparam[(int)Net_Data.eSendParam.Rival_Score]);
+			PennantData.GetInstance().m_stPostSeason.nGame++;
+			if(!bWin || PennantData.GetInstance().m_stPostSeason.nGame >= (int)EnumList.ePOSTSEASON.MAX)
+			{
+				MenuDirector.GetInstance().m_bPostSeason = false;
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = 2;
+			}
+		}
 	}
 
 	// keys: -

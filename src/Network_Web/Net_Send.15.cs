@@ -160,7 +160,7 @@ namespace Network_Web
 		}
 
 		/// <summary>
-		/// The result of a post-season game, sent as the regular-season one.
+		/// The result of a post-season game, sent as the regular-season one, its game the post season's.
 		/// </summary>
 		public void Web_MakePost_GAME_SINGLE_POSTSEASONRESULTSAVE()
 		{
@@ -177,7 +177,7 @@ namespace Network_Web
 			writer.WritePropertyName("single_mode_idx");
 			writer.Write(PennantData.GetInstance().m_stSchedule.myLeague);
 			writer.WritePropertyName("game_count");
-			writer.Write(Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game));
+			writer.Write(eType == EnumList.eWEBCOMM.GAME_SINGLE_POSTSEASONRESULTSAVE ? PennantData.GetInstance().m_stPostSeason.nGame : Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game));
 			writer.WritePropertyName("my_team_score");
 			writer.Write(GetSendParamInt((int)Net_Data.eSendParam.Team_Score));
 			writer.WritePropertyName("enemy_team_score");
