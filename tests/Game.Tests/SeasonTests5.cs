@@ -135,9 +135,16 @@ namespace Game.Tests
 					Assert.Null(GameObject.Find("Window/Buttons/btn_prev"));
 					Assert.NotNull(GameObject.Find("ModeSelectPage(Clone)"));
 					Assert.DoesNotContain(lobby.Server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_SINGLE_PENNANTRACECREATE));
+					// Its season mode leads to the season page again, and so to the pick.
+					Player.NoExceptions(() => {
+						lobby.Tap("ModeSelectPage(Clone)/m_ModeSelect0");
+						Assert.True(Player.RunUntil(() => GameObject.Find("Window/Buttons/btn_prev") != null && !Player.Locked, 5f), "no difficulty pick");
+					});
+					Assert.Equal(eMANU.SINGLE, ViewManager.GetInstance().m_eViewMode);
 				}
 				finally
 				{
+					Util.PopupBox.GetInstance().DeletePopupAll();
 					league.m_stTeamLeagueData.nState = nState;
 				}
 			}
