@@ -108,5 +108,169 @@ namespace Game.Tests
 				Assert.Equal(eMANU.EQUIT, ViewManager.GetInstance().m_eViewMode);
 			}
 		}
+
+		/// <summary>The replies' account owning ten of gear 1 (5001, 5011-5019).</summary>
+		static CardTests3.Lobby GearLobby()
+		{
+			return new CardTests3.Lobby(json => json["item/accountgearinfo"]["equip_list"] = LitJson.JsonMapper.ToObject(
+				"[[5001,1,1],[5011,1,1],[5012,1,1],[5013,1,1],[5014,1,1],[5015,1,1],[5016,1,1],[5017,1,1],[5018,1,1],[5019,1,1]]"));
+		}
+
+		/// <summary>The inventory's equipment button, then the line-up's first batter picked twice: the equipment page on him.</summary>
+		static EquipPage_new OpenEquip(CardTests3.Lobby lobby)
+		{
+			OpenItems(lobby);
+			lobby.Tap(Items + "btnEquip");
+			Assert.True(Player.RunUntil(() => GameObject.Find("0.EquipPage") != null && !Player.Locked));
+			StartupScene.Frames(3);
+			lobby.Tap(Equip + "m_pGrid0/0/0");
+			lobby.Tap(Equip + "m_pGrid0/0/0");
+			return EquipPage_new.GetInstance();
+		}
+
+		/// <summary>The gear list's first card picked, then the select button: into the open tab's slots.</summary>
+		static void PutFirstGear(CardTests3.Lobby lobby)
+		{
+			lobby.Tap(Equip + "m_ItemScroll/Grid/0/Equip_Card0");
+			lobby.Tap(Equip + "btnEquipSelect");
+		}
+
+		/// <summary>The confirm popup's price button, the request it sends, then the effect's end and its close button.</summary>
+		static LitJson.JsonData Confirm(CardTests3.Lobby lobby, EnumList.eWEBCOMM eType)
+		{
+			lobby.Tap(Equip + "m_Popup/m_PopBtn1/1");
+			LitJson.JsonData body = lobby.Sent(eType);
+			Assert.True(Player.RunUntil(() => GameObject.Find(Equip + "m_GradeUpEffect/m_GradeUpEffectEnd") != null, 10f), "no effect end");
+			lobby.Tap(Equip + "m_GradeUpEffect/m_GradeUpEffectEnd");
+			Assert.Null(GameObject.Find(Equip + "m_GradeUpEffect"));
+			return body;
+		}
+
+		[Fact]
+		public void GearIsWornFromTheListAndTheUnequipButtonTakesItOff()
+		{
+			using (CardTests3.Lobby lobby = GearLobby())
+			{
+				LitJson.JsonData wear = null, unequip = null;
+				EquipPage_new page = null;
+				Player.NoExceptions(() => {
+					page = OpenEquip(lobby);
+					lobby.Tap(Equip + "m_ItemScroll/Grid/0/Equip_Card0");
+					lobby.Tap(Equip + "m_ItemScroll/Grid/0/Equip_Card0");
+					lobby.Tap(Equip + "m_Popup/m_PopBtn0/1");
+					wear = lobby.Sent(EnumList.eWEBCOMM.ITEM_ACCOUNTGEAREQUIP);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(3);
+					Assert.Equal(5001L, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].m_equipData_new.serial[0]);
+					lobby.Tap(Equip + "m_BtnList0/btnUnequip");
+					Assert.True(page.m_Popup.activeSelf);
+					lobby.Tap(Equip + "m_Popup/m_PopBtn1/1");
+					unequip = lobby.Sent(EnumList.eWEBCOMM.ITEM_ACCOUNTGEARUNEQUIP);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(3);
+				});
+				Assert.Equal(1001L, (long)wear["account_player_idx"]);
+				Assert.Equal(5001L, (long)wear["account_equipment_idx"]);
+				Assert.Equal(5001L, (long)unequip["account_equipment_idx"]);
+				Assert.NotEqual(5001L, PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].m_equipData_new.serial[0]);
+				Assert.Contains(UserInfo.GetInstance().m_stTotalEquipHaveList_new, gear => gear.nSerial == 5001);
+			}
+		}
+
+		[Fact]
+		public void SixGearGradeUpIntoTheNextGradesGear()
+		{
+			using (CardTests3.Lobby lobby = GearLobby())
+			{
+				LitJson.JsonData body = null;
+				EquipPage_new page = null;
+				Player.NoExceptions(() => {
+					page = OpenEquip(lobby);
+					lobby.Tap(Equip + "1.EquipTab");
+					// Two placed, the reset gives them back; the slot's tap gives one back.
+					PutFirstGear(lobby);
+					PutFirstGear(lobby);
+					lobby.Tap(Equip + "btnGradeUpReset");
+					Assert.All(page.m_GradeUpSerial, slot => Assert.True(slot.nSerial <= 0));
+					Assert.Equal(10, UserInfo.GetInstance().m_stTotalEquipHaveList_new.Count);
+					PutFirstGear(lobby);
+					lobby.Tap(Equip + "GradeUpCard/0");
+					Assert.True(page.m_GradeUpSerial[0].nSerial <= 0);
+					for (int i = 0; i < 5; i++)
+						PutFirstGear(lobby);
+					// Five: the grade-up button not shown yet.
+					Assert.Null(GameObject.Find(Equip + "m_GradeUpBtn0"));
+					PutFirstGear(lobby);
+					lobby.Tap(Equip + "m_GradeUpBtn0");
+					Assert.True(page.m_Popup.activeSelf);
+					body = Confirm(lobby, EnumList.eWEBCOMM.ITEM_GEARGRADEUP);
+				});
+				Assert.Equal(6, ((string)body["material_list"]).Split('|').Length);
+				// The six gone, the grade-2 gear (the reply's) owned.
+				Assert.Equal(5, UserInfo.GetInstance().m_stTotalEquipHaveList_new.Count);
+				Assert.Contains(UserInfo.GetInstance().m_stTotalEquipHaveList_new, gear => gear.nSerial == 5002 && gear.nIndex == 2);
+			}
+		}
+
+		[Fact]
+		public void ThreeGearEvolveIntoTheNextGear()
+		{
+			using (CardTests3.Lobby lobby = GearLobby())
+			{
+				LitJson.JsonData body = null;
+				EquipPage_new page = null;
+				Player.NoExceptions(() => {
+					page = OpenEquip(lobby);
+					lobby.Tap(Equip + "2.EquipTab");
+					PutFirstGear(lobby);
+					PutFirstGear(lobby);
+					lobby.Tap(Equip + "btnEvolutionReset");
+					Assert.All(page.m_EvolutionSerial, slot => Assert.True(slot.nSerial <= 0));
+					PutFirstGear(lobby);
+					lobby.Tap(Equip + "EvolutionCard/0");
+					Assert.True(page.m_EvolutionSerial[0].nSerial <= 0);
+					for (int i = 0; i < 3; i++)
+						PutFirstGear(lobby);
+					lobby.Tap(Equip + "m_EvolutionBtn0");
+					Assert.True(page.m_Popup.activeSelf);
+					body = Confirm(lobby, EnumList.eWEBCOMM.ITEM_GEAREVOLUTION);
+				});
+				Assert.Equal(3, ((string)body["material_list"]).Split('|').Length);
+				Assert.Equal(8, UserInfo.GetInstance().m_stTotalEquipHaveList_new.Count);
+				Assert.Contains(UserInfo.GetInstance().m_stTotalEquipHaveList_new, gear => gear.nSerial == 5003 && gear.nIndex == 2);
+			}
+		}
+
+		[Fact]
+		public void AGearIsTradedWithTheOptionsItsListsPickThenTheShopButtonOpensTheGearShop()
+		{
+			using (CardTests3.Lobby lobby = GearLobby())
+			{
+				LitJson.JsonData body = null;
+				EquipPage_new page = null;
+				Player.NoExceptions(() => {
+					page = OpenEquip(lobby);
+					lobby.Tap(Equip + "3.EquipTab");
+					PutFirstGear(lobby);
+					// The first list's second option, then the second list's second (a pick sets the list's value).
+					UIPopupList option1 = GameObject.Find(Equip + "m_ChangeBox10").GetComponent<UIPopupList>();
+					option1.value = option1.items[1];
+					UIPopupList option2 = GameObject.Find(Equip + "m_ChangeBox11").GetComponent<UIPopupList>();
+					option2.value = option2.items[1];
+					lobby.Tap(Equip + "m_ChangeBtn0");
+					Assert.True(page.m_Popup.activeSelf);
+					body = Confirm(lobby, EnumList.eWEBCOMM.ITEM_GEARTRADE);
+					// The main card's tap puts the player lists back; the shop button opens the shop on its gear tab.
+					lobby.Tap(Equip + "m_MainCard");
+					lobby.Tap(Equip + "btnGoShop");
+					lobby.Sent(EnumList.eWEBCOMM.ITEM_EQUIPMENTLIST);
+					Assert.True(Player.RunUntil(() => NewShopPage.GetInstance() != null && !Player.Locked));
+				});
+				Assert.Equal(1, (int)body["change_type1"]);
+				Assert.Equal(1, (int)body["change_type2"]);
+				Assert.Contains(UserInfo.GetInstance().m_stTotalEquipHaveList_new, gear => gear.nSerial == (long)body["account_equipment_idx"]);
+				Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
+			}
+		}
 	}
 }
