@@ -310,5 +310,43 @@ namespace Game.Tests
 				Assert.False(page.m_Item_OBJ[1].activeSelf);
 			}
 		}
+
+		[Fact]
+		public void AnEventBooksPopupShowsItsCardsAndItsRewardButtonClaimsIt()
+		{
+			// One event book, its gold claimable, of the owned batter 200001 and pitcher 100001.
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => json["game/eventplayerbooklist"]["event_book_list"] = LitJson.JsonMapper.ToObject(
+				"[[7001,\"Event 1\",\"Event 1 desc\",\"Event 1 sub\",1,2,[0,1,0,0,0,0,0,0,0,0],[200001,100001,0,0,0,0,0,0,0,0],0,1000,1]]")))
+			{
+				LitJson.JsonData body = null;
+				BookPage page = null;
+				Player.NoExceptions(() => {
+					// The event books as the achievement of collecting event cards asks for them.
+					Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_EVENTPLAYERBOOKLIST);
+					Assert.True(Player.RunUntil(() => Net_Data.GetInstance().m_stEventBookList.Count == 1));
+					lobby.Tap("MainLobbyPage(Clone)/btnBook");
+					Assert.True(Player.RunUntil(() => BookPage.GetInstance() != null && !Player.Locked));
+					page = BookPage.GetInstance();
+					lobby.Tap("0.BookPage/m_BookButton2");
+					Assert.True(Player.RunUntil(() => GameObject.Find("0.BookPage/m_ScrollEventBook/Grid/clip_0000") != null && !Player.Locked));
+					lobby.Tap("0.BookPage/m_ScrollEventBook/Grid/clip_0000");
+					Assert.True(page.m_EventPopup.activeSelf);
+					// Its second card (the pitcher) tapped: the card's info popup.
+					lobby.Tap("0.BookPage/m_ScrollEventPopup/Grid/clip_sub0001");
+					Assert.True(Player.RunUntil(() => Object.FindObjectOfType<PlayerInfoPopup>() != null && !Player.Locked));
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					StartupScene.Frames(2);
+					lobby.Tap("0.BookPage/m_EventPopup/Button_Reward");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_PLAYERBOOKREWARD);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(3);
+				});
+				Assert.Equal(1, (int)body["book_type"]);
+				Assert.Equal(7001, (int)body["book_idx"]);
+				// Claimed: its reward buttons covered, the book no longer claimable.
+				Assert.NotNull(GameObject.Find("0.BookPage/m_EventPopup/Button_Reward_cover"));
+				Assert.Equal(0, Net_Data.GetInstance().m_stEventBookList[0].sort);
+			}
+		}
 	}
 }
