@@ -348,5 +348,40 @@ namespace Game.Tests
 				Assert.Equal(0, Net_Data.GetInstance().m_stEventBookList[0].sort);
 			}
 		}
+
+		[Fact]
+		public void TheSetDeckSearchPopupPicksATeamAndItsYearAndTheBackButtonLeavesTheSearch()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				SetdeckInfo info = null;
+				SetdeckSearch search = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("Frame_Top/m_pSetDeck0");
+					info = Object.FindObjectOfType<SetdeckInfo>();
+					lobby.Tap(info.name + "/btnSearch");
+					search = Object.FindObjectOfType<SetdeckSearch>();
+					Assert.NotNull(search);
+					// The first team, then the first of its years, then yes.
+					lobby.Tap(search.name + "/m_Scroll/Grid/0/0.List");
+					lobby.Tap(search.name + "/m_Scroll2/Grid/0/0.List");
+					Assert.Equal("common2_btn_green_new", GameObject.Find(search.name + "/m_Scroll2/Grid/0/0.List").GetComponent<UISprite>().spriteName);
+					lobby.Tap(search.name + "/Buttons/btnYes");
+				});
+				Assert.Null(Object.FindObjectOfType<SetdeckSearch>());
+				Assert.Equal(0, info.m_nSerchIdx[0]);
+				Assert.Equal(PlayerData.GetInstance().GetBookYear(PlayerData.GetInstance().m_CustomData[0].m_nTeamIdx)[0], info.m_nSerchIdx[1]);
+				Assert.Equal(0, info.m_nSerchIdx[2]);
+				Assert.Equal(PlayerData.GetInstance().m_CustomData[0].m_nTeamIdx, info.m_nSerchIdx[3]);
+				// The main search, then its back button: the deck view again.
+				Player.NoExceptions(() => {
+					lobby.Tap(info.name + "/btnMainSearch");
+					Assert.True(info.m_MainBG[1].activeSelf);
+					lobby.Tap(info.name + "/m_MainBG1/btnBack");
+				});
+				Assert.True(info.m_MainBG[0].activeSelf);
+				Assert.False(info.m_MainBG[1].activeSelf);
+			}
+		}
 	}
 }
