@@ -272,5 +272,39 @@ namespace Game.Tests
 				Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
 			}
 		}
+
+		[Fact]
+		public void ACustomGearOfAPartIsUsedWithTheTeamAndPartItsPopupPicks()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					// A custom gear of a chosen part (item 163) besides the account's items.
+					UserInfo.GetInstance().DB_Insert_UseItem(3003, 1, 163);
+					HaveItemPage page = OpenItems(lobby);
+					int index = System.Array.FindIndex(page.m_stHaveCardData[0][0].stUseItem, item => item.nSerialIdx == 3003);
+					lobby.Tap(Items + "m_Scroll0/Grid/" + index / 2 + "/m_SlotBack" + index % 2 + "/" + index);
+					lobby.Tap(Items + "btnUse");
+					EquipCustom popup = Object.FindObjectOfType<EquipCustom>();
+					Assert.NotNull(popup);
+					Assert.Equal(1, popup.m_nType);
+					// Yes does nothing before a team and a part are picked.
+					lobby.Tap(popup.name + "/Buttons/m_Button0");
+					Assert.NotNull(Object.FindObjectOfType<EquipCustom>());
+					lobby.Tap(popup.name + "/m_Scroll/Grid/0/0.List");
+					lobby.Tap(popup.name + "/2.Part");
+					Assert.Equal("common2_btn_green_new", popup.m_ScrollList_equip[2].spriteName);
+					lobby.Tap(popup.name + "/Buttons/m_Button0");
+					body = lobby.Sent(EnumList.eWEBCOMM.ITEM_CUSTOMGEARGAMBLEUSE);
+					Player.RunUntil(() => !Player.Locked, 5f);
+				});
+				Assert.Null(Object.FindObjectOfType<EquipCustom>());
+				Assert.Equal(3003L, (long)body["inventory_item_idx"]);
+				Assert.Equal(1, (int)body["custom_type"]);
+				Assert.Equal(PlayerData.GetInstance().m_CustomEquipData[0].m_nTeamIdx, (int)body["team"]);
+				Assert.Equal(2, (int)body["parts"]);
+			}
+		}
 	}
 }
