@@ -310,5 +310,78 @@ namespace Game.Tests
 				Assert.False(page.m_Item_OBJ[1].activeSelf);
 			}
 		}
+
+		[Fact]
+		public void AnEventBooksPopupShowsItsCardsAndItsRewardButtonClaimsIt()
+		{
+			// One event book, its gold claimable, of the owned batter 200001 and pitcher 100001.
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => json["game/eventplayerbooklist"]["event_book_list"] = LitJson.JsonMapper.ToObject(
+				"[[7001,\"Event 1\",\"Event 1 desc\",\"Event 1 sub\",1,2,[0,1,0,0,0,0,0,0,0,0],[200001,100001,0,0,0,0,0,0,0,0],0,1000,1]]")))
+			{
+				LitJson.JsonData body = null;
+				BookPage page = null;
+				Player.NoExceptions(() => {
+					// The event books as the achievement of collecting event cards asks for them.
+					Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_EVENTPLAYERBOOKLIST);
+					Assert.True(Player.RunUntil(() => Net_Data.GetInstance().m_stEventBookList.Count == 1));
+					lobby.Tap("MainLobbyPage(Clone)/btnBook");
+					Assert.True(Player.RunUntil(() => BookPage.GetInstance() != null && !Player.Locked));
+					page = BookPage.GetInstance();
+					lobby.Tap("0.BookPage/m_BookButton2");
+					Assert.True(Player.RunUntil(() => GameObject.Find("0.BookPage/m_ScrollEventBook/Grid/clip_0000") != null && !Player.Locked));
+					lobby.Tap("0.BookPage/m_ScrollEventBook/Grid/clip_0000");
+					Assert.True(page.m_EventPopup.activeSelf);
+					// Its second card (the pitcher) tapped: the card's info popup.
+					lobby.Tap("0.BookPage/m_ScrollEventPopup/Grid/clip_sub0001");
+					Assert.True(Player.RunUntil(() => Object.FindObjectOfType<PlayerInfoPopup>() != null && !Player.Locked));
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					StartupScene.Frames(2);
+					lobby.Tap("0.BookPage/m_EventPopup/Button_Reward");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_PLAYERBOOKREWARD);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					StartupScene.Frames(3);
+				});
+				Assert.Equal(1, (int)body["book_type"]);
+				Assert.Equal(7001, (int)body["book_idx"]);
+				// Claimed: its reward buttons covered, the book no longer claimable.
+				Assert.NotNull(GameObject.Find("0.BookPage/m_EventPopup/Button_Reward_cover"));
+				Assert.Equal(0, Net_Data.GetInstance().m_stEventBookList[0].sort);
+			}
+		}
+
+		[Fact]
+		public void TheSetDeckSearchPopupPicksATeamAndItsYearAndTheBackButtonLeavesTheSearch()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				SetdeckInfo info = null;
+				SetdeckSearch search = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("Frame_Top/m_pSetDeck0");
+					info = Object.FindObjectOfType<SetdeckInfo>();
+					lobby.Tap(info.name + "/btnSearch");
+					search = Object.FindObjectOfType<SetdeckSearch>();
+					Assert.NotNull(search);
+					// The first team, then the first of its years, then yes.
+					lobby.Tap(search.name + "/m_Scroll/Grid/0/0.List");
+					lobby.Tap(search.name + "/m_Scroll2/Grid/0/0.List");
+					Assert.Equal("common2_btn_green_new", GameObject.Find(search.name + "/m_Scroll2/Grid/0/0.List").GetComponent<UISprite>().spriteName);
+					lobby.Tap(search.name + "/Buttons/btnYes");
+				});
+				Assert.Null(Object.FindObjectOfType<SetdeckSearch>());
+				Assert.Equal(0, info.m_nSerchIdx[0]);
+				Assert.Equal(PlayerData.GetInstance().GetBookYear(PlayerData.GetInstance().m_CustomData[0].m_nTeamIdx)[0], info.m_nSerchIdx[1]);
+				Assert.Equal(0, info.m_nSerchIdx[2]);
+				Assert.Equal(PlayerData.GetInstance().m_CustomData[0].m_nTeamIdx, info.m_nSerchIdx[3]);
+				// The main search, then its back button: the deck view again.
+				Player.NoExceptions(() => {
+					lobby.Tap(info.name + "/btnMainSearch");
+					Assert.True(info.m_MainBG[1].activeSelf);
+					lobby.Tap(info.name + "/m_MainBG1/btnBack");
+				});
+				Assert.True(info.m_MainBG[0].activeSelf);
+				Assert.False(info.m_MainBG[1].activeSelf);
+			}
+		}
 	}
 }
