@@ -1033,6 +1033,10 @@ public partial class Net_Recv
 			Net_Data.GetInstance().m_bBattleVS = true;
 			ViewManager.GetInstance().ChangeView(eMANU.BATTLE);
 		}
+		// The club's member info (7) and a join request's line-up (8) stay on the club house: the
+		// busy indicator their buttons showed ends.
+		else if(m_nOtherPage == 7 || m_nOtherPage == 8)
+			Indicator.GetInstance().setMainVisible(false);
 	}
 
 	void Web_Parsing_GAME_PLAYERBOOKSAVE(JSonUnity jsonUnity)
