@@ -43,5 +43,67 @@ namespace Game.Tests
 				Assert.Equal(1, Count(lobby, EnumList.eWEBCOMM.GAME_STADIUMVISITREWARD));
 			}
 		}
+
+		// The open popup's label with the text.
+		static bool Shown(string text)
+		{
+			return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(l => l.text == text && l.gameObject.activeInHierarchy);
+		}
+
+		[Fact]
+		public void ASocialPointSentShowsItsSummaryWhoseOkTellsTheSuccess()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					OpenFriends(lobby);
+					lobby.Tap("0.FriendManagePage/m_TabBtn1");
+					lobby.Tap("m_gridGameFriend/GameFriend_0/btn_SocialPoint");
+					lobby.Sent(EnumList.eWEBCOMM.FRIEND_BUDDYSOCIALPOINTSEND);
+					Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<InvitationRewadPopup>() != null, 3f));
+					lobby.Tap(UnityEngine.Object.FindObjectOfType<InvitationRewadPopup>().name + "/btn_Ok");
+				});
+				Assert.Null(UnityEngine.Object.FindObjectOfType<InvitationRewadPopup>());
+				Assert.True(Shown("Jp_text44"));
+			}
+		}
+
+		[Fact]
+		public void TheRequestTabsClearAllTurnsDownEveryRequestAndTheInviteButtonWantsAContact()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					OpenFriends(lobby);
+					lobby.Tap("0.FriendManagePage/m_TabBtn3");
+					lobby.Sent(EnumList.eWEBCOMM.FRIEND_REQUESTANDRECOMMENDLIST);
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_gridRequestFriend/FriendReq_0") != null, 3f));
+					lobby.Tap("m_TabPanel3/btn_AllDelete");
+					lobby.Tap("btn_yes");
+					lobby.Sent(EnumList.eWEBCOMM.FRIEND_BUDDYREQUESTCLEAR);
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_gridRequestFriend/FriendReq_0") == null, 3f));
+					// The invitation tab's invite button, no contact picked: a notice.
+					lobby.Tap("0.FriendManagePage/m_TabBtn2");
+					lobby.Tap("m_TabPanel2/btn_Invite");
+				});
+				Assert.True(Shown("NewFriendManagePage_text16"));
+			}
+		}
+
+		[Fact]
+		public void TheSeasonVersusPagesInvitePopupCloses()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				GameObject popup = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("btnModeVS");
+					lobby.Tap("btnInnerNormalVS");
+					Assert.True(Player.RunUntil(() => (popup = GameObject.Find("SeasonBattleModePage(Clone)/m_FriendInvitePop")) != null && !Player.Locked, 6f));
+					lobby.Tap("m_FriendInvitePop/btn_Close");
+				});
+				Assert.False(popup.activeSelf);
+			}
+		}
 	}
 }
