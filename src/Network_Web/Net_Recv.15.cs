@@ -169,7 +169,7 @@ public partial class Net_Recv
 	// keys: team_league_state (1 while the season is played)
 	/// <summary>
 	/// The new season exists on the server at the difficulty the player chose: it starts with
-	/// no game played and no goal set (-1, so its goal entry opens the goal setting), the
+	/// no game played, no post season and no goal set (-1, so its goal entry opens the goal setting), the
 	/// difficulty popup closes and the single season page opens on it.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_PENNANTRACECREATE(JSonUnity jsonUnity)
@@ -177,6 +177,7 @@ public partial class Net_Recv
 		PennantData pennant = PennantData.GetInstance();
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = GetKeyInt(jsonUnity, "team_league_state", 1);
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nIndex = -1;
+		MenuDirector.GetInstance().m_bPostSeason = false;
 		pennant.m_stSchedule.difficulty = Net_Data.GetInstance().m_nSingleLevel;
 		pennant.m_stSchedule.gameMax = pennant.m_stSchedule.m_nMaxWeeks[pennant.m_stSchedule.difficulty];
 		Utility.G_SetInt(pennant.m_stSchedule.game, 0);
