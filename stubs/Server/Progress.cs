@@ -154,7 +154,16 @@ namespace Server
 					p.AchieveValue = Int(sent, "achieve_value");
 					if (body["mission_list"] is JsonArray saved && saved.Count > 0)
 					{
-						p.Missions = saved.DeepClone().AsArray();
+						// (the client saves a claimed mission as done: the claim the server paid stays)
+						JsonArray missions = saved.DeepClone().AsArray();
+						foreach (JsonNode mission in missions)
+						{
+							if (p.Missions.Any(m => (int)m[0] == (int)mission[0] && (int)m[2] == (int)mission[2] && (int)m[4] == 2))
+							{
+								mission[4] = 2;
+							}
+						}
+						p.Missions = missions;
 					}
 					break;
 				case "game/missionandachievereward":

@@ -250,8 +250,9 @@ namespace Game.Tests
 			{
 				Player.NoExceptions(() => lobby.Tap("MainLobbyPage(Clone)/btnBook"));
 				Assert.Equal(eMANU.BOOKPAGE, ViewManager.GetInstance().m_eViewMode);
-				// The team tab is drawn on its season and team (none of the cards is of 2013).
-				Assert.Equal("(0/0)", Label("m_BookSelect3"));
+				// The team tab is drawn on its season and team: 2013's card of team 1 (200018), not owned, in the tab's first row.
+				Assert.Equal("(0/1)", Label("m_BookSelect3"));
+				Assert.NotNull(GameObject.Find("clip_0000"));
 				// Team 2 of 2014: the account owns its five batters (200003 and four more) and its pitcher (100002).
 				PlayerData.GetInstance().SetCollectionSort(2014, 2);
 				Assert.Equal(6, PlayerData.GetInstance().GetCollection().Count);

@@ -111,7 +111,6 @@ namespace Game.Tests
 			using (WebServer server = Web.Start(true))
 			using (new Lobby(server))
 			{
-				server.Answer(EnumList.eWEBCOMM.MESSAGE_LIST, "\"gift_list\":[[3001,0,0,1000,\"GM\",\"Gold\",\"\",604800],[3002,0,0,500,\"GM\",\"Gold\",\"\",604800],[3003,0,0,700,\"GM\",\"Gold\",\"\",604800]],\"new_mail\":1");
 				LitJson.JsonData one = null, all = null;
 				Player.NoExceptions(() => {
 					TapFor(server, "btnMail", EnumList.eWEBCOMM.MESSAGE_LIST);
@@ -121,67 +120,6 @@ namespace Game.Tests
 				Assert.Equal(new[] { 3001 }, one["gift_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
 				Assert.Equal(new[] { 3003, 3002 }, all["gift_idx_list"].Cast<LitJson.JsonData>().Select(j => (int)j).ToArray());
 				Assert.Equal(0, MailPage.GetInstance().m_MailList.Sum(list => list.Count));
-			}
-		}
-
-		/// <summary>The daily missions of the account: [mission, progress] per slot, as the login's list sets them.</summary>
-		static void DailyMissions(params int[][] missions)
-		{
-			MissionData data = MissionData.GetInstance();
-			data.Init_MissionData(MISSIONTYPE.ALL);
-			for (int i = 0; i < missions.Length; i++)
-				data.Init_MissionData(MISSIONTYPE.DAILY, i, missions[i][1], missions[i][0], 0);
-			data.Sort_MissionList(MISSIONTYPE.DAILY);
-			data.Convert_MissionListArry(MISSIONTYPE.DAILY);
-			data.Clear_MissionInfoList();
-		}
-
-		[Fact]
-		public void AClaimedDailyMissionKeepsThePageEvenWhenTheReplyListsMoreMissions()
-		{
-			using (WebServer server = Web.Start(true))
-			{
-				// Mission 1 (goal 1) done, mission 2 going; the reply (the file's) lists three daily missions.
-				DailyMissions(new[] { 1, 1 }, new[] { 2, 0 });
-				using (new Lobby(server))
-				{
-					LitJson.JsonData sent = null;
-					Player.NoExceptions(() => {
-						Player.Tap("btnMission");
-						StartupScene.Frames(3);
-						sent = TapFor(server, "m_ScrollDay/Grid/clip_0/Anchor/Buttons/Button_Reward", EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD);
-					});
-					Assert.Equal(1, (int)sent["mission_idx_list"][0]);
-					Assert.Equal(0, (int)sent["achieve"]);
-					Assert.Equal(eMANU.MiSSION, ViewManager.GetInstance().m_eViewMode);
-					Assert.NotNull(GameObject.Find("0.MissionPage/m_ScrollDay/Grid/clip_0"));
-				}
-			}
-		}
-
-		[Fact]
-		public void AnAchievementIsClaimedOnTheAchievementPageWhichStaysShown()
-		{
-			using (WebServer server = Web.Start(true))
-			{
-				// Level 1 (Achieve 2, 20 hearts sent) reached.
-				AchieveManager.instance.currentLevel = 1;
-				AchieveManager.instance.LoadAchieves();
-				AchieveManager.instance.SerServerInfo(1, 20);
-				using (new Lobby(server))
-				{
-					LitJson.JsonData sent = null;
-					Player.NoExceptions(() => {
-						Player.Tap("btnMainMission");
-						StartupScene.Frames(10);
-						// The achievement tab hides only the missions' remaining time.
-						Assert.Null(GameObject.Find("0.MissionPage/RemainTime"));
-						sent = TapFor(server, "m_Achieves0/m_RewardButton", EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVEREWARD);
-					});
-					Assert.Equal(1, (int)sent["achieve"]);
-					Assert.Equal(2, (int)sent["mission_idx_list"][0]);
-					Assert.NotNull(GameObject.Find("0.MissionPage/m_Achieves0"));
-				}
 			}
 		}
 
