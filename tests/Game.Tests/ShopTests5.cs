@@ -1,14 +1,16 @@
 using System.Linq;
 using Network_Web;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 using static Game.Tests.ShopTests3;
 
 namespace Game.Tests
 {
 	/// <summary>
-	/// The scout tab's card packs bought by taps with the server stand-in's own replies: each pack
-	/// holds the cards the shop's list says it gives.
+	/// What the server stand-in's own replies give for what is bought or paid by taps: each card
+	/// pack holds the cards the shop's list says it gives; a card battle skill and a derby stat
+	/// level up to the level asked for.
 	/// </summary>
 	public class ShopTests5
 	{
@@ -53,6 +55,59 @@ namespace Game.Tests
 				Assert.Null(Object.FindObjectOfType<CardBuyEffectPopup>());
 				// (the account's 33 cards, and the pack's)
 				Assert.Equal(33 + nCards + "/40", NewShopPage.GetInstance().m_HaveCardCnt.text);
+			}
+		}
+
+		[Fact]
+		public void TheCardBattleRoomsSkillLevelsUpAndItsRowShowsTheNewLevel()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					CardBattleTests.OpenRoom(server);
+					// The skill tab, the owned skill (row 0, worn) and its button: the level-up popup, its price button.
+					Player.Tap("battle_vsitem/m_skill_btn1");
+					Player.Tap("12_skillitem_grid/0/m_skillitem0/04_item_box");
+					Player.Tap("m_page_obj1/03_skillbuy_btn");
+					Player.Tap("m_popuplevelup/m_levelupprice_btn");
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/battle_skilllevelup") && Net_Data.GetInstance().m_RecvMsg != string.Empty, 3f));
+					// The gauge runs, the result shows.
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_popuplevelup/m_levelupok_btn") != null, 5f));
+				});
+				Assert.Equal(0, (int)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/battle_skilllevelup").Value)["skill_type"]);
+				Assert.Equal(1, Net_Data.GetInstance().m_NetCB_nLevelupResult);
+				Assert.NotNull(GameObject.Find("m_popuplevelup/m_success_result"));
+				// The skill's row shows its new level, the top one (skill 1).
+				Assert.Equal("Lv.Max", GameObject.Find("12_skillitem_grid/0/m_skillitem0").GetComponent<Menu_BattleSkillItem>().m_skill_level.text);
+				Assert.Equal(1, Net_Data.GetInstance().m_NetCB_nMySkill);
+			}
+		}
+
+		[Fact]
+		public void ADerbyStatTrainedOnTheShopsTrainingTabShowsItsNewLevel()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				HomerunUpPopup popup = null;
+				Player.NoExceptions(() => {
+					Player.Tap("btnModeVS");
+					Player.Tap("btnInnerHomerunVS");
+					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_ModeShop/m_TepButton2") != null && !Player.Locked, 6f));
+					// The training tab, the power's box, its popup's level-up button.
+					Player.Tap("m_ModeShop/m_TepButton2");
+					Player.Tap("m_Tep2/m_BatItemBox0");
+					Player.Tap("m_Tep2/m_BtnBuy");
+					StartupScene.Frames(2);
+					popup = Object.FindObjectOfType<HomerunUpPopup>();
+					popup.m_ButtonType[0].SendMessage("OnClick");
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/homerun_levelenchant") && Net_Data.GetInstance().m_RecvMsg != string.Empty, 3f));
+					Assert.True(Player.RunUntil(() => popup.m_ButtonType[1].activeSelf, 5f));
+				});
+				Assert.True(Net_Data.GetInstance().m_bSuccess);
+				Assert.Equal("Lv.2", Object.FindObjectOfType<HomerunShop_BatteUp>().m_BatteUpLevel[0].text);
+				Assert.Equal(2, Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[0]);
 			}
 		}
 	}
