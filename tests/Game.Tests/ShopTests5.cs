@@ -64,23 +64,37 @@ namespace Game.Tests
 			using (WebServer server = Web.Start(true))
 			using (new ModeTests3.Lobby(server))
 			{
-				Player.NoExceptions(() => {
-					CardBattleTests.OpenRoom(server);
-					// The skill tab, the owned skill (row 0, worn) and its button: the level-up popup, its price button.
-					Player.Tap("battle_vsitem/m_skill_btn1");
-					Player.Tap("12_skillitem_grid/0/m_skillitem0/04_item_box");
-					Player.Tap("m_page_obj1/03_skillbuy_btn");
-					Player.Tap("m_popuplevelup/m_levelupprice_btn");
-					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/battle_skilllevelup") && Net_Data.GetInstance().m_RecvMsg != string.Empty, 3f));
-					// The gauge runs, the result shows.
-					Assert.True(Player.RunUntil(() => GameObject.Find("m_popuplevelup/m_levelupok_btn") != null, 5f));
-				});
-				Assert.Equal(0, (int)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/battle_skilllevelup").Value)["skill_type"]);
-				Assert.Equal(1, Net_Data.GetInstance().m_NetCB_nLevelupResult);
-				Assert.NotNull(GameObject.Find("m_popuplevelup/m_success_result"));
-				// The skill's row shows its new level, the top one (skill 1).
-				Assert.Equal("Lv.Max", GameObject.Find("12_skillitem_grid/0/m_skillitem0").GetComponent<Menu_BattleSkillItem>().m_skill_level.text);
-				Assert.Equal(1, Net_Data.GetInstance().m_NetCB_nMySkill);
+				// (the skills as the room's first opening reads them, put back for the tests after: it reads them once)
+				var skills = new System.Collections.Generic.List<ST_SKILLEFFECT>();
+				int nWorn = 0;
+				try
+				{
+					Player.NoExceptions(() => {
+						CardBattleTests.OpenRoom(server);
+						skills.AddRange(CB_DataBase.GetInstance().list_typeskilleffect);
+						nWorn = Net_Data.GetInstance().m_NetCB_nMySkill;
+						// The skill tab, the owned skill (row 0, worn) and its button: the level-up popup, its price button.
+						Player.Tap("battle_vsitem/m_skill_btn1");
+						Player.Tap("12_skillitem_grid/0/m_skillitem0/04_item_box");
+						Player.Tap("m_page_obj1/03_skillbuy_btn");
+						Player.Tap("m_popuplevelup/m_levelupprice_btn");
+						Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/battle_skilllevelup") && Net_Data.GetInstance().m_RecvMsg != string.Empty, 3f));
+						// The gauge runs, the result shows.
+						Assert.True(Player.RunUntil(() => GameObject.Find("m_popuplevelup/m_levelupok_btn") != null, 5f));
+					});
+					Assert.Equal(0, (int)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/battle_skilllevelup").Value)["skill_type"]);
+					Assert.Equal(1, Net_Data.GetInstance().m_NetCB_nLevelupResult);
+					Assert.NotNull(GameObject.Find("m_popuplevelup/m_success_result"));
+					// The skill's row shows its new level, the top one (skill 1).
+					Assert.Equal("Lv.Max", GameObject.Find("12_skillitem_grid/0/m_skillitem0").GetComponent<Menu_BattleSkillItem>().m_skill_level.text);
+					Assert.Equal(1, Net_Data.GetInstance().m_NetCB_nMySkill);
+				}
+				finally
+				{
+					CB_DataBase.GetInstance().list_typeskilleffect.Clear();
+					CB_DataBase.GetInstance().list_typeskilleffect.AddRange(skills);
+					Net_Data.GetInstance().m_NetCB_nMySkill = nWorn;
+				}
 			}
 		}
 
