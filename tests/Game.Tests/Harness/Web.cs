@@ -18,6 +18,10 @@ namespace Game.Tests
 			Util.PopupBox.GetInstance().DeletePopupAll();
 			// A new or returning user's missions an earlier test's login loaded end with that test.
 			AchieveManager.instance.userType = 0;
+			// (and the achievement it loaded: past the last level, which no progress moves)
+			AchieveManager.instance.LoadAchieves();
+			AchieveManager.instance.currentLevel = AchieveManager.instance.totalLevel;
+			AchieveManager.instance.LoadAchieves();
 			typeof(Mission_NewReturnUserMgr).GetField("m_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			// (and the mission page's tab kept for a return to it, which its page's back button forgets)
 			typeof(MissionPage).GetField("m_TabIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, -1);
