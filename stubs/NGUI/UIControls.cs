@@ -192,7 +192,9 @@ public class UIToggle : MonoBehaviour
 
 /// <summary>
 /// A list of choices with the chosen one as value. A change of value runs onChange with
-/// UIPopupList.current set to the list.
+/// UIPopupList.current set to the list. A tap opens its drop-down list ("Drop-down List", beside
+/// it under its parent): one object a choice, named as the choice, whose tap chooses it and
+/// closes the list; another tap on the popup closes the list.
 /// </summary>
 
 public class UIPopupList : MonoBehaviour
@@ -222,9 +224,61 @@ public class UIPopupList : MonoBehaviour
 
 	public void AddItem (string text) { items.Add(text); }
 
+	GameObject mChild;
+
+	void OnClick ()
+	{
+		if (mChild != null)
+		{
+			Close();
+			return;
+		}
+		mChild = new GameObject("Drop-down List");
+		mChild.transform.parent = transform.parent;
+		foreach (string item in items)
+		{
+			GameObject choice = new GameObject(item);
+			choice.transform.parent = mChild.transform;
+			choice.AddComponent<UIPopupListChoice>().Set(this, item);
+		}
+	}
+
+	internal void Choose (string item)
+	{
+		Close();
+		value = item;
+	}
+
+	void Close ()
+	{
+		Destroy(mChild);
+		mChild = null;
+	}
+
 	/// <summary>
 	/// Removes every choice.
 	/// </summary>
 
 	public void Clear () { items.Clear(); }
+}
+
+/// <summary>
+/// A choice of an open popup list's drop-down: a tap chooses it.
+/// </summary>
+
+public class UIPopupListChoice : MonoBehaviour
+{
+	UIPopupList mList;
+	string mItem;
+
+	internal void Set (UIPopupList list, string item)
+	{
+		mList = list;
+		mItem = item;
+	}
+
+	void OnClick ()
+	{
+		mList.Choose(mItem);
+	}
 }

@@ -13,7 +13,7 @@ namespace Game.Tests
 	public class ModeTests4
 	{
 		[Fact]
-		public void TheSeasonPagesItemBoxesTurnTheirItemsItsPitcherChangePicksTheStarterAndItsCompareShowsTheTeams()
+		public void TheSeasonPagesItemBoxesTurnTheirItemsItsPitcherChangePicksTheStarterItsInningsListsSetTheGameAndItsCompareShowsTheTeams()
 		{
 			using (WebServer server = Web.Start(true))
 			using (new ModeTests3.Lobby(server))
@@ -47,6 +47,17 @@ namespace Game.Tests
 						Assert.Equal(1, team.PitcherStartingSlot);
 						Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)/m_PitcherChange"));
 						Assert.Equal(team.m_tblPI[1].getPlayerName(), GameObject.Find("m_Player0/m_CardSlot").GetComponentsInChildren<UILabel>().First(l => l.name == "m_Name").text);
+
+						// The innings and full count lists: their drop-downs' choices set the game's innings and its reward.
+						SeasonInningCountSet innings = SeasonBattleModePage.GetInstance().m_InningCount;
+						Player.Tap("m_InningCount/m_InningList");
+						Player.Tap("SingleModePage_text37");
+						Player.Tap("m_InningCount/m_CountList");
+						Player.Tap("SingleModePage_text6_1");
+						Assert.Equal(3, innings.GetInning());
+						Assert.Equal(0, innings.GetFullCount());
+						Assert.Equal(string.Format("{0}~{1}", Database.GetInstance().m_stParameter.nSeasonModeParam[6] + Database.GetInstance().m_stParameter.nSeasonModeParam[8 + Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1],
+							Database.GetInstance().m_stParameter.nSeasonModeParam[7] + Database.GetInstance().m_stParameter.nSeasonModeParam[8 + Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1]), innings.m_Reward.text);
 
 						// The compare button shows the two teams, its close button hides them.
 						Player.Tap("SeasonBattleModePage(Clone)/btn_compare");
