@@ -76,5 +76,35 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void TheCardBattlesRewardShowsItsResultsButtonsAndItsLobbyButtonLeavesForTheLobby()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				try
+				{
+					Player.NoExceptions(() => {
+						ToTheCardBattle(server);
+						// The game played to its result, whose next button brings the reward screen.
+						Assert.True(Player.RunUntil(() => GameObject.Find("04_cardbattle_result/NextBtn") != null, 1500f));
+						Player.Tap("04_cardbattle_result/NextBtn");
+						Assert.True(Player.RunUntil(() => GameObject.Find("ui_single_rewardOK") != null, 10f));
+						// The reward's reveal ends with the result's buttons.
+						Assert.True(Player.RunUntil(() => Enumerable.Range(0, 4).Count(i => GameObject.Find("ui_single_rewardOK/m_BottomBtn" + i) != null) == 1, 30f));
+						int nGroup = Enumerable.Range(0, 4).First(i => GameObject.Find("ui_single_rewardOK/m_BottomBtn" + i) != null);
+						// Its lobby button (a loss's second, a win's first) leaves the result for the lobby.
+						Player.Tap(nGroup == 0 ? "m_BottomBtn0/btn1" : "m_BottomBtn" + nGroup + "/btn0");
+						Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Main", 10f));
+						Assert.Equal(UIManager.eMANU.LOBBY, UIManager.ViewManager.GetInstance().m_eViewMode);
+					});
+				}
+				finally
+				{
+					Time.timeScale = 1f;
+				}
+			}
+		}
 	}
 }
