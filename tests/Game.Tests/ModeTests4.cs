@@ -142,5 +142,66 @@ namespace Game.Tests
 				});
 			}
 		}
+
+		[Fact]
+		public void TheDerbyPagesBatterChangePicksTheBatterItsFriendButtonListsTheFriendsBattersAndItsShopButtonHidesTheShop()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					Player.Tap("btnModeVS");
+					Player.Tap("btnInnerHomerunVS");
+					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/btn_changeBatter") != null && !Player.Locked, 6f));
+
+					// The batter box lists the top three batters; the second is picked and kept.
+					Player.Tap("HomerunBattleModePage(Clone)/btn_changeBatter");
+					Assert.NotNull(GameObject.Find("HomerunBattleModePage(Clone)/m_ChangeBatterPop/1"));
+					Player.Tap("m_ChangeBatterPop/1");
+					Assert.Equal(1, PlayerPrefs.GetInt("m_nSelectBat"));
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_ChangeBatterPop"));
+
+					// Its friend button asks for the friends' batters and lists them; the list's close hides it.
+					Player.Tap("HomerunBattleModePage(Clone)/btn_changeBatter");
+					Player.TapFor(server, "m_ChangeBatterPop/btn_friend", "game/friendbatteruselist");
+					Assert.Equal("Rival", GameObject.Find("m_FriendBatterPop/m_ScrollFriend").GetComponentsInChildren<UILabel>().First(l => l.name == "m_pNickName0").text);
+					Player.Tap("m_FriendBatterPop/btn_close");
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendBatterPop"));
+
+					// The shop button hides the item shop, and shows it again.
+					Player.Tap("HomerunBattleModePage(Clone)/btn_shop");
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_ModeShop"));
+					Player.Tap("HomerunBattleModePage(Clone)/btn_shop");
+					Assert.NotNull(GameObject.Find("HomerunBattleModePage(Clone)/m_ModeShop"));
+				});
+			}
+		}
+
+		[Fact]
+		public void TheLobbysModeButtonsOpenTheModePagesWhoseTwoPanelsOpenTheirModes()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					// The battle modes' page: its left panel opens the season battle.
+					Player.Tap("MainLobbyPage(Clone)/btnRightMode");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ModeSelectPage(Clone)/m_ModeSelect0") != null && !Player.Locked, 6f));
+					Player.Tap("ModeSelectPage(Clone)/m_ModeSelect0");
+					Assert.True(Player.RunUntil(() => SeasonBattleModePage.GetInstance() != null && !Player.Locked, 6f));
+				});
+			}
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					// The single modes' page: its right panel opens the home-run derby.
+					Player.Tap("MainLobbyPage(Clone)/btnLeftMode");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ModeSelectPage(Clone)/m_ModeSelect1") != null && !Player.Locked, 6f));
+					Player.Tap("ModeSelectPage(Clone)/m_ModeSelect1");
+					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunPage(Clone)") != null && !Player.Locked, 6f));
+				});
+			}
+		}
 	}
 }
