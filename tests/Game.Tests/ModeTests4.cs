@@ -6,6 +6,7 @@ using Server;
 using UIManager;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -201,6 +202,51 @@ namespace Game.Tests
 					Player.Tap("ModeSelectPage(Clone)/m_ModeSelect1");
 					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunPage(Clone)") != null && !Player.Locked, 6f));
 				});
+			}
+		}
+
+		[Fact]
+		public void TheChallengeMapsStarRewardButtonsAndTheStagePagesPitcherChange()
+		{
+			// (an account with the five stars the first star reward asks)
+			WebServer server = Player.EnterLobby(replies => replies["game/challenge_challengemodebasicinfo"]["total_star"] = 5);
+			try
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/lobbycheck") && !Player.Locked));
+					StartupScene.Frames(5);
+					Player.TapFor(server, "btnInnerChallengeSingle", "game/challenge_challengemodebasicinfo");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ChallengeStarRewardNotice/m_RewardBtn") != null, 3f));
+
+					// The star reward notice: its list button opens the rewards' list, its claim button asks for the reward.
+					Player.Tap("ChallengeStarRewardNotice/btn_RewardList");
+					Assert.NotNull(Object.FindObjectOfType<ChallengeStarRewardList>());
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					Player.TapFor(server, "ChallengeStarRewardNotice/m_RewardBtn", "challenge/star_reward");
+					Assert.False(Net_Data.GetInstance().m_bChallengeStarRewardFlag);
+
+					// The first stage's page: its pitcher change picks the second bench pitcher as the starter,
+					// and the page's card shows him.
+					Player.Tap("m_world_btn0");
+					Player.Tap("m_world_btn0");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ChallengeWorldInfo(Clone)") != null, 3f));
+					Player.TapFor(server, "ChallengeWorldInfo(Clone)/btn_ok", "game/challenge_challengemodekakaolist");
+					Player.Tap("0/Marks/mark0");
+					StartupScene.Frames(2);
+					Player.TapFor(server, "ChallengeStageInfo(Clone)/m_start_btn", "game/homerun_gameinfo");
+					TeamInfo team = PlayerData.GetInstance().GetMyLeagueTeam();
+					Player.Tap("m_pSinglePage0/btn_change");
+					Player.Tap("m_PitcherChange/m_CardSlot1/1");
+					Player.Tap("m_PitcherChange/change_btn");
+					Assert.Equal(1, team.PitcherStartingSlot);
+					Assert.Null(GameObject.Find("m_pSinglePage0/m_PitcherChange"));
+					Assert.Equal(team.m_tblPI[1].getPlayerName(), GameObject.Find("m_pSinglePage0/m_Pitcher_BG").GetComponentsInChildren<UILabel>().First(l => l.name == "m_Name").text);
+				});
+			}
+			finally
+			{
+				Net_Data.GetInstance().m_ChallengeFriend.Clear();
+				Player.LeaveLobby(server);
 			}
 		}
 	}
