@@ -366,8 +366,9 @@ namespace UnityPlayer
 			Child<UILabel>(speed, "Label");
 			Child<UISprite>(gui.ui_InMenuinfo.menu[5].gameObject, "Background");
 			gui.ui_InMenuinfo.menu[5].gameObject.AddComponent<BoxCollider>();
-			// The menu bar's buttons: pause, view, auto, skip to the end, paid auto play.
+			// The menu bar's buttons: pause, player change, view, auto, skip to the end, paid auto play.
 			Tap(gui.ui_InMenuinfo.menu[0].gameObject, gui.gameObject, "testBtnClick");
+			Tap(gui.ui_InMenuinfo.menu[1].gameObject, gui.gameObject, "PlayChnageEvent");
 			Tap(gui.ui_InMenuinfo.menu[2].gameObject, gui.gameObject, "CallbackViewChange");
 			Tap(gui.ui_InMenuinfo.menu[5].gameObject, gui.ui_InMenuinfo.gameObject, "CallBack_AutoPlayBtn");
 			Tap(gui.ui_InMenuinfo.menu[6].gameObject, gui.gameObject, "CallBackDirectEnd");

@@ -106,5 +106,38 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		sealed class Scene : MatchScene
+		{
+			public Scene() : base(9, false, false)
+			{
+			}
+		}
+
+		[Fact]
+		public void TheMenuBarsPlayerChangeButtonOpensTheBatterChangeWithItsBatterButtonAndItsCloseResumesTheGame()
+		{
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					// The player's side bats first: the change is of a batter or runner, the game held while it is open.
+					Assert.True(Player.RunUntil(() => GameManager.MatchManager.GetInstance().GetState() == EnumList.MATCH_STATE.TOOTA
+						&& GameManager.MatchManager.GetInstance().Match_isMyAttack(), 30f));
+					float fSpeed = Time.timeScale;
+					Player.Tap("menu1");
+					GameObject popup = GameObject.Find("PlayerChangePop(Clone)");
+					Assert.NotNull(popup);
+					Assert.Equal(0f, Time.timeScale);
+					// The batter's button is the one chosen; the bases' buttons show for runners only.
+					Assert.False(popup.transform.Find("m_RunnerBtn0").GetComponent<UIButton>().isEnabled);
+					Assert.Null(GameObject.Find("PlayerChangePop(Clone)/m_RunnerBtn1"));
+					Player.Tap("PlayerChangePop(Clone)/closeBtn");
+					StartupScene.Frames(1);
+					Assert.Null(GameObject.Find("PlayerChangePop(Clone)"));
+					Assert.Equal(fSpeed, Time.timeScale);
+				});
+			}
+		}
 	}
 }
