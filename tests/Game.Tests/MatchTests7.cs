@@ -76,5 +76,68 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void TheCardBattlesRewardShowsItsResultsButtonsAndItsLobbyButtonLeavesForTheLobby()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				try
+				{
+					Player.NoExceptions(() => {
+						ToTheCardBattle(server);
+						// The game played to its result, whose next button brings the reward screen.
+						Assert.True(Player.RunUntil(() => GameObject.Find("04_cardbattle_result/NextBtn") != null, 1500f));
+						Player.Tap("04_cardbattle_result/NextBtn");
+						Assert.True(Player.RunUntil(() => GameObject.Find("ui_single_rewardOK") != null, 10f));
+						// The reward's reveal ends with the result's buttons.
+						Assert.True(Player.RunUntil(() => Enumerable.Range(0, 4).Count(i => GameObject.Find("ui_single_rewardOK/m_BottomBtn" + i) != null) == 1, 30f));
+						int nGroup = Enumerable.Range(0, 4).First(i => GameObject.Find("ui_single_rewardOK/m_BottomBtn" + i) != null);
+						// Its lobby button (a loss's second, a win's first) leaves the result for the lobby.
+						Player.Tap(nGroup == 0 ? "m_BottomBtn0/btn1" : "m_BottomBtn" + nGroup + "/btn0");
+						Assert.True(Player.RunUntil(() => Application.loadedLevelName == "Menu_Main", 10f));
+						Assert.Equal(UIManager.eMANU.LOBBY, UIManager.ViewManager.GetInstance().m_eViewMode);
+					});
+				}
+				finally
+				{
+					Time.timeScale = 1f;
+				}
+			}
+		}
+
+		sealed class Scene : MatchScene
+		{
+			public Scene() : base(9, false, false)
+			{
+			}
+		}
+
+		[Fact]
+		public void TheMenuBarsPlayerChangeButtonOpensTheBatterChangeWithItsBatterButtonAndItsCloseResumesTheGame()
+		{
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					// The player's side bats first: the change is of a batter or runner, the game held while it is open.
+					Assert.True(Player.RunUntil(() => GameManager.MatchManager.GetInstance().GetState() == EnumList.MATCH_STATE.TOOTA
+						&& GameManager.MatchManager.GetInstance().Match_isMyAttack(), 30f));
+					float fSpeed = Time.timeScale;
+					Player.Tap("menu1");
+					GameObject popup = GameObject.Find("PlayerChangePop(Clone)");
+					Assert.NotNull(popup);
+					Assert.Equal(0f, Time.timeScale);
+					// The batter's button is the one chosen; the bases' buttons show for runners only.
+					Assert.False(popup.transform.Find("m_RunnerBtn0").GetComponent<UIButton>().isEnabled);
+					Assert.Null(GameObject.Find("PlayerChangePop(Clone)/m_RunnerBtn1"));
+					Player.Tap("PlayerChangePop(Clone)/closeBtn");
+					StartupScene.Frames(1);
+					Assert.Null(GameObject.Find("PlayerChangePop(Clone)"));
+					Assert.Equal(fSpeed, Time.timeScale);
+				});
+			}
+		}
 	}
 }

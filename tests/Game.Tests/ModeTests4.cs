@@ -6,6 +6,7 @@ using Server;
 using UIManager;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -13,7 +14,7 @@ namespace Game.Tests
 	public class ModeTests4
 	{
 		[Fact]
-		public void TheSeasonPagesItemBoxesTurnTheirItemsItsPitcherChangePicksTheStarterAndItsCompareShowsTheTeams()
+		public void TheSeasonPagesItemBoxesTurnTheirItemsItsPitcherChangePicksTheStarterItsInningsListsSetTheGameAndItsCompareShowsTheTeams()
 		{
 			using (WebServer server = Web.Start(true))
 			using (new ModeTests3.Lobby(server))
@@ -47,6 +48,17 @@ namespace Game.Tests
 						Assert.Equal(1, team.PitcherStartingSlot);
 						Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)/m_PitcherChange"));
 						Assert.Equal(team.m_tblPI[1].getPlayerName(), GameObject.Find("m_Player0/m_CardSlot").GetComponentsInChildren<UILabel>().First(l => l.name == "m_Name").text);
+
+						// The innings and full count lists: their drop-downs' choices set the game's innings and its reward.
+						SeasonInningCountSet innings = SeasonBattleModePage.GetInstance().m_InningCount;
+						Player.Tap("m_InningCount/m_InningList");
+						Player.Tap("SingleModePage_text37");
+						Player.Tap("m_InningCount/m_CountList");
+						Player.Tap("SingleModePage_text6_1");
+						Assert.Equal(3, innings.GetInning());
+						Assert.Equal(0, innings.GetFullCount());
+						Assert.Equal(string.Format("{0}~{1}", Database.GetInstance().m_stParameter.nSeasonModeParam[6] + Database.GetInstance().m_stParameter.nSeasonModeParam[8 + Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1],
+							Database.GetInstance().m_stParameter.nSeasonModeParam[7] + Database.GetInstance().m_stParameter.nSeasonModeParam[8 + Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1]), innings.m_Reward.text);
 
 						// The compare button shows the two teams, its close button hides them.
 						Player.Tap("SeasonBattleModePage(Clone)/btn_compare");
@@ -129,6 +141,112 @@ namespace Game.Tests
 					Assert.NotNull(GameObject.Find("m_Tab1"));
 					Assert.Null(GameObject.Find("m_Tab0"));
 				});
+			}
+		}
+
+		[Fact]
+		public void TheDerbyPagesBatterChangePicksTheBatterItsFriendButtonListsTheFriendsBattersAndItsShopButtonHidesTheShop()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					Player.Tap("btnModeVS");
+					Player.Tap("btnInnerHomerunVS");
+					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/btn_changeBatter") != null && !Player.Locked, 6f));
+
+					// The batter box lists the top three batters; the second is picked and kept.
+					Player.Tap("HomerunBattleModePage(Clone)/btn_changeBatter");
+					Assert.NotNull(GameObject.Find("HomerunBattleModePage(Clone)/m_ChangeBatterPop/1"));
+					Player.Tap("m_ChangeBatterPop/1");
+					Assert.Equal(1, PlayerPrefs.GetInt("m_nSelectBat"));
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_ChangeBatterPop"));
+
+					// Its friend button asks for the friends' batters and lists them; the list's close hides it.
+					Player.Tap("HomerunBattleModePage(Clone)/btn_changeBatter");
+					Player.TapFor(server, "m_ChangeBatterPop/btn_friend", "game/friendbatteruselist");
+					Assert.Equal("Rival", GameObject.Find("m_FriendBatterPop/m_ScrollFriend").GetComponentsInChildren<UILabel>().First(l => l.name == "m_pNickName0").text);
+					Player.Tap("m_FriendBatterPop/btn_close");
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendBatterPop"));
+
+					// The shop button hides the item shop, and shows it again.
+					Player.Tap("HomerunBattleModePage(Clone)/btn_shop");
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_ModeShop"));
+					Player.Tap("HomerunBattleModePage(Clone)/btn_shop");
+					Assert.NotNull(GameObject.Find("HomerunBattleModePage(Clone)/m_ModeShop"));
+				});
+			}
+		}
+
+		[Fact]
+		public void TheLobbysModeButtonsOpenTheModePagesWhoseTwoPanelsOpenTheirModes()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					// The battle modes' page: its left panel opens the season battle.
+					Player.Tap("MainLobbyPage(Clone)/btnRightMode");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ModeSelectPage(Clone)/m_ModeSelect0") != null && !Player.Locked, 6f));
+					Player.Tap("ModeSelectPage(Clone)/m_ModeSelect0");
+					Assert.True(Player.RunUntil(() => SeasonBattleModePage.GetInstance() != null && !Player.Locked, 6f));
+				});
+			}
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					// The single modes' page: its right panel opens the home-run derby.
+					Player.Tap("MainLobbyPage(Clone)/btnLeftMode");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ModeSelectPage(Clone)/m_ModeSelect1") != null && !Player.Locked, 6f));
+					Player.Tap("ModeSelectPage(Clone)/m_ModeSelect1");
+					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunPage(Clone)") != null && !Player.Locked, 6f));
+				});
+			}
+		}
+
+		[Fact]
+		public void TheChallengeMapsStarRewardButtonsAndTheStagePagesPitcherChange()
+		{
+			// (an account with the five stars the first star reward asks)
+			WebServer server = Player.EnterLobby(replies => replies["game/challenge_challengemodebasicinfo"]["total_star"] = 5);
+			try
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/lobbycheck") && !Player.Locked));
+					StartupScene.Frames(5);
+					Player.TapFor(server, "btnInnerChallengeSingle", "game/challenge_challengemodebasicinfo");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ChallengeStarRewardNotice/m_RewardBtn") != null, 3f));
+
+					// The star reward notice: its list button opens the rewards' list, its claim button asks for the reward.
+					Player.Tap("ChallengeStarRewardNotice/btn_RewardList");
+					Assert.NotNull(Object.FindObjectOfType<ChallengeStarRewardList>());
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					Player.TapFor(server, "ChallengeStarRewardNotice/m_RewardBtn", "challenge/star_reward");
+					Assert.False(Net_Data.GetInstance().m_bChallengeStarRewardFlag);
+
+					// The first stage's page: its pitcher change picks the second bench pitcher as the starter,
+					// and the page's card shows him.
+					Player.Tap("m_world_btn0");
+					Player.Tap("m_world_btn0");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ChallengeWorldInfo(Clone)") != null, 3f));
+					Player.TapFor(server, "ChallengeWorldInfo(Clone)/btn_ok", "game/challenge_challengemodekakaolist");
+					Player.Tap("0/Marks/mark0");
+					StartupScene.Frames(2);
+					Player.TapFor(server, "ChallengeStageInfo(Clone)/m_start_btn", "game/homerun_gameinfo");
+					TeamInfo team = PlayerData.GetInstance().GetMyLeagueTeam();
+					Player.Tap("m_pSinglePage0/btn_change");
+					Player.Tap("m_PitcherChange/m_CardSlot1/1");
+					Player.Tap("m_PitcherChange/change_btn");
+					Assert.Equal(1, team.PitcherStartingSlot);
+					Assert.Null(GameObject.Find("m_pSinglePage0/m_PitcherChange"));
+					Assert.Equal(team.m_tblPI[1].getPlayerName(), GameObject.Find("m_pSinglePage0/m_Pitcher_BG").GetComponentsInChildren<UILabel>().First(l => l.name == "m_Name").text);
+				});
+			}
+			finally
+			{
+				Net_Data.GetInstance().m_ChallengeFriend.Clear();
+				Player.LeaveLobby(server);
 			}
 		}
 	}
