@@ -15,10 +15,15 @@ namespace GameManager
 				Network.CPacketProcessFunction.GetInstance().sendBatter_Batting(bHit);
 		}
 
-		/// <summary>PvP 경기의 끝: 두 팀 점수를 PvP 종료 요청이 읽는 칸에 넣고 보낸다.</summary>
+		/// <summary>
+		/// PvP 경기의 끝: 두 팀 점수를 PvP 종료 요청이 읽는 칸에 넣고 보낸다. 보상 화면(Single_RewardOk)은 시즌 경기처럼
+		/// 내 팀의 홈/원정(1 원정, 0 홈)과 상대 팀 이름도 읽는다.
+		/// </summary>
 		void Send_PvpEnd()
 		{
 			string[] param = Network_Web.Net_Data.GetInstance().m_sendparam;
+			param[2] = matchInfo.m_Awayindex == 0 ? "1" : "0";
+			param[1] = matchInfo.teamInfo[1].teamName;
 			param[(int)Network_Web.Net_Data.eSendParam.Team_Score] = Match_Get_Score(0, INNING_SLOT).ToString();
 			param[(int)Network_Web.Net_Data.eSendParam.Rival_Score] = Match_Get_Score(1, INNING_SLOT).ToString();
 			Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_PVPEND);
