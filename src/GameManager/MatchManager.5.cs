@@ -13,6 +13,7 @@ namespace GameManager
 	{
 		const float PITCHER_TIRED = 30f;			// 체력 % 가 이보다 낮으면 지친 투수 (PitcherCtrl 의 알림과 같은 선)
 		const int BATTER_CHANGE_INNING = 3;			// 마지막 이닝부터 몇 이닝 앞에서 대타를 보는지
+		const int BULLPEN_SLOT = 5;					// 투수 자리 5 부터 불펜 (0~4 는 선발 로테이션)
 
 		/// <summary>
 		/// 새 경기: 내 팀과 상대 팀, 홈/원정, 구장과 날씨, 이닝 수, 풀카운트, 타순을 메뉴에서 정한 값으로.
@@ -89,11 +90,20 @@ namespace GameManager
 				if (_team.Get_Batter(i) != null)
 					_order.BatterBenchSlot[_order.BatterBenchCount++] = i;
 			}
+			// 벤치 투수는 불펜 (자리 5~9: 팀 화면의 중간 계투와 마무리, 0~4 는 선발 로테이션); 불펜이 없는 팀은 나머지 투수
 			_order.PitcherBenchCount = 0;
-			for (int i = 0; i < TeamInfo.PITCHER_MAX; i++)
+			for (int i = BULLPEN_SLOT; i < TeamInfo.PITCHER_MAX; i++)
 			{
 				if (i != _team.PitcherStartingSlot && _team.Get_Pitcher(i) != null)
 					_order.PitcherBenchSlot[_order.PitcherBenchCount++] = i;
+			}
+			if (_order.PitcherBenchCount == 0)
+			{
+				for (int i = 0; i < BULLPEN_SLOT; i++)
+				{
+					if (i != _team.PitcherStartingSlot && _team.Get_Pitcher(i) != null)
+						_order.PitcherBenchSlot[_order.PitcherBenchCount++] = i;
+				}
 			}
 		}
 

@@ -1,3 +1,4 @@
+using Data_Base;
 using GameManager;
 using UnityEngine;
 using Xunit;
@@ -5,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Runs in a played match: a hit with runners on brings them home.
+	/// Runs in a played match: a hit with runners on brings them home; the pitchers the match holds on its bench.
 	/// </summary>
 	public class MatchTests8
 	{
@@ -17,6 +18,37 @@ namespace Game.Tests
 		}
 
 		static MatchManager MM { get { return MatchManager.GetInstance(); } }
+
+		/// <summary>My team at home with a league team's ten pitchers: five starters (slots 0-4) and the bullpen (5-9).</summary>
+		sealed class LeagueScene : MatchScene
+		{
+			public LeagueScene() : base(9, true)
+			{
+				TeamInfo team = PlayerData.GetInstance().m_LeagueTeam[0];
+				for (int i = 2; i < TeamInfo.PITCHER_MAX; i++)
+					team.SetPitcher(i, PlayerData.GetInstance().GetPitcherByIndex(100001 + i % 2));
+				MM.GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.NONE);
+				MM.BasicInit();
+				m_Manager.gameObject.SetActive(true);
+			}
+		}
+
+		[Fact]
+		public void TheMenuBarsPlayerChangeOnDefenceListsTheBullpen()
+		{
+			// On defence the menu bar's player change is the pitcher change: its cards are the bullpen's five
+			// relievers (the other starters of the rotation rest), as many as the popup holds.
+			using (new LeagueScene())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA && !MM.Match_isMyAttack(), 30f));
+					Assert.Equal(new[] { 5, 6, 7, 8, 9 }, MM.Match_Get_Order(0).PitcherBenchSlot[0..MM.Match_Get_Order(0).PitcherBenchCount]);
+					Player.Tap("menu1");
+					Assert.NotNull(GameObject.Find("PitcherChangePop(Clone)"));
+					Player.Tap("PitcherChangePop(Clone)/closeBtn");
+				});
+			}
+		}
 
 		[Fact]
 		public void ASingleToCentreScoresTheRunnerFromSecond()
