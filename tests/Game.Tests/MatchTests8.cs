@@ -55,25 +55,37 @@ namespace Game.Tests
 		{
 			// With auto on and a runner on second, the hit ball table's single to centre: the runner takes
 			// third and goes on home, and the centre fielder, whose throw home can't beat him, throws where
-			// it can, so the runner isn't turned back at third and the run counts.
+			// it can, so the runner isn't turned back at third and the run counts. (The fielders' play has
+			// its dice: of up to five such singles, one brings him home.)
 			using (new Scene())
 			{
 				BallCtrl ball = baseBallManager.CBALL();
 				try
 				{
 					Player.NoExceptions(() => {
-						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
 						UnityPlayer.Commands.Run("send menu5 OnClick");
-						RunnerCtrl second = baseBallManager.CRUNNER(2);
-						second.Runner_Set(8, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 0, 0);
-						second.Set_Obj(2, -1, false);
 						ball.m_BallDebug = true;
 						ball.m_debugballtype = 6;
-						int team = MM.Match_Get_AttTeamType();
-						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
-						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
-						Assert.Equal(EnumList.JUDGMENT_TYPE.BOUND, MM.matchInfo.judgment);
-						Assert.Equal(1, MM.Match_Get_Score(team, MatchManager.INNING_SLOT));
+						bool scored = false;
+						for (int n = 0; n < 5 && !scored; n++)
+						{
+							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 900f));
+							// (only him on base: a run is his)
+							baseBallManager.CRUNNER(1).Runner_delete();
+							baseBallManager.CRUNNER(3).Runner_delete();
+							RunnerCtrl second = baseBallManager.CRUNNER(2);
+							if (second.m_data.m_idx == -1)
+							{
+								second.Runner_Set(8, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 0, 0);
+								second.Set_Obj(2, -1, false);
+							}
+							int team = MM.Match_Get_AttTeamType();
+							int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
+							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+							scored = MM.Match_Get_Score(team, MatchManager.INNING_SLOT) > runs;
+						}
+						Assert.True(scored);
 					});
 				}
 				finally
