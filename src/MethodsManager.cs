@@ -193,6 +193,8 @@ public class MethodsManager : MonoBehaviour {
 		/// </summary>
 		public void SetCurrentGameCount()
 		{
+				// A season game is a single game, whatever mode the last match was (a card battle leaves its own).
+				Director.MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.SINGLEGAME;
 				if (Director.MenuDirector.GetInstance().m_bPostSeason)
 				{
 						int nGame = PennantData.GetInstance().m_stPostSeason.nGame;

@@ -52,8 +52,11 @@ namespace Game.Tests
 							{
 								Player.NoExceptions(() => {
 									ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
+									// (a card battle played before in the session leaves its game mode)
+									Director.MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.CARDBATTLE;
 									UnityPlayer.Commands.Run("send btn_QuickGame OnClick");
 									Assert.True(Player.RunUntil(() => Application.loadedLevelName == "baseballGame", 5f));
+									Assert.Equal(EnumList.GAMEMODE.SINGLEGAME, Director.MenuDirector.GetInstance().m_nGameMode);
 									// The match scene's manager sets the season game up (baseBallManager's GameSet).
 									MatchManager.GetInstance().GameSet(EnumList.MATCH_TYPE.TEAMLEAGUE, EnumList.MATCH_SUBTYPE.NONE);
 								});
