@@ -359,6 +359,8 @@ namespace Game.Tests
 				UserInfo.GetInstance().m_stUserInfo.strNickName = "rookie";
 				UserInfo.GetInstance().m_stUserInfo.nLevel = 4;
 				Net_Data.GetInstance().m_nLoginData.sns_idx = "77";
+				// (the battle login's id: the account's index)
+				UserInfo.GetInstance().m_stUserInfo.nUserSeq = 77;
 
 				m_ChatObject = GameObject.Find("98_Chat_Manager");
 				m_Chat = m_ChatObject.GetComponent(typeof(CNetworkManager).Assembly.GetType("Chat_Manager"));
