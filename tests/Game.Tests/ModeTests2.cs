@@ -56,8 +56,10 @@ namespace Game.Tests
 					Assert.Equal(net.m_gamekey, BitConverter.ToInt32(join.Body, 0));
 					Assert.Equal(EnumList.HR_ONLINEGAME.ONLINE, MenuDirector.GetInstance().m_networkGame);
 					Assert.True(Tcp.RunUntil(() => net.m_BattleJoin.bJoined));
+					// The client is in first: the rival's joining (on its own connection, with the key) tells it who came in.
+					using (Tcp.Other(battle, Tcp.Login(99L, "rival", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_CS_BATTLEJOIN, BitConverter.GetBytes(net.m_gamekey))))
+						Assert.True(Tcp.RunUntil(() => net.m_BattleJoin.nOtherid == 99L));
 				}
-				Assert.Equal(99L, net.m_BattleJoin.nOtherid);
 				Assert.Equal("rival", net.m_BattleJoin.strNickName);
 				Assert.Equal(1500, net.m_BattleJoin.hr_battlepoint);
 				Assert.Equal(6, net.m_BattleJoin.nwearindex);
