@@ -37,6 +37,8 @@ namespace Game.Tests
 				int nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 1;
 				MaguBallData.GetInstance().m_stMaguBat.nCount = 3;
+				// A season game's mode (an earlier test's card battle leaves its own, which the match scene's load plays).
+				MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.SINGLEGAME;
 				Net_Data.stMIDDLE_PURPOSE_INFO middle = Net_Data.GetInstance().m_stMiddlePurposeInfo;
 				try
 				{
