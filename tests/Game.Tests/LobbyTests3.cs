@@ -327,5 +327,89 @@ namespace Game.Tests
 				Player.LeaveLobby(server);
 			}
 		}
+
+		[Fact]
+		public void TheSevenDayEventsButtonsTurnTodaysCardTakeItAndClose()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				// The login's seven-day event on, day 3 of it, nothing taken yet.
+				Net_Data net = Net_Data.GetInstance();
+				net.m_bSevenDaysCheck = true;
+				net.m_sevendaysType = 0;
+				net.m_sevenPopupToturialEnd = false;
+				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO, "\"day\":3,\"flag\":0,\"seven_days_list\":[[1,200012],[2,100040],[3,200012]]");
+				try
+				{
+					using (new ShopTests3.Lobby(server))
+					{
+						SevenDays popup = null;
+						LitJson.JsonData taken = null;
+						Player.NoExceptions(() => {
+							// The lobby's seven-day icon opens the event.
+							Player.TapFor(server, "m_EventButton0", WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO));
+							popup = Object.FindObjectOfType<SevenDays>();
+							server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD, "\"flag\":3");
+							Player.TapFor(server, popup.name + "/m_BoxType0/openBtn", WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD));
+							Assert.True(popup.m_BoxType[1].activeSelf);
+							// Taking today's card asks first (the event is not at its last day).
+							Player.Tap(popup.name + "/m_BoxType1/buyBtn");
+							Assert.True(popup.m_popupScout.activeSelf);
+							server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD, "\"flag\":2,\"card_list\":[[9301,200012,0,0,1]]");
+							Player.TapFor(server, popup.name + "/m_popupScout/btnYes", WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD));
+							taken = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD)).Value);
+							// The signing plays, then the event's close.
+							Assert.True(Player.RunUntil(() => popup.m_BoxType[2].activeSelf, 5f));
+							Player.Tap(popup.name + "/m_BoxType2/closeBtn");
+							StartupScene.Frames(2);
+						});
+						Assert.Equal(2, (int)taken["reward_type"]);
+						Assert.Equal(3, (int)taken["select_day"]);
+						Assert.Null(Object.FindObjectOfType<SevenDays>());
+					}
+				}
+				finally
+				{
+					net.m_bSevenDaysCheck = false;
+				}
+			}
+		}
+
+		[Fact]
+		public void OnTheSevenDayEventsLastDayGivingUpAsksFirstAndItsYesClosesTheEvent()
+		{
+			using (WebServer server = Web.Start(true))
+			{
+				Net_Data net = Net_Data.GetInstance();
+				net.m_bSevenDaysCheck = true;
+				net.m_sevendaysType = 0;
+				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO, "\"day\":7,\"flag\":0,\"seven_days_list\":[[1,200012],[2,100040],[3,200012],[4,200012],[5,200012],[6,200012],[7,200012]]");
+				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD, "\"flag\":3");
+				try
+				{
+					using (new ShopTests3.Lobby(server))
+					{
+						SevenDays popup = null;
+						Player.NoExceptions(() => {
+							Player.TapFor(server, "m_EventButton0", WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO));
+							popup = Object.FindObjectOfType<SevenDays>();
+							Player.TapFor(server, popup.name + "/m_BoxType0/openBtn", WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD));
+							Player.Tap(popup.name + "/m_BoxType1/closeBtn");
+							Assert.True(popup.m_popupGiveup.activeSelf);
+							Assert.StartsWith("sevenPopup_text", GameObject.Find(popup.name + "/m_popupGiveup/Desc").GetComponent<UILabel>().text);
+							Player.Tap(popup.name + "/m_popupGiveup/btnYes");
+							StartupScene.Frames(2);
+						});
+						Assert.Null(Object.FindObjectOfType<SevenDays>());
+						// (the yes closes it; only the card's turn was sent)
+						Assert.Single(server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD));
+					}
+				}
+				finally
+				{
+					net.m_bSevenDaysCheck = false;
+				}
+			}
+		}
 	}
 }
