@@ -411,5 +411,28 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void TheTeamTutorialsEndPopupClosesOnItsButton()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ShopTests3.Lobby(server))
+			{
+				TutorialPopUp popup = null;
+				Player.NoExceptions(() => {
+					// The team tutorial's last step, not done yet, as the grade-up's end shows it on the lobby.
+					Database.GetInstance().m_stTutorial.bTutorialData[(int)EnumList.eTUTORIAL.MENU_TEAM_15] = false;
+					Util.TutorialMgr.GetInstance().ShowTutorialPop(EnumList.eTUTORIAL.MENU_TEAM_15, 0);
+					StartupScene.Frames(2);
+					popup = Object.FindObjectOfType<TutorialPopUp>();
+					Assert.True(popup.m_lastPopup.activeSelf);
+					Assert.Equal("Tutorial_End_Popup_Text1", popup.m_lastPopupText[0].text);
+					Player.Tap("m_lastPopup/btnOk");
+				});
+				Assert.False(popup.m_lastPopup.activeSelf);
+				// (the step's popup goes, and holds nothing for the tests after)
+				Util.TutorialMgr.GetInstance().ClosePop();
+			}
+		}
 	}
 }
