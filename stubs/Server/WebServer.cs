@@ -365,6 +365,12 @@ namespace Server
 		/// </summary>
 		string Fill(string name, string strDefault, int nAccount, int nOther = 0)
 		{
+			if (name.StartsWith("*"))
+			{
+				// "*name": the "|"-separated list the client sent in that field, as a JSON array of numbers.
+				string list = JsonSerializer.Deserialize<string>(Fill(name.Substring(1), string.Empty, nAccount, nOther));
+				return "[" + string.Join(",", list.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)) + "]";
+			}
 			if (name.StartsWith("~"))
 			{
 				name = name.Substring(1);

@@ -21,14 +21,25 @@ namespace Game.Tests
 		/// The upgrade popup on the tab of the lobby's button, its first material picked and the
 		/// upgrade sent; the popup once the reply (grade 2) is in.
 		/// </summary>
-		static void UpgradeByTheFirstMaterial(CardTests3.Lobby lobby, string strButton, string strList)
+		static long UpgradeByTheFirstMaterial(CardTests3.Lobby lobby, string strButton, string strList)
 		{
 			CardTests3.OpenUpgrade(lobby, strButton);
 			lobby.Tap(strList + "/Grid/0");
 			lobby.Tap("m_LvGradeButton0");
-			lobby.Sent(EnumList.eWEBCOMM.GAME_CARDGRADEUP);
+			long lMaterial = long.Parse((string)lobby.Sent(EnumList.eWEBCOMM.GAME_CARDGRADEUP)["material_list"]);
 			Player.RunUntil(() => !Player.Locked, 5f);
 			StartupScene.Frames(3);
+			return lMaterial;
+		}
+
+		/// <summary>Whether the player still owns the card of that serial.</summary>
+		static bool Owned(long lSerial)
+		{
+			Data_Base.stHAVEPLAYER have = Data_Base.PlayerData.GetInstance().m_stHavePlayer;
+			for (int i = 0; i < have.count; i++)
+				if (have.m_HPInfo[i].serial_idx == lSerial)
+					return true;
+			return false;
 		}
 
 		[Fact]
@@ -36,13 +47,16 @@ namespace Game.Tests
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
+				long lMaterial = 0;
 				Player.NoExceptions(() => {
-					UpgradeByTheFirstMaterial(lobby, "btnGradeUp", "m_ScrollView1");
+					lMaterial = UpgradeByTheFirstMaterial(lobby, "btnGradeUp", "m_ScrollView1");
 					Assert.Equal("CardEnchantPopup_text16", Label("m_NewGrade_Text4"));
 				});
 				Assert.Null(GameObject.Find("m_NewGradeCard_BG0/Batter_Card(Clone)"));
 				Assert.NotNull(GameObject.Find("m_NewGradeCard_BG0/-1"));
 				Assert.All(Util.Card_Utill.GetInstance().m_stEnchantData.gradeBat, b => Assert.Null(b));
+				// The material used up is no longer owned.
+				Assert.False(Owned(lMaterial));
 			}
 		}
 
@@ -51,12 +65,14 @@ namespace Game.Tests
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
+				long lMaterial = 0;
 				Player.NoExceptions(() => {
-					UpgradeByTheFirstMaterial(lobby, "btnEvolution", "m_ScrollView2");
+					lMaterial = UpgradeByTheFirstMaterial(lobby, "btnEvolution", "m_ScrollView2");
 					Assert.Equal("CardEnchantPopup_text16", Label("m_Grade_Text4"));
 				});
 				Assert.NotNull(GameObject.Find("m_GradeCard_BG0/-1"));
 				Assert.All(Util.Card_Utill.GetInstance().m_stEnchantData.evolutionBat, b => Assert.Null(b));
+				Assert.False(Owned(lMaterial));
 			}
 		}
 
