@@ -117,5 +117,27 @@ namespace Game.Tests
 				Assert.NotNull(GameObject.Find("RankingPage(Clone)"));
 			}
 		}
+		[Fact]
+		public void TheVersusSeasonsTeamCompareSwitchesItsTabsAndClosesByItsButton()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeVS");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalVS");
+					Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_BtnRanking") != null && !Player.Locked, 5f), "no versus season");
+					Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)/m_VSCompare"));
+					// (the page's own compare button is SeasonBattleModePage's handler)
+					SeasonBattleModePage.GetInstance().CallBackVSCompare();
+					StartupScene.Frames(2);
+					lobby.Tap("SeasonBattleModePage(Clone)/m_VSCompare/m_compare_btn1");
+					Assert.True(GameObject.Find("SeasonBattleModePage(Clone)/m_VSCompare/m_compare_batter") != null);
+					Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)/m_VSCompare/m_compare_info"));
+					lobby.Tap("SeasonBattleModePage(Clone)/m_VSCompare/btn_CloseCompare");
+				});
+				Assert.Null(GameObject.Find("SeasonBattleModePage(Clone)/m_VSCompare"));
+				Assert.NotNull(GameObject.Find("SeasonBattleModePage(Clone)/m_BtnRanking"));
+			}
+		}
 	}
 }
