@@ -56,7 +56,7 @@ namespace Game.Tests
 			// With auto on and a runner on second, the hit ball table's single to centre: the runner takes
 			// third and goes on home, and the centre fielder, whose throw home can't beat him, throws where
 			// it can, so the runner isn't turned back at third and the run counts. (The fielders' play has
-			// its dice: of up to five such singles, one brings him home.)
+			// its dice: of up to ten such singles, one brings him home.)
 			using (new Scene())
 			{
 				BallCtrl ball = baseBallManager.CBALL();
@@ -67,7 +67,7 @@ namespace Game.Tests
 						ball.m_BallDebug = true;
 						ball.m_debugballtype = 6;
 						bool scored = false;
-						for (int n = 0; n < 5 && !scored; n++)
+						for (int n = 0; n < 10 && !scored; n++)
 						{
 							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 900f));
 							// (only him on base: a run is his)

@@ -116,31 +116,40 @@ namespace Game.Tests
 			{
 				SeasonTests.FirstSeason();
 				// (no goal set, as a new season leaves it)
+				TeamLeagueData.ST_MIDDLEPURPOSE saved = TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose;
 				TeamLeagueData.ST_MIDDLEPURPOSE goal = new TeamLeagueData.ST_MIDDLEPURPOSE();
 				goal.nIndex = -1;
 				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = goal;
 
-				Player.NoExceptions(() => {
-					ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
-					Player.TapFor(server, "ScheduleItem/m_MiddleInfo", "game/single_middlepurposeinfo");
+				try
+				{
+					Player.NoExceptions(() => {
+						ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
+						Player.TapFor(server, "ScheduleItem/m_MiddleInfo", "game/single_middlepurposeinfo");
 
-					// The second goal's reward button opens the reward popup naming that goal; its close hides it.
-					Player.Tap("m_middlePurposeSetting/btn_Item1");
-					string strGoal = GameObject.Find("m_middlePurposeSetting/m_TargetText1").GetComponent<UILabel>().text;
-					strGoal = strGoal.Substring(strGoal.IndexOf(" : ") + 3, strGoal.IndexOf('\n') - strGoal.IndexOf(" : ") - 3);
-					Assert.NotNull(GameObject.Find("m_middlePurposeSetting/m_ClickPopupType1"));
-					Assert.StartsWith(strGoal + " ", GameObject.Find("m_ClickPopup/m_ClickPopup_Title").GetComponent<UILabel>().text);
-					Player.Tap("m_ClickPopup/btn_ClickPopupClose");
-					Assert.Null(GameObject.Find("m_middlePurposeSetting/m_ClickPopup"));
+						// The second goal's reward button opens the reward popup naming that goal; its close hides it.
+						Player.Tap("m_middlePurposeSetting/btn_Item1");
+						string strGoal = GameObject.Find("m_middlePurposeSetting/m_TargetText1").GetComponent<UILabel>().text;
+						strGoal = strGoal.Substring(strGoal.IndexOf(" : ") + 3, strGoal.IndexOf('\n') - strGoal.IndexOf(" : ") - 3);
+						Assert.NotNull(GameObject.Find("m_middlePurposeSetting/m_ClickPopupType1"));
+						Assert.StartsWith(strGoal + " ", GameObject.Find("m_ClickPopup/m_ClickPopup_Title").GetComponent<UILabel>().text);
+						Player.Tap("m_ClickPopup/btn_ClickPopupClose");
+						Assert.Null(GameObject.Find("m_middlePurposeSetting/m_ClickPopup"));
 
-					// The tabs: the first shows its page, the second its own.
-					Player.Tap("m_TabBtn0/0");
-					Assert.NotNull(GameObject.Find("m_Tab0"));
-					Assert.Null(GameObject.Find("m_Tab1"));
-					Player.Tap("m_TabBtn1/1");
-					Assert.NotNull(GameObject.Find("m_Tab1"));
-					Assert.Null(GameObject.Find("m_Tab0"));
-				});
+						// The tabs: the first shows its page, the second its own.
+						Player.Tap("m_TabBtn0/0");
+						Assert.NotNull(GameObject.Find("m_Tab0"));
+						Assert.Null(GameObject.Find("m_Tab1"));
+						Player.Tap("m_TabBtn1/1");
+						Assert.NotNull(GameObject.Find("m_Tab1"));
+						Assert.Null(GameObject.Find("m_Tab0"));
+					});
+				}
+				finally
+				{
+					// (the goal state as the tests before left it)
+					TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = saved;
+				}
 			}
 		}
 
