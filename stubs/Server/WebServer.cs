@@ -196,10 +196,12 @@ namespace Server
 					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 					context.Response.Close();
 				}
-				catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException || e is InvalidOperationException && !m_Listener.IsListening)
+				catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException || e is InvalidOperationException)
 				{
-					// (the server was stopped while it answered, its response closed with it: the reply is dropped)
-					return;
+					// (the server was stopped while it answered, or the client went away, its response closed with it:
+					// the reply is dropped)
+					if (!m_Listener.IsListening)
+						return;
 				}
 			}
 		}
