@@ -196,7 +196,8 @@ namespace Server
 					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 					context.Response.Close();
 				}
-				catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException || e is InvalidOperationException)
+				catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException
+					|| e is InvalidOperationException && (!m_Listener.IsListening || e.TargetSite?.DeclaringType == typeof(HttpListenerResponse)))
 				{
 					// (the server was stopped while it answered, or the client went away, its response closed with it:
 					// the reply is dropped)
