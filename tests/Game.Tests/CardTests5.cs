@@ -165,7 +165,7 @@ namespace Game.Tests
 				Player.NoExceptions(() => {
 					OpenTeam(lobby);
 					lobby.Tap(Team + "btnLegendInfo");
-					Transform box = GameObject.Find("btn_ok").transform.parent;
+					Transform box = GameObject.Find("Count0").transform.parent;
 					// No transferred or legend card in the line-up.
 					Assert.Equal("0/3", box.Find("Count0").GetComponent<UILabel>().text);
 					Assert.Equal("0/5", box.Find("Count1").GetComponent<UILabel>().text);
