@@ -64,6 +64,10 @@ namespace Game.Tests
 				{
 					Player.NoExceptions(() => {
 						UnityPlayer.Commands.Run("send menu5 OnClick");
+						// (the auto button toggles: a match that began in auto is turned back on)
+						if (!MM.matchInfo.m_bAutoPlay)
+							UnityPlayer.Commands.Run("send menu5 OnClick");
+						Assert.True(MM.matchInfo.m_bAutoPlay);
 						ball.m_BallDebug = true;
 						ball.m_debugballtype = 6;
 						bool scored = false;
