@@ -676,9 +676,9 @@ public partial class Challenge_Single : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after the start request answers. It checks bats first and only builds the versus page
-    /// when the player has enough; otherwise it opens the purchase popup and returns, leaving
-    /// m_SingleStart set.
+    /// Runs on the stage's start (its start button, or the tutorial's start step). It checks bats
+    /// first and only builds the versus page, whose timer sends the start request, when the player
+    /// has enough; otherwise it opens the purchase popup and returns.
     /// </summary>
     public void CallBackSingleStart()
     {

@@ -78,8 +78,9 @@ namespace Game.Tests
 				Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
 			Assert.True(RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 			StartupScene.Frames(2);
-			// The title's tap: Menu_Main, its stadium without its own start (the intro), then the lobby page.
-			LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
+			// The title's tap: Menu_Main, its stadium without its own start (the intro), then the lobby page (with the start page
+			// the challenge's versus page stands on).
+			LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu", "3.StartPage");
 			MainMenu.GetInstance().enabled = false;
 			// (what that start does first: no tutorial running)
 			director.m_bTutorial = false;
