@@ -126,6 +126,9 @@ namespace GameManager
 
 		public void StartState_Challenge()
 		{
+			// 자동 아이템 없이 하는 도전 경기는 직접 하는 경기: 메뉴의 자동 버튼을 끈 모양으로 두고 참여 미션(SINGLE_JOIN)을 센다.
+			if (!matchInfo.m_bAutoPlay && ui_InMenuinfo != null)
+				ui_InMenuinfo.InitAutoPlay();
 			Change_State(EnumList.MATCH_STATE.CHALLENGE_INFO, 0, true);
 		}
 
@@ -372,6 +375,9 @@ namespace GameManager
 						Match_check_savePitcher(matchInfo.winTeam, true);
 						Match_check_PitcherRecord();
 					}
+					// 도전 모드 미션: 내 팀(0)의 승리 (결과 저장 요청이 미션 별을 보낸다)
+					if (matchInfo.winTeam == 0)
+						ChallengeData.GetInstance().SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_WIN);
 					if (matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE || matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
 						Send_SingleResult();
 					else if (MenuDirector.GetInstance().m_bChallengeMode)

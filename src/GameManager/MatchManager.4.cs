@@ -297,7 +297,7 @@ namespace GameManager
 			return batterBase;
 		}
 
-		// 타석 기록: 타수(타석), 결과별 타자/투수 기록
+		// 타석 기록: 타수(타석), 결과별 타자/투수 기록, 도전 모드 미션
 		void Record_AtBat(EnumList.JUDGMENT_TYPE _judgment, int _attType, int _defType, OrderInfo _att, OrderInfo _def)
 		{
 			int bat = _att.BatterCurrentIdx;
@@ -309,10 +309,14 @@ namespace GameManager
 				case EnumList.JUDGMENT_TYPE.OUT_FOUL:
 					BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, bat, EnumList.RECORDING.BATTER_K, _attType, 0);
 					BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pit, EnumList.RECORDING.PITCHER_SO, _defType, 0);
+					if (_defType == 0)
+						ChallengeData.GetInstance().SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_K);		// 도전 모드 미션: 내 팀 투수의 삼진
 					return;
 				case EnumList.JUDGMENT_TYPE.BASE_ON_BALL:
 					BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, bat, EnumList.RECORDING.BATTER_BB, _attType, 0);
 					BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pit, EnumList.RECORDING.PITCHER_BB, _defType, 0);
+					if (_attType == 0)
+						ChallengeData.GetInstance().SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_BB);		// 도전 모드 미션: 내 팀 타자의 볼넷
 					return;
 				case EnumList.JUDGMENT_TYPE.HIT_BY_PITCH_BALL:
 					BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, bat, EnumList.RECORDING.BATTER_HBP, _attType, 0);
@@ -322,14 +326,18 @@ namespace GameManager
 					BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, bat, EnumList.RECORDING.BATTER_HR, _attType, 0);
 					BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pit, EnumList.RECORDING.PITCHER_HR, _defType, 0);
 					BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pit, EnumList.RECORDING.PITCHER_H, _defType, 0);
+					Challenge_Hit(4, _attType);
 					return;
 				case EnumList.JUDGMENT_TYPE.GROUND_RULE_DOUBLE:
 					BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, bat, EnumList.RECORDING.BATTER_2B, _attType, 0);
 					BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pit, EnumList.RECORDING.PITCHER_H, _defType, 0);
+					Challenge_Hit(2, _attType);
 					return;
 				case EnumList.JUDGMENT_TYPE.DOUBLEPLAY:
 					BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, bat, EnumList.RECORDING.BATTER_DP, _attType, 0);
 					BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pit, EnumList.RECORDING.PITCHER_DP, _defType, 0);
+					if (_defType == 0)
+						ChallengeData.GetInstance().SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_DP);		// 도전 모드 미션: 내 팀 수비의 병살
 					return;
 			}
 			// 타자 주자가 살아 나간 안타
@@ -344,6 +352,21 @@ namespace GameManager
 			}
 			BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, bat, hit, _attType, 0);
 			BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pit, EnumList.RECORDING.PITCHER_H, _defType, 0);
+			Challenge_Hit(m_nBatterBase, _attType);
+		}
+
+		// 도전 모드 미션: 내 팀(0) 타자의 안타 하나 (안타, 그 종류, 2루타 이상, 3루타 이상). _base 는 타자가 닿은 베이스 (4 는 홈런).
+		static void Challenge_Hit(int _base, int _attType)
+		{
+			if (_attType != 0)
+				return;
+			ChallengeData data = ChallengeData.GetInstance();
+			data.SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_HIT);
+			data.SetChallengeMission(_base == 1 ? EnumList.eCHALLENGE_TYPE.SINGLE_1B : _base == 2 ? EnumList.eCHALLENGE_TYPE.SINGLE_2B : _base == 3 ? EnumList.eCHALLENGE_TYPE.SINGLE_3B : EnumList.eCHALLENGE_TYPE.SINGLE_HOMERUN);
+			if (_base >= 2)
+				data.SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_2B_OVER);
+			if (_base >= 3)
+				data.SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_3B_OVER);
 		}
 
 		/// <summary>
@@ -400,7 +423,11 @@ namespace GameManager
 			Utility.G_SetInt(slot, Utility.G_GetInt(slot) + _score);
 			int defType = _teamType == 0 ? 1 : 0;
 			for (int i = 0; i < _score; i++)
+			{
 				BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, _pitcher, EnumList.RECORDING.PITCHER_ER, defType, 0);
+				if (_teamType == 0)
+					ChallengeData.GetInstance().SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_SCORE);		// 도전 모드 미션: 내 팀의 득점 하나
+			}
 			Match_check_winPitcher(_teamType);
 			Match_check_losePitcher(defType, _pitcher);
 			if (ui_scorePlus != null)
