@@ -81,7 +81,8 @@ namespace Game.Tests
 			// The title's tap: Menu_Main, its stadium without its own start (the intro), then the lobby page.
 			LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu");
 			MainMenu.GetInstance().enabled = false;
-			// (what that start does first: no tutorial running)
+			// (what that start does first: no rival team of an earlier battle kept, no tutorial running)
+			PlayerData.GetInstance().m_RivalTeam.Clear();
 			director.m_bTutorial = false;
 			NoExceptions(() => {
 				ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
