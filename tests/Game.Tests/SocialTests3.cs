@@ -192,17 +192,14 @@ namespace Game.Tests
 		[Fact]
 		public void TheRecordRanksTabsSwitch()
 		{
-			InTheLobby(server => {
-				// The season's goal popup (its reply opens it) and its record button.
-				Util.PopupBox.GetInstance().SetMiddleAndGoldenPopup();
-				StartupScene.Frames(2);
-				Tap(UnityEngine.Object.FindObjectOfType<MiddleAndGoldenPopup>().transform.Find("btn_Record").gameObject, "btn_Record");
-				Assert.True(Player.RunUntil(() => GameObject.Find("m_TabButton/3") != null, 3f));
-				Assert.NotNull(GameObject.Find("m_TabPanel1"));
-				Tap("m_TabButton/3");
-				Assert.NotNull(GameObject.Find("m_TabPanel3"));
-				Assert.Null(GameObject.Find("m_TabPanel1"));
-			});
+			// (the season's goal popup opened by its reply, whose goal prices it reads, not by hand on what an earlier test left)
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
+					Assert.NotNull(GameObject.Find("m_TabPanel1"));
+					Tap("m_TabButton/3");
+					Assert.NotNull(GameObject.Find("m_TabPanel3"));
+					Assert.Null(GameObject.Find("m_TabPanel1"));
+				}));
 		}
 
 		[Fact]
