@@ -259,12 +259,12 @@ public class Menu_BattleVsItem : MonoBehaviour
 	
 	private void Select_SaveUseItem()
 	{
-		// Re-selects items saved for card battle that are not already on. An item stays off when
-		// its cost can't be reserved. The array is indexed against m_CBNorItemList, so it must not
-		// be longer than that list.
+		// Re-selects the normal items saved for card battle that are not already on. An item stays off when
+		// its cost can't be reserved. The saved array may also hold the random slot past the normal items
+		// (m_CBNorItemList), which is not re-selected.
 		int[] array_itemsetting = Util.PlayerPrefabsDada.GetInstance().Get_GameItem(EnumList.GAMEMODE.CARDBATTLE);
 		bool isselect = false;
-		for(int i=0; i<array_itemsetting.Length; i++)
+		for(int i=0; i<array_itemsetting.Length && i<Network_Web.Net_Data.GetInstance().m_CBNorItemList.Count; i++)
 		{
 			if(Director.MenuDirector.GetInstance().m_nUseitem_state[i] == 0 && array_itemsetting[i] == 1)
 			{
