@@ -25,7 +25,11 @@ namespace Game.Tests
 				return;
 			}
 			s_bStarted = true;
-			UnityPlayer.Program.Start(Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+			// (on an empty folder, as a first install: not the prefs and sign-in an earlier run of the same process id left)
+			string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+			UnityPlayer.Program.Start(folder);
 			Application.SetSceneLoader(name => UnityPlayer.Scenes.Load(name, s_Roots));
 			Leave();
 		}
