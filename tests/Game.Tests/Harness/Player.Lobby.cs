@@ -82,7 +82,8 @@ namespace Game.Tests
 			// the challenge's versus page stands on).
 			LoadScene("Menu_Main", "Panel", "Frame_Top", "MainMenu", "3.StartPage");
 			MainMenu.GetInstance().enabled = false;
-			// (what that start does first: no tutorial running)
+			// (what that start does first: no rival team of an earlier battle kept, no tutorial running)
+			PlayerData.GetInstance().m_RivalTeam.Clear();
 			director.m_bTutorial = false;
 			NoExceptions(() => {
 				ViewManager.GetInstance().ChangeView(eMANU.LOBBY);
