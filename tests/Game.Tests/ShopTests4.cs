@@ -90,6 +90,7 @@ namespace Game.Tests
 			using (new ShopTests3.Lobby(server))
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERLIST, ScoutGoods);
+				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":50,\"price_type\":1,\"time\":7200,\"today_scout\":0");
 				server.Answer(EnumList.eWEBCOMM.GAME_SCOUTREPORTINFO, "\"scout_list\":[[0,200012,0,300,1],[1,100040,0,500,1]],\"scout_time\":3600,\"reflash_price\":20,\"reflash_price_type\":1");
 				server.Answer(EnumList.eWEBCOMM.GAME_SCOUTREPORTGETPLAYER, "\"card_list\":[[9101,100040,1,0,1]],\"cash\":60");
 				server.Answer(EnumList.eWEBCOMM.GAME_SCOUTREPORTADDSLOT, "\"scout_list\":[[0,200012,0,300,1],[1,100040,1,500,1],[0,200012,0,300,1]],\"cash\":10");
