@@ -52,7 +52,7 @@ namespace UIManager
 		MAIN			= LOBBY,
 		MENU			= LOBBY,
 		MGR_LOBBY		= LOBBY,
-		MGR_GAMEREADY	= TEAM,
+		MGR_GAMEREADY	= MAX + 2,	// no screen: no page of these is the game-ready one
 		COMMON			= MAX + 1,	// no screen
 	}
 };
