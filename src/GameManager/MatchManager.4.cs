@@ -260,8 +260,8 @@ namespace GameManager
 		}
 
 		/// <summary>
-		/// 플레이 뒤 주자를 베이스 번호 자리로 옮긴다 (3루부터): 아웃과 득점한 주자는 빠진다.
-		/// 타자 주자가 닿은 베이스를 돌려준다 (홈인은 4, 아직 타석이면 0).
+		/// 플레이 뒤 주자를 베이스 번호 자리로 옮긴다 (3루부터): 아웃과 득점한 주자는 빠진다. 옮긴 주자와 제 루에 남았으나
+		/// 아직 목표가 있는 주자 (귀루한 주자) 는 그 루에 서서 목표 없이 다음 타석을 맞는다. 타자 주자가 닿은 베이스를 돌려준다 (홈인은 4, 아직 타석이면 0).
 		/// </summary>
 		int Arrange_Runners()
 		{
@@ -285,12 +285,13 @@ namespace GameManager
 				{
 					ctrl.Runner_delete();
 				}
-				else if (r.m_base != i && r.m_base > 0 && r.m_base < 4)
+				else if (r.m_base > 0 && r.m_base < 4 && (r.m_base != i || r.m_basenext != -1))
 				{
 					RunnerCtrl to = baseBallManager.CRUNNER(r.m_base);
 					int toBase = r.m_base;
 					to.Runner_Set(r.m_idx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, r.m_idx_pitcher, r.m_startingNum, r.m_nHand);
-					ctrl.Runner_delete();
+					if (to != ctrl)
+						ctrl.Runner_delete();
 					to.Set_Obj(toBase, -1, false);		// 그 루에 서서 목표 없음
 				}
 			}
