@@ -115,6 +115,10 @@ namespace GameManager
 			{
 				ball.m_catchframe = bestFrame;
 				Set_Action(bestPlayer, EnumList.DEF_ACTION.BALL, ball.m_posT[bestFrame], EnumList.MOVE_TYPE.STOP_BREAK_CATCH);
+				// 떨어지기 전에 잡는 타구는 뜬공 아웃 범위 (주자는 귀루/태그업을 본다): 외야수면 OF_FLY_OUT, 아니면 IF_FLY_OUT
+				MatchManager match = MatchManager.GetInstance();
+				if (match.m_nHitball_type == EnumList.HITBALL_TYPE.NORMAL && bestFrame < ball.m_boundframe)
+					match.m_nHitball_type = bestPlayer >= (int)EnumList.DEF_TYPE.LF && bestPlayer <= (int)EnumList.DEF_TYPE.RF ? EnumList.HITBALL_TYPE.OF_FLY_OUT : EnumList.HITBALL_TYPE.IF_FLY_OUT;
 			}
 
 			for (int b = (int)EnumList.DEF_ACTION.HOME; b <= (int)EnumList.DEF_ACTION.B3; b++)
