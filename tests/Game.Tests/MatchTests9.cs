@@ -55,7 +55,7 @@ namespace Game.Tests
 							int outs = MM.GetOutCount();
 							int idx = first.m_data.m_idx;
 							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
-							if (MM.matchInfo.judgment != EnumList.JUDGMENT_TYPE.OUT_HITTER || outs >= 2 || idx == -1)
+							if (!MM.m_bFlyOut || outs >= 2 || idx == -1)
 								continue;
 							Assert.Equal(outs + 1, MM.GetOutCount());
 							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 60f));
