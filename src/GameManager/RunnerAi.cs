@@ -36,7 +36,7 @@ namespace GameManager
 			m_runner_control = false;
 			for (int i = 0; i < 4; i++)
 				m_AttackCmdCnt[i] = 0;
-			// 파울이나 뜬공 아웃 범위의 타구는 2 아웃 전이면 밀려나는 주자도 루에 남는다 (잡히면 귀루, 태그업)
+			// 파울이나 뜬공 아웃 범위의 타구는 2 아웃 전이면 밀려나는 주자도 뛰지 않고 제 루로 돌아간다 (잡히면 태그업)
 			EnumList.HITBALL_TYPE type = MatchManager.GetInstance().m_nHitball_type;
 			bool bHold = (baseBallManager.CBALL().m_Ball.m_bFoul || type == EnumList.HITBALL_TYPE.IF_FLY_OUT || type == EnumList.HITBALL_TYPE.OF_FLY_OUT) && MatchManager.GetInstance().GetOutCount() < MatchManager.OUT_MAX - 1;
 			for (int i = 3; i >= 1; i--)
@@ -46,6 +46,8 @@ namespace GameManager
 					continue;
 				if ((Is_Forced(i) && !bHold) || runner.m_data.m_bSteal)
 					runner.Set_Obj(i, i == 3 ? 0 : i + 1, true);
+				else if (bHold)
+					runner.Set_Obj(i, i, true);
 			}
 			RunnerCtrl batter = baseBallManager.CRUNNER(0);
 			if (Is_Active(batter.m_data))
