@@ -28,7 +28,7 @@ namespace GameManager
 		}
 
 		/// <summary>
-		/// 타구가 나면: 명령 수를 지우고, 타자 주자는 1루로, 1루부터 이어진 (밀려나는) 주자는 다음 루로,
+		/// 타구가 나면: 명령 수를 지우고, 타자 주자는 1루로, 1루부터 이어진 (밀려나는) 주자는 다음 루로 (2 아웃 전의 뜬공 아웃 범위나 파울이면 제 루로),
 		/// 도루 중인 주자도 다음 루로 뛴다.
 		/// </summary>
 		public void Runner_HitSetting()
@@ -36,13 +36,18 @@ namespace GameManager
 			m_runner_control = false;
 			for (int i = 0; i < 4; i++)
 				m_AttackCmdCnt[i] = 0;
+			// 파울이나 뜬공 아웃 범위의 타구는 2 아웃 전이면 밀려나는 주자도 뛰지 않고 제 루로 돌아간다 (잡히면 태그업)
+			EnumList.HITBALL_TYPE type = MatchManager.GetInstance().m_nHitball_type;
+			bool bHold = (baseBallManager.CBALL().m_Ball.m_bFoul || type == EnumList.HITBALL_TYPE.IF_FLY_OUT || type == EnumList.HITBALL_TYPE.OF_FLY_OUT) && MatchManager.GetInstance().GetOutCount() < MatchManager.OUT_MAX - 1;
 			for (int i = 3; i >= 1; i--)
 			{
 				RunnerCtrl runner = baseBallManager.CRUNNER(i);
 				if (!Is_Active(runner.m_data))
 					continue;
-				if (Is_Forced(i) || runner.m_data.m_bSteal)
+				if ((Is_Forced(i) && !bHold) || runner.m_data.m_bSteal)
 					runner.Set_Obj(i, i == 3 ? 0 : i + 1, true);
+				else if (bHold)
+					runner.Set_Obj(i, i, true);
 			}
 			RunnerCtrl batter = baseBallManager.CRUNNER(0);
 			if (Is_Active(batter.m_data))
