@@ -6,7 +6,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Runs in a played match: a hit with runners on brings them home; the pitchers the match holds on its bench.
+	/// Runs in a played match: a hit with runners on brings them home, a caught fly leaves the runner on his base; the
+	/// pitchers the match holds on its bench.
 	/// </summary>
 	public class MatchTests8
 	{
@@ -50,13 +51,12 @@ namespace Game.Tests
 			}
 		}
 
-		[Fact]
-		public void ASingleToCentreScoresTheRunnerFromSecond()
+		/// <summary>
+		/// The live match with auto on and the hit ball table's row nBallType for every ball in play; the play runs,
+		/// and the ball is put back after it.
+		/// </summary>
+		static void PlayInAutoWithBall(int nBallType, System.Action play)
 		{
-			// With auto on and a runner on second, the hit ball table's single to centre: the runner takes
-			// third and goes on home, and the centre fielder, whose throw home can't beat him, throws where
-			// it can, so the runner isn't turned back at third and the run counts. (The fielders' play has
-			// its dice: of up to ten such singles, one brings him home.)
 			using (new Scene())
 			{
 				BallCtrl ball = baseBallManager.CBALL();
@@ -69,27 +69,8 @@ namespace Game.Tests
 							UnityPlayer.Commands.Run("send menu5 OnClick");
 						Assert.True(MM.matchInfo.m_bAutoPlay);
 						ball.m_BallDebug = true;
-						ball.m_debugballtype = 6;
-						bool scored = false;
-						for (int n = 0; n < 10 && !scored; n++)
-						{
-							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 900f));
-							// (only him on base: a run is his)
-							baseBallManager.CRUNNER(1).Runner_delete();
-							baseBallManager.CRUNNER(3).Runner_delete();
-							RunnerCtrl second = baseBallManager.CRUNNER(2);
-							if (second.m_data.m_idx == -1)
-							{
-								second.Runner_Set(8, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 0, 0);
-								second.Set_Obj(2, -1, false);
-							}
-							int team = MM.Match_Get_AttTeamType();
-							int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
-							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
-							Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
-							scored = MM.Match_Get_Score(team, MatchManager.INNING_SLOT) > runs;
-						}
-						Assert.True(scored);
+						ball.m_debugballtype = nBallType;
+						play();
 					});
 				}
 				finally
@@ -98,6 +79,72 @@ namespace Game.Tests
 					ball.m_debugballtype = -1;
 				}
 			}
+		}
+
+		/// <summary>At the next pitch, only a runner on the base (one put there if none).</summary>
+		static RunnerCtrl OnlyRunnerOn(int nBase)
+		{
+			for (int b = 1; b <= 3; b++)
+				if (b != nBase)
+					baseBallManager.CRUNNER(b).Runner_delete();
+			RunnerCtrl runner = baseBallManager.CRUNNER(nBase);
+			if (runner.m_data.m_idx == -1)
+			{
+				runner.Runner_Set(8, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 0, 0);
+				runner.Set_Obj(nBase, -1, false);
+			}
+			return runner;
+		}
+
+		[Fact]
+		public void ASingleToCentreScoresTheRunnerFromSecond()
+		{
+			// With auto on and a runner on second, the hit ball table's single to centre: the runner takes
+			// third and goes on home, and the centre fielder, whose throw home can't beat him, throws where
+			// it can, so the runner isn't turned back at third and the run counts. (The fielders' play has
+			// its dice: of up to ten such singles, one brings him home.)
+			PlayInAutoWithBall(6, () => {
+				bool scored = false;
+				for (int n = 0; n < 10 && !scored; n++)
+				{
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 900f));
+					// (only him on base: a run is his)
+					OnlyRunnerOn(2);
+					int team = MM.Match_Get_AttTeamType();
+					int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+					scored = MM.Match_Get_Score(team, MatchManager.INNING_SLOT) > runs;
+				}
+				Assert.True(scored);
+			});
+		}
+
+		[Fact]
+		public void AFlyCaughtLeavesTheRunnerOnFirst()
+		{
+			// With auto on and a runner on first before two outs, the hit ball table's fly to centre, caught: the
+			// runner holds at first (he is not forced while the ball is in the air), so he is not doubled off
+			// and is still on first for the next batter. (Three such catches in a row.)
+			PlayInAutoWithBall(38, () => {
+				for (int n = 0; n < 3; )
+				{
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA && MM.GetOutCount() < 2, 900f));
+					// (only him on base)
+					RunnerCtrl first = OnlyRunnerOn(1);
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+					// (the pitches before the ball in play may have changed the outs or the bases)
+					int outs = MM.GetOutCount();
+					int idx = first.m_data.m_idx;
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+					if (!MM.m_bFlyOut || outs >= 2 || idx == -1)
+						continue;
+					Assert.Equal(outs + 1, MM.GetOutCount());
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 60f));
+					Assert.Equal(idx, baseBallManager.CRUNNER(1).m_data.m_idx);
+					n++;
+				}
+			});
 		}
 	}
 }
