@@ -229,6 +229,9 @@ namespace GameManager
 			thrower.getThrowType(angle, distance);
 			thrower.m_ThrowingObj = (int)_target;
 			thrower.Change_State(EnumList.DEF_STATE.THROW);
+			// The catch is the receiver's now: a thrower left on CATCH would take his own throw at its catch frame.
+			if (thrower.m_nAction == EnumList.DEF_ACTION.CATCH)
+				thrower.m_nAction = EnumList.DEF_ACTION.NONE;
 
 			BallCtrl ball = baseBallManager.CBALL();
 			BALL_TYPE type = distance > OUTFIELD_THROW ? BALL_TYPE.THROW_OUTF : BALL_TYPE.THROW_INF;

@@ -146,5 +146,32 @@ namespace Game.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void AThrowHomeAfterACaughtFlyEndsThePlay()
+		{
+			// The liner to centre, caught, with the bases loaded before two outs: the runners go back to their
+			// bases, the centre fielder throws home, the catcher (not the thrower) takes the throw and the play ends
+			// (three such catches).
+			PlayInAutoWithBall(6, () => {
+				for (int n = 0; n < 3; )
+				{
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA && MM.GetOutCount() < 2, 900f));
+					for (int b = 1; b <= 3; b++)
+					{
+						RunnerCtrl runner = baseBallManager.CRUNNER(b);
+						if (runner.m_data.m_idx == -1)
+						{
+							runner.Runner_Set(5 + b, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 0, 0);
+							runner.Set_Obj(b, -1, false);
+						}
+					}
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+					if (MM.m_bFlyOut)
+						n++;
+				}
+			});
+		}
 	}
 }
