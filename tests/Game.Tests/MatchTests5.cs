@@ -25,19 +25,22 @@ namespace Game.Tests
 		[Fact]
 		public void TheAIsPickoffIsThrownByThePitcherToTheBaseAndTheNextOneToo()
 		{
-			// The AI pitcher's pickoff (the parameter table's chance, here every time there is a
-			// runner on first): the pitcher on the mound holds the ball and throws it to first, where
-			// the first baseman catches it and the play ends; the next pitch's pickoff is thrown again.
+			// The AI pitcher's pickoff (the parameter table's chance, here every time, at a pitch
+			// with a runner on first): the pitcher on the mound holds the ball and throws it to first,
+			// where the first baseman catches it and the play ends; the next pitch's pickoff is thrown
+			// again. (With a runner on second alone, every pitch would be a pickoff there.)
 			using (new Scene())
 			{
 				float fPickoff = Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal;
-				Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal = 1000;
 				Player.NoExceptions(() => {
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
 					UnityPlayer.Commands.Run("send menu5 OnClick");
 					for (int n = 0; n < 2; n++)
 					{
-						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HOLDRUN, 900f));
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA && baseBallManager.CRUNNER(1).m_data.m_idx > -1 && baseBallManager.CRUNNERAI().Runner_check_steal(), 900f));
+						Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal = 1000;
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HOLDRUN, 30f));
+						Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal = fPickoff;
 						Assert.Equal(1, MM.m_recv_Holdrun_base);
 						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 30f));
 						Assert.Equal((int)EnumList.DEF_TYPE.B1, baseBallManager.CBALL().m_Ball.haveplayer);
