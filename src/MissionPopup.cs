@@ -46,8 +46,9 @@ public class MissionPopup : MonoBehaviour
     private void DelayPlay()
     {
         // During an online homerun battle in play, or in single PvP, the next notice is not shown,
-        // so remaining entries wait for a later popup.
-        if (Director.MenuDirector.GetInstance().m_nGameMode == EnumList.GAMEMODE.HOMERUNBATTLE)
+        // so remaining entries wait for a later popup. (The homerun mode stays on back in the
+        // lobby, where the match's managers are gone.)
+        if (Director.MenuDirector.GetInstance().m_nGameMode == EnumList.GAMEMODE.HOMERUNBATTLE && baseBallManager.BBMANAGER != null && GameManager.HRBattleManager.GetInstance() != null)
         {
             if (GameManager.HRBattleManager.GetInstance().Get_MainState() == EnumList.HR_STATE.HR_STATE_PLAY && Director.MenuDirector.GetInstance().m_networkGame != EnumList.HR_ONLINEGAME.NONE)
             {

@@ -6,8 +6,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Runs in a played match: a hit with runners on brings them home, a caught fly leaves the runner on his base; the
-	/// pitchers the match holds on its bench.
+	/// Runs in a played match: a hit with runners on brings them home, a caught fly leaves the runner on his base and
+	/// a throw home after it ends the play; the pitchers the match holds on its bench.
 	/// </summary>
 	public class MatchTests8
 	{
@@ -87,10 +87,16 @@ namespace Game.Tests
 			for (int b = 1; b <= 3; b++)
 				if (b != nBase)
 					baseBallManager.CRUNNER(b).Runner_delete();
+			return RunnerOn(nBase, 8);
+		}
+
+		/// <summary>A runner on the base: the one there, or the batter of the lineup's slot nIdx put there.</summary>
+		static RunnerCtrl RunnerOn(int nBase, int nIdx)
+		{
 			RunnerCtrl runner = baseBallManager.CRUNNER(nBase);
 			if (runner.m_data.m_idx == -1)
 			{
-				runner.Runner_Set(8, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 0, 0);
+				runner.Runner_Set(nIdx, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 0, 0);
 				runner.Set_Obj(nBase, -1, false);
 			}
 			return runner;
@@ -158,14 +164,7 @@ namespace Game.Tests
 				{
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA && MM.GetOutCount() < 2, 900f));
 					for (int b = 1; b <= 3; b++)
-					{
-						RunnerCtrl runner = baseBallManager.CRUNNER(b);
-						if (runner.m_data.m_idx == -1)
-						{
-							runner.Runner_Set(5 + b, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 0, 0);
-							runner.Set_Obj(b, -1, false);
-						}
-					}
+						RunnerOn(b, 5 + b);
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
 					if (MM.m_bFlyOut)

@@ -60,6 +60,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AfterAHomerunGameThePacksMissionNoticesCloseOneAfterTheOther()
+		{
+			// Back in the lobby after a homerun game (its mode stays, no match loaded), the pack's notices of
+			// the missions it completes close one after the other.
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				EnumList.GAMEMODE eMode = Director.MenuDirector.GetInstance().m_nGameMode;
+				Director.MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.HOMERUNBATTLE;
+				try
+				{
+					ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
+				}
+				finally
+				{
+					Director.MenuDirector.GetInstance().m_nGameMode = eMode;
+				}
+			}
+		}
+
+		[Fact]
 		public void ANewUsersFirstMissionDoneByBuyingAPackIsClaimedFromTheTopFramesIconAndTheNextStarts()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
