@@ -82,15 +82,7 @@ namespace Game.Tests
 				PlayerData.GetInstance().m_bLoad = false;
 				PlayerData.GetInstance().InitLoad();
 				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
-				Net_Data data = Net_Data.GetInstance();
-				data.m_nChallengeWorldIdx = 1;
-				data.m_nChallengeCur = 0;
-				data.m_stChallengeWorld.Clear();
-				Net_Data.stCHALLENGE_WORLD world = new Net_Data.stCHALLENGE_WORLD();
-				world.nWorldIndex = 1;
-				world.nWorldCount = 10;
-				data.m_stChallengeWorld.Add(world);
-				PlayerData.GetInstance().Set_ChallengeModeWorldData(1);
+				ChallengeTests.AtWorld1Stage1();
 
 				// The game's last result screen (Single_Result.Click_NextStep) opens it in challenge mode.
 				Player.NoExceptions(() => Util.PopupBox.GetInstance().SetChallengePopup_Result(true));
