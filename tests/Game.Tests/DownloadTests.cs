@@ -55,10 +55,12 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The first scene as the program loads it, with the sound player (art, not here), on a fresh
-		/// start (no earlier test's sign-in logs the title in at once).
+		/// start (no earlier test's sign-in logs the title in at once, no earlier lobby's chat posts its tips
+		/// into the download's bundles).
 		/// </summary>
 		static Menu_Download StartScene()
 		{
+			Player.RemoveChat();
 			Director.MenuDirector.GetInstance().m_bAutoLogin = false;
 			return Menu_Download.GetInstance();
 		}
