@@ -254,6 +254,10 @@ namespace Game.Tests
 				Assert.Equal(500, Net_Data.GetInstance().m_stLeagueReward.nCount1);
 				Assert.Equal(7, Net_Data.GetInstance().m_LeagueOutSave);
 				Assert.Equal(7, Net_Data.GetInstance().m_LeagueInSave);
+				// Not climbing, the league's ranking page opens (over the lobby page, not here): it goes with the test.
+				GameObject page = GameObject.Find("RankingPage(Clone)");
+				Assert.NotNull(page);
+				UnityEngine.Object.DestroyImmediate(page);
 			}
 		}
 	}
