@@ -1078,6 +1078,16 @@ public class Frame_Top : UnityEngine.MonoBehaviour
             case (int)EnumList.eFRAME_TOP_TYPE.LOBBY:
                 break;
 
+            // The mix formula page (opened from the lobby, the team page or the book page) goes back
+            // to the lobby, and invites are possible again.
+            case (int)EnumList.eFRAME_TOP_TYPE.MIX_FORMULA:
+                Network.CPacketProcessFunction.GetInstance().PvPInviteImpossable_End(PVPINVITE_IMPOSSABLE.MIX_FORMULA);
+                Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
+                UIManager.ViewManager.GetInstance().m_nMainPrevView = UIManager.eMANU.LOBBY;
+                UIManager.ViewManager.GetInstance().SetPrevView();
+                MainMenu.GetInstance().SetStadiumAni(0);
+                break;
+
             case (int)EnumList.eFRAME_TOP_TYPE.CLUB_HOUSE:
                 Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
                 UIManager.ViewManager.GetInstance().SetPrevView();
