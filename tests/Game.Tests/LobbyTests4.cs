@@ -1,0 +1,68 @@
+using System.Linq;
+using Network_Web;
+using UIManager;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The lobby pages' buttons their views offer: the ranking's list buttons and reward list, the record ranks' sorts.</summary>
+	public class LobbyTests4
+	{
+		/// <summary>Two rivals ranked above the player, the player, five below: a list long enough to scroll to his row.</summary>
+		static LitJson.JsonData EightRows()
+		{
+			System.Func<int, string> rival = i => string.Format("[{0}, \"R{0}\", \"\", \"{0}\", 0, 2, 1, 0, 0, 0, {1}]", 20001 + i, 200 - i);
+			string me = "[\"{{account_idx|10001}}\", \"Me\", \"\", \"{{login:sns_idx|10001}}\", 0, 1, 1, 0, 0, 0, 150]";
+			return LitJson.JsonMapper.ToObject("[" + rival(0) + "," + rival(1) + "," + me + "," + string.Join(",", Enumerable.Range(2, 5).Select(rival)) + "]");
+		}
+
+		[Fact]
+		public void TheRankingsTopAndMyRankButtonsScrollTheLeagueAndFriendListsToTheTopAndToThePlayersRow()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => {
+				json["rank/leagueinfo"]["league_list"] = EightRows();
+				json["rank/leagueinfo"]["league_friend_list"] = EightRows();
+			}))
+			{
+				RankingPage page = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerBattleSingle");
+					Assert.True(Player.RunUntil(() => GameObject.Find("RankingPage/m_ReadyBtn") != null && !Player.Locked, 10f), "no ranking page");
+					page = Object.FindObjectOfType<RankingPage>();
+					lobby.Tap("RankingPage/m_TabPanel0/m_sortBtn0");
+					Assert.Equal(0f, page.m_pScroll_League_bar.value);
+					lobby.Tap("RankingPage/m_TabPanel0/m_sortBtn1");
+					Assert.Equal(2 / 3.1f, page.m_pScroll_League_bar.value, 3);
+					lobby.Tap("RankingPage/m_TabSprite1/1");
+					lobby.Tap("RankingPage/m_TabPanel1/m_sortBtn2");
+					Assert.Equal(0f, page.m_pScroll_Friend_bar.value);
+					lobby.Tap("RankingPage/m_TabPanel1/m_sortBtn3");
+				});
+				Assert.Equal(2 / 3.1f, page.m_pScroll_Friend_bar.value, 3);
+			}
+		}
+
+		[Fact]
+		public void TheRankingsRewardButtonShowsTheRewardListAndItsCloseMovesItAway()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				GameObject popup = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerBattleSingle");
+					Assert.True(Player.RunUntil(() => GameObject.Find("RankingPage/m_ReadyBtn") != null && !Player.Locked, 10f), "no ranking page");
+					popup = GameObject.Find("RankingPage/m_pPopup_Reward");
+					Assert.Equal(1000f, popup.transform.localPosition.x);
+					lobby.Tap("RankingPage/btnRewardList");
+					Assert.True(Player.RunUntil(() => !Player.Locked, 3f), "the indicator stays");
+					Assert.Equal(0f, popup.transform.localPosition.x);
+					lobby.Tap("RankingPage/m_pPopup_Reward/Close");
+				});
+				Assert.Equal(1000f, popup.transform.localPosition.x);
+			}
+		}
+	}
+}
