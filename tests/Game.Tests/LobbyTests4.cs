@@ -64,5 +64,43 @@ namespace Game.Tests
 				Assert.Equal(1000f, popup.transform.localPosition.x);
 			}
 		}
+
+		[Fact]
+		public void TheRecordRanksSortButtonsSelectTheirColumns()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+				SocialTests4.ToTheRecordRanks(lobby, () => {
+					RecordRank page = Object.FindObjectOfType<RecordRank>();
+					Player.NoExceptions(() => {
+						foreach (string list in new[] { "PI", "ALLPI", "BI", "ALLBI", "TEAM" })
+							lobby.Tap("RecordRank(Clone)/m_" + list + "_Sort/1");
+					});
+					foreach (UISprite[] buttons in new[] { page.m_PI_SortBtn, page.m_ALLPI_SortBtn, page.m_BI_SortBtn, page.m_ALLBI_SortBtn, page.m_TEAM_SortBtn })
+						Assert.Equal("common_select_1", buttons[1].spriteName);
+					// (the team standings, sorted by winning rate at the start, now by wins)
+					Assert.Equal("common_select_2", page.m_TEAM_SortBtn[3].spriteName);
+				});
+		}
+
+		[Fact]
+		public void TheRecordRanksScoutButtonOpensTheShopAndItsShopButtonTheTeam()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
+					lobby.Tap("RecordRank(Clone)/btnScout");
+					lobby.Sent(EnumList.eWEBCOMM.GAME_PLAYERLIST);
+					Assert.True(Player.RunUntil(() => GameObject.Find("NewShopPage(Clone)") != null && !Player.Locked, 5f), "no shop");
+				}));
+			}
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
+					lobby.Tap("RecordRank(Clone)/btnShop");
+					Assert.True(Player.RunUntil(() => GameObject.Find("TeamManagerment(Clone)") != null && !Player.Locked, 5f), "no team page");
+				}));
+				Assert.Equal(eMANU.TEAM, ViewManager.GetInstance().m_eViewMode);
+			}
+		}
 	}
 }
