@@ -102,5 +102,44 @@ namespace Game.Tests
 				Assert.Equal(eMANU.TEAM, ViewManager.GetInstance().m_eViewMode);
 			}
 		}
+
+		[Fact]
+		public void TheTeamPagesPowerBadgeOpensTheTeamPowerBoxThatClosesAndItsGraphButtonTogglesTheGraph()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					lobby.Tap("TeamManagerment(Clone)/m_TeamPowInbox2");
+					Assert.NotNull(Object.FindObjectOfType<TeamPowInfoBox>());
+					lobby.Tap(Object.FindObjectOfType<TeamPowInfoBox>().name + "/btnClose");
+					Assert.Null(Object.FindObjectOfType<TeamPowInfoBox>());
+					GameObject graph = Object.FindObjectOfType<TeamManagerment>().m_pGraphPage[0];
+					bool shown = graph.activeSelf;
+					lobby.Tap("TeamManagerment(Clone)/btnGraph");
+					Assert.Equal(!shown, graph.activeSelf);
+					lobby.Tap("TeamManagerment(Clone)/btnGraph");
+					Assert.Equal(shown, graph.activeSelf);
+				});
+			}
+		}
+
+		[Fact]
+		public void TheScoutButtonsOfTheLobbyAndTheTeamPageOpenTheShopsScoutAndTheTeamPagesShopButtonTheShop()
+		{
+			foreach (string button in new[] { "MainLobbyPage(Clone)/btnScout", "TeamManagerment(Clone)/btnScout", "TeamManagerment(Clone)/btnShop" })
+				using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+				{
+					Player.NoExceptions(() => {
+						if (button.StartsWith("Team"))
+							lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+						lobby.Tap(button);
+						Assert.True(Player.RunUntil(() => GameObject.Find("NewShopPage(Clone)") != null && !Player.Locked, 5f), "no shop");
+					});
+					Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
+					// (the scout's shop opens on the players to scout, the shop's on its own first tab)
+					Assert.Equal(button.EndsWith("btnShop"), Director.MenuDirector.GetInstance().m_bShopPage);
+				}
+		}
 	}
 }
