@@ -141,5 +141,64 @@ namespace Game.Tests
 					Assert.Equal(button.EndsWith("btnShop"), Director.MenuDirector.GetInstance().m_bShopPage);
 				}
 		}
+
+		[Fact]
+		public void AMixSlotsCardTakenBackByATapLeavesTheSlotAndTheMixPagesShopButtonOpensTheShop()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnMix");
+					Assert.True(Player.RunUntil(() => CardMixPage.GetInstance() != null && !Player.Locked));
+					lobby.Tap("0.Script/btnAutoAdd");
+					Assert.NotNull(Net_Data.GetInstance().m_stMixCardInfo[1].card);
+					lobby.Tap("0.Script/1_CardList");
+					Assert.Null(Net_Data.GetInstance().m_stMixCardInfo[1].card);
+					Assert.NotNull(Net_Data.GetInstance().m_stMixCardInfo[0].card);
+					lobby.Tap("0.Script/btnShop");
+					Assert.True(Player.RunUntil(() => GameObject.Find("NewShopPage(Clone)") != null && !Player.Locked, 5f), "no shop");
+				});
+				Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
+				Assert.All(Net_Data.GetInstance().m_stMixCardInfo, info => Assert.Null(info.card));
+			}
+		}
+
+		[Fact]
+		public void TheItemPagesShopButtonOpensTheShopWhoseReturnComesBackToTheItems()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnItem");
+					Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked));
+					lobby.Tap("HaveItemPage(Clone)/btnShop");
+					Assert.True(Player.RunUntil(() => GameObject.Find("NewShopPage(Clone)") != null && !Player.Locked, 5f), "no shop");
+					lobby.Tap("Frame_Top/btnReturn");
+					Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked, 5f), "no item page");
+				});
+				Assert.Equal(eMANU.ITEM, ViewManager.GetInstance().m_eViewMode);
+			}
+		}
+
+		[Fact]
+		public void TheSetDeckSearchsColumnButtonsSortByTheirColumnEachWayInTurn()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				SetdeckInfo info = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					lobby.Tap("TeamManagerment(Clone)/btnSetDeckInfo");
+					info = Object.FindObjectOfType<SetdeckInfo>();
+					lobby.Tap(info.name + "/btnMainSearch");
+					lobby.Tap(info.name + "/m_MainBG1/m_SearchSort/0");
+				});
+				Assert.StartsWith("[96EEFE][FFFF00]", info.m_SearchTitle2[0].text);
+				Assert.EndsWith("▼[-]", info.m_SearchTitle2[0].text);
+				Assert.DoesNotContain("[FFFF00]", info.m_SearchTitle2[8].text);
+				Player.NoExceptions(() => lobby.Tap(info.name + "/m_MainBG1/m_SearchSort/0"));
+				Assert.EndsWith("▲[-]", info.m_SearchTitle2[0].text);
+			}
+		}
 	}
 }
