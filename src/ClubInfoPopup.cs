@@ -22,7 +22,7 @@ public class ClubInfoPopup : MonoBehaviour
 
 	private string [] translateText = {string.Empty, string.Empty, string.Empty};
 
-	void OnAwake()
+	void Awake()
 	{
 		BpTextResourceManager btm = BpTextResourceManager.GetInstance ();
 		string param1 = string.Format ("{0}{1}", btm.GetStringWithKey ("club_text26"), btm.GetStringWithKey ("TeamPage_label8"));

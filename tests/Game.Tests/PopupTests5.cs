@@ -45,5 +45,135 @@ namespace Game.Tests
 				});
 			}
 		}
+			// A tap on the button at the path in the open popup of the script T.
+		static void TapIn<T>(string path) where T : Component
+		{
+			T popup = Object.FindObjectOfType<T>();
+			Transform button = popup == null ? null : popup.transform.Find(path);
+			Assert.True(button != null && button.gameObject.activeInHierarchy, "no active " + path);
+			button.gameObject.SendMessage("OnClick");
+			Player.Answered();
+			StartupScene.Frames(3);
+		}
+
+		// The lobby's club button, then the club house's member tab with its rows drawn.
+		static void MemberTab(CardTests3.Lobby lobby)
+		{
+			lobby.Tap("ClubButton");
+			Assert.True(Player.RunUntil(() => GameObject.Find("1.User") != null && !Player.Locked, 3f));
+			lobby.Tap("1.User");
+			Assert.True(Player.RunUntil(() => GameObject.Find("m_userList/Grid/1/m_buttonType1/btn_Position") != null, 3f));
+		}
+
+		/// <summary>
+		/// The leader's own row's memo button: the memo popup's close closes it; opened again, its second check,
+		/// the memo typed and its OK send the memo with whom it is open to, and the row shows it.
+		/// </summary>
+		[Fact]
+		public void TheClubMemoPopupSendsTheMemoTypedWithItsCheckAndCloses()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					MemberTab(lobby);
+					lobby.Tap("m_userList/Grid/0/m_buttonType0/btn_Memo");
+					TapIn<ClubMemoEditorPopup>("btnClose");
+					Assert.Null(Object.FindObjectOfType<ClubMemoEditorPopup>());
+					lobby.Tap("m_userList/Grid/0/m_buttonType0/btn_Memo");
+					TapIn<ClubMemoEditorPopup>("btnCheck1");
+					Assert.True(GameObject.Find("btnCheck1/m_btCheckBox1") != null && GameObject.Find("btnCheck0/m_btCheckBox0") == null);
+					UIInput input = GameObject.Find("inputMemo").GetComponent<UIInput>();
+					input.value = "Hello";
+					input.Submit();
+					TapIn<ClubMemoEditorPopup>("btnOK");
+					body = lobby.Sent(EnumList.eWEBCOMM.CLUB_COMMENTCHANGE);
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_userList/Grid/0/m_momo") != null, 3f));
+				});
+				Assert.Equal(1, (int)body["comment_level"]);
+				Assert.Equal("Hello", (string)body["comment"]);
+				Assert.Null(Object.FindObjectOfType<ClubMemoEditorPopup>());
+				Assert.Equal("Hello", GameObject.Find("m_userList/Grid/0/m_momo").GetComponent<UILabel>().text);
+			}
+		}
+
+		/// <summary>
+		/// A member's row's rank button: the rank popup's close closes it; opened again, its second check and its
+		/// OK send the member's new rank (the sub-manager's change, type 7).
+		/// </summary>
+		[Fact]
+		public void TheClubRankPopupSendsTheMembersRankCheckedAndCloses()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					MemberTab(lobby);
+					lobby.Tap("m_userList/Grid/1/m_buttonType1/btn_Position");
+					TapIn<ClubChangeMemberModePopup>("btnClose");
+					Assert.Null(Object.FindObjectOfType<ClubChangeMemberModePopup>());
+					lobby.Tap("m_userList/Grid/1/m_buttonType1/btn_Position");
+					TapIn<ClubChangeMemberModePopup>("m_btCheckBox1");
+					Assert.Equal(1, Object.FindObjectOfType<ClubChangeMemberModePopup>().getSelectIndex());
+					TapIn<ClubChangeMemberModePopup>("btnOK");
+					body = lobby.Sent(EnumList.eWEBCOMM.CLUB_CHANGEINFO);
+				});
+				Assert.Equal(7, (int)body["type"]);
+				Assert.Equal(1, (int)body["comment_level"]);
+				Assert.Equal(10002, (int)body["member_account_idx"]);
+				Assert.Null(Object.FindObjectOfType<ClubChangeMemberModePopup>());
+			}
+		}
+			/// <summary>
+		/// The club info tab's level-up, contribution and donation tables and the facility tab's help each close
+		/// on their close button.
+		/// </summary>
+		[Fact]
+		public void TheClubHousesTablesCloseOnTheirCloseButtons()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("ClubButton");
+					Assert.True(Player.RunUntil(() => GameObject.Find("btn_LevelUp") != null && !Player.Locked, 3f));
+					lobby.Tap("btn_LevelUp");
+					TapIn<ClubLevelUpInfo>("btnClose");
+					lobby.Tap("btn_Contribute");
+					TapIn<ClubPopupContributeInfo>("btnClose");
+					lobby.Tap("btn_Donation");
+					TapIn<ClubContributeInfo>("btnClose");
+					lobby.Tap("2.Facility");
+					lobby.Tap("btn_Help");
+					TapIn<ClubLevelUpInfo>("btnClose");
+				});
+				Assert.Null(Object.FindObjectOfType<ClubLevelUpInfo>());
+				Assert.Null(Object.FindObjectOfType<ClubPopupContributeInfo>());
+				Assert.Null(Object.FindObjectOfType<ClubContributeInfo>());
+			}
+		}
+
+		/// <summary>
+		/// Out of a club, a listed club's info button opens its information, its titles set as it wakes; its
+		/// close button closes it.
+		/// </summary>
+		[Fact]
+		public void AListedClubsInformationShowsItsTitlesAndCloses()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => json["club/info"]["is_join"] = 0))
+			{
+				ClubInfoPopup popup = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("ClubButton");
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_ObjReflash") != null && !Player.Locked, 3f));
+					lobby.Tap("m_ObjReflash");
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_ClubListGrid/ClubListItem_0/btn_Info") != null && !Player.Locked, 3f));
+					lobby.Tap("m_ClubListGrid/ClubListItem_0/btn_Info");
+					Assert.True(Player.RunUntil(() => (popup = Object.FindObjectOfType<ClubInfoPopup>()) != null, 3f));
+					Assert.Equal("Menu_Download_text0", popup.translateLabels[2].text);
+					TapIn<ClubInfoPopup>("btnClose");
+				});
+				Assert.Null(Object.FindObjectOfType<ClubInfoPopup>());
+			}
+		}
 	}
 }
