@@ -340,7 +340,7 @@ namespace Game.Tests
 		/// records the packets the client sends (body unmasked) and sends the test's. The manager's
 		/// start makes its windows from their prefabs.
 		/// </summary>
-		sealed class ChatRoom : IDisposable
+		internal sealed class ChatRoom : IDisposable
 		{
 			public readonly Battle Battle;
 			readonly StartupScene m_Scene;

@@ -175,5 +175,73 @@ namespace Game.Tests
 				Assert.Null(Object.FindObjectOfType<ClubInfoPopup>());
 			}
 		}
+			/// <summary>
+		/// The gear bought in the shop's gear tab: the gear effect's skip button ends the show, its close
+		/// button closes it; bought again, its equipment button opens the equipment page.
+		/// </summary>
+		[Fact]
+		public void TheGearEffectSkipsClosesAndOpensTheEquipmentPage()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnShop");
+					Assert.True(Player.RunUntil(() => NewShopPage.GetInstance() != null && !Player.Locked, 5f));
+					NewShopPage shop = NewShopPage.GetInstance();
+					System.Action buyGear = () => {
+						shop.MiddlePanel_Equip();
+						Player.Answered();
+						shop.BUY_Event(0);
+						shop.CARD_BUY_Button_0();
+						shop.BUY_Event(1);
+						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<EquipBuyPopup>() != null, 5f));
+					};
+					buyGear();
+					TapIn<EquipBuyPopup>("m_SkipBtn");
+					Assert.True(Player.RunUntil(() => Object.FindObjectOfType<EquipBuyPopup>().m_Finished.activeInHierarchy, 3f));
+					TapIn<EquipBuyPopup>("m_Finished/btn_close");
+					Assert.Null(Object.FindObjectOfType<EquipBuyPopup>());
+					buyGear();
+					Assert.True(Player.RunUntil(() => Object.FindObjectOfType<EquipBuyPopup>().m_Finished.activeInHierarchy, 6f));
+					TapIn<EquipBuyPopup>("m_Finished/btn_Equipment");
+					Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.EQUIT && !Player.Locked, 5f));
+				});
+				Assert.Null(Object.FindObjectOfType<EquipBuyPopup>());
+			}
+		}
+			/// <summary>
+		/// Another player's gear and card notices in the chat window: each line's image opens the gear's or the
+		/// card's information, whose exit button closes it.
+		/// </summary>
+		[Fact]
+		public void TheChatNoticesImagesOpenTheGearAndCardInformationThatExitCloses()
+		{
+			// (the tables the login loads, the gear's and the cards')
+			using (new CardTests3.Lobby()) { }
+			int gear = Database.GetInstance().m_stEquipItemInfo.Keys.First();
+			using (ChatTests.ChatRoom room = new ChatTests.ChatRoom(0))
+			{
+				room.Enter();
+				System.Func<eCHAT_GETITEM, int, byte[]> notice = (type, index) => new[] { (byte)eCHAT_GAINPLACE.SHOOP, (byte)type }.Concat(System.BitConverter.GetBytes(index)).Concat(new byte[] { 1 }).ToArray();
+				using (room.Other(5, "pal", 3, 1, ChatTests.ChatRoom.Frame(Network.E_TCPPACKET.COMM_CS_ACQUIRECARD, notice(eCHAT_GETITEM.EQUIP, gear)),
+					ChatTests.ChatRoom.Frame(Network.E_TCPPACKET.COMM_CS_ACQUIRECARD, notice(eCHAT_GETITEM.BATTER, 200002))))
+					Assert.True(room.Until(() => room.Lines.Count == 3));
+				Player.NoExceptions(() => {
+					room.Call<object>("SetChatWindowOpen");
+					StartupScene.Frames(2);
+					Chat_Line[] lines = room.Call<Chat_Window>("Get_ChatWindow").GetComponentsInChildren<Chat_Line>().Where(l => l.name.StartsWith("ChatLine_")).ToArray();
+					lines[1].transform.Find("item_box/03_getitem_btn").gameObject.SendMessage("OnClick");
+					StartupScene.Frames(2);
+					Assert.NotNull(Object.FindObjectOfType<EquipinfoPopup>());
+					TapIn<EquipinfoPopup>("btnExit");
+					Assert.Null(Object.FindObjectOfType<EquipinfoPopup>());
+					lines[2].transform.Find("item_box/03_getitem_btn").gameObject.SendMessage("OnClick");
+					StartupScene.Frames(2);
+					Assert.NotNull(Object.FindObjectOfType<PlayerInfoPopup>());
+					TapIn<PlayerInfoPopup>("btnExit");
+				});
+				Assert.Null(Object.FindObjectOfType<PlayerInfoPopup>());
+			}
+		}
 	}
 }
