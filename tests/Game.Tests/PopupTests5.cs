@@ -243,5 +243,75 @@ namespace Game.Tests
 				Assert.Null(Object.FindObjectOfType<PlayerInfoPopup>());
 			}
 		}
+			/// <summary>
+		/// The potential box of a grade-three batter: its item button puts the account's potential item (use item 2)
+		/// on, and the enable sends it.
+		/// </summary>
+		[Fact]
+		public void ThePotentialBoxsItemButtonSendsThePotentialItem()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => json["login"]["item_info"].Add(LitJson.JsonMapper.ToObject("[1, 2009, 2, 1, 0]"))))
+			{
+				LitJson.JsonData body = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					lobby.Tap("TeamManagerment(Clone)/m_pGrid0/3/3");
+					lobby.Tap("TeamManagerment(Clone)/btnCardPoten");
+					lobby.Tap("m_PotenButton0");
+					lobby.Tap("m_Popup_Box3/m_Poten_Item_OnOff");
+					Assert.Equal("common_btn_ok1", GameObject.Find("m_Poten_Item_OnOff").GetComponent<UISprite>().spriteName);
+					lobby.Tap("m_Poten_YesType0");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_POTENTIALENABLE);
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_Poten_YesType1") != null));
+					lobby.Tap("m_Poten_YesType1");
+				});
+				Assert.Equal(2009L, (long)body["inventory_item_idx"]);
+			}
+		}
+			/// <summary>An error message's close button closes every error popup, telling its event "no".</summary>
+		[Fact]
+		public void TheErrorPopupsCloseButtonClosesItWithNo()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				int answer = -1;
+				Player.NoExceptions(() => {
+					Util.PopupBox.GetInstance().SetPopupBox_Error("title", "desc", value => answer = value);
+					StartupScene.Frames(2);
+					GameObject box = Util.PopupBox.GetInstance().m_ErrorPopupList[0].pObject;
+					box.transform.Find("btn_close").gameObject.SendMessage("OnClick");
+					StartupScene.Frames(2);
+				});
+				Assert.Equal(0, answer);
+				Assert.Empty(Util.PopupBox.GetInstance().m_ErrorPopupList);
+			}
+		}
+
+		/// <summary>
+		/// The team page's boast popup: its team power opens the power box, whose close closes it; its own close
+		/// closes it and puts the team page back.
+		/// </summary>
+		[Fact]
+		public void TheBoastPopupsTeamPowerBoxAndCloseButtons()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					Assert.True(Player.RunUntil(() => TeamManagerment.GetInstance() != null && !Player.Locked, 5f));
+					TeamManagerment.GetInstance().CallBackBoast();
+					Assert.True(Player.RunUntil(() => Object.FindObjectOfType<BoastPopup>() != null, 3f));
+					TapIn<BoastPopup>("TeamPower");
+					Assert.NotNull(Object.FindObjectOfType<TeamPowInfoBox>());
+					TapIn<TeamPowInfoBox>("btn_close");
+					Assert.Null(Object.FindObjectOfType<TeamPowInfoBox>());
+					TapIn<BoastPopup>("0.Boast/Anchor/Buttons/BoastButton");
+					Player.RunUntil(() => false, 2.5f);
+					TapIn<BoastPopup>("0.Boast/Anchor/Buttons/btn_Close");
+				});
+				Assert.Null(Object.FindObjectOfType<BoastPopup>());
+				Assert.Equal(Vector3.zero, TeamManagerment.GetInstance().m_TeamPage.transform.localPosition);
+			}
+		}
 	}
 }
