@@ -313,5 +313,55 @@ namespace Game.Tests
 				Assert.Equal(Vector3.zero, TeamManagerment.GetInstance().m_TeamPage.transform.localPosition);
 			}
 		}
+			/// <summary>A card pack bought: once its cards are shown, the pack popup's team button opens the team page.</summary>
+		[Fact]
+		public void TheCardPacksTeamButtonOpensTheTeamPage()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("btnShop");
+					ShopTests3.TapFor(lobby.Server, "m_OpenButton0", EnumList.eWEBCOMM.GAME_PLAYERLIST);
+					lobby.Tap("CardBuyButton0");
+					ShopTests3.TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_CARDBUY);
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_CloseButton") != null, 20f));
+					lobby.Tap("m_CloseButton/btn_TeamManagement");
+					Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.TEAM && !Player.Locked, 5f));
+				});
+				Assert.Null(Object.FindObjectOfType<CardBuyEffectPopup>());
+			}
+		}
+			/// <summary>The challenge result's experience gauge, once filled, sets the account's new experience and level.</summary>
+		[Fact]
+		public void TheChallengeResultsGaugeSetsTheLevelWhenItIsFilled()
+		{
+			using (Server.WebServer server = Web.Start())
+			using (new StartupScene("Menu_Main", "Panel"))
+			{
+				PlayerData.GetInstance().m_bLoad = false;
+				PlayerData.GetInstance().InitLoad();
+				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");
+				ChallengeTests.AtWorld1Stage1();
+				// (no level-up: the next level's experience as before; the reply's experience 150, level 3)
+				UserInfo user = UserInfo.GetInstance();
+				int[] reward = Net_Data.GetInstance().m_nGameEndRewardExp;
+				reward[1] = 50; reward[3] = 150; reward[4] = 3; reward[5] = 300;
+				user.m_stUserInfo.nBufNextExp = 300;
+				user.m_stUserInfo.nCurExpMax = 0;
+				user.m_stUserInfo.nLevel = 2;
+				try
+				{
+					Player.NoExceptions(() => {
+						Util.PopupBox.GetInstance().SetChallengePopup_Result(true);
+						Assert.True(Player.RunUntil(() => user.m_stUserInfo.nLevel == 3, 4f));
+					});
+					Assert.Equal(150, user.m_stUserInfo.nExp);
+				}
+				finally
+				{
+					Util.PopupBox.GetInstance().DeletePopupAll();
+				}
+			}
+		}
 	}
 }
