@@ -67,6 +67,19 @@ public partial class Net_Recv
 		ModeCopyInts(jsonUnity.GetArrayWithKey("reward_point"), data.m_nGameEndRewardPoint);
 		ModeCopyInts(jsonUnity.GetArrayWithKey("rader_point"), data.m_nGameEndRaderPoint);
 
+		ModeReadGameRewardList(jsonUnity);
+
+		ReadMoney(jsonUnity);
+	}
+
+	// keys: game_reward_list [[index, value], ...]
+	/// <summary>
+	/// The random rewards of a game: a card battle's roulette hands them out during the game,
+	/// the result screens show them after it.
+	/// </summary>
+	private static void ModeReadGameRewardList(JSonUnity jsonUnity)
+	{
+		Net_Data data = Net_Data.GetInstance();
 		data.m_GameRewardList.Clear();
 		JSonUnityArray ja = jsonUnity.GetArrayWithKey("game_reward_list");
 		for(int i = 0; ja != null && i < ja.Count; i++)
@@ -77,8 +90,6 @@ public partial class Net_Recv
 			st.value	= row.GetValueWithIndexInt(1);
 			data.m_GameRewardList.Add(st);
 		}
-
-		ReadMoney(jsonUnity);
 	}
 
 	/// <summary>
@@ -932,9 +943,9 @@ public partial class Net_Recv
 		}
 	}
 
-	// keys: safety_code, cwin, other_skill_idx, bat_info, guny, cash, social_point
+	// keys: safety_code, cwin, other_skill_idx, game_reward_list, bat_info, guny, cash, social_point
 	/// <summary>
-	/// The card battle may start: bats and items are paid, and the battle scene loads.
+	/// The card battle may start: bats and items are paid, the game's roulette rewards are read, and the battle scene loads.
 	/// </summary>
 	void Web_Parsing_GAME_BATTLE_START(JSonUnity jsonUnity)
 	{
@@ -942,6 +953,7 @@ public partial class Net_Recv
 		data.m_CardBattle_nSafety_code	= GetKeyInt(jsonUnity, "safety_code", data.m_CardBattle_nSafety_code);
 		data.m_NetCB_nMyContinueWin		= GetKeyInt(jsonUnity, "cwin", data.m_NetCB_nMyContinueWin);
 		data.m_NetCB_nOtherSkill		= GetKeyInt(jsonUnity, "other_skill_idx", -1);
+		ModeReadGameRewardList(jsonUnity);
 		ModeReadBat(jsonUnity);
 		ReadMoney(jsonUnity);
 
