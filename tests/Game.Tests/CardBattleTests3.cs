@@ -44,5 +44,37 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void TheResultsBoxScoreButtonShowsTheGamesScoreboardAndItsNextButtonGoesBackToTheResult()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				try
+				{
+					Player.NoExceptions(() => {
+						MatchTests7.ToTheCardBattle(server);
+						Assert.True(Player.RunUntil(() => GameObject.Find("04_cardbattle_result/ResultBtn") != null, 1500f));
+						Player.Tap("04_cardbattle_result/ResultBtn");
+						// The box score: the game's scoreboard under it, the result hidden.
+						Assert.Null(GameObject.Find("04_cardbattle_result"));
+						ScoreBoardInfo board = GameManager.MatchManager.GetInstance().ui_scorebaordInfo;
+						Assert.True(board.gameObject.activeInHierarchy);
+						Assert.Equal("ui_single_resultreward", board.transform.parent.name);
+						// Its next button hides it and shows the result again, whose next button goes on to the reward.
+						Player.Tap("ui_single_resultreward/NextBtn");
+						Assert.False(board.gameObject.activeInHierarchy);
+						Assert.NotNull(GameObject.Find("04_cardbattle_result/NextBtn"));
+						Player.Tap("04_cardbattle_result/NextBtn");
+						Assert.True(Player.RunUntil(() => GameObject.Find("ui_single_rewardOK") != null, 10f));
+					});
+				}
+				finally
+				{
+					Time.timeScale = 1f;
+				}
+			}
+		}
 	}
 }
