@@ -447,11 +447,13 @@ namespace UnityPlayer
 			return board;
 		}
 
-		// A lobby character: its animator, its script and its skins.
+		// A lobby character: its animator, its script and its skins, and its collider a tap on
+		// the character reaches (its touch's release plays a touch reaction).
 		static MenuBatter Batter(GameObject body)
 		{
 			body.AddComponent<Animator>();
 			MenuBatter batter = body.AddComponent<MenuBatter>();
+			Touch(body);
 			batter.m_playerBody = new GameObject[0];
 			batter.skinrenderer = Skins(body);
 			// The helmet and bat worn in either hand.
@@ -464,9 +466,16 @@ namespace UnityPlayer
 		{
 			body.AddComponent<Animator>();
 			MenuPitcher pitcher = body.AddComponent<MenuPitcher>();
+			Touch(body);
 			pitcher.m_playerBody = new GameObject[0];
 			pitcher.skinrenderer = Skins(body);
 			return pitcher;
+		}
+
+		static void Touch(GameObject body)
+		{
+			body.AddComponent<BoxCollider>();
+			body.AddComponent<UIButtonMessage>().functionName = "CallBackTouchBatter2";
 		}
 
 		static SkinnedMeshRenderer[] Skins(GameObject body)
