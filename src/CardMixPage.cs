@@ -687,12 +687,11 @@ public class CardMixPage : MonoBehaviour
             return;
 
         {
-            // m_bMenu_Btn_Flag guards against double submits. It is set here and reset only in
+            // m_bMenu_Btn_Flag guards against double submits. It is set where the combine is sent
+            // (here or in a warning's callback), so a warning's OK still answers, and reset in
             // Set_MixPage or when the equip warning is declined.
             if (Network_Web.Net_Data.GetInstance().m_bMenu_Btn_Flag)
                 return;
-
-            Network_Web.Net_Data.GetInstance().m_bMenu_Btn_Flag = true;
 
             int i = 0;
 

@@ -980,9 +980,11 @@ public class Frame_Top : UnityEngine.MonoBehaviour
                 {
                     if (CardEnchantPopup.GetInstance().gameObject != null)
                     {
+                        // Outside the team page the enchant popup was opened by the player-select
+                        // popup, the key before it; both close and a new select popup opens below.
                         int nIndex = int.Parse(CardEnchantPopup.GetInstance().name);
                         Util.PopupBox.GetInstance().DeletePopup(nIndex);
-                        Util.PopupBox.GetInstance().DeletePopup(nIndex + 1);
+                        Util.PopupBox.GetInstance().DeletePopup(nIndex - 1);
                     }
 
                     if (UIManager.ViewManager.GetInstance().m_eViewMode == UIManager.eMANU.TEAM)

@@ -236,6 +236,7 @@ public class Menu_PopupLevelup : MonoBehaviour {
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
 		// 선택한 스킬 번호
 		Net_Data.GetInstance().m_sendparam[0] = System.Convert.ToString( m_levelup_type);
+		Net_Data.GetInstance().m_NetCB_nLevelupSkillindex = m_levelup_index;
 		// The skill type is passed through m_sendparam slot 0 before the request reads it.
 		Net_Mgr.GetInstance().Web_Request( EnumList.eWEBCOMM.GAME_BATTLE_SKILLLEVELUP);
 	}

@@ -350,22 +350,7 @@ public class NewShopPage : MonoBehaviour
 		}
 
 		//Scout Change
-		if( Net_Data.GetInstance().m_nScoutActive == 1 )
-		{
-			// Layout 0 uses the first background and labels 0/1; otherwise the second background
-			// and labels 2/3 are used.
-			m_nScoutCardBG			= 0;
-			m_nScoutTiemAndPrice	= 0;
-			m_ScoutOpen[0].SetActive(true);
-			m_ScoutOpen[1].SetActive(false);
-		}
-		else
-		{
-			m_nScoutCardBG			= 1;
-			m_nScoutTiemAndPrice	= 2;
-			m_ScoutOpen[0].SetActive(false);
-			m_ScoutOpen[1].SetActive(true);
-		}
+		ScoutChange();
 
 
 		//Preferential purchase Bar
@@ -850,6 +835,26 @@ public class NewShopPage : MonoBehaviour
 	}
 
 	//Scout
+	void ScoutChange()
+	{
+		if( Net_Data.GetInstance().m_nScoutActive == 1 )
+		{
+			// Layout 0 uses the first background and labels 0/1; otherwise the second background
+			// and labels 2/3 are used.
+			m_nScoutCardBG			= 0;
+			m_nScoutTiemAndPrice	= 0;
+			m_ScoutOpen[0].SetActive(true);
+			m_ScoutOpen[1].SetActive(false);
+		}
+		else
+		{
+			m_nScoutCardBG			= 1;
+			m_nScoutTiemAndPrice	= 2;
+			m_ScoutOpen[0].SetActive(false);
+			m_ScoutOpen[1].SetActive(true);
+		}
+	}
+
 	public void MiddlePanel_Scout()
 	{
 		INIT();
@@ -877,6 +882,8 @@ public class NewShopPage : MonoBehaviour
 
 			TopPanelChange( 1, (int)M_TAB.SCOUT );
 			m_nSelect[(int)M_TAB.SCOUT]		= -1;
+			// The scout list's reply has set the scout flag: its buttons and layout are drawn on it.
+			ScoutChange();
 			InitMiddle_SCOUT();
 			SelectMiddle_SCOUT( m_ScoutCard[0].gameObject );
 			if( Net_Data.GetInstance().m_nPMBuyActive == 1 ) {

@@ -505,6 +505,8 @@ public partial class Net_Recv
 		// The gear the account owns, in the new gear system the gear page lists.
 		if(UserInfo.GetInstance().m_stUiConcept.new_equip == 1)
 			Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.ITEM_ACCOUNTGEARINFO);
+		// The single games' item table (names, prices) the season versus page and the challenge stage sell from.
+		Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_SINGLE_SINGLEMODEINFO);
 
 		if(Application.loadedLevelName == "Menu_Login")
 		{

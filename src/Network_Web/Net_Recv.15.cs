@@ -198,7 +198,11 @@ public partial class Net_Recv
 	{
 		ModeReadGameEndReward(jsonUnity);
 		if(GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE)
+		{
+			// The game's count toward the mid-season goal is kept once, with the game (its records, both scores).
+			PennantData.GetInstance().Get_MiddlePurposeCount(GameManager.MatchManager.GetInstance().Match_Get_MYTeam(), true);
 			MethodsManager.GetInstance().SetMyGameRecord();
+		}
 		else if(GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
 		{
 			Net_Data data = Net_Data.GetInstance();

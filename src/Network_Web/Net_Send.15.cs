@@ -74,11 +74,12 @@ namespace Network_Web
 		}
 
 		/// <summary>
-		/// The items chosen for the game (MenuDirector.m_nSingleItem), as "a,b,c,d".
+		/// The items chosen for the game (MenuDirector.m_nSingleItem, a home-run battle's m_nHomerunItem), as "a,b,c,d".
 		/// </summary>
 		private string GetGameItemList()
 		{
-			int[] items = Director.MenuDirector.GetInstance().m_nSingleItem;
+			Director.MenuDirector director = Director.MenuDirector.GetInstance();
+			int[] items = director.m_nGameMode == EnumList.GAMEMODE.HOMERUNBATTLE ? System.Array.ConvertAll(director.m_nHomerunItem, b => b ? 1 : 0) : director.m_nSingleItem;
 			StringBuilder sb = new StringBuilder();
 			for(int i = 0; i < items.Length; i++)
 			{
