@@ -13,9 +13,14 @@ namespace UnityEngine
 	// A request starts when the WWW is made and runs in the background; a coroutine may yield it
 	// and resumes once it is done. As in the engine, a request sent over the network is seen done
 	// (or failed) no sooner than the frame after the one that made it, however fast the answer.
+	// Requests to one server reach it in the order they were made, one at a time: each is sent once
+	// the one made before it was answered (the game sends whole states, such as several saves of its
+	// missions in one frame, and takes the last as the server's).
 	public sealed class WWW : IDisposable
 	{
 		static readonly HttpClient s_Client = new HttpClient();
+		// The last request made to each server (scheme, host and port), done once it was answered.
+		static readonly Dictionary<string, Task> s_Last = new Dictionary<string, Task>();
 		internal static int s_InFlight;
 
 		readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
@@ -149,10 +154,19 @@ namespace UnityEngine
 					}
 			}
 			Interlocked.Increment(ref s_InFlight);
+			TaskCompletionSource<bool> answered = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+			Task before;
+			lock (s_Last)
+			{
+				string server = request.RequestUri.IsAbsoluteUri ? request.RequestUri.GetLeftPart(UriPartial.Authority) : url;
+				s_Last.TryGetValue(server, out before);
+				s_Last[server] = answered.Task;
+			}
 			Task.Run(async () =>
 			{
 				try
 				{
+					if (before != null) await before;
 					using (HttpResponseMessage response = await s_Client.SendAsync(request, m_Cancel.Token))
 					{
 						byte[] data = await response.Content.ReadAsByteArrayAsync();
@@ -165,6 +179,7 @@ namespace UnityEngine
 				}
 				finally
 				{
+					answered.SetResult(true);
 					Interlocked.Decrement(ref s_InFlight);
 					request.Dispose();
 				}
