@@ -1,0 +1,214 @@
+using System.Linq;
+using Data_Base;
+using Network_Web;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The popups that held no button for what their scripts offer: the top bar's VIP and grade
+	/// rewards, the inventory's team pick, the card battle room's trio notice, the mix formula's
+	/// compose and return, the challenge star rewards' list, by taps from the lobby.
+	/// </summary>
+	public class PopupTests4
+	{
+		[Fact]
+		public void TheTopBarsVipPopupSwitchesItsInfoTabsAndClosesOnItsCloseButton()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				PopupBox_VIP popup = null;
+				bool[] shop = null, classes = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("Frame_Top/btnVIP");
+					popup = Object.FindObjectOfType<PopupBox_VIP>();
+					Assert.NotNull(popup);
+					lobby.Tap("m_TabType2/m_InfoTabButton1");
+					shop = popup.m_InfoTab.Select(tab => tab.activeSelf).ToArray();
+					lobby.Tap("m_TabType2/m_InfoTabButton0");
+					classes = popup.m_InfoTab.Select(tab => tab.activeSelf).ToArray();
+					lobby.Tap("m_TabType2/btnClose");
+				});
+				Assert.Equal(new[] { false, true }, shop);
+				Assert.Equal(new[] { true, false }, classes);
+				Assert.Null(Object.FindObjectOfType<PopupBox_VIP>());
+			}
+		}
+
+		[Fact]
+		public void TheFirstVipPopupsDirectButtonTurnsItIntoTheInfoTab()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				ST_VIP_DATA vip = UserInfo.GetInstance().m_stUserInfo.stUseVip;
+				try
+				{
+					// A grade 1 VIP (the replies' grade table has two), as the lobby opens it the first time.
+					UserInfo.GetInstance().m_stUserInfo.stUseVip.nMyGrade = 1;
+					UserInfo.GetInstance().m_stUserInfo.stUseVip.bVip = true;
+					PopupBox_VIP popup = null;
+					Player.NoExceptions(() => {
+						Util.PopupBox.GetInstance().SetPopupBox_VIP(EnumList.eVIP_POPUPBOX_TYPE.FIRST, true);
+						StartupScene.Frames(2);
+						popup = Object.FindObjectOfType<PopupBox_VIP>();
+						lobby.Tap("m_TabType0/btnDirect");
+						Assert.True(Player.RunUntil(() => popup.transform.localPosition.x == 0f, 2f));
+						Assert.False(popup.m_TabType[0].activeSelf);
+						Assert.True(popup.m_TabType[2].activeSelf);
+						lobby.Tap("m_TabType2/btnClose");
+					});
+					Assert.Null(Object.FindObjectOfType<PopupBox_VIP>());
+				}
+				finally
+				{
+					UserInfo.GetInstance().m_stUserInfo.stUseVip = vip;
+				}
+			}
+		}
+
+		[Fact]
+		public void TheGradeRewardsTabsShowTheirListsAndItsCloseButtonClosesIt()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				User_GradeRewardPopup popup = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("Frame_Top/btnGradeReward");
+					popup = Object.FindObjectOfType<User_GradeRewardPopup>();
+					lobby.Tap(popup.name + "/m_TabButton1");
+					Assert.False(popup.m_TabPanel[0].activeSelf);
+					Assert.True(popup.m_TabPanel[1].activeSelf);
+					lobby.Tap(popup.name + "/m_TabButton0");
+					Assert.True(popup.m_TabPanel[0].activeSelf);
+					lobby.Tap(popup.name + "/btnClose");
+				});
+				Assert.Null(Object.FindObjectOfType<User_GradeRewardPopup>());
+			}
+		}
+
+		[Fact]
+		public void TheTeamPickOfItem161IsCancelledAndThenConfirmedWithTheItem()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData body = null;
+				const string Items = "HaveItemPage(Clone)/";
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					lobby.Tap("TeamManagerment(Clone)/btnItem");
+					Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked));
+					StartupScene.Frames(3);
+					HaveItemPage page = HaveItemPage.GetInstance();
+					int index = System.Array.FindIndex(page.m_stHaveCardData[0][0].stUseItem, item => item.nIdx == 161);
+					lobby.Tap(Items + "m_Scroll0/Grid/" + index / 2 + "/m_SlotBack" + index % 2 + "/" + index);
+					lobby.Tap(Items + "btnUse");
+					CustomPoup popup = Object.FindObjectOfType<CustomPoup>();
+					Assert.NotNull(popup);
+					lobby.Tap(popup.name + "/btnCancel");
+					Assert.Null(Object.FindObjectOfType<CustomPoup>());
+					Assert.DoesNotContain(lobby.Server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.ITEM_USEITEMCARD));
+					lobby.Tap(Items + "btnUse");
+					popup = Object.FindObjectOfType<CustomPoup>();
+					lobby.Tap(popup.name + "/btnOK");
+					body = lobby.Sent(EnumList.eWEBCOMM.ITEM_USEITEMCARD);
+					Player.RunUntil(() => !Player.Locked, 5f);
+				});
+				Assert.Null(Object.FindObjectOfType<CustomPoup>());
+				Assert.Equal(161, (int)body["item_idx"]);
+				// No team picked.
+				Assert.Equal(-1, (int)body["custom_key"]);
+			}
+		}
+
+		[Fact]
+		public void TheCardBattleRoomsTrioNoticeGoesOnToTheTrioList()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				bool bTrio = PlayerData.GetInstance().m_nPopupTrio;
+				PlayerData.GetInstance().m_nPopupTrio = false;
+				try
+				{
+					Player.NoExceptions(() => {
+						CardBattleTests.OpenRoom(server);
+						TutorialNoticePopup notice = Object.FindObjectOfType<TutorialNoticePopup>();
+						Assert.NotNull(notice);
+						Player.Tap(notice.name + "/btnGo");
+						StartupScene.Frames(2);
+						Assert.False(notice.gameObject.activeSelf);
+						Assert.NotNull(GameObject.Find("m_vs_panel/m_trio_popup"));
+						Player.Tap("m_trio_popup/btn_close");
+					});
+				}
+				finally
+				{
+					PlayerData.GetInstance().m_nPopupTrio = bTrio;
+					Util.PopupBox.GetInstance().DeletePopupAll();
+				}
+			}
+		}
+
+		[Fact]
+		public void TheBookPagesFormulaButtonOpensTheFormulasWhoseBoughtFormulaComposesAndTheTopBarReturnsToTheLobby()
+		{
+			WebServer server = Player.EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Player.Tap("btnBook");
+					Assert.True(Player.RunUntil(() => GameObject.Find("0.BookPage/btnMixFormula") != null && !Player.Locked));
+					Player.TapFor(server, "0.BookPage/btnMixFormula", "item/compose_formula_info");
+					Assert.True(Player.RunUntil(() => GameObject.Find("Mix_formula(Clone)") != null));
+					StartupScene.Frames(3);
+					// The first formula bought, then composed.
+					Player.Tap("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/0");
+					StartupScene.Frames(1);
+					Player.Tap("obj_buyBtn");
+					StartupScene.Frames(2);
+					Player.TapFor(server, "btn_yes", "item/compose_formula_buy");
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					StartupScene.Frames(1);
+					Player.Tap("obj_compose");
+					StartupScene.Frames(2);
+					Player.TapFor(server, "btn_yes", WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE));
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					Player.Tap("Frame_Top/btnReturn");
+					Assert.True(Player.RunUntil(() => GameObject.Find("MainLobbyPage(Clone)") != null && !Player.Locked));
+				});
+				Assert.Equal(UIManager.eMANU.LOBBY, UIManager.ViewManager.GetInstance().m_eViewMode);
+				Assert.Null(GameObject.Find("Mix_formula(Clone)"));
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
+		}
+
+		[Fact]
+		public void TheChallengeStarRewardsListClosesOnItsCloseButton()
+		{
+			WebServer server = Player.EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/lobbycheck") && !Player.Locked));
+					StartupScene.Frames(5);
+					Player.TapFor(server, "btnInnerChallengeSingle", "game/challenge_challengemodebasicinfo");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ChallengeStarRewardNotice/btn_RewardList") != null, 3f));
+					Player.Tap("ChallengeStarRewardNotice/btn_RewardList");
+					ChallengeStarRewardList list = Object.FindObjectOfType<ChallengeStarRewardList>();
+					Assert.NotNull(list);
+					Player.Tap(list.name + "/btnClose");
+					StartupScene.Frames(2);
+				});
+				Assert.Null(Object.FindObjectOfType<ChallengeStarRewardList>());
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
+		}
+	}
+}
