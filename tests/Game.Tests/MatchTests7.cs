@@ -13,7 +13,7 @@ namespace Game.Tests
 		/// From the lobby's card battle room with the auto-skill item bought and the owned skill worn, its start, until
 		/// the battle scene's game runs.
 		/// </summary>
-		static void ToTheCardBattle(WebServer server)
+		internal static void ToTheCardBattle(WebServer server)
 		{
 			// (the parameter table the login loads, the simulation's)
 			Data_Base.Database.GetInstance().DB_Load_DBInfoParameter();

@@ -210,5 +210,80 @@ namespace Game.Tests
 				Player.LeaveLobby(server);
 			}
 		}
+
+		sealed class Scene : MatchScene
+		{
+			public Scene() : base(9, false, false)
+			{
+				// (the match entered from the lobby)
+				UIManager.ViewManager.GetInstance().m_eViewMode = UIManager.eMANU.LOBBY;
+			}
+		}
+
+		[Fact]
+		public void TheResultsBoxScoreButtonOpensTheBoxScoreWhoseNextButtonComesBackAndOneResultMarkShows()
+		{
+			// The game skipped to its end (as MatchTests5's skip test), then its result screens.
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				long cash = UserInfo.GetInstance().m_stUserInfo.nCash;
+				UserInfo.GetInstance().m_stUserInfo.nCash = 300;
+				int nMarks = 0;
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => GameManager.MatchManager.GetInstance().GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					Player.Tap("menu6");
+					Player.Tap("btn_yes");
+					Assert.True(Player.RunUntil(() => GameObject.Find("ui_single_resultreward/NextBtn") != null, 180f));
+					Player.Tap("ui_single_resultreward/NextBtn");
+					Single_Result result = Object.FindObjectOfType<Single_Result>();
+					nMarks = result.m_winlose_obj.Count(mark => mark.activeSelf);
+					Player.Tap("ui_single_result/m_resultBtn0");
+					Assert.False(result.gameObject.activeSelf);
+					Assert.NotNull(GameObject.Find("ui_single_resultreward"));
+					Player.Tap("ui_single_resultreward/NextBtn");
+					Assert.True(result.gameObject.activeSelf);
+				});
+				UserInfo.GetInstance().m_stUserInfo.nCash = cash;
+				Assert.Equal(1, nMarks);
+			}
+		}
+
+		[Fact]
+		public void TheCardBattleResultsBoxScoreButtonComesBackToItAndTheRewardsGaugeCommitsTheGrade()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				string strGrade = UserInfo.GetInstance().m_stUserInfo.strGrade;
+				string strCommitted = null;
+				try
+				{
+					Player.NoExceptions(() => {
+						MatchTests7.ToTheCardBattle(server);
+						Assert.True(Player.RunUntil(() => GameObject.Find("04_cardbattle_result/NextBtn") != null, 1500f));
+						Player.Tap("04_cardbattle_result/m_resultBtn");
+						Assert.Null(GameObject.Find("04_cardbattle_result"));
+						Assert.NotNull(GameObject.Find("ui_single_resultreward"));
+						Player.Tap("ui_single_resultreward/NextBtn");
+						Assert.NotNull(GameObject.Find("04_cardbattle_result"));
+						UserInfo.GetInstance().m_stUserInfo.strGrade = string.Empty;
+						Player.Tap("04_cardbattle_result/NextBtn");
+						Assert.True(Player.RunUntil(() => GameObject.Find("ui_single_rewardOK") != null, 10f));
+						// The gauge's tween runs to its end, which commits the exp and level the reply gave (reward_exp 3 and 4).
+						Assert.True(Player.RunUntil(() => UserInfo.GetInstance().m_stUserInfo.strGrade != string.Empty, 10f));
+						strCommitted = UserInfo.GetInstance().m_stUserInfo.strGrade;
+					});
+				}
+				finally
+				{
+					Time.timeScale = 1f;
+					UserInfo.GetInstance().m_stUserInfo.strGrade = strGrade;
+				}
+				Assert.Equal(BpTextResourceManager.GetInstance().GetStringIndexWithKey("EQUIP_BUY_LIMIT_0", 1), strCommitted);
+				Assert.Equal(10, UserInfo.GetInstance().m_stUserInfo.nExp);
+				Assert.Equal(1, UserInfo.GetInstance().m_stUserInfo.nLevel);
+			}
+		}
 	}
 }
