@@ -285,5 +285,31 @@ namespace Game.Tests
 				Assert.Equal(1, UserInfo.GetInstance().m_stUserInfo.nLevel);
 			}
 		}
+
+		[Fact]
+		public void AFinishedMissionsNoticeShowsItsNameAndDescription()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				MissionPopup notice = null;
+				PlayerData.GetInstance().m_MissionPopupDic.Clear();
+				try
+				{
+					// Hearts sent to friends finish the account's daily mission 2.
+					Player.NoExceptions(() => AchieveManager.instance.UpdateProgress(EnumList.eACHIEVE.SOCIAL_SEND_POINT, 10));
+					notice = Object.FindObjectOfType<MissionPopup>();
+					Assert.NotNull(notice);
+					Assert.Equal("Mission 2", notice.transform.Find("TitleName").GetComponent<UILabel>().text);
+					Assert.Equal("Mission 2 desc", notice.transform.Find("Desc").GetComponent<UILabel>().text);
+					Assert.True(notice.transform.Find("Type0").gameObject.activeSelf);
+					Assert.False(notice.transform.Find("Type10").gameObject.activeSelf);
+				}
+				finally
+				{
+					PlayerData.GetInstance().m_MissionPopupDic.Clear();
+					Util.PopupBox.GetInstance().DeletePopupAll();
+				}
+			}
+		}
 	}
 }
