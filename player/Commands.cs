@@ -27,8 +27,13 @@ namespace UnityPlayer
 					if (words.Length < 3) break;
 					Type(words[1], words[2]);
 					return true;
+				case "touch":
+					float x, y;
+					if (words.Length < 3 || !float.TryParse(words[1], out x) || !float.TryParse(words[2], out y)) break;
+					s_Touch = new Vector2(x, y);
+					return true;
 			}
-			Console.WriteLine("? commands: send OBJECT METHOD [ARG] | type OBJECT TEXT | show | quit");
+			Console.WriteLine("? commands: send OBJECT METHOD [ARG] | type OBJECT TEXT | touch X Y | show | quit");
 			return true;
 		}
 
@@ -44,8 +49,20 @@ namespace UnityPlayer
 				int number;
 				arg = int.TryParse(parts[1], out number) ? (object)number : parts[1];
 			}
-			go.SendMessage(parts[0], arg);
+			// (a tap after touch X Y is at that screen point: the finger is down while it is handled)
+			Input.SetTouch(s_Touch);
+			try
+			{
+				go.SendMessage(parts[0], arg);
+			}
+			finally
+			{
+				Input.SetTouch(null);
+				s_Touch = null;
+			}
 		}
+
+		static Vector2? s_Touch;
 
 		// Keyboard text into the object's input, then the return key.
 		static void Type(string name, string text)

@@ -83,7 +83,8 @@ namespace UnityEngine
 		public static int maxTextureSize { get { return 8192; } }
 	}
 
-	// No touches, keys, buttons or axes: nobody is at the device.
+	// No keys, buttons or axes: nobody is at the device. The one touch is the finger of a tap the
+	// player's input gives at a screen point (SetTouch), down while that tap is handled.
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
@@ -91,7 +92,21 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+		static Touch? s_Touch;
+
+		/// <summary>The finger down at the screen point, or lifted (null).</summary>
+		public static void SetTouch(Vector2? position)
+		{
+			s_Touch = position.HasValue ? new Touch { position = position.Value } : (Touch?)null;
+		}
+
+		public static int touchCount { get { return s_Touch.HasValue ? 1 : 0; } }
+
+		public static Touch GetTouch(int index)
+		{
+			if (index != 0 || !s_Touch.HasValue) throw new ArgumentException("Index out of bounds.");
+			return s_Touch.Value;
+		}
 
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 

@@ -363,5 +363,42 @@ namespace Game.Tests
 				}
 			}
 		}
+			/// <summary>
+		/// The derby versus page: its friend match button opens the invite popup (no friend of the account can be
+		/// invited: its "none" notice), whose close hides it; in the friends' batters a tap on the rival's card
+		/// (the left half of the row) picks it, a second confirms it: its details are asked for and the friend box
+		/// names him.
+		/// </summary>
+		[Fact]
+		public void TheDerbyPagesFriendMatchAndFriendBatterPick()
+		{
+			using (Server.WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					Player.Tap("btnModeVS");
+					Player.Tap("btnInnerHomerunVS");
+					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_FriendMatchButton") != null && !Player.Locked, 6f));
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInvitePop"));
+					Player.Tap("HomerunBattleModePage(Clone)/m_FriendMatchButton");
+					Assert.NotNull(GameObject.Find("m_FriendInvitePop/m_FriendInivatePop_None"));
+					Player.Tap("m_FriendInvitePop/btn_Close");
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInvitePop"));
+					Player.Tap("HomerunBattleModePage(Clone)/btn_changeBatter");
+					Player.TapFor(server, "m_ChangeBatterPop/btn_friend", "game/friendbatteruselist");
+					GameObject row = GameObject.Find("m_FriendBatterPop/m_ScrollFriend/Grid/clip_0000");
+					for (int i = 0; i < 2; i++)
+					{
+						Input.SetTouch(new Vector2(Screen.width / 4, Screen.height / 2));
+						try { row.SendMessage("OnClick"); }
+						finally { Input.SetTouch(null); }
+						Player.Answered();
+					}
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/friendbatterdetailinfo") && !Player.Locked, 3f));
+				});
+				Assert.Equal(10002, (int)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/friendbatterdetailinfo").Value)["friend_account_idx"]);
+				Assert.Equal("Rival", GameObject.Find("m_FriendInfoBox/m_Friend_Name").GetComponent<UILabel>().text);
+			}
+		}
 	}
 }

@@ -99,7 +99,9 @@ namespace Game.Tests
 				Player.NoExceptions(() => {
 					lobby.Tap("btnModeVS");
 					lobby.Tap("btnInnerNormalVS");
-					Assert.True(Player.RunUntil(() => (popup = GameObject.Find("SeasonBattleModePage(Clone)/m_FriendInvitePop")) != null && !Player.Locked, 6f));
+					Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/FriendButton") != null && !Player.Locked, 6f));
+					lobby.Tap("SeasonBattleModePage(Clone)/FriendButton");
+					Assert.NotNull(popup = GameObject.Find("SeasonBattleModePage(Clone)/m_FriendInvitePop"));
 					lobby.Tap("m_FriendInvitePop/btn_Close");
 				});
 				Assert.False(popup.activeSelf);
