@@ -400,5 +400,38 @@ namespace Game.Tests
 				Assert.Equal("Rival", GameObject.Find("m_FriendInfoBox/m_Friend_Name").GetComponent<UILabel>().text);
 			}
 		}
+			/// <summary>
+		/// A grade-up retry left from the last session (the login's retry info): the team button opens the retry
+		/// popup; its second card picked and its confirm send the card kept, and the answer closes it.
+		/// </summary>
+		[Fact]
+		public void TheGradeUpRetryPopupKeepsTheCardPicked()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => {
+				json["login"]["cardGradeUpRetryInfo"] = LitJson.JsonMapper.ToObject("[5001, 200002, 200001, 0]");
+				json["login"]["cardGradeUpRetryCostInfo"] = LitJson.JsonMapper.ToObject("[0, 1, 1000, 2000]");
+			}))
+			{
+				LitJson.JsonData body = null;
+				try
+				{
+					Player.NoExceptions(() => {
+						lobby.Tap("MainLobbyPage(Clone)/btnTeamManagement");
+						Assert.NotNull(Object.FindObjectOfType<GradeUpRetryPopup>());
+						TapIn<GradeUpRetryPopup>("1");
+						Assert.Equal(0.1f, Object.FindObjectOfType<GradeUpRetryPopup>().m_Select[0].alpha);
+						TapIn<GradeUpRetryPopup>("m_Finished0");
+						body = lobby.Sent(EnumList.eWEBCOMM.GAME_CARDGRADEUPEXCHANGE);
+						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<GradeUpRetryPopup>() == null, 3f));
+					});
+				}
+				finally
+				{
+					Util.Card_Utill.GetInstance().m_stEnchantData.Clear();
+				}
+				Assert.Equal(1, (int)body["select_idx"]);
+				Assert.Equal(200001, (int)body["player_idx"]);
+			}
+		}
 	}
 }
