@@ -278,7 +278,7 @@ namespace Game.Tests
 				Player.NoExceptions(() => {
 					Util.PopupBox.GetInstance().SetPopupBox_Error("title", "desc", value => answer = value);
 					StartupScene.Frames(2);
-					GameObject box = Util.PopupBox.GetInstance().m_ErrorPopupList[0].pObject;
+					GameObject box = Util.PopupBox.GetInstance().m_ErrorPopupList.Last().pObject;
 					box.transform.Find("btn_close").gameObject.SendMessage("OnClick");
 					StartupScene.Frames(2);
 				});
