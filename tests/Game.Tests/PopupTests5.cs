@@ -386,6 +386,7 @@ namespace Game.Tests
 					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInvitePop"));
 					Player.Tap("HomerunBattleModePage(Clone)/btn_changeBatter");
 					Player.TapFor(server, "m_ChangeBatterPop/btn_friend", "game/friendbatteruselist");
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInfoBox"));
 					GameObject row = GameObject.Find("m_FriendBatterPop/m_ScrollFriend/Grid/clip_0000");
 					for (int i = 0; i < 2; i++)
 					{
