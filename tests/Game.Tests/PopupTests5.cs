@@ -278,7 +278,7 @@ namespace Game.Tests
 				Player.NoExceptions(() => {
 					Util.PopupBox.GetInstance().SetPopupBox_Error("title", "desc", value => answer = value);
 					StartupScene.Frames(2);
-					GameObject box = Util.PopupBox.GetInstance().m_ErrorPopupList[0].pObject;
+					GameObject box = Util.PopupBox.GetInstance().m_ErrorPopupList.Last().pObject;
 					box.transform.Find("btn_close").gameObject.SendMessage("OnClick");
 					StartupScene.Frames(2);
 				});
@@ -361,6 +361,77 @@ namespace Game.Tests
 				{
 					Util.PopupBox.GetInstance().DeletePopupAll();
 				}
+			}
+		}
+			/// <summary>
+		/// The derby versus page: its friend match button opens the invite popup (no friend of the account can be
+		/// invited: its "none" notice), whose close hides it; in the friends' batters a tap on the rival's card
+		/// (the left half of the row) picks it, a second confirms it: its details are asked for and the friend box
+		/// names him.
+		/// </summary>
+		[Fact]
+		public void TheDerbyPagesFriendMatchAndFriendBatterPick()
+		{
+			using (Server.WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				Player.NoExceptions(() => {
+					Player.Tap("btnModeVS");
+					Player.Tap("btnInnerHomerunVS");
+					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_FriendMatchButton") != null && !Player.Locked, 6f));
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInvitePop"));
+					Player.Tap("HomerunBattleModePage(Clone)/m_FriendMatchButton");
+					Assert.NotNull(GameObject.Find("m_FriendInvitePop/m_FriendInivatePop_None"));
+					Player.Tap("m_FriendInvitePop/btn_Close");
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInvitePop"));
+					Player.Tap("HomerunBattleModePage(Clone)/btn_changeBatter");
+					Player.TapFor(server, "m_ChangeBatterPop/btn_friend", "game/friendbatteruselist");
+					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInfoBox"));
+					GameObject row = GameObject.Find("m_FriendBatterPop/m_ScrollFriend/Grid/clip_0000");
+					for (int i = 0; i < 2; i++)
+					{
+						Input.SetTouch(new Vector2(Screen.width / 4, Screen.height / 2));
+						try { row.SendMessage("OnClick"); }
+						finally { Input.SetTouch(null); }
+						Player.Answered();
+					}
+					Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/friendbatterdetailinfo") && !Player.Locked, 3f));
+				});
+				Assert.Equal(10002, (int)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/friendbatterdetailinfo").Value)["friend_account_idx"]);
+				Assert.Equal("Rival", GameObject.Find("m_FriendInfoBox/m_Friend_Name").GetComponent<UILabel>().text);
+			}
+		}
+			/// <summary>
+		/// A grade-up retry left from the last session (the login's retry info): the team button opens the retry
+		/// popup; its second card picked and its confirm send the card kept, and the answer closes it.
+		/// </summary>
+		[Fact]
+		public void TheGradeUpRetryPopupKeepsTheCardPicked()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => {
+				json["login"]["cardGradeUpRetryInfo"] = LitJson.JsonMapper.ToObject("[5001, 200002, 200001, 0]");
+				json["login"]["cardGradeUpRetryCostInfo"] = LitJson.JsonMapper.ToObject("[0, 1, 1000, 2000]");
+			}))
+			{
+				LitJson.JsonData body = null;
+				try
+				{
+					Player.NoExceptions(() => {
+						lobby.Tap("MainLobbyPage(Clone)/btnTeamManagement");
+						Assert.NotNull(Object.FindObjectOfType<GradeUpRetryPopup>());
+						TapIn<GradeUpRetryPopup>("1");
+						Assert.Equal(0.1f, Object.FindObjectOfType<GradeUpRetryPopup>().m_Select[0].alpha);
+						TapIn<GradeUpRetryPopup>("m_Finished0");
+						body = lobby.Sent(EnumList.eWEBCOMM.GAME_CARDGRADEUPEXCHANGE);
+						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<GradeUpRetryPopup>() == null, 3f));
+					});
+				}
+				finally
+				{
+					Util.Card_Utill.GetInstance().m_stEnchantData.Clear();
+				}
+				Assert.Equal(1, (int)body["select_idx"]);
+				Assert.Equal(200001, (int)body["player_idx"]);
 			}
 		}
 	}
