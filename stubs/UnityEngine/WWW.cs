@@ -158,7 +158,7 @@ namespace UnityEngine
 			Task before;
 			lock (s_Last)
 			{
-				string server = request.RequestUri.IsAbsoluteUri ? request.RequestUri.GetLeftPart(UriPartial.Authority) : url;
+				string server = request.RequestUri != null && request.RequestUri.IsAbsoluteUri ? request.RequestUri.GetLeftPart(UriPartial.Authority) : url ?? string.Empty;
 				s_Last.TryGetValue(server, out before);
 				s_Last[server] = answered.Task;
 			}
