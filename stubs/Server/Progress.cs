@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups and the mail taken.
+// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +12,8 @@ namespace Server
 		static readonly int[] s_PackCards = { 200018, 200019, 200020, 200001, 200002, 200003, 200004, 200005, 200006, 200007, 200008, 200009, 200010, 200011, 200013, 200014, 200015, 200016, 200017 };
 		/// <summary>The new and returning users' missions the game ships (c_dbfile/new_mission_data), by user type.</summary>
 		static readonly Dictionary<int, int[]> s_NewUserMissions = new Dictionary<int, int[]> { { 1, new[] { 0, 1 } }, { 2, new[] { 10, 11 } }, { 3, new[] { 20 } } };
+		/// <summary>The card each mix formula the game ships makes (c_dbfile/mix_item), by formula.</summary>
+		static readonly Dictionary<int, int> s_FormulaCards = new Dictionary<int, int> { { 1, 200003 }, { 2, 100002 } };
 		/// <summary>The first serial of the cards an account buys, past the ones the replies name.</summary>
 		const int FirstBoughtSerial = 5001;
 
@@ -32,9 +34,16 @@ namespace Server
 			/// <summary>The derby batter's trained levels.</summary>
 			public int[] BatterLevels = new int[0];
 			public readonly HashSet<int> MailTaken = new HashSet<int>();
+			/// <summary>The challenge's best stars of each stage played, by world and stage, and the star reward to take next.</summary>
+			public readonly Dictionary<(int, int), int> Stars = new Dictionary<(int, int), int>();
+			public int NextStarReward = -1;
+			/// <summary>The derby's uniforms, one row a slot of the shop's list: [uniform (-1 none), type, worn].</summary>
+			public JsonArray Uniforms = new JsonArray();
 		}
 
 		readonly Dictionary<int, Progress> m_Progress = new Dictionary<int, Progress>();
+		/// <summary>The sign-in keys of the accounts withdrawn and not called back.</summary>
+		readonly HashSet<string> m_Leaving = new HashSet<string>();
 
 		Progress ProgressOf(int nAccount)
 		{
@@ -77,6 +86,14 @@ namespace Server
 			{
 				p.BatterLevels = levels.Select(n => (int)n).ToArray();
 			}
+			if (FileReply("game/homerun_gameinfo")?["equipment_info"] is JsonArray uniforms)
+			{
+				p.Uniforms = uniforms.DeepClone().AsArray();
+			}
+			if (FileReply("game/challenge_challengemodebasicinfo")?["next_star_reward_idx"] is JsonNode next)
+			{
+				p.NextStarReward = (int)next;
+			}
 			m_Progress[nAccount] = p;
 			return p;
 		}
@@ -93,7 +110,9 @@ namespace Server
 		/// says how many), the login lists the cards bought, the missions and achievement saved or claimed
 		/// and the new user's mission; a claim marks its missions claimed and moves the achievement or the
 		/// new user's mission on; a level-up raises the skill or the derby stat asked for; the mail taken
-		/// leaves the list.
+		/// leaves the list; a challenge stage's stars (its best) count in the challenge's info and a star
+		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
+		/// its card; a withdrawal stays until called back.
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -237,6 +256,99 @@ namespace Server
 					{
 						reply["success"] = bTrained ? 1 : 0;
 						reply["fail_count"] = 0;
+					}
+					break;
+				case "game/challenge_challengemodeend":
+				case "game/challenge_challengeworldmodeend":
+					(int, int) stage = (Int(sent, "world_idx"), Int(sent, "clear_stage"));
+					int nStars = Int(sent, "first_star_flag") + Int(sent, "second_star_flag") + Int(sent, "last_star_flag"), nBest;
+					p.Stars[stage] = Math.Max(nStars, p.Stars.TryGetValue(stage, out nBest) ? nBest : 0);
+					if (reply["star_count"] != null)
+					{
+						reply["star_count"] = p.Stars[stage];
+						reply["total_star"] = p.Stars.Values.Sum();
+					}
+					break;
+				case "game/challenge_challengemodebasicinfo":
+					if (reply["world_info"] is JsonArray worlds)
+					{
+						foreach (JsonNode world in worlds)
+						{
+							world[4] = p.Stars.Where(st => st.Key.Item1 == (int)world[0]).Sum(st => st.Value);
+						}
+						reply["total_star"] = p.Stars.Values.Sum();
+						reply["next_star_reward_idx"] = p.NextStarReward;
+					}
+					break;
+				case "game/challenge_challengemodedetailinfo":
+					if (reply["stage_info"] is JsonArray stages)
+					{
+						foreach (JsonNode row in stages)
+						{
+							int nKept;
+							row[1] = p.Stars.TryGetValue((Int(sent, "world_idx"), (int)row[0]), out nKept) ? nKept : 0;
+						}
+					}
+					break;
+				case "challenge/star_reward":
+					// (the next of the basic info's star rewards, none past the last)
+					JsonArray rewards = FileReply("game/challenge_challengemodebasicinfo")?["star_reward_info"] as JsonArray ?? new JsonArray();
+					int nTaken = rewards.Select(r => (int)r[0]).ToList().IndexOf(Int(sent, "reward_idx"));
+					p.NextStarReward = nTaken >= 0 && nTaken + 1 < rewards.Count ? (int)rewards[nTaken + 1][0] : -1;
+					if (reply["next_star_reward_idx"] != null)
+					{
+						reply["next_star_reward_idx"] = p.NextStarReward;
+					}
+					break;
+				case "game/homerun_equipmentbuy":
+				case "game/homerun_equip":
+					// (a uniform's slot is its place in the shop's list; one bought is worn, one worn taken off)
+					int nUniform = Int(sent, "equipment_idx");
+					int nSlot = (FileReply("game/homerun_productinfo")?["uniform_info"] as JsonArray ?? new JsonArray()).Select(u => (int)u[0]).ToList().IndexOf(nUniform);
+					if (nSlot >= 0 && nSlot < p.Uniforms.Count)
+					{
+						bool bWear = path == "game/homerun_equipmentbuy" || (int)p.Uniforms[nSlot][2] == 0;
+						foreach (JsonNode uniform in p.Uniforms)
+						{
+							uniform[2] = 0;
+						}
+						if (path == "game/homerun_equipmentbuy")
+						{
+							p.Uniforms[nSlot] = new JsonArray(nUniform, 3, 1);
+						}
+						p.Uniforms[nSlot][2] = bWear ? 1 : 0;
+					}
+					break;
+				case "game/homerun_gameinfo":
+					if (reply["equipment_info"] != null)
+					{
+						reply["equipment_info"] = p.Uniforms.DeepClone();
+					}
+					break;
+				case "item/compose_formula_buy":
+					int nCard;
+					if (reply["player_idx"] != null && s_FormulaCards.TryGetValue(Int(sent, "formula_idx"), out nCard))
+					{
+						reply["player_idx"] = nCard;
+					}
+					break;
+				case "game/leave":
+				case "game/leavecancel":
+				case "login/checkver":
+					// (a withdrawal is the sign-in key's, kept until it is called back; the version check tells it)
+					string key;
+					key = sent.TryGetValue("sns_idx", out key) ? key.Trim('"') : string.Empty;
+					if (path == "game/leave")
+					{
+						m_Leaving.Add(key);
+					}
+					else if (path == "game/leavecancel")
+					{
+						m_Leaving.Remove(key);
+					}
+					else if (reply["leave_state"] != null)
+					{
+						reply["leave_state"] = m_Leaving.Contains(key) ? 1 : 0;
 					}
 					break;
 				case "message/receive":

@@ -217,7 +217,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheChallengeMapsStarRewardButtonsAndTheStagePagesPitcherChange()
 		{
-			// (an account with the five stars the first star reward asks)
+			// (an account with five stars, enough for the first star reward)
 			WebServer server = Player.EnterLobby(replies => replies["game/challenge_challengemodebasicinfo"]["total_star"] = 5);
 			try
 			{
