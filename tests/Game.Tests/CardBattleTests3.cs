@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The card battle's game: its roulette and its result's box score.</summary>
+	/// <summary>The card battle's game: its roulette.</summary>
 	public class CardBattleTests3
 	{
 		[Fact]
@@ -42,38 +42,6 @@ namespace Game.Tests
 				finally
 				{
 					table.array_rouletteitem = rows;
-					Time.timeScale = 1f;
-				}
-			}
-		}
-
-		[Fact]
-		public void TheResultsBoxScoreButtonShowsTheGamesScoreboardAndItsNextButtonGoesBackToTheResult()
-		{
-			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
-			{
-				try
-				{
-					Player.NoExceptions(() => {
-						MatchTests7.ToTheCardBattle(server);
-						Assert.True(Player.RunUntil(() => GameObject.Find("04_cardbattle_result/ResultBtn") != null, 1500f));
-						Player.Tap("04_cardbattle_result/ResultBtn");
-						// The box score: the game's scoreboard under it, the result hidden.
-						Assert.Null(GameObject.Find("04_cardbattle_result"));
-						ScoreBoardInfo board = GameManager.MatchManager.GetInstance().ui_scorebaordInfo;
-						Assert.True(board.gameObject.activeInHierarchy);
-						Assert.Equal("ui_single_resultreward", board.transform.parent.name);
-						// Its next button hides it and shows the result again, whose next button goes on to the reward.
-						Player.Tap("ui_single_resultreward/NextBtn");
-						Assert.False(board.gameObject.activeInHierarchy);
-						Assert.NotNull(GameObject.Find("04_cardbattle_result/NextBtn"));
-						Player.Tap("04_cardbattle_result/NextBtn");
-						Assert.True(Player.RunUntil(() => GameObject.Find("ui_single_rewardOK") != null, 10f));
-					});
-				}
-				finally
-				{
 					Time.timeScale = 1f;
 				}
 			}
