@@ -228,6 +228,15 @@ public class UIPopupList : MonoBehaviour
 
 	public void AddItem (string text) { items.Add(text); }
 
+	/// <summary>
+	/// As NGUI's list starts: one its prefab gives choices but no value takes the first (running onChange).
+	/// </summary>
+
+	void Start ()
+	{
+		if (string.IsNullOrEmpty(mSelectedItem) && items.Count > 0) value = items[0];
+	}
+
 	GameObject mChild;
 
 	void OnClick ()

@@ -1,4 +1,5 @@
 using System.Linq;
+using Data_Base;
 using Network_Web;
 using UIManager;
 using UnityEngine;
@@ -198,6 +199,196 @@ namespace Game.Tests
 				Assert.DoesNotContain("[FFFF00]", info.m_SearchTitle2[8].text);
 				Player.NoExceptions(() => lobby.Tap(info.name + "/m_MainBG1/m_SearchSort/0"));
 				Assert.EndsWith("▲[-]", info.m_SearchTitle2[0].text);
+			}
+		}
+
+		/// <summary>A tap on a page's sort list (its sound, as the list opens), then on its choice.</summary>
+		static void ChooseSort(CardTests3.Lobby lobby, string list, string choice)
+		{
+			Sound_Control sound = Sound_Control.GetInstance();
+			foreach (AudioSource source in sound.audio_effect)
+				source.clip = null;
+			lobby.Tap(list);
+			Assert.Contains(sound.audio_effect, source => source.clip != null && source.clip == sound.GetAudioClip((int)CM_SOUND.MEFF09));
+			lobby.Tap(choice);
+		}
+
+		/// <summary>The owned cards put in reverse position order, so a sort by position has to turn them round.</summary>
+		static System.Collections.Generic.List<TeamData.stTeamHaveList> Unsorted(System.Collections.Generic.List<TeamData.stTeamHaveList> cards)
+		{
+			cards.Sort(TeamData.sortPositionReverse);
+			return cards;
+		}
+
+		static void ByPosition(System.Collections.Generic.List<TeamData.stTeamHaveList> cards)
+		{
+			Assert.True(cards.Count > 1);
+			for (int i = 1; i < cards.Count; i++)
+				Assert.True(TeamData.sortPosition(cards[i - 1], cards[i]) <= 0, "out of position order at " + i);
+		}
+
+		// (the fourth of the sort lists' choices, TeamManagerment_text47_4, is the position)
+		[Fact]
+		public void TheTeamPagesSortListSortsTheOwnedCardsByTheChoice()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					Unsorted(TeamData.GetInstance().m_HaveList[0]);
+					ChooseSort(lobby, "TeamManagerment(Clone)/m_UIPopupList", "TeamManagerment_text47_4");
+				});
+				ByPosition(TeamData.GetInstance().m_HaveList[0]);
+			}
+		}
+
+		[Fact]
+		public void TheMixPagesSortListSortsTheOwnedCardsByTheChoice()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnMix");
+					Assert.True(Player.RunUntil(() => CardMixPage.GetInstance() != null && !Player.Locked));
+					Unsorted(TeamData.GetInstance().m_HaveList[0]);
+					ChooseSort(lobby, "0.Script/m_UIPopupList", "TeamManagerment_text47_4");
+				});
+				ByPosition(TeamData.GetInstance().m_HaveList[0]);
+			}
+		}
+
+		[Fact]
+		public void TheUpgradesPlayerPickAndItsEnchantPopupSortTheirCardsByTheChoice()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnLevelUp");
+					lobby.Tap("StartingSlot(Clone)/0");
+					SelectPlayerPopup pick = Object.FindObjectOfType<SelectPlayerPopup>();
+					Unsorted(TeamData.GetInstance().m_HaveList[0]);
+					ChooseSort(lobby, pick.name + "/m_UIPopupList", "TeamManagerment_text47_4");
+					ByPosition(TeamData.GetInstance().m_HaveList[0]);
+					lobby.Tap("m_SelectButton");
+					CardEnchantPopup enchant = Object.FindObjectOfType<CardEnchantPopup>();
+					Unsorted(TeamData.GetInstance().m_HaveList3);
+					ChooseSort(lobby, enchant.name + "/m_PopupList", "TeamManagerment_text47_4");
+				});
+				ByPosition(TeamData.GetInstance().m_HaveList3);
+			}
+		}
+
+		[Fact]
+		public void TheVersusSeasonsInningAndFullCountListsSoundAsTheyOpen()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnModeVS");
+					lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalVS");
+					Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_BtnRanking") != null && !Player.Locked, 5f), "no versus season");
+					ChooseSort(lobby, "m_InningCount/m_InningList", "SingleModePage_text37");
+					ChooseSort(lobby, "m_InningCount/m_CountList", "SingleModePage_text6_1");
+				});
+		}
+
+		[Fact]
+		public void TheClubCardDonationsSortListSortsTheCardsOnOfferByTheChoice()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("ClubButton");
+					Assert.True(Player.RunUntil(() => ClubHouseClubInfo.GetInstance() != null && !Player.Locked, 3f), "no club");
+					lobby.Tap("btn_Donate");
+					lobby.Tap("ClubContribute_Select/Item2");
+					lobby.Tap("ClubContribute_Select/btnDonate");
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_batterCardList/Grid/0/m_parent0/0") != null && !Player.Locked, 3f), "no card donation");
+					Popup_ClubCardDonation donation = Object.FindObjectOfType<Popup_ClubCardDonation>();
+					Unsorted(TeamData.GetInstance().m_HaveList[0]);
+					ChooseSort(lobby, donation.name + "/m_popupList", "TeamManagerment_text47_4");
+				});
+				ByPosition(TeamData.GetInstance().m_HaveList[0]);
+			}
+		}
+
+		const string Equip = "0.EquipPage/";
+
+		/// <summary>The replies' account owning ten of gear 1; the equipment page from the inventory on the line-up's first batter.</summary>
+		static CardTests3.Lobby GearLobby()
+		{
+			return new CardTests3.Lobby(json => json["item/accountgearinfo"]["equip_list"] = LitJson.JsonMapper.ToObject(
+				"[[5001,1,1],[5011,1,1],[5012,1,1],[5013,1,1],[5014,1,1],[5015,1,1],[5016,1,1],[5017,1,1],[5018,1,1],[5019,1,1]]"));
+		}
+
+		static EquipPage_new OpenEquip(CardTests3.Lobby lobby)
+		{
+			lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+			lobby.Tap("TeamManagerment(Clone)/btnItem");
+			Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked));
+			lobby.Tap("HaveItemPage(Clone)/btnEquip");
+			Assert.True(Player.RunUntil(() => GameObject.Find("0.EquipPage") != null && !Player.Locked));
+			StartupScene.Frames(3);
+			lobby.Tap(Equip + "m_pGrid0/0/0");
+			lobby.Tap(Equip + "m_pGrid0/0/0");
+			return EquipPage_new.GetInstance();
+		}
+
+		[Fact]
+		public void TheEquipmentPagesPartFilterSortListAndSellButtonWorkOnTheGearList()
+		{
+			using (CardTests3.Lobby lobby = GearLobby())
+			{
+				EquipPage_new page = null;
+				LitJson.JsonData sell = null;
+				Player.NoExceptions(() => {
+					page = OpenEquip(lobby);
+					// The second gear of the list picked, then sold; then the part filter.
+					lobby.Tap(Equip + "m_ItemScroll/Grid/0/Equip_Card1");
+					lobby.Tap(Equip + "btnSell");
+					Assert.True(page.m_Popup.activeSelf);
+					lobby.Tap(Equip + "m_Popup/m_PopBtn1/1");
+					sell = lobby.Sent(EnumList.eWEBCOMM.ITEM_GEARGAMBLESELL);
+					Player.RunUntil(() => !Player.Locked, 5f);
+					lobby.Tap(Equip + "m_playerEquipBG3/3");
+					Assert.Equal("common2_item_box_active", page.m_playerEquipBG[3].spriteName);
+					Assert.Equal("common2_item_box", page.m_playerEquipBG[0].spriteName);
+					// The list's last choice, the sort by part (the replies' gear all of one part, so only the choice is seen).
+					lobby.Tap(Equip + "m_UIPopupList_equip");
+					lobby.Tap("Equip_Sort");
+				});
+				Assert.Equal(3, typeof(EquipPage_new).GetField("m_nSelectSort_equip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page));
+				System.Collections.Generic.List<UserInfo.ST_EQUIP_HAVE_LIST> gear = UserInfo.GetInstance().m_stTotalEquipHaveList_new;
+				Assert.Equal(9, gear.Count);
+				Assert.DoesNotContain(gear, g => g.nSerial == (long)sell["account_equipment_idx"]);
+			}
+		}
+
+		[Fact]
+		public void TheGearGradeUpsEffectIsSkippedToItsEndByItsSkipButton()
+		{
+			using (CardTests3.Lobby lobby = GearLobby())
+			{
+				EquipPage_new page = null;
+				Player.NoExceptions(() => {
+					page = OpenEquip(lobby);
+					lobby.Tap(Equip + "1.EquipTab");
+					for (int i = 0; i < 6; i++)
+					{
+						lobby.Tap(Equip + "m_ItemScroll/Grid/0/Equip_Card0");
+						lobby.Tap(Equip + "btnEquipSelect");
+					}
+					lobby.Tap(Equip + "m_GradeUpBtn0");
+					lobby.Tap(Equip + "m_Popup/m_PopBtn1/1");
+					lobby.Sent(EnumList.eWEBCOMM.ITEM_GEARGRADEUP);
+					Assert.True(Player.RunUntil(() => GameObject.Find(Equip + "m_EffectSkip") != null, 5f), "no skip button");
+					Assert.Null(GameObject.Find(Equip + "m_GradeUpEffect/m_GradeUpEffectEnd"));
+					lobby.Tap(Equip + "m_EffectSkip");
+				});
+				// At once, not after the effect's six seconds.
+				Assert.NotNull(GameObject.Find(Equip + "m_GradeUpEffect/m_GradeUpEffectEnd"));
+				Assert.False(page.m_EffectSkip.activeSelf);
+				Player.NoExceptions(() => lobby.Tap(Equip + "m_GradeUpEffect/m_GradeUpEffectEnd"));
+				Assert.Null(GameObject.Find(Equip + "m_GradeUpEffect"));
 			}
 		}
 	}
