@@ -391,5 +391,39 @@ namespace Game.Tests
 				Assert.Null(GameObject.Find(Equip + "m_GradeUpEffect"));
 			}
 		}
+
+		[Fact]
+		public void TheEnchantPopupsEquipmentTabFiltersSortsAndSellsTheGear()
+		{
+			// (the equipment tab shown by the server's UI setting new_equip2)
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => {
+				json["item/accountgearinfo"]["equip_list"] = LitJson.JsonMapper.ToObject("[[5001,1,1],[5011,1,1],[5012,1,1]]");
+				json["login"]["ui_concept"][8] = 1;
+			}))
+			{
+				CardEnchantPopup enchant = null;
+				LitJson.JsonData sell = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnLevelUp");
+					lobby.Tap("StartingSlot(Clone)/0");
+					lobby.Tap("m_SelectButton");
+					enchant = Object.FindObjectOfType<CardEnchantPopup>();
+					lobby.Tap(enchant.name + "/m_TabButton6/6");
+					lobby.Tap(enchant.name + "/m_playerEquipBG3/3");
+					Assert.Equal("common2_item_box_active", enchant.m_playerEquipBG[3].spriteName);
+					lobby.Tap(enchant.name + "/m_playerEquipBG0/0");
+					ChooseSort(lobby, enchant.name + "/m_TabPanel6/m_UIPopupList_equip", "Equip_Sort");
+					lobby.Tap(enchant.name + "/m_ItemScroll/Grid/0/Equip_Card1");
+					lobby.Tap(enchant.name + "/m_TabPanel6/btnSell");
+					lobby.Tap(enchant.name + "/m_Popup/m_PopBtn1/1");
+					sell = lobby.Sent(EnumList.eWEBCOMM.ITEM_GEARGAMBLESELL);
+					Player.RunUntil(() => !Player.Locked, 5f);
+				});
+				Assert.Equal(3, typeof(CardEnchantPopup).GetField("m_nSelectSort_equip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(enchant));
+				Assert.Equal(2, UserInfo.GetInstance().m_stTotalEquipHaveList_new.Count);
+				Assert.DoesNotContain(UserInfo.GetInstance().m_stTotalEquipHaveList_new, g => g.nSerial == (long)sell["account_equipment_idx"]);
+				Assert.False(enchant.m_Popup.activeSelf);
+			}
+		}
 	}
 }
