@@ -425,5 +425,21 @@ namespace Game.Tests
 				Assert.False(enchant.m_Popup.activeSelf);
 			}
 		}
+
+		[Fact]
+		public void TheUpgradesPlayerPicksShopButtonClosesThePickAndOpensTheShop()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnLevelUp");
+					lobby.Tap("StartingSlot(Clone)/0");
+					lobby.Tap(Object.FindObjectOfType<SelectPlayerPopup>().name + "/btnShop");
+					Assert.True(Player.RunUntil(() => GameObject.Find("NewShopPage(Clone)") != null && !Player.Locked, 5f), "no shop");
+				});
+				Assert.Null(Object.FindObjectOfType<SelectPlayerPopup>());
+				Assert.Equal(eMANU.SHOP, ViewManager.GetInstance().m_eViewMode);
+			}
+		}
 	}
 }
