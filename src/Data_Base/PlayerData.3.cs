@@ -31,7 +31,7 @@ namespace Data_Base
 		public enum eBatterRecord { OneHomerun, TwoHomerun, ThreeHomerun, ITHomerun, DoublePlay, Holding, Count }
 		public enum ePitcherRecord { Save, Firkog, window, Count }
 		public enum ePlayer_Batter { Count = 15 }
-		public enum ePlayer_Pitcher { Count = 13 }
+		public enum ePlayer_Pitcher { Count = 10 }
 
 		// 카드 테이블 (TableDataLoad)
 		private Dictionary<int, BatterInfo> m_dicBatterTable = new Dictionary<int, BatterInfo>();

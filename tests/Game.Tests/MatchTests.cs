@@ -458,6 +458,12 @@ namespace Game.Tests
 			PennantData.GetInstance().m_stSchedule = s;
 			PlayerData.GetInstance().m_LeagueTeam = new TeamInfo[] { PlayerData.GetInstance().m_LeagueTeam[0], PlayerData.GetInstance().m_SingleTeam[0] };
 			Network_Web.Net_Data.GetInstance().m_nCurrentGameCount = 0;
+			// The player's team with its bench, as an account's line-up holds every slot (the season's goal counts them all).
+			TeamInfo mine = PlayerData.GetInstance().m_LeagueTeam[0];
+			for (int i = 9; i < mine.m_tblBI.Length; i++)
+				mine.SetBatter(i, PlayerData.GetInstance().GetBatterByIndex(200001));
+			for (int i = 2; i < mine.m_tblPI.Length; i++)
+				mine.SetPitcher(i, PlayerData.GetInstance().GetPitcherByIndex(100002));
 		}
 
 		[Fact]

@@ -35,6 +35,7 @@ namespace Game.Tests
 			{
 				FirstSeason();
 				// (the season's goal as a new account's, not one an earlier test's goal reward ended)
+				TeamLeagueData.ST_MIDDLEPURPOSE kept = TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose;
 				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
 
 				Player.NoExceptions(() => {
@@ -46,11 +47,14 @@ namespace Game.Tests
 					Player.Tap("m_Cover1");
 					Player.TapFor(server, "btn_Yes", "game/single_middlepurposesave");
 				});
+				TeamLeagueData.ST_MIDDLEPURPOSE chosen = TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose;
+				// (no goal left to the next tests' season games, which count it)
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = kept;
 				LitJson.JsonData sent = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/single_middlepurposesave").Value);
 				// The season's difficulty (0) draws from its nine goals (18 to 26), each to be reached 1 or 2 times.
 				Assert.InRange((int)sent["middle_purpose_idx"], 18, 26);
 				Assert.InRange((int)sent["middle_purpose_goal_count"], 1, 2);
-				Assert.Equal((int)sent["middle_purpose_idx"], TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nIndex);
+				Assert.Equal((int)sent["middle_purpose_idx"], chosen.nIndex);
 				// The kept goal closes the popup.
 				Assert.Null(MiddleAndGoldenPopup.GetInstance());
 			}
