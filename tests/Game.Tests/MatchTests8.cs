@@ -55,7 +55,7 @@ namespace Game.Tests
 		/// The live match with auto on and the hit ball table's row nBallType for every ball in play; the play runs,
 		/// and the ball is put back after it.
 		/// </summary>
-		static void PlayInAutoWithBall(int nBallType, System.Action play)
+		internal static void PlayInAutoWithBall(int nBallType, System.Action play)
 		{
 			using (new Scene())
 			{
@@ -82,7 +82,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>At the next pitch, only a runner on the base (one put there if none).</summary>
-		static RunnerCtrl OnlyRunnerOn(int nBase)
+		internal static RunnerCtrl OnlyRunnerOn(int nBase)
 		{
 			for (int b = 1; b <= 3; b++)
 				if (b != nBase)
