@@ -169,7 +169,7 @@ namespace GameManager
 
 		/// <summary>
 		/// 공을 쥔 수비수가 던질 베이스: 아직 베이스에 닿지 않은 주자 가운데 송구가 먼저 닿는 가장 앞선 주자가 향하는 베이스
-		/// (송구가 늦는 주자는 두고 다음 주자를 본다; 아무도 잡을 수 없으면 가장 뒤의 주자가 향하는 베이스).
+		/// (송구가 늦는 주자는 두고 다음 주자를 본다; 아무도 잡을 수 없으면 가장 뒤의 주자가 향하는 베이스, 그것이 홈이면 던지지 않는다).
 		/// 그 베이스를 자기가 커버하고 있으면 던지지 않는다. 뛰는 주자가 없으면 -1 (공을 쥐고 플레이 끝).
 		/// </summary>
 		public int Get_ThrowBase(int _player)
@@ -198,7 +198,7 @@ namespace GameManager
 					target = r.m_basenext;
 				}
 			}
-			if (target == -1)
+			if (target == -1 && trail != 0)
 				target = trail;
 			if (target != -1 && Get_ActionPlayer((EnumList.DEF_ACTION)target) == _player)
 				return -1;

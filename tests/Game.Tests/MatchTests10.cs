@@ -34,5 +34,29 @@ namespace Game.Tests
 				Assert.True(scored);
 			});
 		}
+
+		[Fact]
+		public void ADeepFlyCaughtInCentreScoresTheRunnerFromThirdOnTheTagUp()
+		{
+			// With auto on and a runner on third before two outs, the hit ball table's deep fly out to centre: the
+			// centre fielder catches it by the fence, the runner tags up and comes home before the throw. (Of up to
+			// ten such flies, one brings him home.)
+			MatchTests8.PlayInAutoWithBall(38, () => {
+				bool scored = false;
+				for (int n = 0; n < 10 && !scored; n++)
+				{
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA && MM.GetOutCount() < 2, 900f));
+					MatchTests8.OnlyRunnerOn(3);
+					int team = MM.Match_Get_AttTeamType();
+					int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
+					// (the pitches before the ball in play may have changed the outs)
+					int outs = MM.GetOutCount();
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 60f));
+					scored = outs < 2 && MM.m_bFlyOut && MM.Match_Get_Score(team, MatchManager.INNING_SLOT) > runs;
+				}
+				Assert.True(scored);
+			});
+		}
 	}
 }
