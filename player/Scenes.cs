@@ -263,6 +263,15 @@ namespace UnityPlayer
 			result.transform.parent = hr.UIPanel_hrui.transform;
 			result.transform.Find("btnOk").GetComponent<UIButtonMessage>().target = hr.gameObject;
 			result.SetActive(false);
+			// The rival's stage that an item's view shows (baseBallManager2): the camera filming it into the view's
+			// texture (found by name), and the rival's batter on a stage shown only while the view is.
+			baseBallManager2 other = Root<baseBallManager2>("baseBallManager2");
+			Child<Camera>(other.gameObject, "Other Camera").targetTexture = new RenderTexture();
+			other.m_otherStage.SetActive(false);
+			UnityEngine.Object.DestroyImmediate(other.m_ScBatter.gameObject);
+			GameObject batter = (GameObject)UnityEngine.Object.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Batter_low_ingame01"));
+			batter.transform.parent = other.m_otherStage.transform;
+			other.m_ScBatter = batter.GetComponent<BatterCtrl>();
 		}
 
 		// The battle's item bar: its two slots (a button holding the item's sprite, its name, the get and use
