@@ -61,6 +61,8 @@ namespace Game.Tests
 				finally
 				{
 					Util.TutorialMgr.GetInstance().ClosePop();
+					// (and no challenge tutorial is left running: a later challenge page would confirm world 1 at once)
+					Util.TutorialMgr.GetInstance().m_eType = EnumList.eTUTORIAL.NONE;
 				}
 			}
 		}
