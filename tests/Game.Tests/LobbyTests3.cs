@@ -430,8 +430,9 @@ namespace Game.Tests
 					Player.Tap("m_lastPopup/btnOk");
 				});
 				Assert.False(popup.m_lastPopup.activeSelf);
-				// (the step's popup goes, and holds nothing for the tests after)
+				// (the step's popup goes, and holds nothing for the tests after, nor its step)
 				Util.TutorialMgr.GetInstance().ClosePop();
+				Util.TutorialMgr.GetInstance().m_eType = EnumList.eTUTORIAL.NONE;
 			}
 		}
 	}
