@@ -87,23 +87,30 @@ namespace Game.Tests
 			}
 		}
 
+		const string Items = "HaveItemPage(Clone)/";
+
+		// The inventory by the team page's item button, item 161 picked in it and its use tapped: the team pick's popup.
+		static CustomPoup UseItem161(CardTests3.Lobby lobby)
+		{
+			lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+			lobby.Tap("TeamManagerment(Clone)/btnItem");
+			Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked));
+			StartupScene.Frames(3);
+			HaveItemPage page = HaveItemPage.GetInstance();
+			int index = System.Array.FindIndex(page.m_stHaveCardData[0][0].stUseItem, item => item.nIdx == 161);
+			lobby.Tap(Items + "m_Scroll0/Grid/" + index / 2 + "/m_SlotBack" + index % 2 + "/" + index);
+			lobby.Tap(Items + "btnUse");
+			return Object.FindObjectOfType<CustomPoup>();
+		}
+
 		[Fact]
 		public void TheTeamPickOfItem161IsCancelledAndThenConfirmedWithTheItem()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
 				LitJson.JsonData body = null;
-				const string Items = "HaveItemPage(Clone)/";
 				Player.NoExceptions(() => {
-					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
-					lobby.Tap("TeamManagerment(Clone)/btnItem");
-					Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked));
-					StartupScene.Frames(3);
-					HaveItemPage page = HaveItemPage.GetInstance();
-					int index = System.Array.FindIndex(page.m_stHaveCardData[0][0].stUseItem, item => item.nIdx == 161);
-					lobby.Tap(Items + "m_Scroll0/Grid/" + index / 2 + "/m_SlotBack" + index % 2 + "/" + index);
-					lobby.Tap(Items + "btnUse");
-					CustomPoup popup = Object.FindObjectOfType<CustomPoup>();
+					CustomPoup popup = UseItem161(lobby);
 					Assert.NotNull(popup);
 					lobby.Tap(popup.name + "/btnCancel");
 					Assert.Null(Object.FindObjectOfType<CustomPoup>());
@@ -118,6 +125,31 @@ namespace Game.Tests
 				Assert.Equal(161, (int)body["item_idx"]);
 				// No team picked.
 				Assert.Equal(-1, (int)body["custom_key"]);
+			}
+		}
+
+		[Fact]
+		public void ATeamTappedInItem161sListIsCentredNamedAndSentWithTheItem()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData body = null;
+				string name = null;
+				Player.NoExceptions(() => {
+					CustomPoup popup = UseItem161(lobby);
+					// The list's rows, built after a moment: the first is no team, the next the first team the book holds.
+					Assert.True(Player.RunUntil(() => GameObject.Find(popup.name + "/m_Scroll_team/Grid/1") != null, 2f));
+					lobby.Tap(popup.name + "/m_Scroll_team/Grid/1");
+					name = popup.m_SelectText[0].text;
+					lobby.Tap(popup.name + "/btnOK");
+					body = lobby.Sent(EnumList.eWEBCOMM.ITEM_USEITEMCARD);
+					Player.RunUntil(() => !Player.Locked, 5f);
+				});
+				Assert.Null(Object.FindObjectOfType<CustomPoup>());
+				Assert.Equal(161, (int)body["item_idx"]);
+				// The account's book holds the first team (index 0): its key is sent, its name shown.
+				Assert.Equal(0, (int)body["custom_key"]);
+				Assert.Equal("Team 1", name);
 			}
 		}
 

@@ -45,16 +45,18 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The lobby's button opens the battle page; its match button registers on the battle server (the check reads the
-		/// register's body and may change it into the rival's), the rival pairs and joins, both ready: the match's scene.
-		/// The rival's sockets go in the list as they open, for the caller to close.
+		/// The lobby's button opens the battle page (where onPage, if given, taps what the match takes); its match button
+		/// registers on the battle server (the check reads the register's body and may change it into the rival's), the
+		/// rival pairs and joins, both ready: the match's scene. The rival's sockets go in the list as they open, for the
+		/// caller to close.
 		/// </summary>
-		static void PairAndStart(WebServer server, Battle battle, string strButton, string strPage, string strScene, List<Socket> rival, Action<byte[]> register, Func<bool> joined)
+		static void PairAndStart(WebServer server, Battle battle, string strButton, string strPage, string strScene, List<Socket> rival, Action<byte[]> register, Func<bool> joined, Action onPage = null)
 		{
 			Player.Tap(strButton);
 			Assert.True(Player.RunUntil(() => GameObject.Find(strPage + "/m_MatchButton") != null && !Player.Locked, 6f));
 			// (the page's own requests answered: the league's info the register reads lands before it, not after)
 			Player.Answered();
+			onPage?.Invoke();
 			Player.Tap(strPage + "/m_MatchButton");
 			byte[] body = battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER).Body;
 			register(body);

@@ -39,16 +39,12 @@ namespace Game.Tests
 				try
 				{
 					Player.NoExceptions(() => {
-						Player.Tap("btnInnerHomerunVS");
-						Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_MatchButton") != null && !Player.Locked, 6f));
-						Player.Answered();
 						// The page's first two items, then the match.
-						Player.Tap("m_ModeShop/m_Tep0/m_ItemObj0");
-						Player.Tap("m_ModeShop/m_Tep0/m_ItemObj1");
-						Player.Tap("HomerunBattleModePage(Clone)/m_MatchButton");
-						rival.AddRange(Rival(battle, battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER).Body));
-						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.bJoined));
-						ReadyAndStart(server, rival[1], "HomerunBattleModePage(Clone)", "Game_HomerunBattle");
+						PairAndStart(server, battle, "btnInnerHomerunVS", "HomerunBattleModePage(Clone)", "Game_HomerunBattle", rival, body => { },
+							() => CNetworkManager.GetInstance().m_BattleJoin.bJoined, () => {
+								Player.Tap("m_ModeShop/m_Tep0/m_ItemObj0");
+								Player.Tap("m_ModeShop/m_Tep0/m_ItemObj1");
+							});
 					});
 					Assert.Equal("1,1,0,0,0", (string)Sent(server, "game/pvpstart")["use_item"]);
 				}
