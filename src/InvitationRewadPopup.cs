@@ -101,9 +101,10 @@ public class InvitationRewadPopup : MonoBehaviour {
 	    m_Reward[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("NewFriendManagePage_text43", Net_Data.GetInstance().m_nInvitationFail);
 	    
 	    // Once all targeted friends have been sent to, the text switches from progress to a final
-	    // summary, a clean message when nothing failed.
+	    // summary, a clean message when nothing failed, and its button may close it.
 	    if(Net_Data.GetInstance().m_nSocialAllSend >= Net_FriendManagement.GetInstance().m_sendGameFriend.Count)
 	    {
+		    Net_Data.GetInstance().m_bInvitationButton = true;
 		    Sound_Control.GetInstance().Play_MultySound( CM_SOUND.MEFF_2_20 );
 	    	if(Net_Data.GetInstance().m_nInvitationFail == 0)
 	    	{

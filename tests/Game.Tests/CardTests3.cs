@@ -104,7 +104,7 @@ namespace Game.Tests
 				});
 				Assert.Equal("Team 1 2014", popup.m_SelectName.text);
 				Assert.Equal("Team 1 2014", popup.m_SetDeck[0].transform.Find("Grid/0/1.Name").GetComponent<UILabel>().text);
-				Assert.Equal("Team 2 2014", popup.m_SetDeck[1].transform.Find("Grid/1/1.Name").GetComponent<UILabel>().text);
+				Assert.Equal("Team 2 2014", popup.m_SetDeck[1].transform.Find("Grid/2/1.Name").GetComponent<UILabel>().text);
 				// The search lists the first tab's deck with its bonuses.
 				Transform row = popup.m_Scroll.transform.Find("Grid/0");
 				Assert.Equal("Team 1 2014", row.Find("name").GetComponent<UILabel>().text);
