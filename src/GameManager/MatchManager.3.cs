@@ -288,12 +288,12 @@ namespace GameManager
 					Set_AtBat();
 					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.PLAYINFO_BATTER);
 					if (ui_playinfo != null)
-						ui_playinfo.SetVisible(true);
+						ui_playinfo.SetInfoState(true);
 					break;
 				case EnumList.MATCH_STATE.PITCHER_INFO:
 					CameraManager.GetInstance().SetViewCamera(VIEW_TYPE.PLAYINFO_PITCHER);
 					if (ui_playinfo != null)
-						ui_playinfo.SetVisible(true);
+						ui_playinfo.SetInfoState(true);
 					break;
 				case EnumList.MATCH_STATE.PLAYER_CHANGE:
 					// 바뀐 투수/타자를 마운드와 타석에 다시 세운다.
@@ -366,7 +366,7 @@ namespace GameManager
 					Refresh_GameInfo();
 					break;
 				case EnumList.MATCH_STATE.CARDBATTLE_INGAME_RESULT:
-					CB_Manager.GetInstance().judgment_ABResult = Get_ABResult();
+					CB_Manager.GetInstance().judgment_ABResult = Get_ABResult(matchInfo.judgment);
 					break;
 				case EnumList.MATCH_STATE.RESULT:
 					// (스킵한 경기는 시뮬레이션이 승패 투수와 경기 수를 이미 적었다)
@@ -552,10 +552,10 @@ namespace GameManager
 			ui_gameinfo.setScore();
 		}
 
-		// 이번 타석의 판정을 카드배틀 결과 칸으로
-		EnumList.AB_RESULT Get_ABResult()
+		// 이번 타석의 판정을 타석 결과로 (카드배틀 결과 칸, 타자 정보 창의 타석 결과)
+		EnumList.AB_RESULT Get_ABResult(EnumList.JUDGMENT_TYPE _judgment)
 		{
-			switch (matchInfo.judgment)
+			switch (_judgment)
 			{
 				case EnumList.JUDGMENT_TYPE.STRIKE_OUT: return EnumList.AB_RESULT.K_OUT;
 				case EnumList.JUDGMENT_TYPE.OUT_FOUL: return EnumList.AB_RESULT.K_OUT;

@@ -303,6 +303,8 @@ namespace GameManager
 		{
 			int bat = _att.BatterCurrentIdx;
 			int pit = _def.PitcherCurrentIdx;
+			// the at-bat's result, kept (before its at-bat is counted) for the batter's info panel
+			Match_Get_Batter(_attType, bat).Set_ABResult((int)Get_ABResult(_judgment));
 			BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, bat, EnumList.RECORDING.BATTER_AB, _attType, 0);
 			switch (_judgment)
 			{

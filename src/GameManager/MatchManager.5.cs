@@ -57,7 +57,10 @@ namespace GameManager
 				Set_Order(matchInfo.stOrder[i], team);
 				for (int j = 0; j < TeamInfo.BATTER_MAX; j++)
 					if (team.Get_Batter(j) != null)
+					{
+						team.Get_Batter(j).AB_RESULT = new int[16];		// the batter's own at-bat results (a card's copies share its table card's)
 						team.Get_Batter(j).InitializeRecord(1);		// 이 경기의 기록 (기록 자리 1) 은 0 부터
+					}
 				for (int j = 0; j < TeamInfo.PITCHER_MAX; j++)
 					if (team.Get_Pitcher(j) != null)
 						System.Array.Clear(team.Get_Pitcher(j).m_Record, (int)EnumList.PIT_RECORD.MAX, (int)EnumList.PIT_RECORD.MAX);
