@@ -1,0 +1,50 @@
+using System.Linq;
+using Network_Web;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The shipped mix formulas composed by taps from the quick menu.
+	/// </summary>
+	public class CardTests8
+	{
+		[Fact]
+		public void EachShippedFormulaBoughtComposesFromFiveDifferentOwnedCards()
+		{
+			WebServer server = Player.EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Player.TapFor(server, "objMixFormula", "item/compose_formula_info");
+					Assert.True(Player.RunUntil(() => GameObject.Find("Mix_formula(Clone)") != null));
+					StartupScene.Frames(3);
+					for (int i = 0; i < 2; i++)
+					{
+						// The formula bought, then composed: each slot sends an owned card of its own.
+						Player.Tap("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/" + i);
+						StartupScene.Frames(1);
+						Player.Tap("obj_buyBtn");
+						StartupScene.Frames(2);
+						Player.TapFor(server, "btn_yes", "item/compose_formula_buy");
+						Util.PopupBox.GetInstance().DeletePopupAll();
+						StartupScene.Frames(1);
+						Player.Tap("obj_compose");
+						StartupScene.Frames(2);
+						Player.TapFor(server, "btn_yes", WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE));
+						Util.PopupBox.GetInstance().DeletePopupAll();
+						string sent = (string)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE)).Value)["material_list"];
+						string[] slots = sent.Split('|');
+						Assert.Equal(5, slots.Distinct().Count());
+						Assert.DoesNotContain(slots, s => s.StartsWith("-1"));
+					}
+				});
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
+		}
+	}
+}
