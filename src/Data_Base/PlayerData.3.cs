@@ -27,9 +27,11 @@ namespace Data_Base
 		public static int START_YEAR = 1982;
 		public static int NOW_YEAR = 1982;
 
-		// Record slots of BatterInfo.m_Record / PitcherInfo.m_Record that PennantData reads.
-		public enum eBatterRecord { OneHomerun, TwoHomerun, ThreeHomerun, ITHomerun, DoublePlay, Holding, Count }
-		public enum ePitcherRecord { Save, Firkog, window, Count }
+		// Record slots of BatterInfo.m_Record / PitcherInfo.m_Record that PennantData reads for a goal: this game's
+		// block (1), where the match's Add_record counts the game. A batter's hits by bases (1B, 2B, 3B, home run),
+		// grounded into a double play, stolen bases; a pitcher's saves, complete games, strikeouts.
+		public enum eBatterRecord { OneHomerun = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.H1B, TwoHomerun = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.H2B, ThreeHomerun = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.H3B, ITHomerun = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.HR, DoublePlay = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.GIDP, Holding = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.SB }
+		public enum ePitcherRecord { Save = (int)EnumList.PIT_RECORD.MAX + (int)EnumList.PIT_RECORD.SV, Firkog = (int)EnumList.PIT_RECORD.MAX + (int)EnumList.PIT_RECORD.CG, window = (int)EnumList.PIT_RECORD.MAX + (int)EnumList.PIT_RECORD.K }
 		public enum ePlayer_Batter { Count = 15 }
 		public enum ePlayer_Pitcher { Count = 10 }
 

@@ -332,10 +332,11 @@ public partial class Net_Recv
 
 	// keys: retry_count, guny, cash, social_point
 	/// <summary>
-	/// A new choice of goals was paid for: the goal setting draws its three goals again.
+	/// A new choice of goals was paid for: the kept draw is dropped, so the goal setting draws its three goals again.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_MIDDLEPURPOSERESELECT(JSonUnity jsonUnity)
 	{
+		PlayerPrefs.DeleteKey("MiddlePurposeData");
 		TeamLeagueData.ST_MIDDLEPURPOSE stMiddle = TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose;
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryCount = GetKeyInt(jsonUnity, "retry_count", stMiddle.nRetryCount + 1);
 		ReadMoney(jsonUnity);
@@ -347,10 +348,12 @@ public partial class Net_Recv
 
 	// keys: -
 	/// <summary>
-	/// The chosen goal is kept: counting starts from nothing and the goal popup closes.
+	/// The chosen goal is kept: its draw is spent (the next goal's setting draws anew), counting starts from
+	/// nothing and the goal popup closes.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_MIDDLEPURPOSESAVE(JSonUnity jsonUnity)
 	{
+		PlayerPrefs.DeleteKey("MiddlePurposeData");
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nProgress = 0;
 
 		MiddleAndGoldenPopup popup = MiddleAndGoldenPopup.GetInstance();

@@ -36,13 +36,12 @@ namespace Game.Tests
 				FirstSeason();
 				// (the season's goal as a new account's, not one an earlier test's goal reward ended)
 				TeamLeagueData.ST_MIDDLEPURPOSE kept = TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose;
-				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
+				TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE { nIndex = -1 };
 
 				Player.NoExceptions(() => {
 					ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
+					// No goal set: the goal entry opens the goal setting with three goals drawn.
 					Player.TapFor(server, "ScheduleItem/m_MiddleInfo", "game/single_middlepurposeinfo");
-					// The goal page's next button opens the goal setting with three goals drawn.
-					Player.Tap("m_MiddlePage1/btnNext");
 					Assert.True(GameObject.Find("m_middlePurposeSetting") != null, "goal setting");
 					Player.Tap("m_Cover1");
 					Player.TapFor(server, "btn_Yes", "game/single_middlepurposesave");
