@@ -71,7 +71,7 @@ public class Popup_ClubEquipDonation : MonoBehaviour {
 	}
 	
 	
-	void Set_NormalLabel(){
+	public void Set_NormalLabel(){
 		ClubManager pClubManager = Data_Base.PlayerData.GetInstance().getClubManager();
 
 		m_normalLabel[0].text 		= string.Format("기부");
