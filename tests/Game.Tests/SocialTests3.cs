@@ -218,5 +218,19 @@ namespace Game.Tests
 				Assert.Equal(2, PlayerData.GetInstance().m_RivalTeam.db_idx);
 			});
 		}
+
+		/// <summary>The set-deck popup opened from the team page: its close button removes it.</summary>
+		[Fact]
+		public void TheSetDeckPopupsCloseButtonClosesIt()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					lobby.Tap("TeamManagerment(Clone)/btnSetDeckInfo");
+					lobby.Tap(UnityEngine.Object.FindObjectOfType<SetdeckInfo>().name + "/btnClose");
+					Assert.Null(UnityEngine.Object.FindObjectOfType<SetdeckInfo>());
+					Assert.False(MenuDirector.GetInstance().m_bSetDeck);
+				});
+		}
 	}
 }
