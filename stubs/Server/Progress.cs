@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +14,8 @@ namespace Server
 		static readonly Dictionary<int, int[]> s_NewUserMissions = new Dictionary<int, int[]> { { 1, new[] { 0, 1 } }, { 2, new[] { 10, 11 } }, { 3, new[] { 20 } } };
 		/// <summary>The card each mix formula the game ships makes (c_dbfile/mix_item), by formula.</summary>
 		static readonly Dictionary<int, int> s_FormulaCards = new Dictionary<int, int> { { 1, 200003 }, { 2, 100002 } };
+		/// <summary>The slot each expansion item the client sends (item_idx) enlarges, as its place in the login's game_account_info, and by how much (its popups' tiers: cards 50 to 300, social 500 to 1000, gear 50 to 200).</summary>
+		static readonly Dictionary<int, (int, int)> s_SlotItems = new Dictionary<int, (int, int)> { { 19, (3, 50) }, { 99, (5, 250) }, { 100, (6, 50) } };
 		/// <summary>The first serial of the cards an account buys, past the ones the replies name.</summary>
 		const int FirstBoughtSerial = 5001;
 
@@ -39,6 +41,8 @@ namespace Server
 			public int NextStarReward = -1;
 			/// <summary>The derby's uniforms, one row a slot of the shop's list: [uniform (-1 none), type, worn].</summary>
 			public JsonArray Uniforms = new JsonArray();
+			/// <summary>The login's game_account_info: the slot sizes expansions raise.</summary>
+			public JsonArray Account = new JsonArray();
 		}
 
 		readonly Dictionary<int, Progress> m_Progress = new Dictionary<int, Progress>();
@@ -60,6 +64,10 @@ namespace Server
 				{
 					p.Missions.Add(new JsonArray((int)row[3], (int)row[0], (int)row[1], (int)row[2], (int)row[4]));
 				}
+			}
+			if (login?["game_account_info"] is JsonArray account)
+			{
+				p.Account = account.DeepClone().AsArray();
 			}
 			if (login?["achieve_info"] is JsonArray achieve)
 			{
@@ -112,7 +120,8 @@ namespace Server
 		/// new user's mission on; a level-up raises the skill or the derby stat asked for; the mail taken
 		/// leaves the list; a challenge stage's stars (its best) count in the challenge's info and a star
 		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
-		/// its card; a withdrawal stays until called back.
+		/// its card; a slot expansion enlarges the slot its item names by a step, and the login gives the
+		/// sizes; a withdrawal stays until called back.
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -148,6 +157,26 @@ namespace Server
 					if (reply["newComebackMissionInfo"] != null)
 					{
 						reply["newComebackMissionInfo"] = new JsonArray(p.NewUser.Select(n => (JsonNode)n).ToArray());
+					}
+					if (reply["game_account_info"] is JsonArray account && account.Count == p.Account.Count)
+					{
+						foreach (int nPlace in s_SlotItems.Values.Select(v => v.Item1))
+						{
+							account[nPlace] = (int)p.Account[nPlace];
+						}
+					}
+					break;
+				case "item/expandslot":
+					(int, int) slot;
+					if (s_SlotItems.TryGetValue(Int(sent, "item_idx"), out slot) && slot.Item1 < p.Account.Count)
+					{
+						p.Account[slot.Item1] = (int)p.Account[slot.Item1] + slot.Item2;
+					}
+					if (reply["slot"] != null && p.Account.Count > 6)
+					{
+						reply["slot"] = (int)p.Account[3];
+						reply["social_slot"] = (int)p.Account[5];
+						reply["equip_slot"] = (int)p.Account[6];
 					}
 					break;
 				case "item/cardbuy":

@@ -1,10 +1,12 @@
+using System.Linq;
+using Data_Base;
 using Server;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The team info popup's grade titles, read by grade from the text table.</summary>
+	/// <summary>The team info popup's grade titles, read by grade from the text table, and its slot purchase.</summary>
 	public class GradeTextTests
 	{
 		[Fact]
@@ -24,6 +26,31 @@ namespace Game.Tests
 				TeamInfoPopup popup = Object.FindObjectOfType<TeamInfoPopup>();
 				Assert.Equal("EQUIP_BUY_LIMIT_19", popup.m_UserInfo[0].text);
 				Assert.Equal("usergrade_text20", popup.m_HonorInfo[0].text);
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
+		}
+
+		[Fact]
+		public void TheTeamInfosSlotPurchaseShowsItsTiersPriceAndAddsAStep()
+		{
+			WebServer server = Player.EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					Player.Tap("Frame_Top/btnTeamInfo");
+					StartupScene.Frames(2);
+					Player.TapFor(server, "btnSlotBuy", "item/itemlist");
+				});
+				// The account's 50 slots are the first tier: its price, and the first step bought.
+				Assert.Equal("20", GameObject.Find("btn_price").transform.parent.Find("Price").GetComponent<UILabel>().text);
+				Player.NoExceptions(() => Player.TapFor(server, "btn_price", "item/expandslot"));
+				LitJson.JsonData sent = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "item/expandslot").Value);
+				Assert.Equal(19, (int)sent["item_idx"]);
+				Assert.Equal(1, (int)sent["value"]);
+				Assert.Equal(100, UserInfo.GetInstance().m_stUserInfo.nSlot);
 			}
 			finally
 			{

@@ -100,7 +100,7 @@ namespace Game.Tests
 					StartupScene.Frames(2);
 				});
 				Assert.Null(UnityEngine.Object.FindObjectOfType<CardBuyEffectPopup>());
-				Assert.Equal("43/40", NewShopPage.GetInstance().m_HaveCardCnt.text);
+				Assert.Equal("43/50", NewShopPage.GetInstance().m_HaveCardCnt.text);
 			}
 		}
 	

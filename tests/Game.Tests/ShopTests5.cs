@@ -54,7 +54,7 @@ namespace Game.Tests
 				Assert.Equal(nCards == 3 ? 2 : 3, (int)sent["bundle"]);
 				Assert.Null(Object.FindObjectOfType<CardBuyEffectPopup>());
 				// (the account's 33 cards, and the pack's)
-				Assert.Equal(33 + nCards + "/40", NewShopPage.GetInstance().m_HaveCardCnt.text);
+				Assert.Equal(33 + nCards + "/50", NewShopPage.GetInstance().m_HaveCardCnt.text);
 			}
 		}
 
