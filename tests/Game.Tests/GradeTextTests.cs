@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The team info popup's grade titles, read by grade from the text table, and its slot purchase.</summary>
+	/// <summary>The texts read by index from the text table (the team info popup's grade titles, the custom gear popup's parts), and the team info's slot purchase.</summary>
 	public class GradeTextTests
 	{
 		[Fact]
@@ -55,6 +55,28 @@ namespace Game.Tests
 			finally
 			{
 				Player.LeaveLobby(server);
+			}
+		}
+
+		[Fact]
+		public void TheCustomGearPopupNamesItsFiveParts()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				EquipCustom popup = null;
+				Player.NoExceptions(() => {
+					// A custom gear of a chosen part (item 163), used from the inventory.
+					UserInfo.GetInstance().DB_Insert_UseItem(3003, 1, 163);
+					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
+					lobby.Tap("TeamManagerment(Clone)/btnItem");
+					Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked));
+					StartupScene.Frames(3);
+					int index = System.Array.FindIndex(HaveItemPage.GetInstance().m_stHaveCardData[0][0].stUseItem, item => item.nSerialIdx == 3003);
+					lobby.Tap("HaveItemPage(Clone)/m_Scroll0/Grid/" + index / 2 + "/m_SlotBack" + index % 2 + "/" + index);
+					lobby.Tap("HaveItemPage(Clone)/btnUse");
+					popup = Object.FindObjectOfType<EquipCustom>();
+				});
+				Assert.Equal(new[] { "Equip_Trade7", "Equip_Trade8", "Equip_Trade9", "Equip_Trade10", "Equip_Trade11" }, popup.m_EquipPartText.Select(label => label.text));
 			}
 		}
 	}
