@@ -113,6 +113,7 @@ namespace Game.Tests
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 					lobby.Tap("TeamManagerment(Clone)/m_TeamPowInbox2");
 					Assert.NotNull(Object.FindObjectOfType<TeamPowInfoBox>());
+					Assert.All(Object.FindObjectOfType<TeamPowInfoBox>().m_StateName, l => Assert.Contains("TeamPowInfoBox_Text_0", l.text));
 					lobby.Tap(Object.FindObjectOfType<TeamPowInfoBox>().name + "/btnClose");
 					Assert.Null(Object.FindObjectOfType<TeamPowInfoBox>());
 					GameObject graph = Object.FindObjectOfType<TeamManagerment>().m_pGraphPage[0];
