@@ -61,9 +61,7 @@ public class PopupBox_TextUp : MonoBehaviour
 				ObjectTools.findChild (this.gameObject, "btn_ReMatchCancel").SetActive (false);
 				ObjectTools.findChild (this.gameObject, "BtnFriendInvite").SetActive (true);
 
-				// This sets the label of btn_ok, which was just hidden; only the visible
-				// BtnFriendInvite group is meant to be seen.
-				ObjectTools.findChild (this.gameObject, "btn_ok").GetComponentInChildren<UILabel> ().text = BpTextResourceManager.GetInstance().GetStringWithKey( "Invite_Popup_text9");
+				ObjectTools.findChild (this.gameObject, "FriendInvite_ok").GetComponentInChildren<UILabel> ().text = BpTextResourceManager.GetInstance().GetStringWithKey( "Invite_Popup_text9");
 				ObjectTools.findChild (this.gameObject, "btn_cancel").GetComponentInChildren<UILabel> ().text = BpTextResourceManager.GetInstance().GetStringWithKey("Popup_CardInfo_label4");
 
 				// Seven whole seconds before the invite is declined on its own;

@@ -119,6 +119,7 @@ namespace Network
 			PvPRoomInfoCreate = room;
 			m_RoomInfoReconnect = room;
 			CNetworkManager.GetInstance().m_gamekey = room.m_nBattleKey;
+			Director.MenuDirector.GetInstance().m_networkGame = EnumList.HR_ONLINEGAME.ONLINE;
 
 			if (PvPGameType == E_PVPGAME_TYPE.PVPGAME_LEAGUE && SeasonBattleModePage.GetInstance() != null)
 			{
@@ -180,7 +181,8 @@ namespace Network
 
 		/// <summary>
 		/// Answers a friend's invite on the chat socket, where it came: game key, accepted (1) or
-		/// not, and whether the client declined it by itself. A declined invite is closed.
+		/// not, and whether the client declined it by itself; a yes then the player's register fields
+		/// (the invited game's page filled them), as the room's other player. A declined invite is closed.
 		/// </summary>
 		public void sendBattleInviteResult(int nBattleKey, bool bAccept, bool bAuto)
 		{
@@ -188,6 +190,8 @@ namespace Network
 			sendData.SetInt32(nBattleKey);
 			sendData.SetUInt8((byte)(bAccept ? 1 : 0));
 			sendData.SetUInt8((byte)(bAuto ? 1 : 0));
+			if (bAccept)
+				SetRegisterData(sendData);
 			Send(sendData, (int)NETWORK.TCP_SOCKET_INDEX.SOCKET_INDEX_CHATTING);
 
 			if (!bAccept && m_RoomInfoInvite != null && m_RoomInfoInvite.m_nBattleKey == nBattleKey)
@@ -233,8 +237,8 @@ namespace Network
 		}
 
 		/// <summary>
-		/// Accepts the open invite: the answer goes to the friend, and the mode page of the invited
-		/// game opens (select page 3), joining the room as it starts (SendSeverConnect_FriendInvite_Join).
+		/// Accepts the open invite: the mode page of the invited game opens (select page 3), answering
+		/// the friend and joining the room as it starts (SendSeverConnect_FriendInvite_Join).
 		/// </summary>
 		public void SendServer_FriendInvite_Join()
 		{
@@ -242,7 +246,6 @@ namespace Network
 			if (room == null)
 				return;
 
-			sendBattleInviteResult(room.m_nBattleKey, true, false);
 			PvPGameType = room.m_eBattleType;
 			PvPMatchType = E_PVPMATCH_TYPE.PVPMATCH_FRIENDS;
 			Director.MenuDirector.GetInstance().m_nModeSelectPage = 3;
@@ -254,8 +257,9 @@ namespace Network
 		}
 
 		/// <summary>
-		/// Moves the battle socket to the accepted room's server with its game key: the login answer
-		/// there joins the room (CNetReceive, SC_RES_HRBATTLEMATCHING_CONNECT).
+		/// Tells the friend the invite is accepted (with the register fields the page filled) and moves
+		/// the battle socket to the accepted room's server with its game key: the login answer there
+		/// joins the room (CNetReceive, SC_RES_HRBATTLEMATCHING_CONNECT).
 		/// </summary>
 		public void SendSeverConnect_FriendInvite_Join()
 		{
@@ -264,9 +268,12 @@ namespace Network
 			if (room == null)
 				return;
 
+			sendBattleInviteResult(room.m_nBattleKey, true, false);
+
 			m_RoomInfoReconnect = room;
 			Network_Web.Net_Data.GetInstance().m_strSend_OtherNick = room.m_strUserNickname;
 			CNetworkManager.GetInstance().m_gamekey = room.m_nBattleKey;
+			Director.MenuDirector.GetInstance().m_networkGame = EnumList.HR_ONLINEGAME.ONLINE;
 			CNetworkManager.GetInstance().CallBackMathServerChange(string.Format("{0}:{1}", room.m_strAddrIP, room.m_wAddrPort));
 		}
 

@@ -71,8 +71,9 @@ public partial class Net_Recv
 
 	/// <summary>
 	/// A friend row: [account_idx, nickname, user_grade, team_idx, stadium_level, last_conn_time,
-	/// sns_idx, social_point (1 one can be sent), push (1 on)]. A friend of the social account also
-	/// takes that account's name and picture.
+	/// sns_idx, social_point (1 one can be sent), push (1 on), then the friend's PvP state: connected
+	/// now (1), takes invites (1), team power, first pitcher and level, fourth batter and level]. A
+	/// friend of the social account also takes that account's name and picture.
 	/// </summary>
 	private static Net_FriendManagement.ST_FRIEND_DATA SocialReadFriend(JSonUnityArray row)
 	{
@@ -86,6 +87,13 @@ public partial class Net_Recv
 		st.strKakaoID		= row.GetValueWithIndex(6) ?? string.Empty;
 		st.bSocialPoint		= row.GetValueWithIndexInt(7) == 1;
 		st.bPush			= row.GetValueWithIndexInt(8) == 1;
+		st.stPvpInfo.bLogin		= row.GetValueWithIndexInt(9) == 1;
+		st.stPvpInfo.bInviteFlag	= row.GetValueWithIndexInt(10) == 1;
+		st.stPvpInfo.nTeamPow	= row.GetValueWithIndexInt(11);
+		st.stPvpInfo.pitcher1	= row.GetValueWithIndexInt(12);
+		st.stPvpInfo.pitcherLv	= row.GetValueWithIndexInt(13);
+		st.stPvpInfo.batter4	= row.GetValueWithIndexInt(14);
+		st.stPvpInfo.batterLv	= row.GetValueWithIndexInt(15);
 		st.strKakaoName		= string.Empty;
 		st.urlKakaoPhoto	= string.Empty;
 		st.strFBMessageID	= string.Empty;

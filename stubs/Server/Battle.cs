@@ -337,7 +337,15 @@ namespace Server
 					byte byAccept = recv.GetUInt8();
 					byte byAuto = recv.GetUInt8();
 					if (m_Games.TryGetValue(nKey, out game))
+					{
+						// A yes holds the friend's register fields: the friend is the room's other player.
+						if (byAccept == 1)
+						{
+							c.Register = recv.GetBinary(REGISTER_LENGTH) ?? new byte[REGISTER_LENGTH];
+							game.Player[1] = c;
+						}
 						Send(game.Joined[0], eMessage, Body(w => { w.Write(nKey); w.Write(byAccept); w.Write(byAuto); }));
+					}
 					break;
 
 				// The match's relays and syncs go to both players (the sender acts on its own when it comes back).
@@ -399,9 +407,11 @@ namespace Server
 			ToGame(game, null, E_TCPPACKET.COMM_SC_NOTIBATTLEEND, BitConverter.GetBytes(lWinner));
 		}
 
-		bool Has(long lId)
+		/// <summary>Whether the player of the id is connected and in a chat room (where a friend's invite reaches it).</summary>
+		public bool Has(long lId)
 		{
-			return m_Clients.Exists(o => o.Id == lId && o.Room >= 0 && !o.Closed);
+			lock (m_Lock)
+				return m_Clients.Exists(o => o.Id == lId && o.Room >= 0 && !o.Closed);
 		}
 
 		void Register(Client c, int nKind, CPacketProcessRecvData recv)

@@ -16,6 +16,8 @@ namespace Server
 		/// <summary>The friends, two accounts each.</summary>
 		readonly List<int[]> m_Friends = new List<int[]>();
 		int m_nLastRequest;
+		/// <summary>Whether an account (by its index) is on the battle server now, in the chat where invites reach it; null: no one is.</summary>
+		public Func<long, bool> Online;
 
 		/// <summary>A new account starts with the server's own account (the rival the replies name) as a friend and a request from it.</summary>
 		void NewFriends(int nAccount)
@@ -77,7 +79,7 @@ namespace Server
 					{
 						if (f[0] == nAccount || f[1] == nAccount)
 						{
-							list.Add(Row(friends[0], nAccount, f[0] == nAccount ? f[1] : f[0]));
+							list.Add(FriendRow(friends[0], nAccount, f[0] == nAccount ? f[1] : f[0]));
 						}
 					}
 					reply["friend_list"] = list;
@@ -94,7 +96,7 @@ namespace Server
 				}
 				else if (path == "friend/requestresult" && request != null && reply["friend"] != null)
 				{
-					reply["friend"] = Row(reply["friend"], nAccount, request[1]);
+					reply["friend"] = FriendRow(reply["friend"], nAccount, request[1]);
 				}
 				else if (path == "friend/gamesearch")
 				{
@@ -122,6 +124,14 @@ namespace Server
 		bool IsFriend(int nAccount, int nOther)
 		{
 			return m_Friends.Exists(f => f[0] == nAccount && f[1] == nOther || f[0] == nOther && f[1] == nAccount);
+		}
+
+		/// <summary>A friend row (Row's): its tenth column tells whether the friend is on the battle server now.</summary>
+		JsonNode FriendRow(JsonNode template, int nAccount, int nFriend)
+		{
+			JsonNode row = Row(template, nAccount, nFriend);
+			row[9] = Online != null && Online(nFriend) ? 1 : 0;
+			return row;
 		}
 
 		/// <summary>The replies file's row with its "~" placeholders filled from the given account, the others from this one.</summary>

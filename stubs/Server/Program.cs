@@ -25,6 +25,7 @@ namespace Server
 			battle.Log = Console.WriteLine;
 			battle.Nickname = web.Nickname;
 			battle.Start();
+			web.Online = battle.Has;
 			int nBattlePort = battle.Port;
 
 			web.WriteQAConfig(strDataDir, nBattlePort);

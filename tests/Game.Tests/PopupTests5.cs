@@ -375,6 +375,8 @@ namespace Game.Tests
 			using (Server.WebServer server = Web.Start(true))
 			using (new ModeTests3.Lobby(server))
 			{
+				// (no friends an earlier test's friends page listed: the friends page is not opened here)
+				Net_FriendManagement.GetInstance().m_listGameFriendData.Clear();
 				Player.NoExceptions(() => {
 					Player.Tap("btnModeVS");
 					Player.Tap("btnInnerHomerunVS");

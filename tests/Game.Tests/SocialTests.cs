@@ -115,7 +115,7 @@ namespace Game.Tests
 				Assert.False(Net_Data.GetInstance().m_bMenu_Btn_Flag);
 
 				MenuDirector.GetInstance().m_bGuest = false;
-				server.Answer(EnumList.eWEBCOMM.FRIEND_MAGUUSERLIST, "\"friend_max\":30,\"friend_list\":[[101,\"Kim\",3,2,4,60,\"\",1,1],[102,\"Lee\",1,5,1,0,\"\",0,0]]");
+				server.Answer(EnumList.eWEBCOMM.FRIEND_MAGUUSERLIST, "\"friend_max\":30,\"friend_list\":[[101,\"Kim\",3,2,4,60,\"\",1,1,0,1,100,100001,1,200003,1],[102,\"Lee\",1,5,1,0,\"\",0,0,0,1,100,100001,1,200003,1]]");
 				menu.cbFriendManagement();
 				Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.FRIENDMANAGE, 3f));
 
@@ -159,7 +159,7 @@ namespace Game.Tests
 				page.ReqYesBtn(0);
 				Assert.Single(server.Requests);
 
-				server.Answer(EnumList.eWEBCOMM.FRIEND_REQUESTRESULT, "\"friend\":[202,\"Choi\",2,3,1,0,\"\",1,0]");
+				server.Answer(EnumList.eWEBCOMM.FRIEND_REQUESTRESULT, "\"friend\":[202,\"Choi\",2,3,1,0,\"\",1,0,0,1,100,100001,1,200003,1]");
 				page.ReqYesBtn(1);
 				page.RequestCallEvent(1);
 				RunUntilRequests(server, 2);
