@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
-using Network_Web;
 using Server;
 using UnityEngine;
 using Xunit;
@@ -12,11 +11,11 @@ namespace Game.Tests
 	// The versus pages' friend match: a friend on the battle server invited by the page's buttons, or inviting the player.
 	public partial class ModeTests3
 	{
-		// The rival's (the account's friend's) register fields: team, wins, score, batter card and level, grade, power, contact, uniform.
-		static byte[] FriendRegister()
+		// The rival's (the account's friend's) register fields: team, wins, score, card (the derby's batter, the season's pitcher) and level, grade, power, contact, uniform.
+		static byte[] FriendRegister(int nCard)
 		{
 			List<byte> register = new List<byte> { 2 };
-			foreach (int n in new[] { 0, 1200, 200001, 1 })
+			foreach (int n in new[] { 0, 1200, nCard, 1 })
 				register.AddRange(BitConverter.GetBytes(n));
 			register.AddRange(new byte[] { 1, 30, 40 });
 			register.AddRange(BitConverter.GetBytes(0));
@@ -29,6 +28,22 @@ namespace Game.Tests
 			Socket chat = Tcp.Other(battle, Tcp.Login(WebServer.RivalAccount, "Rival", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_CS_ROOM_ENTER, new byte[2]));
 			Tcp.Read(chat, Network.E_TCPPACKET.COMM_SC_ROOM_ENTER);
 			return chat;
+		}
+
+		// The friends page lists the account's friends (the rival); on the derby versus page the friend match lists them,
+		// a tap on the rival's card (the row's left half) picks him and the invite button asks.
+		static void InviteTheRival(WebServer server)
+		{
+			Player.TapFor(server, "m_QuickMenuPopup/btnQuickMenu0", "friend/maguuserlist");
+			Player.Tap("Frame_Top/btnReturn");
+			Player.Tap("btnInnerHomerunVS");
+			Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_FriendMatchButton") != null && !Player.Locked, 6f));
+			Player.Answered();
+			Player.Tap("HomerunBattleModePage(Clone)/m_FriendMatchButton");
+			Input.SetTouch(new Vector2(Screen.width / 4, Screen.height / 2));
+			try { Player.Tap("m_FriendInvitePop/m_ScrollFriend/Grid/clip_0000"); }
+			finally { Input.SetTouch(null); }
+			Player.Tap("m_FriendInvitePop/m_btnInvite");
 		}
 
 		/// <summary>
@@ -48,23 +63,14 @@ namespace Game.Tests
 				try
 				{
 					Player.NoExceptions(() => {
-						Player.TapFor(server, "m_QuickMenuPopup/btnQuickMenu0", "friend/maguuserlist");
-						Player.Tap("Frame_Top/btnReturn");
-						Player.Tap("btnInnerHomerunVS");
-						Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_FriendMatchButton") != null && !Player.Locked, 6f));
-						Player.Answered();
-						Player.Tap("HomerunBattleModePage(Clone)/m_FriendMatchButton");
+						InviteTheRival(server);
 						Assert.Equal("Rival", GameObject.Find("clip_0000/m_pFriendBox0/m_pNickName0").GetComponent<UILabel>().text);
 						Assert.Equal("[ff00ff]HB_Mode_text3", GameObject.Find("clip_0000/m_pFriendBox0/m_pLastTime0").GetComponent<UILabel>().text);
-						Input.SetTouch(new Vector2(Screen.width / 4, Screen.height / 2));
-						try { Player.Tap("m_FriendInvitePop/m_ScrollFriend/Grid/clip_0000"); }
-						finally { Input.SetTouch(null); }
-						Player.Tap("m_FriendInvitePop/m_btnInvite");
 						Player.Tap("btn_InviteCheck/Invite_ok");
 
 						byte[] invite = Tcp.Read(rival[0], Network.E_TCPPACKET.COMM_SC_NOTINOTICEINVITE);
 						byte[] key = invite.Take(4).ToArray();
-						rival[0].Send(Battle.Frame(Network.E_TCPPACKET.COMM_BATTLE_INVITE_RESULT, key.Concat(new byte[] { 1, 0 }).Concat(FriendRegister()).ToArray()));
+						rival[0].Send(Battle.Frame(Network.E_TCPPACKET.COMM_BATTLE_INVITE_RESULT, key.Concat(new byte[] { 1, 0 }).Concat(FriendRegister(200001)).ToArray()));
 						rival.Add(Tcp.Other(battle, Tcp.Login(WebServer.RivalAccount, "Rival", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_CS_BATTLEJOIN, key)));
 						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.bJoined && CNetworkManager.GetInstance().m_BattleJoin.ncardindex == 200001));
 						StartupScene.Frames(2);
@@ -76,6 +82,70 @@ namespace Game.Tests
 				{
 					LeaveBattle(rival);
 				}
+			}
+		}
+
+		/// <summary>
+		/// The rival, a friend, opens a season friend room for the player, who is on the battle server's chat: the invite
+		/// popup's accept opens the season versus page, which answers yes with the player's register fields and joins
+		/// the room, and the page shows the rival.
+		/// </summary>
+		[Fact]
+		public void ASeasonFriendInviteAcceptedByThePopupJoinsTheFriendsRoom()
+		{
+			using (WebServer server = Web.Start(true))
+			using (Battle battle = BattleServer(server))
+			using (new Lobby(server))
+			{
+				List<Socket> rival = new List<Socket>();
+				try
+				{
+					Player.NoExceptions(() => {
+						// The player on this battle server's chat (a chat manager an earlier test kept is on that test's server), busy
+						// with nothing an earlier test left open (a match, the shop).
+						CNetworkManager.GetInstance().ReconnectToChatServer();
+						Network.CPacketProcessFunction.GetInstance().PvPInviteImpossable_Init();
+						Assert.True(Tcp.RunUntil(() => battle.Has(WebServer.FirstAccount)));
+						rival.Add(Tcp.Other(battle, Tcp.Login(WebServer.RivalAccount, "Rival", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_BATTLE_CREATE_ROOM,
+							BitConverter.GetBytes((int)Network.E_PVPGAME_TYPE.PVPGAME_LEAGUE).Concat(BitConverter.GetBytes(WebServer.FirstAccount)).Concat(FriendRegister(100001)).ToArray())));
+						Assert.True(Tcp.RunUntil(() => GameObject.Find("BtnFriendInvite/FriendInvite_ok") != null));
+						Player.Tap("BtnFriendInvite/FriendInvite_ok");
+						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.bJoined && SeasonBattleModePage.GetInstance() != null));
+						Assert.Equal(1, Tcp.Read(rival[0], Network.E_TCPPACKET.COMM_BATTLE_INVITE_RESULT)[4]);
+						Player.Answered();
+						StartupScene.Frames(2);
+					});
+					Assert.Equal("Rival", CNetworkManager.GetInstance().m_BattleJoin.strNickName);
+					// The rival is told of the player with the pitcher the page registers (id, nickname, picture, then the register fields).
+					byte[] joined = Tcp.Read(rival[0], Network.E_TCPPACKET.COMM_SC_NOTIBATTLEREALJOIN);
+					Assert.Equal(Director.MenuDirector.GetInstance().m_nSeasonPlayer.Index, BitConverter.ToInt32(joined, 10 + joined[8] + joined[9 + joined[8]] + 9));
+				}
+				finally
+				{
+					LeaveBattle(rival);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A friend not on the battle server is listed by his last visit; the invite asks to send it by push, and its
+		/// yes sends the push request naming him (no room is opened).
+		/// </summary>
+		[Fact]
+		public void AnInviteToAFriendWhoIsNotConnectedGoesByPush()
+		{
+			using (WebServer server = Web.Start(true))
+			using (Battle battle = BattleServer(server))
+			using (new Lobby(server))
+			{
+				server.Online = battle.Has;
+				Player.NoExceptions(() => {
+					InviteTheRival(server);
+					Assert.Equal("HomerunFriend_text1", GameObject.Find("clip_0000/m_pFriendBox0/m_pLastTime0").GetComponent<UILabel>().text);
+					Player.TapFor(server, "btn_InviteCheck/Invite_ok", "game/pvprequestpush");
+				});
+				Assert.Equal("Rival", (string)Sent(server, "game/pvprequestpush")["friend_nickname"]);
+				Assert.Null(Network.CPacketProcessFunction.GetInstance().PvPRoomInfoCreate);
 			}
 		}
 	}
