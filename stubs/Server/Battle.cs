@@ -110,7 +110,8 @@ namespace Server
 					lock (m_Lock)
 					{
 						client.Index = m_Clients.Count;
-						m_Clients.Add(client);
+						lock (m_Clients)
+							m_Clients.Add(client);
 					}
 					new Thread(() => Read(client)) { IsBackground = true }.Start();
 				}
@@ -407,10 +408,13 @@ namespace Server
 			ToGame(game, null, E_TCPPACKET.COMM_SC_NOTIBATTLEEND, BitConverter.GetBytes(lWinner));
 		}
 
-		/// <summary>Whether the player of the id is connected and in a chat room (where a friend's invite reaches it).</summary>
+		/// <summary>
+		/// Whether the player of the id is connected and in a chat room (where a friend's invite reaches it). On the list's
+		/// own lock: the web server asks holding its requests' lock, which the handlers here take under theirs (a nickname).
+		/// </summary>
 		public bool Has(long lId)
 		{
-			lock (m_Lock)
+			lock (m_Clients)
 				return m_Clients.Exists(o => o.Id == lId && o.Room >= 0 && !o.Closed);
 		}
 
