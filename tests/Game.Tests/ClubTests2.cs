@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The club's equipment donation, from the lobby's club button, by taps on its views' buttons.</summary>
+	/// <summary>The club's equipment donation, from the lobby's club button, by taps on its views' buttons: its labels, tabs and close.</summary>
 	public class ClubTests2
 	{
 		static void Tap(Transform button)
@@ -27,6 +27,9 @@ namespace Game.Tests
 					lobby.Tap("ClubContribute_Select/btnDonate");
 					Popup_ClubEquipDonation donation = Object.FindObjectOfType<Popup_ClubEquipDonation>();
 					Assert.NotNull(donation);
+					Assert.Equal("기부", donation.m_normalLabel[0].text);
+					Assert.Equal("0/10", donation.m_normalLabel[3].text);
+					Assert.Equal(string.Format("타자({0})", Data_Base.UserInfo.GetInstance().m_stBatEquipHaveList_new.Count), donation.m_tabLabel[0].text);
 					Transform popup = donation.transform;
 					// The pitchers' tab, then the batters' again.
 					Tap(popup.Find("m_tabSprite1"));
