@@ -40,6 +40,7 @@ public class Popup_ClubEquipDonation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		pInstance	= this;
+		Set_NormalLabel();
 	}
 
 	/// <summary>
@@ -71,7 +72,7 @@ public class Popup_ClubEquipDonation : MonoBehaviour {
 	}
 	
 	
-	public void Set_NormalLabel(){
+	void Set_NormalLabel(){
 		ClubManager pClubManager = Data_Base.PlayerData.GetInstance().getClubManager();
 
 		m_normalLabel[0].text 		= string.Format("기부");

@@ -753,7 +753,6 @@ namespace Util
 				Popup_ClubEquipDonation popup = CreatePopup<Popup_ClubEquipDonation>(MENU_POPUP, "Popup_ClubEquipDonation", null);
 				if (popup != null)
 				{
-					popup.Set_NormalLabel();
 					popup.CallBack_BatterTab();
 				}
 			}
