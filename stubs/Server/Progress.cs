@@ -14,8 +14,8 @@ namespace Server
 		static readonly Dictionary<int, int[]> s_NewUserMissions = new Dictionary<int, int[]> { { 1, new[] { 0, 1 } }, { 2, new[] { 10, 11 } }, { 3, new[] { 20 } } };
 		/// <summary>The card each mix formula the game ships makes (c_dbfile/mix_item), by formula.</summary>
 		static readonly Dictionary<int, int> s_FormulaCards = new Dictionary<int, int> { { 1, 200003 }, { 2, 100002 } };
-		/// <summary>The slot each expansion item the client sends (item_idx) enlarges, as its place in the login's game_account_info, and by how much (its popups' tiers: cards 50 to 300, social 500 to 1000, gear 50 to 200).</summary>
-		static readonly Dictionary<int, (int, int)> s_SlotItems = new Dictionary<int, (int, int)> { { 19, (3, 50) }, { 99, (5, 250) }, { 100, (6, 50) } };
+		/// <summary>The slot each expansion item the client sends (item_idx) enlarges, as its place in the login's game_account_info, by how much (its popups' tiers: cards 50 to 300, social 500 to 1000, gear 50 to 200), and its field in the expansion's reply.</summary>
+		static readonly Dictionary<int, (int, int, string)> s_SlotItems = new Dictionary<int, (int, int, string)> { { 19, (3, 50, "slot") }, { 99, (5, 250, "social_slot") }, { 100, (6, 50, "equip_slot") } };
 		/// <summary>The first serial of the cards an account buys, past the ones the replies name.</summary>
 		const int FirstBoughtSerial = 5001;
 
@@ -167,16 +167,17 @@ namespace Server
 					}
 					break;
 				case "item/expandslot":
-					(int, int) slot;
+					(int, int, string) slot;
 					if (s_SlotItems.TryGetValue(Int(sent, "item_idx"), out slot) && slot.Item1 < p.Account.Count)
 					{
 						p.Account[slot.Item1] = (int)p.Account[slot.Item1] + slot.Item2;
 					}
-					if (reply["slot"] != null && p.Account.Count > 6)
+					foreach ((int, int, string) item in s_SlotItems.Values)
 					{
-						reply["slot"] = (int)p.Account[3];
-						reply["social_slot"] = (int)p.Account[5];
-						reply["equip_slot"] = (int)p.Account[6];
+						if (reply[item.Item3] != null && item.Item1 < p.Account.Count)
+						{
+							reply[item.Item3] = (int)p.Account[item.Item1];
+						}
 					}
 					break;
 				case "item/cardbuy":
