@@ -10,6 +10,23 @@ namespace Game.Tests
 	/// </summary>
 	public class CardTests8
 	{
+		/// <summary>On the open formula page: the formula at that place bought, then composed; the materials the compose sent.</summary>
+		internal static string BuyAndCompose(WebServer server, int nFormula)
+		{
+			Player.Tap("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/" + nFormula);
+			StartupScene.Frames(1);
+			Player.Tap("obj_buyBtn");
+			StartupScene.Frames(2);
+			Player.TapFor(server, "btn_yes", "item/compose_formula_buy");
+			Util.PopupBox.GetInstance().DeletePopupAll();
+			StartupScene.Frames(1);
+			Player.Tap("obj_compose");
+			StartupScene.Frames(2);
+			Player.TapFor(server, "btn_yes", WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE));
+			Util.PopupBox.GetInstance().DeletePopupAll();
+			return (string)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE)).Value)["material_list"];
+		}
+
 		[Fact]
 		public void EachShippedFormulaBoughtComposesFromFiveDifferentOwnedCards()
 		{
@@ -23,19 +40,7 @@ namespace Game.Tests
 					for (int i = 0; i < 2; i++)
 					{
 						// The formula bought, then composed: each slot sends an owned card of its own.
-						Player.Tap("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/" + i);
-						StartupScene.Frames(1);
-						Player.Tap("obj_buyBtn");
-						StartupScene.Frames(2);
-						Player.TapFor(server, "btn_yes", "item/compose_formula_buy");
-						Util.PopupBox.GetInstance().DeletePopupAll();
-						StartupScene.Frames(1);
-						Player.Tap("obj_compose");
-						StartupScene.Frames(2);
-						Player.TapFor(server, "btn_yes", WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE));
-						Util.PopupBox.GetInstance().DeletePopupAll();
-						string sent = (string)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE)).Value)["material_list"];
-						string[] slots = sent.Split('|');
+						string[] slots = BuyAndCompose(server, i).Split('|');
 						Assert.Equal(5, slots.Distinct().Count());
 						Assert.DoesNotContain(slots, s => s.StartsWith("-1"));
 					}

@@ -195,17 +195,7 @@ namespace Game.Tests
 					Assert.True(Player.RunUntil(() => GameObject.Find("Mix_formula(Clone)") != null));
 					StartupScene.Frames(3);
 					// The first formula bought, then composed.
-					Player.Tap("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/0");
-					StartupScene.Frames(1);
-					Player.Tap("obj_buyBtn");
-					StartupScene.Frames(2);
-					Player.TapFor(server, "btn_yes", "item/compose_formula_buy");
-					Util.PopupBox.GetInstance().DeletePopupAll();
-					StartupScene.Frames(1);
-					Player.Tap("obj_compose");
-					StartupScene.Frames(2);
-					Player.TapFor(server, "btn_yes", WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE));
-					Util.PopupBox.GetInstance().DeletePopupAll();
+					CardTests8.BuyAndCompose(server, 0);
 					Player.Tap("Frame_Top/btnReturn");
 					Assert.True(Player.RunUntil(() => GameObject.Find("MainLobbyPage(Clone)") != null && !Player.Locked));
 				});
