@@ -167,6 +167,7 @@ public class SetdeckInfo : MonoBehaviour
         if (m_MainBG[0].activeSelf == true)
         {
             Network_Web.Net_Data.GetInstance().nGuerrillaCheck = -1;
+            Network_Web.Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 
             // The parent's name is used as the popup's index for DeletePopup. int.Parse throws if
             // the name is not numeric.

@@ -219,12 +219,16 @@ namespace Game.Tests
 			});
 		}
 
-		/// <summary>The set-deck popup opened from the team page: its close button removes it.</summary>
+		/// <summary>The set-deck popup opened from the lobby, then from the team page: its close button removes it, and the lobby's buttons answer again.</summary>
 		[Fact]
 		public void TheSetDeckPopupsCloseButtonClosesIt()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 				Player.NoExceptions(() => {
+					for (int i = 0; i < 2; i++) {
+						lobby.Tap("MainLobbyPage(Clone)/btnSetDeck");
+						lobby.Tap(UnityEngine.Object.FindObjectOfType<SetdeckInfo>().name + "/btnClose");
+					}
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 					lobby.Tap("TeamManagerment(Clone)/btnSetDeckInfo");
 					lobby.Tap(UnityEngine.Object.FindObjectOfType<SetdeckInfo>().name + "/btnClose");
