@@ -774,8 +774,37 @@ public partial class Net_Recv
 	}
 
 	/// <summary>
+	/// The player's donations of each kind (the list is kept when the reply has none): donation_list
+	/// [[donate_idx, type (0 player cards, 1 equipment, 2 goods), item_type, today_count,
+	/// today_max, total_count, remain_time], ...].
+	/// </summary>
+	private static void SocialReadDonations(JSonUnity jsonUnity)
+	{
+		JSonUnityArray ja = jsonUnity.GetArrayWithKey("donation_list");
+		if(ja == null)
+			return;
+
+		List<ClubManager.CLUB_DONATION_INFO> list = PlayerData.GetInstance().getClubManager().getDonationList();
+		list.Clear();
+		for(int i = 0; i < ja.Count; i++)
+		{
+			JSonUnityArray row = ja.GetArrayWithIndex(i);
+			ClubManager.CLUB_DONATION_INFO st = new ClubManager.CLUB_DONATION_INFO();
+			st.index					= row.GetValueWithIndexInt(0);
+			st.type						= row.GetValueWithIndexInt(1);
+			st.itemtype					= row.GetValueWithIndexInt(2);
+			st.todayDonationCount		= row.GetValueWithIndexInt(3);
+			st.todatMaxDonationCount	= row.GetValueWithIndexInt(4);
+			st.totalDonationItemCount	= row.GetValueWithIndexInt(5);
+			st.remainTime				= row.GetValueWithIndexInt(6);
+			list.Add(st);
+		}
+	}
+
+	/// <summary>
 	/// The player's own club (club_info) and place in it: my_position (0 member, 1 sub-manager,
-	/// 2 master), my_grade, my_exp, visit_today, visit_count, visit_present.
+	/// 2 master), my_grade, my_exp, visit_today, visit_count, visit_present, and the donations
+	/// (donation_list).
 	/// </summary>
 	private static void SocialReadMyClub(JSonUnity jsonUnity)
 	{
@@ -793,6 +822,7 @@ public partial class Net_Recv
 		cm.VisitToday		= GetKeyInt(jsonUnity, "visit_today", cm.VisitToday ? 1 : 0) == 1;
 		cm.VisitCount		= GetKeyInt(jsonUnity, "visit_count", cm.VisitCount);
 		cm.VisitPresent		= GetKeyInt(jsonUnity, "visit_present", cm.VisitPresent);
+		SocialReadDonations(jsonUnity);
 		info.bJoin = true;
 		info.bBoss = cm.ClubBoss;
 	}
@@ -826,7 +856,7 @@ public partial class Net_Recv
 		page.SetGridItem();
 	}
 
-	// keys: club_info [club row], guny, cash, my_position, my_grade, my_exp
+	// keys: club_info [club row], guny, cash, my_position, my_grade, my_exp, donation_list [donation rows]
 	/// <summary>
 	/// The club is made, with the player as its master; the club house opens.
 	/// </summary>
@@ -843,7 +873,7 @@ public partial class Net_Recv
 		ViewManager.GetInstance().ChangeView(eMANU.CLUBHOUSE);
 	}
 
-	// keys: make_user_grade, make_money_type, make_money, is_join, club_info [club row], my_position, my_grade, my_exp, visit_today, visit_count, visit_present, club_list [club rows], join_list [club rows]
+	// keys: make_user_grade, make_money_type, make_money, is_join, club_info [club row], my_position, my_grade, my_exp, visit_today, visit_count, visit_present, donation_list [donation rows], club_list [club rows], join_list [club rows]
 	/// <summary>
 	/// What making a club costs, and the player's club: a member goes to the club house, anyone
 	/// else to the club list with the clubs recommended and those asked to join.
@@ -1099,10 +1129,10 @@ public partial class Net_Recv
 			ClubHouse.GetInstance().Reflashed_UserInfoPage(0);
 	}
 
-	// keys: club_money, club_exp, my_exp, guny, cash
+	// keys: club_money, club_exp, my_exp, guny, cash, donation_list [donation rows]
 	/// <summary>
-	/// The donation is in the club's safe; donated cards (clubDonationIndex 3) leave the player's
-	/// cards.
+	/// The donation is in the club's safe and counted in the donations the choice popup shows;
+	/// donated cards (clubDonationIndex 3) leave the player's cards.
 	/// </summary>
 	void Web_Parsing_CLUB_DONATE(JSonUnity jsonUnity)
 	{
@@ -1112,6 +1142,10 @@ public partial class Net_Recv
 		info.exp	= GetKeyInt(jsonUnity, "club_exp", info.exp);
 		cm.MyExp	= GetKeyInt(jsonUnity, "my_exp", cm.MyExp);
 		ReadMoney(jsonUnity);
+		SocialReadDonations(jsonUnity);
+		ClubContribute_Select select = Object.FindObjectOfType<ClubContribute_Select>();
+		if(select != null)
+			select.InitClubDonationData();
 
 		if(Net_Data.GetInstance().clubDonationIndex == 3)
 		{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The club's equipment donation, from the lobby's club button, by taps on its views' buttons: its labels, tabs and close.</summary>
+	/// <summary>The club's donations, from the lobby's club button, by taps on their views' buttons: the equipment donation's labels, tabs and close; the donations' counts.</summary>
 	public class ClubTests2
 	{
 		static void Tap(Transform button)
@@ -44,6 +44,36 @@ namespace Game.Tests
 					lobby.Tap("ClubContribute_Select/btnClose");
 					Assert.Null(Object.FindObjectOfType<ClubContribute_Select>());
 					Assert.True(GameObject.Find("ClubHouse_ClubInfo/btn_Donate").activeInHierarchy);
+				});
+			}
+		}
+
+		/// <summary>The donation choice counts the day's donations of each kind against the day's limit, the contribution info all of them; a donation of bats moves both.</summary>
+		[Fact]
+		public void TheDonationPopupsCountTheDonationsAndADonationMovesThem()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("ClubButton");
+					Assert.True(Player.RunUntil(() => ClubHouseClubInfo.GetInstance() != null && !Player.Locked, 3f));
+					lobby.Tap("btn_Donate");
+					ClubContribute_Select select = Object.FindObjectOfType<ClubContribute_Select>();
+					Assert.Equal("0 / 20 MIDDLEPURPOSE_DESC_04", select.lbBatDonation.text);
+					Assert.Equal("0 / 10000", select.lbGoldDonation.text);
+					Assert.Matches(@"^ClubContribute_Text1 \d+:\d+:\d+$", select.lbRemainTime.text);
+					lobby.Tap("ClubContribute_Select/Item0");
+					lobby.Tap("ClubContribute_Select/btnDonate");
+					Transform popup = Object.FindObjectOfType<ClubPopupDonateItem>().transform;
+					Tap(popup.Find("scroll/reuseGrid/ClubPopupDonateItemList_2"));
+					Tap(popup.Find("btn_Ok"));
+					lobby.Sent(EnumList.eWEBCOMM.CLUB_DONATE);
+					Player.Answered();
+					StartupScene.Frames(2);
+					Assert.Equal("15 / 20 MIDDLEPURPOSE_DESC_04", select.lbBatDonation.text);
+					lobby.Tap("ClubContribute_Select/btnClose");
+					lobby.Tap("btn_Contribute");
+					Assert.Equal("배트 : [fff600]15[-] 개", Object.FindObjectOfType<ClubPopupContributeInfo>().labels[1].text);
 				});
 			}
 		}
