@@ -288,14 +288,17 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The team page's boast popup: its team power opens the power box, whose close closes it; its own close
-		/// closes it and puts the team page back.
+		/// The team page's boast popup: its team power opens the power box, whose close closes it; its boast saves
+		/// the picture and posts it, whose answer closes the popup with the post's notice, puts the team page back
+		/// and deletes the picture.
 		/// </summary>
 		[Fact]
-		public void TheBoastPopupsTeamPowerBoxAndCloseButtons()
+		public void TheBoastPopupsTeamPowerBoxAndBoastButtons()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
+				// (the sign-in's answers go to the game's delegate, as the download scene sets it)
+				SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 					Assert.True(Player.RunUntil(() => TeamManagerment.GetInstance() != null && !Player.Locked, 5f));
@@ -306,10 +309,10 @@ namespace Game.Tests
 					TapIn<TeamPowInfoBox>("btnClose");
 					Assert.Null(Object.FindObjectOfType<TeamPowInfoBox>());
 					TapIn<BoastPopup>("0.Boast/Anchor/Buttons/BoastButton");
-					Player.RunUntil(() => false, 2.5f);
-					TapIn<BoastPopup>("0.Boast/Anchor/Buttons/btn_Close");
+					Assert.True(Player.RunUntil(() => Object.FindObjectOfType<BoastPopup>() == null, 5f));
 				});
-				Assert.Null(Object.FindObjectOfType<BoastPopup>());
+				Assert.Equal("Utility_text18", Util.PopupBox.GetInstance().m_PopupList.Last().pObject.transform.Find("Desc").GetComponent<UILabel>().text);
+				Assert.False(System.IO.File.Exists(File_Mgr.FileManager.GetInstance().GetBoastName()));
 				Assert.Equal(Vector3.zero, TeamManagerment.GetInstance().m_TeamPage.transform.localPosition);
 			}
 		}
