@@ -32,8 +32,13 @@ namespace UnityPlayer
 					if (words.Length < 3 || !float.TryParse(words[1], out x) || !float.TryParse(words[2], out y)) break;
 					s_Touch = new Vector2(x, y);
 					return true;
+				case "drag":
+					string[] by = words.Length < 3 ? new string[0] : words[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					if (by.Length < 2 || !float.TryParse(by[0], out x) || !float.TryParse(by[1], out y)) break;
+					Drag(words[1], new Vector2(x, y));
+					return true;
 			}
-			Console.WriteLine("? commands: send OBJECT METHOD [ARG] | type OBJECT TEXT | touch X Y | show | quit");
+			Console.WriteLine("? commands: send OBJECT METHOD [ARG] | type OBJECT TEXT | touch X Y | drag OBJECT DX DY | show | quit");
 			return true;
 		}
 
@@ -63,6 +68,17 @@ namespace UnityPlayer
 		}
 
 		static Vector2? s_Touch;
+
+		// A finger put down on the object, moved by delta (UI units) and lifted, as the touch
+		// screen sends them to what it touches (a list's row passes them to its scroll view).
+		static void Drag(string name, Vector2 delta)
+		{
+			GameObject go = Find(name);
+			if (go == null) return;
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		}
 
 		// Keyboard text into the object's input, then the return key.
 		static void Type(string name, string text)
