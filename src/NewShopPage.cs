@@ -2975,7 +2975,7 @@ public class NewShopPage : MonoBehaviour
 					nPrice = (int)(nPrice - nPrice * ((float)rate * 0.000001f));
 				}
 
-				if(Utility.GetInstance().DB_Use_CardItemCheck(idx) || Utility.GetInstance().DB_Use_EquipItemCheck(idx))
+				if(Utility.GetInstance().DB_Use_CardItemCheck(idx, false) || Utility.GetInstance().DB_Use_EquipItemCheck(idx, false))
 				{
 					name = string.Empty;
 				}

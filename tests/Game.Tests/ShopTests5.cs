@@ -99,6 +99,34 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheItemTabListsItsSlotRowsAndTheGearSlotDraggedIntoViewIsBought()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData sent = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnShop");
+					TapFor(lobby.Server, "m_OpenButton1", EnumList.eWEBCOMM.ITEM_ITEMLIST);
+					// Six rows of the seven goods (four in the list's clip, and two), the card and social slots last.
+					Assert.Equal(new[] { "Item 0", "Item 10", "Item 26", "Item 27", "Item 19", "Item 99" },
+						NewShopPage.GetInstance().m_ScrollView[2].List.Select(item => item.Target.GetComponent<RewardCard>().m_CardName.text));
+					// A drag to the list's end brings in the gear slot's row; its price inbox buys it.
+					GameObject row = GameObject.Find("m_ScrollView2/Grid/3");
+					row.SendMessage("OnPress", true);
+					row.SendMessage("OnDrag", new Vector2(-900f, 0f));
+					row.SendMessage("OnPress", false);
+					Assert.True(Player.RunUntil(() => GameObject.Find("m_ScrollView2/Grid/6") != null, 3f));
+					Player.Tap("m_ScrollView2/Grid/6");
+					Player.Tap("inbox1/ItemBuyButton");
+					StartupScene.Frames(2);
+					sent = TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_EXPANDSLOT);
+				});
+				Assert.Equal(100, (int)sent["item_idx"]);
+				Assert.Equal(100, Data_Base.UserInfo.GetInstance().m_stUserInfo.nEquipSlot);
+			}
+		}
+
+		[Fact]
 		public void ADerbyStatTrainedOnTheShopsTrainingTabShowsItsNewLevel()
 		{
 			using (WebServer server = Web.Start(true))
