@@ -342,6 +342,8 @@ namespace GameManager
 					if (_defType == 0)
 						ChallengeData.GetInstance().SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_DP);		// 도전 모드 미션: 내 팀 수비의 병살
 					return;
+				case EnumList.JUDGMENT_TYPE.OUT_RUNNER:
+					return;		// 주자가 아웃되고 타자는 살아 나간 야수 선택: 타수만, 안타가 아니다
 			}
 			// 타자 주자가 살아 나간 안타
 			EnumList.RECORDING hit;

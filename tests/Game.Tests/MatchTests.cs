@@ -329,6 +329,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ARunnerForcedOutWhileTheBatterReachesFirstIsAnAtBatWithoutAHit()
+		{
+			using (Field field = new Field(9, false))
+			{
+				Player.NoExceptions(() => {
+					// The leadoff batter's ground ball: the runner on first is forced at second, the batter is safe at first.
+					BatterInfo leadoff = MM.Match_Get_Batter(0, 0);
+					field.Play();
+					baseBallManager.CRUNNER(1).Runner_Set(8, EnumList.RUNNER_STATE.WAIT_LEAD, -1, 0, 8, -1);
+					baseBallManager.CRUNNER(1).Set_Obj(1, -1, false);
+					MM.Match_jugment_NetSetting(EnumList.NET_JUDGMENT_TYPE.OUT, 1, EnumList.COUNT_TYPE.OUT_RUNNER, (int)EnumList.BASE_TYPE.BASE_2);
+					baseBallManager.CRUNNER(0).m_data.m_base = 1;
+					MM.Change_State(EnumList.MATCH_STATE.JUDGEMENT_EVENT);
+					MM.lateupdate();
+					field.Play();
+					Assert.Equal(0, baseBallManager.CRUNNER(1).m_data.m_idx);
+					Assert.Equal(EnumList.AB_RESULT.OUT, (EnumList.AB_RESULT)leadoff.AB_RESULT[0]);
+					Assert.Equal(1, leadoff.Get_Record(EnumList.BAT_RECORD.AB, 1));
+					Assert.Equal(0, leadoff.Get_RecordHIT(1));
+					Assert.Equal(0, MM.Match_Get_Pitcher(1, 0).Get_Record(EnumList.PIT_RECORD.H, 1));
+				});
+			}
+		}
+
+		[Fact]
 		public void ThreeStrikesMakeAnOutAFoulIsAStrikeOnlyBelowTwoAndThreeOutsChangeSides()
 		{
 			using (Field field = new Field(9, false))
