@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, the week of the last reward check and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +43,14 @@ namespace Server
 			public JsonArray Uniforms = new JsonArray();
 			/// <summary>The login's game_account_info: the slot sizes expansions raise.</summary>
 			public JsonArray Account = new JsonArray();
+			/// <summary>The server week of the account's last reward check (raven/verifyrm); 0 none.</summary>
+			public int LastWeek;
+		}
+
+		/// <summary>The server week: the weeks (Monday to Sunday) counted to today's date.</summary>
+		static int ServerWeek
+		{
+			get { return (DateTime.Today - DateTime.MinValue).Days / 7; }
 		}
 
 		readonly Dictionary<int, Progress> m_Progress = new Dictionary<int, Progress>();
@@ -121,7 +129,8 @@ namespace Server
 		/// leaves the list; a challenge stage's stars (its best) count in the challenge's info and a star
 		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
 		/// its card; a slot expansion enlarges the slot its item names by a step, and the login gives the
-		/// sizes; a withdrawal stays until called back.
+		/// sizes; a withdrawal stays until called back; the login gives the server week and the week of
+		/// the account's last reward check (none before the first).
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -157,6 +166,11 @@ namespace Server
 					if (reply["newComebackMissionInfo"] != null)
 					{
 						reply["newComebackMissionInfo"] = new JsonArray(p.NewUser.Select(n => (JsonNode)n).ToArray());
+					}
+					if (reply["socialAccountInfo"] is JsonArray social)
+					{
+						social[1] = ServerWeek;
+						social[9] = p.LastWeek;
 					}
 					if (reply["game_account_info"] is JsonArray account && account.Count == p.Account.Count)
 					{
@@ -380,6 +394,9 @@ namespace Server
 					{
 						reply["leave_state"] = m_Leaving.Contains(key) ? 1 : 0;
 					}
+					break;
+				case "raven/verifyrm":
+					p.LastWeek = ServerWeek;
 					break;
 				case "message/receive":
 					if (body["gift_idx_list"] is JsonArray taken)
