@@ -797,6 +797,7 @@ public class MainLobbyPage : MonoBehaviour
         LeftPromotion();//check left promotion
 
 		if ( !bTuto ) {
+			Menu_WeekReward.GetInstance().Init_WeekReward();
 			if ( Network_Web.Net_Data.GetInstance().nTodayCheck == 0 ) {
 				if ( PlayerData.GetInstance().GetEventBookCompleted() ) {
 					PopupBox.GetInstance().SetTutorialNoticeBox( 3 );

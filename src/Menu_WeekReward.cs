@@ -120,17 +120,18 @@ public class Menu_WeekReward	{
 	}
 	
 	/// <summary>
-	/// The state's integer value is the index into both the local arrays and m_stGlobalInfo. Any
-	/// such state must stay below 6, the length of the arrays.
+	/// The state's integer value is the index into the local arrays. Any such state must stay
+	/// below 6, the length of the arrays. m_stGlobalInfo is kept by the mode asked for, one above
+	/// the state (HR_SINGLE 2 asks mode 3, HR_ONLINE 3 mode 4, BATTLE_TOTAL 1 mode 2).
 	/// </summary>
 	private void Set_WeekRewardData(MENU_WEEKREWARD _state) {
-		m_weekrank[(int)_state] = Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state].rank;
-		m_weekscore[(int)_state] = Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state].score;
+		m_weekrank[(int)_state] = Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state + 1].rank;
+		m_weekscore[(int)_state] = Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state + 1].score;
 		//...set_Reward도 여기에서 함.
-		if (Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state].lastSeasonReward != null && Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state].lastSeasonReward.Count > 0) {
+		if (Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state + 1].lastSeasonReward != null && Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state + 1].lastSeasonReward.Count > 0) {
 			// Rewards build up across the modes in the order they are fetched. Only INIT empties
 			// the list.
-			m_weekrewardItem.AddRange( Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state].lastSeasonReward );
+			m_weekrewardItem.AddRange( Network_Web.FenreToData.GetInstance().m_stGlobalInfo[(int)_state + 1].lastSeasonReward );
 		}
 	}
 	// 친구 랭킹이 끝난 뒤....

@@ -125,10 +125,13 @@ public partial class Net_Recv
 	// keys: new_mail
 	/// <summary>
 	/// The platform's rewards are now in the mail box. Called with null when the check failed
-	/// during login: nothing was delivered, and the login goes on.
+	/// during login: nothing was delivered, and the login goes on. A check the week reward sent
+	/// (no coupon's) goes on to its result popup.
 	/// </summary>
 	void Web_Parsing_RAVEN_VERIFYRM(JSonUnity jsonUnity)
 	{
+		if(jsonUnity != null && !MenuDirector.GetInstance().m_bCoupon)
+			Menu_WeekReward.GetInstance().CallBack_Raven_verifyrmRM();
 		MenuDirector.GetInstance().m_bCoupon = false;
 		if(jsonUnity == null)
 			return;

@@ -54,6 +54,8 @@ namespace Game.Tests
 			Net_Recv.GetInstance().m_bCreateTeam = false;
 			Login(server, "111");
 			Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && !Player.Locked));
+			// (and the new account's weekly rank reward, which the entry asks for)
+			Player.Answered();
 			StartupScene.Frames(2);
 		}
 

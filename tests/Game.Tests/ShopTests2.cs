@@ -192,29 +192,40 @@ namespace Game.Tests
 		[Fact]
 		public void TheWeeklyRankRewardIsAskedForOncePerServerWeek()
 		{
-			using (WebServer server = Web.Start())
+			// The login's server week (12) is past the account's last (11); the ranking server places the player 7th.
+			WebServer server = Player.EnterLobby(json => {
+				json["login"]["socialAccountInfo"][1] = 12;
+				json["login"]["socialAccountInfo"][9] = 11;
+				json["marble/globalinfo"]["rank"] = 7;
+			});
+			try
 			{
-				NewAccount();
-				// The caller of Init_WeekReward is not in the tree; the ranking server's three global
-				// ranks, then the reward check.
-				server.AnswerPath("marble/globalinfo", "\"rank\":7,\"score\":0,\"totalMember\":100,\"lastSeasonReward\":[],\"rankEndUtcTimeStamp\":0,\"serverUtcTimeStamp\":0,\"scoreList\":[]");
-				server.Answer(EnumList.eWEBCOMM.RAVEN_VERIFYRM, "\"new_mail\":1");
-				Net_Data.GetInstance().m_bNewIcon_Mail = false;
-				UserInfo.GetInstance().m_stUserInfo.nServerWeek = 12;
-				UserInfo.GetInstance().m_stUserInfo.nLastServerWeek = 11;
-
-				Player.NoExceptions(() => {
-					Menu_WeekReward.GetInstance().Init_WeekReward();
-					Assert.True(Player.RunUntil(() => server.Requests.Count == 4 && Net_Data.GetInstance().m_bNewIcon_Mail, 2f));
-				});
-
-				Assert.Equal(new[] { 3, 4, 2 }, server.Requests.GetRange(0, 3).ConvertAll(r => (int)JsonMapper.ToObject(r.Value)["mode"]).ToArray());
-				Assert.Equal(WebServer.PathOf(EnumList.eWEBCOMM.RAVEN_VERIFYRM), server.Requests[3].Key);
+				// The lobby's entry asked for the home-run single, home-run online and battle places, then the
+				// reward check, whose answer shows the places (no battle score: no friends' place).
+				Transform popup = null;
+				Player.NoExceptions(() => Assert.True(Player.RunUntil(() => (popup = Object.FindObjectsOfType<PopupCtrl>().Select(p => p.transform).FirstOrDefault(p => p.Find("Desc2") != null)) != null)));
+				string[] week = server.Requests.Select(r => r.Key).Where(k => k.StartsWith("marble/") || k == WebServer.PathOf(EnumList.eWEBCOMM.RAVEN_VERIFYRM)).ToArray();
+				Assert.Equal(new[] { "marble/globalinfo", "marble/globalinfo", "marble/globalinfo", WebServer.PathOf(EnumList.eWEBCOMM.RAVEN_VERIFYRM) }, week);
+				Assert.Equal(new[] { 3, 4, 2 }, server.Requests.Where(r => r.Key == "marble/globalinfo").Select(r => (int)JsonMapper.ToObject(r.Value)["mode"]).ToArray());
+				Assert.Equal("Menu_WeekReward_text1 7 7", popup.Find("Desc").GetComponent<UILabel>().text);
+				Assert.Equal("Menu_WeekReward_text2 7 -", popup.Find("Desc2").GetComponent<UILabel>().text);
 				Assert.Equal(12, UserInfo.GetInstance().m_stUserInfo.nLastServerWeek);
+				Player.NoExceptions(() => Player.Tap(popup.name + "/btn_ok"));
+				StartupScene.Frames(2);
+				Assert.True(popup == null);
 
-				Menu_WeekReward.GetInstance().Init_WeekReward();
-				Runner.RunFrames(10);
-				Assert.Equal(4, server.Requests.Count);
+				// Another entry in the same week asks nothing again.
+				int nBefore = server.Requests.Count;
+				Player.NoExceptions(() => {
+					UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.LOBBY);
+					Player.Answered();
+				});
+				Assert.Contains(server.Requests.Skip(nBefore), r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOBBYCHECK));
+				Assert.DoesNotContain(server.Requests.Skip(nBefore), r => r.Key.StartsWith("marble/"));
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
 			}
 		}
 

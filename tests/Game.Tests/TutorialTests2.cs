@@ -31,6 +31,8 @@ namespace Game.Tests
 						Player.Tap("TutorialPopUp/m_skipPopup/btnYes");
 						// The step's save, a new login with the team, and the lobby on it.
 						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
+						// (and the new account's weekly rank reward, which the entry asks for)
+						Player.Answered();
 					});
 					string[] paths = server.Requests.Select(r => r.Key).ToArray();
 					int nSave = server.Requests.FindIndex(r => r.Key == "game/tutorialsave" && (int)LitJson.JsonMapper.ToObject(r.Value)["type"] == -1);

@@ -25,6 +25,8 @@ namespace Game.Tests
 			typeof(Mission_NewReturnUserMgr).GetField("m_Instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			// (and the mission page's tab kept for a return to it, which its page's back button forgets)
 			typeof(MissionPage).GetField("m_TabIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, -1);
+			// (and the weekly rank reward an earlier test's login left due, which a lobby entry would start)
+			Data_Base.UserInfo.GetInstance().m_stUserInfo.nLastServerWeek = Data_Base.UserInfo.GetInstance().m_stUserInfo.nServerWeek;
 			WebServer server = new WebServer(bReplies ? System.IO.Path.Combine(System.AppContext.BaseDirectory, "replies.json") : null);
 			server.Start();
 			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
