@@ -127,6 +127,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheItemTabsFirstGoodIsBoughtByItsBundleButton()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData sent = null;
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnShop");
+					TapFor(lobby.Server, "m_OpenButton1", EnumList.eWEBCOMM.ITEM_ITEMLIST);
+					// Item 0 (the account holds one), selected on opening, in the bundles' inbox.
+					Assert.True(NewShopPage.GetInstance().inbox[0].activeSelf);
+					Player.Tap("inbox0/BundleBuyButton0");
+					StartupScene.Frames(2);
+					sent = TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_USEITEMBUY);
+				});
+				Assert.Equal(0, (int)sent["shop_index"]);
+				Assert.Equal(1, (int)sent["bundle"]);
+				Assert.Equal(2, Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 0).nCount);
+			}
+		}
+
+		[Fact]
 		public void ADerbyStatTrainedOnTheShopsTrainingTabShowsItsNewLevel()
 		{
 			using (WebServer server = Web.Start(true))
