@@ -850,6 +850,8 @@ public partial class CardEnchantPopup : MonoBehaviour {
             m_LvCard_BG[i].name = (-1).ToString();
         }
 
+        // The material list is made again from the owned cards, the used materials gone.
+        m_TeamData.Init3();
         SetLevelUp(true);
 
         // If the material view was swapped, MatChangeBtn is called again to return it to the state

@@ -1,6 +1,7 @@
-// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought and a withdrawal.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -16,6 +17,8 @@ namespace Server
 		static readonly Dictionary<int, int> s_FormulaCards = new Dictionary<int, int> { { 1, 200003 }, { 2, 100002 } };
 		/// <summary>The slot each expansion item the client sends (item_idx) enlarges, as its place in the login's game_account_info, by how much (its popups' tiers: cards 50 to 300, social 500 to 1000, gear 50 to 200), and its field in the expansion's reply.</summary>
 		static readonly Dictionary<int, (int, int, string)> s_SlotItems = new Dictionary<int, (int, int, string)> { { 19, (3, 50, "slot") }, { 99, (5, 250, "social_slot") }, { 100, (6, 50, "equip_slot") } };
+		/// <summary>What a level-up reads of a card's grade, as the game ships them (c_dbfile/cardGrade_baseScore, levelUp_scoreProb): a material's worth, the exp each level asks (level n, n times it) and the top level.</summary>
+		static readonly Dictionary<int, (int, int, int)> s_GradeLevels = new Dictionary<int, (int, int, int)> { { 1, (100, 150, 10) }, { 2, (200, 300, 12) }, { 3, (300, 450, 14) } };
 		/// <summary>The first serial of the cards an account buys, past the ones the replies name.</summary>
 		const int FirstBoughtSerial = 5001;
 
@@ -43,6 +46,9 @@ namespace Server
 			public JsonArray Uniforms = new JsonArray();
 			/// <summary>The login's game_account_info: the slot sizes expansions raise.</summary>
 			public JsonArray Account = new JsonArray();
+			/// <summary>The cards an enchant used up, and the enchanted cards' level and exp, by serial.</summary>
+			public readonly HashSet<int> CardsUsed = new HashSet<int>();
+			public readonly Dictionary<int, (int, long)> CardLevels = new Dictionary<int, (int, long)>();
 		}
 
 		readonly Dictionary<int, Progress> m_Progress = new Dictionary<int, Progress>();
@@ -121,7 +127,8 @@ namespace Server
 		/// leaves the list; a challenge stage's stars (its best) count in the challenge's info and a star
 		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
 		/// its card; a slot expansion enlarges the slot its item names by a step, and the login gives the
-		/// sizes; a withdrawal stays until called back.
+		/// sizes; an enchant uses up its materials and levels the card by the exp they give, as the login
+		/// then lists them; a withdrawal stays until called back.
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -144,6 +151,14 @@ namespace Server
 						foreach (JsonNode card in p.Cards)
 						{
 							owned.Add(card.DeepClone());
+						}
+						foreach (JsonNode card in owned.Where(c => p.CardsUsed.Contains((int)c[0])).ToList())
+						{
+							owned.Remove(card);
+						}
+						foreach (JsonNode card in owned.Where(c => p.CardLevels.ContainsKey((int)c[0])))
+						{
+							card[4] = p.CardLevels[(int)card[0]].Item1;
 						}
 					}
 					if (reply["achieve_info"] != null)
@@ -196,6 +211,32 @@ namespace Server
 							have.Add(0);
 							p.Cards.Add(have);
 						}
+					}
+					break;
+				case "game/cardenchant":
+					// (as the level tab's preview adds them: each material's worth and exp go to the card, whose level is the first
+					// one whose exp its own falls short of, at most its grade's top; the materials are used up, but for the
+					// line-up's, which the login's line-up, kept as the file gives it, still names)
+					int nEnchanted = Int(sent, "account_player_idx");
+					(int, long) kept;
+					long lExp = p.CardLevels.TryGetValue(nEnchanted, out kept) ? kept.Item2 : 0;
+					string materials;
+					foreach (int nMaterial in (sent.TryGetValue("material_list", out materials) ? materials.Trim('"') : "").Split('|', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse))
+					{
+						lExp += s_GradeLevels[CardGrade(p, nMaterial)].Item1 + (p.CardLevels.TryGetValue(nMaterial, out kept) ? kept.Item2 : 0);
+						if (!(FileReply("login")?["lineup_info"] as JsonArray ?? new JsonArray()).Any(r => (int)r[2] == nMaterial))
+						{
+							p.CardsUsed.Add(nMaterial);
+						}
+					}
+					int nGrade = CardGrade(p, nEnchanted);
+					int nWas = p.CardLevels.TryGetValue(nEnchanted, out kept) ? kept.Item1 : (int)(Owned(p, nEnchanted)?[4] ?? 1);
+					p.CardLevels[nEnchanted] = (Math.Max(nWas, (int)Math.Min(s_GradeLevels[nGrade].Item3, lExp / s_GradeLevels[nGrade].Item2 + 1)), lExp);
+					if (reply["level"] != null)
+					{
+						reply["level"] = p.CardLevels[nEnchanted].Item1;
+						reply["exp"] = lExp;
+						reply["grade"] = nGrade;
 					}
 					break;
 				case "game/missionandachievesave":
@@ -417,6 +458,27 @@ namespace Server
 				reply["new_mail"] = mail.Count > 0 ? 1 : 0;
 			}
 			return Inner(reply.ToJsonString(s_Plain));
+		}
+
+		/// <summary>The account's card of that serial, as the login lists it: [serial, card, type, state, level, lock]; null for none.</summary>
+		JsonNode Owned(Progress p, int nSerial)
+		{
+			return (FileReply("login")?["have_player_info"] as JsonArray ?? new JsonArray()).Concat(p.Cards).FirstOrDefault(c => (int)c[0] == nSerial);
+		}
+
+		/// <summary>The grade of the account's card of that serial, from the shipped card tables beside the program (c_dbfile/*_card: the card, then its grade third).</summary>
+		int CardGrade(Progress p, int nSerial)
+		{
+			string card = Owned(p, nSerial)?[1]?.ToString();
+			foreach (string table in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Assets"), "*_card.bytes", SearchOption.AllDirectories))
+			{
+				string[] row = File.ReadLines(table).Select(l => l.Split('\t')).FirstOrDefault(r => r[0] == card);
+				if (row != null)
+				{
+					return int.Parse(row[2]);
+				}
+			}
+			return 1;
 		}
 
 		/// <summary>How many cards the shop's goods list (its reply to the card shop's list) gives for a pack's bundle (1 based); 1 when it names none.</summary>

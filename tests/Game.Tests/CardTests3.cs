@@ -137,13 +137,26 @@ namespace Game.Tests
 					StartupScene.Frames(3);
 				});
 				Assert.Equal(1001L, (long)body["account_player_idx"]);
-				Assert.Equal(2, ((string)body["material_list"]).Split('|').Length);
-				// The reply's level 2 on the popup, as on the team, with the used materials gone
-				// (no preview of a further level blinks in).
+				string[] used = ((string)body["material_list"]).Split('|');
+				Assert.Equal(2, used.Length);
+				// The level the two grade-3 materials' exp makes (600: Lv.5, as the tab's preview) on the popup, as on the team,
+				// with the used materials gone (no preview of a further level blinks in).
 				Assert.Equal(0, Util.Card_Utill.GetInstance().Get_Sum_MatExp());
 				Player.RunUntil(() => false, 2.5f);
-				Assert.Equal("Lv.2", Label("m_LvText0"));
-				Assert.Equal(2, Util.Utility.G_GetInt(PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].g_level));
+				Assert.Equal("Lv.5", Label("m_LvText0"));
+				Assert.Equal(5, Util.Utility.G_GetInt(PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[0].g_level));
+				// Two more from the list made again: other cards, whose exp the server adds to the card's.
+				Player.NoExceptions(() => {
+					lobby.Tap("m_ScrollView0/Grid/0");
+					lobby.Tap("m_ScrollView0/Grid/1");
+					lobby.Tap("m_LvGradeButton0");
+					Assert.True(Player.RunUntil(() => lobby.Server.Requests.Count(r => r.Key == "game/cardenchant") == 2 && !Player.Locked, 5f));
+					Player.RunUntil(() => false, 2.5f);
+				});
+				used = used.Concat(((string)lobby.Sent(EnumList.eWEBCOMM.GAME_CARDENCHANT)["material_list"]).Split('|')).ToArray();
+				Assert.Equal(4, used.Distinct().Count());
+				Assert.Equal("Lv.9", Label("m_LvText0"));
+				Assert.DoesNotContain(PlayerData.GetInstance().m_stHavePlayer.m_HPInfo.Take(PlayerData.GetInstance().m_stHavePlayer.count), card => used.Contains(card.serial_idx.ToString()));
 			}
 		}
 
