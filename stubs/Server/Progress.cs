@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, today's player bought and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,6 +49,8 @@ namespace Server
 			/// <summary>The cards an enchant used up, and the enchanted cards' level and exp, by serial.</summary>
 			public readonly HashSet<int> CardsUsed = new HashSet<int>();
 			public readonly Dictionary<int, (int, long)> CardLevels = new Dictionary<int, (int, long)>();
+			/// <summary>The day today's player was last bought.</summary>
+			public DateTime TodayScouted;
 		}
 
 		readonly Dictionary<int, Progress> m_Progress = new Dictionary<int, Progress>();
@@ -128,7 +130,8 @@ namespace Server
 		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
 		/// its card; a slot expansion enlarges the slot its item names by a step, and the login gives the
 		/// sizes; an enchant uses up its materials and levels the card by the exp they give, as the login
-		/// then lists them; a withdrawal stays until called back.
+		/// then lists them; today's player bought is told by the day's lists; a withdrawal stays until
+		/// called back.
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -237,6 +240,16 @@ namespace Server
 						reply["level"] = p.CardLevels[nEnchanted].Item1;
 						reply["exp"] = lExp;
 						reply["grade"] = nGrade;
+					}
+					break;
+				case "game/scouttodayplayer":
+					p.TodayScouted = DateTime.Today;
+					break;
+				case "game/playerlist":
+				case "game/todayplayerinfo":
+					if (reply["today_scout"] != null)
+					{
+						reply["today_scout"] = p.TodayScouted == DateTime.Today ? 1 : 0;
 					}
 					break;
 				case "game/missionandachievesave":

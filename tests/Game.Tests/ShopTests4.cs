@@ -50,6 +50,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TodaysPlayerBoughtFromTheLobbyIsNotSoldAgainByTheShopThatDay()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				WebServer server = lobby.Server;
+				Player.NoExceptions(() => {
+					Player.TapFor(server, "btnTodayPlayer", WebServer.PathOf(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO));
+					// (not bought yet: no signed mark)
+					Assert.False(Object.FindObjectOfType<TodayScoutPopup>().m_TodayScout.activeSelf);
+					Player.TapFor(server, Object.FindObjectOfType<TodayScoutPopup>().name + "/m_YesBtnType0", WebServer.PathOf(EnumList.eWEBCOMM.GAME_SCOUTTODAYPLAYER));
+					OpenScoutTab(server);
+					Player.Answered();
+					Player.Tap("TodayScoutBtn0");
+					StartupScene.Frames(2);
+				});
+				// The scout tab's goods tell it bought: its offer shows as signed, with no yes button to buy it.
+				TodayScoutPopup popup = Object.FindObjectOfType<TodayScoutPopup>();
+				Assert.False(popup.m_YesBtnType[0].activeSelf);
+				Assert.True(popup.m_TodayScout.activeSelf);
+			}
+		}
+
+		[Fact]
 		public void TheStressBarsButtonTogglesItsTextAndAPackThatFillsTheBarShowsTheRewardUntilItsYes()
 		{
 			using (WebServer server = Web.Start(true))
