@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, today's player bought and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, today's player bought, the season's goal re-draws and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,8 +49,9 @@ namespace Server
 			/// <summary>The cards an enchant used up, and the enchanted cards' level and exp, by serial.</summary>
 			public readonly HashSet<int> CardsUsed = new HashSet<int>();
 			public readonly Dictionary<int, (int, long)> CardLevels = new Dictionary<int, (int, long)>();
-			/// <summary>The day today's player was last bought.</summary>
+			/// <summary>The day today's player was last bought, and how many times this season's goals were drawn again.</summary>
 			public DateTime TodayScouted;
+			public int GoalRedraws;
 		}
 
 		readonly Dictionary<int, Progress> m_Progress = new Dictionary<int, Progress>();
@@ -130,8 +131,8 @@ namespace Server
 		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
 		/// its card; a slot expansion enlarges the slot its item names by a step, and the login gives the
 		/// sizes; an enchant uses up its materials and levels the card by the exp they give, as the login
-		/// then lists them; today's player bought is told by the day's lists; a withdrawal stays until
-		/// called back.
+		/// then lists them; today's player bought is told by the day's lists; the season's goal re-draws
+		/// are counted; a withdrawal stays until called back.
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -250,6 +251,16 @@ namespace Server
 					if (reply["today_scout"] != null)
 					{
 						reply["today_scout"] = p.TodayScouted == DateTime.Today ? 1 : 0;
+					}
+					break;
+				case "game/single_pennantracecreate":
+					p.GoalRedraws = 0;
+					break;
+				case "game/single_middlepurposereselect":
+					p.GoalRedraws++;
+					if (reply["retry_count"] != null)
+					{
+						reply["retry_count"] = p.GoalRedraws;
 					}
 					break;
 				case "game/missionandachievesave":

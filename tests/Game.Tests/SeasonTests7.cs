@@ -41,6 +41,10 @@ namespace Game.Tests
 						Player.Answered();
 						Assert.NotEqual(strDraw, PlayerPrefs.GetString("MiddlePurposeData"));
 						Assert.Equal("2000", GameObject.Find("m_middlePurposeSetting/m_PriceText").GetComponent<UILabel>().text);
+						// A second re-draw: the server counts it, so the third shows its own price.
+						Player.TapFor(server, "m_middlePurposeSetting/btn_Retry", "game/single_middlepurposereselect");
+						Player.Answered();
+						Assert.Equal("3000", GameObject.Find("m_middlePurposeSetting/m_PriceText").GetComponent<UILabel>().text);
 
 						// The goal kept spends the draw: the next goal's setting draws its own.
 						Player.Tap("m_Cover1");
