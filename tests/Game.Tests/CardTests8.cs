@@ -28,7 +28,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void EachShippedFormulaBoughtComposesFromFiveDifferentOwnedCards()
+		public void EachShippedFormulaShowsItsPriceAndBoughtComposesFromFiveDifferentOwnedCards()
 		{
 			WebServer server = Player.EnterLobby();
 			try
@@ -39,6 +39,10 @@ namespace Game.Tests
 					StartupScene.Frames(3);
 					for (int i = 0; i < 2; i++)
 					{
+						// The formula's price, its card's grade's (3, then 2).
+						Player.Tap("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/" + i);
+						StartupScene.Frames(1);
+						Assert.Equal(new[] { "3,000", "2,000" }[i], ScoutMixEffect.GetInstance().buyPrice.text);
 						// The formula bought, then composed: each slot sends an owned card of its own.
 						string[] slots = BuyAndCompose(server, i).Split('|');
 						Assert.Equal(5, slots.Distinct().Count());
