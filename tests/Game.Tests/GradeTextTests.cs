@@ -65,13 +65,12 @@ namespace Game.Tests
 			{
 				EquipCustom popup = null;
 				Player.NoExceptions(() => {
-					// A custom gear of a chosen part (item 163), used from the inventory.
-					UserInfo.GetInstance().DB_Insert_UseItem(3003, 1, 163);
+					// The account's custom gear of a chosen part (item 163), used from the inventory.
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 					lobby.Tap("TeamManagerment(Clone)/btnItem");
 					Assert.True(Player.RunUntil(() => HaveItemPage.GetInstance() != null && !Player.Locked));
 					StartupScene.Frames(3);
-					int index = System.Array.FindIndex(HaveItemPage.GetInstance().m_stHaveCardData[0][0].stUseItem, item => item.nSerialIdx == 3003);
+					int index = System.Array.FindIndex(HaveItemPage.GetInstance().m_stHaveCardData[0][0].stUseItem, item => item.nIdx == 163);
 					lobby.Tap("HaveItemPage(Clone)/m_Scroll0/Grid/" + index / 2 + "/m_SlotBack" + index % 2 + "/" + index);
 					lobby.Tap("HaveItemPage(Clone)/btnUse");
 					popup = Object.FindObjectOfType<EquipCustom>();

@@ -280,10 +280,9 @@ namespace Game.Tests
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
-					// A custom gear of a chosen part (item 163) besides the account's items.
-					UserInfo.GetInstance().DB_Insert_UseItem(3003, 1, 163);
+					// The account's custom gear of a chosen part (item 163).
 					HaveItemPage page = OpenItems(lobby);
-					int index = System.Array.FindIndex(page.m_stHaveCardData[0][0].stUseItem, item => item.nSerialIdx == 3003);
+					int index = System.Array.FindIndex(page.m_stHaveCardData[0][0].stUseItem, item => item.nIdx == 163);
 					lobby.Tap(Items + "m_Scroll0/Grid/" + index / 2 + "/m_SlotBack" + index % 2 + "/" + index);
 					lobby.Tap(Items + "btnUse");
 					EquipCustom popup = Object.FindObjectOfType<EquipCustom>();
@@ -300,7 +299,7 @@ namespace Game.Tests
 					Player.RunUntil(() => !Player.Locked, 5f);
 				});
 				Assert.Null(Object.FindObjectOfType<EquipCustom>());
-				Assert.Equal(3003L, (long)body["inventory_item_idx"]);
+				Assert.Equal(2006L, (long)body["inventory_item_idx"]);
 				Assert.Equal(1, (int)body["custom_type"]);
 				Assert.Equal(PlayerData.GetInstance().m_CustomEquipData[0].m_nTeamIdx, (int)body["team"]);
 				Assert.Equal(2, (int)body["parts"]);
