@@ -21,7 +21,7 @@ namespace Game.Tests
 			+ "\"game_account_info\":[5000,300,20,30,5,10,40,0,2,10,0],\"bat_info\":[5,5,600,0,0],\"ui_concept\":[0,0,0,0,0,0,1,0,0,0],"
 			+ "\"daily_mission_info\":[1,2,3],\"weekly_mission_info\":[],\"monthly_mission_info\":[],"
 			+ "\"have_player_info\":[],\"lineup_info\":[],\"item_info\":[],\"ddrPopupInfo\":[],\"gameInfo\":[10,4,3,5,2,6],"
-			+ "\"socialAccountInfo\":[1,30,0,0,25,1,1,0,1,29,0,1,1,1],\"accountEquipmentInfo\":[],\"attendanceDate\":[3,-1],\"clearRewardList\":[],"
+			+ "\"socialAccountInfo\":[1,30,0,0,25,1,1,0,1,30,0,1,1,1],\"accountEquipmentInfo\":[],\"attendanceDate\":[3,-1],\"clearRewardList\":[],"
 			+ "\"eventPopupInfo\":[],\"ddrButtonFlag\":[0,0,0,0]";
 
 		/// <summary>
