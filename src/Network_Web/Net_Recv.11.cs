@@ -235,9 +235,10 @@ public partial class Net_Recv
 		Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.LOGIN);
 	}
 
-	// keys (LOGIN): account_info [account_idx, db_num, nickname, team_idx (-1 none), level, exp, cur_exp_max, next_exp, grade]
+	// keys (LOGIN): account_info [account_idx, db_num, nickname, team_idx (-1 none), level, exp, cur_exp_max, next_exp, grade], tutorial ('1' for each tutorial step done, as the tutorial's save sends it)
 	/// <summary>
-	/// Who the player is. A team index of -1 (no team yet) leaves nTeamIndex and nTeamIdx at -1.
+	/// Who the player is. A team index of -1 (no team yet) leaves nTeamIndex and nTeamIdx at -1. The
+	/// tutorial steps the account has done are done again (none saved yet leaves them as they are).
 	/// </summary>
 	void parseAccountInfo(JSonUnity jsonUnity)
 	{
@@ -254,6 +255,11 @@ public partial class Net_Recv
 		P.m_stUserInfo.nCurExpMax	= ja.GetValueWithIndexInt(6);
 		P.m_stUserInfo.nNextExp		= ja.GetValueWithIndexInt(7);
 		P.m_stUserInfo.strGrade		= ja.GetValueWithIndex(8);
+
+		string strTutorial = jsonUnity.GetValueWithKey("tutorial") ?? string.Empty;
+		bool[] bTutorial = Database.GetInstance().m_stTutorial.bTutorialData;
+		for(int i = 0; i < strTutorial.Length && i < bTutorial.Length; i++)
+			bTutorial[i] = strTutorial[i] == '1';
 	}
 
 	// keys (LOGIN): notice_info [[index, carrier_id, mode, url], ...]

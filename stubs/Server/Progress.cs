@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, the week of the last reward check and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, the week of the last reward check, the tutorial steps done and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +45,8 @@ namespace Server
 			public JsonArray Account = new JsonArray();
 			/// <summary>The server week of the account's last reward check (raven/verifyrm); 0 none.</summary>
 			public int LastWeek;
+			/// <summary>The tutorial steps done, '1' for each, as the tutorial's save sends them; empty before the first.</summary>
+			public string Tutorial = string.Empty;
 		}
 
 		/// <summary>The server week: the weeks (Monday to Sunday) counted to today's date.</summary>
@@ -130,7 +132,8 @@ namespace Server
 		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
 		/// its card; a slot expansion enlarges the slot its item names by a step, and the login gives the
 		/// sizes; a withdrawal stays until called back; the login gives the server week and the week of
-		/// the account's last reward check (none before the first).
+		/// the account's last reward check (none before the first); the tutorial steps saved (all of them
+		/// once skipped) are the login's.
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -171,6 +174,10 @@ namespace Server
 					{
 						social[1] = ServerWeek;
 						social[9] = p.LastWeek;
+					}
+					if (reply["tutorial"] != null)
+					{
+						reply["tutorial"] = p.Tutorial;
 					}
 					if (reply["game_account_info"] is JsonArray account && account.Count == p.Account.Count)
 					{
@@ -394,6 +401,12 @@ namespace Server
 					{
 						reply["leave_state"] = m_Leaving.Contains(key) ? 1 : 0;
 					}
+					break;
+				case "game/tutorialsave":
+					p.Tutorial = (string)body["tutorial"];
+					break;
+				case "game/tutorialskip":
+					p.Tutorial = new string('1', (int)EnumList.eTUTORIAL.MAX);
 					break;
 				case "raven/verifyrm":
 					p.LastWeek = ServerWeek;

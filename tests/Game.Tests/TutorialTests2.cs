@@ -13,7 +13,7 @@ namespace Game.Tests
 	public partial class TutorialTests
 	{
 		[Fact]
-		public void TheTutorialSkippedAtTheTeamCreationsEndLoadsTheAccountAndOpensTheLobbyOnItsTeam()
+		public void TheTutorialSkippedAtTheTeamCreationsEndLoadsTheAccountAndOpensTheLobbyOnItsTeamAndStaysSkippedAtTheNextStart()
 		{
 			using (Server.Battle battle = Tcp.Start())
 			using (WebServer server = Web.Start(true))
@@ -33,6 +33,15 @@ namespace Game.Tests
 						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 						// (and the new account's weekly rank reward, which the entry asks for)
 						Player.Answered();
+						// The program started again on the account (no step done yet in it, no login): the title's login and start lead to a lobby with no step.
+						System.Array.Clear(Database.GetInstance().m_stTutorial.bTutorialData, 0, Database.GetInstance().m_stTutorial.bTutorialData.Length);
+						MenuDirector.GetInstance().m_bAutoLogin = false;
+						int nSent = server.Requests.Count;
+						FirstStart.ToTheTitle();
+						Assert.True(Player.RunUntil(() => GameObject.Find("Title(Clone)/Start") != null && !Player.Locked));
+						Player.Tap("Title(Clone)/Start");
+						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Skip(nSent).Any(r => r.Key == "game/lobbycheck") && !Player.Locked));
+						Assert.Null(GameObject.Find("TutorialPopUp"));
 					});
 					string[] paths = server.Requests.Select(r => r.Key).ToArray();
 					int nSave = server.Requests.FindIndex(r => r.Key == "game/tutorialsave" && (int)LitJson.JsonMapper.ToObject(r.Value)["type"] == -1);

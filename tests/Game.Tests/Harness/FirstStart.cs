@@ -42,15 +42,21 @@ namespace Game.Tests
 		/// </summary>
 		public static void ToTheNickname()
 		{
+			ToTheTitle();
+			Xunit.Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/SelectTeamPage") != null));
+			StartupScene.Frames(1);
+			Player.Tap("SelectTeamPage/Scroll/0");
+			Player.Tap("CreateTeamPage_New/Next");
+		}
+
+		/// <summary>The title: both terms ticked, then the login button.</summary>
+		public static void ToTheTitle()
+		{
 			Player.LoadScene("Menu_Login");
 			StartupScene.Frames(2);
 			Player.Tap("Agree0/0");
 			Player.Tap("Agree1/1");
 			Player.Tap("LoginKr");
-			Xunit.Assert.True(Player.RunUntil(() => GameObject.Find("CreateTeamPage_New/SelectTeamPage") != null));
-			StartupScene.Frames(1);
-			Player.Tap("SelectTeamPage/Scroll/0");
-			Player.Tap("CreateTeamPage_New/Next");
 		}
 
 		public void Dispose()
