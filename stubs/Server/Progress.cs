@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, today's player bought, the season's goal re-draws, the week of the last reward check and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, today's player bought, the season's goal re-draws, the week of the last reward check, the tutorial steps done and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,6 +54,8 @@ namespace Server
 			/// <summary>The day today's player was last bought, and how many times this season's goals were drawn again.</summary>
 			public DateTime TodayScouted;
 			public int GoalRedraws;
+			/// <summary>The tutorial steps done, '1' for each, as the tutorial's save sends them; empty before the first.</summary>
+			public string Tutorial = string.Empty;
 		}
 
 		/// <summary>The server week: the weeks (Monday to Sunday) counted to today's date.</summary>
@@ -141,7 +143,8 @@ namespace Server
 		/// sizes; an enchant uses up its materials and levels the card by the exp they give, as the login
 		/// then lists them; today's player bought is told by the day's lists; the season's goal re-draws
 		/// are counted; a withdrawal stays until called back; the login gives the server week and the week of
-		/// the account's last reward check (none before the first).
+		/// the account's last reward check (none before the first); the tutorial steps saved (all of them
+		/// once skipped) are the login's.
 		/// </summary>
 		string Keep(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -190,6 +193,10 @@ namespace Server
 					{
 						social[1] = ServerWeek;
 						social[9] = p.LastWeek;
+					}
+					if (reply["tutorial"] != null)
+					{
+						reply["tutorial"] = p.Tutorial;
 					}
 					if (reply["game_account_info"] is JsonArray account && account.Count == p.Account.Count)
 					{
@@ -459,6 +466,12 @@ namespace Server
 					{
 						reply["leave_state"] = m_Leaving.Contains(key) ? 1 : 0;
 					}
+					break;
+				case "game/tutorialsave":
+					p.Tutorial = (string)body["tutorial"];
+					break;
+				case "game/tutorialskip":
+					p.Tutorial = new string('1', (int)EnumList.eTUTORIAL.MAX);
 					break;
 				case "raven/verifyrm":
 					p.LastWeek = ServerWeek;
