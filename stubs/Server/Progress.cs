@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, the week of the last reward check and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards and items bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, the week of the last reward check and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +45,8 @@ namespace Server
 			public JsonArray Account = new JsonArray();
 			/// <summary>The server week of the account's last reward check (raven/verifyrm); 0 none.</summary>
 			public int LastWeek;
+			/// <summary>The login's item_info: the items owned, the use items bought added.</summary>
+			public JsonArray Items = new JsonArray();
 		}
 
 		/// <summary>The server week: the weeks (Monday to Sunday) counted to today's date.</summary>
@@ -76,6 +78,10 @@ namespace Server
 			if (login?["game_account_info"] is JsonArray account)
 			{
 				p.Account = account.DeepClone().AsArray();
+			}
+			if (login?["item_info"] is JsonArray items)
+			{
+				p.Items = items.DeepClone().AsArray();
 			}
 			if (login?["achieve_info"] is JsonArray achieve)
 			{
@@ -128,7 +134,9 @@ namespace Server
 		/// new user's mission on; a level-up raises the skill or the derby stat asked for; the mail taken
 		/// leaves the list; a challenge stage's stars (its best) count in the challenge's info and a star
 		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
-		/// its card; a slot expansion enlarges the slot its item names by a step, and the login gives the
+		/// its card; a use item bought adds its bundle's count (the shop's item list says how many) to the
+		/// account's row of it, which the login lists; a slot expansion enlarges the slot its item names by
+		/// a step, and the login gives the
 		/// sizes; a withdrawal stays until called back; the login gives the server week and the week of
 		/// the account's last reward check (none before the first).
 		/// </summary>
@@ -172,6 +180,10 @@ namespace Server
 						social[1] = ServerWeek;
 						social[9] = p.LastWeek;
 					}
+					if (reply["item_info"] != null)
+					{
+						reply["item_info"] = p.Items.DeepClone();
+					}
 					if (reply["game_account_info"] is JsonArray account && account.Count == p.Account.Count)
 					{
 						foreach (int nPlace in s_SlotItems.Values.Select(v => v.Item1))
@@ -210,6 +222,21 @@ namespace Server
 							have.Add(0);
 							p.Cards.Add(have);
 						}
+					}
+					break;
+				case "item/useitembuy":
+					// (the bundle's count, as the shop's item list gives it, goes to the use item's row; none owned, a new row with the next serial)
+					int nItem = Int(sent, "shop_index");
+					JsonNode bought = p.Items.FirstOrDefault(i => (int)i[0] == 1 && (int)i[2] == nItem);
+					if (bought == null)
+					{
+						bought = new JsonArray(1, p.Items.Select(i => (int)i[1]).DefaultIfEmpty(0).Max() + 1, nItem, 0, 0);
+						p.Items.Add(bought);
+					}
+					bought[3] = (int)bought[3] + ItemCount(nItem, Int(sent, "bundle"));
+					if (reply["inventory_list"] != null)
+					{
+						reply["inventory_list"] = new JsonArray(new JsonArray(1, (int)bought[1], nItem, (int)bought[3]));
 					}
 					break;
 				case "game/missionandachievesave":
@@ -462,6 +489,22 @@ namespace Server
 				}
 			}
 			return 1;
+		}
+
+		/// <summary>How many of a use item the shop's item list (its reply to the item tab's list) gives for a bundle (1 based); 1 when it names none.</summary>
+		int ItemCount(int nItem, int nBundle)
+		{
+			string fields;
+			lock (m_Replies)
+			{
+				if (!m_Replies.TryGetValue("item/itemlist", out fields) && !m_FileReplies.TryGetValue("item/itemlist", out fields))
+				{
+					return 1;
+				}
+			}
+			JsonArray rows = JsonNode.Parse("{" + fields + "}")["use_item_list"] as JsonArray ?? new JsonArray();
+			JsonNode goods = rows.FirstOrDefault(g => (int)g[0] == nItem);
+			return goods?[7] is JsonArray counts && nBundle >= 1 && nBundle <= counts.Count ? (int)counts[nBundle - 1] : 1;
 		}
 	}
 }

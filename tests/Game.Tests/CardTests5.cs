@@ -261,7 +261,7 @@ namespace Game.Tests
 				});
 				Assert.Equal(10, (int)buy["shop_index"]);
 				Assert.False(page.m_ItemBox[0].activeSelf);
-				Assert.Equal(2001L, Net_Data.GetInstance().m_MixItemSerial1);
+				Assert.Equal(UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 10).nSerialIdx, Net_Data.GetInstance().m_MixItemSerial1);
 				Assert.Equal("Item 10", page.m_Item_Name[0].text);
 				// Its no takes it off again.
 				Player.NoExceptions(() => {

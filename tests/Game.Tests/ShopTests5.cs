@@ -132,18 +132,34 @@ namespace Game.Tests
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
 				LitJson.JsonData sent = null;
+				Data_Base.UserInfo user = Data_Base.UserInfo.GetInstance();
+				int[] counts = new int[2];
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnShop");
 					TapFor(lobby.Server, "m_OpenButton1", EnumList.eWEBCOMM.ITEM_ITEMLIST);
-					// Item 0 (the account holds one), selected on opening, in the bundles' inbox.
+					// Item 0 (the account holds one), selected on opening, in the bundles' inbox: bought twice.
 					Assert.True(NewShopPage.GetInstance().inbox[0].activeSelf);
+					for (int i = 0; i < 2; i++)
+					{
+						Player.Tap("inbox0/BundleBuyButton0");
+						StartupScene.Frames(2);
+						sent = TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_USEITEMBUY);
+						counts[i] = user.DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 0).nCount;
+					}
+					// Then item 10, none held.
+					Player.Tap("m_ScrollView2/Grid/1");
 					Player.Tap("inbox0/BundleBuyButton0");
 					StartupScene.Frames(2);
-					sent = TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_USEITEMBUY);
+					TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_USEITEMBUY);
 				});
 				Assert.Equal(0, (int)sent["shop_index"]);
 				Assert.Equal(1, (int)sent["bundle"]);
-				Assert.Equal(2, Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 0).nCount);
+				// Each buy adds its bundle's one to the count the server keeps; item 10 gets a row of its own.
+				Assert.Equal(new[] { 2, 3 }, counts);
+				Data_Base.ST_ITEM item0 = user.DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 0), item10 = user.DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 10);
+				Assert.Equal((3, 2001L), (item0.nCount, item0.nSerialIdx));
+				Assert.Equal(1, item10.nCount);
+				Assert.NotEqual(item0.nSerialIdx, item10.nSerialIdx);
 			}
 		}
 
