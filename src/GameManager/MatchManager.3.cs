@@ -328,8 +328,10 @@ namespace GameManager
 					baseBallManager.CBALL().setVisible(false);
 					baseBallManager.CBALL().m_nState = BALL_TYPE.CATCHING;
 					Send_PvpBatting(false);
-					// 배트에 맞지 않고 포수에게 온 공: 헛스윙이나 스트라이크 존이면 스트라이크, 아니면 볼.
-					if (baseBallManager.CBATTER().m_bSwing || baseBallManager.CBALL().Ball_isStrike())
+					// 배트에 맞지 않고 포수에게 온 공: 헛스윙이나 스트라이크 존이면 스트라이크, 아니면 볼. 라이브 PvP 의 수비 쪽은
+					// 공격 쪽이 알린 스윙으로 (이쪽 타자는 그 스윙을 다시 할 뿐, 이쪽의 스윙 입력은 공격 쪽에 없다).
+					bool bSwing = baseBallManager.BBMANAGER.m_Single_Pvp_Mode && m_bPvp_Live_Play && !Match_isMyAttack() ? baseBallManager.CBATTER().m_bRecvStrike : baseBallManager.CBATTER().m_bSwing;
+					if (bSwing || baseBallManager.CBALL().Ball_isStrike())
 						Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.STRIKE, false), -1);
 					else
 						Match_judgment_set(Match_add_count(EnumList.COUNT_TYPE.BALL, false), -1);

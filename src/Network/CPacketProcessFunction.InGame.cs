@@ -87,6 +87,7 @@ namespace Network
 			BatterCtrl batter = baseBallManager.CBATTER();
 			BallCtrl ball = baseBallManager.CBALL();
 			batter.m_RecvSwingType = recvData.GetInt32();
+			batter.m_bRecvStrike = batter.m_RecvSwingType > -1;
 			batter.m_RecvSwingTime = recvData.GetFloat();
 			batter.m_nRecvTimingType = (EnumList.TIMING_TYPE)recvData.GetInt32();
 			batter.m_nRecvHitting_result = recvData.GetInt32();

@@ -84,7 +84,8 @@ namespace Game.Tests
 						SeasonMatch(server, battle, rival);
 						MatchManager mm = MatchManager.GetInstance();
 						Assert.True(Player.RunUntil(() => GameObject.Find("ui_selPitchingPoint") != null, 15f));
-						// The spot, then the pitch's button pressed and let go.
+						// The spot (dragged wide of the zone), then the pitch's button pressed and let go.
+						GameObject.Find("ui_selPitchingPoint").GetComponent<LocationPointInfo>().zone_point.localPosition = new Vector3(150f, 0f, 0f);
 						UnityPlayer.Commands.Run("send ui_selPitchingPoint SelPointOnRelease");
 						UnityPlayer.Commands.Run("send GUIManager ArsenalOnPress1");
 						StartupScene.Frames(3);
@@ -98,7 +99,12 @@ namespace Game.Tests
 						CPacketProcessRecvData pitch = RelayTo(rival[1], E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_PITCHER_PITCHING, out lSender);
 						Assert.Equal(Data_Base.UserInfo.GetInstance().m_stUserInfo.nUserSeq, lSender);
 						Assert.Equal(baseBallManager.CPITCHER().m_Pitching_ballIndex, pitch.GetInt32());
-						// The rival lets it go by (no swing), then judges it.
+						// A swing tapped on the pitching side plays on its copy of the rival's batter only; the rival
+						// lets the pitch go by (no swing), then judges it: a ball, on both sides.
+						UnityPlayer.Commands.Run("send GUIManager SwingBtnPress");
+						StartupScene.Frames(1);
+						UnityPlayer.Commands.Run("send GUIManager SwingBtnRelease");
+						Assert.True(Player.RunUntil(() => baseBallManager.CBATTER().m_bSwing));
 						RelayData batting = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_BATTER_BATTING);
 						batting.SetInt32(-1);
 						batting.SetFloat(0f);
@@ -112,12 +118,12 @@ namespace Game.Tests
 						rival[1].Send(RelayFrom(batting));
 						Assert.True(Tcp.RunUntil(() => mm.GetStrike() + mm.GetBall() == 6));
 						Assert.Equal(EnumList.MATCH_STATE.CATCH, mm.GetState());
-						EnumList.JUDGMENT_TYPE eJudged = mm.GetStrike() == 3 ? EnumList.JUDGMENT_TYPE.STRIKE_OUT : EnumList.JUDGMENT_TYPE.BASE_ON_BALL;
+						Assert.False(baseBallManager.CBALL().Ball_isStrike());
 						rival[1].Send(RelayFrom(new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT)));
 						// Judged on the client too (the at-bat's end), the next batter's first pitch is the client's to throw.
 						Assert.True(Tcp.RunUntil(() => mm.GetState() != EnumList.MATCH_STATE.CATCH));
-						Assert.Equal(eJudged, mm.matchInfo.judgment);
-						Assert.Equal(eJudged == EnumList.JUDGMENT_TYPE.STRIKE_OUT ? 1 : 0, mm.GetOutCount());
+						Assert.Equal(EnumList.JUDGMENT_TYPE.BASE_ON_BALL, mm.matchInfo.judgment);
+						Assert.Equal(0, mm.GetOutCount());
 						Assert.True(Player.RunUntil(() => GameObject.Find("ui_selPitchingPoint") != null, 15f));
 					});
 				}
