@@ -236,7 +236,7 @@ namespace Server
 					{
 						JsonNode template = cards[0];
 						cards.Clear();
-						for (int i = PackCount(Int(sent, "shop_index"), Int(sent, "bundle")); i > 0; i--)
+						for (int i = BundleCount("game/playerlist", new[] { "goods_player_list", "goods_event_player_list" }, 10, Int(sent, "shop_index"), Int(sent, "bundle")); i > 0; i--)
 						{
 							JsonArray card = template.DeepClone().AsArray();
 							card[0] = FirstBoughtSerial + p.Bought;
@@ -304,7 +304,7 @@ namespace Server
 						bought = new JsonArray(1, p.Items.Select(i => (int)i[1]).DefaultIfEmpty(0).Max() + 1, nItem, 0, 0);
 						p.Items.Add(bought);
 					}
-					bought[3] = (int)bought[3] + ItemCount(nItem, Int(sent, "bundle"));
+					bought[3] = (int)bought[3] + BundleCount("item/itemlist", new[] { "use_item_list" }, 7, nItem, Int(sent, "bundle"));
 					if (reply["inventory_list"] != null)
 					{
 						reply["inventory_list"] = new JsonArray(new JsonArray(1, (int)bought[1], nItem, (int)bought[3]));
@@ -561,25 +561,29 @@ namespace Server
 			return 1;
 		}
 
-		/// <summary>How many cards the shop's goods list (its reply to the card shop's list) gives for a pack's bundle (1 based); 1 when it names none.</summary>
-		int PackCount(int nShopIndex, int nBundle)
+		/// <summary>
+		/// How many a bundle (1 based) of the goods holds, as the shop's list (the reply a test set over the
+		/// file's, else the file's) gives it in the goods' row of one of its lists, in the column of counts; 1
+		/// when it names none: the card shop's packs (game/playerlist) and the item tab's use items (item/itemlist).
+		/// </summary>
+		int BundleCount(string path, string[] lists, int nColumn, int nGoods, int nBundle)
 		{
 			string fields;
 			lock (m_Replies)
 			{
-				if (!m_Replies.TryGetValue("game/playerlist", out fields) && !m_FileReplies.TryGetValue("game/playerlist", out fields))
+				if (!m_Replies.TryGetValue(path, out fields) && !m_FileReplies.TryGetValue(path, out fields))
 				{
 					return 1;
 				}
 			}
 			JsonObject goods = JsonNode.Parse("{" + fields + "}").AsObject();
-			foreach (string list in new[] { "goods_player_list", "goods_event_player_list" })
+			foreach (string list in lists)
 			{
 				if (goods[list] is JsonArray rows)
 				{
 					foreach (JsonNode row in rows)
 					{
-						if ((int)row[0] == nShopIndex && row[10] is JsonArray counts && nBundle >= 1 && nBundle <= counts.Count)
+						if ((int)row[0] == nGoods && row[nColumn] is JsonArray counts && nBundle >= 1 && nBundle <= counts.Count)
 						{
 							return (int)counts[nBundle - 1];
 						}
@@ -587,22 +591,6 @@ namespace Server
 				}
 			}
 			return 1;
-		}
-
-		/// <summary>How many of a use item the shop's item list (its reply to the item tab's list) gives for a bundle (1 based); 1 when it names none.</summary>
-		int ItemCount(int nItem, int nBundle)
-		{
-			string fields;
-			lock (m_Replies)
-			{
-				if (!m_Replies.TryGetValue("item/itemlist", out fields) && !m_FileReplies.TryGetValue("item/itemlist", out fields))
-				{
-					return 1;
-				}
-			}
-			JsonArray rows = JsonNode.Parse("{" + fields + "}")["use_item_list"] as JsonArray ?? new JsonArray();
-			JsonNode goods = rows.FirstOrDefault(g => (int)g[0] == nItem);
-			return goods?[7] is JsonArray counts && nBundle >= 1 && nBundle <= counts.Count ? (int)counts[nBundle - 1] : 1;
 		}
 	}
 }
