@@ -1,6 +1,7 @@
-// The server stand-in's club safe: each account's club points, which its donations raise, and its donations of each kind.
+// The server stand-in's clubs: each account's club safe (its club points, which its donations raise), its donations of each kind, the clubs accounts make with their members, and the sign-ups to them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace Server
@@ -20,6 +21,15 @@ namespace Server
 		/// <summary>What each account gave of each kind (by account and donate_idx): the day it last gave, that day's amount, the amount of all days.</summary>
 		readonly Dictionary<(int, int), (DateTime, int, int)> m_Donations = new Dictionary<(int, int), (DateTime, int, int)>();
 
+		/// <summary>The clubs accounts made (club/create), by club index: each its club row, its master's account in column 4.</summary>
+		readonly Dictionary<int, JsonNode> m_Clubs = new Dictionary<int, JsonNode>();
+		/// <summary>The made club each account is in, its master or a member accepted, by account.</summary>
+		readonly Dictionary<int, int> m_ClubOf = new Dictionary<int, int>();
+		/// <summary>The sign-ups not yet answered: the account that asked, the made club it asked to join, when.</summary>
+		readonly List<(int nAccount, int nClub, DateTime time)> m_SignUps = new List<(int, int, DateTime)>();
+		/// <summary>The last club index given: the replies file's own club is 501, each club made the next one.</summary>
+		int m_nLastClub = 501;
+
 		/// <summary>
 		/// A donation of bats (index 1), social points (4) or gold (5) puts its club points in the
 		/// account's safe, as the donation popup tells them (2 a bat, 2 for each 5 social points, 2 for
@@ -29,10 +39,24 @@ namespace Server
 		/// info, its making and the donation answer in a donation_list the file gives: a row for each kind,
 		/// [donate_idx, type, item_type, today's amount, the day's limit, the amount of all days, the seconds to
 		/// the day's end].
+		/// A club made (club/create) is kept with the file's club row, filled from its master, under the
+		/// next club index; it is the account's club, and its master's. A sign-up to a made club
+		/// (club/signup) is kept until it is cancelled (club/signupcancel) or the club's master answers it
+		/// (club/signupresult, type 1 accepted: the player is a member, its other sign-ups go); a member
+		/// leaves by club/signout or the master's sending off (club/changeinfo type 5), and the master's
+		/// closing (type 6) ends the club. For a reply from the replies file, an account in a made club
+		/// has it as its club (club/info: is_join 1, its row, my_position 2 for its master, else 0), its
+		/// members (club/memberlist, each the file's first row filled from that member, position 2 the
+		/// master's) and its sign-ups (club/mastersignuplist, each [account, nickname, team, picture, the
+		/// seconds left of a day from the sign-up]); the clubs made are the club lists (club/list, those
+		/// whose name holds the one searched for; the file's rows while none is made, and club/info's
+		/// recommended club_list), a made club's info (club/otherinfo), and the clubs an account signed up
+		/// to its join_list (club/info, club/signup, club/signupcancel); each row tells the club's member
+		/// count (column 6).
 		/// </summary>
 		string Clubs(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
-			if (path != "club/donate" && path != "club/info" && path != "club/create")
+			if (!path.StartsWith("club/"))
 			{
 				return fields;
 			}
@@ -40,6 +64,50 @@ namespace Server
 			{
 				int nMoney;
 				m_ClubMoney.TryGetValue(nAccount, out nMoney);
+				int nClub;
+				bool bIn = m_ClubOf.TryGetValue(nAccount, out nClub);
+				bool bMaster = bIn && (int)m_Clubs[nClub][4] == nAccount;
+				int nTarget = Int(sent, path == "club/signupresult" ? "target_account_idx" : "member_account_idx");
+				switch (path + (path == "club/changeinfo" ? Int(sent, "type").ToString() : ""))
+				{
+					case "club/signup":
+						if (!bIn && m_Clubs.ContainsKey(Int(sent, "club_idx")) && !m_SignUps.Exists(s => s.nAccount == nAccount && s.nClub == Int(sent, "club_idx")))
+						{
+							m_SignUps.Add((nAccount, Int(sent, "club_idx"), DateTime.Now));
+						}
+						break;
+					case "club/signupcancel":
+						m_SignUps.RemoveAll(s => s.nAccount == nAccount && s.nClub == Int(sent, "club_idx"));
+						break;
+					case "club/signupresult":
+						if (bMaster && m_SignUps.RemoveAll(s => s.nAccount == nTarget && s.nClub == nClub) > 0 && Int(sent, "type") == 1)
+						{
+							m_SignUps.RemoveAll(s => s.nAccount == nTarget);
+							m_ClubOf[nTarget] = nClub;
+						}
+						break;
+					case "club/signout":
+						m_ClubOf.Remove(nAccount);
+						break;
+					case "club/changeinfo5":
+						if (bMaster && m_ClubOf.TryGetValue(nTarget, out int nOf) && nOf == nClub && nTarget != nAccount)
+						{
+							m_ClubOf.Remove(nTarget);
+						}
+						break;
+					case "club/changeinfo6":
+						if (bMaster)
+						{
+							m_Clubs.Remove(nClub);
+							m_SignUps.RemoveAll(s => s.nClub == nClub);
+							foreach (int nMember in m_ClubOf.Where(m => m.Value == nClub).Select(m => m.Key).ToList())
+							{
+								m_ClubOf.Remove(nMember);
+							}
+						}
+						break;
+				}
+				bIn = m_ClubOf.TryGetValue(nAccount, out nClub);
 				if (path == "club/donate")
 				{
 					int nCount = Int(sent, "item_count");
@@ -59,6 +127,50 @@ namespace Server
 					return fields;
 				}
 				JsonObject reply = JsonNode.Parse("{" + fields + "}").AsObject();
+				if (path == "club/create" && reply["club_info"] is JsonArray made)
+				{
+					m_Clubs[++m_nLastClub] = Row(made, nAccount, 0);
+					m_Clubs[m_nLastClub][0] = m_nLastClub;
+					m_ClubOf[nAccount] = m_nLastClub;
+					m_SignUps.RemoveAll(s => s.nAccount == nAccount);
+					reply["club_info"] = ClubRow(m_nLastClub);
+				}
+				else if (path == "club/info" && bIn)
+				{
+					reply["is_join"] = 1;
+					reply["club_info"] = ClubRow(nClub);
+					reply["my_position"] = bMaster ? 2 : 0;
+				}
+				else if ((path == "club/list" && m_Clubs.Count > 0 || path == "club/info") && reply["club_list"] != null)
+				{
+					string name = Int(sent, "type") == 3 && sent.TryGetValue("club_name", out name) ? System.Text.Json.JsonSerializer.Deserialize<string>(name) : string.Empty;
+					reply["club_list"] = new JsonArray(m_Clubs.Keys.Where(c => ((string)m_Clubs[c][1]).Contains(name, StringComparison.OrdinalIgnoreCase)).Select(c => ClubRow(c)).ToArray());
+				}
+				else if (path == "club/otherinfo" && m_Clubs.ContainsKey(Int(sent, "club_idx")))
+				{
+					reply["club_info"] = ClubRow(Int(sent, "club_idx"));
+				}
+				else if (path == "club/memberlist" && bIn && reply["member_list"] is JsonArray members && members.Count > 0)
+				{
+					reply["member_list"] = new JsonArray(m_ClubOf.Where(m => m.Value == nClub).Select(m => {
+						JsonNode row = Row(members[0], m.Key, 0);
+						row[3] = (int)m_Clubs[nClub][4] == m.Key ? 2 : 0;
+						return row;
+					}).ToArray());
+				}
+				else if (path == "club/mastersignuplist" && bMaster)
+				{
+					reply["signup_list"] = new JsonArray(m_SignUps.Where(s => s.nClub == nClub).Select(s => (JsonNode)new JsonArray(s.nAccount, JsonNode.Parse(Fill("game/teamcreate:nickname", string.Empty, s.nAccount)),
+						JsonNode.Parse(Fill("game/teamcreate:team_idx", "-1", s.nAccount)), "", (int)(s.time.AddDays(1) - DateTime.Now).TotalSeconds)).ToArray());
+				}
+				else if (path == "club/signupresult" && bIn)
+				{
+					reply["join_count"] = m_ClubOf.Count(m => m.Value == nClub);
+				}
+				if (!bIn && reply["join_list"] != null)
+				{
+					reply["join_list"] = new JsonArray(m_SignUps.Where(s => s.nAccount == nAccount).Select(s => ClubRow(s.nClub)).ToArray());
+				}
 				if (path == "club/donate")
 				{
 					reply["club_money"] = nMoney;
@@ -80,6 +192,14 @@ namespace Server
 				}
 				return Inner(reply.ToJsonString(s_Plain));
 			}
+		}
+
+		/// <summary>A made club's row as the replies give it: its kept row with its member count (column 6).</summary>
+		JsonNode ClubRow(int nClub)
+		{
+			JsonNode row = m_Clubs[nClub].DeepClone();
+			row[6] = m_ClubOf.Count(m => m.Value == nClub);
+			return row;
 		}
 	}
 }

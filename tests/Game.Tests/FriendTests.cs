@@ -12,7 +12,7 @@ namespace Game.Tests
 	public class FriendTests
 	{
 		/// <summary>Signs the key's account in (its team made first, when a nickname is given) and waits for the lobby its login ends on.</summary>
-		static void Lobby(WebServer server, string strKey, string strNickName = null)
+		internal static void Lobby(WebServer server, string strKey, string strNickName = null)
 		{
 			ViewManager.GetInstance().ChangeView(eMANU.LOGIN);
 			Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
