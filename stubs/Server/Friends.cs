@@ -1,4 +1,4 @@
-// The server stand-in's friend state between its accounts: the requests not yet answered and the friends.
+// The server stand-in's friend state between its accounts: the requests not yet answered, the friends, and the social friends each account invited.
 using System;
 using System.Collections.Generic;
 using System.Text.Encodings.Web;
@@ -16,6 +16,8 @@ namespace Server
 		/// <summary>The friends, two accounts each.</summary>
 		readonly List<int[]> m_Friends = new List<int[]>();
 		int m_nLastRequest;
+		/// <summary>The invites sent: the account that invited, the social friend's key (sns_idx), the day.</summary>
+		readonly List<(int, string, DateTime)> m_Invites = new List<(int, string, DateTime)>();
 		/// <summary>Whether an account (by its index) is on the battle server now, in the chat where invites reach it; null: no one is.</summary>
 		public Func<long, bool> Online;
 
@@ -31,9 +33,11 @@ namespace Server
 
 		/// <summary>
 		/// Keeps the friend state a request changes (a request sent, answered, all turned down, a friend
-		/// deleted) and, for a reply from the replies file, lists it: the account's friends and the
-		/// requests it received, each the file's row with "~" that account, the answered request's
-		/// friend, and the player a search names.
+		/// deleted, a social friend invited) and, for a reply from the replies file, lists it: the account's
+		/// friends and the requests it received, each the file's row with "~" that account, the answered
+		/// request's friend, the player a search names, and the social friends it invited (invited_list)
+		/// with the counts of its invites, all and today's; the invite's reward (reward_list) comes for a
+		/// friend not invited before.
 		/// </summary>
 		string Friends(string path, Dictionary<string, string> sent, int nAccount, string fields, bool bFile)
 		{
@@ -41,6 +45,8 @@ namespace Server
 			{
 				int nFriend = Int(sent, "friend_account_idx");
 				int[] request = m_FriendRequests.Find(r => r[0] == Int(sent, "buddy_request_idx") && r[2] == nAccount);
+				string invited = sent.TryGetValue("friend_sns_idx", out invited) ? JsonSerializer.Deserialize<string>(invited) : string.Empty;
+				bool bNewInvite = false;
 				switch (path)
 				{
 					case "friend/request":
@@ -64,6 +70,13 @@ namespace Server
 						break;
 					case "friend/gamedelete":
 						m_Friends.RemoveAll(f => f[0] == nAccount && f[1] == nFriend || f[0] == nFriend && f[1] == nAccount);
+						break;
+					case "game/friendinvitereward2":
+						bNewInvite = invited != string.Empty && !m_Invites.Exists(i => i.Item1 == nAccount && i.Item2 == invited);
+						if (bNewInvite)
+						{
+							m_Invites.Add((nAccount, invited, DateTime.Today));
+						}
 						break;
 				}
 				if (!bFile || fields.Trim().Length == 0)
@@ -111,6 +124,30 @@ namespace Server
 								reply["nickname"] = JsonNode.Parse(Fill("game/teamcreate:nickname", string.Empty, nOther));
 							}
 						}
+					}
+				}
+				else if (path == "friend/kakao_invite_info" || path == "friend/invitelistrefresh" || path == "game/friendinvitereward" || path == "game/friendinvitereward2")
+				{
+					List<(int, string, DateTime)> invites = m_Invites.FindAll(i => i.Item1 == nAccount);
+					if (reply["invited_list"] != null)
+					{
+						foreach ((int, string, DateTime) i in invites)
+						{
+							list.Add(i.Item2);
+						}
+						reply["invited_list"] = list;
+					}
+					if (reply["invite_total_count"] != null)
+					{
+						reply["invite_total_count"] = invites.Count;
+					}
+					if (reply["invite_day_count"] != null)
+					{
+						reply["invite_day_count"] = invites.FindAll(i => i.Item3 == DateTime.Today).Count;
+					}
+					if (path == "game/friendinvitereward2" && !bNewInvite)
+					{
+						reply["reward_list"] = new JsonArray();
 					}
 				}
 				else
