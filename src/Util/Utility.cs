@@ -1987,9 +1987,13 @@ namespace Util
             Kakao_FinishedSendMessage(false);
         }
 
+        /// <summary>
+        /// An invite went to the first friend still selected, whom m_nKakaoSendMax still counts: at one it
+        /// was the last (the invites end and the summary's OK is let through), else the next one selected is sent to.
+        /// </summary>
         public void Kakao_FinishedSendMessage(bool bDelay = false)
         {
-            if (1 > Net_Data.GetInstance().m_nKakaoSendMax)
+            if (1 >= Net_Data.GetInstance().m_nKakaoSendMax)
             {
                 Kakao_FinishedSend_Last();
             }
