@@ -218,7 +218,9 @@ public class UIScrollView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A touch went down on (true) or came off (false) the content.
+	/// A touch went down on (true) or came off (false) the content. A touch going down stops a
+	/// spring still moving the content (as the list's own one after it was made), so it does not
+	/// pull the content back from where the finger drags it.
 	/// </summary>
 
 	public void Press (bool pressed)
@@ -232,6 +234,8 @@ public class UIScrollView : MonoBehaviour
 			mMomentum = Vector3.zero;
 			mScroll = 0f;
 			mCalculatedBounds = false;
+			SpringPanel sp = GetComponent<SpringPanel>();
+			if (sp != null) sp.enabled = false;
 			return;
 		}
 		if (!mPressed) return;
