@@ -161,6 +161,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AMaterialDraggedInFromTheLevelListsLastRowsIsPicked()
+		{
+			using (Lobby lobby = new Lobby())
+			{
+				LitJson.JsonData body = null;
+				PlayerCardItem picked = null;
+				Player.NoExceptions(() => {
+					OpenUpgrade(lobby, "btnLevelUp");
+					// A drag along the list while its opening spring still runs: at rest it still shows the later rows
+					// it brought in (the touch stopped that spring; the bounds span every row, from the hidden first
+					// and last templates' widgets), and one of them is picked.
+					GameObject row = GameObject.Find("m_ScrollView0/Grid/3");
+					row.SendMessage("OnPress", true);
+					row.SendMessage("OnDrag", new Vector2(-600f, 0f));
+					row.SendMessage("OnPress", false);
+					Player.RunUntil(() => false, 2.5f);
+					int nHead = UnityEngine.Object.FindObjectOfType<CardEnchantPopup>().m_ScrollView[0].Head.Index;
+					Assert.True(nHead >= 7, "the list sprang back to row " + nHead);
+					picked = GameObject.Find("m_ScrollView0/Grid/" + (nHead + 2)).GetComponent<PlayerCardItem>();
+					lobby.Tap("m_ScrollView0/Grid/" + (nHead + 2));
+					lobby.Tap("m_LvGradeButton0");
+					body = lobby.Sent(EnumList.eWEBCOMM.GAME_CARDENCHANT);
+					Player.RunUntil(() => !Player.Locked, 5f);
+				});
+				Assert.Equal(picked.Get_serial(0).ToString(), (string)body["material_list"]);
+			}
+		}
+
+		[Fact]
 		public void AGradeUpSendsTheMaterialsPickedOnItsTab()
 		{
 			using (Lobby lobby = new Lobby())
