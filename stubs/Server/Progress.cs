@@ -1,4 +1,4 @@
-// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the items bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, today's player bought, the season's goal re-draws, the week of the last reward check, the tutorial steps done and a withdrawal.
+// The server stand-in's per-account state of what play changes: the cards bought and enchanted, the items bought and used, the gear drawn, the formulas bought, the missions and achievement saved and claimed, the new user's mission, the level-ups, the mail taken, the challenge's stars, the derby's uniforms, the slots bought, today's player bought, the season's goal re-draws, the week of the last reward check, the tutorial steps done and a withdrawal.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,6 +58,12 @@ namespace Server
 			public string Tutorial = string.Empty;
 			/// <summary>The login's item_info: the items owned, the use items bought added.</summary>
 			public JsonArray Items = new JsonArray();
+			/// <summary>The team gear owned, as item/accountgearinfo lists it ([serial, gear, level]), the gear drawn added; null before the account's first request.</summary>
+			public JsonArray Gear;
+			/// <summary>The mix formulas bought and not composed: [card, serial].</summary>
+			public readonly JsonArray Formulas = new JsonArray();
+			/// <summary>The last item serial given, to a use item's new row or a formula bought.</summary>
+			public int LastSerial;
 		}
 
 		/// <summary>The server week: the weeks (Monday to Sunday) counted to today's date.</summary>
@@ -146,7 +152,8 @@ namespace Server
 		/// leaves the list; a challenge stage's stars (its best) count in the challenge's info and a star
 		/// reward taken moves to the next; a derby uniform bought or worn stays; a mix formula bought is
 		/// its card; a use item bought adds its bundle's count (the shop's item list says how many) to the
-		/// account's row of it, which the login lists; a slot expansion enlarges the slot its item names by
+		/// account's row of it, which the login lists; an item used, a gear drawn and a formula's serial are
+		/// kept as Progress.Items.cs tells; a slot expansion enlarges the slot its item names by
 		/// a step, and the login gives the sizes; an enchant uses up its materials and levels the card by the exp they give, as the login
 		/// then lists them; today's player bought is told by the day's lists; the season's goal re-draws
 		/// are counted; a withdrawal stays until called back; the login gives the server week and the week of
@@ -166,6 +173,7 @@ namespace Server
 				body = new JsonObject();
 			}
 			JsonObject reply = bFile && fields.Trim().Length > 0 ? JsonNode.Parse("{" + fields + "}").AsObject() : new JsonObject();
+			KeepItems(path, sent, p, reply);
 			switch (path)
 			{
 				case "login":
@@ -301,7 +309,7 @@ namespace Server
 					JsonNode bought = p.Items.FirstOrDefault(i => (int)i[0] == 1 && (int)i[2] == nItem);
 					if (bought == null)
 					{
-						bought = new JsonArray(1, p.Items.Select(i => (int)i[1]).DefaultIfEmpty(0).Max() + 1, nItem, 0, 0);
+						bought = new JsonArray(1, NextSerial(p), nItem, 0, 0);
 						p.Items.Add(bought);
 					}
 					bought[3] = (int)bought[3] + BundleCount("item/itemlist", new[] { "use_item_list" }, 7, nItem, Int(sent, "bundle"));

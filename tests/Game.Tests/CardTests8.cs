@@ -49,6 +49,10 @@ namespace Game.Tests
 						Assert.DoesNotContain(slots, s => s.StartsWith("-1"));
 					}
 				});
+				// Each formula bought took a serial of its own, past the account's items (2001 to 2007).
+				long[] serials = server.Requests.Where(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_COMPOSEFORMULAITMEUSE)).Select(r => (long)LitJson.JsonMapper.ToObject(r.Value)["inventory_item_idx"]).ToArray();
+				Assert.Equal(2, serials.Distinct().Count());
+				Assert.All(serials, n => Assert.True(n > 2007));
 			}
 			finally
 			{

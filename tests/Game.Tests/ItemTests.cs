@@ -280,6 +280,16 @@ namespace Game.Tests
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
+					// Item 0 bought once in the shop's item tab (two held), then back to the lobby.
+					lobby.Tap("MainLobbyPage(Clone)/btnShop");
+					ShopTests3.TapFor(lobby.Server, "m_OpenButton1", EnumList.eWEBCOMM.ITEM_ITEMLIST);
+					Player.Tap("inbox0/BundleBuyButton0");
+					StartupScene.Frames(2);
+					ShopTests3.TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_USEITEMBUY);
+					Player.Tap("Frame_Top/btnReturn");
+					Assert.True(Player.RunUntil(() => NewShopPage.GetInstance().m_TopPanel[0].activeSelf, 2f));
+					Player.Tap("Frame_Top/btnReturn");
+					Assert.True(Player.RunUntil(() => GameObject.Find("btnMission") != null && !Player.Locked, 5f));
 					// The account's custom gear of a chosen part (item 163).
 					HaveItemPage page = OpenItems(lobby);
 					int index = System.Array.FindIndex(page.m_stHaveCardData[0][0].stUseItem, item => item.nIdx == 163);
@@ -299,6 +309,12 @@ namespace Game.Tests
 					Player.RunUntil(() => !Player.Locked, 5f);
 				});
 				Assert.Null(Object.FindObjectOfType<EquipCustom>());
+				// The draw's popup shows the gear of that team and part (gear 5, the shipped table's), now held; the item is used up, item 0's two stay.
+				Assert.Equal("Gear 5", GameObject.Find(Object.FindObjectOfType<EquipBuyPopup>().name + "/m_EquipCardBG0/Equip_Card_new(Clone)/m_ItemName").GetComponent<UILabel>().text);
+				Assert.Contains(UserInfo.GetInstance().m_stTotalEquipHaveList_new, gear => gear.nIndex == 5 && gear.nGearPart == 2);
+				Assert.DoesNotContain(UserInfo.GetInstance().m_stUserInfo.stUseItem.Take(UserInfo.GetInstance().m_stUserInfo.nCnt_UseItemSlot), item => item.nIdx == 163);
+				ST_ITEM item0 = UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 0);
+				Assert.Equal((2, 2001L), (item0.nCount, item0.nSerialIdx));
 				Assert.Equal(2006L, (long)body["inventory_item_idx"]);
 				Assert.Equal(1, (int)body["custom_type"]);
 				Assert.Equal(PlayerData.GetInstance().m_CustomEquipData[0].m_nTeamIdx, (int)body["team"]);
