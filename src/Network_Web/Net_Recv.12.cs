@@ -694,6 +694,10 @@ public partial class Net_Recv
 		{
 			NewShopPage.GetInstance().m_bNetCheck[(int)NewShopPage.M_TAB.SCOUT] = true;
 			NewShopPage.GetInstance().MiddlePanel_Scout();
+			// Today's player held (the lobby's offer, an earlier visit) is drawn from what is kept: the tab
+			// asks for it (its reply draws it) only once its time has run out.
+			if(data.m_stTodayPlayerInfo.nTime > 0)
+				NewShopPage.GetInstance().DrawTodayPlayer();
 		}
 		else
 		{

@@ -62,6 +62,9 @@ namespace Game.Tests
 					Player.TapFor(server, Object.FindObjectOfType<TodayScoutPopup>().name + "/m_YesBtnType0", WebServer.PathOf(EnumList.eWEBCOMM.GAME_SCOUTTODAYPLAYER));
 					OpenScoutTab(server);
 					Player.Answered();
+					// The tab shows today's player from the lobby's offer (its time not run out, the tab asks nothing), signed.
+					Assert.Equal("Jp_text133", NewShopPage.GetInstance().m_NewShopPage_label7.text);
+					Assert.Equal("50", NewShopPage.GetInstance().m_ScoutTimeAndPrice[1].text);
 					Player.Tap("TodayScoutBtn0");
 					StartupScene.Frames(2);
 				});

@@ -65,8 +65,10 @@ namespace Game.Tests
 			Database.GetInstance().m_bDataLoad = false;
 			PlayerData.GetInstance().m_bLoad = false;
 			// A first start's league rank (none) with no ranking page open, no menu button's or card change's request
-			// left out, and the account owns no gear (the replies' gear info).
+			// left out, no today's player held (the shop's scout tab draws the one held), and the account owns no gear
+			// (the replies' gear info).
 			Net_Data.GetInstance().m_LeagueInSave = 0;
+			Net_Data.GetInstance().m_stTodayPlayerInfo.nTime = 0;
 			Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 			Net_Data.GetInstance().m_bCard_Change_Flag = false;
 			director.m_bRankPage = false;

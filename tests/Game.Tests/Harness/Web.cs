@@ -27,6 +27,8 @@ namespace Game.Tests
 			typeof(MissionPage).GetField("m_TabIdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, -1);
 			// (and the weekly rank reward an earlier test's login left due, which a lobby entry would start)
 			Data_Base.UserInfo.GetInstance().m_stUserInfo.nLastServerWeek = Data_Base.UserInfo.GetInstance().m_stUserInfo.nServerWeek;
+			// (and today's player an earlier test's server offered, which the shop's scout tab draws while its time runs)
+			Net_Data.GetInstance().m_stTodayPlayerInfo.nTime = 0;
 			WebServer server = new WebServer(bReplies ? System.IO.Path.Combine(System.AppContext.BaseDirectory, "replies.json") : null);
 			server.Start();
 			BpCDNConfig.GetInstance().ParseBpCDNConfigJSONData(server.Config(server.Port));
