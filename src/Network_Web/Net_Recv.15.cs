@@ -180,7 +180,8 @@ public partial class Net_Recv
 	// keys: team_league_state (1 while the season is played)
 	/// <summary>
 	/// The new season exists on the server at the difficulty the player chose: it starts with
-	/// no game played, no post season and no goal set (-1, so its goal entry opens the goal setting), the
+	/// no game played, no post season, no goal set (-1, so its goal entry opens the goal setting) and no goal
+	/// re-draw paid (its first re-draw at the first price, as the server counts them from the new season), the
 	/// difficulty popup closes and the single season page opens on it.
 	/// </summary>
 	void Web_Parsing_GAME_SINGLE_PENNANTRACECREATE(JSonUnity jsonUnity)
@@ -188,6 +189,7 @@ public partial class Net_Recv
 		PennantData pennant = PennantData.GetInstance();
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = GetKeyInt(jsonUnity, "team_league_state", 1);
 		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nIndex = -1;
+		TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nRetryCount = 0;
 		MenuDirector.GetInstance().m_bPostSeason = false;
 		pennant.m_stSchedule.difficulty = Net_Data.GetInstance().m_nSingleLevel;
 		pennant.m_stSchedule.gameMax = pennant.m_stSchedule.m_nMaxWeeks[pennant.m_stSchedule.difficulty];

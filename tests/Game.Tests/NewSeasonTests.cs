@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The single season's new season by taps: its difficulty pick, and its first goal.</summary>
+	/// <summary>The single season's new season by taps: its difficulty pick, and its first goal and its re-draw's price.</summary>
 	public class NewSeasonTests
 	{
 		[Fact]
@@ -24,8 +24,8 @@ namespace Game.Tests
 				// The last season ended (as the season's end leaves it, GoldenGlovePopup.CallBackSeason), one game into it.
 				league.m_stTeamLeagueData.nState = 2;
 				Util.Utility.G_SetInt(schedule.game, 1);
-				// (the goal state as a new account's, never set)
-				league.m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE();
+				// (the goal state as the last season left it: never set, its goals re-drawn three times)
+				league.m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE { nRetryCount = 3 };
 				try
 				{
 					LitJson.JsonData sent = null;
@@ -52,6 +52,8 @@ namespace Game.Tests
 						Assert.True(Player.RunUntil(() => GameObject.Find("m_middlePurposeSetting") != null && !Player.Locked, 5f), "goal setting");
 					});
 					Assert.DoesNotContain(lobby.Server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSEREWARD));
+					// The new season's first re-draw is at the first price.
+					Assert.Equal("1000", GameObject.Find("m_middlePurposeSetting/m_PriceText").GetComponent<UILabel>().text);
 
 					// Back to the season being played: no pick.
 					Player.NoExceptions(() => {
