@@ -601,12 +601,15 @@ public partial class Net_Recv
 
 	// keys: slot, equip_slot, social_slot, bat_slot (the new sizes), cash, guny
 	/// <summary>
-	/// A bigger card, equipment, social or bat inventory.
+	/// A bigger card, equipment, social or bat inventory; the team info's card count (its label kept in
+	/// TeamInfoPopup.m_HaveCnt for the slot's buyer, once the popup was opened) reads the new card slots.
 	/// </summary>
 	void Web_Parsing_ITEM_EXPANDSLOT(JSonUnity jsonUnity)
 	{
 		UserInfo P = UserInfo.GetInstance();
 		P.DB_Set_UserInfo_Slot(GetKeyInt(jsonUnity, "slot", P.m_stUserInfo.nSlot));
+		if(TeamInfoPopup.m_HaveCnt != null)
+			TeamInfoPopup.m_HaveCnt.text = string.Format("{0}/{1}", PlayerData.GetInstance().m_stHavePlayer.count, P.m_stUserInfo.nSlot);
 		P.m_stUserInfo.nEquipSlot	= GetKeyInt(jsonUnity, "equip_slot", P.m_stUserInfo.nEquipSlot);
 		P.m_stUserInfo.nSocialSlot	= GetKeyInt(jsonUnity, "social_slot", P.m_stUserInfo.nSocialSlot);
 		P.m_stUserInfo.nBatSlot		= GetKeyInt(jsonUnity, "bat_slot", P.m_stUserInfo.nBatSlot);

@@ -51,6 +51,8 @@ namespace Game.Tests
 				Assert.Equal(19, (int)sent["item_idx"]);
 				Assert.Equal(1, (int)sent["value"]);
 				Assert.Equal(100, UserInfo.GetInstance().m_stUserInfo.nSlot);
+				// The open team info reads the new count at once (the account's 33 cards).
+				Assert.Equal("33/100", Object.FindObjectOfType<TeamInfoPopup>().m_HavePlayerCnt.text);
 			}
 			finally
 			{
