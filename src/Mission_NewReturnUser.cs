@@ -58,13 +58,16 @@ public class Mission_NewReturnUser : MonoBehaviour {
 		// Both reward labels show the same text; the two cards differ only in the mission data
 		// drawn beneath them.
 		m_SecondReward.text = m_FirstReward.text;
+		DrawRewards();
 	}
 
 	// 보상개체 그리기
+	/// <summary>
+	/// Adds a card under each reward label, so it runs once, when the popup is made (Awake): the
+	/// rewards are the mission list's, which a claim or a reopening (InitInfos) does not change.
+	/// </summary>
 	void DrawRewards()
 	{
-		// Each call adds two new cards under the reward labels without removing earlier ones, so
-		// calling InitInfos again stacks duplicates.
 		GameObject tRewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
 
 		GameObject tobject = (GameObject)Instantiate(tRewardCard,m_FirstReward.transform.localPosition,m_FirstReward.transform.rotation);
@@ -113,7 +116,6 @@ public class Mission_NewReturnUser : MonoBehaviour {
 			// missions the manager holds.
 			m_Slots[ i ].InitControls( Mission_NewReturnUserMgr.instance.GetMissionInfo( i ) );
 		}
-		DrawRewards();
 	}
 
 	/**

@@ -94,6 +94,10 @@ namespace Game.Tests
 				Assert.Equal(0, (int)sent["mission_idx"]);
 				Assert.Equal(1, Mission_NewReturnUserMgr.instance.currentMissionIdx);
 				Assert.Equal("Mission 2", Mission_NewReturnUserMgr.instance.GetCurrentMissionInfo().title);
+				// The popup, drawn again on the next mission, still shows one card under each reward.
+				Mission_NewReturnUser popup = Object.FindObjectOfType<Mission_NewReturnUser>();
+				Assert.Equal(1, popup.transform.Find("FirstReward").childCount);
+				Assert.Equal(1, popup.transform.Find("SecondReward").childCount);
 			}
 		}
 	}
