@@ -467,6 +467,14 @@ namespace GameManager
 			baseBallManager.CBATTER().batting_Ready();
 			if (ui_ScBaseInfo != null)
 				ui_ScBaseInfo.SetBtnEnable(Match_isMyAttack());
+			// The menu bar's player change and view buttons, which the last pitch turned off
+			// (PitcherCtrl), take taps again; the change only while its rule allows it
+			// (ui_TRMenuInfo.SetEnable asks chaeckChange_play).
+			if (ui_InMenuinfo != null)
+			{
+				ui_InMenuinfo.SetEnable(1, true);
+				ui_InMenuinfo.SetEnable(2, true);
+			}
 
 			// 내 공격은 스윙 코스 고르기, 수비는 투구 코스 고르기 (자동 경기면 TootaManager 가 바로 던지게 한다).
 			if (Match_isMyAttack())

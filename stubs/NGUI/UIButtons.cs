@@ -211,7 +211,8 @@ public class UIButton : UIButtonColor
 
 /// <summary>
 /// On a click, sends functionName to the target (this object when none is set), with this object
-/// as the argument.
+/// as the argument; nothing while a UIButton beside it is disabled (NGUI turns a disabled button's
+/// collider off, so no touch reaches the object).
 /// </summary>
 
 public class UIButtonMessage : MonoBehaviour
@@ -233,7 +234,8 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnClick ()
 	{
-		if (enabled) Send();
+		UIButton button = GetComponent<UIButton>();
+		if (enabled && (button == null || button.isEnabled)) Send();
 	}
 
 	void Send ()

@@ -107,10 +107,17 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>My team away with five batters on its bench (slots 9-13), whom the player change lists.</summary>
 		sealed class Scene : MatchScene
 		{
-			public Scene() : base(9, false, false)
+			public Scene() : base(9, false)
 			{
+				Data_Base.TeamInfo team = Data_Base.PlayerData.GetInstance().m_LeagueTeam[0];
+				for (int i = 9; i < 14; i++)
+					team.SetBatter(i, Data_Base.PlayerData.GetInstance().GetBatterByIndex(200001 + i % 3));
+				GameManager.MatchManager.GetInstance().GameSet(EnumList.MATCH_TYPE.EXERCISE_GAME, EnumList.MATCH_SUBTYPE.NONE);
+				GameManager.MatchManager.GetInstance().BasicInit();
+				m_Manager.gameObject.SetActive(true);
 			}
 		}
 
@@ -136,6 +143,37 @@ namespace Game.Tests
 					StartupScene.Frames(1);
 					Assert.Null(GameObject.Find("PlayerChangePop(Clone)"));
 					Assert.Equal(fSpeed, Time.timeScale);
+				});
+			}
+		}
+
+		[Fact]
+		public void ThePlayerChangeIsOffWhileAPitchIsJudgedAndABatterChangedAtTwoStrikesBatsAtOnceOnTheCount()
+		{
+			using (WebServer server = Web.Start())
+			using (new Scene())
+			{
+				GameManager.MatchManager MM = GameManager.MatchManager.GetInstance();
+				Player.NoExceptions(() => {
+					// The player's side bats and never swings: the pitch caught is being judged, and the menu bar's
+					// player change takes no tap.
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.CATCH && MM.Match_isMyAttack(), 60f));
+					Player.Tap("menu1");
+					Assert.Null(GameObject.Find("PlayerChangePop(Clone)"));
+					// At two strikes, before the next pitch, it opens the bench; the popup stays open a while.
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA && MM.Match_isMyAttack() && MM.GetStrike() == 2, 300f));
+					Data_Base.OrderInfo order = MM.Match_Get_Order(0);
+					int nBench = order.BatterBenchSlot[1];
+					Player.Tap("menu1");
+					StartupScene.Frames(300);
+					Player.Tap("PlayerChangePop(Clone)/m_CardSlot1/1");
+					Player.Tap("PlayerChangePop(Clone)/change_btn");
+					// The bench batter comes up at once with the count, and the next pitch is judged.
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.PLAYER_CHANGE, 1f));
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 10f));
+					Assert.Equal(nBench, order.BatterCurrentIdx);
+					Assert.Equal(2, MM.GetStrike());
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT, 30f));
 				});
 			}
 		}
