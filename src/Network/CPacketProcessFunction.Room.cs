@@ -118,6 +118,9 @@ namespace Network
 
 			PvPRoomInfoCreate = room;
 			m_RoomInfoReconnect = room;
+			// No join answer comes to the room's maker: the opponent of an earlier match is
+			// forgotten here, so the friend's real-join notice finds no one and puts this player at home.
+			CNetworkManager.GetInstance().m_BattleJoin.Initialize();
 			CNetworkManager.GetInstance().m_gamekey = room.m_nBattleKey;
 			Director.MenuDirector.GetInstance().m_networkGame = EnumList.HR_ONLINEGAME.ONLINE;
 

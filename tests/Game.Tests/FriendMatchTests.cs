@@ -30,16 +30,17 @@ namespace Game.Tests
 			return chat;
 		}
 
-		// The friends page lists the account's friends (the rival); on the derby versus page the friend match lists them,
-		// a tap on the rival's card (the row's left half) picks him and the invite button asks.
-		static void InviteTheRival(WebServer server)
+		// The friends page lists the account's friends (the rival); on the derby versus page (or the one the lobby's button
+		// opens, by its friend match button) the friend match lists them, a tap on the rival's card (the row's left half)
+		// picks him and the invite button asks.
+		static void InviteTheRival(WebServer server, string strButton = "btnInnerHomerunVS", string strFriendMatch = "HomerunBattleModePage(Clone)/m_FriendMatchButton")
 		{
 			Player.TapFor(server, "m_QuickMenuPopup/btnQuickMenu0", "friend/maguuserlist");
 			Player.Tap("Frame_Top/btnReturn");
-			Player.Tap("btnInnerHomerunVS");
-			Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_FriendMatchButton") != null && !Player.Locked, 6f));
+			Player.Tap(strButton);
+			Assert.True(Player.RunUntil(() => GameObject.Find(strFriendMatch) != null && !Player.Locked, 6f));
 			Player.Answered();
-			Player.Tap("HomerunBattleModePage(Clone)/m_FriendMatchButton");
+			Player.Tap(strFriendMatch);
 			Input.SetTouch(new Vector2(Screen.width / 4, Screen.height / 2));
 			try { Player.Tap("m_FriendInvitePop/m_ScrollFriend/Grid/clip_0000"); }
 			finally { Input.SetTouch(null); }
@@ -77,6 +78,43 @@ namespace Game.Tests
 					});
 					Assert.Equal("Rival", CNetworkManager.GetInstance().m_BattleJoin.strNickName);
 					Assert.True(GameObject.Find("HomerunBattleModePage(Clone)/m_BtnReady") != null);
+				}
+				finally
+				{
+					LeaveBattle(rival);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A season friend match after an earlier match, whose rival the player's join still holds (a match's end forgets
+		/// him not): the player opens the room by the season versus page's friend match, the rival accepts and comes in,
+		/// both ready; the player, in the room first, is at home and the rival away.
+		/// </summary>
+		[Fact]
+		public void ASeasonFriendMatchAfterAnEarlierMatchPutsThePlayerWhoInvitedAtHome()
+		{
+			using (WebServer server = Web.Start(true))
+			using (Battle battle = BattleServer(server))
+			using (new Lobby(server))
+			{
+				server.Online = battle.Has;
+				List<Socket> rival = new List<Socket> { FriendOnChat(battle) };
+				Data_Base.Database.GetInstance().DB_Load_DBInfoParameter();
+				CNetworkManager.GetInstance().m_BattleJoin.nOtherid = 99L;
+				try
+				{
+					Player.NoExceptions(() => {
+						InviteTheRival(server, "btnInnerNormalVS", "SeasonBattleModePage(Clone)/FriendButton");
+						Player.Tap("btn_InviteCheck/Invite_ok");
+						byte[] key = Tcp.Read(rival[0], Network.E_TCPPACKET.COMM_SC_NOTINOTICEINVITE).Take(4).ToArray();
+						rival[0].Send(Battle.Frame(Network.E_TCPPACKET.COMM_BATTLE_INVITE_RESULT, key.Concat(new byte[] { 1, 0 }).Concat(FriendRegister(100001)).ToArray()));
+						rival.Add(Tcp.Other(battle, Tcp.Login(WebServer.RivalAccount, "Rival", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_CS_BATTLEJOIN, key)));
+						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.nOtherid == WebServer.RivalAccount));
+						ReadyAndStart(server, rival[1], "SeasonBattleModePage(Clone)", "baseballGame");
+					});
+					Assert.True(Director.MenuDirector.GetInstance().getHomeAway());
+					Assert.Equal(1, GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex);
 				}
 				finally
 				{
