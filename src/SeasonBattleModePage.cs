@@ -921,6 +921,9 @@ public class SeasonBattleModePage : MonoBehaviour
 		Invoke( "Invoke_SetEnumyReadyTrue", UnityEngine.Random.Range( 3.0f, 5.0f ) );
 		
 		CPacketProcessFunction.GetInstance().m_bDemyData = true;
+		// No opponent enters (State_OtherEnter sets the live flag for one who does): the match is
+		// not live, whatever an earlier live match left.
+		MenuDirector.GetInstance().m_bPvPLive = false;
 		CPacketProcessFunction.GetInstance().SendBattleWithDummy( E_WITHDEMY_TYPE.DEMY_CREATE );
 		
 		InitWholeInningFullcount();
