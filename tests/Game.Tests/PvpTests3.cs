@@ -10,7 +10,7 @@ namespace Game.Tests
 	public partial class ModeTests3
 	{
 		[Fact]
-		public void WithNoOneToPairTheSeasonPagePlaysThePracticeOpponentAndStartsTheMatch()
+		public void WithNoOneToPairTheSeasonPagePlaysThePracticeOpponentWhosePitchASwingAtTheMiddleTimingMeets()
 		{
 			using (WebServer server = Web.Start(true))
 			using (Battle battle = BattleServer(server))
@@ -32,8 +32,41 @@ namespace Game.Tests
 						battle.Next(Network.E_TCPPACKET.COMM_CS_BATTLEREGISTER);
 						// The page's wait runs out: the practice opponent is made and readied, the player readies too.
 						Assert.True(Player.RunUntil(() => server.Requests.Any(r => r.Key == "game/pvpstart"), 30f));
+						Assert.Equal(3, (int)Sent(server, "game/pvpstart")["game_mode"]);
+
+						// The PvP match, the player away and batting first against the opponent's pitches: his hit zone on
+						// the pitch, a swing pressed as many frames short of the PvP window's middle timing as the swing takes
+						// to reach its contact (a swing judged tells how many) meets the ball.
+						Assert.True(Player.RunUntil(() => Application.loadedLevelName == "baseballGame", 30f));
+						GameManager.MatchManager mm = GameManager.MatchManager.GetInstance();
+						float frames = 9f;
+						for (int swing = 0; mm.GetState() != EnumList.MATCH_STATE.HIT; swing++)
+						{
+							Assert.True(swing < 3);
+							Assert.True(Player.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.PITCHING && baseBallManager.CPITCHER().m_bThrowing && baseBallManager.CBALL().m_nState == BALL_TYPE.PITCHING, 30f));
+							BatterCtrl batter = baseBallManager.CBATTER();
+							Transform zone = mm.s_strikezone.m_BallZone.transform;
+							zone.localPosition = new Vector3(baseBallManager.CBALL().distance.x, baseBallManager.CBALL().distance.y, zone.localPosition.z);
+							float z = baseBallManager.CBALL().transform.position.z, step = 0f;
+							Assert.True(Player.RunUntil(() => {
+								float now = baseBallManager.CBALL().transform.position.z, at = now - frames * (z - now);
+								step = z - now;
+								z = now;
+								return at >= batter.batting_timing_slow && at <= batter.batting_timing_middle;
+							}));
+							float pressed = z, judged = z;
+							bool swung = false;
+							UnityPlayer.Commands.Run("send GUIManager SwingBtnPress");
+							Assert.True(Player.RunUntil(() => {
+								swung |= batter.m_bBattingEvent;
+								judged = baseBallManager.CBALL().transform.position.z;
+								return swung && !batter.m_bBattingEvent;
+							}));
+							frames = (pressed - judged) / step;
+							Assert.True(Player.RunUntil(() => mm.GetState() != EnumList.MATCH_STATE.PITCHING));
+						}
+						Assert.Equal(EnumList.TIMING_TYPE.MIDDLE, baseBallManager.CBATTER().m_nTimingType);
 					});
-					Assert.Equal(3, (int)Sent(server, "game/pvpstart")["game_mode"]);
 				}
 				finally
 				{
