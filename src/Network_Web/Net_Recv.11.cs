@@ -51,7 +51,9 @@ public partial class Net_Recv
 	}
 
 	/// <summary>
-	/// The owned cards: rows of serial, card index, type (PLAYER_TYPE), state, level, lock (0/1).
+	/// The owned cards: rows of serial, card index, type (PLAYER_TYPE), state, level, lock (0/1),
+	/// and in the login's rows the grade its grade-ups gave (0: the card's own), the potentials on (the
+	/// mask of bits 1, 2, 4) and the leaderships on ([0|1, 0|1, 0|1]), which the line-up's cards take.
 	/// The list is rebuilt from the rows.
 	/// </summary>
 	private static void ReadHavePlayers(JSonUnityArray ja)
@@ -66,6 +68,15 @@ public partial class Net_Recv
 			JSonUnityArray row = ja.GetArrayWithIndex(i);
 			pd.DB_Insert_HavePlayer(row.GetValueWithIndexLong(0), row.GetValueWithIndexInt(1), row.GetValueWithIndexInt(2),
 									row.GetValueWithIndexInt(3), row.GetValueWithIndexInt(4), row.GetValueWithIndexInt(5) == 1);
+			if(row.Count > 6)
+			{
+				int n = pd.m_stHavePlayer.count - 1;
+				if(row.GetValueWithIndexInt(6) > 0)
+					pd.m_stHavePlayer.m_HPInfo[n].grade = row.GetValueWithIndexInt(6);
+				pd.m_stHavePlayer.m_HPInfo[n].potential_select = row.GetValueWithIndexInt(7);
+				for(int k = 0; k < 3; k++)
+					pd.m_stHavePlayer.m_HPInfo[n].leadership_enable[k] = row.GetArrayWithIndex(8).GetValueWithIndexInt(k) != 0;
+			}
 		}
 	}
 

@@ -58,6 +58,12 @@ namespace Server
 			public string Tutorial = string.Empty;
 			/// <summary>The login's item_info: the items owned, the use items bought added.</summary>
 			public JsonArray Items = new JsonArray();
+			/// <summary>The line-up the team page changed (null: the replies file's login's, Progress.Cards.cs), the cards' locks as last sent, and the grades, potentials' masks and leaderships on the upgrade popups gave, by serial.</summary>
+			public JsonArray LineUp;
+			public readonly Dictionary<int, int> Locks = new Dictionary<int, int>();
+			public readonly Dictionary<int, int> Grades = new Dictionary<int, int>();
+			public readonly Dictionary<int, int> Potentials = new Dictionary<int, int>();
+			public readonly Dictionary<int, int[]> Leaderships = new Dictionary<int, int[]>();
 		}
 
 		/// <summary>The server week: the weeks (Monday to Sunday) counted to today's date.</summary>
@@ -252,7 +258,7 @@ namespace Server
 				case "game/cardenchant":
 					// (as the level tab's preview adds them: each material's worth and exp go to the card, whose level is the first
 					// one whose exp its own falls short of, at most its grade's top; the materials are used up, but for the
-					// line-up's, which the login's line-up, kept as the file gives it, still names)
+					// line-up's, which the account's line-up still names)
 					int nEnchanted = Int(sent, "account_player_idx");
 					(int, long) kept;
 					long lExp = p.CardLevels.TryGetValue(nEnchanted, out kept) ? kept.Item2 : 0;
@@ -260,7 +266,7 @@ namespace Server
 					foreach (int nMaterial in (sent.TryGetValue("material_list", out materials) ? materials.Trim('"') : "").Split('|', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse))
 					{
 						lExp += s_GradeLevels[CardGrade(p, nMaterial)].Item1 + (p.CardLevels.TryGetValue(nMaterial, out kept) ? kept.Item2 : 0);
-						if (!(FileReply("login")?["lineup_info"] as JsonArray ?? new JsonArray()).Any(r => (int)r[2] == nMaterial))
+						if (!LineUpOf(p).Any(r => (int)r[2] == nMaterial))
 						{
 							p.CardsUsed.Add(nMaterial);
 						}
@@ -546,9 +552,14 @@ namespace Server
 			return (FileReply("login")?["have_player_info"] as JsonArray ?? new JsonArray()).Concat(p.Cards).FirstOrDefault(c => (int)c[0] == nSerial);
 		}
 
-		/// <summary>The grade of the account's card of that serial, from the shipped card tables beside the program (c_dbfile/*_card: the card, then its grade third).</summary>
+		/// <summary>The grade of the account's card of that serial: the one its grade-ups gave, else the shipped card tables' beside the program (c_dbfile/*_card: the card, then its grade third).</summary>
 		int CardGrade(Progress p, int nSerial)
 		{
+			int nGrade;
+			if (p.Grades.TryGetValue(nSerial, out nGrade))
+			{
+				return nGrade;
+			}
 			string card = Owned(p, nSerial)?[1]?.ToString();
 			foreach (string table in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Assets"), "*_card.bytes", SearchOption.AllDirectories))
 			{

@@ -274,6 +274,7 @@ namespace Server
 				m_Sent.Add(new KeyValuePair<string, Dictionary<string, string>>(path, sent));
 				fields = Friends(path, sent, nAccount, fields, bFile);
 				fields = Keep(path, sent, nAccount, fields, bFile);
+				fields = Cards(path, sent, nAccount, fields, bFile);
 				fields = Clubs(path, sent, nAccount, fields, bFile);
 				fields = Stadiums(path, sent, nAccount, fields, bFile);
 				reply = "{\"value\":0,\"server_ver\":" + ServerVersion + (fields.Trim().Length > 0 ? "," + s_Placeholder.Replace(fields, m => Fill(m.Groups[1].Value, m.Groups[2].Value, nAccount)) : "") + "}";
