@@ -16,7 +16,7 @@ namespace GameManager
 		const int BULLPEN_SLOT = 5;					// 투수 자리 5 부터 불펜 (0~4 는 선발 로테이션)
 
 		/// <summary>
-		/// 새 경기: 내 팀과 상대 팀, 홈/원정, 구장과 날씨, 이닝 수, 풀카운트, 타순을 메뉴에서 정한 값으로.
+		/// 새 경기: 내 팀과 상대 팀, 홈/원정, 구장과 날씨, 이닝 수, 풀카운트, 타순을 메뉴에서 정한 값으로 (시즌 경기는 그 시즌의 난이도도).
 		/// </summary>
 		public void GameSet(EnumList.MATCH_TYPE _type, EnumList.MATCH_SUBTYPE _subType)
 		{
@@ -47,6 +47,10 @@ namespace GameManager
 			if (menu.m_bChallengeMode && menu.m_bAutoBtn)
 				matchInfo.m_bAutoPlay = matchInfo.m_bAutoPlayItem = true;
 			Utility.G_SetInt(matchInfo.m_nInningMode, menu.m_Inning > 0 ? menu.m_Inning : INNING_DEFAULT);
+			// 시즌 경기 (포스트시즌도) 의 난이도는 시즌을 만들 때 고른 난이도 (2 쉬움, 1 보통, 0 어려움): 쉬움이면 내 타석에
+			// 공을 따라가는 타이밍 바 (PitcherCtrl), 타격과 AI 의 값 (BatterCtrl 의 fValue[난이도]). 다른 경기는 0
+			if (_type == EnumList.MATCH_TYPE.TEAMLEAGUE || _type == EnumList.MATCH_TYPE.TEAMLEAGUE_POSTSEASON)
+				Utility.G_SetInt(matchInfo.m_difficulty, PennantData.GetInstance().m_stSchedule.difficulty);
 			matchInfo.stInfo.Clear();
 			Utility.G_SetInt(matchInfo.stInfo.inning, 0);		// 이닝은 0 부터 (화면에는 +1)
 

@@ -123,6 +123,39 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnEasySeasonsGameAtOurBatShowsTheTimingBarWhoseArrowFollowsThePitchIn()
+		{
+			// The season picked easy (2, as its difficulty pick leaves the schedule): its quick game, auto
+			// turned off, shows at our bat the live timing bar, whose arrow moves along it as the pitch comes in.
+			Data_Base.PennantData pennant = Data_Base.PennantData.GetInstance();
+			int nDifficulty = pennant.m_stSchedule.difficulty;
+			pennant.m_stSchedule.difficulty = 2;
+			Network_Web.Net_Data.GetInstance().m_bQuickGame = true;
+			try
+			{
+				using (new Scene())
+				{
+					Player.NoExceptions(() => {
+						Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+						UnityPlayer.Commands.Run("send menu5 OnClick");
+						Assert.False(MM.matchInfo.m_bAutoPlay);
+						Transform ball = baseBallManager.CBALL().transform, arrow = GUIManager.Instance.ui_BT_Bar.Arrow;
+						Assert.True(Player.RunUntil(() => MM.Match_isMyAttack() && baseBallManager.CPITCHER().m_bThrowing && baseBallManager.CBALL().m_nState == BALL_TYPE.PITCHING && ball.position.z < 2.5f, 30f));
+						Assert.True(GUIManager.Instance.ui_BT_Bar.gameObject.activeInHierarchy);
+						float x = arrow.localPosition.x;
+						Assert.True(Player.RunUntil(() => ball.position.z < 1f, 5f));
+						Assert.True(arrow.localPosition.x > x + 30f, x + " to " + arrow.localPosition.x);
+					});
+				}
+			}
+			finally
+			{
+				pennant.m_stSchedule.difficulty = nDifficulty;
+				Network_Web.Net_Data.GetInstance().m_bQuickGame = false;
+			}
+		}
+
+		[Fact]
 		public void ThePauseButtonStopsTheGameAndItsResumeButtonPlaysOn()
 		{
 			// The menu bar's pause opens the pause view and stops time; its resume button closes it
