@@ -17,6 +17,14 @@ namespace UnityPlayer
 				case "quit":
 					return false;
 				case "show":
+					if (words.Length > 1)
+					{	// one object's part of the screen, with each object's local position
+						GameObject shown = Find(words[1]);
+						StringBuilder part = new StringBuilder();
+						if (shown != null) Show(shown.transform, 0, part, true);
+						Console.Write(part);
+						return true;
+					}
 					Console.Write(Show());
 					return true;
 				case "send":
@@ -38,7 +46,7 @@ namespace UnityPlayer
 					Drag(words[1], new Vector2(x, y));
 					return true;
 			}
-			Console.WriteLine("? commands: send OBJECT METHOD [ARG] | type OBJECT TEXT | touch X Y | drag OBJECT DX DY | show | quit");
+			Console.WriteLine("? commands: send OBJECT METHOD [ARG] | type OBJECT TEXT | touch X Y | drag OBJECT DX DY | show [OBJECT] | quit");
 			return true;
 		}
 
@@ -115,15 +123,16 @@ namespace UnityPlayer
 			return text.ToString();
 		}
 
-		static void Show(Transform t, int depth, StringBuilder text)
+		static void Show(Transform t, int depth, StringBuilder text, bool bPosition = false)
 		{
 			if (!t.gameObject.activeSelf) return;
 			text.Append(' ', depth * 2).Append(t.name);
+			if (bPosition) text.Append(" @ ").Append(t.localPosition.ToString());
 			UILabel label = t.GetComponent<UILabel>();
 			if (label != null && label.enabled) text.Append(": ").Append(label.text);
 			text.AppendLine();
 			foreach (Transform child in t)
-				Show(child, depth + 1, text);
+				Show(child, depth + 1, text, bPosition);
 		}
 	}
 }
