@@ -211,7 +211,8 @@ public partial class CardEnchantPopup : MonoBehaviour
     /// <summary>
     /// After a grade-up or an evolution, as LevelUpReflashed after a level-up: the open tab's
     /// material slots emptied (their cards and materials), sized again by the card's new grade as
-    /// the tab's change sizes them, and the tab drawn again on that grade.
+    /// the tab's change sizes them, the material lists made again from the owned cards (the used
+    /// ones gone, the others matched to the new grade), and the tab drawn again on that grade.
     /// </summary>
     public void GradeReflashed()
     {
@@ -231,6 +232,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         System.Array.Clear(bGrade ? st.gradeCheer : st.evolutionCheer, 0, st.gradeCheer.Length);
 
         int nMatCnt = m_Card_Utill.Get_MatCnt(st.nType == 0 ? st.batter.grade : st.pitcher.grade);
+        m_TeamData.Init3();
         if (bGrade)
         {
             m_NewGradeCard = new GameObject[nMatCnt];

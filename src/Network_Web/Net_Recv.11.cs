@@ -52,7 +52,8 @@ public partial class Net_Recv
 
 	/// <summary>
 	/// The owned cards: rows of serial, card index, type (PLAYER_TYPE), state, level, lock (0/1),
-	/// and in the login's rows the grade its grade-ups gave (0: the card's own), the potentials on (the
+	/// and in the login's rows the grade its grade-ups gave (0: the card's own; the grade a next grade-up
+	/// reaches is one above it, at most the card's top grade, as after a grade-up), the potentials on (the
 	/// mask of bits 1, 2, 4) and the leaderships on ([0|1, 0|1, 0|1]), which the line-up's cards take.
 	/// The list is rebuilt from the rows.
 	/// </summary>
@@ -73,6 +74,7 @@ public partial class Net_Recv
 				int n = pd.m_stHavePlayer.count - 1;
 				if(row.GetValueWithIndexInt(6) > 0)
 					pd.m_stHavePlayer.m_HPInfo[n].grade = row.GetValueWithIndexInt(6);
+				pd.m_stHavePlayer.m_HPInfo[n].nextGrade = Mathf.Min(pd.m_stHavePlayer.m_HPInfo[n].grade + 1, pd.m_stHavePlayer.m_HPInfo[n].MaxGrade);
 				pd.m_stHavePlayer.m_HPInfo[n].potential_select = row.GetValueWithIndexInt(7);
 				for(int k = 0; k < 3; k++)
 					pd.m_stHavePlayer.m_HPInfo[n].leadership_enable[k] = row.GetArrayWithIndex(8).GetValueWithIndexInt(k) != 0;

@@ -391,7 +391,9 @@ public partial class Net_Recv
 
 	/// <summary>
 	/// The common end of an enchant-popup upgrade (level, grade or mix): the card's new level,
-	/// experience and grade, the material cards it used up, and the popup redrawn.
+	/// experience and grade, with the grade a next grade-up reaches (one above it, at most the card's
+	/// top grade, as Card_Utill.SetNextGrade names it; the card table's next grade is its shipped grade's),
+	/// the material cards it used up, and the popup redrawn.
 	/// </summary>
 	void SetTeamCardEnchantResult(JSonUnity jsonUnity)
 	{
@@ -403,14 +405,15 @@ public partial class Net_Recv
 		long lExp = long.Parse(jsonUnity.GetValueWithKey("exp"));
 		int nGrade = int.Parse(jsonUnity.GetValueWithKey("grade"));
 		int nSlot = ApplyToTeamCard(serial, nType,
-			delegate(BatterInfo bat) { Utility.G_SetInt(bat.g_level, nLevel); bat.exp = lExp; bat.grade = nGrade; },
-			delegate(PitcherInfo pit) { Utility.G_SetInt(pit.g_level, nLevel); pit.exp = lExp; pit.grade = nGrade; },
+			delegate(BatterInfo bat) { Utility.G_SetInt(bat.g_level, nLevel); bat.exp = lExp; bat.grade = nGrade; bat.nextGrade = Mathf.Min(nGrade + 1, bat.maxGrade); },
+			delegate(PitcherInfo pit) { Utility.G_SetInt(pit.g_level, nLevel); pit.exp = lExp; pit.grade = nGrade; pit.nextGrade = Mathf.Min(nGrade + 1, pit.maxGrade); },
 			delegate(StaffInfo staff) { staff.level = nLevel; staff.grade = nGrade; });
 		if(nSlot >= 0)
 		{
 			PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[nSlot].level = nLevel;
 			PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[nSlot].exp = lExp;
 			PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[nSlot].grade = nGrade;
+			PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[nSlot].nextGrade = Mathf.Min(nGrade + 1, PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[nSlot].MaxGrade);
 		}
 
 		// The materials are cards of the same kind as the upgraded one.

@@ -52,12 +52,29 @@ namespace Game.Tests
 						Player.Answered();
 						Player.Tap("Frame_Top/btnReturn");
 						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && !Player.Locked));
-						// The first batter (1001, grade 1) graded up with a grade-1 card at its top level.
+						// The fifth batter (1005, grade 2) to level 10 by two enchants of the level tab's first rows.
+						Player.Tap("MainLobbyPage(Clone)/btnLevelUp");
+						StartupScene.Frames(3);
+						Player.Tap("StartingSlot(Clone)/4");
+						Player.Tap("m_SelectButton");
+						StartupScene.Frames(3);
+						foreach (int nPicks in new[] { 7, 3 })
+						{
+							for (int i = 0; i < nPicks; i++)
+								Player.Tap("m_ScrollView0/Grid/" + i);
+							Player.TapFor(server, "m_LvGradeButton0", "game/cardenchant");
+						}
+						Player.Tap("Frame_Top/btnReturn");
+						Player.Answered();
+						// The first batter (1001, grade 1) graded up with a grade-1 card at its top level, then again in the
+						// list made anew for grade 2 (its next grade 3), with 1005.
 						Player.Tap("MainLobbyPage(Clone)/btnGradeUp");
 						StartupScene.Frames(3);
 						Player.Tap("StartingSlot(Clone)/0");
 						Player.Tap("m_SelectButton");
 						StartupScene.Frames(3);
+						Player.Tap("m_ScrollView1/Grid/0");
+						Player.TapFor(server, "m_LvGradeButton0", "game/cardgradeup");
 						Player.Tap("m_ScrollView1/Grid/0");
 						Player.TapFor(server, "m_LvGradeButton0", "game/cardgradeup");
 						Player.Tap("Frame_Top/btnReturn");
@@ -72,10 +89,11 @@ namespace Game.Tests
 						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Skip(nSent).Any(r => r.Key == "game/lobbycheck") && !Player.Locked));
 					});
 					TeamInfo team = PlayerData.GetInstance().GetMyLeagueTeam();
-					string material = (string)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/cardgradeup").Value)["material_list"];
+					string material = (string)LitJson.JsonMapper.ToObject(server.Requests.First(r => r.Key == "game/cardgradeup").Value)["material_list"];
 					Assert.Equal(new long[] { 1001, 1002, 1019, 1004 }, team.m_tblBI.Take(4).Select(b => b.serial_idx));
 					Assert.True(team.m_tblBI[1].bLockCard);
-					Assert.Equal(2, team.m_tblBI[0].grade);
+					Assert.Equal("1005", (string)LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == "game/cardgradeup").Value)["material_list"]);
+					Assert.Equal((3, 4), (team.m_tblBI[0].grade, team.m_tblBI[0].nextGrade));
 					Assert.Equal(1, team.m_tblBI[3].potential_select);
 					Assert.Equal(-1, PlayerData.GetInstance().DB_Get_HavePlayerSlotIndex_FindToSerialIndex(long.Parse(material), 0));
 					Assert.NotEqual(-1, PlayerData.GetInstance().DB_Get_HavePlayerSlotIndex_FindToSerialIndex(1003, 0));
