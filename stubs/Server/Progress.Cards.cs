@@ -24,8 +24,9 @@ namespace Server
 		/// the line-up, and its field position) moves the cards in the kept line-up; a lock (game/lockcard) is
 		/// kept as sent; a grade-up or evolution (game/cardgradeup) raises the card's grade by one from its kept
 		/// grade (else the shipped card table's), starts it again at level 1 with no exp and uses up its materials
-		/// as an enchant does (but for the line-up's); a potential enabled (game/potentialenable) turns on the
-		/// first of the card's three potentials not yet on (the mask's bits 1, 2, 4), game/potentialinit turns them
+		/// as an enchant does (but for the line-up's, which its reply's used list leaves out, so the client keeps
+		/// them); a potential enabled (game/potentialenable) turns on the first of the card's three potentials not
+		/// yet on (the mask's bits 1, 2, 4), game/potentialinit turns them
 		/// all off; a leadership enabled (game/leadershipenable) turns on the staff card's first leadership not
 		/// yet on. For a reply from the replies file the login and the account's team info give the kept line-up,
 		/// and the login's owned cards their lock and, past the six columns, the grade kept (0: the card's own),
@@ -36,6 +37,7 @@ namespace Server
 		{
 			Progress p = ProgressOf(nAccount);
 			int nSerial = Int(sent, "account_player_idx"), nKept;
+			List<int> used = new List<int>();
 			switch (path)
 			{
 				case "game/lineupchange":
@@ -77,6 +79,7 @@ namespace Server
 						if (!LineUpOf(p).Any(r => (int)r[2] == nMaterial))
 						{
 							p.CardsUsed.Add(nMaterial);
+							used.Add(nMaterial);
 						}
 					}
 					break;
@@ -132,6 +135,10 @@ namespace Server
 			if (path == "game/cardgradeup" && reply["grade"] != null)
 			{
 				reply["grade"] = p.Grades[nSerial];
+			}
+			if (path == "game/cardgradeup" && reply["delete_list"] != null)
+			{
+				reply["delete_list"] = new JsonArray(used.Select(n => (JsonNode)n).ToArray());
 			}
 			if (path.StartsWith("game/potential") && reply["potential_select"] != null)
 			{

@@ -266,17 +266,19 @@ namespace Server
 				case "game/cardenchant":
 					// (as the level tab's preview adds them: each material's worth and exp go to the card, whose level is the first
 					// one whose exp its own falls short of, at most its grade's top; the materials are used up, but for the
-					// line-up's, which the account's line-up still names)
+					// line-up's, which the account's line-up still names, and the reply's used list names only the used up)
 					int nEnchanted = Int(sent, "account_player_idx");
 					(int, long) kept;
 					long lExp = p.CardLevels.TryGetValue(nEnchanted, out kept) ? kept.Item2 : 0;
 					string materials;
+					List<int> used = new List<int>();
 					foreach (int nMaterial in (sent.TryGetValue("material_list", out materials) ? materials.Trim('"') : "").Split('|', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse))
 					{
 						lExp += s_GradeLevels[CardGrade(p, nMaterial)].Item1 + (p.CardLevels.TryGetValue(nMaterial, out kept) ? kept.Item2 : 0);
 						if (!LineUpOf(p).Any(r => (int)r[2] == nMaterial))
 						{
 							p.CardsUsed.Add(nMaterial);
+							used.Add(nMaterial);
 						}
 					}
 					int nGrade = CardGrade(p, nEnchanted);
@@ -287,6 +289,10 @@ namespace Server
 						reply["level"] = p.CardLevels[nEnchanted].Item1;
 						reply["exp"] = lExp;
 						reply["grade"] = nGrade;
+					}
+					if (reply["delete_list"] != null)
+					{
+						reply["delete_list"] = new JsonArray(used.Select(n => (JsonNode)n).ToArray());
 					}
 					break;
 				case "game/scouttodayplayer":

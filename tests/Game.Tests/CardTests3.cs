@@ -156,7 +156,9 @@ namespace Game.Tests
 				used = used.Concat(((string)lobby.Sent(EnumList.eWEBCOMM.GAME_CARDENCHANT)["material_list"]).Split('|')).ToArray();
 				Assert.Equal(4, used.Distinct().Count());
 				Assert.Equal("Lv.9", Label("m_LvText0"));
-				Assert.DoesNotContain(PlayerData.GetInstance().m_stHavePlayer.m_HPInfo.Take(PlayerData.GetInstance().m_stHavePlayer.count), card => used.Contains(card.serial_idx.ToString()));
+				// (but for the line-up's, which the server keeps and its reply leaves out of the used ones)
+				string[] lineUp = PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI.Where(b => b != null).Select(b => b.serial_idx.ToString()).ToArray();
+				Assert.Equal(used.Where(serial => lineUp.Contains(serial)), PlayerData.GetInstance().m_stHavePlayer.m_HPInfo.Take(PlayerData.GetInstance().m_stHavePlayer.count).Select(card => card.serial_idx.ToString()).Where(used.Contains));
 			}
 		}
 
