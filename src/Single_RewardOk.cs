@@ -1734,6 +1734,9 @@ public class Single_RewardOk : MonoBehaviour
                 CNetworkManager.GetInstance().Disconnect( Network.E_SOCKETTYPE.GAME );
             }
         }
+
+        // The PvP-invite block set for the game is lifted on the way to the lobby too, as Click_NextStep lifts it.
+        Network.CPacketProcessFunction.GetInstance().PvPInviteImpossable_End(PVPINVITE_IMPOSSABLE.GAME);
     }
 
     public void CallBackWinBtn1()
