@@ -18,6 +18,25 @@ namespace Server
 			return p.LineUp;
 		}
 
+		/// <summary>The serials of the materials an upgrade sent (material_list, '|'-separated).</summary>
+		static IEnumerable<int> Materials(Dictionary<string, string> sent)
+		{
+			string materials;
+			return (sent.TryGetValue("material_list", out materials) ? materials.Trim('"') : "").Split('|', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse);
+		}
+
+		/// <summary>An upgrade's materials (an enchant's, a grade-up's) used up, but for the line-up's, which the account's line-up still names: the ones used up, as the reply's used list names them.</summary>
+		JsonArray UseMaterials(Progress p, Dictionary<string, string> sent)
+		{
+			JsonArray used = new JsonArray();
+			foreach (int nMaterial in Materials(sent).Where(n => !LineUpOf(p).Any(r => (int)r[2] == n)))
+			{
+				p.CardsUsed.Add(nMaterial);
+				used.Add(nMaterial);
+			}
+			return used;
+		}
+
 		/// <summary>
 		/// Keeps what the team page and the upgrade popups change of the account's cards and answers from it:
 		/// a line-up change (game/lineupchange: two records of a card's serial, the slot it goes to, -1 out of
@@ -37,7 +56,7 @@ namespace Server
 		{
 			Progress p = ProgressOf(nAccount);
 			int nSerial = Int(sent, "account_player_idx"), nKept;
-			List<int> used = new List<int>();
+			JsonArray used = null;
 			switch (path)
 			{
 				case "game/lineupchange":
@@ -73,15 +92,7 @@ namespace Server
 				case "game/cardgradeup":
 					p.Grades[nSerial] = CardGrade(p, nSerial) + 1;
 					p.CardLevels[nSerial] = (1, 0);
-					string materials;
-					foreach (int nMaterial in (sent.TryGetValue("material_list", out materials) ? materials.Trim('"') : "").Split('|', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse))
-					{
-						if (!LineUpOf(p).Any(r => (int)r[2] == nMaterial))
-						{
-							p.CardsUsed.Add(nMaterial);
-							used.Add(nMaterial);
-						}
-					}
+					used = UseMaterials(p, sent);
 					break;
 				case "game/potentialenable":
 					nKept = p.Potentials.TryGetValue(nSerial, out nKept) ? nKept : 0;
@@ -138,7 +149,7 @@ namespace Server
 			}
 			if (path == "game/cardgradeup" && reply["delete_list"] != null)
 			{
-				reply["delete_list"] = new JsonArray(used.Select(n => (JsonNode)n).ToArray());
+				reply["delete_list"] = used;
 			}
 			if (path.StartsWith("game/potential") && reply["potential_select"] != null)
 			{

@@ -270,17 +270,11 @@ namespace Server
 					int nEnchanted = Int(sent, "account_player_idx");
 					(int, long) kept;
 					long lExp = p.CardLevels.TryGetValue(nEnchanted, out kept) ? kept.Item2 : 0;
-					string materials;
-					List<int> used = new List<int>();
-					foreach (int nMaterial in (sent.TryGetValue("material_list", out materials) ? materials.Trim('"') : "").Split('|', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse))
+					foreach (int nMaterial in Materials(sent))
 					{
 						lExp += s_GradeLevels[CardGrade(p, nMaterial)].Item1 + (p.CardLevels.TryGetValue(nMaterial, out kept) ? kept.Item2 : 0);
-						if (!LineUpOf(p).Any(r => (int)r[2] == nMaterial))
-						{
-							p.CardsUsed.Add(nMaterial);
-							used.Add(nMaterial);
-						}
 					}
+					JsonArray used = UseMaterials(p, sent);
 					int nGrade = CardGrade(p, nEnchanted);
 					int nWas = p.CardLevels.TryGetValue(nEnchanted, out kept) ? kept.Item1 : (int)(Owned(p, nEnchanted)?[4] ?? 1);
 					p.CardLevels[nEnchanted] = (Math.Max(nWas, (int)Math.Min(s_GradeLevels[nGrade].Item3, lExp / s_GradeLevels[nGrade].Item2 + 1)), lExp);
@@ -292,7 +286,7 @@ namespace Server
 					}
 					if (reply["delete_list"] != null)
 					{
-						reply["delete_list"] = new JsonArray(used.Select(n => (JsonNode)n).ToArray());
+						reply["delete_list"] = used;
 					}
 					break;
 				case "game/scouttodayplayer":
