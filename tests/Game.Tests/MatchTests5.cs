@@ -126,7 +126,8 @@ namespace Game.Tests
 		public void AnEasySeasonsGameAtOurBatShowsTheTimingBarWhoseArrowFollowsThePitchIn()
 		{
 			// The season picked easy (2, as its difficulty pick leaves the schedule): its quick game, auto
-			// turned off, shows at our bat the live timing bar, whose arrow moves along it as the pitch comes in.
+			// turned off, shows at our bat the live timing bar, whose arrow moves along it as the pitch comes in
+			// and stays where it was when a swing stops it.
 			Data_Base.PennantData pennant = Data_Base.PennantData.GetInstance();
 			int nDifficulty = pennant.m_stSchedule.difficulty;
 			pennant.m_stSchedule.difficulty = 2;
@@ -140,11 +141,15 @@ namespace Game.Tests
 						UnityPlayer.Commands.Run("send menu5 OnClick");
 						Assert.False(MM.matchInfo.m_bAutoPlay);
 						Transform ball = baseBallManager.CBALL().transform, arrow = GUIManager.Instance.ui_BT_Bar.Arrow;
-						Assert.True(Player.RunUntil(() => MM.Match_isMyAttack() && baseBallManager.CPITCHER().m_bThrowing && baseBallManager.CBALL().m_nState == BALL_TYPE.PITCHING && ball.position.z < 2.5f, 30f));
+						Assert.True(Player.RunUntil(() => MM.Match_isMyAttack() && baseBallManager.CPITCHER().m_bThrowing && baseBallManager.CBALL().m_nState == BALL_TYPE.PITCHING && ball.position.z < 8f, 30f));
 						Assert.True(GUIManager.Instance.ui_BT_Bar.gameObject.activeInHierarchy);
-						float x = arrow.localPosition.x;
-						Assert.True(Player.RunUntil(() => ball.position.z < 1f, 5f));
-						Assert.True(arrow.localPosition.x > x + 30f, x + " to " + arrow.localPosition.x);
+						float x = arrow.localPosition.x, moving = x, before = x;
+						// A swing freezes it where it stands at the swing's frame: one more of its steps on.
+						UnityPlayer.Commands.Run("send GUIManager SwingBtnPress");
+						UnityPlayer.Commands.Run("send GUIManager SwingBtnRelease");
+						Assert.True(Player.RunUntil(() => { if (!GUIManager.Instance.ui_BT_Bar.bUpdateTimingBar) return true; before = moving; moving = arrow.localPosition.x; return false; }, 5f));
+						Assert.True(moving > x + 30f, x + " to " + moving);
+						Assert.InRange(arrow.localPosition.x - moving, moving - before - 1f, moving - before + 1f);
 					});
 				}
 			}

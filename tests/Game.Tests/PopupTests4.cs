@@ -19,17 +19,19 @@ namespace Game.Tests
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
 			{
 				PopupBox_VIP popup = null;
-				bool[] shop = null, classes = null;
+				bool[] opened = null, shop = null, classes = null;
 				Player.NoExceptions(() => {
 					lobby.Tap("Frame_Top/btnVIP");
 					popup = Object.FindObjectOfType<PopupBox_VIP>();
 					Assert.NotNull(popup);
+					opened = popup.m_InfoTab.Select(tab => tab.activeSelf).ToArray();
 					lobby.Tap("m_TabType2/m_InfoTabButton1");
 					shop = popup.m_InfoTab.Select(tab => tab.activeSelf).ToArray();
 					lobby.Tap("m_TabType2/m_InfoTabButton0");
 					classes = popup.m_InfoTab.Select(tab => tab.activeSelf).ToArray();
 					lobby.Tap("m_TabType2/btnClose");
 				});
+				Assert.Equal(new[] { true, false }, opened);
 				Assert.Equal(new[] { false, true }, shop);
 				Assert.Equal(new[] { true, false }, classes);
 				Assert.Null(Object.FindObjectOfType<PopupBox_VIP>());
