@@ -73,9 +73,9 @@ public class Club_UserInfoList : MonoBehaviour
 				Set_ButtonType(1);	// 클럽장 => 일반회원
 			}
 		}
-		else if(cMgr.MyGrade == 1)			// 부장
+		else if(cMgr.MyContribution == 1)			// 부장
 		{
-			// A grade 1 viewer gets set 3 on a contribution 2 row; Set_ButtonType treats any value
+			// A position 1 viewer gets set 3 on a contribution 2 row; Set_ButtonType treats any value
 			// other than 0 and 1 as set 2.
 			if(list.nContribution == 2)
 			{
