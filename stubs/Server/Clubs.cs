@@ -27,6 +27,10 @@ namespace Server
 		readonly Dictionary<int, int> m_ClubOf = new Dictionary<int, int>();
 		/// <summary>The sign-ups not yet answered: the account that asked, the made club it asked to join, when.</summary>
 		readonly List<(int nAccount, int nClub, DateTime time)> m_SignUps = new List<(int, int, DateTime)>();
+		/// <summary>The positions given to members of made clubs (club/changeinfo 7 and 8), by account; a member has none (0) until given one.</summary>
+		readonly Dictionary<int, int> m_Positions = new Dictionary<int, int>();
+		/// <summary>Each member's memo (club/commentchange), by account: the least position that reads it and its text.</summary>
+		readonly Dictionary<int, (int nGrade, string text)> m_Memos = new Dictionary<int, (int, string)>();
 		/// <summary>The last club index given: the replies file's own club is 501, each club made the next one.</summary>
 		int m_nLastClub = 501;
 
@@ -44,10 +48,13 @@ namespace Server
 		/// (club/signup) is kept until it is cancelled (club/signupcancel) or the club's master answers it
 		/// (club/signupresult, type 1 accepted: the player is a member, its other sign-ups go); a member
 		/// leaves by club/signout or the master's sending off (club/changeinfo type 5), and the master's
-		/// closing (type 6) ends the club. For a reply from the replies file, an account in a made club
-		/// has it as its club (club/info: is_join 1, its row, my_position 2 for its master, else 0), its
-		/// members (club/memberlist, each the file's first row filled from that member, position 2 the
-		/// master's) and its sign-ups (club/mastersignuplist, each [account, nickname, team, picture, the
+		/// closing (type 6) ends the club. The master's other changes are kept: the club's name (type 1),
+		/// emblem (2), notice (3) and auto-join (4, turned over) in its row, and a member's position (7 and
+		/// 8, the comment_level sent); each member's memo (club/commentchange) is kept with the least
+		/// position that reads it; a member who joins or makes a club starts with neither. For a reply from
+		/// the replies file, an account in a made club has it as its club (club/info: is_join 1, its row,
+		/// my_position 2 for its master, else its position), its members (club/memberlist, each the file's
+		/// first row filled from that member, its position, 2 the master's, and its memo) and its sign-ups (club/mastersignuplist, each [account, nickname, team, picture, the
 		/// seconds left of a day from the sign-up]); the clubs made are the club lists (club/list, those
 		/// whose name holds the one searched for; the file's rows while none is made, and club/info's
 		/// recommended club_list), a made club's info (club/otherinfo), and the clubs an account signed up
@@ -84,6 +91,8 @@ namespace Server
 						{
 							m_SignUps.RemoveAll(s => s.nAccount == nTarget);
 							m_ClubOf[nTarget] = nClub;
+							m_Positions.Remove(nTarget);
+							m_Memos.Remove(nTarget);
 						}
 						break;
 					case "club/signout":
@@ -93,6 +102,35 @@ namespace Server
 						if (bMaster && m_ClubOf.TryGetValue(nTarget, out int nOf) && nOf == nClub && nTarget != nAccount)
 						{
 							m_ClubOf.Remove(nTarget);
+						}
+						break;
+					case "club/changeinfo1":
+					case "club/changeinfo2":
+					case "club/changeinfo3":
+					case "club/changeinfo4":
+						if (bMaster)
+						{
+							JsonNode row = m_Clubs[nClub];
+							switch (Int(sent, "type"))
+							{
+								case 1: row[1] = Text(sent, "club_name"); break;
+								case 2: row[2] = Int(sent, "emblem_idx"); break;
+								case 3: row[12] = Text(sent, "notice"); break;
+								default: row[13] = 1 - (int)row[13]; break;
+							}
+						}
+						break;
+					case "club/changeinfo7":
+					case "club/changeinfo8":
+						if (bMaster && m_ClubOf.TryGetValue(nTarget, out int nIn) && nIn == nClub && nTarget != nAccount)
+						{
+							m_Positions[nTarget] = Int(sent, "comment_level");
+						}
+						break;
+					case "club/commentchange":
+						if (bIn)
+						{
+							m_Memos[nAccount] = (Int(sent, "comment_level"), Text(sent, "comment"));
 						}
 						break;
 					case "club/changeinfo6":
@@ -132,6 +170,8 @@ namespace Server
 					m_Clubs[++m_nLastClub] = Row(made, nAccount, 0);
 					m_Clubs[m_nLastClub][0] = m_nLastClub;
 					m_ClubOf[nAccount] = m_nLastClub;
+					m_Positions.Remove(nAccount);
+					m_Memos.Remove(nAccount);
 					m_SignUps.RemoveAll(s => s.nAccount == nAccount);
 					reply["club_info"] = ClubRow(m_nLastClub);
 				}
@@ -139,7 +179,7 @@ namespace Server
 				{
 					reply["is_join"] = 1;
 					reply["club_info"] = ClubRow(nClub);
-					reply["my_position"] = bMaster ? 2 : 0;
+					reply["my_position"] = Position(nAccount, nClub);
 				}
 				else if ((path == "club/list" && m_Clubs.Count > 0 || path == "club/info") && reply["club_list"] != null)
 				{
@@ -154,7 +194,12 @@ namespace Server
 				{
 					reply["member_list"] = new JsonArray(m_ClubOf.Where(m => m.Value == nClub).Select(m => {
 						JsonNode row = Row(members[0], m.Key, 0);
-						row[3] = (int)m_Clubs[nClub][4] == m.Key ? 2 : 0;
+						row[3] = Position(m.Key, nClub);
+						if (m_Memos.TryGetValue(m.Key, out (int nGrade, string text) memo))
+						{
+							row[7] = memo.nGrade;
+							row[10] = memo.text;
+						}
 						return row;
 					}).ToArray());
 				}
@@ -200,6 +245,20 @@ namespace Server
 			JsonNode row = m_Clubs[nClub].DeepClone();
 			row[6] = m_ClubOf.Count(m => m.Value == nClub);
 			return row;
+		}
+
+		/// <summary>A member's position in its made club: 2 its master's, else the one given it (0 none).</summary>
+		int Position(int nMember, int nClub)
+		{
+			int nPosition;
+			return (int)m_Clubs[nClub][4] == nMember ? 2 : m_Positions.TryGetValue(nMember, out nPosition) ? nPosition : 0;
+		}
+
+		/// <summary>The text the client sent in the field, empty when it sent none.</summary>
+		static string Text(Dictionary<string, string> sent, string field)
+		{
+			string value;
+			return sent.TryGetValue(field, out value) ? System.Text.Json.JsonSerializer.Deserialize<string>(value) ?? string.Empty : string.Empty;
 		}
 	}
 }
