@@ -9,13 +9,13 @@ namespace Server
 {
 	public sealed partial class WebServer
 	{
-		/// <summary>The requests that use up one of the use item whose serial the client sends (inventory_item_idx; -1 or 0 when it names none, the price paid instead).</summary>
-		static readonly string[] s_ItemUses = { "item/staminarefresh", "game/mercenaryinit", "game/mercenaryemploy", "game/potentialenable", "game/potentialinit", "game/leadershipenable", "item/geargambleuse", "item/customgeargambleuse", "item/cardboosteruse" };
+		/// <summary>The requests that use up one of the use item whose serial the client sends (inventory_item_idx; -1 or 0 when it names none, the price paid instead), or the count a sale sends (item/sell's item_count).</summary>
+		static readonly string[] s_ItemUses = { "item/staminarefresh", "game/mercenaryinit", "game/mercenaryemploy", "game/potentialenable", "game/potentialinit", "game/leadershipenable", "item/geargambleuse", "item/customgeargambleuse", "item/cardboosteruse", "item/useitemcard", "item/sell" };
 
 		/// <summary>
 		/// Keeps what a use of an item, a gear draw and a mix formula bought change of the account, and
-		/// answers them in the reply: the item used is the account's row of the serial sent, one less (the
-		/// row gone at none, as the login then lists the items), answered as its serial and the count left
+		/// answers them in the reply: the item used or sold is the account's row of the serial sent, one
+		/// (or the count sold) less (the row gone at none, as the login then lists the items), answered as its serial and the count left
 		/// (no item answered when none of that serial is held); a gear box used draws a gear of the shipped
 		/// equipment table (a custom box, of the team its popup picked, and of the part when it picked one;
 		/// a plain box, a gear of no team), which the account's gear (item/accountgearinfo, asked after the
@@ -28,7 +28,7 @@ namespace Server
 			{
 				p.Gear = FileReply("item/accountgearinfo")?["equip_list"]?.DeepClone().AsArray() ?? new JsonArray();
 			}
-			JsonNode used = s_ItemUses.Contains(path) ? UseItem(p, Int(sent, "inventory_item_idx"), reply) : null;
+			JsonNode used = s_ItemUses.Contains(path) ? UseItem(p, Int(sent, "inventory_item_idx"), path == "item/sell" ? Int(sent, "item_count") : 1, reply) : null;
 			switch (path)
 			{
 				case "item/geargambleuse":
@@ -77,16 +77,16 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The account's use item of that serial used up by one (its row dropped at none) and answered:
-		/// item_serial and item_count, or the item's inventory_list row [kind, serial, item, count]; the
-		/// reply names no item when none of that serial is held. Returns the row used, null for none.
+		/// The account's use item of that serial used up by the count (its row dropped at none) and answered:
+		/// item_serial and item_count, item_count alone, or the item's inventory_list row [kind, serial, item,
+		/// count]; the reply names no item (a count of none) when none of that serial is held. Returns the row used, null for none.
 		/// </summary>
-		JsonNode UseItem(Progress p, int nSerial, JsonObject reply)
+		JsonNode UseItem(Progress p, int nSerial, int nCount, JsonObject reply)
 		{
 			JsonNode used = p.Items.FirstOrDefault(i => (int)i[1] == nSerial && (int)i[3] > 0);
 			if (used != null)
 			{
-				used[3] = (int)used[3] - 1;
+				used[3] = Math.Max(0, (int)used[3] - nCount);
 				if ((int)used[3] == 0)
 				{
 					p.Items.Remove(used);
@@ -101,6 +101,10 @@ namespace Server
 					reply["item_serial"] = nSerial;
 					reply["item_count"] = (int)used[3];
 				}
+			}
+			else if (reply["item_count"] != null)
+			{
+				reply["item_count"] = used == null ? 0 : (int)used[3];
 			}
 			if (reply["inventory_list"] != null)
 			{
