@@ -35,7 +35,9 @@ namespace Game.Tests
 				try
 				{
 					Player.NoExceptions(() => {
-						// A new account with its team made, in the lobby its login ends on.
+						// A new account with its team made (every tutorial done), in the lobby its login ends on.
+						for (int i = 0; i < tutorial.Length; i++)
+							Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
 						Net_Data.GetInstance().m_bMenu_Btn_Flag = false;
 						Player.SignIn();
 						UserInfo.GetInstance().m_stUserInfo.Clear();
@@ -50,8 +52,6 @@ namespace Game.Tests
 						Login(server);
 						Assert.True(Player.RunUntil(() => Object.FindObjectOfType<MainLobbyPage>() != null && server.Requests.Any(r => r.Key == "game/energycheck") && !Player.Locked));
 						Player.Answered();
-						Tap("TutorialPopUp/m_Skip");
-						Tap("m_skipPopup/btnYes");
 						// The inventory: item 11 (the card tab's first) used, its cards' popup closed.
 						Tap("MainLobbyPage(Clone)/btnChangePlayer");
 						Tap("TeamManagerment(Clone)/btnItem");
