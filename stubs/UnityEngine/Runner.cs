@@ -8,7 +8,7 @@ using System.Threading;
 namespace UnityEngine
 {
 	// A start ticks frames with Tick(dt), RunFrames(n) or RunUntil(condition, maxSeconds).
-	// Each frame: pending level load, Start, FixedUpdate steps, Update, Invoke, coroutines,
+	// Each frame: pending level load, Start, FixedUpdate steps (each after its physics step's triggers), Update, Invoke, coroutines,
 	// LateUpdate, destructions that fell due, end-of-frame coroutines, level load, Quit.
 	public static class Runner
 	{
@@ -44,6 +44,7 @@ namespace UnityEngine
 
 				while (Time.BeginFixedStep())
 				{
+					Physics.Step();
 					CallAll("FixedUpdate");
 					Time.EndFixedStep();
 				}
