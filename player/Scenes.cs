@@ -343,15 +343,17 @@ namespace UnityPlayer
 			sub.AddComponent<SubCameraManager>();
 
 			// The manager, which loads the players, the stadium and the sky from their prefabs; the
-			// catcher's trigger the pitch reaches: a box at the plate that every pitch comes into at its end
-			// (z 0.45, as high and wide as aimed, a wild one up to 0.7 wide), short of where a hit ball
-			// starts (z 0.55) and clear of the ball's place before its first pitch (the origin).
+			// catcher's trigger the pitch reaches: a box at the plate that a pitch comes into at its end
+			// (z 0.45, as high as aimed) when it is as near as a batter's hit zone reaches (0.46 wide),
+			// short of where a hit ball starts (z 0.55) and clear of the ball's place before its first
+			// pitch (the origin); the wide ones (a ball or wild pitch 0.6 to 0.7 wide, a dead ball) end
+			// as caught balls at their tween's end.
 			baseBallManager manager = Root<baseBallManager>("BaseBallManager");
 			manager.m_gameObject = new List<GameObject>();
 			BoxCollider catcherBox = manager.m_catcherColl.AddComponent<BoxCollider>();
 			catcherBox.isTrigger = true;
 			catcherBox.center = new Vector3(0f, 0.8f, 0.26f);
-			catcherBox.size = new Vector3(3f, 2.4f, 0.42f);
+			catcherBox.size = new Vector3(1.1f, 2.4f, 0.42f);
 			manager.m_catcherColl.AddComponent<CatcherTrigger>();
 		}
 
