@@ -188,7 +188,8 @@ namespace Network
 
 		/// <summary>
 		/// A runner of the attacking side reached his base: runner, base, out (1) and scored (1).
-		/// The defending side takes it as the judgement of that runner.
+		/// The defending side takes an out as the judgement of that runner; a safe arrival judges
+		/// nothing, as on the attacking side.
 		/// </summary>
 		public void Send_Runner_Arrive(int nRunner, Runner_Data data)
 		{
@@ -206,7 +207,7 @@ namespace Network
 			jugment.m_recv_jugment_set_flag = true;
 			jugment.m_runner = recvData.GetInt32();
 			jugment.m_base = recvData.GetInt32();
-			jugment.m_type = recvData.GetUInt8() != 0 ? EnumList.NET_JUDGMENT_TYPE.OUT : EnumList.NET_JUDGMENT_TYPE.SAFE;
+			jugment.m_type = recvData.GetUInt8() != 0 ? EnumList.NET_JUDGMENT_TYPE.OUT : EnumList.NET_JUDGMENT_TYPE.NONE;
 			jugment.m_count = EnumList.COUNT_TYPE.OUT_RUNNER;
 			if (!bMine)
 				MatchManager.GetInstance().m_Queue_recv_jugment_set.Enqueue(jugment);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Sockets;
 using GameManager;
 using Network;
@@ -47,6 +48,55 @@ namespace Game.Tests
 						// At the catcher it is the rival's hit, as on his side: no strike is counted.
 						Assert.Equal(EnumList.MATCH_STATE.HIT, mm.GetState());
 						Assert.Equal(5, mm.GetStrike() + mm.GetBall());
+					});
+				}
+				finally
+				{
+					LeaveBattle(rival);
+				}
+			}
+		}
+
+		[Fact]
+		public void TheRivalsRunnerArrivingSafeJudgesNothingOnThePitchingSide()
+		{
+			using (WebServer server = Web.Start(true))
+			using (Battle battle = BattleServer(server))
+			using (new Lobby(server))
+			{
+				List<Socket> rival = new List<Socket>();
+				try
+				{
+					Player.NoExceptions(() => {
+						SeasonMatch(server, battle, rival);
+						MatchManager mm = MatchManager.GetInstance();
+						Assert.True(Player.RunUntil(() => GameObject.Find("ui_selPitchingPoint") != null, 15f));
+						UnityPlayer.Commands.Run("send ui_selPitchingPoint SelPointOnRelease");
+						UnityPlayer.Commands.Run("send GUIManager ArsenalOnPress1");
+						StartupScene.Frames(3);
+						UnityPlayer.Commands.Run("send GUIManager ArsenalOnRelease1");
+						BallCtrl ball = baseBallManager.CBALL();
+						Assert.True(Player.RunUntil(() => ball.pitchingTween != null && ball.pitchingTween.state == GoTweenState.Paused, 10f));
+						RelayData batting = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_BATTER_BATTING);
+						batting.SetInt32(0);
+						batting.SetFloat(ball.pitchingTween.duration);
+						batting.SetInt32((int)EnumList.TIMING_TYPE.MIDDLE);
+						batting.SetInt32(9);
+						batting.SetUInt8(0);
+						batting.SetUInt8(1);
+						batting.SetFloat(60f);
+						batting.SetFloat(20f);
+						batting.SetFloat(10f);
+						// His batter ran to first and reached it safe, which judges nothing on his side.
+						RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
+						arrive.SetInt32(0);
+						arrive.SetInt32(1);
+						arrive.SetUInt8(0);
+						arrive.SetUInt8(0);
+						rival[1].Send(RelayFrom(batting).Concat(RelayFrom(arrive)).ToArray());
+						Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.HIT));
+						StartupScene.Frames(3);
+						Assert.NotEqual(EnumList.JUDGMENT_TYPE.SAFE, mm.matchInfo.judgment);
 					});
 				}
 				finally
