@@ -183,7 +183,7 @@ namespace Server
 				}
 				else if ((path == "club/list" && m_Clubs.Count > 0 || path == "club/info") && reply["club_list"] != null)
 				{
-					string name = Int(sent, "type") == 3 && sent.TryGetValue("club_name", out name) ? System.Text.Json.JsonSerializer.Deserialize<string>(name) : string.Empty;
+					string name = Int(sent, "type") == 3 ? Text(sent, "club_name") : string.Empty;
 					reply["club_list"] = new JsonArray(m_Clubs.Keys.Where(c => ((string)m_Clubs[c][1]).Contains(name, StringComparison.OrdinalIgnoreCase)).Select(c => ClubRow(c)).ToArray());
 				}
 				else if (path == "club/otherinfo" && m_Clubs.ContainsKey(Int(sent, "club_idx")))
@@ -252,13 +252,6 @@ namespace Server
 		{
 			int nPosition;
 			return (int)m_Clubs[nClub][4] == nMember ? 2 : m_Positions.TryGetValue(nMember, out nPosition) ? nPosition : 0;
-		}
-
-		/// <summary>The text the client sent in the field, empty when it sent none.</summary>
-		static string Text(Dictionary<string, string> sent, string field)
-		{
-			string value;
-			return sent.TryGetValue(field, out value) ? System.Text.Json.JsonSerializer.Deserialize<string>(value) ?? string.Empty : string.Empty;
 		}
 	}
 }

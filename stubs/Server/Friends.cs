@@ -45,7 +45,7 @@ namespace Server
 			{
 				int nFriend = Int(sent, "friend_account_idx");
 				int[] request = m_FriendRequests.Find(r => r[0] == Int(sent, "buddy_request_idx") && r[2] == nAccount);
-				string invited = sent.TryGetValue("friend_sns_idx", out invited) ? JsonSerializer.Deserialize<string>(invited) : string.Empty;
+				string invited = Text(sent, "friend_sns_idx");
 				bool bNewInvite = false;
 				switch (path)
 				{
@@ -113,7 +113,7 @@ namespace Server
 				}
 				else if (path == "friend/gamesearch")
 				{
-					string nickname = sent.TryGetValue("nickname", out nickname) ? JsonSerializer.Deserialize<string>(nickname) : string.Empty;
+					string nickname = Text(sent, "nickname");
 					lock (m_Accounts)
 					{
 						foreach (int nOther in m_Accounts.Values)
@@ -182,6 +182,13 @@ namespace Server
 			string value;
 			int n;
 			return sent.TryGetValue(field, out value) && int.TryParse(value.Trim('"'), out n) ? n : 0;
+		}
+
+		/// <summary>The text the client sent in the field, empty when it sent none.</summary>
+		static string Text(Dictionary<string, string> sent, string field)
+		{
+			string value;
+			return sent.TryGetValue(field, out value) ? JsonSerializer.Deserialize<string>(value) ?? string.Empty : string.Empty;
 		}
 	}
 }

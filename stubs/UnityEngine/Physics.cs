@@ -115,8 +115,7 @@ namespace UnityEngine
 					if (!trigger.enabled || !trigger.isTrigger || !trigger.WorldBounds(out area)) continue;
 					foreach (Collider c in bodies)
 					{
-						int a = c.gameObject.layer, b = trigger.gameObject.layer;
-						if (c.gameObject == trigger.gameObject || s_IgnoredPairs.Contains(System.Math.Min(a, b) * 32 + System.Math.Max(a, b))
+						if (c.gameObject == trigger.gameObject || s_IgnoredPairs.Contains(Pair(c.gameObject.layer, trigger.gameObject.layer))
 							|| !c.WorldBounds(out shape) || !Overlap(area, shape)) continue;
 						KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(trigger, c);
 						inside.Add(pair);
@@ -134,6 +133,12 @@ namespace UnityEngine
 			return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y && a.min.z <= b.max.z && b.min.z <= a.max.z;
 		}
 
+		// The key of a pair of layers, either way round.
+		static int Pair(int layer1, int layer2)
+		{
+			return System.Math.Min(layer1, layer2) * 32 + System.Math.Max(layer1, layer2);
+		}
+
 		public static void IgnoreLayerCollision(int layer1, int layer2)
 		{
 			if (layer1 < 0 || layer1 > 31 || layer2 < 0 || layer2 > 31)
@@ -141,7 +146,7 @@ namespace UnityEngine
 				Debug.LogError("layer numbers must be between 0 and 31");
 				return;
 			}
-			s_IgnoredPairs.Add(System.Math.Min(layer1, layer2) * 32 + System.Math.Max(layer1, layer2));
+			s_IgnoredPairs.Add(Pair(layer1, layer2));
 		}
 	}
 }

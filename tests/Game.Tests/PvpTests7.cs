@@ -15,50 +15,35 @@ namespace Game.Tests
 		[Fact]
 		public void APitchTheRivalHitReachesTheCatchersTriggerAsAHitNotACatch()
 		{
-			using (WebServer server = Web.Start(true))
-			using (Battle battle = BattleServer(server))
-			using (new Lobby(server))
-			{
-				List<Socket> rival = new List<Socket>();
-				try
-				{
-					Player.NoExceptions(() => {
-						SeasonMatch(server, battle, rival);
-						MatchManager mm = MatchManager.GetInstance();
-						Assert.True(Player.RunUntil(() => GameObject.Find("ui_selPitchingPoint") != null, 15f));
-						UnityPlayer.Commands.Run("send ui_selPitchingPoint SelPointOnRelease");
-						UnityPlayer.Commands.Run("send GUIManager ArsenalOnPress1");
-						StartupScene.Frames(3);
-						UnityPlayer.Commands.Run("send GUIManager ArsenalOnRelease1");
-						BallCtrl ball = baseBallManager.CBALL();
-						Assert.True(Player.RunUntil(() => ball.pitchingTween != null && ball.pitchingTween.state == GoTweenState.Paused, 10f));
-						// The rival swung as the pitch ended and hit it: the pitch held short of the plate flies on.
-						RelayData batting = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_BATTER_BATTING);
-						batting.SetInt32(0);
-						batting.SetFloat(ball.pitchingTween.duration);
-						batting.SetInt32((int)EnumList.TIMING_TYPE.MIDDLE);
-						batting.SetInt32(9);
-						batting.SetUInt8(0);
-						batting.SetUInt8(1);
-						batting.SetFloat(60f);
-						batting.SetFloat(20f);
-						batting.SetFloat(10f);
-						rival[1].Send(RelayFrom(batting));
-						Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.HIT || mm.GetState() == EnumList.MATCH_STATE.CATCH));
-						// At the catcher it is the rival's hit, as on his side: no strike is counted.
-						Assert.Equal(EnumList.MATCH_STATE.HIT, mm.GetState());
-						Assert.Equal(5, mm.GetStrike() + mm.GetBall());
-					});
-				}
-				finally
-				{
-					LeaveBattle(rival);
-				}
-			}
+			RivalHitsOurPitch(new RelayData[0], mm => {
+				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.HIT || mm.GetState() == EnumList.MATCH_STATE.CATCH));
+				// At the catcher it is the rival's hit, as on his side: no strike is counted.
+				Assert.Equal(EnumList.MATCH_STATE.HIT, mm.GetState());
+				Assert.Equal(5, mm.GetStrike() + mm.GetBall());
+			});
 		}
 
 		[Fact]
 		public void TheRivalsRunnerArrivingSafeJudgesNothingOnThePitchingSide()
+		{
+			// His batter ran to first and reached it safe, which judges nothing on his side.
+			RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
+			arrive.SetInt32(0);
+			arrive.SetInt32(1);
+			arrive.SetUInt8(0);
+			arrive.SetUInt8(0);
+			RivalHitsOurPitch(new[] { arrive }, mm => {
+				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.HIT));
+				StartupScene.Frames(3);
+				Assert.NotEqual(EnumList.JUDGMENT_TYPE.SAFE, mm.matchInfo.judgment);
+			});
+		}
+
+		/// <summary>
+		/// A season PvP match in which the client pitches: the pitch is held short of the plate, and the rival's
+		/// swing that hit it as it ended comes (with the relays after it), then the check runs.
+		/// </summary>
+		static void RivalHitsOurPitch(RelayData[] after, System.Action<MatchManager> check)
 		{
 			using (WebServer server = Web.Start(true))
 			using (Battle battle = BattleServer(server))
@@ -69,7 +54,6 @@ namespace Game.Tests
 				{
 					Player.NoExceptions(() => {
 						SeasonMatch(server, battle, rival);
-						MatchManager mm = MatchManager.GetInstance();
 						Assert.True(Player.RunUntil(() => GameObject.Find("ui_selPitchingPoint") != null, 15f));
 						UnityPlayer.Commands.Run("send ui_selPitchingPoint SelPointOnRelease");
 						UnityPlayer.Commands.Run("send GUIManager ArsenalOnPress1");
@@ -87,16 +71,8 @@ namespace Game.Tests
 						batting.SetFloat(60f);
 						batting.SetFloat(20f);
 						batting.SetFloat(10f);
-						// His batter ran to first and reached it safe, which judges nothing on his side.
-						RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
-						arrive.SetInt32(0);
-						arrive.SetInt32(1);
-						arrive.SetUInt8(0);
-						arrive.SetUInt8(0);
-						rival[1].Send(RelayFrom(batting).Concat(RelayFrom(arrive)).ToArray());
-						Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.HIT));
-						StartupScene.Frames(3);
-						Assert.NotEqual(EnumList.JUDGMENT_TYPE.SAFE, mm.matchInfo.judgment);
+						rival[1].Send(after.Aggregate(RelayFrom(batting), (bytes, relay) => bytes.Concat(RelayFrom(relay)).ToArray()));
+						check(MatchManager.GetInstance());
 					});
 				}
 				finally
