@@ -71,6 +71,7 @@ namespace GameManager
 			m_recv_jugment_set = new RecvJugmentSet();
 			m_Queue_recv_Defender_data.Clear();
 			m_Queue_recv_jugment_set.Clear();
+			m_recv_arrive = new int[] { -1, -1, -1, -1 };
 			m_changeType = 0;
 			m_bPitcherChange = false;
 			m_TootaAttView = 0;
@@ -137,11 +138,14 @@ namespace GameManager
 			m_time += Time.deltaTime;
 
 			// 상대가 보낸 판정 (baseBallManager 가 큐에서 꺼내 둔 것): 한 번 적용하고 플래그를 내려
-			// 다음 판정을 받는다.
+			// 다음 판정을 받는다. 주자 -1 은 공격 쪽의 판정 이벤트 (그 앞의 판정을 다 적은 뒤).
 			if (m_recv_jugment_set.m_recv_jugment_set_flag)
 			{
 				m_recv_jugment_set.m_recv_jugment_set_flag = false;
-				Match_jugment_NetSetting(m_recv_jugment_set.m_type, m_recv_jugment_set.m_runner, m_recv_jugment_set.m_count, m_recv_jugment_set.m_base);
+				if (m_recv_jugment_set.m_runner == -1)
+					m_recv_JugmentFlag = true;
+				else
+					Match_jugment_Recv(m_recv_jugment_set.m_type, m_recv_jugment_set.m_runner, m_recv_jugment_set.m_count, m_recv_jugment_set.m_base);
 			}
 
 			// 타격 순간의 멈춤: 정해진 시간 동안 공이 멈춰 있다 (BallCtrl 이 m_bHitStop 을 본다).
@@ -514,7 +518,7 @@ namespace GameManager
 			for (int i = 0; i < 4; i++)
 			{
 				Runner_Data r = baseBallManager.CRUNNER(i).m_data;
-				if (r.m_idx != -1 && !r.m_bOut && !r.m_bScore && !r.m_bArrive && r.m_basenext != -1)
+				if (r.m_idx != -1 && !r.m_bOut && !r.m_bScore && !r.m_bArrive && r.m_basenext != -1 && m_recv_arrive[i] == -1)
 					return false;
 			}
 			return true;

@@ -158,10 +158,30 @@ namespace GameManager
 		/// <summary>
 		/// 수비/주자가 낸 판정: 아웃이면 그 주자를 아웃 처리하고 카운트를 더한다 (_countType: 타자는 OUT_HITTER,
 		/// 주자는 OUT_RUNNER), 세이프면 판정만 적는다. _base 는 포스 아웃된 베이스 (-1 은 태그).
+		/// 라이브 PvP 에서는 공격 쪽만 판정하고 수비 쪽에 알린다. 수비 쪽은 제 판정을 버리고 알려 온 것을 적는다.
 		/// </summary>
 		public void Match_jugment_NetSetting(EnumList.NET_JUDGMENT_TYPE _type, int _runner, EnumList.COUNT_TYPE _countType, int _base = -1)
 		{
-			if (_type == EnumList.NET_JUDGMENT_TYPE.OUT)
+			if (baseBallManager.BBMANAGER.m_Single_Pvp_Mode && m_bPvp_Live_Play)
+			{
+				if (!Match_isMyAttack())
+					return;
+				Network.CPacketProcessFunction.GetInstance().Send_JugmentSet(_type, _runner, _countType, _base);
+			}
+			Match_jugment_Recv(_type, _runner, _countType, _base);
+		}
+
+		/// <summary>
+		/// 판정을 적는다 (라이브 PvP 의 수비 쪽은 공격 쪽이 알려 온 것을). NONE 은 공격 쪽 주자의 도착: 그 루(4 는 득점)를
+		/// 판정 때 주자에게 준다.
+		/// </summary>
+		public void Match_jugment_Recv(EnumList.NET_JUDGMENT_TYPE _type, int _runner, EnumList.COUNT_TYPE _countType, int _base = -1)
+		{
+			if (_type == EnumList.NET_JUDGMENT_TYPE.NONE)
+			{
+				m_recv_arrive[_runner] = _base;
+			}
+			else if (_type == EnumList.NET_JUDGMENT_TYPE.OUT)
 			{
 				if (GetOutCount() >= OUT_MAX)
 					return;
@@ -183,6 +203,7 @@ namespace GameManager
 		}
 
 		int m_nPlayOuts = 0;						// 이번 플레이에서 잡은 아웃 수
+		int[] m_recv_arrive = { -1, -1, -1, -1 };	// 라이브 PvP 의 수비 쪽: 공격 쪽 주자마다 알려 온 도착 루 (4 득점, -1 없음)
 		#endregion
 
 		#region 판정 처리
@@ -204,6 +225,22 @@ namespace GameManager
 
 			if (judgment == EnumList.JUDGMENT_TYPE.BASE_ON_BALL || judgment == EnumList.JUDGMENT_TYPE.HIT_BY_PITCH_BALL)
 				Force_Advance(attType, def.PitcherCurrentIdx);
+
+			// 라이브 PvP 의 수비 쪽: 공격 쪽에서 도착한 주자는 그 루에 (이쪽에서 아직 못 닿았어도), 득점했으면 득점으로
+			for (int i = 0; i < 4; i++)
+			{
+				Runner_Data r = baseBallManager.CRUNNER(i).m_data;
+				if (m_recv_arrive[i] == 4 && r.m_idx != -1 && !r.m_bOut && !r.m_bScore)
+				{
+					r.m_bScore = true;
+					Match_Add_Score(1, attType, Utility.G_GetInt(matchInfo.stInfo.inning), r.m_idx_pitcher);
+				}
+				else if (m_recv_arrive[i] != -1 && r.m_idx != -1 && !r.m_bOut && !r.m_bScore)
+				{
+					r.m_base = m_recv_arrive[i];
+				}
+				m_recv_arrive[i] = -1;
+			}
 
 			m_nBatterBase = Arrange_Runners();
 

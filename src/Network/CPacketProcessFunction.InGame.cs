@@ -144,11 +144,17 @@ namespace Network
 			sendBattleRelayData(new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT));
 		}
 
-		/// <summary>The attacking side's judgement is in: the defending side's pending judgement may go on.</summary>
+		/// <summary>
+		/// The attacking side's judgement is in: the defending side's pending judgement may go on. It
+		/// waits in the judgements' queue (runner -1) so that the judgements sent before it are taken first.
+		/// </summary>
 		private void Recv_JugmentEvent(bool bMine)
 		{
+			RecvJugmentSet jugment = new RecvJugmentSet();
+			jugment.m_recv_jugment_set_flag = true;
+			jugment.m_runner = -1;
 			if (!bMine)
-				MatchManager.GetInstance().m_recv_JugmentFlag = true;
+				MatchManager.GetInstance().m_Queue_recv_jugment_set.Enqueue(jugment);
 		}
 
 		/// <summary>
@@ -171,9 +177,19 @@ namespace Network
 		}
 
 		/// <summary>
-		/// A judgement of the other side's play: judgement (NET_JUDGMENT_TYPE), runner, count type,
+		/// A judgement of the attacking side's play: judgement (NET_JUDGMENT_TYPE), runner, count type,
 		/// base. It waits in the match's queue until the frame takes it.
 		/// </summary>
+		public void Send_JugmentSet(EnumList.NET_JUDGMENT_TYPE eType, int nRunner, EnumList.COUNT_TYPE eCount, int nBase)
+		{
+			RelayData relayData = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTSET);
+			relayData.SetInt32((int)eType);
+			relayData.SetInt32(nRunner);
+			relayData.SetInt32((int)eCount);
+			relayData.SetInt32(nBase);
+			sendBattleRelayData(relayData);
+		}
+
 		private void Recv_JugmentSet(bool bMine, CPacketProcessRecvData recvData)
 		{
 			RecvJugmentSet jugment = new RecvJugmentSet();
@@ -189,7 +205,7 @@ namespace Network
 		/// <summary>
 		/// A runner of the attacking side reached his base: runner, base, out (1) and scored (1).
 		/// The defending side takes an out as the judgement of that runner; a safe arrival judges
-		/// nothing, as on the attacking side.
+		/// nothing, as on the attacking side, and puts the runner on that base (4 scored).
 		/// </summary>
 		public void Send_Runner_Arrive(int nRunner, Runner_Data data)
 		{
@@ -208,6 +224,8 @@ namespace Network
 			jugment.m_runner = recvData.GetInt32();
 			jugment.m_base = recvData.GetInt32();
 			jugment.m_type = recvData.GetUInt8() != 0 ? EnumList.NET_JUDGMENT_TYPE.OUT : EnumList.NET_JUDGMENT_TYPE.NONE;
+			if (recvData.GetUInt8() != 0)
+				jugment.m_base = 4;
 			jugment.m_count = EnumList.COUNT_TYPE.OUT_RUNNER;
 			if (!bMine)
 				MatchManager.GetInstance().m_Queue_recv_jugment_set.Enqueue(jugment);

@@ -41,9 +41,9 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A season PvP match in which the client pitches: the pitch is held short of the plate, and the rival's
-		/// swing that hit it as it ended comes (with the relays after it), then the check runs.
+		/// swing that hit it as it ended (the hit's power and angles) comes with the relays after it, then the check runs.
 		/// </summary>
-		static void RivalHitsOurPitch(RelayData[] after, System.Action<MatchManager> check)
+		static void RivalHitsOurPitch(RelayData[] after, System.Action<MatchManager> check, float fPower = 60f, float fAngleX = 20f, float fAngleY = 10f)
 		{
 			using (WebServer server = Web.Start(true))
 			using (Battle battle = BattleServer(server))
@@ -68,9 +68,9 @@ namespace Game.Tests
 						batting.SetInt32(9);
 						batting.SetUInt8(0);
 						batting.SetUInt8(1);
-						batting.SetFloat(60f);
-						batting.SetFloat(20f);
-						batting.SetFloat(10f);
+						batting.SetFloat(fPower);
+						batting.SetFloat(fAngleX);
+						batting.SetFloat(fAngleY);
 						rival[1].Send(after.Aggregate(RelayFrom(batting), (bytes, relay) => bytes.Concat(RelayFrom(relay)).ToArray()));
 						check(MatchManager.GetInstance());
 					});

@@ -1,0 +1,26 @@
+using GameManager;
+using Network;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The season PvP match's play of the rival's hit on the pitching side: the rival's side judges it, this side takes its judgement.
+	public partial class ModeTests3
+	{
+		[Fact]
+		public void ABatterTheRivalSawSafeAtFirstStandsThereThoughThePitchingSideThrewHimOut()
+		{
+			// A ground ball the pitching side's fielders throw to first ahead of the batter; on the rival's side he was safe.
+			RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
+			arrive.SetInt32(0);
+			arrive.SetInt32(1);
+			arrive.SetUInt8(0);
+			arrive.SetUInt8(0);
+			RivalHitsOurPitch(new[] { arrive, new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT) }, mm => {
+				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT));
+				Assert.Equal(0, mm.GetOutCount());
+				Assert.NotEqual(-1, baseBallManager.CRUNNER(1).m_data.m_idx);
+			}, 3000f, 45f, 5f);
+		}
+	}
+}
