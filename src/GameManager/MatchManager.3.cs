@@ -72,6 +72,7 @@ namespace GameManager
 			m_Queue_recv_Defender_data.Clear();
 			m_Queue_recv_jugment_set.Clear();
 			m_recv_arrive = new int[] { -1, -1, -1, -1 };
+			m_recv_judgment = EnumList.JUDGMENT_TYPE.MAX;
 			m_changeType = 0;
 			m_bPitcherChange = false;
 			m_TootaAttView = 0;
@@ -138,12 +139,15 @@ namespace GameManager
 			m_time += Time.deltaTime;
 
 			// 상대가 보낸 판정 (baseBallManager 가 큐에서 꺼내 둔 것): 한 번 적용하고 플래그를 내려
-			// 다음 판정을 받는다. 주자 -1 은 공격 쪽의 판정 이벤트 (그 앞의 판정을 다 적은 뒤).
+			// 다음 판정을 받는다. 주자 -1 은 공격 쪽의 판정 이벤트와 그 판정 (그 앞의 판정을 다 적은 뒤).
 			if (m_recv_jugment_set.m_recv_jugment_set_flag)
 			{
 				m_recv_jugment_set.m_recv_jugment_set_flag = false;
 				if (m_recv_jugment_set.m_runner == -1)
+				{
+					m_recv_judgment = (EnumList.JUDGMENT_TYPE)m_recv_jugment_set.m_base;
 					m_recv_JugmentFlag = true;
+				}
 				else
 					Match_jugment_Recv(m_recv_jugment_set.m_type, m_recv_jugment_set.m_runner, m_recv_jugment_set.m_count, m_recv_jugment_set.m_base);
 			}

@@ -204,6 +204,7 @@ namespace GameManager
 
 		int m_nPlayOuts = 0;						// 이번 플레이에서 잡은 아웃 수
 		int[] m_recv_arrive = { -1, -1, -1, -1 };	// 라이브 PvP 의 수비 쪽: 공격 쪽 주자마다 알려 온 도착 루 (4 득점, -1 없음)
+		EnumList.JUDGMENT_TYPE m_recv_judgment = EnumList.JUDGMENT_TYPE.MAX;	// 라이브 PvP 의 수비 쪽: 공격 쪽이 알려 온 판정 (MAX 없음)
 		#endregion
 
 		#region 판정 처리
@@ -214,6 +215,10 @@ namespace GameManager
 		/// </summary>
 		public bool Match_judgment_Event()
 		{
+			// 라이브 PvP 의 수비 쪽: 판정은 공격 쪽이 내린 것으로
+			if (m_recv_judgment != EnumList.JUDGMENT_TYPE.MAX)
+				Match_judgment_set(m_recv_judgment);
+			m_recv_judgment = EnumList.JUDGMENT_TYPE.MAX;
 			EnumList.JUDGMENT_TYPE judgment = matchInfo.judgment;
 			int attType = Match_Get_AttTeamType();
 			int defType = Match_Get_DefTeamType();

@@ -18,7 +18,7 @@ namespace Network
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_PITCHER_HOLDRUN:	Recv_Pitcher_Holdrun(bMine, recvData); break;
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_BATTER_STEAL:		Recv_Batter_Steal(bMine); break;
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_EMOTICON:			Recv_Emoticon(recvData); break;
-				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT:		Recv_JugmentEvent(bMine); break;
+				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT:		Recv_JugmentEvent(bMine, recvData); break;
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_SETFORMATION:		Recv_SetFormation(bMine, recvData); break;
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTSET:			Recv_JugmentSet(bMine, recvData); break;
 				case E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE:		Recv_Runner_Arrive(bMine, recvData); break;
@@ -138,21 +138,25 @@ namespace Network
 			baseBallManager.CPITCHER().set_Emoticon(recvData.GetInt32());
 		}
 
-		/// <summary>The attacking side's judgement of the play is in: it tells the defending side.</summary>
+		/// <summary>The attacking side's judgement of the play (JUDGMENT_TYPE) is in: it tells the defending side.</summary>
 		public void SendJugmentEvent()
 		{
-			sendBattleRelayData(new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT));
+			RelayData relayData = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT);
+			relayData.SetInt32((int)MatchManager.GetInstance().matchInfo.judgment);
+			sendBattleRelayData(relayData);
 		}
 
 		/// <summary>
-		/// The attacking side's judgement is in: the defending side's pending judgement may go on. It
-		/// waits in the judgements' queue (runner -1) so that the judgements sent before it are taken first.
+		/// The attacking side's judgement is in: the defending side's pending judgement may go on with it. It
+		/// waits in the judgements' queue (runner -1, the judgement in its base) so that the judgements sent
+		/// before it are taken first.
 		/// </summary>
-		private void Recv_JugmentEvent(bool bMine)
+		private void Recv_JugmentEvent(bool bMine, CPacketProcessRecvData recvData)
 		{
 			RecvJugmentSet jugment = new RecvJugmentSet();
 			jugment.m_recv_jugment_set_flag = true;
 			jugment.m_runner = -1;
+			jugment.m_base = recvData.GetInt32();
 			if (!bMine)
 				MatchManager.GetInstance().m_Queue_recv_jugment_set.Enqueue(jugment);
 		}

@@ -119,7 +119,9 @@ namespace Game.Tests
 						Assert.True(Tcp.RunUntil(() => mm.GetStrike() + mm.GetBall() == 6));
 						Assert.Equal(EnumList.MATCH_STATE.CATCH, mm.GetState());
 						Assert.False(baseBallManager.CBALL().Ball_isStrike());
-						rival[1].Send(RelayFrom(new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT)));
+						RelayData judged = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT);
+						judged.SetInt32((int)EnumList.JUDGMENT_TYPE.BASE_ON_BALL);
+						rival[1].Send(RelayFrom(judged));
 						// Judged on the client too (the at-bat's end), the next batter's first pitch is the client's to throw.
 						Assert.True(Tcp.RunUntil(() => mm.GetState() != EnumList.MATCH_STATE.CATCH));
 						Assert.Equal(EnumList.JUDGMENT_TYPE.BASE_ON_BALL, mm.matchInfo.judgment);

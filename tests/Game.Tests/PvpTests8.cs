@@ -8,16 +8,19 @@ namespace Game.Tests
 	public partial class ModeTests3
 	{
 		[Fact]
-		public void ABatterTheRivalSawSafeAtFirstStandsThereThoughThePitchingSideThrewHimOut()
+		public void ABatterTheRivalSawSafeAtFirstStandsThereWithHisHitThoughThePitchingSideThrewHimOut()
 		{
-			// A ground ball the pitching side's fielders throw to first ahead of the batter; on the rival's side he was safe.
+			// A ground ball the pitching side's fielders throw to first ahead of the batter; on the rival's side he was safe, a hit.
 			RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
 			arrive.SetInt32(0);
 			arrive.SetInt32(1);
 			arrive.SetUInt8(0);
 			arrive.SetUInt8(0);
-			RivalHitsOurPitch(new[] { arrive, new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT) }, mm => {
+			RelayData judged = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT);
+			judged.SetInt32((int)EnumList.JUDGMENT_TYPE.BOUND);
+			RivalHitsOurPitch(new[] { arrive, judged }, mm => {
 				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT));
+				Assert.Equal(EnumList.JUDGMENT_TYPE.BOUND, mm.matchInfo.judgment);
 				Assert.Equal(0, mm.GetOutCount());
 				Assert.NotEqual(-1, baseBallManager.CRUNNER(1).m_data.m_idx);
 			}, 3000f, 45f, 5f);
