@@ -207,7 +207,8 @@ namespace Network
 		}
 
 		/// <summary>
-		/// A runner of the attacking side reached his base: runner, base, out (1) and scored (1).
+		/// A runner of the attacking side reached his base (the one he ran to; a runner who stops on it
+		/// takes it as his own only after this): runner, base, out (1) and scored (1).
 		/// The defending side takes an out as the judgement of that runner; a safe arrival judges
 		/// nothing, as on the attacking side, and puts the runner on that base (4 scored).
 		/// </summary>
@@ -215,7 +216,7 @@ namespace Network
 		{
 			RelayData relayData = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
 			relayData.SetInt32(nRunner);
-			relayData.SetInt32(data.m_base);
+			relayData.SetInt32(data.m_basenext != -1 ? data.m_basenext : data.m_base);
 			relayData.SetUInt8((byte)(data.m_bOut ? 1 : 0));
 			relayData.SetUInt8((byte)(data.m_bScore ? 1 : 0));
 			sendBattleRelayData(relayData);
