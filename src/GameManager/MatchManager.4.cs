@@ -231,16 +231,22 @@ namespace GameManager
 			if (judgment == EnumList.JUDGMENT_TYPE.BASE_ON_BALL || judgment == EnumList.JUDGMENT_TYPE.HIT_BY_PITCH_BALL)
 				Force_Advance(attType, def.PitcherCurrentIdx);
 
+			// 파울: 주자는 제 루로 돌아가고, 1루로 뛰던 타자는 다시 타석에
+			bool bFoul = judgment == EnumList.JUDGMENT_TYPE.FOUL || judgment == EnumList.JUDGMENT_TYPE.OUT_FOUL;
+			if (bFoul)
+				baseBallManager.CRUNNER(0).m_data.m_base = 0;
+
 			// 라이브 PvP 의 수비 쪽: 공격 쪽에서 도착한 주자는 그 루에 (이쪽에서 아직 못 닿았어도), 득점했으면 득점으로
 			for (int i = 0; i < 4; i++)
 			{
 				Runner_Data r = baseBallManager.CRUNNER(i).m_data;
-				if (m_recv_arrive[i] == 4 && r.m_idx != -1 && !r.m_bOut && !r.m_bScore)
+				bool bRecv = m_recv_arrive[i] != -1 && r.m_idx != -1 && !r.m_bOut && !r.m_bScore && !bFoul;
+				if (bRecv && m_recv_arrive[i] == 4)
 				{
 					r.m_bScore = true;
 					Match_Add_Score(1, attType, Utility.G_GetInt(matchInfo.stInfo.inning), r.m_idx_pitcher);
 				}
-				else if (m_recv_arrive[i] != -1 && r.m_idx != -1 && !r.m_bOut && !r.m_bScore)
+				else if (bRecv)
 				{
 					r.m_base = m_recv_arrive[i];
 				}

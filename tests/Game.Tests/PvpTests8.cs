@@ -11,19 +11,35 @@ namespace Game.Tests
 		public void ABatterTheRivalSawSafeAtFirstStandsThereWithHisHitThoughThePitchingSideThrewHimOut()
 		{
 			// A ground ball the pitching side's fielders throw to first ahead of the batter; on the rival's side he was safe, a hit.
+			RivalHitsOurPitch(BatterReachedFirst(EnumList.JUDGMENT_TYPE.BOUND), mm => {
+				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT));
+				Assert.Equal(EnumList.JUDGMENT_TYPE.BOUND, mm.matchInfo.judgment);
+				Assert.Equal(0, mm.GetOutCount());
+				Assert.NotEqual(-1, baseBallManager.CRUNNER(1).m_data.m_idx);
+			}, 3000f, 45f, 5f);
+		}
+
+		[Fact]
+		public void AFoulLeavesTheBatterAtThePlateThoughHeRanToFirstOnTheBattingSide()
+		{
+			RivalHitsOurPitch(BatterReachedFirst(EnumList.JUDGMENT_TYPE.FOUL), mm => {
+				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT));
+				Assert.Equal(-1, baseBallManager.CRUNNER(1).m_data.m_idx);
+				Assert.NotEqual(-1, baseBallManager.CRUNNER(0).m_data.m_idx);
+			}, 1500f, 10f, 5f);
+		}
+
+		// The rival's batter (runner 0) reached first, then the rival judged the play.
+		static RelayData[] BatterReachedFirst(EnumList.JUDGMENT_TYPE eJudgment)
+		{
 			RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
 			arrive.SetInt32(0);
 			arrive.SetInt32(1);
 			arrive.SetUInt8(0);
 			arrive.SetUInt8(0);
 			RelayData judged = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT);
-			judged.SetInt32((int)EnumList.JUDGMENT_TYPE.BOUND);
-			RivalHitsOurPitch(new[] { arrive, judged }, mm => {
-				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT));
-				Assert.Equal(EnumList.JUDGMENT_TYPE.BOUND, mm.matchInfo.judgment);
-				Assert.Equal(0, mm.GetOutCount());
-				Assert.NotEqual(-1, baseBallManager.CRUNNER(1).m_data.m_idx);
-			}, 3000f, 45f, 5f);
+			judged.SetInt32((int)eJudgment);
+			return new[] { arrive, judged };
 		}
 	}
 }
