@@ -209,8 +209,9 @@ namespace Network
 		/// <summary>
 		/// A runner of the attacking side reached his base (the one he ran to; a runner who stops on it
 		/// takes it as his own only after this): runner, base, out (1) and scored (1).
-		/// The defending side takes an out as the judgement of that runner; a safe arrival judges
-		/// nothing, as on the attacking side, and puts the runner on that base (4 scored).
+		/// A safe arrival judges nothing, as on the attacking side; the defending side puts the runner
+		/// on that base (4 scored). An out came to it already as its judgement, or the catch that
+		/// made it was made on both sides.
 		/// </summary>
 		public void Send_Runner_Arrive(int nRunner, Runner_Data data)
 		{
@@ -228,11 +229,12 @@ namespace Network
 			jugment.m_recv_jugment_set_flag = true;
 			jugment.m_runner = recvData.GetInt32();
 			jugment.m_base = recvData.GetInt32();
-			jugment.m_type = recvData.GetUInt8() != 0 ? EnumList.NET_JUDGMENT_TYPE.OUT : EnumList.NET_JUDGMENT_TYPE.NONE;
+			jugment.m_type = EnumList.NET_JUDGMENT_TYPE.NONE;
+			bool bOut = recvData.GetUInt8() != 0;
 			if (recvData.GetUInt8() != 0)
 				jugment.m_base = 4;
 			jugment.m_count = EnumList.COUNT_TYPE.OUT_RUNNER;
-			if (!bMine)
+			if (!bMine && !bOut)
 				MatchManager.GetInstance().m_Queue_recv_jugment_set.Enqueue(jugment);
 		}
 

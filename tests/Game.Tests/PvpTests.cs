@@ -86,15 +86,15 @@ namespace Game.Tests
 			}
 		}
 
-		// An opponent's relay as the server hands it to the room: sender id, length, the relay.
-		static byte[] RunnerArrive(long lSender, int nRunner, int nBase, bool bOut)
+		// An opponent's relay as the server hands it to the room: sender id, length, the relay (his runner's out at a base).
+		static byte[] RunnerOut(long lSender, int nRunner, int nBase)
 		{
 			List<byte> relay = new List<byte>();
-			relay.AddRange(BitConverter.GetBytes((short)Network.E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE));
+			relay.AddRange(BitConverter.GetBytes((short)Network.E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTSET));
+			relay.AddRange(BitConverter.GetBytes((int)EnumList.NET_JUDGMENT_TYPE.OUT));
 			relay.AddRange(BitConverter.GetBytes(nRunner));
+			relay.AddRange(BitConverter.GetBytes((int)EnumList.COUNT_TYPE.OUT_RUNNER));
 			relay.AddRange(BitConverter.GetBytes(nBase));
-			relay.Add((byte)(bOut ? 1 : 0));
-			relay.Add(0);
 			List<byte> body = new List<byte>();
 			body.AddRange(BitConverter.GetBytes(lSender));
 			body.AddRange(BitConverter.GetBytes((ushort)relay.Count));
@@ -103,7 +103,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheOpponentsRunnerArrivalsReachTheDefendingSidesMatchOneAfterAnother()
+		public void TheOpponentsRunnerOutsReachTheDefendingSidesMatchOneAfterAnother()
 		{
 			using (Battle battle = Tcp.Start())
 			using (LiveMatch match = new LiveMatch())
@@ -124,8 +124,8 @@ namespace Game.Tests
 
 				Player.NoExceptions(() => {
 					// The runner from first is thrown out at second, then the one from second at third.
-					battle.Send(login.Connection, Network.E_TCPPACKET.COMM_SC_NOTIBATTLEDATARELAY, RunnerArrive(99L, 1, 2, true));
-					battle.Send(login.Connection, Network.E_TCPPACKET.COMM_SC_NOTIBATTLEDATARELAY, RunnerArrive(99L, 2, 3, true));
+					battle.Send(login.Connection, Network.E_TCPPACKET.COMM_SC_NOTIBATTLEDATARELAY, RunnerOut(99L, 1, 2));
+					battle.Send(login.Connection, Network.E_TCPPACKET.COMM_SC_NOTIBATTLEDATARELAY, RunnerOut(99L, 2, 3));
 					// The match stays in its start state meanwhile: a frame every 20 ms of wall time, at
 					// most 50 (under two seconds of the match's time), while the relays come in on the
 					// socket's thread.

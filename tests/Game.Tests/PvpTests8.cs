@@ -29,13 +29,23 @@ namespace Game.Tests
 			}, 1500f, 10f, 5f);
 		}
 
-		// The rival's batter (runner 0) reached first, then the rival judged the play.
-		static RelayData[] BatterReachedFirst(EnumList.JUDGMENT_TYPE eJudgment)
+		[Fact]
+		public void AFlyOutOfTheRivalsBatterIsOneOutThoughHisOutArrivalComesToo()
+		{
+			// The pitcher catches the pop-up on both sides; the rival's batter, out, stops with his arrival relayed.
+			RivalHitsOurPitch(BatterReachedFirst(EnumList.JUDGMENT_TYPE.OUT_HITTER, 1), mm => {
+				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT));
+				Assert.Equal(1, mm.GetOutCount());
+			});
+		}
+
+		// The rival's batter (runner 0) reached first (out: 1), then the rival judged the play.
+		static RelayData[] BatterReachedFirst(EnumList.JUDGMENT_TYPE eJudgment, byte nOut = 0)
 		{
 			RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
 			arrive.SetInt32(0);
 			arrive.SetInt32(1);
-			arrive.SetUInt8(0);
+			arrive.SetUInt8(nOut);
 			arrive.SetUInt8(0);
 			RelayData judged = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT);
 			judged.SetInt32((int)eJudgment);
