@@ -78,6 +78,8 @@ namespace Game.Tests
 			Login_Title.GetInstance().FinishDownloadContents();
 			for (int i = 0; i < Database.GetInstance().m_stTutorial.bTutorialData.Length; i++)
 				Database.GetInstance().m_stTutorial.bTutorialData[i] = true;
+			// (and no step an earlier test's new account was shown left current: challenge mode takes its first as running)
+			Util.TutorialMgr.GetInstance().m_eType = EnumList.eTUTORIAL.NONE;
 			Assert.True(RunUntil(() => server.Requests.Any(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.LOGIN_ACCOUNTTEAMINFO)) && Net_Data.GetInstance().m_RecvMsg != string.Empty));
 			StartupScene.Frames(2);
 			// The title's tap: Menu_Main, its stadium without its own start (the intro), then the lobby page (with the start page
