@@ -72,6 +72,9 @@ namespace Game.Tests
 						byte[] invite = Tcp.Read(rival[0], Network.E_TCPPACKET.COMM_SC_NOTINOTICEINVITE);
 						byte[] key = invite.Take(4).ToArray();
 						rival[0].Send(Battle.Frame(Network.E_TCPPACKET.COMM_BATTLE_INVITE_RESULT, key.Concat(new byte[] { 1, 0 }).Concat(FriendRegister(200001)).ToArray()));
+						// (the yes taken, the page showing him coming in, before he joins on a connection of his own: taken first,
+						// his join would make that connection, with no register fields, the room's other player)
+						Assert.True(Tcp.RunUntil(() => HomerunBattleModePage.GetInstance().m_VSControll.m_ProgressLabel.text == "HRBattleManager__text2"));
 						rival.Add(Tcp.Other(battle, Tcp.Login(WebServer.RivalAccount, "Rival", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_CS_BATTLEJOIN, key)));
 						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.bJoined && CNetworkManager.GetInstance().m_BattleJoin.ncardindex == 200001));
 						StartupScene.Frames(2);
@@ -109,6 +112,7 @@ namespace Game.Tests
 						Player.Tap("btn_InviteCheck/Invite_ok");
 						byte[] key = Tcp.Read(rival[0], Network.E_TCPPACKET.COMM_SC_NOTINOTICEINVITE).Take(4).ToArray();
 						rival[0].Send(Battle.Frame(Network.E_TCPPACKET.COMM_BATTLE_INVITE_RESULT, key.Concat(new byte[] { 1, 0 }).Concat(FriendRegister(100001)).ToArray()));
+						Assert.True(Tcp.RunUntil(() => SeasonBattleModePage.GetInstance().m_VSControll.m_ProgressLabel.text == "HRBattleManager__text2"));
 						rival.Add(Tcp.Other(battle, Tcp.Login(WebServer.RivalAccount, "Rival", 3, 1), Battle.Frame(Network.E_TCPPACKET.COMM_CS_BATTLEJOIN, key)));
 						Assert.True(Tcp.RunUntil(() => CNetworkManager.GetInstance().m_BattleJoin.nOtherid == WebServer.RivalAccount));
 						ReadyAndStart(server, rival[1], "SeasonBattleModePage(Clone)", "baseballGame");
