@@ -41,6 +41,9 @@ namespace Game.Tests
 			int nBefore = server.Requests.Count;
 			Net_Mgr.GetInstance().Web_Request(eType);
 			Player.RunUntil(() => server.Requests.Count > nBefore && Net_Data.GetInstance().m_RecvMsg != string.Empty);
+			// (a reply an earlier step left unhandled meets that wait too: this request's reply, and those of the requests it
+			// brings, are handled here, not in the next step or test)
+			Player.Answered();
 			return LitJson.JsonMapper.ToObject(server.Requests[nBefore].Value);
 		}
 	}
