@@ -81,7 +81,9 @@ namespace GameManager
 		public void Defender_HitSetting()
 		{
 			Clear_Action();
-			m_DivingJump_rand = Random.Range(0, 100);
+			// 라이브 PvP 의 수비 쪽은 공격 쪽이 타격과 함께 알려 온 주사위로 (두 쪽의 다이빙/점프 결과가 같게)
+			if (!(baseBallManager.BBMANAGER.m_Single_Pvp_Mode && MatchManager.GetInstance().m_bPvp_Live_Play && !MatchManager.GetInstance().Match_isMyAttack()))
+				m_DivingJump_rand = Random.Range(0, 100);
 			ballData ball = baseBallManager.CBALL().m_Ball;
 
 			int bestPlayer = -1;

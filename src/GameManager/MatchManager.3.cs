@@ -352,8 +352,8 @@ namespace GameManager
 					m_nPlayOuts = 0;
 					// 타구의 길 (타자가 정한 결과로): 수비수는 이 길에서 공을 잡을 자리를 찾는다
 					baseBallManager.CBALL().HitBall();
-					Send_PvpBatting(true);
 					baseBallManager.CDEFENDAI().Defender_HitSetting();
+					Send_PvpBatting(true);
 					baseBallManager.CRUNNERAI().Runner_HitSetting();
 					break;
 				case EnumList.MATCH_STATE.WILD_PITCH:

@@ -58,8 +58,8 @@ namespace Network
 		/// <summary>
 		/// The batting side's play of the pitch, once its ball is hit or reaches the catcher: the swing
 		/// (type, -1 none, and the pitch's time at it), the timing and hit result judged, whether the
-		/// hit stops the play, whether the ball was hit, and the hit ball's power and angles. The
-		/// pitching side holds the pitch short of the plate until it comes.
+		/// hit stops the play, whether the ball was hit, the hit ball's power and angles, and the play's
+		/// diving/jump roll. The pitching side holds the pitch short of the plate until it comes.
 		/// </summary>
 		public void sendBatter_Batting(bool bHit)
 		{
@@ -75,6 +75,7 @@ namespace Network
 			relayData.SetFloat(ball.ballData_power);
 			relayData.SetFloat(ball.ballData_angleX);
 			relayData.SetFloat(ball.ballData_angleY);
+			relayData.SetInt32(baseBallManager.CDEFENDAI().m_DivingJump_rand);
 			sendBattleRelayData(relayData);
 		}
 
@@ -96,6 +97,7 @@ namespace Network
 			ball.ballData_power = recvData.GetFloat();
 			ball.ballData_angleX = recvData.GetFloat();
 			ball.ballData_angleY = recvData.GetFloat();
+			baseBallManager.CDEFENDAI().m_DivingJump_rand = recvData.GetInt32();
 			// (the hit's flight reads the result, which the replayed swing's contact would set the same)
 			batter.m_nTimingType = batter.m_nRecvTimingType;
 			batter.m_nHitting_result = batter.m_nRecvHitting_result;

@@ -115,6 +115,7 @@ namespace Game.Tests
 						batting.SetFloat(0f);
 						batting.SetFloat(0f);
 						batting.SetFloat(0f);
+						batting.SetInt32(0);
 						rival[1].Send(RelayFrom(batting));
 						Assert.True(Tcp.RunUntil(() => mm.GetStrike() + mm.GetBall() == 6));
 						Assert.Equal(EnumList.MATCH_STATE.CATCH, mm.GetState());

@@ -17,9 +17,10 @@ namespace Game.Tests
 		{
 			RivalHitsOurPitch(new RelayData[0], mm => {
 				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.HIT || mm.GetState() == EnumList.MATCH_STATE.CATCH));
-				// At the catcher it is the rival's hit, as on his side: no strike is counted.
+				// At the catcher it is the rival's hit, as on his side: no strike is counted. Its fielders catch by his roll.
 				Assert.Equal(EnumList.MATCH_STATE.HIT, mm.GetState());
 				Assert.Equal(5, mm.GetStrike() + mm.GetBall());
+				Assert.Equal(37, baseBallManager.CDEFENDAI().m_DivingJump_rand);
 			});
 		}
 
@@ -41,7 +42,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A season PvP match in which the client pitches: the pitch is held short of the plate, and the rival's
-		/// swing that hit it as it ended (the hit's power and angles) comes with the relays after it, then the check runs.
+		/// swing that hit it as it ended (the hit's power and angles, his roll 37) comes with the relays after it, then the check runs.
 		/// </summary>
 		static void RivalHitsOurPitch(RelayData[] after, System.Action<MatchManager> check, float fPower = 60f, float fAngleX = 20f, float fAngleY = 10f)
 		{
@@ -71,6 +72,7 @@ namespace Game.Tests
 						batting.SetFloat(fPower);
 						batting.SetFloat(fAngleX);
 						batting.SetFloat(fAngleY);
+						batting.SetInt32(37);
 						rival[1].Send(after.Aggregate(RelayFrom(batting), (bytes, relay) => bytes.Concat(RelayFrom(relay)).ToArray()));
 						check(MatchManager.GetInstance());
 					});
