@@ -350,6 +350,10 @@ namespace GameManager
 						break;
 					m_nTagUp = 0;
 					m_nPlayOuts = 0;
+					// 라이브 PvP 의 수비 쪽: 공격 쪽 타자의 타격 순간 멈춤 (알려 온 긴 멈춤, 아니면 타자 시점의 짧은 멈춤) 그대로,
+					// 공이 같은 자리에서 같은 때에 날아가게 (이쪽 타자의 스윙은 공에 닿지 않는다)
+					if (baseBallManager.BBMANAGER.m_Single_Pvp_Mode && m_bPvp_Live_Play && !Match_isMyAttack())
+						HitStopSetting(true, baseBallManager.CBATTER().m_RecvStop_play ? 1.0f : 0.08f);
 					// 타구의 길 (타자가 정한 결과로): 수비수는 이 길에서 공을 잡을 자리를 찾는다
 					baseBallManager.CBALL().HitBall();
 					baseBallManager.CDEFENDAI().Defender_HitSetting();

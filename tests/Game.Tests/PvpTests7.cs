@@ -17,10 +17,13 @@ namespace Game.Tests
 		{
 			RivalHitsOurPitch(new RelayData[0], mm => {
 				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.HIT || mm.GetState() == EnumList.MATCH_STATE.CATCH));
-				// At the catcher it is the rival's hit, as on his side: no strike is counted. Its fielders catch by his roll.
+				// At the catcher it is the rival's hit, as on his side: no strike is counted. Its fielders catch by his roll,
+				// and the ball flies from where his batter met it.
 				Assert.Equal(EnumList.MATCH_STATE.HIT, mm.GetState());
 				Assert.Equal(5, mm.GetStrike() + mm.GetBall());
 				Assert.Equal(37, baseBallManager.CDEFENDAI().m_DivingJump_rand);
+				BatterCtrl batter = baseBallManager.CBATTER();
+				Assert.Equal(batter.m_hittingStart[batter.m_nHand].position + new Vector3(0, 0, 0.21f), baseBallManager.CBALL().m_Ball.vStartPos);
 			});
 		}
 
