@@ -32,11 +32,11 @@ namespace Game.Tests
 		[Fact]
 		public void AFlyOutOfTheRivalsBatterIsOneOutThoughHisOutArrivalComesToo()
 		{
-			// The pitcher catches the pop-up on both sides; the rival's batter, out, stops with his arrival relayed.
+			// The catcher catches the pop-up on both sides; the rival's batter, out, stops with his arrival relayed.
 			RivalHitsOurPitch(BatterReachedFirst(EnumList.JUDGMENT_TYPE.OUT_HITTER, 1), mm => {
 				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.JUDGEMENT_EVENT));
 				Assert.Equal(1, mm.GetOutCount());
-			});
+			}, 1327f, 104f, 70f);
 		}
 
 		// The rival's batter (runner 0) reached first (out: 1), then the rival judged the play.
