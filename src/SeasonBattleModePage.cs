@@ -1084,9 +1084,9 @@ public class SeasonBattleModePage : MonoBehaviour
 				Net_Data.GetInstance().m_receive_account_idx						= ( int )CNetworkManager.GetInstance().m_BattleJoin.nOtherid;
 				Net_Data.GetInstance().m_strSend_OtherSnsIdx						= null;
 				Net_Data.GetInstance().m_strSend_OtherNick							= CNetworkManager.GetInstance().m_BattleJoin.strNickName;
-				// The opponent's equipment list is requested over the web, keyed by their account
-				// id and nickname.
-				Net_Mgr.GetInstance().Web_Request( eWEBCOMM.GAME_OTHERACCOUNTEQUIPMENTLIST );
+				// The opponent's account info (his line-up, the match's rival team), keyed by his
+				// account id and nickname; its reply asks for his equipment list.
+				Net_Mgr.GetInstance().Web_Request( eWEBCOMM.LOGIN_OTHERACCOUNTINFO );
 				
 				CPacketProcessFunction.GetInstance().SetOther_InOutMsg( true, CNetworkManager.GetInstance().m_BattleJoin.strNickName );
 				

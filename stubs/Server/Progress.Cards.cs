@@ -18,6 +18,28 @@ namespace Server
 			return p.LineUp;
 		}
 
+		/// <summary>The account's line-up as another player gets it: [type, slot, card, level, position] for a batter, [type, slot, card, level] for the rest.</summary>
+		JsonArray OthersLineUp(Progress p)
+		{
+			JsonArray rows = new JsonArray();
+			foreach (JsonNode row in LineUpOf(p))
+			{
+				JsonNode card = Owned(p, (int)row[2]);
+				(int, long) kept;
+				if (card == null)
+				{
+					continue;
+				}
+				JsonArray other = new JsonArray((int)row[0], (int)row[1], (int)card[1], p.CardLevels.TryGetValue((int)row[2], out kept) ? kept.Item1 : (int)card[4]);
+				if ((int)row[0] == 0)
+				{
+					other.Add((int)row[3]);
+				}
+				rows.Add(other);
+			}
+			return rows;
+		}
+
 		/// <summary>The serials of the materials an upgrade sent (material_list, '|'-separated).</summary>
 		static IEnumerable<int> Materials(Dictionary<string, string> sent)
 		{
@@ -116,6 +138,14 @@ namespace Server
 				case "login":
 				case "login/accountteaminfo":
 					break;
+				case "login/otheraccountinfo":
+					// (a match's rival, asked by his account index: his kept line-up)
+					if (!IsAccount(Int(sent, "friend_account_idx")))
+					{
+						return fields;
+					}
+					p = ProgressOf(Int(sent, "friend_account_idx"));
+					break;
 				default:
 					return fields;
 			}
@@ -126,7 +156,7 @@ namespace Server
 			JsonObject reply = JsonNode.Parse("{" + fields + "}").AsObject();
 			if (reply["lineup_info"] != null)
 			{
-				reply["lineup_info"] = LineUpOf(p).DeepClone();
+				reply["lineup_info"] = path == "login/otheraccountinfo" ? OthersLineUp(p) : LineUpOf(p).DeepClone();
 			}
 			if (path == "login" && reply["have_player_info"] is JsonArray owned)
 			{
