@@ -235,7 +235,6 @@ namespace Network
 			bool bOut = recvData.GetUInt8() != 0;
 			if (recvData.GetUInt8() != 0)
 				jugment.m_base = 4;
-			jugment.m_count = EnumList.COUNT_TYPE.OUT_RUNNER;
 			if (!bMine && !bOut)
 				MatchManager.GetInstance().m_Queue_recv_jugment_set.Enqueue(jugment);
 		}

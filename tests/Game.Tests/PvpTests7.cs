@@ -31,12 +31,7 @@ namespace Game.Tests
 		public void TheRivalsRunnerArrivingSafeJudgesNothingOnThePitchingSide()
 		{
 			// His batter ran to first and reached it safe, which judges nothing on his side.
-			RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
-			arrive.SetInt32(0);
-			arrive.SetInt32(1);
-			arrive.SetUInt8(0);
-			arrive.SetUInt8(0);
-			RivalHitsOurPitch(new[] { arrive }, mm => {
+			RivalHitsOurPitch(new[] { BatterArrival(0) }, mm => {
 				Assert.True(Tcp.RunUntil(() => mm.GetState() == EnumList.MATCH_STATE.HIT));
 				StartupScene.Frames(3);
 				Assert.NotEqual(EnumList.JUDGMENT_TYPE.SAFE, mm.matchInfo.judgment);

@@ -42,14 +42,20 @@ namespace Game.Tests
 		// The rival's batter (runner 0) reached first (out: 1), then the rival judged the play.
 		static RelayData[] BatterReachedFirst(EnumList.JUDGMENT_TYPE eJudgment, byte nOut = 0)
 		{
+			RelayData judged = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT);
+			judged.SetInt32((int)eJudgment);
+			return new[] { BatterArrival(nOut), judged };
+		}
+
+		// The rival's batter (runner 0) reached first, not scored: out (1) or safe (0).
+		static RelayData BatterArrival(byte nOut)
+		{
 			RelayData arrive = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_RUNNER_ARRIVE);
 			arrive.SetInt32(0);
 			arrive.SetInt32(1);
 			arrive.SetUInt8(nOut);
 			arrive.SetUInt8(0);
-			RelayData judged = new RelayData(E_TCP_RELAY.RELAYMSG_LEAGUE_INGAME_JUGMENTEVENT);
-			judged.SetInt32((int)eJudgment);
-			return new[] { arrive, judged };
+			return arrive;
 		}
 	}
 }
