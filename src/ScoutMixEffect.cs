@@ -1149,6 +1149,8 @@ public class ScoutMixEffect : MonoBehaviour {
         // recipe is chosen.
         this.selectedCardIndex = -1;
         setGrayComposeIcon(true);
+        // The spent formula is gone from the held ones.
+        formulaHaveCheck();
 
         Chat_Manager.GetInstance().Send_ItemData();
     }
