@@ -1,4 +1,4 @@
-// The server stand-in's clubs: each account's club safe (its club points, which its donations raise), its donations of each kind, the clubs accounts make with their members, and the sign-ups to them.
+// The server stand-in's clubs: each account's club safe (its club points, which its donations raise), its donations of each kind, the clubs accounts make with their members and facility levels, and the sign-ups to them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +21,7 @@ namespace Server
 		/// <summary>What each account gave of each kind (by account and donate_idx): the day it last gave, that day's amount, the amount of all days.</summary>
 		readonly Dictionary<(int, int), (DateTime, int, int)> m_Donations = new Dictionary<(int, int), (DateTime, int, int)>();
 
-		/// <summary>The clubs accounts made (club/create), by club index: each its club row, its master's account in column 4.</summary>
+		/// <summary>The clubs accounts made (club/create), by club index: each its club row, its master's account in column 4, its facilities' levels in columns 16 to 18.</summary>
 		readonly Dictionary<int, JsonNode> m_Clubs = new Dictionary<int, JsonNode>();
 		/// <summary>The made club each account is in, its master or a member accepted, by account.</summary>
 		readonly Dictionary<int, int> m_ClubOf = new Dictionary<int, int>();
@@ -51,7 +51,10 @@ namespace Server
 		/// closing (type 6) ends the club. The master's other changes are kept: the club's name (type 1),
 		/// emblem (2), notice (3) and auto-join (4, turned over) in its row, and a member's position (7 and
 		/// 8, the comment_level sent); each member's memo (club/commentchange) is kept with the least
-		/// position that reads it; a member who joins or makes a club starts with neither. For a reply from
+		/// position that reads it; a member who joins or makes a club starts with neither. The master's
+		/// facility level-up (club/facilitylevelup, facility_type 1 club house, 2 stadium, 3 shop) raises that
+		/// facility's level in the club's row (columns 16 to 18) by one, and its reply gives the new level
+		/// and the safe's points (club_money), which it leaves as they were. For a reply from
 		/// the replies file, an account in a made club has it as its club (club/info: is_join 1, its row,
 		/// my_position 2 for its master, else its position), its members (club/memberlist, each the file's
 		/// first row filled from that member, its position, 2 the master's, and its memo) and its sign-ups (club/mastersignuplist, each [account, nickname, team, picture, the
@@ -133,6 +136,12 @@ namespace Server
 							m_Memos[nAccount] = (Int(sent, "comment_level"), Text(sent, "comment"));
 						}
 						break;
+					case "club/facilitylevelup":
+						if (bMaster)
+						{
+							m_Clubs[nClub][15 + Int(sent, "facility_type")] = (int)m_Clubs[nClub][15 + Int(sent, "facility_type")] + 1;
+						}
+						break;
 					case "club/changeinfo6":
 						if (bMaster)
 						{
@@ -208,6 +217,10 @@ namespace Server
 					reply["signup_list"] = new JsonArray(m_SignUps.Where(s => s.nClub == nClub).Select(s => (JsonNode)new JsonArray(s.nAccount, JsonNode.Parse(Fill("game/teamcreate:nickname", string.Empty, s.nAccount)),
 						JsonNode.Parse(Fill("game/teamcreate:team_idx", "-1", s.nAccount)), "", (int)(s.time.AddDays(1) - DateTime.Now).TotalSeconds)).ToArray());
 				}
+				else if (path == "club/facilitylevelup" && bMaster)
+				{
+					reply["facility_level"] = (int)m_Clubs[nClub][15 + Int(sent, "facility_type")];
+				}
 				else if (path == "club/signupresult" && bIn)
 				{
 					reply["join_count"] = m_ClubOf.Count(m => m.Value == nClub);
@@ -216,7 +229,7 @@ namespace Server
 				{
 					reply["join_list"] = new JsonArray(m_SignUps.Where(s => s.nAccount == nAccount).Select(s => ClubRow(s.nClub)).ToArray());
 				}
-				if (path == "club/donate")
+				if (path == "club/donate" || path == "club/facilitylevelup")
 				{
 					reply["club_money"] = nMoney;
 				}
