@@ -261,7 +261,7 @@ public class HomerunBattleModePage : MonoBehaviour
 		else
 		{
 			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_24);
-			Network.CPacketProcessFunction.GetInstance().FriendsListCheck();
+			Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.FRIEND_MAGUUSERLIST);
 		}
 	}
 

@@ -285,7 +285,7 @@ public class SeasonBattleModePage : MonoBehaviour
 		{
 			Sound_Control.GetInstance().Play_MultySound( CM_SOUND.MEFF_2_24 );
 			
-			CPacketProcessFunction.GetInstance().FriendsListCheck();			
+			Net_Mgr.GetInstance().Web_Request( eWEBCOMM.FRIEND_MAGUUSERLIST );
 		}
 	}
 	

@@ -239,13 +239,21 @@ public partial class Net_Recv
 
 	// keys: friend_list [friend rows], friend_max
 	/// <summary>
-	/// The game friends; the friend management opens on them, or shows them again when open.
+	/// The game friends; a versus page's friend match lists them, else the friend management
+	/// opens on them, or shows them again when open.
 	/// </summary>
 	void Web_Parsing_FRIEND_MAGUUSERLIST(JSonUnity jsonUnity)
 	{
 		Net_Data data = Net_Data.GetInstance();
 		SocialReadFriendList(jsonUnity, Net_FriendManagement.GetInstance().m_listGameFriendData);
 		data.m_nGameFrinedMax = GetKeyInt(jsonUnity, "friend_max", data.m_nGameFrinedMax);
+
+		eMANU eView = ViewManager.GetInstance().m_eViewMode;
+		if(eView == eMANU.NEW_HOMERUN_BATTLE || eView == eMANU.NEW_SEASON_BATTLE)
+		{
+			Network.CPacketProcessFunction.GetInstance().FriendsListCheck();
+			return;
+		}
 
 		if(ViewManager.GetInstance().m_eViewMode != eMANU.FRIENDMANAGE)
 		{

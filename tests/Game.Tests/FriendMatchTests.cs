@@ -40,7 +40,7 @@ namespace Game.Tests
 			Player.Tap(strButton);
 			Assert.True(Player.RunUntil(() => GameObject.Find(strFriendMatch) != null && !Player.Locked, 6f));
 			Player.Answered();
-			Player.Tap(strFriendMatch);
+			Player.TapFor(server, strFriendMatch, "friend/maguuserlist");
 			Input.SetTouch(new Vector2(Screen.width / 4, Screen.height / 2));
 			try { Player.Tap("m_FriendInvitePop/m_ScrollFriend/Grid/clip_0000"); }
 			finally { Input.SetTouch(null); }

@@ -367,8 +367,8 @@ namespace Game.Tests
 			}
 		}
 			/// <summary>
-		/// The derby versus page: its friend match button opens the invite popup (no friend of the account can be
-		/// invited: its "none" notice), whose close hides it; in the friends' batters a tap on the rival's card
+		/// The derby versus page: its friend match button opens the invite popup (on the account's friends), whose
+		/// close hides it; in the friends' batters a tap on the rival's card
 		/// (the left half of the row) picks it, a second confirms it: its details are asked for and the friend box
 		/// names him.
 		/// </summary>
@@ -378,15 +378,13 @@ namespace Game.Tests
 			using (Server.WebServer server = Web.Start(true))
 			using (new ModeTests3.Lobby(server))
 			{
-				// (no friends an earlier test's friends page listed: the friends page is not opened here)
-				Net_FriendManagement.GetInstance().m_listGameFriendData.Clear();
 				Player.NoExceptions(() => {
 					Player.Tap("btnModeVS");
 					Player.Tap("btnInnerHomerunVS");
 					Assert.True(Player.RunUntil(() => GameObject.Find("HomerunBattleModePage(Clone)/m_FriendMatchButton") != null && !Player.Locked, 6f));
 					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInvitePop"));
-					Player.Tap("HomerunBattleModePage(Clone)/m_FriendMatchButton");
-					Assert.NotNull(GameObject.Find("m_FriendInvitePop/m_FriendInivatePop_None"));
+					Player.TapFor(server, "HomerunBattleModePage(Clone)/m_FriendMatchButton", "friend/maguuserlist");
+					Assert.NotNull(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInvitePop"));
 					Player.Tap("m_FriendInvitePop/btn_Close");
 					Assert.Null(GameObject.Find("HomerunBattleModePage(Clone)/m_FriendInvitePop"));
 					Player.Tap("HomerunBattleModePage(Clone)/btn_changeBatter");
