@@ -1033,11 +1033,14 @@ public partial class Net_Recv
 
 		// The other player's data is complete; the screen that asked (m_nOtherPage) goes on.
 		// Page 1 is the battle menu's opponent; pages 3 and 4 are the battle-mode pages, which
-		// already show the opponent that joined. From the ranking page (2, its versus button; 6
-		// and -1, a ranked player's or friend's line-up) the battle menu opens on the versus
-		// panel against him, whose back button returns to the ranking.
+		// already show the opponent that joined: the season page's panel, shown when he came in,
+		// counts his team power again from his line-up that has come now. From the ranking page
+		// (2, its versus button; 6 and -1, a ranked player's or friend's line-up) the battle menu
+		// opens on the versus panel against him, whose back button returns to the ranking.
 		if(m_nOtherPage == 1)
 			Menu_Battle.GetInstance().CompleteNet_VsInfo();
+		else if(m_nOtherPage == 3 && SeasonBattleModePage.GetInstance() != null && SeasonBattleModePage.GetInstance().m_eMatchState == SB_MATCH_STATE.MATCH_SUCCESS)
+			SeasonBattleModePage.GetInstance().Init_OtherData(false);
 		else if(Director.MenuDirector.GetInstance().m_bRankPage && (m_nOtherPage == 2 || m_nOtherPage == 6 || m_nOtherPage == -1))
 		{
 			Net_Data.GetInstance().m_bBattleVS = true;
