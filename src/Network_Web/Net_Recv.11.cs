@@ -707,8 +707,8 @@ public partial class Net_Recv
 	}
 
 	/// <summary>
-	/// Another player's line-up rows [type, slot, card index, level, position (batters)] into the
-	/// rival team: the cards of the tables at their levels, in their slots.
+	/// Another player's line-up rows [type (0 batter, 1 pitcher, 2 coach, 3 cheer), slot, card index, level,
+	/// position (batters)] into the rival team: the cards of the tables at their levels, in their slots.
 	/// </summary>
 	private static void ReadRivalLineup(JSonUnityArray ja, TeamInfo rival)
 	{
@@ -736,6 +736,16 @@ public partial class Net_Recv
 				PitcherInfo pPit = pd.GetPitcherByIndex(nIndex);
 				if(pPit != null)	Utility.G_SetInt(pPit.g_level, nLevel);
 				rival.SetPitcher(nSlot, pPit);
+			}
+			else if(nType == (int)EnumList.PLAYER_TYPE.COACH && nSlot >= 0 && nSlot < rival.m_tblSI.Length)
+			{
+				StaffInfo staff = pd.GetStaffByIndex(nIndex);
+				if(staff != null) { staff.level = nLevel; staff.setTeamInfo(rival); rival.m_tblSI[nSlot] = staff; }
+			}
+			else if(nType == (int)EnumList.PLAYER_TYPE.CHEER && nSlot >= 0 && nSlot < rival.m_tblCI.Length)
+			{
+				CheerInfo cheer = pd.GetCheerByIndex(nIndex);
+				if(cheer != null) { cheer.setTeamInfo(rival); rival.m_tblCI[nSlot] = cheer; }
 			}
 		}
 	}
