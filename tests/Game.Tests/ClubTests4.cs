@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>A plain member's buttons, and the master's changes to its club seen by its members, through their club pages' buttons.</summary>
+	/// <summary>A plain member's buttons, and the master's changes to its club (its facilities levelled up among them) seen by its members, through their club pages' buttons.</summary>
 	public class ClubTests4
 	{
 		// A tap on the active object the path finds, then the reply its request asked for.
@@ -133,6 +133,27 @@ namespace Game.Tests
 					Tap("1.User");
 					Assert.Equal("Hello owls", GameObject.Find("m_userList/Grid/0").GetComponent<Club_UserInfoList>().m_momo.text);
 					Assert.Equal("common_club_list_elite", GameObject.Find("m_userList/Grid/1").GetComponent<Club_UserInfoList>().m_clubPosition.spriteName);
+				}
+			});
+		}
+
+		[Fact]
+		public void TheClubHouseLevelledUpTwiceIsAtLevelThreeForTheMemberAndTheMasterSignedInAgain()
+		{
+			InClub("70", server => {
+				ClubManager clubs = PlayerData.GetInstance().getClubManager();
+				Tap("2.Facility");
+				for (int i = 0; i < 2; i++)
+				{
+					Tap("Facility0/m_objActive/m_objMasterBtn");
+					Tap("m_objExPopup/btn_ExCall");
+				}
+				Assert.Equal(3, clubs.getMyClub().clubHouseLv);
+				foreach (string key in new[] { "702", "701" })
+				{
+					FriendTests.Lobby(server, key);
+					Tap("ClubButton");
+					Assert.Equal(new[] { 3, 1, 1 }, new[] { clubs.getMyClub().clubHouseLv, clubs.getMyClub().stadiumLv, clubs.getMyClub().shopLv });
 				}
 			});
 		}

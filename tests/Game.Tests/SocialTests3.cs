@@ -147,16 +147,61 @@ namespace Game.Tests
 				Assert.Equal(2, info.nStadiumLevel);
 				Assert.Equal("LV.2", Label("0.FriendManagePage/m_StadiumText1"));
 				// A second purchase: the next level's row is read, one more level.
-				Tap("m_TabPanel0/btn_StadiumUp");
-				Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<StadiumUpPopup>() != null, 3f));
-				popup = UnityEngine.Object.FindObjectOfType<StadiumUpPopup>().transform;
-				Tap(popup.Find("m_ButtonType0").gameObject, "m_ButtonType0");
-				Assert.True(Player.RunUntil(() => popup.Find("m_ButtonType1").gameObject.activeSelf, 8f));
-				Tap(popup.Find("m_ButtonType1").gameObject, "m_ButtonType1");
-				Tap(popup.Find("btn_Close").gameObject, "btn_Close");
+				LevelUp();
 				Assert.Equal(3, info.nStadiumLevel);
 				Assert.Equal(2, server.Requests.Count(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_STADIUMLEVELUP)));
 			});
+		}
+
+		// The stadium tab's upgrade button, the popup's upgrade and, once its gauge ends, its buttons to close it.
+		static void LevelUp()
+		{
+			Tap("m_TabPanel0/btn_StadiumUp");
+			Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<StadiumUpPopup>() != null, 3f));
+			Transform popup = UnityEngine.Object.FindObjectOfType<StadiumUpPopup>().transform;
+			Tap(popup.Find("m_ButtonType0").gameObject, "m_ButtonType0");
+			Assert.True(Player.RunUntil(() => popup.Find("m_ButtonType1").gameObject.activeSelf, 8f));
+			Tap(popup.Find("m_ButtonType1").gameObject, "m_ButtonType1");
+			Tap(popup.Find("btn_Close").gameObject, "btn_Close");
+		}
+
+		// The top frame's friends button: the friends page, then its stadium tab.
+		static void OpenStadium()
+		{
+			Tap("Frame_Top/btnSocial");
+			Assert.True(Player.RunUntil(() => GameObject.Find("0.FriendManagePage") != null && !Player.Locked, 5f));
+			StartupScene.Frames(2);
+			Tap("0.FriendManagePage/m_TabBtn0");
+			Assert.True(Player.RunUntil(() => !Player.Locked, 5f));
+		}
+
+		[Fact]
+		public void TheStadiumsLevelUpsStayWhenItsTabIsOpenedAgain()
+		{
+			// (the replies file's own answers, which the server stand-in gives the level it keeps)
+			WebServer server = Player.EnterLobby();
+			try
+			{
+				Player.NoExceptions(() => {
+					OpenStadium();
+					Assert.Equal("LV.1", Label("0.FriendManagePage/m_StadiumText1"));
+					LevelUp();
+					LevelUp();
+					Assert.Equal("LV.3", Label("0.FriendManagePage/m_StadiumText1"));
+					// Back to the lobby and the stadium tab again: its info gives the level the two level-ups made.
+					Tap("Frame_Top/btnReturn");
+					Assert.True(Player.RunUntil(() => GameObject.Find("0.FriendManagePage") == null, 5f));
+					string path = WebServer.PathOf(EnumList.eWEBCOMM.GAME_STADIUMBASICINFO);
+					int nAsked = server.Requests.Count(r => r.Key == path);
+					OpenStadium();
+					Assert.Equal(nAsked + 1, server.Requests.Count(r => r.Key == path));
+					Assert.Equal("LV.3", Label("0.FriendManagePage/m_StadiumText1"));
+				});
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
 		}
 
 		[Fact]
