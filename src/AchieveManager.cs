@@ -1069,10 +1069,9 @@ public sealed class AchieveManager
 				Data_Base.setDeckInfo[] stSD = Data_Base.PlayerData.GetInstance().m_LeagueTeam[Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIdx].Get_SetDeck();
                 if (stSD[0].idx > 0)
                 {
-                    // COMPLETE_PLAYER_SET_DECK shares this branch but reports as
-                    // COLLECT_TEAM_DECK. Because UpdateProgress only matches the current type, a
-                    // current COMPLETE_PLAYER_SET_DECK is not advanced here.
-                    UpdateProgress(EnumList.eACHIEVE.COLLECT_TEAM_DECK, 0, 1);
+                    // COMPLETE_PLAYER_SET_DECK shares this branch and reports under the current
+                    // achievement's own type, so UpdateProgress matches it.
+                    UpdateProgress(achieve.type, 0, 1);
                 }
                 break;
             case EnumList.eACHIEVE.COLLECT_STAFF_DECK:
