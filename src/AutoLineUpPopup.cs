@@ -185,8 +185,8 @@ public class AutoLineUpPopup : MonoBehaviour
 			nYearPos = PlayerPrefs.GetInt("AutoLineUp_Year");
 		}
 		
-		// Maps a saved slot to a 0..1 scroll value: slot 2 of 5 teams gives 2 / 4 = 0.5.
-		m_ScrollBar_team.value = nTeamPos / (m_nTeamCountMax - 1.0f);
+		// Maps the saved team's slot to a 0..1 scroll value: slot 2 of 5 teams gives 2 / 4 = 0.5.
+		m_ScrollBar_team.value = Mathf.Max(0, m_nTeamList.IndexOf(nTeamPos)) / (m_nTeamCountMax - 1.0f);
 		
 		m_ScrollBar_year.value = nYearPos / (m_nYearCountMax - 1.0f);
 		
@@ -194,7 +194,7 @@ public class AutoLineUpPopup : MonoBehaviour
 		m_Teamidx = nTeamPos - 1;
 		m_Yearidx = (nYearPos == 0)? -1 : m_nMaxYear - nYearPos;
 		
-		if( nTeamPos % m_nTeamCountMax == 0 )
+		if( nTeamPos == 0 )
 		{
 			m_tempTeam.SetActive(true);
 		}
@@ -232,9 +232,9 @@ public class AutoLineUpPopup : MonoBehaviour
 		int idx = int.Parse( obj.name );
 		// Stored values are client index + 1, so this turns them back into a client index; the
 		// "all" entry gives -1.
-		int nTeamIndex = m_nTeamList[idx] % m_nTeamCountMax - 1;
+		int nTeamIndex = m_nTeamList[idx] - 1;
 				
-		if( m_nTeamList[idx] % m_nTeamCountMax == 0 )
+		if( m_nTeamList[idx] == 0 )
 		{
 			if( m_Teamidx != -1 )
 			{
@@ -319,7 +319,7 @@ public class AutoLineUpPopup : MonoBehaviour
 			m_bAutoBtn = true;
 			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
 			
-			// Saved as slot positions, the inverse of what SetScrollBar reads back.
+			// The team is saved as client index + 1 and the year as its slot, as SetScrollBar reads them.
 			PlayerPrefs.SetInt("AutoLineUp_Team", m_Teamidx + 1);
 			
 			if(m_Yearidx == -1)
