@@ -323,7 +323,7 @@ public class BackManager : MonoBehaviour
 		if(_tUiButtonMessage != null)
 		{
 			//SendMessage 방식
-			_tUiButtonMessage.target.SendMessage(_tUiButtonMessage.functionName, _tCloseBtn.gameObject, SendMessageOptions.DontRequireReceiver);
+			(_tUiButtonMessage.target != null ? _tUiButtonMessage.target : _tCloseBtn.gameObject).SendMessage(_tUiButtonMessage.functionName, _tCloseBtn.gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 		else if(_tUiButton != null)
 		{
