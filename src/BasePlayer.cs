@@ -225,7 +225,7 @@ public class BasePlayer : MonoBehaviour {
 
 
 
-			if (!m_bBrake) {
+			if (!bBrake) {
 
 				vel	+=	accel * tDeltaTime;
 

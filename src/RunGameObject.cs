@@ -122,9 +122,8 @@ public class RunGameObject : MonoBehaviour {
             //detla
             float DeltaTime = fDelta;
 			Vector3 move_delta = _Vel * DeltaTime + _Accel * (float)(0.5f * DeltaTime * DeltaTime);
-			// This tests the live m_bBrake, not m_bBrake_sim, so the simulation's acceleration
-			// also stops when the real runner is braking.
-			if (!m_bBrake)
+			// While the simulated runner brakes, the velocity stops gaining acceleration.
+			if (!m_bBrake_sim)
                 _Vel = _Vel + _Accel * DeltaTime;
 
             Vector3 LocalAdd = CunrrnetPos + move_delta;
