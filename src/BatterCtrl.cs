@@ -2254,7 +2254,7 @@ public class BatterCtrl : MonoBehaviour
 		int[] weights = new int[6];
 		weights[0] = (int)(hitOut.LR_1base_base + length - width);
 		weights[1] = (int)(hitOut.C_1base_base + length);
-		weights[2] = (int)(hitOut.LR_homerun_base + length + width);
+		weights[2] = (int)(hitOut.LR_1base_base + length + width);
 		weights[3] = (int)(hitOut.LR_fast_1base_base - length - width);
 		weights[4] = (int)(hitOut.C_fast_1base_base - length);
 		weights[5] = (int)(hitOut.LR_fast_1base_base - length + width);
