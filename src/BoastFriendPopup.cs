@@ -195,8 +195,8 @@ public class BoastFriendPopup : MonoBehaviour
             }
              _nSelect = _nArr[Random.Range(0, 6)]; // 6명 중에 랜덤
         }
-        // Fallback picks any messenger friend other than me; with none, Random.Range(0, 0) returns
-        // 0 and indexing the empty list throws.
+        // Fallback picks any messenger friend other than me; with none, the friend text and
+        // picture are left as they were.
         if(_nSelect == -1) // 6명 안에 못찾으면
         {
             List<int>   _Arr = new List<int>();
@@ -207,6 +207,10 @@ public class BoastFriendPopup : MonoBehaviour
                     _Arr.Add(i);
                 }
             }           
+            if (_Arr.Count == 0)
+            {
+                return;
+            }
             _nSelect = _Arr[Random.Range(0, _Arr.Count)];
         }
         m_nSelect = _nSelect;
@@ -357,9 +361,8 @@ public class BoastFriendPopup : MonoBehaviour
 				}
 				if (Game_Setting.Get_Local() == "tw")
 				{
-					// This sends to the league friend at m_nSelect, not to m_HelpFri, although
-					// m_nSelect in help mode indexes the helper list.
-					SeldeTraAccount.SeldeTraAccountManager.GetInstance().Request_SendMessage_forFB(-1, Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[m_nSelect].sKakaoid, BpTextResourceManager.GetInstance().GetStringWithKey("facebook_Platform_04"), BpTextResourceManager.GetInstance().GetStringWithKey("facebook_Platform_03"));
+					// This sends to the chosen helper m_HelpFri.
+					SeldeTraAccount.SeldeTraAccountManager.GetInstance().Request_SendMessage_forFB(-1, m_HelpFri.kakao_id, BpTextResourceManager.GetInstance().GetStringWithKey("facebook_Platform_04"), BpTextResourceManager.GetInstance().GetStringWithKey("facebook_Platform_03"));
 				}
 				else
 				{

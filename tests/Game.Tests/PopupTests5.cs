@@ -316,6 +316,23 @@ namespace Game.Tests
 				Assert.Equal(Vector3.zero, TeamManagerment.GetInstance().m_TeamPage.transform.localPosition);
 			}
 		}
+
+		/// <summary>The boast to friends after a match with no messenger friend in the league list: it opens, and its boast tells
+		/// that game friends cannot be boasted to and closes it.</summary>
+		[Fact]
+		public void TheBoastToFriendsOpensWithNoMessengerFriendAndItsBoastClosesIt()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList.Clear();
+				Player.NoExceptions(() => {
+					Util.PopupBox.GetInstance().SetBoastFriendPopup();
+					TapIn<BoastFriendPopup>("btn_Boast");
+				});
+				Assert.Null(Object.FindObjectOfType<BoastFriendPopup>());
+				Assert.Equal(1, Net_Data.GetInstance().m_nKakaoBoastHelp);
+			}
+		}
 			/// <summary>A card pack bought: once its cards are shown, the pack popup's team button opens the team page.</summary>
 		[Fact]
 		public void TheCardPacksTeamButtonOpensTheTeamPage()
