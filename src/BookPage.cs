@@ -1631,7 +1631,7 @@ public class BookPage : MonoBehaviour
     public void CallBackEventRewardBtn2(GameObject _Button)
     {
         Net_Data.GetInstance().m_nBookType = 1;
-        Net_Data.GetInstance().m_nBookIndex = m_nEventListIndex;
+        Net_Data.GetInstance().m_nBookIndex = Net_Data.GetInstance().m_stEventBookList[m_nEventListIndex].severIdx;
         Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_PLAYERBOOKREWARD);
     }
 
@@ -1646,7 +1646,7 @@ public class BookPage : MonoBehaviour
         }
         else if (m_BookPage[2].activeSelf)
         {
-            Net_Data.GetInstance().m_nBookType = 1; Net_Data.GetInstance().m_nBookIndex = m_nEventListIndex;
+            Net_Data.GetInstance().m_nBookType = 1; Net_Data.GetInstance().m_nBookIndex = Net_Data.GetInstance().m_stEventBookList[m_nEventListIndex].severIdx;
         }
         Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_PLAYERBOOKREWARD);
     }
