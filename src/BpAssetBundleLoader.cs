@@ -14,6 +14,8 @@ public class BpAssetBundleLoader : MonoBehaviour
 
 	private Dictionary<string, AssetBundle> dictAssetBundleRefs= new Dictionary<string, AssetBundle>();
 
+	private HashSet<string> m_DownloadingNames = new HashSet<string>();
+
     public void Request_LoadAssetFileWithFileName(string sAssetFileName, BpAssetBundleLoadDelegate loadCompleteDelegate)
     {
         BpAssetBundlePatchDataUnit unit     = m_PatchList.FindDataUnitWithAssetFileName(sAssetFileName);
@@ -98,6 +100,9 @@ public class BpAssetBundleLoader : MonoBehaviour
 	}
 	public IEnumerator downloadAssetBundle(BpAssetBundlePatchDataUnit unit)
 	{
+		if(m_DownloadingNames.Contains(unit.AssetFileName))
+			yield break;
+		m_DownloadingNames.Add(unit.AssetFileName);
 		while (!Caching.ready)
 		{
 			yield return null;
@@ -108,6 +113,7 @@ public class BpAssetBundleLoader : MonoBehaviour
 		// Entries are stored under unit.AssetFileName, so Get_AssetBundle finds them only when
 		// that name ends in ".asset".
 		if(dictAssetBundleRefs.ContainsKey(unit.AssetFileName)){
+			m_DownloadingNames.Remove(unit.AssetFileName);
 			yield return null;
 		}else{
 			using(WWW www = WWW.LoadFromCacheOrDownload(sPatchFileURL , 0 , nCRC)
@@ -116,10 +122,12 @@ public class BpAssetBundleLoader : MonoBehaviour
 					
 					if (www.error != null){
 						// On error the coroutine ends here and nothing is cached.
+						m_DownloadingNames.Remove(unit.AssetFileName);
 						throw new System.Exception("WWW download:"+ www.error);
 					}
 					
 					dictAssetBundleRefs.Add(unit.AssetFileName, www.assetBundle);
+					m_DownloadingNames.Remove(unit.AssetFileName);
 				}
 		}
 	}
