@@ -425,7 +425,7 @@ public class BpTextResourceManager
 		}
 
 		//유니코드 받침 유무 해석.
-		int val = Char.ConvertToUtf32 (strTarget.Substring (strTarget.Length - 1), 0);	// 변경 대상의 앞쪽에 있는 스트링 값의 끝에 있는 캐릭터 유니코드 확인.
+		int val = strTarget [strTarget.Length - 1];	// 변경 대상의 앞쪽에 있는 스트링 값의 끝에 있는 캐릭터 유니코드 확인.
 		
 		if (0xac00 <= val && val <= 0xd7a3 && (((val - 0xac00) % 28) > 0)) {
 			// 받침 유
