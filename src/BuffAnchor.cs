@@ -41,8 +41,9 @@ public class BuffAnchor : MonoBehaviour
             Destroy( item_temp.gameObject );
         }
 
-        // m_BuffIconList is not cleared here, so it still holds the destroyed icons when the
-        // anchor is enabled again.
+        // m_BuffIconList is cleared here, so it holds no destroyed icons when the anchor is
+        // enabled again.
+        m_BuffIconList.Clear();
         m_nCount = 0;
     }
 
