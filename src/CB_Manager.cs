@@ -423,11 +423,9 @@ public class CB_Manager : MonoBehaviour {
 
 					} else {
 						// 투토리얼
-						if(Director.MenuDirector.GetInstance().m_bTutorial) {
+						if(Director.MenuDirector.GetInstance().m_bTutorial && Util.TutorialMgr.GetInstance().ShowTutorialPop(EnumList.eTUTORIAL.MENU_CAHLLENGE_29)) {
 							// 인게임 처음
-							if(Util.TutorialMgr.GetInstance().ShowTutorialPop(EnumList.eTUTORIAL.MENU_CAHLLENGE_29)) {
-								Tutorial_BattleStep(EnumList.eTUTORIAL.MENU_CAHLLENGE_29);
-							}
+							Tutorial_BattleStep(EnumList.eTUTORIAL.MENU_CAHLLENGE_29);
 						} else {
 							Reserve_SimulState(SIMUL_SCENE_TYPE.START);
 							// Pvp 덱및공지 오브젝트 삭제
@@ -622,7 +620,7 @@ public class CB_Manager : MonoBehaviour {
 					// Returning from a join uses the result the player got. The base tweens are
 					// skipped and play goes straight to END_BASE.
 					m_beforeRotation		= _attOrder.BatterStartingRotation;
-					GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, m_beforeRotation, EnumList.RECORDING.BATTER_AB, _attteamtype, 1);
+					GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, _attOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_AB, _attteamtype, 1);
 					m_uigame.Update_AttackBatter(_state, (EnumList.AB_RESULT)m_result, Get_AttTeamSlot(), m_beforeRotation, 0);
 					m_uigame.Set_GameResultView((EnumList.AB_RESULT)m_result, Get_AttTeamSlot(), m_beforeRotation);
 
