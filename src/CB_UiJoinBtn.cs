@@ -82,11 +82,11 @@ public class CB_UiJoinBtn : MonoBehaviour
         if (JoinReserve)
         {
             m_joinreserve_sprite.alpha = 1;
-            m_imageLabel.alpha = 1;
+            if (m_imageLabel != null) m_imageLabel.alpha = 1;
         }
         else
         {
-            m_imageLabel.alpha = 0;
+            if (m_imageLabel != null) m_imageLabel.alpha = 0;
             m_joinreserve_sprite.alpha = 0;
         }
     }
