@@ -250,8 +250,8 @@ public class CB_UiSkillEffect11 : MonoBehaviour {
 						m_batter_sprite.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_image/T_Bat_uniform{0:00}", m_otherteaminfo.teamLogo));						
 						break;
 					case "tw":
-						m_pichter_sprite.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_image/T_Pit_uniform{0:00}", m_skillteaminfo.teamLogo));
-						m_batter_sprite.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_image/T_Bat_uniform{0:00}", m_otherteaminfo.teamLogo));						
+						m_pichter_sprite.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_image/T_Pit_uniform{0:00}", Database.GetInstance().GetTeamIndexClientToDB(m_skillteaminfo.teamLogo)));
+						m_batter_sprite.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_image/T_Bat_uniform{0:00}", Database.GetInstance().GetTeamIndexClientToDB(m_otherteaminfo.teamLogo)));						
 						break;
 					}
 				}
