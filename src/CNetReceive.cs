@@ -194,9 +194,8 @@ public class CNetReceive
 		csChatData newdata = new csChatData();
 		newdata.Clear();
 		newdata.m_eType = eCHAT_TYPE.NORMAL_CHAT;
-        // The 64-bit id is narrowed to int here, which keeps only its low 32 bits. Other notices
-        // assign it without a cast.
-        newdata.m_KakaoID = (int)(stNoti.uKakaoID);
+        // The 64-bit id is assigned without a cast, as in the other notices.
+        newdata.m_KakaoID = stNoti.uKakaoID;
 		newdata.m_strNickName = stNoti.strNickName.TrimEnd('\0');
 		newdata.m_strText = stNoti.strMessage.TrimEnd('\0');
         newdata.m_UserGrade = stNoti.wUserGrade;
