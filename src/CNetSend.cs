@@ -192,6 +192,9 @@ public class CNetSend
         if (strChat.Length == 0)
             return;
 
+        if (Encoding.UTF8.GetByteCount(strChat) > 255)
+            return;
+
         try
         {
             Init_SendValue((Int32)NETWORK.TCP_SOCKET_INDEX.SOCKET_INDEX_CHATTING);
@@ -200,7 +203,7 @@ public class CNetSend
             // init
             Network.Packet_CS_Chat packet_con = new Network.Packet_CS_Chat();
             packet_con.uPacketLength = Marshal.SizeOf(packet_con);
-            // Wraps when a message exceeds 255 UTF-8 bytes.
+            // Fits in one byte, since messages over 255 UTF-8 bytes return above.
             packet_con.wChatLen = (byte)Encoding.UTF8.GetByteCount(strChat);
             packet_con.strChat = strChat;
 
