@@ -510,9 +510,17 @@ public partial class CardEnchantPopup : MonoBehaviour
                     {
                         if (m_Card_Utill.m_stEnchantData.gradeCheer[j] != null)
                         {
-                            // A cheer card is excluded only when it is already placed; bLockCard
-                            // is not checked here, unlike the batter and pitcher branches.
-                            if (m_Card_Utill.m_stEnchantData.gradeCheer[j].serial_idx == cheer.serial_idx)
+                            // A cheer card is excluded when it is already placed or locked, as in
+                            // the batter and pitcher branches.
+                            if (m_Card_Utill.m_stEnchantData.gradeCheer[j].serial_idx == cheer.serial_idx || cheer.bLockCard == true)
+                            {
+                                isLock = true;
+                                break;
+                            }
+                        }
+                        else
+                        {
+                            if (cheer.bLockCard == true)
                             {
                                 isLock = true;
                                 break;
@@ -795,7 +803,15 @@ public partial class CardEnchantPopup : MonoBehaviour
                     {
                         if (m_Card_Utill.m_stEnchantData.evolutionCheer[j] != null)
                         {
-                            if (m_Card_Utill.m_stEnchantData.evolutionCheer[j].serial_idx == cheer.serial_idx)
+                            if (m_Card_Utill.m_stEnchantData.evolutionCheer[j].serial_idx == cheer.serial_idx || cheer.bLockCard == true)
+                            {
+                                isLock = true;
+                                break;
+                            }
+                        }
+                        else
+                        {
+                            if (cheer.bLockCard == true)
                             {
                                 isLock = true;
                                 break;
