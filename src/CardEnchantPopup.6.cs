@@ -339,14 +339,14 @@ public partial class CardEnchantPopup : MonoBehaviour
 				m_pStateAdd[2].text = string.Format("[ff0000]({0})",speed_add);
 			
 			if(field_add > 0)
-				m_pStateAdd[4].text = string.Format("[00ff00]+({0})",field_add);
+				m_pStateAdd[3].text = string.Format("[00ff00]+({0})",field_add);
 			else if(field_add < 0)
-				m_pStateAdd[4].text = string.Format("[ff0000]({0})",field_add);
+				m_pStateAdd[3].text = string.Format("[ff0000]({0})",field_add);
 			
 			if(shoulder_add > 0)
-				m_pStateAdd[3].text = string.Format("[00ff00]+({0})",shoulder_add);
+				m_pStateAdd[4].text = string.Format("[00ff00]+({0})",shoulder_add);
 			else if(shoulder_add < 0)
-				m_pStateAdd[3].text = string.Format("[ff0000]({0})",shoulder_add);
+				m_pStateAdd[4].text = string.Format("[ff0000]({0})",shoulder_add);
 		}
 		else if(m_Card_Utill.m_stEnchantData.nType == 1)
 		{

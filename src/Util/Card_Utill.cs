@@ -363,7 +363,7 @@ namespace Util
 		}
 
 		/// <summary>
-		/// 카드 능력치(타자: 파워, 컨택, 스피드, 송구, 수비 / 투수: 제구, 체력, 구종)를 라벨에 쓴다.
+		/// 카드 능력치(타자: 파워, 컨택, 스피드, 수비, 송구 / 투수: 제구, 체력, 구종)를 라벨에 쓴다.
 		/// _bTotal 이면 레벨과 잠재력을 더한 값, _color 가 있으면 그 색으로.
 		/// </summary>
 		public void Get_Stete_Color(UILabel[] _value, UILabel[] _name, BatterInfo _bat, PitcherInfo _pit = null, bool _bTotal = false, string _color = "")
@@ -373,8 +373,8 @@ namespace Util
 				SetStateLabel(_value, _name, 0, "BATTER_STATE_NAME_0", _bTotal ? _bat.get_TotalPower(null, -1, false, true) : _bat.pow, _color);
 				SetStateLabel(_value, _name, 1, "BATTER_STATE_NAME_1", _bTotal ? _bat.get_TotalContact(null, -1, false, true) : _bat.con, _color);
 				SetStateLabel(_value, _name, 2, "BATTER_STATE_NAME_2", _bTotal ? _bat.get_TotalSpeed(-1, true) : _bat.spd, _color);
-				SetStateLabel(_value, _name, 3, "BATTER_STATE_NAME_3", _bTotal ? _bat.get_TotalThrowing(-1, true) : _bat.thro, _color);
-				SetStateLabel(_value, _name, 4, "BATTER_STATE_NAME_4", _bTotal ? _bat.get_TotalFielding(-1, true) : _bat.def, _color);
+				SetStateLabel(_value, _name, 3, "BATTER_STATE_NAME_3", _bTotal ? _bat.get_TotalFielding(-1, true) : _bat.def, _color);
+				SetStateLabel(_value, _name, 4, "BATTER_STATE_NAME_4", _bTotal ? _bat.get_TotalThrowing(-1, true) : _bat.thro, _color);
 			}
 			else if (_pit != null)
 			{
@@ -397,8 +397,8 @@ namespace Util
 		{
 			if (_bat != null)
 			{
-				float[] card = { _bat.pow, _bat.con, _bat.spd, _bat.thro, _bat.def };
-				float[] total = { _bat.get_pow(), _bat.get_con(), _bat.get_spd(), _bat.get_thro(), _bat.get_def() };
+				float[] card = { _bat.pow, _bat.con, _bat.spd, _bat.def, _bat.thro };
+				float[] total = { _bat.get_pow(), _bat.get_con(), _bat.get_spd(), _bat.get_def(), _bat.get_thro() };
 				string[] keys = { "BATTER_STATE_NAME_0", "BATTER_STATE_NAME_1", "BATTER_STATE_NAME_2", "BATTER_STATE_NAME_3", "BATTER_STATE_NAME_4" };
 				for (int i = 0; i < 5; i++)
 					SetStateLabel(_value, _name, i, keys[i], _bBase || !_bTotal ? card[i] : total[i], total[i] > card[i] && !_bBase ? "[5ee84a]" : string.Empty);
