@@ -802,8 +802,8 @@ public partial class CardEnchantPopup : MonoBehaviour
         m_Record_Value[10].text = string.Format("{0:N3}", batter.Get_RecordOPS(2));
         m_Record_Value[11].text = string.Format("{0}", batter.m_Record[39]);
         m_Record_Value[12].text = string.Format("{0}", batter.m_Record[38]);
-        // This cell sums two record slots. Its counterpart at widget 29 also adds slot 44, so the
-        // same extra slot feeds both blocks.
+        // This cell sums two record slots, as its counterparts at widgets 29 and 45 do in their
+        // own blocks.
         m_Record_Value[13].text = string.Format("{0}", batter.m_Record[44] + batter.m_Record[46]);
         m_Record_Value[14].text = string.Format("{0}", batter.m_Record[36]);
         m_Record_Value[15].text = string.Format("{0}", batter.m_Record[47]);
@@ -820,7 +820,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         m_Record_Value[26].text = string.Format("{0:N3}", batter.Get_RecordOPS(0));
         m_Record_Value[27].text = string.Format("{0}", batter.m_Record[7]);
         m_Record_Value[28].text = string.Format("{0}", batter.m_Record[6]);
-        m_Record_Value[29].text = string.Format("{0}", batter.m_Record[12] + batter.m_Record[44]);
+        m_Record_Value[29].text = string.Format("{0}", batter.m_Record[12] + batter.m_Record[14]);
         m_Record_Value[30].text = string.Format("{0}", batter.m_Record[4]);
         m_Record_Value[31].text = string.Format("{0}", batter.m_Record[15]);
     }
@@ -846,7 +846,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         m_Record_Value[42].text = string.Format("{0:N3}", batter.Get_RecordOPS(3));
         m_Record_Value[43].text = string.Format("{0}", batter.m_Record[55]);
         m_Record_Value[44].text = string.Format("{0}", batter.m_Record[54]);
-        m_Record_Value[45].text = string.Format("{0}", batter.m_Record[60] + batter.m_Record[47]);
+        m_Record_Value[45].text = string.Format("{0}", batter.m_Record[60] + batter.m_Record[62]);
         m_Record_Value[46].text = string.Format("{0}", batter.m_Record[52]);
         m_Record_Value[47].text = string.Format("{0}", batter.m_Record[63]);
     }
