@@ -120,7 +120,7 @@ public partial class CardEnchantPopup : MonoBehaviour
             // Gear bonuses per row, shown as +n or -n beside each stat. A set bonus may be added
             // to them further down.
             int[] nValue_Equip = new int[5]{ m_MainBat.m_equipData_new.pow, m_MainBat.m_equipData_new.con,
-                                             m_MainBat.m_equipData_new.spd, m_MainBat.m_equipData_new.thro, m_MainBat.m_equipData_new.def};
+                                             m_MainBat.m_equipData_new.spd, m_MainBat.m_equipData_new.def, m_MainBat.m_equipData_new.thro};
 
             // 구단 활성화 하기 
             nTeam = m_Database.GetTeamIndexDBToClient(m_MainBat.team);
