@@ -4,14 +4,17 @@ public class CardIcon : MonoBehaviour
 {
     private static CardIcon pInstance = null;
     /// <summary>
-    /// Only Start sets pInstance to the live component. If this is called before that, it creates
-    /// the instance with new, which gives a MonoBehaviour not attached to any GameObject.
+    /// Start sets pInstance to the live component. If this is called before that, it looks up the
+    /// live component in the scene; only if none exists does it create the instance with new, which
+    /// gives a MonoBehaviour not attached to any GameObject.
     /// </summary>
     public static CardIcon GetInstance()
     {
         if(pInstance == null)
         {
-	        pInstance = new CardIcon();
+	        pInstance = FindObjectOfType<CardIcon>();
+	        if(pInstance == null)
+	            pInstance = new CardIcon();
 		}
         return pInstance;
     }
