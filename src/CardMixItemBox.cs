@@ -66,7 +66,7 @@ public class CardMixItemBox : MonoBehaviour
 		this.m_TempIndex1 = this.m_nSelect1;
 		this.m_TempIndex2 = this.m_nSelect2;
 		// Fill counters start at 1 because slot 0 is the preview. Only three items per list fit; a
-		// fourth matching item with a count would write past the slot arrays.
+		// fourth protection item with a count is left out.
 		int num = 1;
 		int num2 = 1;
 		string text = string.Empty;
@@ -81,7 +81,7 @@ public class CardMixItemBox : MonoBehaviour
 			case 30:
 				// Items with a count of zero are skipped, so a list can show fewer entries than
 				// the player owns.
-				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nCount > 0)
+				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nCount > 0 && num < 4)
 				{
 					this.m_List1[num].SetActive(true);
 					text = string.Format("card_icon_{0:D2}", Data_Base.Database.GetInstance().m_stUseItemInfo[Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nIdx].nIcon);
@@ -131,9 +131,8 @@ public class CardMixItemBox : MonoBehaviour
 		// serial matches, and its slot gets the cover.
 		if (Network_Web.Net_Data.GetInstance().m_MixItemSerial1 != -1L)
 		{
-			// Scans all four entries, including ones never filled this time. A stale entry can
-			// still point at a user slot.
-			for (int l = 0; l < 4; l++)
+			// Scans only the entries filled this time.
+			for (int l = 0; l < num - 1; l++)
 			{
 				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[this.m_nIndex1[l]].nSerialIdx == Network_Web.Net_Data.GetInstance().m_MixItemSerial1)
 				{
@@ -152,7 +151,7 @@ public class CardMixItemBox : MonoBehaviour
 		this.m_List2[0].SetActive(false);
 		if (Network_Web.Net_Data.GetInstance().m_MixItemSerial2 != -1L)
 		{
-			for (int m = 0; m < 4; m++)
+			for (int m = 0; m < num2 - 1; m++)
 			{
 				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[this.m_nIndex2[m]].nSerialIdx == Network_Web.Net_Data.GetInstance().m_MixItemSerial2)
 				{
