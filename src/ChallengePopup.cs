@@ -151,11 +151,11 @@ public class ChallengePopup : MonoBehaviour {
                                                                                                         (Net_Data.GetInstance().m_nChallengeCur - (((Net_Data.GetInstance().m_nChallengeCur-1)/m_nPageCount)*m_nPageCount)),
                                                                                                         strTypeList[stChallenge.nType]);
         m_pTitleName.text = stChallenge.name;
-        // mission_target is 1-based into the mission format table; a target of 0 here would index
-        // -1 and throw, unlike the guarded loop in InitPopupResultData.
-        m_pMissionName[0].text = string.Format(EnumList.CHALLENGE_STRING.m_strMission[stChallenge.mission_target[0]-1], stChallenge.mission_value[0]);
-        m_pMissionName[1].text = string.Format(EnumList.CHALLENGE_STRING.m_strMission[stChallenge.mission_target[1]-1], stChallenge.mission_value[1]);
-        m_pMissionName[2].text = string.Format(EnumList.CHALLENGE_STRING.m_strMission[stChallenge.mission_target[2]-1], stChallenge.mission_value[2]);
+        // mission_target is 1-based into the mission format table; a target of 0 marks an unused
+        // slot and is skipped, as in the guarded loop in InitPopupResultData.
+        if(stChallenge.mission_target[0] > 0) m_pMissionName[0].text = string.Format(EnumList.CHALLENGE_STRING.m_strMission[stChallenge.mission_target[0]-1], stChallenge.mission_value[0]);
+        if(stChallenge.mission_target[1] > 0) m_pMissionName[1].text = string.Format(EnumList.CHALLENGE_STRING.m_strMission[stChallenge.mission_target[1]-1], stChallenge.mission_value[1]);
+        if(stChallenge.mission_target[2] > 0) m_pMissionName[2].text = string.Format(EnumList.CHALLENGE_STRING.m_strMission[stChallenge.mission_target[2]-1], stChallenge.mission_value[2]);
 
         for(i=0; i<3; i++)
         {
