@@ -126,12 +126,13 @@ public class ChallengeStarRewardList : MonoBehaviour
         
         CreateList(list);
 
-        // If every reward has been claimed, the index equals list.Count and this throws.
-        m_RewardProgress.text = string.Format("{0}/{1}", PlayerData.GetInstance().m_nTotalCountChallengeStars, list[m_nNextRewardIdxFromList]._missionCount);
+        // If every reward has been claimed, the index equals list.Count, so the last reward is shown.
+        int nShowIdx = Mathf.Min(m_nNextRewardIdxFromList, list.Count - 1);
+        m_RewardProgress.text = string.Format("{0}/{1}", PlayerData.GetInstance().m_nTotalCountChallengeStars, list[nShowIdx]._missionCount);
 
         // The fill ratio is clamped to 1 and drawn over a 151-pixel bar. Example: 30 of 60 stars
         // gives a width of 75.
-        float fRate = (float)PlayerData.GetInstance().m_nTotalCountChallengeStars / (float)list[m_nNextRewardIdxFromList]._missionCount;
+        float fRate = (float)PlayerData.GetInstance().m_nTotalCountChallengeStars / (float)list[nShowIdx]._missionCount;
         if (fRate > 1.0f) fRate = 1.0f;
         if (fRate <= 0) m_StarProgressBar.gameObject.SetActive(false);
         else m_StarProgressBar.width = (int)(151f * fRate);
