@@ -116,8 +116,8 @@ public class ChallengeStarRewardNotice : MonoBehaviour
             m_RewardCard.GetComponent<BoxCollider>().size = Vector3.zero;
         }
 
-        // The disabled flag is only ever set, never cleared, so once it is set the claim button
-        // stays blocked for this instance even after a refresh.
+        // The disabled flag follows the star count, so a refresh unblocks the claim button
+        // once the mission count is reached.
         if (PlayerData.GetInstance().m_nTotalCountChallengeStars < curReward._missionCount)
         {
             m_RewardDisableBtn.SetActive(true);
@@ -126,6 +126,7 @@ public class ChallengeStarRewardNotice : MonoBehaviour
         else
         {
             m_RewardDisableBtn.SetActive(false);
+            m_bDisableGetRewardBtn = false;
         }
 
         m_StarAchieveCount.text = string.Format("{0}/{1}", PlayerData.GetInstance().m_nTotalCountChallengeStars, curReward._missionCount);
