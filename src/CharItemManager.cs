@@ -343,9 +343,9 @@ public class CharItemManager : MonoBehaviour {
 								int nOriginIndex = int.Parse(strImgName.Substring(strImgName.LastIndexOf('_')+1));
 								
 								// The numeric suffix is swapped for the merged file number, padded
-								// to four digits. Example: 6 gives 6/4+1 = 2, so the suffix
+								// to four digits. Example: 6 gives (6-1)/4+1 = 2, so the suffix
 								// becomes "0002"; 1 gives "0001".
-								string strOffsetImgName = strImgName.Replace( strImgName.Substring(strImgName.LastIndexOf('_')+1 ), string.Format("{0:D4}",(nOriginIndex/4+1))  );
+								string strOffsetImgName = strImgName.Replace( strImgName.Substring(strImgName.LastIndexOf('_')+1 ), string.Format("{0:D4}",((nOriginIndex-1)/4+1))  );
 								pBat.skinrenderer[3].material.SetTexture("_MainTex",AssetBundleManager.GetInstance().LoadAsset_Texture("c_equip_image3d/"
 								                                                                                             + strOffsetImgName));
 								// 1,2,3,4,5,6,7,8 -> 0,0, 0.5,0, 0,-0.5, 0.5,-0.5 오프셋 적용.
