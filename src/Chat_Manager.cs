@@ -159,6 +159,7 @@ internal class Chat_Manager : MonoBehaviour {
 		m_ChatMini = null;
 		m_ChatMenu = null;
 		m_PvPChat = null;
+		chat_windowstate = CHAT_WINDOWSTATE.NONE;
 		
 		if(IsInvoking("showTipNotice"))
 		{
@@ -425,12 +426,11 @@ internal class Chat_Manager : MonoBehaviour {
 		
 		string outString = strText;
 		
-		// Only the first banned word found in the text whose usestate is not 2 is replaced,
-		// because the loop breaks after one replacement. Later banned words stay in the output.
+		// Every banned word found in the text whose usestate is not 2 is replaced.
 		for(int i = 0; i < Data_Base.Database.GetInstance().m_listworngward.Count; ++i)
 		{
 			// Matching is an ordinal search on the untouched input, while replacement is applied
-			// to outString. The two stay the same because only one replacement ever happens.
+			// to outString.
 			int findIndex = strText.IndexOf(Data_Base.Database.GetInstance().m_listworngward[i].message);
 			
 			if(findIndex != -1)
@@ -438,7 +438,6 @@ internal class Chat_Manager : MonoBehaviour {
 				if(Data_Base.Database.GetInstance().m_listworngward[i].usestate != 2)
 				{
 					outString =  outString.Replace ( Data_Base.Database.GetInstance().m_listworngward[i].message ,"***");
-					break;
 				}
 			}
 		}
