@@ -34,8 +34,8 @@ public class ClubChangeMemberModePopup : MonoBehaviour {
         }
 
         setUserName(pClubManager.m_stUserInfo[pClubManager.Select].strNickName);
-        // Resets the selection to 0 after any earlier init() call.
-        setCheck(0);
+        // Restores the selection given to any earlier init() call.
+        setCheck(m_nBeforeSelectIndex);
     }
 
     public void init(int index)
