@@ -39,12 +39,12 @@ public class ClubEquipDonationList : UIReuseScrollViewItem
 
 		name = string.Format("{0}", cuData.m_nEquipIndex);
 
-		// When m_EquipCard is null the card is loaded, but this call does not draw it; only a
-		// later update with a card present draws it.
+		// When m_EquipCard is null the card is loaded first and then drawn for this item.
 		if(m_EquipCard == null)
 		{
 			m_EquipOBJ = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/EquipItemList");
 			m_EquipCard = m_EquipOBJ.GetComponent<EquipCard>();
+			m_EquipCard.InitWearCard_new(gameObject, 0, 0, false, cuData.m_nEquipIndex);
 		}
 		else
 			m_EquipCard.InitWearCard_new(gameObject, 0, 0, false, cuData.m_nEquipIndex);
