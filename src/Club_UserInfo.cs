@@ -98,10 +98,11 @@ public class Club_UserInfo : MonoBehaviour
 				m_Club_UserInfoList[i] = null;
 			}
 		}
-		// The callback fills cache slots in turn and wraps index at 7, so with more rows a slot is
-		// overwritten by a later row. _index is the member's position in m_stUserInfo.
+		// The callback keeps each row component in one cache slot, reusing its slot when the row
+		// is reused. _index is the member's position in m_stUserInfo.
 		m_userList.Init(cMgr.m_stUserInfo.Count, delegate(UIListItem item, int _index)
 		{
+			index = Get_CacheSlot(item.Target.GetComponent<Club_UserInfoList>(), index);
 			m_Club_UserInfoList[index] = item.Target.GetComponent<Club_UserInfoList>();
 			m_Club_UserInfoList[index].transform.localScale = Vector3.one;
 			m_Club_UserInfoList[index].transform.localPosition = Vector3.zero;
@@ -117,6 +118,19 @@ public class Club_UserInfo : MonoBehaviour
 		{
 			m_userList.disableDragIfFits = true;
 		}
+	}
+	
+	int Get_CacheSlot(Club_UserInfoList row, int fallback)
+	{
+		int empty = -1;
+		for(int i = 0; i < m_Club_UserInfoList.Length; i++)
+		{
+			if(m_Club_UserInfoList[i] == row)
+				return i;
+			if(empty < 0 && m_Club_UserInfoList[i] == null)
+				empty = i;
+		}
+		return empty >= 0 ? empty : fallback;
 	}
 	
 	/// <summary>
