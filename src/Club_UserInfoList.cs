@@ -135,14 +135,14 @@ public class Club_UserInfoList : MonoBehaviour
 		int lastDay = list.fLastTime / 86400;   //하루 기준
 		int lastHour = (list.fLastTime % 86400) / 3600;
 		string lastTime;
-		// The format has only {0}, so only the heading text appears; the day or hour count is not
-		// shown.
+		// The heading goes on the first line and the day or hour count on the second.
 		if(lastDay > 0)
-			lastTime = string.Format("{0}\n", _BpText.GetStringWithKey("NewFriendManagePage_text33"), _BpText.GetStringWithKey("NewFriendManagePage_text34", lastDay));
+			lastTime = string.Format("{0}\n{1}", _BpText.GetStringWithKey("NewFriendManagePage_text33"), _BpText.GetStringWithKey("NewFriendManagePage_text34", lastDay));
 		else if(lastHour > 0)
-			lastTime = string.Format("{0}\n", _BpText.GetStringWithKey("NewFriendManagePage_text33"), _BpText.GetStringWithKey("NewFriendManagePage_text35", lastHour));
+			lastTime = string.Format("{0}\n{1}", _BpText.GetStringWithKey("NewFriendManagePage_text33"), _BpText.GetStringWithKey("NewFriendManagePage_text35", lastHour));
 		else
-			lastTime = string.Format("{0}\n", _BpText.GetStringWithKey("NewFriendManagePage_text33"), _BpText.GetStringWithKey("NewFriendManagePage_text36"));
+			lastTime = string.Format("{0}\n{1}", _BpText.GetStringWithKey("NewFriendManagePage_text33"), _BpText.GetStringWithKey("NewFriendManagePage_text36"));
+		m_normalLabel[0].text = lastTime;
 		
 		if(m_normalLabel[1].text == string.Empty)
 		{

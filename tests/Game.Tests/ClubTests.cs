@@ -238,6 +238,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheMemberTabsRowsShowTheirLastLogin()
+		{
+			InTheClub(server => {
+				Tap("1.User");
+				Assert.True(Player.RunUntil(() => GameObject.Find("m_userList/Grid/1/m_userPhoto") != null, 3f));
+				// Rival, last in an hour ago (3600 s).
+				Assert.Equal("NewFriendManagePage_text33\nNewFriendManagePage_text35", GameObject.Find("m_userList/Grid/1").GetComponent<Club_UserInfoList>().m_normalLabel[0].text);
+			});
+		}
+
+		[Fact]
 		public void AMemberLeavesTheClubFromHisOwnRow()
 		{
 			InTheClub(server => {
