@@ -141,8 +141,9 @@ public class CreateNickNamePopup : MonoBehaviour {
 		//넥네임 금칙어 체크
 		if(!Check_Filtering(m_NicName.value))
 		{
-			// This early return leaves the indicator shown, unlike the other error paths.
+			// This early return hides the indicator, like the other error paths.
 			Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),BpTextResourceManager.GetInstance().GetStringWithKey("CreateTeamPage_text1"));
+			Indicator.GetInstance().setMainVisible(false);
 			return;
 		}
 		

@@ -39,6 +39,34 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>Team creation with a nickname holding a forbidden word: its error popup, and no lock box left holding taps off.</summary>
+		[Fact]
+		public void AForbiddenNicknamesErrorLeavesTheScreenFree()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new StartupScene("Menu_Download", "Panel"))
+			using (new FirstStart())
+			{
+				try
+				{
+					Player.NoExceptions(() => {
+						FirstStart.ToTheNickname();
+						Database.GetInstance().m_listworngward.Add(new Database.ST_WRONGWARD { message = "Bad", usestate = 0 });
+						Util.PopupBox.GetInstance().DeleteErrorPopupAll();
+						GameObject.Find("NickName").GetComponent<UIInput>().value = "BadBoy";
+						GameObject.Find("NickName").transform.parent.Find("Yes").SendMessage("OnClick");
+						StartupScene.Frames(1);
+					});
+					Assert.Equal("CreateTeamPage_text1", Util.PopupBox.GetInstance().m_ErrorPopupList[0].pObject.transform.Find("Desc").GetComponent<UILabel>().text);
+					Assert.False(Player.Locked);
+				}
+				finally
+				{
+					Database.GetInstance().m_listworngward.RemoveAll(w => w.message == "Bad");
+				}
+			}
+		}
+
 		/// <summary>
 		/// A cash purchase the store leaves unpaid (billing never pays), tapped from the top bar's cash
 		/// button on the goods picked in its list: its notice's OK closes it and frees the buy buttons, the
