@@ -501,7 +501,7 @@ public class CreateTeamPage : MonoBehaviour
 			}
 			else {
 				if( PlayerData.GetInstance().m_BasicTeam[m_nTeam].m_tblBI[i].currentPosition == 3 ) {
-					m_StartingCard[2] = DrawPlayerCard.GetInstance().DrawBatterCard( PlayerData.GetInstance().m_BasicTeam[m_nTeam].m_tblBI[i], m_ButtonStarting[2].transform, m_StartingCard[0], 0, true, false, -1, false, true );
+					m_StartingCard[2] = DrawPlayerCard.GetInstance().DrawBatterCard( PlayerData.GetInstance().m_BasicTeam[m_nTeam].m_tblBI[i], m_ButtonStarting[2].transform, m_StartingCard[2], 0, true, false, -1, false, true );
 					m_StartingCard[2].transform.localPosition = new Vector3(0,0,0);	
 				}
 			}
@@ -650,6 +650,7 @@ public class CreateTeamPage : MonoBehaviour
 					
 					if( Check_Filtering(m_NicName.value) == false ) {
 						PopupBox.GetInstance().SetPopupBox_Error( BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("CreateTeamPage_text1"));
+						Indicator.GetInstance().setMainVisible(false);
 						return;
 					}
 					else {				
