@@ -111,7 +111,7 @@ public class CustomPoup : MonoBehaviour
 		for(i=0; i<m_nTeamMax; i++)
 		{
 			m_TeamLogo[i] = AssetBundleManager.GetInstance().LoadAsset_Texture(
-				SingleTeamData.GetInstance().m_stTeamInfo.TeamLogo(m_nTeamList[i]%m_nTeamMax-1, true));
+				SingleTeamData.GetInstance().m_stTeamInfo.TeamLogo(m_nTeamList[i]-1, true));
 		}
 	}
 
@@ -163,9 +163,9 @@ public class CustomPoup : MonoBehaviour
 	{		
 		int idx = int.Parse(obj.name);
 		// Stored values are index+1, so this turns a list value back into a team index.
-		int teamidx = m_nTeamList[idx]%m_nTeamMax-1;
+		int teamidx = m_nTeamList[idx]-1;
 
-		if(m_nTeamList[idx]%m_nTeamMax == 0)
+		if(m_nTeamList[idx] == 0)
 		{
 			if(m_Teamidx != -1)
 				Sound_Control.GetInstance().Play_OneShot(CM_SOUND.MEFF_2_24);
