@@ -877,6 +877,10 @@ namespace Data_Base
                 state += t_level - 1;
             }
 
+            state *= m_addBuffPer;
+
+            state = Get_addPersent(state);
+
             return state;
         }
 
@@ -1184,9 +1188,9 @@ namespace Data_Base
                 rating[2] += Database.GetInstance().DB_Get_Main_Level_Value(t_level);
             }
 
-            // Any enchant value of 4 or more also adds the main level value, so 11 to 16 add both
-            // that and the flat level term below.
-            if ((int)enchant >= 4 ||
+            // Contact-main enchants add the main level value here; 11 to 16 take only the flat
+            // level term below.
+            if (enchant == EnumList.CARD_ENCHANT.CT ||
                 enchant == EnumList.CARD_ENCHANT.CS ||
                 enchant == EnumList.CARD_ENCHANT.CF)
             {
@@ -1388,9 +1392,9 @@ namespace Data_Base
             //4가지 타입이 등장했는지... 4가지 안타이벤트가 등장했는지
             bool[] chk = new bool[4] { false, false, false, false };
             // Scans one entry past the count of at-bats in record slot 1, so a result already
-            // stored at the next index is included; a count of 16 or more would read past the
-            // 16-entry AB_RESULT array.
-            for (i = 0; i < Get_Record(EnumList.BAT_RECORD.AB, 1) + 1; i++)
+            // stored at the next index is included; the scan stops at the end of the 16-entry
+            // AB_RESULT array.
+            for (i = 0; i < Math.Min(Get_Record(EnumList.BAT_RECORD.AB, 1) + 1, AB_RESULT.Length); i++)
             {
                 // Needs a single, double, triple and a fourth hit kind (home run, infield hit or
                 // the GOODSLUG event) at least once each; left and right variants count the same.
