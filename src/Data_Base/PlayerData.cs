@@ -752,6 +752,11 @@ namespace Data_Base
 					nStageCount = 1;
 					nTempPage = stChallenge.stage;
 					m_ChallengePageIndex.Add(i);
+
+					if (i == totCount - 1)
+					{
+						m_ChallengePageCount.Add(nStageCount);
+					}
 				}
 			}
 
