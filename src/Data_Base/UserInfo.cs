@@ -1056,9 +1056,13 @@ public struct ST_SIMPLE_RANKING_LIST
 			m_nGoodsEtcItemCnt = 0;
 			m_nGoodsRealUseItemCnt =0;
 			
-			// The two index arrays hold 50 entries each and are refilled on every pass. Entries
-			// that go unused stay at -1.
-			for(int k=0; k<50; k++)
+			// The two index arrays hold at least one entry per use slot and are refilled on every
+			// pass. Entries that go unused stay at -1.
+			if(m_nUseItemIndexArr.Length < USE_ITEM_SLOT_MAX)
+				m_nUseItemIndexArr = new int[USE_ITEM_SLOT_MAX];
+			if(m_nEtcItemIndexArr.Length < USE_ITEM_SLOT_MAX)
+				m_nEtcItemIndexArr = new int[USE_ITEM_SLOT_MAX];
+			for(int k=0; k<USE_ITEM_SLOT_MAX; k++)
 			{
 				m_nUseItemIndexArr[k] = -1;
 				m_nEtcItemIndexArr[k] = -1;
@@ -1082,12 +1086,12 @@ public struct ST_SIMPLE_RANKING_LIST
 					if( stPushItem[i].nIdx == 0 || stPushItem[i].nIdx == 1 || stPushItem[i].nIdx == 17  || stPushItem[i].nIdx == 19  || 	// 경험치 , 성장 , 팀 경험치 , 친구 추가
 						stPushItem[i].nIdx == 31 || stPushItem[i].nIdx == 26 || stPushItem[i].nIdx == 27)								
 						{
-							m_nEtcItemIndexArr[m_nGoodsEtcItemCnt] = i;
+							m_nEtcItemIndexArr[m_nGoodsEtcItemCnt] = m_stUserInfo.nCnt_UseItemSlot;
 							m_nGoodsEtcItemCnt ++;
 						}
 					else
 					{
-						m_nUseItemIndexArr[m_nGoodsRealUseItemCnt] = i;
+						m_nUseItemIndexArr[m_nGoodsRealUseItemCnt] = m_stUserInfo.nCnt_UseItemSlot;
 						m_nGoodsRealUseItemCnt ++;
 					}
 					m_stUserInfo.stUseItem[m_stUserInfo.nCnt_UseItemSlot] = stPushItem[i];
