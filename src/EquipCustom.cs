@@ -77,8 +77,9 @@ public class EquipCustom : MonoBehaviour {
         int nScroll_m = (Data_Base.PlayerData.GetInstance().m_CustomEquipData.Count / 5) + ((Data_Base.PlayerData.GetInstance().m_CustomEquipData.Count % 5) > 0 ? 1 : 0);
         int i = 0, nCount = 0, nTeam = 0;
 
-        // m_ScrollList has 30 slots, so at most 30 team entries can be highlighted or reset.
-        for (i = 0; i < 30; ++i)
+        // m_ScrollList has a slot for every entry (at least 30), so each team entry can be highlighted or reset.
+        m_ScrollList = new UISprite[Mathf.Max(30, Data_Base.PlayerData.GetInstance().m_CustomEquipData.Count)];
+        for (i = 0; i < m_ScrollList.Length; ++i)
             m_ScrollList[i] = null;
 
         // nCount is shared across row callbacks and assumes rows are built once, in order, from
@@ -173,7 +174,7 @@ public class EquipCustom : MonoBehaviour {
     {
         Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
         int i = 0;
-        for (i = 0; i < 30; ++i)
+        for (i = 0; i < m_ScrollList.Length; ++i)
         {
             if(m_ScrollList[i] != null)
                 m_ScrollList[i].spriteName = "common_list_bg_L";
