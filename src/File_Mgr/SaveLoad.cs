@@ -80,7 +80,11 @@ namespace File_Mgr
             string readCache = LoadXmlFromEncryptFile(fileTotalPath, mCryptoProvider);
 
             if (!readCache.ToString().Equals("NULL")) {
-                GameManager.MatchManager.GetInstance().matchInfo = (Data_Base.MatchInfo)DeserializeObject (readCache);
+                Data_Base.MatchInfo loaded = (Data_Base.MatchInfo)DeserializeObject (readCache);
+                if (loaded == null) {
+                    return false;
+                }
+                GameManager.MatchManager.GetInstance().matchInfo = loaded;
 				return true;
 			}
 
@@ -143,7 +147,6 @@ namespace File_Mgr
             }
             catch (Exception ex)
             {
-                File.Delete(fileTotalPath);
                 return null;
             }
         }
@@ -170,7 +173,8 @@ namespace File_Mgr
 		}
 		
 		private void SerializeEncryptObject(string path, object obj, Type type, DESCryptoServiceProvider key) {
-			using (FileStream fs = File.Open(path, FileMode.Create, FileAccess.Write, FileShare.None)) {
+			bool serialized = false;
+			using (MemoryStream fs = new MemoryStream()) {
 				using (CryptoStream crypto = new CryptoStream(fs , key.CreateEncryptor(), CryptoStreamMode.Write)) {
 					using (StreamWriter writer = new StreamWriter(crypto, Encoding.UTF8)) {
 						try {
@@ -178,6 +182,7 @@ namespace File_Mgr
 							ns.Add(string.Empty, string.Empty);
 							XmlSerializer s = new XmlSerializer(type);
 							s.Serialize(writer, obj, ns);
+							serialized = true;
 						}
 						catch(Exception ex) {
 
@@ -188,6 +193,9 @@ namespace File_Mgr
 							fs.Close();
 						}
 					}
+				}
+				if (serialized) {
+					File.WriteAllBytes(path, fs.ToArray());
 				}
 			}
 		}
