@@ -863,7 +863,8 @@ namespace GameManager
                 case VIEW_TYPE.DEFENSE:
                     m_movetype = SETMOVE_TYPE.POS_MOVE;
 
-                    startRotation = requirements.pivot.position;
+                    startPosition = requirements.pivot.localPosition;
+                    startRotation = requirements.pivot.localEulerAngles;
                     // Reads target_transform, so DEFENSE requires a non-null _trans.
                     finishPosition = target_transform.position + new Vector3(0f, 46.9f, -77.2f);
                     finishRotation = new Vector3(359f, 175.15f, 0f);
