@@ -135,6 +135,7 @@ namespace GameManager
                         if (MatchManager.GetInstance().matchInfo.m_bAutoPlay)
                         {                            
                             Change_State(EnumList.TOOTA_STATE.PITCHING_THROW, true);
+                            return;
                         }
                         else
                         {
@@ -159,6 +160,7 @@ namespace GameManager
                         if (MatchManager.GetInstance().matchInfo.m_bAutoPlay)
                         {
                             Change_State(EnumList.TOOTA_STATE.PITCHING_THROW, true);
+                            return;
                         }
                         else
                         {
