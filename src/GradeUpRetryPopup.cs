@@ -129,9 +129,9 @@ public class GradeUpRetryPopup : MonoBehaviour {
 		
 		if(nSale>0)
 		{
-			// nSale is a percent added to the base, e.g. base 1000 with nSale 20 shows 1000 + 200
-			// = 1200 next to the struck 1000.
-			nPrice = nPreSailPrice + (int)(nPreSailPrice*(nSale*0.01f));
+			// nSale is a percent taken off the base, e.g. base 1000 with nSale 20 shows 1000 - 200
+			// = 800 next to the struck 1000.
+			nPrice = nPreSailPrice - (int)(nPreSailPrice*(nSale*0.01f));
 			
 			m_RetryPrice[0].text = Utility.ChangeStringCommaFormat (nPrice.ToString ());
 			m_RetryPrice[1].text = Utility.ChangeStringCommaFormat (nPreSailPrice.ToString ());
@@ -295,11 +295,11 @@ public class GradeUpRetryPopup : MonoBehaviour {
 			Data_Base.DrawPlayerCard.GetInstance().DrawPitcherCard(pitcInfos[nCount],m_CardBG[nCount].transform,null);
 		}
 		
-		// Always uses the second price entry, with the same percent-added formula as Start.
+		// Always uses the second price entry, with the same percent-off formula as Start.
 		int nPreSailPrice= stEnchantDate.nRetryPrice[1];
 		int nSale = stEnchantDate.nRetrySailPur[1];
 		
-		int nPrice = nPreSailPrice + (int)(nPreSailPrice*(nSale*0.01f));
+		int nPrice = nPreSailPrice - (int)(nPreSailPrice*(nSale*0.01f));
 		
 		if(nPrice>0)
 		{
