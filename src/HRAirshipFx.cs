@@ -13,7 +13,7 @@ public class HRAirshipFx : MonoBehaviour {
 	
 	void Awake()
 	{
-		m_FireFx.gameObject.SetActive(true);
+		m_FireFx.gameObject.SetActive(false);
 	}
 	
 	public void ShowHitFx() {
