@@ -906,8 +906,8 @@ public class HRBattleOnline_Game : MonoBehaviour
 	            {
                     if( hrItemSlot.items[i].index > -1 )    
 		            {
-                        hrItemSlot.SetOtherItemOffLine(hrItemSlot.items[1].index);
-                        HRItemSlot.instance.DeleteItem(1);
+                        hrItemSlot.SetOtherItemOffLine(hrItemSlot.items[i].index);
+                        HRItemSlot.instance.DeleteItem(i);
                         b_finditem = true;
                         break;
                     }
@@ -999,7 +999,7 @@ public class HRBattleOnline_Game : MonoBehaviour
             _score = -HRBattleManager.GetInstance().Get_BattleScore(_index);
         }
 
-        if (_score < 0)
+        if (_score < 0 && Director.MenuDirector.GetInstance().m_networkGame != HR_ONLINEGAME.OFFLINE)
         {
             Set_TotalScoreList(_index, 0);
         }
@@ -1184,7 +1184,7 @@ public class HRBattleOnline_Game : MonoBehaviour
             _score = -HRBattleManager.GetInstance().Get_BattleScore(0);
         }
 
-        if (_score < 0)
+        if (_score < 0 && Director.MenuDirector.GetInstance().m_networkGame != HR_ONLINEGAME.OFFLINE)
         {
             Set_TotalScoreList(0, 0);
         }
@@ -1438,7 +1438,7 @@ public class HRBattleOnline_Game : MonoBehaviour
 
                 for (byte i = 0; i < hrItemSlot.items.Count; i++)
                 {
-                    if (hrItemSlot.items[0].index > 0)
+                    if (hrItemSlot.items[i].index > 0)
                     {
                         hrItemSlot.SetOtherItemOffLine(hrItemSlot.items[i].index);                        
 
@@ -1945,7 +1945,7 @@ public class HRBattleOnline_Game : MonoBehaviour
                 else
                 {
                     hrItemSlot.SetItemSlotSprite(hrItemSlot.otherItems[0].index, true);
-                    HRItemSlot.instance.DeleteOtherItemOffLine((byte)hrItemSlot.otherItems[0].index);
+                    HRItemSlot.instance.DeleteOtherItemOffLine(0);
                 }
 
                 break;
