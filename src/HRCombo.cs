@@ -149,9 +149,9 @@ public class HRCombo : MonoBehaviour
         }
 
         // maxCombo stores the shown value (stored count minus 1), so comparing with <= against the
-        // stored count also fires when the combo just ties the best, for example max 4 and stored
+        // stored count minus 1 also fires when the combo just ties the best, for example max 4 and stored
         // 5.
-        if(maxCount <= tempCount)
+        if(maxCount <= tempCount - 1)
         {
             Utility.G_SetInt(this.maxCombo, tempCount-1);
             Data_Base.ChallengeData.GetInstance().SetChallengeMission( EnumList.eCHALLENGE_TYPE.HOMERUN_COMBO, tempCount-1 );

@@ -122,5 +122,28 @@ namespace Game.Tests
 				});
 			}
 		}
+
+		[Fact]
+		public void ADerbysBestComboStaysWhenALaterComboEndsOneShortOfIt()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			using (new NewAccountsTutorial())
+			{
+				Player.NoExceptions(() => {
+					EnterTheDerby(false);
+					GameManager.HRBattleManager hr = GameManager.HRBattleManager.GetInstance();
+					Assert.True(Player.RunUntil(() => hr.Get_MainState() == EnumList.HR_STATE.HR_STATE_PLAY, 30f));
+					// Five greats (a combo of 4), a miss, then four greats (a combo of 3).
+					foreach (int n in new[] { 5, 4 })
+					{
+						hr.hrCombo.ComboPlusCheck(EnumList.HR_JUDGMENT.HR_JUDGMENT_MISS);
+						for (int i = 0; i < n; i++)
+							hr.hrCombo.ComboPlusCheck(EnumList.HR_JUDGMENT.HR_JUDGMENT_GREAT);
+					}
+					Assert.Equal(4, hr.hrCombo.GetMaxCombo());
+				});
+			}
+		}
 	}
 }
