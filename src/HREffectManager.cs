@@ -67,6 +67,7 @@ public class HREffectManager : MonoBehaviour
 
     public void HitEffectPlay_Critical()
     {
+        this.HitEffect[4].transform.localPosition = new Vector3(0f, 0f, 0f);
         this.HitEffect[4].SetActive(true);
     }
 
