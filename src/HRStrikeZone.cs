@@ -23,7 +23,7 @@ public class HRStrikeZone : MonoBehaviour {
 
 		// Marker only appears during a pitch while the ball is between z 13 and the plate plane at
 		// 0.45.
-		if(bScalepoint && !ScalePoint.activeSelf && baseBallManager.CBALL().get_BallType() == BALL_TYPE.PITCHING && m_ball_pos.z < 13f && m_ball_pos.z > 0.45f)
+		if(!bScalepoint && !ScalePoint.activeSelf && baseBallManager.CBALL().get_BallType() == BALL_TYPE.PITCHING && m_ball_pos.z < 13f && m_ball_pos.z > 0.45f)
 			ScalePoint.SetActive(true);
 		
 		if(ScalePoint.activeSelf && baseBallManager.CBALL().get_BallType() == BALL_TYPE.PITCHING && m_ball_pos.z < 13f && m_ball_pos.z > 0.45f ){
