@@ -179,6 +179,14 @@ public class HaveItemList : MonoBehaviour
 	public void InitEmptyHaveCard()
 	{
 		this.m_Panel[0].SetActive(true);
+		if (this.m_RewardCard[0] != null)
+		{
+			this.m_RewardCard[0].gameObject.SetActive(false);
+		}
+		if (this.m_RewardCard[1] != null)
+		{
+			this.m_RewardCard[1].gameObject.SetActive(false);
+		}
 		this.m_Panel[1].SetActive(false);
 		this.m_nName[0] = -1;
 		this.m_nName[1] = -1;
@@ -191,6 +199,14 @@ public class HaveItemList : MonoBehaviour
 	public void InitEmptyHaveItem()
 	{
 		this.m_Panel[0].SetActive(true);
+		if (this.m_RewardCard[0] != null)
+		{
+			this.m_RewardCard[0].gameObject.SetActive(false);
+		}
+		if (this.m_RewardCard[1] != null)
+		{
+			this.m_RewardCard[1].gameObject.SetActive(false);
+		}
 		this.m_Panel[1].SetActive(false);
 		this.m_nName[0] = -1;
 		this.m_nName[1] = -1;
@@ -310,10 +326,10 @@ public class HaveItemList : MonoBehaviour
 			else
 			{
 				this.m_Bat[0] = DrawPlayerCard.GetInstance().DrawBatterCard(this.bat, this.m_MixButton[0].transform, this.m_Bat[0], 0, true, false, -1, false, true);
-				if (this.m_Pit[0] != null)
-				{
-					this.m_Pit[0].SetActive(false);
-				}
+			}
+			if (this.m_Pit[0] != null)
+			{
+				this.m_Pit[0].SetActive(false);
 			}
 			this.m_Bat[0].SetActive(true);
 			// The highlight child is looked up once and cached per slot and kind. Index 0 is for
@@ -346,10 +362,10 @@ public class HaveItemList : MonoBehaviour
 			else
 			{
 				this.m_Pit[0] = DrawPlayerCard.GetInstance().DrawPitcherCard(this.pit, this.m_MixButton[0].transform, this.m_Pit[0], 0, true, false, -1, false, true);
-				if (this.m_Bat[0] != null)
-				{
-					this.m_Bat[0].SetActive(false);
-				}
+			}
+			if (this.m_Bat[0] != null)
+			{
+				this.m_Bat[0].SetActive(false);
 			}
 			this.m_Pit[0].SetActive(true);
 			if (this.m_MixSelect_0[1] == null)
@@ -403,10 +419,10 @@ public class HaveItemList : MonoBehaviour
 					// may have hidden it on an earlier call.
 					this.m_Bat[1].SetActive(true);
 					this.m_Bat[1] = DrawPlayerCard.GetInstance().DrawBatterCard(this.bat, this.m_MixButton[1].transform, this.m_Bat[1], 0, true, false, -1, false, true);
-					if (this.m_Pit[1] != null)
-					{
-						this.m_Pit[1].SetActive(false);
-					}
+				}
+				if (this.m_Pit[1] != null)
+				{
+					this.m_Pit[1].SetActive(false);
 				}
 				if (this.m_MixSelect_1[0] == null)
 				{
@@ -434,10 +450,10 @@ public class HaveItemList : MonoBehaviour
 				{
 					this.m_Pit[1].SetActive(true);
 					this.m_Pit[1] = DrawPlayerCard.GetInstance().DrawPitcherCard(this.pit, this.m_MixButton[1].transform, this.m_Pit[1], 0, true, false, -1, false, true);
-					if (this.m_Bat[1] != null)
-					{
-						this.m_Bat[1].SetActive(false);
-					}
+				}
+				if (this.m_Bat[1] != null)
+				{
+					this.m_Bat[1].SetActive(false);
 				}
 				if (this.m_MixSelect_1[1] == null)
 				{
