@@ -88,8 +88,8 @@ public class HaveItemPage : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// bEnable is never cleared anywhere in this class, so this setup runs only on the first
-		// enable of the component and not on later re-enables.
+		// bEnable is cleared in OnDisable, so this setup runs once on each enable of the
+		// component, including later re-enables.
 		if (bEnable)
 			return;
 		bEnable = true;
@@ -1516,6 +1516,8 @@ public class HaveItemPage : MonoBehaviour {
 	/// </summary>
 	void OnDisable()
 	{
+		bEnable = false;
+
 		if (Network_Web.Net_Data.GetInstance().web != null)
 		{
 			Network_Web.Net_Data.GetInstance().web.SetEnableWebView(false);
