@@ -694,13 +694,13 @@ public class HomerunBattleModePage : MonoBehaviour
 		{
 			for (int j = 0; j < Network_Web.Net_Data.GetInstance().m_stHomerunUniform.Count; j++)
 			{
-				if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValueType1 == 15)
+				if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValueType1 == 15 && Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
 				{
 					float num4 = 1f;
 					num4 += (float)Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValue1 * 0.01f;
 					// Each bonus is truncated to a whole number before it is added. For example,
 					// with pow 57.0 and nValue1 = 10 (so num4 = 1.10), 57 * 1.10 - 57 = 5.7 and
-					// pow becomes 62. Each matching uniform entry compounds on the running total.
+					// pow becomes 62. Only the equipped uniform entry applies its percentage.
 					num += (float)((int)(num * num4 - num));
 					num2 += (float)((int)(num2 * num4 - num2));
 				}
