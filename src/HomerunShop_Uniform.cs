@@ -717,9 +717,9 @@ public class HomerunShop_Uniform : MonoBehaviour
 			Net_Data.GetInstance().m_stHomerunEquipmentinfo[this.m_nBuyUniformIndex].iIndex = Net_Data.GetInstance().m_stHomerunUniform[this.m_nBuyUniformIndex].nIndex;
 			Net_Data.GetInstance().m_stHomerunEquipmentinfo[this.m_nBuyUniformIndex].iType = 3;
 			Net_Data.GetInstance().m_stHomerunEquipmentinfo[this.m_nBuyUniformIndex].iInstall = 1;
-			// Same name parse as CallBackUniformSelect: the list index is recovered from the
-			// "clip_NNNN" object name.
-			int nSel = int.Parse(selectObject.transform.name.Substring(5, 4));
+			// The list index is the bought index, which is also what a pooled slot's
+			// "clip_NNNN" object name holds.
+			int nSel = this.m_nBuyUniformIndex;
 			this.SetUniformSelect(nSel, selectObject);
 			this.m_ReflashPowCon(true);
 			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_26);
