@@ -76,7 +76,7 @@ public class LocationPointInfo : MonoBehaviour {
 	
 	/// <summary>
 	/// Outside the sprite bounds the overshoot is tripled. x is mirrored, and x is checked against
-	/// .x/.w while y uses .y/.z.
+	/// .x/.z while y uses .y/.w.
 	/// </summary>
 	private Vector3 CheckLimite(Vector3 _targetpos, Vector4 _limite){
 		float gap = 0f;
@@ -85,16 +85,16 @@ public class LocationPointInfo : MonoBehaviour {
 		if(-_targetpos.x < _limite.x){
 			gap = Vector2.Distance(new Vector2(-_targetpos.x, 0), new Vector2(_limite.x, 0));
 			temp = new Vector3(-_targetpos.x -(gap*magnification), temp.y, temp.z);
-		}else if(-_targetpos.x > _limite.w){
-			gap = Vector2.Distance(new Vector2(-_targetpos.x, 0), new Vector2(_limite.w, 0));
+		}else if(-_targetpos.x > _limite.z){
+			gap = Vector2.Distance(new Vector2(-_targetpos.x, 0), new Vector2(_limite.z, 0));
 			temp = new Vector3(-_targetpos.x +(gap*magnification), temp.y, temp.z);
 		}
 		
 		if(_targetpos.y < _limite.y){
 			gap = Vector2.Distance(new Vector2(0, _targetpos.y), new Vector2(0, _limite.y));
 			temp = new Vector3(temp.x, _targetpos.y -(gap*magnification), temp.z);
-		}else if(_targetpos.y > _limite.z){
-			gap = Vector2.Distance(new Vector2(0, _targetpos.y), new Vector2(0, _limite.z));
+		}else if(_targetpos.y > _limite.w){
+			gap = Vector2.Distance(new Vector2(0, _targetpos.y), new Vector2(0, _limite.w));
 			temp = new Vector3(temp.x, _targetpos.y +(gap*magnification), temp.z);
 		}
 		//전체적인 공스폰 보정
