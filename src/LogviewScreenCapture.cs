@@ -13,6 +13,7 @@ public sealed class LogviewScreenCapture {
 		screenshotTexture.Apply();
 		
 		byte [] resBytes = screenshotTexture.EncodeToJPG();
+		Object.Destroy(screenshotTexture);
 		
 		return resBytes;
 	}
