@@ -14,6 +14,9 @@ public class HRMode_FriendBatter : MonoBehaviour
 	public GameObject				m_FriendBatPop_None;
 	public UILabel					m_FriendUseCount;
 	public UIDraggablePanel2		m_ScrollFriend;
+	// The URL each row's picture was last given, so a download that ends after its row was
+	// reused for another friend is not drawn on it.
+	private Dictionary<UITexture, string> m_PhotoURL = new Dictionary<UITexture, string>();
 
 	private int						m_nUseFriend;
 	private bool					m_bInitFriendList;
@@ -173,6 +176,7 @@ public class HRMode_FriendBatter : MonoBehaviour
 		
 		if( pPicture != null )
 		{
+			m_PhotoURL[pPicture] = friend_url;
 			pPicture.mainTexture = PicturePool.GetInstance ().GetRoadTexture ( friend_url );
 			if ( pPicture.mainTexture == null )
 			{
@@ -199,7 +203,8 @@ public class HRMode_FriendBatter : MonoBehaviour
 	private IEnumerator DownloadKakaoImage( string _url, UITexture _target)
 	{	
 		yield return StartCoroutine( PicturePool.GetInstance().load( _url ) );
-		_target.mainTexture = PicturePool.GetInstance().GetRoadNEmptyTexture( _url );
+		if( m_PhotoURL[_target] == _url )
+			_target.mainTexture = PicturePool.GetInstance().GetRoadNEmptyTexture( _url );
 	}
 
 	public void ClearSelect()

@@ -16,6 +16,9 @@ public class Menu_BattleRankItem : MonoBehaviour {
 
 	private string m_otherteam_name;
 	private string m_otherteam_snsid;
+	// The URL of the photo this row shows, so a download that ends after the row was reused for
+	// another player is not drawn on it.
+	private string m_strPhotoURL;
 
 	private UISprite m_back_sprite;
 
@@ -65,6 +68,7 @@ public class Menu_BattleRankItem : MonoBehaviour {
 		m_otherteam_snsid = _rank.channelUserId;
 
 		string url = _rank.profileUrl;
+		m_strPhotoURL = url;
 		m_texture.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadTexture( url );
 		
 		if(m_texture.mainTexture == null)
@@ -78,7 +82,8 @@ public class Menu_BattleRankItem : MonoBehaviour {
 	{
 		yield return StartCoroutine(Data_Base.PicturePool.GetInstance().load(_url));
 
-		_target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture( _url );
+		if (_url == m_strPhotoURL)
+			_target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture( _url );
 	}
 
 	public void Click_FriendBattle()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using UIManager;
 using Util;
 using static Network_Web.Net_FriendManagement;
@@ -9,6 +10,9 @@ public class Mode_InvitePopup : MonoBehaviour {
 	public GameObject m_FriendInvitePop;
 	public GameObject m_FriendInivatePop_None;
 	public UIDraggablePanel2 m_ScrollFriend;
+	// The URL each row's picture was last given, so a download that ends after its row was
+	// reused for another friend is not drawn on it.
+	private Dictionary<UITexture, string> m_PhotoURL = new Dictionary<UITexture, string>();
 	public Transform m_PopupPanel;
 	public GameObject m_btnInvite;
 
@@ -117,6 +121,7 @@ public class Mode_InvitePopup : MonoBehaviour {
 		string strFriendURL = ModeFriendListManager.GetInstance().GetFriendData(nIndex).urlKakaoPhoto;
 		if( null != pPicture )
 		{
+			m_PhotoURL[pPicture] = strFriendURL;
 			// The cached picture is used when there is one; otherwise an empty texture shows while
 			// the download runs.
 			pPicture.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadTexture(strFriendURL);
@@ -133,7 +138,8 @@ public class Mode_InvitePopup : MonoBehaviour {
 	IEnumerator DownloadKakaoImage(string _url, UITexture _target)
 	{
 		yield return StartCoroutine(Data_Base.PicturePool.GetInstance().load(_url));
-		_target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture(_url);
+		if (m_PhotoURL[_target] == _url)
+			_target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture(_url);
 	}
 
 

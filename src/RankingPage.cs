@@ -65,6 +65,9 @@ public class RankingPage : MonoBehaviour
 	public UIDraggablePanel2 m_pScroll_Friend;	// 친구리그 스크롤뷰
 	public UIDraggablePanel2 m_pScroll_History1;	// 공격히스토리 스크롤뷰
 	public UIDraggablePanel2 m_pScroll_History2;	// 방어히스토리 스크롤뷰
+	// The URL each list row's photo was last given, so a download that ends after its row was
+	// reused for another player is not drawn on it.
+	private Dictionary<UITexture, string> m_PhotoURL = new Dictionary<UITexture, string>();
 	public UIScrollBar m_pScroll_League_bar;	// 스크롤뷰 바
 	public UIScrollBar m_pScroll_Friend_bar;	// 스크롤뷰 바
 	public GameObject[] m_pHistoryPage;			// 히스토리창(공격, 방어 2개)
@@ -1314,6 +1317,7 @@ public class RankingPage : MonoBehaviour
 			
 			picture = ObjectTools.findChild<UITexture>(temp, "Photo", true);
 			string szURL = Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueList [index].strURL;
+			m_PhotoURL[picture] = szURL;
 			// Uses the cached profile picture if there is one. Otherwise it shows a placeholder
 			// and downloads the picture into this row's texture.
 			picture.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadTexture(szURL);
@@ -1498,6 +1502,7 @@ public class RankingPage : MonoBehaviour
 			picture = ObjectTools.findChild<UITexture>(temp, "Photo", true);
 			picture.gameObject.SetActive(true);
 			string szURL = Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList [index].strURL;
+			m_PhotoURL[picture] = szURL;
 			picture.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadTexture(szURL);
 			if (null == picture.mainTexture)
 			{
@@ -1799,6 +1804,7 @@ public class RankingPage : MonoBehaviour
 			
 			picture = ObjectTools.findChild<UITexture>(temp, "Photo", true);
 			string szURL = Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory [index].profileurl;
+			m_PhotoURL[picture] = szURL;
 			picture.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadTexture(szURL);
 			if (null == picture.mainTexture)
 			{
@@ -1914,6 +1920,7 @@ public class RankingPage : MonoBehaviour
 			
 			picture = ObjectTools.findChild<UITexture>(temp, "Photo", true);
 			string szURL = Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory [index].profileurl;
+			m_PhotoURL[picture] = szURL;
 			picture.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadTexture(szURL);
 			if (null == picture.mainTexture)
 			{
@@ -2105,7 +2112,8 @@ public class RankingPage : MonoBehaviour
 		// Waits for the picture pool to load the URL. If the load fails, the pool's fallback
 		// texture is used.
 		yield return StartCoroutine (Data_Base.PicturePool.GetInstance().load(_url));
-		_target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture(_url);
+		if (m_PhotoURL[_target] == _url)
+			_target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture(_url);
 	}
 
 	// 리그 랭킹 상위 버튼

@@ -103,7 +103,8 @@ namespace MaguScrollViewItem
         {
             // Waits for the pool to finish loading before reading the texture back from it.
             yield return StartCoroutine(Data_Base.PicturePool.GetInstance().load(_url));
-            _target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture(_url);
+            if (_url == m_strPhotoURL)
+                _target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture(_url);
         }
 
     }
