@@ -105,7 +105,8 @@ namespace MaguScrollViewItem
         {
             yield return StartCoroutine(Data_Base.PicturePool.GetInstance().load(_url));
             // Falls back to the empty texture when the download left nothing in the pool.
-            _target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture(_url);
+            if (_url == m_strPhotoURL)
+                _target.mainTexture = Data_Base.PicturePool.GetInstance().GetRoadNEmptyTexture(_url);
         }
     }
 }
