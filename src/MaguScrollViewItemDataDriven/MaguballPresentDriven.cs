@@ -14,6 +14,8 @@ namespace MaguScrollViewItemDataDriven
 
         bool m_bOnReachEndCheck;
 
+        int m_nNextFriendIndex = 0;
+
         void Awake()
         {
             m_uiReuseGrid = GetComponentInChildren<NGUIUsage.UIReuseGrid>();
@@ -42,10 +44,9 @@ namespace MaguScrollViewItemDataDriven
             {
 				if (m_uiReuseGrid.MaxItemData < Net_FriendManagement.GetInstance().m_listKakaoFriendData.Count)
 				{
-					// Starts at the grid's count, assuming rows and list entries line up one to
-					// one; friends skipped for having no stadium break that, so later pages may
-					// start inside the already-shown range.
-					for (int i = m_uiReuseGrid.MaxItemData; i < Net_FriendManagement.GetInstance().m_listKakaoFriendData.Count; ++i)
+					// Starts at the first list entry not yet processed, since friends skipped for
+					// having no stadium keep rows and list entries from lining up one to one.
+					for (int i = m_nNextFriendIndex; i < Net_FriendManagement.GetInstance().m_listKakaoFriendData.Count; ++i)
 					{
                         if (Net_FriendManagement.GetInstance().m_listKakaoFriendData[i].nStadiumLevel > 0)
                         {
@@ -57,6 +58,7 @@ namespace MaguScrollViewItemDataDriven
                                 m_uiReuseGrid.AddItem(getData, false);
                         }
 					}
+					m_nNextFriendIndex = Net_FriendManagement.GetInstance().m_listKakaoFriendData.Count;
 					m_uiReuseGrid.UpdateAllItemData();
                     // Clearing the flag here lets the next scroll to the end request another page.
                     m_bOnReachEndCheck = false;
