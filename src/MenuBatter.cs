@@ -1093,12 +1093,12 @@ public class MenuBatter : MonoBehaviour {
 						{
 							string ImageName =  Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainBat.m_equipData_new.nIndex[4]].image_3d;
 							// The number after the last underscore is the glove's image index.
-							// Four gloves share one texture sheet: index 6 loads sheet 0002 (6/4 +
+							// Four gloves share one texture sheet: index 6 loads sheet 0002 ((6-1)/4 +
 							// 1) and uses cell (6-1)%4 = 1, giving offset (0.5, 0).
 							int ImageIdx = System.Int32.Parse(ImageName.Substring(ImageName.LastIndexOf('_') + 1));
 							// Replace swaps every occurrence of the suffix text, so a name whose
 							// earlier part contains the same digits would also be changed.
-							string rename = ImageName.Replace( ImageName.Substring(ImageName.LastIndexOf('_') + 1), string.Format("{0:D4}",ImageIdx/4 + 1 ));
+							string rename = ImageName.Replace( ImageName.Substring(ImageName.LastIndexOf('_') + 1), string.Format("{0:D4}",(ImageIdx - 1)/4 + 1 ));
 
 							tbatglove = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_equip_image3d/{0}", rename));
 							skinrenderer[3].material.SetTexture( "_MainTex" , tbatglove);
