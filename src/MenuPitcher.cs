@@ -1072,7 +1072,7 @@ public class MenuPitcher : MonoBehaviour
     {
         // Body types are counted in pairs. Body 1 activates elements 2 and 3, and all other meshes
         // are hidden first.
-        if (idxBody >= m_playerBody.Length)
+        if (idxBody * 2 + 1 >= m_playerBody.Length)
             return;
 
         for (int i = 0; i < m_playerBody.Length; i++)

@@ -1267,9 +1267,8 @@ public class PitcherCtrl : MonoBehaviour {
 	
 	private void ApplyPlayerBody(int idxBody)
 	{
-		// idxBody is compared before the group multiply, so an index just below the length can
-		// still run past the array after scaling.
-		if( idxBody >= m_playerBody.Length )
+		// The group's second entry, the last one used below, must be inside the array.
+		if( idxBody * m_CountBodiesEachGroup + 1 >= m_playerBody.Length )
 		{
 			return;
 		}
