@@ -52,9 +52,9 @@ public class Menu_BattleRankItem : MonoBehaviour {
 		m_point_label.text = string.Format("{0}", _rank.score);
 		m_index_label.text = string.Format("{0}", _rank.rankindex);
 
-		// The gift button is enabled only on friend rows whose flag is true; a false flag always
+		// The gift button is enabled only on friend rows whose flag is false; a true flag always
 		// disables it.
-		if(_rank.ticketPresentRejectFlag == false)
+		if(_rank.ticketPresentRejectFlag == true)
 		{
 			m_gift_btn.isEnabled = false;
 		}
