@@ -223,6 +223,11 @@ public class Menu_BattleVsInfo : MonoBehaviour {
 		else
 		{
 			m_friend_label.alpha = 0;
+			
+			m_info_teampower[1].alpha = 1;
+			m_info_teampower[2].alpha = 1;
+			m_info_teampower[4].alpha = 1;
+			m_info_teampower[5].alpha = 1;
 		}
 		
 		if(Director.MenuDirector.GetInstance().m_bTutorial && 
