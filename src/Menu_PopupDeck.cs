@@ -96,7 +96,10 @@ public class Menu_PopupDeck : MonoBehaviour
 		// empty list would throw there.
 		view_seteffect = Sort_HaveList();
 		
-		Set_ActiveDeckItem(0);
+		if(view_seteffect.Length > 0)
+		{
+			Set_ActiveDeckItem(0);
+		}
 		
 		if(m_ItemDraggablePanel2.TemplatePrefab == null)
 		{
