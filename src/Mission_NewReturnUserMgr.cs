@@ -317,11 +317,11 @@ public sealed class Mission_NewReturnUserMgr {
         }
     }
     public void CheckHomerunSkill() {
-        // bFindType is never reset inside the loop, so once a match is found later non-matching
-        // slots reuse the last index.
+        // bFindType is reset for each slot, so only matching slots use the batter level index.
         bool bFindType = false;
         int index = 0;
         for (byte i = 0; i < m_Slots.Length; ++i) {
+            bFindType = false;
             switch (m_Slots[i].type) {
                 case eACHIEVE.TRY_HR_STRENGTHEN1:   index = 0;   bFindType = true;  break;
                 case eACHIEVE.TRY_HR_STRENGTHEN2:   index = 1;   bFindType = true;  break;
@@ -338,6 +338,7 @@ public sealed class Mission_NewReturnUserMgr {
         bool bFindType = false;
 		int index = 0;
         for (byte i = 0; i < m_Slots.Length; ++i) {
+            bFindType = false;
             switch (m_Slots[i].type) {
 				case eACHIEVE.TRY_CBSKILL_STRENGTHEN1:  index = 0;   bFindType = true;  break;
 				case eACHIEVE.TRY_CBSKILL_STRENGTHEN2:  index = 1;   bFindType = true;  break;
