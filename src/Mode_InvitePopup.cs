@@ -238,7 +238,7 @@ public class Mode_InvitePopup : MonoBehaviour {
 		{
 			// This compares date and time fields one at a time without the year, so it gives a
 			// coarse gate; a new invite is allowed a little over a minute after the stored time.
-			if (nMonth < stData.nMonth || nDay < stData.nDay || nHour < stData.nHour)
+			if (nMonth != stData.nMonth || nDay != stData.nDay || nHour != stData.nHour)
 				return true;
 
 			if (nMinute > stData.nMinute + 1)		//분 체크
