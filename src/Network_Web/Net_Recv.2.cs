@@ -1929,8 +1929,7 @@ namespace Network_Web
                         }
                         else if (nRet == 226)
                         {
-                            // A popup appears only when the count is 0 or less; the final popup
-                            // below still runs.
+                            // A popup appears only when the count is 0 or less.
                             if (MaguBallData.GetInstance().m_stMaguBat.nCount <= 0)
                             {
                                 Net_Data.GetInstance().m_nPricebuyTab = 2;
@@ -2102,10 +2101,9 @@ namespace Network_Web
                             Net_Data.GetInstance().afterListShowpopup = 0;
                             Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_MASTERSIGNUPLIST);
                         }
-                        // This if is not part of the else-if chain above. One of its two popups is
-                        // shown for every code that reaches this block, on top of whatever the
-                        // chain already did.
-                        if (eType == EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSERESELECT && nRet == 115)
+                        // The last links of the else-if chain above. One of their two popups is
+                        // shown only for codes the chain did not already handle.
+                        else if (eType == EnumList.eWEBCOMM.GAME_SINGLE_MIDDLEPURPOSERESELECT && nRet == 115)
                         {
                             Util.PopupBox.GetInstance().SetPopupBox_TypeA(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), BpTextResourceManager.GetInstance().GetStringWithKey("PriceBuyPopup_text7"), "common2_icon_nono", string.Empty, null);
                         }
