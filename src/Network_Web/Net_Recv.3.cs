@@ -301,7 +301,7 @@ public partial class Net_Recv
 			{
 				Net_Data.GetInstance().m_nHaveEquipCnt++;
 				
-				Data_Base.PlayerData.GetInstance().m_stSetDeckUniform.bExists = false;
+				if(Check_Uniform == false)	Data_Base.PlayerData.GetInstance().m_stSetDeckUniform.bExists = false;
 			}
 		}
 		
@@ -609,7 +609,7 @@ public partial class Net_Recv
 			Net_Data.ST_GAME_REQ_FRIEND st = new Net_Data.ST_GAME_REQ_FRIEND();
 			for(i=0;i<temp.Length;i++)
 			{
-				if(Net_Data.GetInstance().m_strFriendReqList[0] == '/')	i++;
+				if(i == 0 && Net_Data.GetInstance().m_strFriendReqList[0] == '/')	continue;
 				
 				else if(temp[i] != null && temp[i] != string.Empty)
 				{
@@ -1142,6 +1142,10 @@ public partial class Net_Recv
 				{
 					Goto_ITEM_VIPREWARDLIST();
 				}
+			}
+			else
+			{
+				Goto_ITEM_VIPREWARDLIST();
 			}
 		}
 		else
