@@ -1689,6 +1689,7 @@ public class NewShopPage : MonoBehaviour
 			m_LowTabButton[0].spriteName = string.Format( "common_tab_btn_1" );
 			m_LowTabButton[1].gameObject.SetActive(false);
 			m_LowTabButtonEffect[0].SetActive(false);
+			m_LowPanel[1].SetActive( isActivity );
 		}
 	}
 
@@ -2001,8 +2002,8 @@ public class NewShopPage : MonoBehaviour
 			m_Select[4]	= ObjectTools.findChild( _Button, "select", true );
 			m_Select[4].SetActive(true);
 		}
-		// Capacity, not Count, is checked, so an allocated but empty list still passes.
-		if(Network_Web.Net_Data.GetInstance().m_stShopEquipData != null && Network_Web.Net_Data.GetInstance().m_stShopEquipData.Capacity > 0)
+		// Count is checked, so an allocated but empty list does not pass.
+		if(Network_Web.Net_Data.GetInstance().m_stShopEquipData != null && Network_Web.Net_Data.GetInstance().m_stShopEquipData.Count > 0)
 		{
 			EQUIP_SelectEvent( temp );
 		}

@@ -160,6 +160,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheScoutTabWithoutTheSpecialScoutShowsOnlyTheNormalPanel()
+		{
+			// (the replies' pm_buy_active 0: no special scout tab)
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				Player.NoExceptions(() => {
+					lobby.Tap("MainLobbyPage(Clone)/btnShop");
+					Player.TapFor(lobby.Server, "m_OpenButton0", "game/playerlist");
+				});
+				Assert.True(NewShopPage.GetInstance().m_LowPanel[0].activeSelf);
+				Assert.False(NewShopPage.GetInstance().m_LowPanel[1].activeSelf);
+			}
+		}
+
+		[Fact]
 		public void TheGoldAndBatTabsBuyTheTappedRow()
 		{
 			using (WebServer server = Web.Start(true))
