@@ -403,6 +403,9 @@ public class OptionPage_New : MonoBehaviour
             Database.GetInstance().m_stOption.nBackSound     = m_nOptionCheck[0];   // 배경음
             Database.GetInstance().m_stOption.nEffectSound   = m_nOptionCheck[1];   // 효과음
             Database.GetInstance().m_stOption.nCheerSound    = m_nOptionCheck[2];   // 응원음
+            Sound_Control.GetInstance().Set_MusicVolume(m_nOptionCheck[0] / 100.0f);
+            Sound_Control.GetInstance().Set_EffectVolume(m_nOptionCheck[1] / 100.0f);
+            Sound_Control.GetInstance().Set_CheerVolume(m_nOptionCheck[2] / 100.0f);
             
             Database.GetInstance().m_stOption.bExplainVoice  = m_bOptionCheck[0];   // 해설
             Database.GetInstance().m_stOption.bVibration     = m_bOptionCheck[1];   // 진동
