@@ -31,7 +31,7 @@ public class Popup_ClubCardDonation : MonoBehaviour {
 	{
 		if(pInstance == null)
 		{
-			pInstance = new Popup_ClubCardDonation();
+			pInstance = FindObjectOfType<Popup_ClubCardDonation>();
 		}
 		
 		return pInstance;
@@ -39,8 +39,8 @@ public class Popup_ClubCardDonation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Until Start has run, GetInstance creates its own object instead of returning this scene
-		// object.
+		// Until Start has run, GetInstance looks up the scene object by searching the active
+		// objects.
 		pInstance	= this;
 	}
 	
