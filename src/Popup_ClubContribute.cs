@@ -50,8 +50,8 @@ public class Popup_ClubContribute : MonoBehaviour {
 		m_normalLabel[4].text = string.Format("회원 등급 달성 후 [c0ff00]보상획득[-]을 하지 않고\n[fff600]게임하기, 실시간대전 [-]참여 및 [fff600]클럽 기부[-]시 [ff8400]공헌도를 획득할 수 없습니다.[-]");
 
 		m_gradeExpBar.value = Database.GetInstance().SetClubUserLevelText(null, "", cm.MyGrade, cm.MyExp);
-		// The bar value is printed unscaled, so 0.45 shows as "0.45 %", not "45 %".
-		lbProgress.text = string.Format("{0} %", m_gradeExpBar.value);
+		// The bar value is scaled to a percentage, so 0.45 shows as "45 %".
+		lbProgress.text = string.Format("{0} %", m_gradeExpBar.value * 100f);
 	}
 
 	void Set_rewardList()
