@@ -158,6 +158,7 @@ public class RankingPage : MonoBehaviour
 	/// closes.
 	/// </summary>
 	private int m_nFrameRenderQue;
+	private bool m_bFrameRenderQueSaved;
 
 	/// <summary>
 	/// OnEnable can run more than once. This flag keeps the frame-top setup to the first time only.
@@ -209,6 +210,7 @@ public class RankingPage : MonoBehaviour
 		{
 			// 원래 값 보관해놓고
 			m_nFrameRenderQue = frametopObj.GetComponent<UIPanel>().startingRenderQueue;
+			m_bFrameRenderQueSaved = true;
 			// 변경
 			frametopObj.GetComponent<UIPanel>().startingRenderQueue = renderQueue;
 		}
@@ -531,9 +533,9 @@ public class RankingPage : MonoBehaviour
 		
 		// setFrametopRenderQueue()를 호출했다면 원래 값으로 돌려준다.
 		GameObject frametopObj = GameObject.Find("Frame_Top");
-		// Restores the queue saved by setFrametopRenderQueue. If that was never called, the field
-		// is still 0 and 0 is written.
-		if( frametopObj != null)
+		// Restores the queue saved by setFrametopRenderQueue. If that was never called, the queue
+		// is left as it is.
+		if( frametopObj != null && m_bFrameRenderQueSaved)
 		{
 			frametopObj.GetComponent<UIPanel>().startingRenderQueue = m_nFrameRenderQue;
 		}
