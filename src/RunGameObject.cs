@@ -196,8 +196,8 @@ public class RunGameObject : MonoBehaviour {
 
 	public bool GetActionEnd()
 	{
-		// The action counts as done when m_delta is zero. ActionStep clears only x and y on
-		// completion, so any z component keeps this false.
+		// The action counts as done when m_delta is zero. ActionStep clears x, y and z on
+		// completion.
 		return this.m_delta.magnitude == 0;
 	}
 
@@ -248,6 +248,7 @@ public class RunGameObject : MonoBehaviour {
         if (num == 1f) {
             this.m_delta.x = 0;
             this.m_delta.y = 0;
+            this.m_delta.z = 0;
         }
     }
 
