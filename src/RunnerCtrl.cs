@@ -950,6 +950,8 @@ public class RunnerCtrl : RunGameObject {
 
                 // After a home run a runner held in RUNNING_WAIT is sent on from his own slot.
                 if (m_data.m_nState == RUNNER_STATE.RUNNING_WAIT) {
+                    m_data.m_nState = RUNNER_STATE.WAIT;
+                    m_Vel = new Vector3(0, 0, 0);
                     Set_Obj(m_Type, (m_Type + 1) % 4, false, 5);
                 }
 
@@ -1529,8 +1531,8 @@ public class RunnerCtrl : RunGameObject {
 
     private void HomeBase_Touch() {
         if (!m_data.m_bOut && !m_data.m_bScore && MatchManager.GetInstance().GetOutCount() < 3) {
-            // The batter does not score on a ground ball. During a tag-up only the tagging runner
-            // may score.
+            // On a ground-rule double (GROUND) neither the batter nor the runner from first scores.
+            // During a tag-up only the tagging runner may score.
             if ((m_Type >= 2 || MatchManager.GetInstance().m_nHitball_type != HITBALL_TYPE.GROUND)) {
                 if ((MatchManager.GetInstance().m_nTagUp == 0) ||
                     (MatchManager.GetInstance().m_nTagUp > 0 && m_bTagUprunner)) {
