@@ -860,20 +860,21 @@ public class ScoutMixEffect : MonoBehaviour {
 
             this.selectedIngredientCardType[i] = types[i];
             this.selectedIngredientCardIndex[i] = indexs[i];
+            // checkHaveCards also fills the slot's serial, level and lock state that
+            // CallbackComposeYes and the lock button later use.
+            bool retFlag = checkHaveCards(indexs[i], i);
             // selectedHaveCardArrayIndex is reset to -1 at the start of each step, so it keeps -1
             // only when no owned card matches. It stays unset when the owned list is empty.
             for (int j = 0; j < Data_Base.PlayerData.GetInstance().m_stHavePlayer.count; j++) {
                 this.selectedHaveCardArrayIndex[i] = -1;
-                if(Data_Base.PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[j].idx == indexs[i]) {
+                if(Data_Base.PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[j].idx == indexs[i] &&
+                    Data_Base.PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[j].serial_idx == this.selectedCardPrivateIndex[i]) {
                     this.selectedHaveCardArrayIndex[i] = j;
                     break;
                 }
             }
 
             Transform tf = this.ingrediendRoot[i].transform;
-            // checkHaveCards also fills the slot's serial, level and lock state that
-            // CallbackComposeYes and the lock button later use.
-            bool retFlag = checkHaveCards(indexs[i], i);
             if (types[i] == (int)CARD_TYPE.BATTER) {
                 Data_Base.BatterInfo _s = null;
                 // An owned copy is drawn with its own stats; otherwise the base card data is

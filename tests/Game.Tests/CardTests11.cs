@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The formula page's held count after a compose, by taps from the quick menu.
+	/// The formula page's held count after a compose, and an ingredient's lock, by taps from the quick menu.
 	/// </summary>
 	public class CardTests11
 	{
@@ -28,6 +28,36 @@ namespace Game.Tests
 					StartupScene.Frames(2);
 				});
 				Assert.Equal("0/2", formulas.lb_haveFomula.text);
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
+		}
+
+		[Fact]
+		public void AnIngredientsLockTapLocksTheCopyTheComposeWouldUse()
+		{
+			WebServer server = Player.EnterLobby();
+			try
+			{
+				LitJson.JsonData sent = null;
+				Player.NoExceptions(() => {
+					// The account's first copy of batter 200001 (1001) is raised to level 5, so of its
+					// copies the compose takes 1016, the first at level 1.
+					Data_Base.HavePlayerInfo[] have = Data_Base.PlayerData.GetInstance().m_stHavePlayer.m_HPInfo;
+					have[System.Array.FindIndex(have, h => h.serial_idx == 1001)].level = 5;
+					Player.TapFor(server, "objMixFormula", "item/compose_formula_info");
+					Assert.True(Player.RunUntil(() => GameObject.Find("Mix_formula(Clone)") != null));
+					StartupScene.Frames(3);
+					Player.Tap("Mix_formula(Clone)/Mix_formula/reuseGrid/FomulaCardItem_0/0");
+					StartupScene.Frames(1);
+					int owned = Enumerable.Range(0, 5).First(i => GameObject.Find(i + ".ingredient/" + i + ".lock") != null);
+					Player.TapFor(server, owned + ".ingredient/" + owned + ".lock/m_CardLock" + owned, WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOCKCARD));
+					sent = LitJson.JsonMapper.ToObject(server.Requests.Last(r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.GAME_LOCKCARD)).Value);
+				});
+				Assert.Equal(1016L, (long)sent["account_player_idx"]);
+				Assert.Equal(1, (int)sent["lock"]);
 			}
 			finally
 			{
