@@ -328,8 +328,8 @@ public class ScoutPopup : MonoBehaviour {
 			
 			SetNameBG(bat.grade);
 			// 선수 이름 및 팀
-			string sLeftHand = BpTextResourceManager.GetInstance().GetStringWithKey("POSITION_RIGHT_BATTER", bat.hand1-1);
-			string sRightHand = BpTextResourceManager.GetInstance().GetStringWithKey("POSITION_RIGHT_BATTER", bat.hand2-1);
+			string sLeftHand = BpTextResourceManager.GetInstance().GetStringIndexWithKey("POSITION_RIGHT_BATTER", bat.hand1-1);
+			string sRightHand = BpTextResourceManager.GetInstance().GetStringIndexWithKey("POSITION_RIGHT_BATTER", bat.hand2-1);
 			
 			m_PlayerNameAndTeam[0].text = string.Format("{0} ({1}{2})", bat.getPlayerName(), sLeftHand, sRightHand);
 			int nTeamIndex = Database.GetInstance().GetTeamIndexDBToClient(bat.team);
