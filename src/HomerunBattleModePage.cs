@@ -1399,6 +1399,7 @@ public class HomerunBattleModePage : MonoBehaviour
 			this.Initialize_BatterEqip();
 			this.LiveMark_OnOff(false);
 			Frame_Top.GetInstance().SetPvpHideIcon(false);
+			this.m_bInviteLock = false;
 			this.EndInviteCount();
 			break;
 		case HB_MATCH_STATE.MATCH_ING:

@@ -573,6 +573,8 @@ public class SeasonBattleModePage : MonoBehaviour
 			
 			Frame_Top.GetInstance().SetPvpHideIcon( false );
 
+			m_bInviteLock = false;
+
 			EndInviteCount();
 
 			break;
