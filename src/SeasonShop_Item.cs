@@ -130,6 +130,7 @@ public class SeasonShop_Item : MonoBehaviour
 				if (m_ItemCheck[i].activeSelf)
 				{
 					m_ItemCheck[i].SetActive(false);
+					Set_ItemCheck(i, false);
 					m_ItemObj[i].GetComponent<UISprite>().spriteName = $"common2_item_box";
 					Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[num], Utility.GetInstance().Get_Item_Disable_Price(num2), false);
 				}

@@ -77,6 +77,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnItemPickedOnTheSeasonPageIsGivenBackWhenThePageIsLeft()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ModeTests3.Lobby(server))
+			{
+				try
+				{
+					Player.NoExceptions(() => {
+						Player.Tap("btnModeVS");
+						Player.Tap("btnInnerNormalVS");
+						Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_ModeShop/m_ShopItem/m_ItemObj2") != null && !Player.Locked, 6f));
+						Player.Tap("m_ShopItem/m_ItemObj2");
+						Player.Tap("Frame_Top/btnReturn");
+						Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.LOBBY, 6f));
+					});
+					// (its price given back, the item no longer on for the next game)
+					Assert.Equal(0, UserInfo.GetInstance().m_stUserInfo.nVirtualUseGuny);
+					Assert.False(MenuDirector.GetInstance().m_bContBtn);
+				}
+				finally
+				{
+					MenuDirector.GetInstance().m_bContBtn = false;
+					Util.PlayerPrefabsDada.GetInstance().Set_GameItem(EnumList.GAMEMODE.SINGLEBATTLE, new int[4]);
+					UserInfo.GetInstance().m_stUserInfo.nVirtualUseGuny = 0;
+				}
+			}
+		}
+
+		[Fact]
 		public void TheDerbyPagesItemBoxesEachTurnTheirItemOnAndHoldItsPrice()
 		{
 			using (WebServer server = Web.Start(true))
