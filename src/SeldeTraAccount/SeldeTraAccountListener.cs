@@ -405,8 +405,12 @@ namespace SeldeTraAccount
 				BpJsonUnity.JSonUnity pJsonUnity = new BpJsonUnity.JSonUnity(sData);
 				BpJsonUnity.JSonUnityArray data = pJsonUnity.GetArrayWithKey("data");
 
-				// A missing "data" array throws here rather than a JsonException, so that case is
-				// not caught by this handler.
+				// A missing "data" array is reported as a failure with the generic -500 code.
+				if(data == null)
+				{
+					EventDelegateCallForError (SeldeTraAccountEventType.InviteFriend_forFB_Fail, null);
+					return ;
+				}
 				for(int i = 0; i < data.Count; i++)
 				{
 					string sInviteId = data.GetValueWithIndex(i);
