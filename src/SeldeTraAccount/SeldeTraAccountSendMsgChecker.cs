@@ -69,8 +69,7 @@ namespace SeldeTraAccount {
             double currentTime = DateTime.Now.Ticks/(double)10000000;
 
             if( lastSendTime + messageTime < currentTime ) {
-                // An expired entry is removed here, so the Add in Message_TimeValueAdd does not
-                // hit a duplicate key on the next send.
+                // An expired entry is removed here; Message_TimeValueAdd records the next send.
                 pRecvIdDict.Remove(userID);
                 return true;
             }
@@ -94,9 +93,8 @@ namespace SeldeTraAccount {
                 return;
             }
 
-            // Dictionary.Add throws if the receiver already has an entry; this relies on
-            // CanSendMessage having removed any expired one first.
-            pRecvIdDict.Add(userID, currentTime);
+            // The indexer inserts a new receiver or overwrites the existing send time.
+            pRecvIdDict[userID] = currentTime;
         }
 
 
@@ -298,6 +296,14 @@ namespace SeldeTraAccount {
                     m_pDictTypeTimeStamp.Add(nType, pDict);
                 }
                 
+                foreach(KeyValuePair< int, double > KeyValue in m_pDictTypeTerm)
+                {
+                    if( m_pDictTypeTimeStamp.ContainsKey( KeyValue.Key ) == false )
+                    {
+                        m_pDictTypeTimeStamp.Add( KeyValue.Key, new Dictionary< string, double >() );
+                    }
+                }
+
                 reader.Close();
                 stream.Close();
             }
