@@ -835,7 +835,9 @@ public class SetdeckInfo : MonoBehaviour
 
         // Entries whose idx is above 400 are pushed after every other entry, whichever direction
         // is sorting, before any filter or column value is compared.
-        if (pNote1.idx > 400)
+        if (pNote1.idx > 400 && pNote2.idx > 400)
+            return pNote1.idx.CompareTo(pNote2.idx);
+        else if (pNote1.idx > 400)
             return 1;
         else if (pNote2.idx > 400)
             return -1;
@@ -998,7 +1000,9 @@ public class SetdeckInfo : MonoBehaviour
                 break;
         }
 
-        if (pNote1.idx > 400)
+        if (pNote1.idx > 400 && pNote2.idx > 400)
+            return pNote1.idx.CompareTo(pNote2.idx);
+        else if (pNote1.idx > 400)
             return 1;
         else if (pNote2.idx > 400)
             return -1;
