@@ -74,8 +74,12 @@ public class Single_Result : MonoBehaviour {
 	{
 		for(int i=0;i<rootObject.Length;i++)
 		{
-			// Clears the logo references by rootObject's length; LogoObject must hold at least
+			// Destroys and clears the logos by rootObject's length; LogoObject must hold at least
 			// that many slots or this throws.
+			if(LogoObject[i] != null)
+			{
+				Destroy(LogoObject[i]);
+			}
 			LogoObject[i] = null;
 		}
 		LogoObject = null;
@@ -152,6 +156,10 @@ public class Single_Result : MonoBehaviour {
 		int run_awayhome2 = MatchManager.GetInstance().Match_Get_Score(1, (int)EnumList.Info.iRUN);
 
 		m_winparticle.SetActive(false);
+		for(int k=0;k<m_winlose_obj.Length;k++)
+		{
+			m_winlose_obj[k].SetActive(false);
+		}
 		
 		// Outcome is judged from team index 0's point of view: more runs shows the win effect,
 		// equal shows the draw effect, fewer shows the loss effect.
