@@ -894,8 +894,11 @@ public class Single_RewardOk : MonoBehaviour
             {
                 if( m_bHonor )
                 {
-                    Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorCurExpMax = Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorBufNextExp;
-                    Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorBufNextExp = Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[5];
+                    if (Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorBufNextExp != Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[5])
+                    {
+                        Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorCurExpMax = Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorBufNextExp;
+                        Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorBufNextExp = Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[5];
+                    }
 
                     //그냥 딱맞는경우 CurMax만 변경
                     if (Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[3] == Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[5])
@@ -907,8 +910,11 @@ public class Single_RewardOk : MonoBehaviour
                 }
                 else
                 {
-                    Data_Base.UserInfo.GetInstance().m_stUserInfo.nCurExpMax = Data_Base.UserInfo.GetInstance().m_stUserInfo.nBufNextExp;
-                    Data_Base.UserInfo.GetInstance().m_stUserInfo.nBufNextExp = Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[5];
+                    if (Data_Base.UserInfo.GetInstance().m_stUserInfo.nBufNextExp != Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[5])
+                    {
+                        Data_Base.UserInfo.GetInstance().m_stUserInfo.nCurExpMax = Data_Base.UserInfo.GetInstance().m_stUserInfo.nBufNextExp;
+                        Data_Base.UserInfo.GetInstance().m_stUserInfo.nBufNextExp = Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[5];
+                    }
 
                     //그냥 딱맞는경우 CurMax만 변경
                     if (Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[3] == Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[5])
@@ -1190,9 +1196,9 @@ public class Single_RewardOk : MonoBehaviour
             // already rounded-down rows.
             pointsum[i] = (Network_Web.Net_Data.GetInstance().m_nGameEndRewardPoint[i] * percent) / 100;
         }
-        // This multiplies by the integer result of percent/100, so at 150% the factor is 1, and
-        // only whole multiples change maxw. Example: with 250%, maxw is doubled.
-        maxw *= percent / 100;
+        // The bonus salary is scaled by the same percent as the rows. Example: with 150%, maxw
+        // grows by half.
+        maxw = maxw * percent / 100;
 
         // 시즌모드 1 번째 득점에 대한 승리,무승부,패배 텍스트 셋팅
         if (getScoreResult > 0)
@@ -1330,7 +1336,7 @@ public class Single_RewardOk : MonoBehaviour
         {
             pointsum[i] = (Network_Web.Net_Data.GetInstance().m_nGameEndRewardPoint[i] * percent) / 100;
         }
-        maxw *= percent / 100;
+        maxw = maxw * percent / 100;
 
         // 득점에 대한 승리,무승부,패배 텍스트 셋팅
         if (getScoreResult > 0)
