@@ -364,7 +364,7 @@ public class StadiumUpPopup : MonoBehaviour
 		// Closing mid-animation applies the success level gain that Reflashed would have made.
 		if(m_bProgress || m_bProgress2)
 		{
-			if(Net_Data.GetInstance().m_bSuccess)
+			if(m_bProgress && Net_Data.GetInstance().m_bSuccess)
 			{
 				Net_FriendManagement.GetInstance().m_stStadiumInfo.nStadiumLevel += 1;
 			}		
