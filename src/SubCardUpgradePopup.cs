@@ -593,6 +593,8 @@ public class SubCardUpgradePopup : MonoBehaviour
 		        m_ProgressBar.gameObject.SetActive(true);
 		        Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_LEADERSHIPENABLE);
 	        }
+	        else
+		        return;
 			CPacketProcessFunction.GetInstance().PvPInviteImpossable_Start( PVPINVITE_IMPOSSABLE.STRENGTH );
 		} else {
 			CPacketProcessFunction.GetInstance().PvPInviteImpossable_End( PVPINVITE_IMPOSSABLE.STRENGTH );
@@ -665,7 +667,7 @@ public class SubCardUpgradePopup : MonoBehaviour
 
 	/// <summary>
 	/// The scout item toggle. It returns early when the mode has no item. Turning it off restores
-	/// the price by the card's grade; turning it on shows the CB_UiJoinBtn_text1 text in place of a
+	/// the price for the mode; turning it on shows the CB_UiJoinBtn_text1 text in place of a
 	/// price.
 	/// </summary>
 	public void MercenaryItemBtn()
@@ -696,7 +698,9 @@ public class SubCardUpgradePopup : MonoBehaviour
 			m_bScout_Item = false;
 			int nType = m_Card_Utill.m_stEnchantData.nType;
 			// Enchant type 0 is a batter; any other value reads the pitcher grade.
-			if (0 == nType) // batter
+			if (m_Scout_Sprite[1].activeSelf)
+				Get_Mercenary_Price(-1);
+			else if (0 == nType) // batter
 				Get_Mercenary_Price( m_Card_Utill.m_stEnchantData.batter.grade );
 			else
 				Get_Mercenary_Price( m_Card_Utill.m_stEnchantData.pitcher.grade );
@@ -789,11 +793,7 @@ public class SubCardUpgradePopup : MonoBehaviour
 						m_Scout_Item_OnOff.spriteName = string.Format("common_btn_ok2");
 						m_imageLabel[1].text = m_BpText.GetStringWithKey( "imagelabel_text2" );
 						m_Card_Utill.m_stEnchantData.item_mercenary_index = -1;
-						int nType = m_Card_Utill.m_stEnchantData.nType;
-						if (0 == nType) // batter
-							Get_Mercenary_Price( m_Card_Utill.m_stEnchantData.batter.grade );
-						else
-							Get_Mercenary_Price( m_Card_Utill.m_stEnchantData.pitcher.grade );
+						Get_Mercenary_Price(-1);
 						return;
 					}
 					else
