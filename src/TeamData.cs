@@ -1222,14 +1222,13 @@ public class TeamData
             }
         }
         // This line is reached when at least one card is on the user's team, or when two cards
-        // from other teams tie on every key. An own-team st1 always returns 1 here, even when both
-        // cards are own-team. The ordering among own-team cards therefore relies on how List.Sort
-        // handles that.
-        if (st1.nTeam == teamValue)
+        // from other teams tie on every key. An own-team card goes after a card from another team.
+        // Two own-team cards are ordered by the keys below.
+        if ((st1.nTeam == teamValue) && (st2.nTeam != teamValue))
         {
             return 1;
         }
-        if (st2.nTeam == teamValue)
+        if ((st2.nTeam == teamValue) && (st1.nTeam != teamValue))
         {
             return -1;
         }
