@@ -705,8 +705,7 @@ public class TeamInfoPopup : MonoBehaviour {
 
 	/// <summary>
 	/// Orders batters by grade descending, then rating descending, then Index descending. When the
-	/// grades differ and st1 is lower, the method returns 0 rather than 1, so the sort depends on
-	/// the mapped grades being compared that way.
+	/// grades differ and st1 is lower, the method returns 1.
 	/// </summary>
 	int BI_sort(BatterInfo st1, BatterInfo st2)
 	{
@@ -743,7 +742,7 @@ public class TeamInfoPopup : MonoBehaviour {
 			}
 		}
 
-		return 0;
+		return 1;
 	}
 
 	/// <summary>
@@ -784,7 +783,7 @@ public class TeamInfoPopup : MonoBehaviour {
 			}
 		}
 
-		return 0;
+		return 1;
 	}
 
 	// 탭 버튼 누르면
@@ -917,10 +916,10 @@ public class TeamInfoPopup : MonoBehaviour {
 		m_exp_percentHonor.text = string.Format("{0}", honorName);
 
 		// 생활의 병영 Exp Bar
-		m_ProgressBar.value = NowPercent;
+		m_ProgressBar.value = NowPercent * 0.01f;
 
 		// 명예의 병영 Exp Bar
-		m_ProgressHonorBar.value = HonorNowPercent;
+		m_ProgressHonorBar.value = HonorNowPercent * 0.01f;
 
 		if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseVip.nMyGrade != -1)
 		{
@@ -1096,7 +1095,7 @@ public class TeamInfoPopup : MonoBehaviour {
 		string hnorName = BpTextResourceManager.GetInstance().GetStringIndexWithKey("usergrade_text1", honorLevel);
 
 		// 병영의 명예 타이틀
-		m_Grade[2].text = string.Format("{0} ({1})", betMoney, m_Grade[3].text);
+		m_Grade[2].text = string.Format("{0} ({1})", hnorName, m_Grade[3].text);
 	}
 
 	public void NickNameChangeBtn()

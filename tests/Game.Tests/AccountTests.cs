@@ -154,6 +154,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheTeamInfosExpBarFillsThePartOfTheLevelDone()
+		{
+			// (25 of the first level's 100 exp)
+			WebServer server = Player.EnterLobby(json => json["login"]["account_info"][5] = 25);
+			try
+			{
+				Player.NoExceptions(() => {
+					Player.Tap("Frame_Top/btnTeamInfo");
+					StartupScene.Frames(3);
+				});
+				Assert.Equal(0.25f, UnityEngine.Object.FindObjectOfType<TeamInfoPopup>().m_ProgressBar.value, 2);
+			}
+			finally
+			{
+				Player.LeaveLobby(server);
+			}
+		}
+
+		[Fact]
 		public void ARealTeamPickedFromTheListIsSentAndTheLobbyReloadsOnIt()
 		{
 			WebServer server = Player.EnterLobby();
