@@ -306,6 +306,8 @@ public partial class TeamManagerment : MonoBehaviour
 		// Clears the selection on the tab being left, which runs before SelectTab changes
 		// m_nSelectTab.
 		clearSelectCard(m_nSelectTab);
+		m_SelectData[0].Clear();
+		m_SelectData[1].Clear();
 		SelectTab(nTabType);
 
 		m_TabSound = false;
