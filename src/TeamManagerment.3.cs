@@ -202,6 +202,7 @@ public partial class TeamManagerment : MonoBehaviour
 
             if (bStaff)
             {
+                m_SelectData[1].Clear();
 
                 // Only cheer cards below 910000 pair with the lineup cheer, and only when that
                 // slot holds a card (serial_idx above 0).
