@@ -218,8 +218,8 @@ public partial class TeamManagerment : MonoBehaviour
 				setProgressAdd( m_Bat_gage,0, (int)(pow1 - pow2));
 				setProgressAdd( m_Bat_gage,1, (int)(contact - contact2));
 				setProgressAdd( m_Bat_gage,2, (int)(speed - speed2));
-				setProgressAdd( m_Bat_gage,3, (int)(fielding - fielding2));
-				setProgressAdd( m_Bat_gage,4, (int)(throwing - throwing2));
+				setProgressAdd( m_Bat_gage,3, (int)(throwing - throwing2));
+				setProgressAdd( m_Bat_gage,4, (int)(fielding - fielding2));
 			}
 			else
 			{
@@ -406,6 +406,11 @@ public partial class TeamManagerment : MonoBehaviour
 				setProgressAdd( m_Pit_gage,0, fire - adam);
 				setProgressAdd( m_Pit_gage,1, fire1 - adam1);
 
+				for( i = 2 ; i < 8 ; i++)
+				{
+					m_PitAddState[i].alpha = 0;
+				}
+
 				for( i = 0 ; i < m_SelectData[0].pPit.balltype_count ; i++)
 				{
 					for( n = 0 ; n < m_SelectData[1].pPit.balltype_count ; n++)
@@ -471,7 +476,7 @@ public partial class TeamManagerment : MonoBehaviour
 						m_PitAddState[1].alpha = 1;
 						m_PitAddState[1].text = getAddString( (int)(fPow - m_SelectData[0].pPit.cont));
 
-						m_Pit_gage[i+2,0].width = (int)fPow;
+						m_Pit_gage[i+2,0].width = (int)(Database.GetInstance().m_stParameter.stBatterParam.position_penalty/100f * m_SelectData[0].pPit.ball[i].stat);
 						m_Pit_gage[i+2,2].width = m_SelectData[0].pPit.ball[i].stat;
 					}
 				}
