@@ -252,12 +252,12 @@ public partial class TeamManagerment : MonoBehaviour
 			
 			Net_Data.GetInstance().m_stLineUpChange1.nLineUpSerial = tempPit1.serial_idx;
 			Net_Data.GetInstance().m_stLineUpChange1.nLineUpSlot = _Lslot2;
-			Net_Data.GetInstance().m_stLineUpChange1.nLineUpPosition = getPitPosition(_Lslot1);
+			Net_Data.GetInstance().m_stLineUpChange1.nLineUpPosition = getPitPosition(_Lslot2);
 			Net_Data.GetInstance().m_stLineUpChange1.nLineUpStarting = 1;
 
 			Net_Data.GetInstance().m_stLineUpChange2.nLineUpSerial = tempPit2.serial_idx;
 			Net_Data.GetInstance().m_stLineUpChange2.nLineUpSlot = _Lslot1;
-			Net_Data.GetInstance().m_stLineUpChange2.nLineUpPosition = getPitPosition(_Lslot2);
+			Net_Data.GetInstance().m_stLineUpChange2.nLineUpPosition = getPitPosition(_Lslot1);
 			Net_Data.GetInstance().m_stLineUpChange2.nLineUpStarting = 1;
 			
 		}

@@ -96,6 +96,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheOrderButtonSendsEachSwappedPitcherWithTheRoleOfTheSlotItEnters()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				LitJson.JsonData order = null;
+				Player.NoExceptions(() => {
+					OpenTeam(lobby);
+					// The first starter picked twice (held), the closer once, then the order button.
+					lobby.Tap(Team + "1.tab");
+					lobby.Tap(Team + "m_pGrid2/0/0");
+					lobby.Tap(Team + "m_pGrid2/0/0");
+					lobby.Tap(Team + "m_pGrid2/9/9");
+					lobby.Tap(Team + "btnPosChange");
+					order = lobby.Sent(EnumList.eWEBCOMM.GAME_LINEUPCHANGE);
+				});
+				// The starter goes to the closer's slot as closer (12), the closer to the first slot as starter (10).
+				Assert.Equal(9, (int)order["line_up_slot1"]);
+				Assert.Equal(12, (int)order["position1"]);
+				Assert.Equal(0, (int)order["line_up_slot2"]);
+				Assert.Equal(10, (int)order["position2"]);
+			}
+		}
+
+		[Fact]
 		public void TheAutoLineUpPopupsYesBringsTheBetterOwnedCardIntoTheLineUp()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
