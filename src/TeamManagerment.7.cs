@@ -68,7 +68,7 @@ public partial class TeamManagerment : MonoBehaviour
             if (i >= 8) { continue; }
             // Old line sprites are destroyed and new ones made on every redraw, so repeated
             // redraws do not stack duplicate lines.
-            DestroyImmediate(m_LineObj[0][i]);
+            if (m_LineObj[0][i] != null) DestroyImmediate(m_LineObj[0][i].gameObject);
             m_LineObj[0][i] = ((GameObject)Instantiate(m_pLinePrefabs, transform.position, transform.rotation)).GetComponent<UISprite>();
             m_LineObj[0][i].transform.parent = m_pGraphPage[0].transform;
             m_LineObj[0][i].transform.localScale = Vector3.one;
@@ -84,7 +84,7 @@ public partial class TeamManagerment : MonoBehaviour
             pointColorSet(m_Point[1][i], PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[i].grade);
 
             if (i >= 9) { continue; }
-            DestroyImmediate(m_LineObj[1][i]);
+            if (m_LineObj[1][i] != null) DestroyImmediate(m_LineObj[1][i].gameObject);
             m_LineObj[1][i] = ((GameObject)Instantiate(m_pLinePrefabs, transform.position, transform.rotation)).GetComponent<UISprite>();
             m_LineObj[1][i].transform.parent = m_pGraphPage[1].transform;
             m_LineObj[1][i].transform.localScale = Vector3.one;
@@ -117,7 +117,7 @@ public partial class TeamManagerment : MonoBehaviour
 
                 // The sixth staff slot (index 5) has no following point, so it gets no line.
                 if (i >= 5) { continue; }
-                DestroyImmediate(m_LineObj[2][i]);
+                if (m_LineObj[2][i] != null) DestroyImmediate(m_LineObj[2][i].gameObject);
                 m_LineObj[2][i] = ((GameObject)Instantiate(m_pLinePrefabs, transform.position, transform.rotation)).GetComponent<UISprite>();
                 m_LineObj[2][i].transform.parent = m_pGraphPage[2].transform;
                 m_LineObj[2][i].transform.localScale = Vector3.one;
