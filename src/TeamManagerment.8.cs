@@ -120,14 +120,19 @@ public partial class TeamManagerment : MonoBehaviour
 				pData.pHave.exp			= backUp_BInfo.exp;
 				pData.pHave.addPersent	= backUp_BInfo.addPersent;
 
-				// Only equipment slots with a positive index are copied. Slots the outgoing card
-				// has empty keep whatever the reused pHave already held.
+				// Equipment slots with a positive index are copied as equipped. Slots the outgoing
+				// card has empty are copied as empty, so the reused pHave keeps none of its old entries.
 				for(j=0; j<6; j++)
 				{	
 					if(backUp_BInfo.m_equipData_new.nIndex [j] > 0)
 					{
 						int idx = backUp_BInfo.m_equipData_new.nIndex [j];
 						pData.pHave.equip_Index[j] = idx;
+						pData.pHave.equip_serial[j] = backUp_BInfo.m_equipData_new.serial[j];
+					}
+					else
+					{
+						pData.pHave.equip_Index[j] = backUp_BInfo.m_equipData_new.nIndex [j];
 						pData.pHave.equip_serial[j] = backUp_BInfo.m_equipData_new.serial[j];
 					}
 				}
@@ -266,6 +271,11 @@ public partial class TeamManagerment : MonoBehaviour
 					{
 						int idx = backUp_PInfo.m_equipData_new.nIndex [j];
 						pData.pHave.equip_Index[j] = idx;
+						pData.pHave.equip_serial[j] = backUp_PInfo.m_equipData_new.serial[j];
+					}
+					else
+					{
+						pData.pHave.equip_Index[j] = backUp_PInfo.m_equipData_new.nIndex [j];
 						pData.pHave.equip_serial[j] = backUp_PInfo.m_equipData_new.serial[j];
 					}
 				}
