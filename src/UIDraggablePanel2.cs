@@ -486,7 +486,7 @@ public class UIDraggablePanel2 : UIScrollView
             DestroyImmediate(item.Target);
         }
         // 스크롤을 Head -> Tail 로 그린 상황
-        else if (item == tail || (this.Tail.Index >= this.ItemCount - 1))
+        else if (this.Head.Index > 0 && (item == tail || (this.Tail.Index >= this.ItemCount - 1)))
         {
             // 노드 관리 정상화
             this.Head.Prev = item;
