@@ -14,14 +14,14 @@ public class UI_MiddlePurpose : MonoBehaviour
 
     private static UI_MiddlePurpose pInstance = null;
     /// <summary>
-    /// Before Start has run this makes a MonoBehaviour with new, which Unity does not attach to any
-    /// object.
+    /// Before Start has run this looks up the component that is attached to an object in the
+    /// scene.
     /// </summary>
     public static UI_MiddlePurpose GetInstance()
     {
         if (pInstance == null)
         {
-            pInstance = new UI_MiddlePurpose();
+            pInstance = FindObjectOfType<UI_MiddlePurpose>();
         }
         return pInstance;
     }
