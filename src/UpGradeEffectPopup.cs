@@ -100,9 +100,8 @@ public class UpGradeEffectPopup : MonoBehaviour
 		m_Text[3].text=string.Empty;
 		m_RetryPriceType[0].spriteName = m_RetryPriceType[1].spriteName = m_RetryPriceType[2].spriteName = CB_Util.GetInstance().Get_PriceType(m_nRetryPirceType);
 
-		// Sale percent is scaled and cast to int before multiplying, so any percent below 100 adds
-		// nothing: 1000 with 30 gives 1000 + 1000 * 0 = 1000.
-		int nPrice = m_nRetryPirce_01 + m_nRetryPirce_01 * (int)(m_nRetrySailPur_01 * 0.01f);
+		// Sale percent is taken off the base price: 1000 with 30 gives 1000 - 1000 * 30 / 100 = 700.
+		int nPrice = m_nRetryPirce_01 - m_nRetryPirce_01 * m_nRetrySailPur_01 / 100;
 		if (nPrice > 0)
 		{
 			m_RetryPrice[0].text = Utility.ChangeStringCommaFormat(nPrice.ToString());
@@ -420,8 +419,8 @@ public class UpGradeEffectPopup : MonoBehaviour
 			DrawPlayerCard.GetInstance().DrawPitcherCard(pitcher[nRetryCnt], m_AddCard[nRetryCnt].transform, null, 0, true, false);		
 		}
 		
-		// Later retries use the second price pair, with the same integer sale truncation as Init.
-		int nPrice = m_nRetryPirce_02 + m_nRetryPirce_02 * (int)(m_nRetrySailPur_02 * 0.01f);
+		// Later retries use the second price pair, with the same sale discount as Init.
+		int nPrice = m_nRetryPirce_02 - m_nRetryPirce_02 * m_nRetrySailPur_02 / 100;
 		if (nPrice > 0)
 		{
 			m_RetryPrice[0].text = Utility.ChangeStringCommaFormat(nPrice.ToString());
