@@ -726,10 +726,10 @@ public class HomerunBattleModePage : MonoBehaviour
 
 	private int GetBatterUniformValue(bool _pow)
 	{
-		int num = 0;
+		int num = -1;
 		int i;
-		// If no uniform entry matches the equipped uniform, num stays 0 and entry 0's values are
-		// read. An empty m_stHomerunUniform list would throw at the index below.
+		// If no uniform entry matches the equipped uniform (none worn included), num stays -1 and
+		// there is no bonus.
 		for (i = 0; i < Network_Web.Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
 		{
 			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[i].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
@@ -737,6 +737,10 @@ public class HomerunBattleModePage : MonoBehaviour
 				num = i;
 				break;
 			}
+		}
+		if (num < 0)
+		{
+			return 0;
 		}
 		// Value type 9 gives a flat pow bonus and type 10 gives a flat con bonus. Slot 1 is
 		// checked before slot 2, and the first match wins.

@@ -397,7 +397,7 @@ namespace Util
             string _context = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text9");
            
             int i = 0;    
-            int z=0;
+            int z=-1;
             if (_uniform - 1 > -1)
             {
                 for (i = 0; i < Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
@@ -409,7 +409,7 @@ namespace Util
                     }
                         
                 }
-                if (Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_OFFENSIVE)
+                if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_OFFENSIVE)
                 {
                     pow = Net_Data.GetInstance().m_stHomerunUniform[z].nValue1;
                     if (day_wh > 1f)
@@ -421,7 +421,7 @@ namespace Util
                         _powtext = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text12");
                     }
                 }
-                else if (Net_Data.GetInstance().m_stHomerunUniform[z].nValueType2 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_OFFENSIVE)
+                else if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType2 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_OFFENSIVE)
                 {
                     pow = Net_Data.GetInstance().m_stHomerunUniform[z].nValue2;
                     if (day_wh > 1f)
@@ -434,7 +434,7 @@ namespace Util
                     }
                 }
 
-                if (Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_BATTING)
+                if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_BATTING)
                 {
                     con = Net_Data.GetInstance().m_stHomerunUniform[z].nValue1;
                     if (day_wh > 1f)
@@ -446,7 +446,7 @@ namespace Util
                         _context = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text12");
                     }
                 }
-                else if (Net_Data.GetInstance().m_stHomerunUniform[z].nValueType2 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_BATTING)
+                else if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType2 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_BATTING)
                 {
                     con = Net_Data.GetInstance().m_stHomerunUniform[z].nValue2;
                     if (day_wh > 1f)
@@ -462,7 +462,7 @@ namespace Util
             
             int nPower = (int)((float)_batpow * day_wh - (float)_batpow) + pow;
             int nContact = (int)((float)_batcon * day_wh - (float)_batcon) + con;
-            if (Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == 15 && day_wh <= 1f)
+            if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == 15 && day_wh <= 1f)
             {
                 float item_sc = 1f + ((float)Net_Data.GetInstance().m_stHomerunUniform[z].nValue1) * 0.01f;
                 nPower = (int)((float)_batpow * item_sc - (float)_batpow);
@@ -892,8 +892,8 @@ namespace Util
         public static void lineIntersect(int p0_x0, int p0_y0, int p0_x1, int p0_y1,
         int p1_x0, int p1_y0, int p1_x1, int p1_y1, ref int outX, ref int outY)
         {
-            outX = ((p0_y1 - p0_x0 * (p0_y1 - p0_y0) / (p0_x1 - p0_x0) - (p1_y1 - p1_x0 * (p1_y1 - p0_y0) / (p1_x1 - p1_x0))) / ((p0_y1 - p0_y0) / (p0_x1 - p0_x0) * -1 - (p1_y1 - p1_y0) / (p1_x1 - p1_x0) * -1));
-            outY = (p0_y1 - p0_x0 * (p0_y1 - p0_y0) / (p0_x1 - p0_x0) + (p0_y1 - p0_y0) * outX / (p0_x1 - p0_x0));
+            outX = ((p0_y0 - p0_x0 * (p0_y1 - p0_y0) / (p0_x1 - p0_x0) - (p1_y0 - p1_x0 * (p1_y1 - p1_y0) / (p1_x1 - p1_x0))) / ((p0_y1 - p0_y0) / (p0_x1 - p0_x0) * -1 - (p1_y1 - p1_y0) / (p1_x1 - p1_x0) * -1));
+            outY = (p0_y0 - p0_x0 * (p0_y1 - p0_y0) / (p0_x1 - p0_x0) + (p0_y1 - p0_y0) * outX / (p0_x1 - p0_x0));
         }
 
         public static bool Intersect(float x_1, float y_1, float x_2, float y_2, float dx, float dy)
