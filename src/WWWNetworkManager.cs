@@ -184,6 +184,7 @@ public class WWWNetworkManager : MonoBehaviour
 			}
 			
 			yield return new WaitForSeconds (1f);
+			sendWWW = new WWW (sURL, wwwForm);
 		}
 		
 		if (bCallDelegateMainThread == false) {	// 호출한 스레드에서 바로 콜백을 호출시키는 경우.
