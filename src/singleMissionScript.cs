@@ -22,8 +22,8 @@ public class singleMissionScript : MonoBehaviour {
 
 	public void SettingMission() {
 		int MissionIndex = 1;
-		// At most 10 matching missions fit, and an eleventh match would overflow the array.
-		int[] tempIndex = new int[10];
+		// The array holds every mission that could match, and never fewer than 10 slots.
+		int[] tempIndex = new int[Mathf.Max(10, Data_Base.PlayerData.GetInstance().m_SingleMi.Count)];
 		int cnt = 0;
 		for(int i=0;i<Data_Base.PlayerData.GetInstance().m_SingleMi.Count;i++) {
 			if( Utility.G_GetInt(MatchManager.GetInstance().matchInfo.m_difficulty) == Data_Base.PlayerData.GetInstance().m_SingleMi[i].nLevel ) {
