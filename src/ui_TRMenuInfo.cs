@@ -589,9 +589,9 @@ public class ui_TRMenuInfo : MonoBehaviour {
 			component.text = "x3";
 			break;
 		}
-		// Adds (speed - 1) to timeScale on top of its current value, e.g. x3 adds 2. Callers must
-		// remove the old bonus first, or it stacks.
-		Time.timeScale += (float)((byte)(this.m_eGameSpeed - 1));
+		// Swaps the stored speed's bonus in timeScale for (speed - 1), e.g. x3 adds 2 over the
+		// base.
+		Time.timeScale = Time.timeScale - Utility.G_GetFloat(MatchManager.GetInstance().m_BasicGameSpeed) + (float)((byte)this.m_eGameSpeed);
 		Utility.G_SetFloat(MatchManager.GetInstance().m_BasicGameSpeed, (byte)this.m_eGameSpeed);
 		if (!Director.MenuDirector.GetInstance().m_bChallengeMode)
 		{
