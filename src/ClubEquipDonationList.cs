@@ -44,10 +44,8 @@ public class ClubEquipDonationList : UIReuseScrollViewItem
 		{
 			m_EquipOBJ = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/EquipItemList");
 			m_EquipCard = m_EquipOBJ.GetComponent<EquipCard>();
-			m_EquipCard.InitWearCard_new(gameObject, 0, 0, false, cuData.m_nEquipIndex);
 		}
-		else
-			m_EquipCard.InitWearCard_new(gameObject, 0, 0, false, cuData.m_nEquipIndex);
+		m_EquipCard.InitWearCard_new(gameObject, 0, 0, false, cuData.m_nEquipIndex);
 	}
 
 	public void CallBack_select()

@@ -179,14 +179,7 @@ public class HaveItemList : MonoBehaviour
 	public void InitEmptyHaveCard()
 	{
 		this.m_Panel[0].SetActive(true);
-		if (this.m_RewardCard[0] != null)
-		{
-			this.m_RewardCard[0].gameObject.SetActive(false);
-		}
-		if (this.m_RewardCard[1] != null)
-		{
-			this.m_RewardCard[1].gameObject.SetActive(false);
-		}
+		this.HideRewardCards();
 		this.m_Panel[1].SetActive(false);
 		this.m_nName[0] = -1;
 		this.m_nName[1] = -1;
@@ -196,9 +189,8 @@ public class HaveItemList : MonoBehaviour
 		this.m_Select[1].SetActive(false);
 	}
 
-	public void InitEmptyHaveItem()
+	private void HideRewardCards()
 	{
-		this.m_Panel[0].SetActive(true);
 		if (this.m_RewardCard[0] != null)
 		{
 			this.m_RewardCard[0].gameObject.SetActive(false);
@@ -207,6 +199,12 @@ public class HaveItemList : MonoBehaviour
 		{
 			this.m_RewardCard[1].gameObject.SetActive(false);
 		}
+	}
+
+	public void InitEmptyHaveItem()
+	{
+		this.m_Panel[0].SetActive(true);
+		this.HideRewardCards();
 		this.m_Panel[1].SetActive(false);
 		this.m_nName[0] = -1;
 		this.m_nName[1] = -1;

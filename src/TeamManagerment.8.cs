@@ -120,21 +120,12 @@ public partial class TeamManagerment : MonoBehaviour
 				pData.pHave.exp			= backUp_BInfo.exp;
 				pData.pHave.addPersent	= backUp_BInfo.addPersent;
 
-				// Equipment slots with a positive index are copied as equipped. Slots the outgoing
-				// card has empty are copied as empty, so the reused pHave keeps none of its old entries.
+				// Every equipment slot is copied, empty ones too, so the reused pHave keeps none of
+				// its old entries.
 				for(j=0; j<6; j++)
 				{	
-					if(backUp_BInfo.m_equipData_new.nIndex [j] > 0)
-					{
-						int idx = backUp_BInfo.m_equipData_new.nIndex [j];
-						pData.pHave.equip_Index[j] = idx;
-						pData.pHave.equip_serial[j] = backUp_BInfo.m_equipData_new.serial[j];
-					}
-					else
-					{
-						pData.pHave.equip_Index[j] = backUp_BInfo.m_equipData_new.nIndex [j];
-						pData.pHave.equip_serial[j] = backUp_BInfo.m_equipData_new.serial[j];
-					}
+					pData.pHave.equip_Index[j] = backUp_BInfo.m_equipData_new.nIndex [j];
+					pData.pHave.equip_serial[j] = backUp_BInfo.m_equipData_new.serial[j];
 				}
 
 				// Written back by index so the owned-list entry stays at the same position.
@@ -267,17 +258,8 @@ public partial class TeamManagerment : MonoBehaviour
 
 				for(j=0; j<6; j++)
 				{	
-					if( backUp_PInfo.m_equipData_new.nIndex [j] > 0)
-					{
-						int idx = backUp_PInfo.m_equipData_new.nIndex [j];
-						pData.pHave.equip_Index[j] = idx;
-						pData.pHave.equip_serial[j] = backUp_PInfo.m_equipData_new.serial[j];
-					}
-					else
-					{
-						pData.pHave.equip_Index[j] = backUp_PInfo.m_equipData_new.nIndex [j];
-						pData.pHave.equip_serial[j] = backUp_PInfo.m_equipData_new.serial[j];
-					}
+					pData.pHave.equip_Index[j] = backUp_PInfo.m_equipData_new.nIndex [j];
+					pData.pHave.equip_serial[j] = backUp_PInfo.m_equipData_new.serial[j];
 				}
 
 				TeamData.GetInstance().m_HaveList[1][nSlotidx] = pData;	
