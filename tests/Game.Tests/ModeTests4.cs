@@ -87,7 +87,8 @@ namespace Game.Tests
 					Player.NoExceptions(() => {
 						Player.Tap("btnModeVS");
 						Player.Tap("btnInnerNormalVS");
-						Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_ModeShop/m_ShopItem/m_ItemObj2") != null && !Player.Locked, 6f));
+						Assert.True(Player.RunUntil(() => GameObject.Find("SeasonBattleModePage(Clone)/m_ModeShop/m_ShopItem/m_ItemObj2") != null && !Player.Locked
+							&& SeasonBattleModePage.GetInstance().m_bPageIniti, 6f));
 						Player.Tap("m_ShopItem/m_ItemObj2");
 						Player.Tap("Frame_Top/btnReturn");
 						Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.LOBBY, 6f));

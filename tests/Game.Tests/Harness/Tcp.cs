@@ -71,9 +71,18 @@ namespace Game.Tests
 			return Battle.Frame(Network.E_TCPPACKET.COMM_CS_LOGIN, body);
 		}
 
+		/// <summary>Packets of other kinds read past on a socket, kept for a later read (a chat socket's and a battle socket's replies come in either order).</summary>
+		static readonly System.Collections.Generic.List<System.Tuple<Socket, byte[]>> s_Passed = new System.Collections.Generic.List<System.Tuple<Socket, byte[]>>();
+
 		/// <summary>The body of the first packet of that kind the server sends to a socket of the test's own, within three seconds.</summary>
 		public static byte[] Read(Socket socket, Network.E_TCPPACKET message)
 		{
+			System.Tuple<Socket, byte[]> passed = s_Passed.Find(p => p.Item1 == socket && Network.CTCPSocket.GetPacketMessage(p.Item2) == (short)message);
+			if (passed != null)
+			{
+				s_Passed.Remove(passed);
+				return Network.CTCPSocket.GetBody(passed.Item2);
+			}
 			socket.ReceiveTimeout = 3000;
 			byte[] header = new byte[Network.CTCPSocket.PACKETHEADER_LENGTH];
 			while (true)
@@ -84,6 +93,7 @@ namespace Game.Tests
 				Fill(socket, packet, header.Length);
 				if (Network.CTCPSocket.GetPacketMessage(packet) == (short)message)
 					return Network.CTCPSocket.GetBody(packet);
+				s_Passed.Add(System.Tuple.Create(socket, packet));
 			}
 		}
 
