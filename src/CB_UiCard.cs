@@ -383,10 +383,9 @@ public class CB_UiCard : MonoBehaviour {
 		if(_isview)
 		{
 			actionobj.SetActive(_isview);			
-			// The position is set before re-parenting. Because Unity keeps world position when the
-			// parent changes, pos is interpreted in the old parent's space.
-			actionobj.transform.localPosition = pos;
+			// Re-parented first, so pos is in the new parent's space.
 			actionobj.transform.parent = tran;
+			actionobj.transform.localPosition = pos;
 		}
 		else
 			actionobj.SetActive(_isview);	
