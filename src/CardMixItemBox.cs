@@ -52,8 +52,8 @@ public class CardMixItemBox : MonoBehaviour
 
 	public void SetItemList()
 	{
-		// The arrays are created and the choices cleared only on the first call. Later opens keep
-		// the earlier choice.
+		// The arrays are created and the choices cleared only on the first call. Later opens take
+		// the choice from the stored serial, as the slots may have moved.
 		if (!this.m_bStart)
 		{
 			this.m_nIndex1 = new int[4];
@@ -127,6 +127,7 @@ public class CardMixItemBox : MonoBehaviour
 			this.m_List2[k].SetActive(false);
 		}
 		this.m_List1[0].SetActive(false);
+		this.m_nSelect1 = -1;
 		// -1 means no serial is stored. Otherwise the preview is redrawn from the item whose
 		// serial matches, and its slot gets the cover.
 		if (Network_Web.Net_Data.GetInstance().m_MixItemSerial1 != -1L)
@@ -144,11 +145,13 @@ public class CardMixItemBox : MonoBehaviour
 					text = string.Format("{0}", Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[this.m_nIndex1[l]].nCount);
 					this.m_ListCount1[0].text = text;
 					this.m_ListCover1[l + 1].gameObject.SetActive(true);
+					this.m_nSelect1 = l + 1;
 					break;
 				}
 			}
 		}
 		this.m_List2[0].SetActive(false);
+		this.m_nSelect2 = -1;
 		if (Network_Web.Net_Data.GetInstance().m_MixItemSerial2 != -1L)
 		{
 			for (int m = 0; m < num2 - 1; m++)
@@ -163,12 +166,13 @@ public class CardMixItemBox : MonoBehaviour
 					text = string.Format("{0}", Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[this.m_nIndex2[m]].nCount);
 					this.m_ListCount2[0].text = text;
 					this.m_ListCover2[m + 1].gameObject.SetActive(true);
+					this.m_nSelect2 = m + 1;
 					break;
 				}
 			}
 		}
-		// Runs after the serial check, so a choice kept in m_nSelect1 overwrites the preview. If
-		// there is no choice, these calls return without change.
+		// Runs after the serial check, which set the choice to the stored serial's slot. If there is
+		// no choice, these calls return without change.
 		this.DrawSaveCard();
 		this.DrawLuckyCard();
 	}
