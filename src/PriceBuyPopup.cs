@@ -328,7 +328,7 @@ public class PriceBuyPopup : MonoBehaviour
 			if(index == m_nMaguSelect)
 			{
 				
-				m_MaguCard[slot].DrawShopCard(5, index, 0, this.gameObject, null);
+				m_MaguCard[slot].DrawShopCard(5, m_nMagu[index], 0, this.gameObject, null);
 				m_Select[0] = m_MaguCard[slot].Get_Cover();
 				if(m_Select[0] != null)
 				{
@@ -338,7 +338,7 @@ public class PriceBuyPopup : MonoBehaviour
 			}
 			else
 			{
-				m_MaguCard[slot].DrawShopCard(5, index, 0, this.gameObject, null);
+				m_MaguCard[slot].DrawShopCard(5, m_nMagu[index], 0, this.gameObject, null);
 				m_MaguCard[slot].Get_Cover().SetActive(false);
 			}
 			
@@ -384,24 +384,24 @@ public class PriceBuyPopup : MonoBehaviour
 		// bonus amount or a fixed line is shown.
 		if(Net_Data.GetInstance().m_nEventBuyCheck == 1)
 		{
-			if(GunyCashData.GetInstance().m_stCashPurchaseList[index].nBounusCash > 0)
+			if(GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[index]].nBounusCash > 0)
 			{
 				m_NameDesc[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("novemberevent_text1", 
-					Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[index].nCash))
-					, GunyCashData.GetInstance().m_stCashPurchaseList[index].nBounusCash);
+					Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[index]].nCash))
+					, GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[index]].nBounusCash);
 			}
 			else
 			{
 				m_NameDesc[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("novemberevent_text3", 
-					Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[index].nCash)));				
+					Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[index]].nCash)));				
 			}
 		}
 		else
 		{
-			if(GunyCashData.GetInstance().m_stCashPurchaseList[index].nBounusCash > 0)
+			if(GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[index]].nBounusCash > 0)
 			{
 				m_NameDesc[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("novemberevent_text5", 
-					GunyCashData.GetInstance().m_stCashPurchaseList[index].nBounusCash);
+					GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[index]].nBounusCash);
 			}
 			else
 			{
@@ -415,12 +415,12 @@ public class PriceBuyPopup : MonoBehaviour
 		if(m_bStart && !m_bTabSound)
 			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_24);
 
-		m_NameDesc[0].text = String.Format(BpTextResourceManager.GetInstance().GetStringWithKey("BUY_MAGUBALL_TEXT1"), Utility.ChangeStringCommaFormat( GunyCashData.GetInstance().m_stCashPurchaseList[index].nCash.ToString()));
+		m_NameDesc[0].text = String.Format(BpTextResourceManager.GetInstance().GetStringWithKey("BUY_MAGUBALL_TEXT1"), Utility.ChangeStringCommaFormat( GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[index]].nCash.ToString()));
 
 		MaguDesc(index);
 		// Ball prices are real-money amounts, formatted with GetPriceString rather than as a plain
 		// comma count.
-		m_Price.text = Utility.GetPriceString(GunyCashData.GetInstance().m_stCashPurchaseList[index].nPrice);
+		m_Price.text = Utility.GetPriceString(GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[index]].nPrice);
 		m_PriceType.spriteName = CB_Util.GetInstance().Get_PriceType(3);
 
 		m_nMaguSelect = index;
@@ -650,31 +650,31 @@ public class PriceBuyPopup : MonoBehaviour
 		switch(m_nSelectTab)
 		{
 		case 0:
-			nMagu = GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nPrice;
+			nMagu = GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nPrice;
 			eType = 3;
 
 			if(Net_Data.GetInstance().m_nEventBuyCheck == 1)
 			{
-				if(GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nBounusCash <= 0)
+				if(GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nBounusCash <= 0)
 				{
 					strButton = BpTextResourceManager.GetInstance().GetStringWithKey("novemberevent_text4", 
-						Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nCash))
-						, Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nCash*2)));
+						Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nCash))
+						, Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nCash*2)));
 				}
 				else
 				{
 					strButton = BpTextResourceManager.GetInstance().GetStringWithKey("novemberevent_text2", 
-						Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nCash))
-						, GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nBounusCash
-						, Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nCash*2 + GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nBounusCash)));	
+						Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nCash))
+						, GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nBounusCash
+						, Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nCash*2 + GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nBounusCash)));	
 				}
 			}
 			else
 			{
-				if(GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nBounusCash > 0)
+				if(GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nBounusCash > 0)
 				{
 					strButton = BpTextResourceManager.GetInstance().GetStringWithKey("novemberevent_text5", 
-						GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nBounusCash);
+						GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nBounusCash);
 				}
 				else
 				{
@@ -683,7 +683,7 @@ public class PriceBuyPopup : MonoBehaviour
 			}
 
 			strContent = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text18",
-			                                                                  Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMaguSelect].nCash)));
+			                                                                  Utility.ChangeStringCommaFormat(string.Format("{0}", GunyCashData.GetInstance().m_stCashPurchaseList[m_nMagu[m_nMaguSelect]].nCash)));
 			BuyEvent(1);
 			break;
 		case 1:

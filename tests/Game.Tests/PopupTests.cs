@@ -121,6 +121,35 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>A free entry ahead in the cash list: the cash tab's first row shows the price of the goods its buy button buys.</summary>
+		[Fact]
+		public void TheCashTabShowsThePriceOfTheGoodsItsBuyButtonBuys()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new ShopTests3.Lobby(server))
+			{
+				SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
+				server.Answer(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST, "\"cash_list\":[[1,0,0,0,\"free\",0],[2,500,50,5500,\"cash_500\",0]],\"guny_list\":[[1,10,5000,1,0]],\"bat_list\":[[1,10,5,1,0]],\"event_buy\":0");
+				Net_Data data = Net_Data.GetInstance();
+				data.m_bCash_Btn_Flag = false;
+				Player.NoExceptions(() => {
+					Util.PopupBox.GetInstance().DeletePopupAll();
+					GameObject.Find("btnCashBuy").SendMessage("OnClick");
+					Assert.True(Player.RunUntil(() => PriceBuyPopup.GetInstance() != null, 10f));
+					StartupScene.Frames(1);
+					GameObject prices = PriceBuyPopup.GetInstance().gameObject;
+					Assert.Equal("5,500", prices.transform.Find("m_Price").GetComponent<UILabel>().text);
+					data.m_strExchangeKey = string.Empty;
+					prices.transform.Find("BuyBtn").SendMessage("OnClick");
+					Notice().transform.Find("btn_ok").SendMessage("OnClick");
+					Assert.Equal("cash_500", data.m_strExchangeKey);
+					prices.transform.Find("CloseBtn").SendMessage("OnClick");
+					StartupScene.Frames(1);
+				});
+				data.SetButtonUnlock();
+			}
+		}
+
 		/// <summary>The unpaid notice the store's answer opens, with the buy buttons locked meanwhile.</summary>
 		static GameObject Notice()
 		{
