@@ -972,28 +972,33 @@ public class PriceBuyPopup : MonoBehaviour
 	/// </summary>
 	public void DiscountItem_Selling(int nKey)
 	{
+		// The cards are kept by recycled slot, each named by the list index it shows; the sold
+		// item's card is the one of that name, none when it is scrolled out of the list.
+		InappItem card = Array.Find(m_DiscountItemInfoList, c => c != null && c.name == nKey.ToString());
 		GunyCashData.GetInstance().m_stBargainSaleList[nKey].nQuantity--;
 		
 		if(GunyCashData.GetInstance().m_stBargainSaleList[nKey].nQuantity > 0)
 		{
-			m_DiscountItemInfoList[nKey].SetQuantity(GunyCashData.GetInstance().m_stBargainSaleList[nKey].nQuantity);
+			if(card != null)
+				card.SetQuantity(GunyCashData.GetInstance().m_stBargainSaleList[nKey].nQuantity);
 			SetQuantityLabel(GunyCashData.GetInstance().m_stBargainSaleList[nKey].nQuantity);
 		}
 		else
 		{
 			GunyCashData.GetInstance().m_stBargainSaleList[nKey].bEnable = false;
-			m_DiscountItemInfoList[nKey].CloseItem();
+			if(card != null)
+				card.CloseItem();
 			m_DiscountItem_BuyButton_Block.SetActive(true);
 			
 			//////List move
 			GunyCashData.GetInstance().m_stBargainSaleList.RemoveAt(nKey);
 			
-			// When items remain, the first card is selected and the list is rebuilt from the
+			// When items remain, the first item is selected and the list is rebuilt from the
 			// shortened list. When none remain, the view returns to the ball tab and the discount
 			// tab is hidden.
 			if( GunyCashData.GetInstance().m_stBargainSaleList.Count > 0 )
 			{
-				m_DiscountItemInfoList[0].OnClickInAppItem();
+				SpecialInfo(0);
 				InitMiddle_Special();
 			}
 			else
