@@ -536,7 +536,7 @@ public class HomerunShop_Uniform : MonoBehaviour
 		Net_Data.GetInstance().m_nHomerunEquipBuy[0] = Net_Data.GetInstance().m_stHomerunUniform[nSel].nIndex;
 		Net_Data.GetInstance().m_nHomerunEquipBuy[1] = (this.m_bUniformLock[nSel] ? 1 : 0);
 		// Second bonus suffix, e.g. ", <stat name> +5". It is dropped when nValueType2 is 0.
-		string item = string.Format(", {0} +{1}", szValueText[valueTypes[1]], Net_Data.GetInstance().m_stHomerunUniform[nSel].nValue2);
+		string item = string.Format(", {0} +{1}", szPriceText[valueTypes[1]], Net_Data.GetInstance().m_stHomerunUniform[nSel].nValue2);
 		if (valueTypes[1] == 0)
 		{
 			item = string.Empty;
@@ -660,9 +660,9 @@ public class HomerunShop_Uniform : MonoBehaviour
 	{
 		for (int i = 0; i < this.m_UniformObj.Length; i++)
 		{
-			// Every pooled slot must carry a "clip_NNNN" name, since a null entry or a differently
-			// named object throws here.
-			if (int.Parse(this.m_UniformObj[i].transform.name.Substring(5, 4)) == nNumber)
+			// A slot stays null when fewer than five uniforms are shown; every made one carries a
+			// "clip_NNNN" name.
+			if (this.m_UniformObj[i] != null && int.Parse(this.m_UniformObj[i].transform.name.Substring(5, 4)) == nNumber)
 			{
 				return this.m_UniformObj[i];
 			}
@@ -702,7 +702,10 @@ public class HomerunShop_Uniform : MonoBehaviour
 			}
 			for (int j = 0; j < this.m_UniformObj.Length; j++)
 			{
-				ObjectTools.findChild(this.m_UniformObj[j], "check", true).SetActive(false);
+				if (this.m_UniformObj[j] != null)
+				{
+					ObjectTools.findChild(this.m_UniformObj[j], "check", true).SetActive(false);
+				}
 			}
 			if (selectObject != null)
 			{
@@ -735,7 +738,10 @@ public class HomerunShop_Uniform : MonoBehaviour
 			}
 			for (int l = 0; l < this.m_UniformObj.Length; l++)
 			{
-				ObjectTools.findChild(this.m_UniformObj[l], "check", true).SetActive(false);
+				if (this.m_UniformObj[l] != null)
+				{
+					ObjectTools.findChild(this.m_UniformObj[l], "check", true).SetActive(false);
+				}
 			}
 			if (selectObject != null)
 			{
