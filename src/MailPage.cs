@@ -763,6 +763,7 @@ public class MailPage : MonoBehaviour
 						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, __text1, new PopupCtrl.SelectIconDelegate( OutsidItemBuy_Util.GetInstance().Fail_pSlot ));
 					}
 					
+					Indicator.GetInstance().Disabled();
 					return;
 				}
 			}
@@ -787,6 +788,7 @@ public class MailPage : MonoBehaviour
 						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, __text1 );
 					}
 
+					Indicator.GetInstance().Disabled();
 					return;
 				}
 			}

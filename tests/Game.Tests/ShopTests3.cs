@@ -123,6 +123,26 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>A social point gift tapped with the points at their cap: its popup shows, nothing is sent and the taps stay free.</summary>
+		[Fact]
+		public void ASocialPointGiftAtTheCapShowsItsPopupAndLeavesTheTapsFree()
+		{
+			using (WebServer server = Web.Start(true))
+			using (new Lobby(server))
+			{
+				server.Answer(EnumList.eWEBCOMM.MESSAGE_LIST, "\"gift_list\":[[3001,10,0,10,\"GM\",\"Social\",\"\",604800]]");
+				Player.NoExceptions(() => {
+					TapFor(server, "btnMail", EnumList.eWEBCOMM.MESSAGE_LIST);
+					UserInfo.GetInstance().m_stUserInfo.nSocialSlot = UserInfo.GetInstance().m_stUserInfo.nSocialPoint = 50;
+					Player.Tap("m_MailDrag4/Grid/0/m_Button");
+					StartupScene.Frames(2);
+				});
+				Assert.Contains(Util.PopupBox.GetInstance().m_PopupList, p => p.pObject.transform.Find("Desc")?.GetComponent<UILabel>().text == "Net_Recv_text50");
+				Assert.DoesNotContain(server.Requests, r => r.Key == WebServer.PathOf(EnumList.eWEBCOMM.MESSAGE_RECEIVE));
+				Assert.False(Player.Locked);
+			}
+		}
+
 		[Fact]
 		public void TheAttendanceBoxFreesTheTapsAndItsRetryReelsSendTheChoiceTaken()
 		{
