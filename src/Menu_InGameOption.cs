@@ -183,7 +183,7 @@ public class Menu_InGameOption : MonoBehaviour {
 		// Converts the slider to a 0 to 100 integer, cutting off the fraction. For example, 0.378
 		// becomes 37.
 		Database.GetInstance().m_stOption.nBackSound = (int)(m_sound_bg.value * 100);
-		Sound_Control.GetInstance().Set_EffectVolume(Database.GetInstance().m_stOption.nBackSound / 100.0f);
+		Sound_Control.GetInstance().Set_MusicVolume(Database.GetInstance().m_stOption.nBackSound / 100.0f);
 
 		Sound_Control.GetInstance().Play_MultySound (CM_SOUND.EFF02);
 
