@@ -273,7 +273,7 @@ public class WWWNetworkManager : MonoBehaviour
 	{	
 		strTemp = Util.Utility.Decode(strTemp);
 		yield return strTemp;
-		Data_Base.PlayerData.GetInstance().m_nCheckPit = strTemp.ToCharArray();
+		Data_Base.PlayerData.GetInstance().m_nCheckBat = strTemp.ToCharArray();
 	}	
 	
 	public void PlayerBookSet_Pit(string strTemp)
