@@ -61,9 +61,7 @@ namespace Data_Base
 				stSetDeck.def = m_pSetDeckData[arrayIndex];	arrayIndex++;
 				stSetDeck.cont = m_pSetDeckData[arrayIndex];	arrayIndex++;
 				stSetDeck.fast = m_pSetDeckData[arrayIndex];	arrayIndex++;
-				// The byte cast keeps only the low 8 bits of the sum. For example, seven stats of
-				// 40 add up to 280, which is stored as 24.
-				stSetDeck.total = (byte)(stSetDeck.pow+stSetDeck.con+stSetDeck.spd+stSetDeck.thro+stSetDeck.def+stSetDeck.cont+stSetDeck.fast);
+				stSetDeck.total = stSetDeck.pow+stSetDeck.con+stSetDeck.spd+stSetDeck.thro+stSetDeck.def+stSetDeck.cont+stSetDeck.fast;
 				
 				bool bSave = false;
 				// Only a flag byte of exactly 1 keeps the row. The byte is consumed either way.
@@ -716,11 +714,10 @@ namespace Data_Base
 				posList = Encoding.UTF8.GetString(readBuffer, arrayIndex, strCount);
 				arrayIndex += strCount;
 				
-				// The position is stored as the text "x,y,z". float.Parse uses the current
-				// culture, so a locale with a comma decimal separator reads these values
-				// differently.
+				// The position is stored as the text "x,y,z", read with the invariant culture.
 				string[] pos = posList.Split(',');
-				stChallenge.pos = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
+				System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.InvariantCulture;
+				stChallenge.pos = new Vector3(float.Parse(pos[0], ci), float.Parse(pos[1], ci), float.Parse(pos[2], ci));
 
 				stChallenge.get_cash = Utility.GetInstance().ByteToShort( readBuffer, arrayIndex );	arrayIndex += 2;
 

@@ -20,7 +20,7 @@ namespace Data_Base
         public byte def; // 수비
         public byte cont; // 송구
         public byte fast; // 구속
-        public byte total; // 종합
+        public int total; // 종합
 
         public int uniform; // 유니폼
         public int sort;

@@ -112,6 +112,40 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void ASetDecksTotalAboveTwoHundredFiftyFiveIsListedWhole()
+		{
+			PlayerData pd = PlayerData.GetInstance();
+			using (Lobby lobby = new Lobby())
+			{
+				byte[] shipped = pd.m_pSetDeckData;
+				try
+				{
+					// Each deck's seven stats (after its 349 bytes of index, teams, year, name and text) at 40: 280 in all.
+					pd.m_pSetDeckData = (byte[])shipped.Clone();
+					for (int row = 0; row < Util.Utility.GetInstance().ByteToShort(shipped, 0); row++)
+						for (int s = 0; s < 7; s++)
+							pd.m_pSetDeckData[2 + row * 365 + 349 + s] = 40;
+					pd.m_SetDeckList.Clear();
+					pd.SetSetDeckList();
+					SetdeckInfo popup = null;
+					Player.NoExceptions(() => {
+						lobby.Tap("Frame_Top/m_pSetDeck0");
+						popup = UnityEngine.Object.FindObjectOfType<SetdeckInfo>();
+						lobby.Tap(popup.name + "/btnMainSearch");
+						lobby.Tap(popup.name + "/m_Scroll/Grid/0/0.List");
+					});
+					Assert.Equal("[C8FB9E]280[-]", popup.m_Scroll.transform.Find("Grid/0/Label7").GetComponent<UILabel>().text);
+				}
+				finally
+				{
+					pd.m_pSetDeckData = shipped;
+					pd.m_SetDeckList.Clear();
+					pd.SetSetDeckList();
+				}
+			}
+		}
+
 		/// <summary>Lobby button, the select popup's first batter and its button: the upgrade popup on that tab.</summary>
 		internal static void OpenUpgrade(Lobby lobby, string strButton)
 		{
