@@ -24,7 +24,7 @@ public class AutoLineUpPopup : MonoBehaviour
 	private bool				m_bAutoBtn;
 	private int					m_nTeamCountMax;
 	private int					m_nYearCountMax;
-	private int					m_nMaxYear;
+	private int[]				m_nBookYear;
 	private List<int>			m_nTeamList = new List<int>();
 	private Texture[] 			m_TeamLogo;
 
@@ -107,9 +107,9 @@ public class AutoLineUpPopup : MonoBehaviour
 			m_TeamLogo[i] = AssetBundleManager.GetInstance().LoadAsset_Texture(SingleTeamData.GetInstance().m_stTeamInfo.TeamLogo(m_nTeamList[i] -1, true ));
 		}
 
-		// Newest book year + 1, so slot n shows m_nMaxYear - n: with a last book year of 2015,
-		// slot 1 shows 2015 and slot 2 shows 2014.
-		m_nMaxYear = stPlayerdata.m_BookYear[stPlayerdata.m_BookYear.Length -1] + 1;
+		// The book years with cards, oldest first, so slot n shows m_nBookYear[Length - n]: with book
+		// years 1982, 2013 and 2014, slot 1 shows 2014 and slot 3 shows 1982.
+		m_nBookYear = stPlayerdata.m_BookYear;
 	}
 	int Sort_TeamIndex(int st1, int st2)
 	{
@@ -157,14 +157,14 @@ public class AutoLineUpPopup : MonoBehaviour
 			
 			scr.transform.localScale = Vector3.one;
 
-			// Index 0 is the "all" entry; every other index counts back from the newest year.
+			// Index 0 is the "all" entry; every other index counts back from the newest book year.
 			if(index%m_nYearCountMax == 0)
 			{
 				scr.GetComponent<AutoLineUpData>().SetYear(BpTextResourceManager.GetInstance().GetStringWithKey("MissionPage_text19") , index );
 			}
 			else
 			{
-				scr.GetComponent<AutoLineUpData>().SetYear( string.Format("{0}", m_nMaxYear - index%m_nYearCountMax ), index  );
+				scr.GetComponent<AutoLineUpData>().SetYear( string.Format("{0}", m_nBookYear[m_nBookYear.Length - index%m_nYearCountMax] ), index  );
 			}
 			
 		}, 1f );
@@ -192,7 +192,7 @@ public class AutoLineUpPopup : MonoBehaviour
 		
 		// Saved team slot is client index + 1, so slot 0 becomes -1 meaning no team filter.
 		m_Teamidx = nTeamPos - 1;
-		m_Yearidx = (nYearPos == 0)? -1 : m_nMaxYear - nYearPos;
+		m_Yearidx = (nYearPos == 0)? -1 : m_nBookYear[m_nBookYear.Length - nYearPos];
 		
 		if( nTeamPos == 0 )
 		{
@@ -282,13 +282,13 @@ public class AutoLineUpPopup : MonoBehaviour
 		}
 		else
 		{
-			if( m_Yearidx != m_nMaxYear - idx%m_nYearCountMax)
+			if( m_Yearidx != m_nBookYear[m_nBookYear.Length - idx%m_nYearCountMax])
 			{
 				Sound_Control.GetInstance().Play_OneShot(CM_SOUND.MEFF_2_24);
 			}
 
-			m_SelectText[1].text = string.Format("{0}", m_nMaxYear - idx%m_nYearCountMax);
-			m_Yearidx = m_nMaxYear - idx%m_nYearCountMax;
+			m_SelectText[1].text = string.Format("{0}", m_nBookYear[m_nBookYear.Length - idx%m_nYearCountMax]);
+			m_Yearidx = m_nBookYear[m_nBookYear.Length - idx%m_nYearCountMax];
 		}
 		
 		if( int.Parse(obj.name) % m_nYearCountMax == 0 )
@@ -328,7 +328,7 @@ public class AutoLineUpPopup : MonoBehaviour
 			}
 			else
 			{
-				PlayerPrefs.SetInt("AutoLineUp_Year", m_nMaxYear - m_Yearidx);
+				PlayerPrefs.SetInt("AutoLineUp_Year", m_nBookYear.Length - Array.IndexOf(m_nBookYear, m_Yearidx));
 			}
 			
 			// The popup's GameObject name holds its PopupBox id.

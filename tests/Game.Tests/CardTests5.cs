@@ -151,6 +151,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheAutoLineUpPopupsYearsAreTheBookYearsWithCardsAndThePickedOneIsKept()
+		{
+			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			{
+				AutoLineUpPopup popup = null;
+				Player.NoExceptions(() => {
+					OpenTeam(lobby);
+					lobby.Tap(Team + "btnAutoLineUp");
+					popup = Object.FindObjectOfType<AutoLineUpPopup>();
+					Assert.True(Player.RunUntil(() => popup.transform.localPosition.x == 0f));
+				});
+				// The cards' years are 1982, 2013 and 2014: the third year is 1982, not the empty 2012.
+				GameObject row = popup.m_Scroll_year.Grid.transform.Find("3").gameObject;
+				Assert.Equal("1982", row.GetComponent<AutoLineUpData>().m_YearText.text);
+				popup.callbackYear(row);
+				Player.NoExceptions(() => lobby.Tap(popup.name + "/btnOK"));
+				Assert.Equal(1982, TeamManagerment.GetInstance().m_AutoLineUpYear);
+			}
+		}
+
+		[Fact]
 		public void TheCardInfoButtonOpensThePickedCardsUpgradePopupOnItsInfoTab()
 		{
 			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
