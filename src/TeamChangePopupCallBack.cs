@@ -8,7 +8,7 @@ public class TeamChangePopupCallBack : MonoBehaviour {
 	public GameObject		OkButton;
 	public UISprite			OkButtonSpirte;
 
-	private UISprite LogoBg;
+	internal UISprite LogoBg;
 
 	#region Singleton
 	public static TeamChangePopupCallBack pInstance = null;

@@ -74,6 +74,14 @@ public class TeamChangePopupLogo : UIReuseScrollViewItem
 			Logo.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(Data_Base.SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(tmp.ObjectIdx, true));
 
 			Idx = tmp.ObjectIdx;
+			// A recycled cell is highlighted only while it holds the team picked in this popup, and
+			// then the pick's highlight is this cell's, so the next pick clears it here.
+			TeamChangePopupCallBack pCallBack = TeamChangePopupCallBack.GetInstance();
+			bool bPicked = pCallBack.LogoBg != null && Idx == Data_Base.UserInfo.GetInstance().m_stUserInfo.nBuffTeamIdx;
+			UISprite bg = transform.FindChild("bg").GetComponent<UISprite>();
+			bg.spriteName = bPicked ? "common2_btn_green_new" : "common2_btn_green";
+			if(bPicked)
+				pCallBack.LogoBg = bg;
 		}
 	}
 
