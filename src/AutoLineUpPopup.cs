@@ -334,7 +334,7 @@ public class AutoLineUpPopup : MonoBehaviour
 			// The popup's GameObject name holds its PopupBox id.
 			PopupBox.GetInstance().DeletePopup( int.Parse(name) );
 			
-			TeamManagerment.GetInstance().SetAutoLineUpData(Database.GetInstance().GetTeamIndexClientToDB(m_Teamidx), m_Yearidx);
+			TeamManagerment.GetInstance().SetAutoLineUpData((m_Teamidx == -1)? -1 : Database.GetInstance().GetTeamIndexClientToDB(m_Teamidx), m_Yearidx);
 			TeamManagerment.GetInstance().CallBackAutoOk();
 		}
 	}

@@ -167,6 +167,8 @@ namespace Game.Tests
 				Assert.Equal("1982", row.GetComponent<AutoLineUpData>().m_YearText.text);
 				popup.callbackYear(row);
 				Player.NoExceptions(() => lobby.Tap(popup.name + "/btnOK"));
+				// (all teams: no team filter beside the year)
+				Assert.Equal(-1, TeamManagerment.GetInstance().m_AutoLineUpTeam);
 				Assert.Equal(1982, TeamManagerment.GetInstance().m_AutoLineUpYear);
 			}
 		}
