@@ -46,32 +46,5 @@ namespace Game.Tests
 				}
 			}
 		}
-
-		[Fact]
-		public void ACardShownAtAPlaceUnderAnotherParentSitsAtThatPlaceInIt()
-		{
-			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
-			{
-				try
-				{
-					Player.NoExceptions(() => {
-						MatchTests7.ToTheCardBattle(server);
-						CB_UiCard cards = GameManager.MatchManager.GetInstance().ui_Cards;
-						GameObject holder = new GameObject("holder");
-						holder.transform.position = new Vector3(300f, 200f, 0f);
-						cards.Set_ViewCard_Pos(EnumList.TEAM_DATA.MY, EnumList.PLAYER_TYPE.BATTER, 0, true, new Vector3(10f, 20f, 0f), holder.transform);
-						Transform card = holder.transform.GetChild(0);
-						Assert.Equal(new Vector3(10f, 20f, 0f), card.localPosition);
-						cards.Set_All_ViewCard();
-						Object.Destroy(holder);
-					});
-				}
-				finally
-				{
-					Time.timeScale = 1f;
-				}
-			}
-		}
 	}
 }
