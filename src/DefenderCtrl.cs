@@ -466,13 +466,13 @@ public class DefenderCtrl : BasePlayer {
         m_frameobj = baseBallManager.CDEFENDAI().Get_RunningFrame(transform.position, m_posObj, 0, m_Speed, 0, 0, (int)m_MoveType, -1);
         m_bArrive = false;
 
+        float speed = m_Speed;
         if (baseBallManager.CBALL().m_Ball.haveplayer == (int)m_Type)
         {
-            // The 10 % boost for the ball holder is written back into m_Speed, so it stays for
-            // later moves until Change_Setting sets the speed again.
-            m_Speed *= 1.1f;
+            // The ball holder runs this move 10 % faster; m_Speed itself stays as set.
+            speed *= 1.1f;
         }
-        InitMoveing(m_Speed);
+        InitMoveing(speed);
     }
 
     public void Set_Action(EnumList.DEF_ACTION _action, bool _bnext) {
@@ -1422,8 +1422,8 @@ public class DefenderCtrl : BasePlayer {
         time += 0.1f;
 
         int idx = baseBallManager.CDEFENDAI().Get_ActionPlayer((EnumList.DEF_ACTION)((int)EnumList.DEF_ACTION.HOME + (int)base1));
-        // idx comes from the cover lookup and can be −1 when no one covers that base.
-        if( !baseBallManager.CDEFENDER(idx).m_bArrive ) {
+        // idx comes from the cover lookup and is −1 when no one covers that base: no cover time is added.
+        if( idx != -1 && !baseBallManager.CDEFENDER(idx).m_bArrive ) {
             float runningTime = baseBallManager.CDEFENDER(idx).Get_RunningTime(Data_Base.Database.Base_Position[(int)base1], m_MoveType);
             if( time < runningTime ) {
                 // This raises the time to the cover fielder's running time, so the estimate is

@@ -613,5 +613,24 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void AFielderHoldingTheBallKeepsHisOwnSpeedFromOneMoveToTheNext()
+		{
+			using (new Scene())
+			{
+				Player.NoExceptions(() => {
+					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 30f));
+					// The shortstop holding the ball runs to second, then on to third: each run is a tenth
+					// faster than his speed, which stays his own for the next.
+					DefenderCtrl ss = baseBallManager.CDEFENDER(EnumList.DEF_TYPE.SS);
+					float speed = ss.m_Speed;
+					baseBallManager.CBALL().m_Ball.haveplayer = (int)EnumList.DEF_TYPE.SS;
+					ss.Set_ActionDirect(EnumList.DEF_ACTION.B2, Vector3.zero, EnumList.MOVE_TYPE.STOP_BREAK);
+					ss.Set_ActionDirect(EnumList.DEF_ACTION.B3, Vector3.zero, EnumList.MOVE_TYPE.STOP_BREAK);
+					Assert.Equal(speed, ss.m_Speed);
+				});
+			}
+		}
 	}
 }
