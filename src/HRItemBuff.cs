@@ -183,8 +183,8 @@ public class HRItemBuff : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Checks whether the opponent's buff stops the player's attack; a reflect replays the item in
-	/// the player's slot 0 as an offline opponent use.
+	/// Checks whether the opponent's buff stops the player's attack; a reflect replays the item the
+	/// player used as an offline opponent use.
 	/// </summary>
 	public bool DefenceMyAttack()
 	{
@@ -204,7 +204,7 @@ public class HRItemBuff : MonoBehaviour
 			{
 				HRBattleOnline_Game.GetInstance().m_otehrview.Show_OtherView(12);
 				
-				HRBattleOnline_Game.GetInstance().Use_HBItemOffLine(1, HRItemSlot.instance.items[0].index);
+				HRBattleOnline_Game.GetInstance().Use_HBItemOffLine(1, HRItemSlot.instance.lockedItem);
 				
 				DeleteBuff(false);
 				return true;
