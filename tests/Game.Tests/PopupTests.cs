@@ -78,18 +78,9 @@ namespace Game.Tests
 			using (WebServer server = Web.Start(true))
 			using (new ShopTests3.Lobby(server))
 			{
-				// The store answers the title's listener, as the download scene set it.
-				SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
-				server.Answer(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST, "\"cash_list\":[[1,100,10,1200,\"cash_100\",0],[2,500,50,5500,\"cash_500\",0]],\"guny_list\":[[1,10,5000,1,0]],\"bat_list\":[[1,10,5,1,0]],\"event_buy\":0");
 				Net_Data data = Net_Data.GetInstance();
-				data.m_bCash_Btn_Flag = false;
 				Player.NoExceptions(() => {
-					Util.PopupBox.GetInstance().DeletePopupAll();
-					// The top bar's cash button asks for the goods and opens the price list on its cash tab.
-					GameObject.Find("btnCashBuy").SendMessage("OnClick");
-					Assert.True(Player.RunUntil(() => PriceBuyPopup.GetInstance() != null, 10f));
-					StartupScene.Frames(1);
-					GameObject prices = PriceBuyPopup.GetInstance().gameObject;
+					GameObject prices = OpenTheCashTab(server, "[1,100,10,1200,\"cash_100\",0],[2,500,50,5500,\"cash_500\",0]");
 					data.m_strExchangeKey = string.Empty;
 					prices.transform.Find("m_TabOBJ0/m_ScrollView0/Grid/1").SendMessage("OnClick");
 					prices.transform.Find("BuyBtn").SendMessage("OnClick");
@@ -128,16 +119,9 @@ namespace Game.Tests
 			using (WebServer server = Web.Start(true))
 			using (new ShopTests3.Lobby(server))
 			{
-				SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
-				server.Answer(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST, "\"cash_list\":[[1,0,0,0,\"free\",0],[2,500,50,5500,\"cash_500\",0]],\"guny_list\":[[1,10,5000,1,0]],\"bat_list\":[[1,10,5,1,0]],\"event_buy\":0");
 				Net_Data data = Net_Data.GetInstance();
-				data.m_bCash_Btn_Flag = false;
 				Player.NoExceptions(() => {
-					Util.PopupBox.GetInstance().DeletePopupAll();
-					GameObject.Find("btnCashBuy").SendMessage("OnClick");
-					Assert.True(Player.RunUntil(() => PriceBuyPopup.GetInstance() != null, 10f));
-					StartupScene.Frames(1);
-					GameObject prices = PriceBuyPopup.GetInstance().gameObject;
+					GameObject prices = OpenTheCashTab(server, "[1,0,0,0,\"free\",0],[2,500,50,5500,\"cash_500\",0]");
 					Assert.Equal("5,500", prices.transform.Find("m_Price").GetComponent<UILabel>().text);
 					data.m_strExchangeKey = string.Empty;
 					prices.transform.Find("BuyBtn").SendMessage("OnClick");
@@ -148,6 +132,22 @@ namespace Game.Tests
 				});
 				data.SetButtonUnlock();
 			}
+		}
+
+		/// <summary>
+		/// The store answering the title's listener, as the download scene set it, and the top bar's cash
+		/// button asking for the goods (the server's cash list as given): the price list on its cash tab.
+		/// </summary>
+		static GameObject OpenTheCashTab(WebServer server, string cashList)
+		{
+			SeldeTraInApp.SeldeTraInAppManager.GetInstance().SetInAppCallbackDelegate(Util.Utility.GetInstance().InAppCallbackDelegate);
+			server.Answer(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST, "\"cash_list\":[" + cashList + "],\"guny_list\":[[1,10,5000,1,0]],\"bat_list\":[[1,10,5,1,0]],\"event_buy\":0");
+			Net_Data.GetInstance().m_bCash_Btn_Flag = false;
+			Util.PopupBox.GetInstance().DeletePopupAll();
+			GameObject.Find("btnCashBuy").SendMessage("OnClick");
+			Assert.True(Player.RunUntil(() => PriceBuyPopup.GetInstance() != null, 10f));
+			StartupScene.Frames(1);
+			return PriceBuyPopup.GetInstance().gameObject;
 		}
 
 		/// <summary>The unpaid notice the store's answer opens, with the buy buttons locked meanwhile.</summary>
