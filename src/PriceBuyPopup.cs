@@ -994,8 +994,8 @@ public class PriceBuyPopup : MonoBehaviour
 			GunyCashData.GetInstance().m_stBargainSaleList.RemoveAt(nKey);
 			
 			// When items remain, the first item is selected and the list is rebuilt from the
-			// shortened list. When none remain, the view returns to the ball tab and the discount
-			// tab is hidden.
+			// shortened list. When none remain, the view returns to the ball tab, showing its
+			// selected ball, and the discount tab is hidden.
 			if( GunyCashData.GetInstance().m_stBargainSaleList.Count > 0 )
 			{
 				SpecialInfo(0);
@@ -1003,7 +1003,7 @@ public class PriceBuyPopup : MonoBehaviour
 			}
 			else
 			{
-				ChangeTab((int)eTabType.eMAGUBALL);
+				MaguBallTab();
 				
 				m_TabSprite[3].gameObject.SetActive(false);
 			}
