@@ -60,7 +60,7 @@ namespace UnityPlayer
 			if (parts.Length > 1)
 			{
 				int number;
-				arg = int.TryParse(parts[1], out number) ? (object)number : parts[1];
+				arg = int.TryParse(parts[1], out number) ? number : parts[1];
 			}
 			// (a tap after touch X Y is at that screen point: the finger is down while it is handled)
 			Input.SetTouch(s_Touch);

@@ -137,7 +137,7 @@ namespace UnityPlayer
 		{
 			Panel();
 			// The top frame as its prefab wires it (built inactive, it wakes with the scene).
-			GameObject top = (GameObject)UnityEngine.Object.Instantiate(Prefab("Frame_Top"));
+			GameObject top = UnityEngine.Object.Instantiate(Prefab("Frame_Top"));
 			top.name = "Frame_Top";
 			s_Roots.Add(top);
 
@@ -258,7 +258,7 @@ namespace UnityPlayer
 			hr.hrNextPlan.goNextPlan.AddComponent<TweenRelativeOffset>();
 			Root("Panel_Homerun").AddComponent<UIPanel>();
 			// The single derby's result screen (hidden until the end's reply), its button back to the menus.
-			GameObject result = (GameObject)UnityEngine.Object.Instantiate(Prefab("HR_Single_Result"));
+			GameObject result = UnityEngine.Object.Instantiate(Prefab("HR_Single_Result"));
 			result.name = "HR_Single_Result";
 			result.transform.parent = hr.UIPanel_hrui.transform;
 			result.transform.Find("btnOk").GetComponent<UIButtonMessage>().target = hr.gameObject;
@@ -269,7 +269,7 @@ namespace UnityPlayer
 			Child<Camera>(other.gameObject, "Other Camera").targetTexture = new RenderTexture();
 			other.m_otherStage.SetActive(false);
 			UnityEngine.Object.DestroyImmediate(other.m_ScBatter.gameObject);
-			GameObject batter = (GameObject)UnityEngine.Object.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Batter_low_ingame01"));
+			GameObject batter = UnityEngine.Object.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Batter_low_ingame01"));
 			batter.transform.parent = other.m_otherStage.transform;
 			other.m_ScBatter = batter.GetComponent<BatterCtrl>();
 		}
@@ -516,7 +516,7 @@ namespace UnityPlayer
 					for (int i = 0; i < count; i++)
 					{
 						GameObject go = Child(owner.gameObject, f.Name + i);
-						list.SetValue(element == typeof(GameObject) ? (object)go : go.AddComponent(element), i);
+						list.SetValue(element == typeof(GameObject) ? go : go.AddComponent(element), i);
 					}
 					f.SetValue(owner, list);
 				}

@@ -13,7 +13,7 @@ public sealed class AchieveManager
     /// <summary>
     /// Number of achievement slots loaded at once, starting at the current level.
     /// </summary>
-    public static readonly byte ACHIEVE_SLOT = (byte)3;
+    public static readonly byte ACHIEVE_SLOT = 3;
     private static readonly string ACHIEVE_FILE = "c_dbfile/achieve_data";
 
     private static AchieveManager m_Instance;
@@ -133,7 +133,7 @@ public sealed class AchieveManager
 
     public void LoadAchieves()
     {
-        TextAsset textAsset = AssetBundleManager.GetInstance().LoadAsset_TextAsset(ACHIEVE_FILE) as TextAsset;
+        TextAsset textAsset = AssetBundleManager.GetInstance().LoadAsset_TextAsset(ACHIEVE_FILE);
         int sIdx = 0;
 
         // The count read here is discarded. The overload below reopens the asset and reads it
@@ -643,7 +643,7 @@ public sealed class AchieveManager
             return false;
         }
 
-        if (achieve.cheerGirlState.Equals((byte)1))
+        if (achieve.cheerGirlState.Equals(1))
         {
             achieve.cheerGirlState = 2;
             return true;
@@ -664,7 +664,7 @@ public sealed class AchieveManager
         // report true for it.
         if (achieve.currentValue >= achieve.targetValue && achieve.targetValue > 0)
         {
-            if (achieve.cheerGirlState.Equals((byte)1))
+            if (achieve.cheerGirlState.Equals(1))
             {
                 return true;
             }
@@ -1131,7 +1131,7 @@ public sealed class AchieveManager
     private void LoadAchieves(ushort startIdx)
     {
         // 텍스트 에셋 로드
-        TextAsset textAsset = AssetBundleManager.GetInstance().LoadAsset_TextAsset(ACHIEVE_FILE) as TextAsset;
+        TextAsset textAsset = AssetBundleManager.GetInstance().LoadAsset_TextAsset(ACHIEVE_FILE);
         int sIdx = 0;
 
 		// Data file layout: a 2-byte record count, then per record a 4-byte index, a 1-byte flag
@@ -1142,13 +1142,13 @@ public sealed class AchieveManager
         sIdx += 2;
         m_TotalIndex = (ushort)totalIndex;
 
-        byte result = (byte)0;
-        byte cnt = (byte)0;
+        byte result = 0;
+        byte cnt = 0;
         short level = 0;
         string value = string.Empty;
         int valueLength = 0;
 
-        byte cheerGirlState = (byte)0;
+        byte cheerGirlState = 0;
 
         ushort achieveIndex = 0;
 
@@ -1223,7 +1223,7 @@ public sealed class AchieveManager
                 // 도전과제 정보 초과하는 경우 리스트 클리어
                 if (level >= totalIndex)
                 {
-                    m_Achieves[(int)cnt].Clear();
+                    m_Achieves[cnt].Clear();
                 }
                 else if (level >= startIdx + AchieveManager.ACHIEVE_SLOT)
                 {
@@ -1232,51 +1232,51 @@ public sealed class AchieveManager
                 else
                 {
                     // 범위 이내에 있는 경우 초기화
-                    m_Achieves[(int)cnt].index = achieveIndex;
-                    m_Achieves[(int)cnt].level = (ushort)level;
+                    m_Achieves[cnt].index = achieveIndex;
+                    m_Achieves[cnt].level = (ushort)level;
 
                     //치어걸 편지 내용
                     valueLength = Util.Utility.GetInstance().ByteToShort(textAsset.bytes, sIdx);
                     sIdx += 2;
-                    m_Achieves[(int)cnt].title = Encoding.UTF8.GetString(textAsset.bytes, sIdx, valueLength);
+                    m_Achieves[cnt].title = Encoding.UTF8.GetString(textAsset.bytes, sIdx, valueLength);
                     sIdx += valueLength;
 
                     //도전 타이틀명
                     valueLength = Util.Utility.GetInstance().ByteToShort(textAsset.bytes, sIdx);
                     sIdx += 2;
-                    m_Achieves[(int)cnt].description = Encoding.UTF8.GetString(textAsset.bytes, sIdx, valueLength);
+                    m_Achieves[cnt].description = Encoding.UTF8.GetString(textAsset.bytes, sIdx, valueLength);
                     sIdx += valueLength;
-                    m_Achieves[(int)cnt].description = m_Achieves[(int)cnt].description.Replace("\\n", "\n");
+                    m_Achieves[cnt].description = m_Achieves[cnt].description.Replace("\\n", "\n");
 
                     //도전과제 UI이동 설정 타입
-                    m_Achieves[(int)cnt].type = (EnumList.eACHIEVE)textAsset.bytes[sIdx++];
+                    m_Achieves[cnt].type = (EnumList.eACHIEVE)textAsset.bytes[sIdx++];
 
                     //도전과제 목표치
-                    m_Achieves[(int)cnt].targetValue = Util.Utility.GetInstance().ByteToInt(textAsset.bytes, sIdx);
+                    m_Achieves[cnt].targetValue = Util.Utility.GetInstance().ByteToInt(textAsset.bytes, sIdx);
                     sIdx += 4;
 
                     // Compares the record index, not its level, against currentLevel to decide
                     // whether the entry already counts as cleared.
-                    if (achieveIndex < this.currentLevel) m_Achieves[(int)cnt].currentValue = m_Achieves[(int)cnt].targetValue; // 이미 클리어 한 경우
-                    else m_Achieves[(int)cnt].currentValue = 0;                           // 진행되지 않은 도전과제인 경우
+                    if (achieveIndex < this.currentLevel) m_Achieves[cnt].currentValue = m_Achieves[cnt].targetValue; // 이미 클리어 한 경우
+                    else m_Achieves[cnt].currentValue = 0;                           // 진행되지 않은 도전과제인 경우
 
                     //ItemID OR PlayerID or MyCardID
-                    m_Achieves[(int)cnt].rewardType = (EnumList.eREWARD_TYPE)Util.Utility.GetInstance().ByteToShort(textAsset.bytes, sIdx);
+                    m_Achieves[cnt].rewardType = (EnumList.eREWARD_TYPE)Util.Utility.GetInstance().ByteToShort(textAsset.bytes, sIdx);
                     sIdx += 2;
 
                     //ItemValue OR PlayerGrade or MyCardGrade
-                    m_Achieves[(int)cnt].rewardValue = Util.Utility.GetInstance().ByteToInt(textAsset.bytes, sIdx);
+                    m_Achieves[cnt].rewardValue = Util.Utility.GetInstance().ByteToInt(textAsset.bytes, sIdx);
                     sIdx += 4;
 					
 					//ItemCount
-                    m_Achieves[(int)cnt].rewardCount = Util.Utility.GetInstance().ByteToInt(textAsset.bytes, sIdx);
+                    m_Achieves[cnt].rewardCount = Util.Utility.GetInstance().ByteToInt(textAsset.bytes, sIdx);
                     sIdx += 4;
 
                     //치어걸 편지 지급상태
-                    m_Achieves[(int)cnt].cheerGirlState = (byte)0;
+                    m_Achieves[cnt].cheerGirlState = 0;
 
                     //도전과제 바로가기 버튼 종류타입
-                    m_Achieves[(int)cnt].shortcutType = textAsset.bytes[sIdx++];
+                    m_Achieves[cnt].shortcutType = textAsset.bytes[sIdx++];
 
                     //리스트 인덱스 증가
                     cnt++;

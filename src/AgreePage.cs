@@ -19,9 +19,9 @@ public class AgreePage : MonoBehaviour {
 			Tw.SetActive(false);
 
 			// Screen.width cancels out, so the width is always 350/800 = 0.4375 of the screen.
-			m_pWeb1.Width 		= 350.0f *  (float)Screen.width / 800.0f / (float)Screen.width;
-			m_pWeb2.Width 		= 350.0f *  (float)Screen.width / 800.0f / (float)Screen.width;
-			float fRate = (float)Screen.width / (float)Screen.height;
+			m_pWeb1.Width 		= 350.0f *  Screen.width / 800.0f / Screen.width;
+			m_pWeb2.Width 		= 350.0f *  Screen.width / 800.0f / Screen.width;
+			float fRate = Screen.width / (float)Screen.height;
 			// Wider than 1.7 (e.g. 16:9 = 1.78) gets the tallest view; narrower than 1.4 (e.g. 4:3
 			// = 1.33) gets the shortest.
 			if(fRate > 1.7f) {
@@ -48,8 +48,8 @@ public class AgreePage : MonoBehaviour {
 			Tw.SetActive(true);
 			// Here the ratio is 350/400 = 0.875 of the screen width, but only m_pWeb3 gets it
 			// while the heights below go to m_pWeb1 and m_pWeb2.
-			m_pWeb3.Width 		= 350.0f * (float)Screen.width / 400.0f / (float)Screen.width;
-			float fRate = (float)Screen.width / (float)Screen.height;
+			m_pWeb3.Width 		= 350.0f * Screen.width / 400.0f / Screen.width;
+			float fRate = Screen.width / (float)Screen.height;
 			if(fRate > 1.7f) {
 				m_pWeb1.Height		= 0.42f;
 				m_pWeb2.Height		= 0.42f;

@@ -120,7 +120,7 @@ public class AttendRetryPopup : MonoBehaviour {
 					// nRetry_type[reel, slot]. The other strips draw from a random attendance
 					// entry, for looks only.
 					if( i == 1 ) {
-						m_RouletteCard_00[i, k] = (GameObject)GameObject.Instantiate (objCardPrefab, m_RouletteBox_00[i,k].transform.localPosition, m_RouletteBox_00[i,k].transform.rotation);
+						m_RouletteCard_00[i, k] = GameObject.Instantiate (objCardPrefab, m_RouletteBox_00[i,k].transform.localPosition, m_RouletteBox_00[i,k].transform.rotation);
 						m_RouletteCard_00[i, k].GetComponent<RewardCard>().DrawAttendCard (tmpAttendData.nRetry_type[0, k], tmpAttendData.nRetry_idx[0, k], 1);
 						m_RouletteCard_00[i, k].transform.parent            = m_RouletteBox_00[i,k].transform;
 						m_RouletteCard_00[i, k].transform.localPosition     = new Vector3 (0f, 2f, 0f);
@@ -146,7 +146,7 @@ public class AttendRetryPopup : MonoBehaviour {
 						int tmpRetryNum = UnityEngine.Random.Range(0, Data_Base.PlayerData.GetInstance().m_AttendData.Count);
 						Data_Base.PlayerData.stAttendData tmpRetryData = Data_Base.PlayerData.GetInstance().m_AttendData[tmpRetryNum];
 
-						m_RouletteCard_00[i, k] = (GameObject)GameObject.Instantiate (objCardPrefab, m_RouletteBox_00[i,k].transform.localPosition, m_RouletteBox_00[i,k].transform.rotation);
+						m_RouletteCard_00[i, k] = GameObject.Instantiate (objCardPrefab, m_RouletteBox_00[i,k].transform.localPosition, m_RouletteBox_00[i,k].transform.rotation);
 						m_RouletteCard_00[i, k].GetComponent<RewardCard>().DrawAttendCard (tmpRetryData.nRetry_type[k], tmpRetryData.nRetry_idx[k], 1);
 						m_RouletteCard_00[i, k].transform.parent            = m_RouletteBox_00[i,k].transform;
 						m_RouletteCard_00[i, k].transform.localScale = new Vector3 (0.65f, 0.65f, 1.0f);
@@ -169,7 +169,7 @@ public class AttendRetryPopup : MonoBehaviour {
 
 				if( m_RouletteCard_01[i, k] == null ) {
 					if( i == 1 ) {
-						m_RouletteCard_01[i, k] = (GameObject)GameObject.Instantiate (objCardPrefab, m_RouletteBox_01[i,k].transform.localPosition, m_RouletteBox_01[i,k].transform.rotation);
+						m_RouletteCard_01[i, k] = GameObject.Instantiate (objCardPrefab, m_RouletteBox_01[i,k].transform.localPosition, m_RouletteBox_01[i,k].transform.rotation);
 						m_RouletteCard_01[i, k].GetComponent<RewardCard>().DrawAttendCard (tmpAttendData.nRetry_type[1, k], tmpAttendData.nRetry_idx[1, k], 1);
 						m_RouletteCard_01[i, k].transform.parent            = m_RouletteBox_01[i,k].transform;
 						m_RouletteCard_01[i, k].transform.localScale = new Vector3 (0.65f, 0.65f, 1.0f);
@@ -190,7 +190,7 @@ public class AttendRetryPopup : MonoBehaviour {
 						int tmpRetryNum = UnityEngine.Random.Range(0, Data_Base.PlayerData.GetInstance().m_AttendData.Count);
 						Data_Base.PlayerData.stAttendData tmpRetryData = Data_Base.PlayerData.GetInstance().m_AttendData[tmpRetryNum];
 
-						m_RouletteCard_01[i, k] = (GameObject)GameObject.Instantiate (objCardPrefab, m_RouletteBox_01[i,k].transform.localPosition, m_RouletteBox_01[i,k].transform.rotation);
+						m_RouletteCard_01[i, k] = GameObject.Instantiate (objCardPrefab, m_RouletteBox_01[i,k].transform.localPosition, m_RouletteBox_01[i,k].transform.rotation);
 						m_RouletteCard_01[i, k].GetComponent<RewardCard>().DrawAttendCard (tmpRetryData.nRetry_type[k], tmpRetryData.nRetry_idx[k], 1);
 						m_RouletteCard_01[i, k].transform.parent            = m_RouletteBox_01[i,k].transform;
 						m_RouletteCard_01[i, k].transform.localScale = new Vector3 (0.65f, 0.65f, 1.0f);
@@ -213,7 +213,7 @@ public class AttendRetryPopup : MonoBehaviour {
 				
 				if( m_RouletteCard_02[i, k] == null ) {
 					if( i == 1 ) {
-						m_RouletteCard_02[i, k] = (GameObject)GameObject.Instantiate (objCardPrefab, m_RouletteBox_02[i,k].transform.localPosition, m_RouletteBox_02[i,k].transform.rotation);
+						m_RouletteCard_02[i, k] = GameObject.Instantiate (objCardPrefab, m_RouletteBox_02[i,k].transform.localPosition, m_RouletteBox_02[i,k].transform.rotation);
 						m_RouletteCard_02[i, k].GetComponent<RewardCard>().DrawAttendCard (tmpAttendData.nRetry_type[2, k], tmpAttendData.nRetry_idx[2, k], 1);
 						m_RouletteCard_02[i, k].transform.parent            = m_RouletteBox_02[i,k].transform;
 						m_RouletteCard_02[i, k].transform.localScale = new Vector3 (0.65f, 0.65f, 1.0f);
@@ -234,7 +234,7 @@ public class AttendRetryPopup : MonoBehaviour {
 						int tmpRetryNum = UnityEngine.Random.Range(0, Data_Base.PlayerData.GetInstance().m_AttendData.Count);
 						Data_Base.PlayerData.stAttendData tmpRetryData = Data_Base.PlayerData.GetInstance().m_AttendData[tmpRetryNum];
 
-						m_RouletteCard_02[i, k] = (GameObject)GameObject.Instantiate (objCardPrefab, m_RouletteBox_02[i,k].transform.localPosition, m_RouletteBox_02[i,k].transform.rotation);
+						m_RouletteCard_02[i, k] = GameObject.Instantiate (objCardPrefab, m_RouletteBox_02[i,k].transform.localPosition, m_RouletteBox_02[i,k].transform.rotation);
 						m_RouletteCard_02[i, k].GetComponent<RewardCard>().DrawAttendCard (tmpRetryData.nRetry_type[k], tmpRetryData.nRetry_idx[k], 1);
 						m_RouletteCard_02[i, k].transform.parent            = m_RouletteBox_02[i,k].transform;
 						m_RouletteCard_02[i, k].transform.localScale = new Vector3 (0.65f, 0.65f, 1.0f);

@@ -108,14 +108,14 @@ public class AttendanceBox : MonoBehaviour
 
 		Vector3 _Scale = new Vector3(0.6f, 0.6f, 0.6f);
         if (m_ItemCard == null)
-            m_ItemCard = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard") as GameObject;
+            m_ItemCard = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
 
         int nType = 0, nValue = 0, nCnt = 0;
         // Always builds 28 reward cards, so m_Item and m_stAttendanceReward must each hold at
         // least 28 entries or this throws.
         for (int i = 0; i < 28; ++i)
         {
-            GameObject _Object = Instantiate(m_ItemCard, transform.position, transform.rotation) as GameObject;
+            GameObject _Object = Instantiate(m_ItemCard, transform.position, transform.rotation);
             // Calendar cards are display only, so their colliders are turned off.
             _Object.GetComponent<BoxCollider>().enabled = false;
             _Object.transform.parent = m_Item[i].transform;
@@ -138,10 +138,10 @@ public class AttendanceBox : MonoBehaviour
 		// The reward grid is sized by _nCount; it is 1, so only _Object[0] is ever filled below.
 		GameObject[] _Object = new GameObject[_nCount];
         if (m_ItemPrefab == null)
-            m_ItemPrefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard") as GameObject;
+            m_ItemPrefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
 		for(int i = 0; i < _nCount; ++i)
 		{
-			_Object[i]					= Instantiate(m_ItemPrefab, transform.localPosition, transform.localRotation) as GameObject;
+			_Object[i]					= Instantiate(m_ItemPrefab, transform.localPosition, transform.localRotation);
             _Object[i].transform.parent = m_Grid.transform;
 			_Object[i].transform.localPosition = Vector3.zero;
             _Object[i].transform.localScale = Vector3.one;

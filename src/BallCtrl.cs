@@ -933,7 +933,7 @@ public class BallCtrl : MonoBehaviour {
 		float crr_dis = 0.0f;
         
 		//비공식 투구타입
-		BALL_TYPE  ball_type =  (BALL_TYPE)( 2 +  (int)baseBallManager.CDEFENDER(defType).getThrowType(angleX, dis)  -1);
+		BALL_TYPE  ball_type =  (BALL_TYPE)( 2 +  baseBallManager.CDEFENDER(defType).getThrowType(angleX, dis)  -1);
 		
 		Ball_force_setting_throw(ball_type, dis, angleX, _throw, true);
 		
@@ -1106,12 +1106,12 @@ public class BallCtrl : MonoBehaviour {
     	{
 			// The batter's and pitcher's potential 12 is converted to a 0–1 value and both are
 			// added to the pitch movement.
-			off_batTouch = (float)GameManager.MatchManager.GetInstance().Match_Get_NowBatter().getPotential(12) / (float)100;
-    		off_pitTouch = (float)pitcherInfo.getPotential(12)/ (float)100;
+			off_batTouch = GameManager.MatchManager.GetInstance().Match_Get_NowBatter().getPotential(12) / (float)100;
+    		off_pitTouch = pitcherInfo.getPotential(12)/ (float)100;
 		}
     	
-    	float movement_h = (float)baseBallManager.CPITCHER().m_pitchingBall.movement + off_batTouch + off_pitTouch;
-    	float movement_v = (float)baseBallManager.CPITCHER().m_pitchingBall.movement + off_batTouch + off_pitTouch;
+    	float movement_h = baseBallManager.CPITCHER().m_pitchingBall.movement + off_batTouch + off_pitTouch;
+    	float movement_v = baseBallManager.CPITCHER().m_pitchingBall.movement + off_batTouch + off_pitTouch;
     	
     	Vector3 initPos;
     	

@@ -728,8 +728,8 @@ public class BatterCtrl : MonoBehaviour
 		if (!flag)
 		{
 			// The hand atlas is 2×2 halves. Skin 3 gives offset (0.5, -0.5).
-			float skinX = (float)((float)(_skin % 2) * 0.5f);
-			float skinY = (float)((float)((float)(_skin / 2) * -1.0f) * 0.5f);
+			float skinX = (float)(_skin % 2* 0.5f);
+			float skinY = (float)((float)(_skin / 2* -1.0f) * 0.5f);
 
 			if(skinrenderer[3].material.mainTexture == null)
 			{
@@ -743,8 +743,8 @@ public class BatterCtrl : MonoBehaviour
 	{
 		int index = 0;
 		
-		float skinX = (float)((float)(_skin % 2) * 0.5f + (float)(index % 2) * 0.25f);
-		float skinY = (float)((float)((float)(_skin / 2) * -1.0f) * 0.5f + (float)((float)(index / 4) * -1.0f) * 0.125f);
+		float skinX = (float)(_skin % 2* 0.5f + index % 2* 0.25f);
+		float skinY = (float)((float)(_skin / 2* -1.0f) * 0.5f + (float)(index / 4* -1.0f) * 0.125f);
 		int c_Count = m_playerBody.Length;
 		
 		if(skinrenderer[2].material.mainTexture == null)
@@ -1096,7 +1096,7 @@ public class BatterCtrl : MonoBehaviour
 	{
 		if (m_FXEffect[(int)_type] == null)
 		{
-			m_FXEffect[(int)_type] = Instantiate(m_FXEffectPrefab[_index], new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+			m_FXEffect[(int)_type] = Instantiate(m_FXEffectPrefab[_index], new Vector3(0, 0, 0), Quaternion.identity);
 			// Effects hang from the hand bone given by m_nHand (0 or 1 in m_tBattingBall).
 			m_FXEffect[(int)_type].transform.parent = m_tBattingBall[m_nHand].transform;
 			m_FXEffect[(int)_type].transform.localPosition = Vector3.zero;

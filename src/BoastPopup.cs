@@ -198,7 +198,7 @@ public class BoastPopup : MonoBehaviour
 		{
 			Transform pTrans = GameObject.Find("5.Model").transform;
 
-			GameObject NewObj = GameObject.Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow") ) as GameObject;
+			GameObject NewObj = GameObject.Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow") );
 			NewObj.transform.parent = pTrans;
 			NewObj.transform.localPosition = new Vector3(-152, -124, 400);
 			NewObj.transform.localRotation = Quaternion.Euler( new Vector3(0, 160, 0) );

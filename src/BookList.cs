@@ -18,7 +18,7 @@ public class BookList : MonoBehaviour
         {
             if (m_Bat[i] == null)
             {
-                m_Bat[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/T_Playerflame")) as GameObject;
+                m_Bat[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/T_Playerflame"));
                 m_Bat[i].transform.parent = m_List[i].transform;
                 m_Bat[i].transform.localScale = Vector3.one;
                 m_Bat[i].transform.localPosition = Vector3.zero;
@@ -26,7 +26,7 @@ public class BookList : MonoBehaviour
             }
             if (m_Pit[i] == null)
             {
-                m_Pit[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/T_Playerflame")) as GameObject;
+                m_Pit[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/T_Playerflame"));
                 m_Pit[i].transform.parent = m_List[i].transform;
                 m_Pit[i].transform.localScale = Vector3.one;
                 m_Pit[i].transform.localPosition = Vector3.zero;

@@ -65,7 +65,7 @@ public class BuffAnchor : MonoBehaviour
         {
             GameObject BuffSlot = null;
             GameObject BuffIcon = AssetBundleManager.GetInstance().LoadAsset_GameObject( "m_popup/BuffIcon" );
-            BuffSlot = Instantiate( BuffIcon ) as GameObject;
+            BuffSlot = Instantiate( BuffIcon );
             BuffSlot.transform.parent = transform;
             // The monthly icon, bought or not, always takes slot 0 when present, ahead of every
             // regular event buff.
@@ -85,7 +85,7 @@ public class BuffAnchor : MonoBehaviour
         {
             GameObject BuffSlot = null;
             GameObject BuffIcon = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/BuffIcon");
-            BuffSlot = Instantiate(BuffIcon) as GameObject;
+            BuffSlot = Instantiate(BuffIcon);
             BuffSlot.transform.parent = transform;
             BuffSlot.transform.localPosition = getPosition(m_nCount++);
             BuffSlot.transform.localScale = Vector3.one;
@@ -105,7 +105,7 @@ public class BuffAnchor : MonoBehaviour
         {
             GameObject BuffSlot = null;
             GameObject BuffIcon = AssetBundleManager.GetInstance().LoadAsset_GameObject( "m_popup/BuffIcon" );
-            BuffSlot = Instantiate( BuffIcon ) as GameObject;
+            BuffSlot = Instantiate( BuffIcon );
             BuffSlot.transform.parent = transform;
             // The count is only advanced once InitData accepts the buff, so a rejected buff leaves
             // no gap in the grid.
@@ -176,6 +176,6 @@ public class BuffAnchor : MonoBehaviour
     {
         // Icons fill columns of five, top to bottom, then move right; index 7 gives (40, -80, 0),
         // the second column, third row.
-        return new Vector3((float)(index / 5) * 40f, -(float)(index % 5) * 40f, 0f);
+        return new Vector3(index / 5* 40f, -(float)(index % 5) * 40f, 0f);
     }
 }

@@ -108,7 +108,7 @@ public class CB_Manager : MonoBehaviour {
 		// Init_Runner uses m_uigame, so the UI is created first.
 		m_pSimul.InitRunner(null);
 		if(m_uigame == null) {
-			GameObject newObject = (GameObject)Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_game/03_cardbattle_game"));
+			GameObject newObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_game/03_cardbattle_game"));
 			newObject.transform.parent = GameObject.Find("Panel").transform;
 			newObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 			newObject.transform.localPosition = Vector3.zero;

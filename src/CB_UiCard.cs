@@ -313,16 +313,16 @@ public class CB_UiCard : MonoBehaviour {
 		if(_team == 0)
 		{
 			if(_type == EnumList.PLAYER_TYPE.PITCHER)
-				actionobj = (GameObject)m_awaypicherobj[_index];
+				actionobj = m_awaypicherobj[_index];
 			else
-				actionobj = (GameObject)m_awaybatterobj[_index];
+				actionobj = m_awaybatterobj[_index];
 		}
 		else
 		{
 			if(_type == EnumList.PLAYER_TYPE.PITCHER)
-				actionobj = (GameObject)m_homepicherobj[_index];
+				actionobj = m_homepicherobj[_index];
 			else
-				actionobj = (GameObject)m_homepbatterobj[_index];			
+				actionobj = m_homepbatterobj[_index];			
 		}
 		
 		if(_isview)
@@ -368,16 +368,16 @@ public class CB_UiCard : MonoBehaviour {
 		if(GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex == (int)_team)
 		{
 			if(_type == EnumList.PLAYER_TYPE.PITCHER)
-				actionobj = (GameObject)m_awaypicherobj[_index];
+				actionobj = m_awaypicherobj[_index];
 			else
-				actionobj = (GameObject)m_awaybatterobj[_index];
+				actionobj = m_awaybatterobj[_index];
 		}
 		else
 		{
 			if(_type == EnumList.PLAYER_TYPE.PITCHER)
-				actionobj = (GameObject)m_homepicherobj[_index];
+				actionobj = m_homepicherobj[_index];
 			else
-				actionobj = (GameObject)m_homepbatterobj[_index];			
+				actionobj = m_homepbatterobj[_index];			
 		}
 		
 		if(_isview)

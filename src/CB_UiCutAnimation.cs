@@ -195,7 +195,7 @@ public class CB_UiCutAnimation : MonoBehaviour {
 			// afterwards.
 			if(m_batterctrl == null)
 			{
-				GameObject obj = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Batter_low")) as GameObject;
+				GameObject obj = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Batter_low"));
 				obj.transform.parent = transform;
 				obj.transform.localPosition = new Vector3(150.0f, -88.0f, -110.0f);
 				obj.transform.localRotation = Quaternion.Euler ( new Vector3(0.0f, -150.0f, 0.0f));
@@ -205,7 +205,7 @@ public class CB_UiCutAnimation : MonoBehaviour {
 											
 			if(m_pitcherctrl == null)
 			{
-				GameObject obj = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Pitcher_low")) as GameObject;						
+				GameObject obj = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Pitcher_low"));						
 				obj.transform.parent = transform;
 				obj.transform.localPosition = new Vector3(150.0f, -88.0f, -110.0f);
 				obj.transform.localRotation = Quaternion.Euler ( new Vector3(0.0f, -150.0f, 0.0f));

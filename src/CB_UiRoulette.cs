@@ -318,7 +318,7 @@ public class CB_UiRoulette : MonoBehaviour
                             // The reward card is loaded and instantiated once, then reused on
                             // later spins.
                             m_RewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
-                            m_RewardCard = (GameObject)Instantiate(m_RewardCard, m_roulette_card.transform.localPosition, m_roulette_card.transform.rotation);
+                            m_RewardCard = Instantiate(m_RewardCard, m_roulette_card.transform.localPosition, m_roulette_card.transform.rotation);
                         }
                             m_RewardCard.GetComponent<RewardCard>().DrawRewardCard(kind, value, 1, 0, m_roulette_card, null, false, false);
 

@@ -398,7 +398,7 @@ public class CNetReceive
                 {
                     m_networkmanager.m_netsend.Send_BattleJoin();
                 }
-                else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+                else if (Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
                 {
                     m_networkmanager.m_netsend.Send_BattleRegister_Season();
                 }
@@ -441,11 +441,11 @@ public class CNetReceive
                     m_networkmanager.m_BattleJoin.bJoined = true;
                     // Mode-select pages above 0 route to HomerunBattleModePage when it exists.
                     // Otherwise the older online menu is used, and it is expected to exist.
-                    if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance())
+                    if (Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance())
                     {
                         HomerunBattleModePage.GetInstance().Change_HRMode_State(HBATTLENET_MENU_STATE.JOINGAME_ENTER);
                     }
-                    else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+                    else if (Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
                     {
                         SeasonBattleModePage.GetInstance().Change_SeasonMode_State(SBATTLENET_MENU_STATE.JOINGAME_ENTER);
                     }
@@ -464,11 +464,11 @@ public class CNetReceive
 			break;
 		case (int)PROTOCOL_ID.SC_RES_HRBATTLE_START:
 			{
-				if((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance())
+				if(Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance())
 				{
 					HomerunBattleModePage.GetInstance().Change_HRMode_State(HBATTLENET_MENU_STATE.MENU_BATTLE);
 				}
-                else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+                else if (Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
                 {
                     SeasonBattleModePage.GetInstance().Change_SeasonMode_State(SBATTLENET_MENU_STATE.MENU_BATTLE);
                 }
@@ -481,15 +481,15 @@ public class CNetReceive
 			break;
 		case (int)PROTOCOL_ID.SC_RES_HRBATTLE_CHANGE_STATE:
 			{
-				if((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance())
+				if(Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance())
 				{
 					// The raw state byte is shifted by 2 into HB_CHANGE_STATE. For example, a byte
 					// of 1 becomes enum value 3. The older menu takes the raw char.
-					HomerunBattleModePage.GetInstance().CallBack_MyChangeState((HB_CHANGE_STATE)(2 + (int)BitConverter.ToChar(byBuffer, nOffset)));
+					HomerunBattleModePage.GetInstance().CallBack_MyChangeState((HB_CHANGE_STATE)(2 + BitConverter.ToChar(byBuffer, nOffset)));
 				}
-				else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+				else if (Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
 				{
-					SeasonBattleModePage.GetInstance().CallBack_MyChangeState((SB_CHANGE_STATE)(2 + (int)BitConverter.ToChar(byBuffer, nOffset)));
+					SeasonBattleModePage.GetInstance().CallBack_MyChangeState((SB_CHANGE_STATE)(2 + BitConverter.ToChar(byBuffer, nOffset)));
 				}
 				else
 				{
@@ -565,17 +565,17 @@ public class CNetReceive
                 // otherwise become a negative long, and IPAddress(long) throws for values outside
                 // 0..0xFFFFFFFF. IPAddress takes the lowest byte of the long as the first octet.
                 // For example, the wire bytes 0A 00 00 01 read as 0x0100000A and give 10.0.0.1.
-                IPAddress ipaddr = new IPAddress((long)(uint)stNoti.nServer_ip);
+                IPAddress ipaddr = new IPAddress((uint)stNoti.nServer_ip);
                 m_networkmanager.CallBackMathServerChange(string.Format("{0}:{1}", ipaddr.ToString(), stNoti.nServer_port));
             }
 		}
 		else
 		{
-			if( (int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance()) 
+			if( Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance()) 
 			{
 				HomerunBattleModePage.GetInstance().Change_HRMode_State(HBATTLENET_MENU_STATE.DEMY_DATA);
 			}
-			else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+			else if (Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
 			{
 				SeasonBattleModePage.GetInstance().Change_SeasonMode_State(SBATTLENET_MENU_STATE.DEMY_DATA);
 			}
@@ -634,11 +634,11 @@ public class CNetReceive
         // can read it.
         CNetworkManager.GetInstance().m_gameMaxscore = BitConverter.ToInt32(byBuffer, nOffset); nOffset += 4;
 
-		if( (int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance()) 
+		if( Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && HomerunBattleModePage.GetInstance()) 
 		{
 			HomerunBattleModePage.GetInstance().Change_HRMode_State(HBATTLENET_MENU_STATE.GAME_START_WAIT);
 		}
-        else if ((int)Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
+        else if (Director.MenuDirector.GetInstance().m_nModeSelectPage > 0 && SeasonBattleModePage.GetInstance())
         {
             SeasonBattleModePage.GetInstance().Change_SeasonMode_State(SBATTLENET_MENU_STATE.GAME_START_WAIT);
         }

@@ -106,7 +106,7 @@ public class CNetSend
             }
 
             Write_TCPHeader(packet_con, ref nOffset[_socketindex], ref bySendBuffer);
-            Write_Long((Int64)packet_con.uSnsID, ref nOffset[_socketindex], ref bySendBuffer);
+            Write_Long(packet_con.uSnsID, ref nOffset[_socketindex], ref bySendBuffer);
             Write_Byte(packet_con.wNickName, ref nOffset[_socketindex], ref bySendBuffer);            
             Write_String(packet_con.strNickName, ref nOffset[_socketindex], ref bySendBuffer);
             Write_Byte(packet_con.wPictureUrl, ref nOffset[_socketindex], ref bySendBuffer);
@@ -259,7 +259,7 @@ public class CNetSend
                 csChatData newChat = new csChatData();
                 newChat.Clear();
                 newChat.m_eType = eCHAT_TYPE.GET_NOTICE;
-                newChat.m_KakaoID = (Int64)m_networkmanager.Get_GameID();
+                newChat.m_KakaoID = m_networkmanager.Get_GameID();
                 newChat.m_strNickName = m_networkmanager.Get_nickname();
                 newChat.m_eGainGet = (eCHAT_GAINPLACE)m_networkmanager.AcquirePacket.byGetType;
                 newChat.m_cardindex = m_networkmanager.AcquirePacket.uCardIndex;
@@ -832,7 +832,7 @@ public class CNetSend
 		// Random.Range with int arguments excludes the maximum, so the mask is 1 to 254 and is
 		// never zero. A zero mask would XOR the body unchanged. The mask is stored on the header
 		// object, so callers read it back as packet.byPacketMask when they call Write_EndTcpBody.
-		Header.byPacketMask =  Convert.ToByte(UnityEngine.Random.Range((int)1, (int)255));
+		Header.byPacketMask =  Convert.ToByte(UnityEngine.Random.Range(1, 255));
 
         Write_Byte(Header.byPacketMask, ref nOffset, ref byBuffer);
     }
@@ -848,7 +848,7 @@ public class CNetSend
         for( Int32 n = nStartIndex; n < nEndIndex; ++n )
         {
             // Mask.
-            byBuffer[n] = (byte)((int)byBitMask ^ (int)byBuffer[n]);
+            byBuffer[n] = (byte)(byBitMask ^ byBuffer[n]);
         }
     }
 

@@ -102,7 +102,7 @@ public class CardBuyEffectPopup : MonoBehaviour
             // showing the bar again reuses the same object.
             GameObject m_Prefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
             GameObject m_obj = null;
-            m_obj = (GameObject)Instantiate(m_Prefab, m_StressParent[0].transform.localPosition, m_StressParent[0].transform.rotation);
+            m_obj = Instantiate(m_Prefab, m_StressParent[0].transform.localPosition, m_StressParent[0].transform.rotation);
             m_obj.GetComponent<BoxCollider>().enabled = false;
             m_RewardCard = m_obj.GetComponent<RewardCard>();
         }
@@ -667,7 +667,7 @@ public class CardBuyEffectPopup : MonoBehaviour
                     if (m_PlusSubGetCard == null)
                     {
                         m_PlusSubGetCard = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
-                        m_PlusSubGetCard = (GameObject)Instantiate(m_PlusSubGetCard, m_SubGetCard[10].transform.localPosition, m_SubGetCard[10].transform.rotation);
+                        m_PlusSubGetCard = Instantiate(m_PlusSubGetCard, m_SubGetCard[10].transform.localPosition, m_SubGetCard[10].transform.rotation);
                     }
                     m_PlusSubGetCard.GetComponent<RewardCard>().DrawRewardCard(Net_Data.GetInstance().m_RecvGiftList[0].nMaillType, Net_Data.GetInstance().m_RecvGiftList[0].nIndex, Net_Data.GetInstance().m_RecvGiftList[0].nCount,
                         Net_Data.GetInstance().m_RecvGiftList[0].nGiftSerialIndex, m_SubGetCard[10], null, false, false);

@@ -89,7 +89,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         // Fraction of the current level already earned, measured from the previous level's
         // threshold; the cast to long truncates to whole percent. Example: thresholds 200 and 500,
         // exp 350, gives 50, then 0.5 after the divide.
-        float i_percent = (long)(((float)i_thisExp - (float)i_BeforeNeedExp) / ((float)i_NeedExp - (float)i_BeforeNeedExp) * 100);
+        float i_percent = (long)((i_thisExp - (float)i_BeforeNeedExp) / (i_NeedExp - (float)i_BeforeNeedExp) * 100);
         i_percent /= 100;
         m_Net_Data.m_nLevelUpExp1 =  m_LvExpBar.value = i_percent;
         m_nThisExp = m_Net_Data.m_nLevelUpExp1;
@@ -137,7 +137,7 @@ public partial class CardEnchantPopup : MonoBehaviour
             {
                 if (iTest == 1)
                 {
-                    m_Net_Data.m_nLevelUpExp2 = (float)i_ExpReflasged / (float)i_NeedExp;
+                    m_Net_Data.m_nLevelUpExp2 = i_ExpReflasged / (float)i_NeedExp;
                     m_Net_Data.m_nLevelUpExp2 = (float)roun(m_Net_Data.m_nLevelUpExp2, 1);
                     m_LvText[3].text = m_BpText.GetStringWithKey("CardEnchantPopup_text2", iTest);
                     m_Net_Data.m_nLevelUpCheck = iTest;

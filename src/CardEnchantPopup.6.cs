@@ -298,11 +298,11 @@ public partial class CardEnchantPopup : MonoBehaviour
 			m_Card_Utill.Get_myState_Color(m_pState, m_pStateName, batter, null, true, false);
 			
 			// Gauge widths are scaled against a 120-pixel bar.
-			m_pStateGage[0].width = (int)m_Card_Utill.GetCardState(power, 120);
-			m_pStateGage[1].width = (int)m_Card_Utill.GetCardState(contact, 120);
-			m_pStateGage[2].width = (int)m_Card_Utill.GetCardState(speed, 120);
-			m_pStateGage[3].width = (int)m_Card_Utill.GetCardState(field, 120);
-			m_pStateGage[4].width = (int)m_Card_Utill.GetCardState(throwing, 120);
+			m_pStateGage[0].width = m_Card_Utill.GetCardState(power, 120);
+			m_pStateGage[1].width = m_Card_Utill.GetCardState(contact, 120);
+			m_pStateGage[2].width = m_Card_Utill.GetCardState(speed, 120);
+			m_pStateGage[3].width = m_Card_Utill.GetCardState(field, 120);
+			m_pStateGage[4].width = m_Card_Utill.GetCardState(throwing, 120);
 					
 			int potenSelect = batter.potential_select;
 			int[] poten = batter.potential;
@@ -364,8 +364,8 @@ public partial class CardEnchantPopup : MonoBehaviour
 			m_pState[0].text = pitcher.sta.ToString();
 			m_pState[1].text = pitcher.cont.ToString();
 			
-			m_pStateGage[0].width = (int)m_Card_Utill.GetCardState(pitcher.sta, 120);
-			m_pStateGage[1].width = (int)m_Card_Utill.GetCardState(pitcher.cont, 120);
+			m_pStateGage[0].width = m_Card_Utill.GetCardState(pitcher.sta, 120);
+			m_pStateGage[1].width = m_Card_Utill.GetCardState(pitcher.cont, 120);
 			
 			m_Card_Utill.Get_myState_Color(m_pState, m_pStateName, null, pitcher, true, false);
 			
@@ -379,7 +379,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 				
 				if(ballIdx != 0)
 				{
-					m_pStateGage[i+2].width = (int)m_Card_Utill.GetCardState(pitcher.ball[i].stat, 120);
+					m_pStateGage[i+2].width = m_Card_Utill.GetCardState(pitcher.ball[i].stat, 120);
 				}
 			}
 			

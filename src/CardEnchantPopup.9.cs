@@ -28,7 +28,7 @@ public partial class CardEnchantPopup : MonoBehaviour
             {
                 // The batter model is built once and kept in m_BICharacter. Later calls only
                 // toggle visibility and swap the equipment model.
-                GameObject CharObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow2")) as GameObject;
+                GameObject CharObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow2"));
                 CharObj.transform.parent = m_Character[0].transform;
                 CharObj.transform.localPosition = new Vector3(-70.0f, -60.0f, 0.0f);
                 CharObj.transform.localRotation = Quaternion.Euler(new Vector3(0f, 143.8f, 0f));
@@ -69,7 +69,7 @@ public partial class CardEnchantPopup : MonoBehaviour
             {
                 // The pitcher model is built once and kept in m_PICharacter. Its face and hand are
                 // reset only at creation.
-                GameObject CharObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow2")) as GameObject;
+                GameObject CharObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow2"));
                 CharObj.transform.parent = m_Character[1].transform;
                 CharObj.transform.localPosition = new Vector3(-70.0f, -60.0f, 0.0f);
                 CharObj.transform.localRotation = Quaternion.Euler(new Vector3(0f, 165.0f, 0f));
@@ -705,7 +705,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         if (m_PopEquipCard != null)
             DestroyImmediate(m_PopEquipCard);
 
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.transform.localPosition = Vector3.zero;
@@ -739,7 +739,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         if (m_PopEquipCard != null)
             DestroyImmediate(m_PopEquipCard);
 
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.transform.localPosition = Vector3.zero;
@@ -776,7 +776,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         if (m_PopEquipCard != null)
             DestroyImmediate(m_PopEquipCard);
 
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.transform.localPosition = Vector3.zero;

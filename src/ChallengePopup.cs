@@ -704,7 +704,7 @@ public class ChallengePopup : MonoBehaviour {
 			if(count == 0)
 				count = Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[3] - Data_Base.UserInfo.GetInstance().m_stUserInfo.nCurExpMax - Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[1];
 	        float nxt = Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[3]- Data_Base.UserInfo.GetInstance().m_stUserInfo.nCurExpMax;		    
-			float pg = (nxt - Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[1])*100.0f/(float)count;
+			float pg = (nxt - Network_Web.Net_Data.GetInstance().m_nGameEndRewardExp[1])*100.0f/count;
 	        float g = gageWidth;
 
             m_exp_gage.width = (int)pg;
@@ -838,8 +838,8 @@ public class ChallengePopup : MonoBehaviour {
 
     //보상 그림 카드 데이터 처리
     void InitRewardCard(){
-        GameObject Obj = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard")) as GameObject;
-        GameObject gbRewardCard = (GameObject) Instantiate(Obj,Vector3.zero,Quaternion.identity);
+        GameObject Obj = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
+        GameObject gbRewardCard = Instantiate(Obj,Vector3.zero,Quaternion.identity);
         // The card is parented under the sibling "1.Inbox/Add" object, so this popup must sit
         // beside that hierarchy.
         GameObject inbox = ObjectTools.findChild(this.transform.parent.gameObject,"1.Inbox");	

@@ -42,7 +42,7 @@ public class ChallengeStarRewardList : MonoBehaviour
         // Scrolls to the first unclaimed row; 3.4 is subtracted as the visible row count. Example:
         // 10 rewards with 3 claimed gives 3 / 6.6 ≈ 0.45. With 3 or fewer rewards the divisor is
         // zero or negative.
-        m_RewardScrollBar.value = (float)m_nNextRewardIdxFromList / ((float)m_CountRewardDatas - 3.4f);
+        m_RewardScrollBar.value = m_nNextRewardIdxFromList / (m_CountRewardDatas - 3.4f);
     }
 
     public void CallBack_Close()
@@ -79,7 +79,7 @@ public class ChallengeStarRewardList : MonoBehaviour
 
         for (int i = 0; i < m_CountRewardDatas; i++)
         {
-            instantiated = (GameObject)Instantiate(itemPrefab, Vector3.zero, m_RewardGrid.transform.rotation);
+            instantiated = Instantiate(itemPrefab, Vector3.zero, m_RewardGrid.transform.rotation);
             // set parent
             instantiated.transform.parent = m_RewardGrid.transform;
             instantiated.transform.localScale = Vector3.one;
@@ -132,7 +132,7 @@ public class ChallengeStarRewardList : MonoBehaviour
 
         // The fill ratio is clamped to 1 and drawn over a 151-pixel bar. Example: 30 of 60 stars
         // gives a width of 75.
-        float fRate = (float)PlayerData.GetInstance().m_nTotalCountChallengeStars / (float)list[nShowIdx]._missionCount;
+        float fRate = PlayerData.GetInstance().m_nTotalCountChallengeStars / (float)list[nShowIdx]._missionCount;
         if (fRate > 1.0f) fRate = 1.0f;
         if (fRate <= 0) m_StarProgressBar.gameObject.SetActive(false);
         else m_StarProgressBar.width = (int)(151f * fRate);

@@ -105,7 +105,7 @@ public class ChallengeStarRewardNotice : MonoBehaviour
         if (m_RewardCard == null)
         {
             m_RewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
-            m_RewardCard = (GameObject)Instantiate(m_RewardCard, transform.localPosition, transform.rotation);
+            m_RewardCard = Instantiate(m_RewardCard, transform.localPosition, transform.rotation);
 
             m_RewardCard.transform.parent = transform;
             m_RewardCard.transform.localPosition = new Vector3(176, -172, 0);

@@ -275,7 +275,7 @@ public class Challenge_Mode : MonoBehaviour
             prefab = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/ChallengeWorldInfo"));
         }
 
-        GameObject worldInfo = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity);
+        GameObject worldInfo = Instantiate(prefab, Vector3.zero, Quaternion.identity);
         worldInfo.transform.parent = transform;
         // The world info popup sits 248 units to the left of this object's origin.
         worldInfo.transform.localPosition = new Vector3(-248.0f, 0.0f, 0.0f);
@@ -344,7 +344,7 @@ public class Challenge_Mode : MonoBehaviour
             prefab = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/ChallengeStageInfo"));
         }
         
-        GameObject worldInfo = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity);
+        GameObject worldInfo = Instantiate(prefab, Vector3.zero, Quaternion.identity);
         worldInfo.transform.parent = transform;
         worldInfo.transform.localPosition = Vector3.zero;
         worldInfo.transform.localScale = Vector3.one;

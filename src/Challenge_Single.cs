@@ -148,7 +148,7 @@ public partial class Challenge_Single : MonoBehaviour
         MainMenu.GetInstance().Set_BackGround(string.Empty, false, true);
 
         // The current challenge index must fall within the stage list.
-        stCHALLENGE challengeStage = Data_Base.PlayerData.GetInstance().m_ChallengeStageList[(int)Net_Data.GetInstance().m_nChallengeCur];
+        stCHALLENGE challengeStage = Data_Base.PlayerData.GetInstance().m_ChallengeStageList[Net_Data.GetInstance().m_nChallengeCur];
 
         WeatherRnd();
 
@@ -160,7 +160,7 @@ public partial class Challenge_Single : MonoBehaviour
         {
             string[] worldMode = BpTextResourceManager.GetInstance().GetStringArrayWithKey("Challenge_WorldInfo1", 4);
             // m_nChallengeWorldIdx is 1-based here, so index 1 reads world entry 0.
-            m_pStageName.text = string.Format("{0}.{1}",Net_Data.GetInstance().m_nChallengeCur+1, worldMode[(int)Net_Data.GetInstance().m_stChallengeWorld[Net_Data.GetInstance().m_nChallengeWorldIdx - 1].nGameMode]);
+            m_pStageName.text = string.Format("{0}.{1}",Net_Data.GetInstance().m_nChallengeCur+1, worldMode[Net_Data.GetInstance().m_stChallengeWorld[Net_Data.GetInstance().m_nChallengeWorldIdx - 1].nGameMode]);
         }
         else
         {
@@ -275,7 +275,7 @@ public partial class Challenge_Single : MonoBehaviour
                 GameObject nConsume = ObjectTools.findChild(m_StartButton[1], "Sprite");
 
                 UILabel pConsume =  ObjectTools.findChild(nConsume, "Label").GetComponent<UILabel>();
-                pConsume.text = string.Format("-{0}", PlayerData.GetInstance().m_ChallengeStageList[(int)Net_Data.GetInstance().m_nChallengeCur].bat_count);
+                pConsume.text = string.Format("-{0}", PlayerData.GetInstance().m_ChallengeStageList[Net_Data.GetInstance().m_nChallengeCur].bat_count);
             }
         }
 
@@ -688,7 +688,7 @@ public partial class Challenge_Single : MonoBehaviour
         // enough. Example: bat_count 3 with 2 bats left opens the purchase popup.
         if (Director.MenuDirector.GetInstance().m_bChallengeMode == true)
         {
-            if(MaguBallData.GetInstance().m_stMaguBat.nCount < PlayerData.GetInstance().m_ChallengeStageList[(int)Net_Data.GetInstance().m_nChallengeCur].bat_count)
+            if(MaguBallData.GetInstance().m_stMaguBat.nCount < PlayerData.GetInstance().m_ChallengeStageList[Net_Data.GetInstance().m_nChallengeCur].bat_count)
             {
                 bBatCheck = true;
             }
@@ -720,7 +720,7 @@ public partial class Challenge_Single : MonoBehaviour
         Director.MenuDirector.GetInstance().m_bBackButton = false;
 
 
-        stCHALLENGE info = Data_Base.PlayerData.GetInstance().m_ChallengeStageList[(int)Net_Data.GetInstance().m_nChallengeCur];
+        stCHALLENGE info = Data_Base.PlayerData.GetInstance().m_ChallengeStageList[Net_Data.GetInstance().m_nChallengeCur];
 
         Director.MenuDirector.GetInstance().setHomeAway( (info.homeaway == 0) ? false : true );
         m_MyTeamCheck.transform.localPosition = new Vector3((Director.MenuDirector.GetInstance().m_HomeAway ? 91 : -80), -120, 0);
@@ -761,7 +761,7 @@ public partial class Challenge_Single : MonoBehaviour
         // page, parented under "3.StartPage", which must exist in the scene.
         if (m_BI_Character == null)
         {
-            GameObject m_BI_Chara = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow")) as GameObject;
+            GameObject m_BI_Chara = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow"));
             m_BI_Chara.transform.parent = tran;
             m_BI_Chara.transform.localPosition = new Vector3(-171.4f, -84f, -239.5f);
             m_BI_Chara.transform.localRotation = Quaternion.Euler(new Vector3(0, 137.5f, 0));
@@ -771,7 +771,7 @@ public partial class Challenge_Single : MonoBehaviour
 
         if (m_PI_Character == null)
         {
-            GameObject m_PI_Chara = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow")) as GameObject;
+            GameObject m_PI_Chara = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow"));
             m_PI_Chara.transform.parent = tran;
             m_PI_Chara.transform.localPosition = new Vector3(194f, -84f, -239.5f);
             m_PI_Chara.transform.localRotation = Quaternion.Euler(new Vector3(0, -76.1f, 0));

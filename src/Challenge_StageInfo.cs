@@ -638,7 +638,7 @@ public class Challenge_StageInfo : MonoBehaviour
         Hide_WorldInfo();
         
         //
-        m_SinglePopupPrefab = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("m_popup/Challenge_single"))) as GameObject;
+        m_SinglePopupPrefab = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("m_popup/Challenge_single")));
         // Attaches the popup to the object named "Panel"; this throws if no such object exists.
         m_SinglePopupPrefab.transform.parent = GameObject.Find("Panel").transform;
         m_SinglePopupPrefab.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -683,7 +683,7 @@ public class Challenge_StageInfo : MonoBehaviour
         GameObject t_ori = AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format("c_popup/RewardCard"));
 
         //
-        GameObject t_rewardcard = (GameObject) Instantiate(t_ori, Vector3.zero, Quaternion.identity);
+        GameObject t_rewardcard = Instantiate(t_ori, Vector3.zero, Quaternion.identity);
         // The card is placed two levels above the reward title, with a slightly different y offset
         // in the main menu scene.
         t_rewardcard.transform.parent = m_reward_text.transform.parent.parent;

@@ -139,7 +139,7 @@ public class CharItemManager : MonoBehaviour {
 							m_loadItem[((int)_targetObject), ((int)_index)] = Instantiate( 
 								AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playeritem/goggle" 
 												+ Data_Base.PlayerData.GetInstance().m_dicEquipTable[nImgIndex].image_3d_type.ToString("D2")),
-											new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+											new Vector3(0f,0f,0f),Quaternion.identity);
 
 							// 텍스쳐 입히기.
 							m_loadItem[((int)_targetObject), ((int)_index)].GetComponent<SkinnedMeshRenderer>().material.SetTexture( "_MainTex", 
@@ -151,7 +151,7 @@ public class CharItemManager : MonoBehaviour {
 							// The old path builds the prefab name from _itemIndex+1, padded to two
 							// digits. Example: 0 gives "goggle01".
 							m_loadItem[((int)_targetObject), ((int)_index)] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playeritem/goggle" + 
-							                                                              (_itemIndex+1).ToString("00")),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+							                                                              (_itemIndex+1).ToString("00")),new Vector3(0f,0f,0f),Quaternion.identity);
 						}
 						if( _targetObject == ITEM_TARGET.BATTER )
 						{
@@ -186,7 +186,7 @@ public class CharItemManager : MonoBehaviour {
 							m_loadItem[((int)_targetObject), ((int)_index)] = Instantiate( 
 								AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playeritem/legguard" 
 								                                                      + Data_Base.PlayerData.GetInstance().m_dicEquipTable[nImgIndex].image_3d_type.ToString("D2")),
-												new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+												new Vector3(0f,0f,0f),Quaternion.identity);
 
 							// 텍스쳐 입히기.
 							m_loadItem[((int)_targetObject), ((int)_index)].GetComponent<SkinnedMeshRenderer>().material.SetTexture( "_MainTex", 
@@ -197,7 +197,7 @@ public class CharItemManager : MonoBehaviour {
 						{
 							m_loadItem[((int)_targetObject), ((int)_index)] = Instantiate( 
 								AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playeritem/legguard" + (_itemIndex+1).ToString("00")),
-								new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+								new Vector3(0f,0f,0f),Quaternion.identity);
 						}
 						
 						if( _targetObject == ITEM_TARGET.BATTER )
@@ -466,7 +466,7 @@ public class CharItemManager : MonoBehaviour {
 				m_loadItem_def[_target, ((int)ITEM_TYPE.GOGGLE)] = Instantiate( 
 					AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playeritem/goggle" 
 					                                                      + Data_Base.PlayerData.GetInstance().m_dicEquipTable[nItemIndex].image_3d_type.ToString("D2")),
-					new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+					new Vector3(0f,0f,0f),Quaternion.identity);
 				
 				// 텍스쳐 입히기.
 				m_loadItem_def[_target, ((int)ITEM_TYPE.GOGGLE)].GetComponent<SkinnedMeshRenderer>().material.SetTexture( "_MainTex", 
@@ -519,7 +519,7 @@ public class CharItemManager : MonoBehaviour {
 		if( itemIdx == 13 ) // 검 아이템.
 		{
 			GameObject loadItem = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_skin_homerun/Event_Item_" + 
-			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity);
 
 			bones.Add(batterCtrl.m_tBattingBall[10].transform);
 
@@ -532,7 +532,7 @@ public class CharItemManager : MonoBehaviour {
 			ObjectTools.SetLayer( loadItem, strLayer, true );
 
 			GameObject loadItem2 = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_skin_homerun/Event_Item_" + 
-			                                                                                          (itemIdx).ToString("00")+"_2"),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			                                                                                          (itemIdx).ToString("00")+"_2"),new Vector3(0f,0f,0f),Quaternion.identity);
 			
 			// The list is cleared again so the second prop gets only its own bones.
 			bones.Clear ();
@@ -550,7 +550,7 @@ public class CharItemManager : MonoBehaviour {
 		else if( itemIdx == 14 ) // 권 아이템.
 		{
 			GameObject loadItem = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_skin_homerun/Event_Item_" + 
-			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity);
 			
 			bones.Add(batterCtrl.m_tBattingBall[2].transform);
 			
@@ -563,7 +563,7 @@ public class CharItemManager : MonoBehaviour {
 			ObjectTools.SetLayer( loadItem, strLayer, true );
 
 			GameObject loadItem2 = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_skin_homerun/Event_Item_" + 
-			                                                                                          (itemIdx).ToString("00")+"_2"),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			                                                                                          (itemIdx).ToString("00")+"_2"),new Vector3(0f,0f,0f),Quaternion.identity);
 			
 			bones.Clear ();
 			bones.Add(batterCtrl.m_tBattingBall[11].transform);
@@ -580,7 +580,7 @@ public class CharItemManager : MonoBehaviour {
 		else if( itemIdx == 15 ) // 무왼 아이템.
 		{
 			GameObject loadItem = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_skin_homerun/Event_Item_" + 
-			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity);
 			
 			bones.Add(batterCtrl.m_tBattingBall[10].transform);
 			
@@ -595,7 +595,7 @@ public class CharItemManager : MonoBehaviour {
 		else if( itemIdx == 16 ) // 무오 아이템.
 		{
 			GameObject loadItem = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_skin_homerun/Event_Item_" + 
-			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity);
 			
 			bones.Add(batterCtrl.m_tBattingBall[11].transform);
 			
@@ -610,7 +610,7 @@ public class CharItemManager : MonoBehaviour {
 		else if( itemIdx == 17 ) // 건 아이템.
 		{
 			GameObject loadItem = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_skin_homerun/Event_Item_" + 
-			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			                                                                                         (itemIdx).ToString("00")+"_1"),new Vector3(0f,0f,0f),Quaternion.identity);
 			
 			bones.Add(batterCtrl.m_tBattingBall[2].transform);
 			
@@ -623,7 +623,7 @@ public class CharItemManager : MonoBehaviour {
 			ObjectTools.SetLayer( loadItem, strLayer, true );
 
 			GameObject loadItem2 = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("c_skin_homerun/Event_Item_" + 
-			                                                                                          (itemIdx).ToString("00")+"_2"),new Vector3(0f,0f,0f),Quaternion.identity) as GameObject;
+			                                                                                          (itemIdx).ToString("00")+"_2"),new Vector3(0f,0f,0f),Quaternion.identity);
 
 			bones.Clear ();
 			bones.Add(batterCtrl.m_tBattingBall[11].transform);
@@ -655,7 +655,7 @@ public class CharItemManager : MonoBehaviour {
 		string[] loadName = new string[2];
 		loadName [0] = "g_game/PlayerChangePop"; // 타자 교체
 		loadName [1] = "g_game/PitcherChangePop"; // 투수 교체 
-		m_PlayChange [index] =  Instantiate (AssetBundleManager.GetInstance().LoadAsset_GameObject(loadName[index])) as GameObject;
+		m_PlayChange [index] =  Instantiate (AssetBundleManager.GetInstance().LoadAsset_GameObject(loadName[index]));
 		m_PlayChange[index] .transform.parent = baseBallManager.BBMANAGER.GameUITran;
 		m_PlayChange [index].transform.localPosition = new Vector3 (0f, 5f, 0f);
 		m_PlayChange [index].transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -704,7 +704,7 @@ public class CharItemManager : MonoBehaviour {
 					loadResouceName [0] = "FX_SingleRainFX01"; // 비
 					loadResouceName [1] = "FX_SingleSnowFX02"; // 눈
 					m_objWeather = Instantiate (AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/" + loadResouceName [index]), 
-					                            Vector3.zero, Quaternion.identity) as GameObject;
+					                            Vector3.zero, Quaternion.identity);
 				}
 			}
 			m_weatherIndex = index;

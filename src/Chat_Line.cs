@@ -536,7 +536,7 @@ public class Chat_Line : MonoBehaviour
 			if( data.value > 0)
 			{
 				chatobj = AssetBundleManager.GetInstance().LoadAsset_GameObject( "c_popup/chat_itemlink");
-				newobj = GameObject.Instantiate( chatobj) as GameObject;
+				newobj = GameObject.Instantiate( chatobj);
 				newobj.transform.parent = obj.transform;
 				// Each piece is placed at the running width and then adds its own width, which
 				// lines the runs up in one row.
@@ -593,7 +593,7 @@ public class Chat_Line : MonoBehaviour
 			else
 			{
 				chatobj = AssetBundleManager.GetInstance().LoadAsset_GameObject( "c_popup/chat_textline");
-				newobj = GameObject.Instantiate( chatobj) as GameObject;
+				newobj = GameObject.Instantiate( chatobj);
 				newobj.transform.parent = obj.transform;
 				newobj.transform.localPosition = new Vector3( fChatWidth, label.transform.localPosition.y);
 				newobj.transform.localScale = Vector3.one;

@@ -615,7 +615,7 @@ internal class Chat_Manager : MonoBehaviour {
 			
 			// This posts a notice under the local player's own ID and nickname for each card that
 			// is to be shown.
-			ChatData.m_KakaoID = (long)CNetworkManager.GetInstance().Get_GameID();
+			ChatData.m_KakaoID = CNetworkManager.GetInstance().Get_GameID();
 			
 			ChatData.m_strNickName = CNetworkManager.GetInstance().Get_nickname();
 			

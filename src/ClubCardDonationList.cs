@@ -112,7 +112,7 @@ public class ClubCardDonationList : MonoBehaviour
 
 		if(util.m_stDonationPlayerData.m_batter != null)
 		{
-			for(int i = 0; i < (int)util.m_stDonationPlayerData.m_batter.Length; i++)
+			for(int i = 0; i < util.m_stDonationPlayerData.m_batter.Length; i++)
 			{
 				if(util.m_stDonationPlayerData.m_batter[i] != null)
 				{
@@ -133,7 +133,7 @@ public class ClubCardDonationList : MonoBehaviour
 		
 		if(util.m_stDonationPlayerData.m_pitcher != null)
 		{
-			for(int i = 0; i < (int)util.m_stDonationPlayerData.m_pitcher.Length; i++)
+			for(int i = 0; i < util.m_stDonationPlayerData.m_pitcher.Length; i++)
 			{
 				if(util.m_stDonationPlayerData.m_pitcher[i] != null)
 				{
@@ -163,7 +163,7 @@ public class ClubCardDonationList : MonoBehaviour
 		// serial matches, nothing changes.
 		if(select.spriteName == "common_card_select_2")
 		{
-			for(int i = 0; i < (int)util.m_stDonationPlayerData.m_batter.Length; i++)
+			for(int i = 0; i < util.m_stDonationPlayerData.m_batter.Length; i++)
 			{
 				if(util.m_stDonationPlayerData.m_batter[i] != null)
 				{
@@ -185,7 +185,7 @@ public class ClubCardDonationList : MonoBehaviour
 			// the array is full the click does nothing.
 			if(util.m_stDonationPlayerData.m_cardCount < util.m_stDonationPlayerData.m_max)
 			{
-				for(int i = 0; i < (int)util.m_stDonationPlayerData.m_batter.Length; i++)
+				for(int i = 0; i < util.m_stDonationPlayerData.m_batter.Length; i++)
 				{
 					if(util.m_stDonationPlayerData.m_batter[i] == null)
 					{
@@ -214,7 +214,7 @@ public class ClubCardDonationList : MonoBehaviour
 		
 		if(select.spriteName == "common_card_select_2")
 		{
-			for(int i = 0; i < (int)util.m_stDonationPlayerData.m_pitcher.Length; i++)
+			for(int i = 0; i < util.m_stDonationPlayerData.m_pitcher.Length; i++)
 			{
 				if(util.m_stDonationPlayerData.m_pitcher[i] != null)
 				{
@@ -234,7 +234,7 @@ public class ClubCardDonationList : MonoBehaviour
 		{
 			if(util.m_stDonationPlayerData.m_cardCount < util.m_stDonationPlayerData.m_max)
 			{
-				for(int i = 0; i < (int)util.m_stDonationPlayerData.m_pitcher.Length; i++)
+				for(int i = 0; i < util.m_stDonationPlayerData.m_pitcher.Length; i++)
 				{
 					if(util.m_stDonationPlayerData.m_pitcher[i] == null)
 					{

@@ -88,7 +88,7 @@ public class ClubHouse : MonoBehaviour
             if(this.m_cUserInfo == null)
             {
                 Network_Web.Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.CLUB_MEMBERLIST);
-                this.m_cUserInfo = pfTabs[1].GetComponent<Club_UserInfo>() as Club_UserInfo;
+                this.m_cUserInfo = pfTabs[1].GetComponent<Club_UserInfo>();
                 this.m_cUserInfo.Init_UserInfoPage();
             }
             break;

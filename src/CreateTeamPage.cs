@@ -270,7 +270,7 @@ public class CreateTeamPage : MonoBehaviour
 			m_Anim[i].gameObject.SetActive( false );
 		}
 		m_Anim[ m_nTeam ].gameObject.SetActive( true );
-		m_Anim[ m_nTeam ].SetFloat( "LogoSelect", (float)m_nTeam );
+		m_Anim[ m_nTeam ].SetFloat( "LogoSelect", m_nTeam );
 		
 		int nMaxNum = 8;
 		// Seven entries are filled, one per stat bar m_TeamState[0..6]. A line sprite is created
@@ -281,7 +281,7 @@ public class CreateTeamPage : MonoBehaviour
 			
 			if(m_LineObj[0][i] == null) 
 			{
-				m_LineObj[0][i] = ((GameObject)Instantiate(m_LinePrefabs, transform.position, transform.rotation)).GetComponent<UISprite>();
+				m_LineObj[0][i] = Instantiate(m_LinePrefabs, transform.position, transform.rotation).GetComponent<UISprite>();
 				m_LineObj[0][i].transform.parent = m_TeamState[0].transform.parent;
 				m_LineObj[0][i].transform.localScale = Vector3.one;
 			}
@@ -554,7 +554,7 @@ public class CreateTeamPage : MonoBehaviour
 		
 		DrawStartingCard( Director.MenuDirector.GetInstance().m_nCreateIndex );
 		
-		m_myTeamLogo[0].mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture( (string)SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(m_nTeam) );
+		m_myTeamLogo[0].mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture( SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(m_nTeam) );
 
 		Util.TutorialMgr.GetInstance().ShowTutorialPop( EnumList.eTUTORIAL.CREATE_8, 0 );
 		Indicator.GetInstance().setMainVisible(false);
@@ -588,7 +588,7 @@ public class CreateTeamPage : MonoBehaviour
 		
 		m_myName.text = string.Format("[ffff00]{0}",m_NicName.value);
 		m_myTeamName.text = string.Format("[ffff00]{0}",BpTextResourceManager.GetInstance().GetStringIndexWithKey("TEAM_SAMSUNG",m_nTeam));
-		m_myTeamLogo[1].mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture( (string)SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(m_nTeam) );
+		m_myTeamLogo[1].mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture( SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(m_nTeam) );
 		
 		Indicator.GetInstance().setMainVisible(false);
 		Util.TutorialMgr.GetInstance().ShowTutorialPop( EnumList.eTUTORIAL.CREATE_6, 0, m_NicName.value );

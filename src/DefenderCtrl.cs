@@ -1607,7 +1607,7 @@ public class DefenderCtrl : BasePlayer {
             {
                 // New models take the glove texture from the combined texture of the defending
                 // team.
-                m_Glove[i].renderer.material.mainTexture = (Texture)baseBallManager.BBMANAGER.combinedTexture[curdefTeamType];
+                m_Glove[i].renderer.material.mainTexture = baseBallManager.BBMANAGER.combinedTexture[curdefTeamType];
             }
             Change_Setting();
         }

@@ -146,12 +146,12 @@ public class EquipBuyPopup : MonoBehaviour
                 {
                     if( Data_Base.UserInfo.GetInstance().m_stUiConcept.new_equip == 1 )
                     {
-                        m_EquipCard[j] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/Equip_Card_new" ) ) ) as GameObject;
+                        m_EquipCard[j] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/Equip_Card_new" ) ) );
                         m_EquipCard[j].GetComponent<EquipCard>().DrawWearEquipCard_new( index[j] );
                     }
                     else
                     {
-                        m_EquipCard[j] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/Equip_Card" ) ) ) as GameObject;
+                        m_EquipCard[j] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/Equip_Card" ) ) );
                         m_EquipCard[j].GetComponent<EquipCard>().DrawWearEquipCard( index[j], 1 );
                     }
 
@@ -250,12 +250,12 @@ public class EquipBuyPopup : MonoBehaviour
                 {
                     if( Data_Base.UserInfo.GetInstance().m_stUiConcept.new_equip == 1 )
                     {
-                        m_EquipCard[j] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/Equip_Card_new" ) ) ) as GameObject;
+                        m_EquipCard[j] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/Equip_Card_new" ) ) );
                         m_EquipCard[j].GetComponent<EquipCard>().DrawWearEquipCard_new( index[j] );
                     }
                     else
                     {
-                        m_EquipCard[j] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/Equip_Card" ) ) ) as GameObject;
+                        m_EquipCard[j] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/Equip_Card" ) ) );
                         m_EquipCard[j].GetComponent<EquipCard>().DrawWearEquipCard( index[j], 1 );
                     }
 
@@ -605,7 +605,7 @@ public class EquipBuyPopup : MonoBehaviour
             #endregion
 
             desc = Util.Utility.GetInstance().ChangeStringColorFormat(Network_Web.Net_Data.GetInstance().m_stShopEquipData[select].strDesc);
-            icon_Name = string.Format("card_icon_{0}", (int)Network_Web.Net_Data.GetInstance().m_stShopEquipData[select].nIcon);
+            icon_Name = string.Format("card_icon_{0}", Net_Data.GetInstance().m_stShopEquipData[select].nIcon);
 
             int nPriceType = Network_Web.Net_Data.GetInstance().m_stShopEquipData[select].nPriceType;
 

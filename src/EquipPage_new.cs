@@ -508,7 +508,7 @@ public class EquipPage_new : MonoBehaviour
         // slot and indexes m_tblBI with it.
         for (i = 0; i < 15; ++i)
         {
-            pSrc = (GameObject)Instantiate(m_pSlot, transform.position, transform.rotation);
+            pSrc = Instantiate(m_pSlot, transform.position, transform.rotation);
             pTr = pSrc.transform;
             pTr.parent = m_pGrid[0].transform;
             pTr.localScale = BASE_SCALE;
@@ -581,7 +581,7 @@ public class EquipPage_new : MonoBehaviour
 
         for (i = 0; i < 10; ++i)
         {
-            pSrc = (GameObject)Instantiate(m_pSlot, transform.position, transform.rotation);
+            pSrc = Instantiate(m_pSlot, transform.position, transform.rotation);
             pTr = pSrc.transform;
             pTr.parent = m_pGrid[2].transform;
             pTr.localScale = BASE_SCALE;
@@ -1887,7 +1887,7 @@ public class EquipPage_new : MonoBehaviour
     {
         if (m_BICharacter == null)
         {
-            GameObject temp = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow2")) as GameObject;
+            GameObject temp = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow2"));
             temp.transform.parent = m_Character[0].transform;
             temp.transform.localPosition = new Vector3(-70,-60, 0);
             temp.transform.localRotation = Quaternion.Euler(new Vector3(0, 143.8f, 0));
@@ -1896,7 +1896,7 @@ public class EquipPage_new : MonoBehaviour
             m_BICharacter = temp.GetComponent<MenuBatter>();
             m_BICharacter.Change_Equip(true, false, false, EnumList.ITEM_TYPE.BAT, 0);
                         
-            GameObject temp2 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow2")) as GameObject;
+            GameObject temp2 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow2"));
             temp2.transform.parent = m_Character[1].transform;
             temp2.transform.localPosition = new Vector3(-70, -60, 0);
             temp2.transform.localRotation = Quaternion.Euler(new Vector3(0, 165f, 0));
@@ -3251,7 +3251,7 @@ public class EquipPage_new : MonoBehaviour
             DestroyImmediate(m_PopEquipCard);
         }
 
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.localPosition = Vector3.zero;
@@ -3289,7 +3289,7 @@ public class EquipPage_new : MonoBehaviour
             DestroyImmediate(m_PopEquipCard);
         }
 
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.localPosition = Vector3.zero;
@@ -3341,7 +3341,7 @@ public class EquipPage_new : MonoBehaviour
             DestroyImmediate(m_PopEquipCard);
         }
 
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.localPosition = Vector3.zero;
@@ -3737,7 +3737,7 @@ public class EquipPage_new : MonoBehaviour
 			{
 				nIdx = Data_Base.UserInfo.GetInstance().m_stTotalEquipHaveList_new[m_nWearSelect].nIndex;
 
-                m_GradeUpCard[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+                m_GradeUpCard[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
                 m_GradeUpCard[i].GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
                 m_GradeUpCard[i].transform.parent = m_GradeUpCardBG[i].transform;
                 m_GradeUpCard[i].transform.localPosition = Vector3.zero;
@@ -3865,7 +3865,7 @@ public class EquipPage_new : MonoBehaviour
             DestroyImmediate(m_PopEquipCard);
         }
 
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawGradeUpEquipCard_new(m_nGradeType);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.localPosition = Vector3.zero;
@@ -3899,7 +3899,7 @@ public class EquipPage_new : MonoBehaviour
             m_GradeUpCard[i].transform.localScale = Vector3.one;
         }        
 
-        m_GradeUpCard[6] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_GradeUpCard[6] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_GradeUpCard[6].GetComponent<EquipCard>().DrawWearEquipCard_new(equip_idx);
         m_GradeUpCard[6].transform.parent = m_GradeUpEffectCard[6].transform;
         m_GradeUpCard[6].transform.localPosition = Vector3.zero;
@@ -4176,7 +4176,7 @@ public class EquipPage_new : MonoBehaviour
 			{
 				nIdx = Data_Base.UserInfo.GetInstance().m_stTotalEquipHaveList_new[m_nWearSelect].nIndex;
 
-                m_EvolutionCard[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+                m_EvolutionCard[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
                 m_EvolutionCard[i].GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
                 m_EvolutionCard[i].transform.parent = m_EvolutionCardBG[i].transform;
                 m_EvolutionCard[i].transform.localPosition = Vector3.zero;
@@ -4231,7 +4231,7 @@ public class EquipPage_new : MonoBehaviour
             {
                 nIdx = m_EvolutionSerial[0].nIndex;
 
-                m_EvolutionCard[3] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+                m_EvolutionCard[3] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
                 m_EvolutionCard[3].GetComponent<EquipCard>().DrawWearEquipCard_new(Data_Base.PlayerData.GetInstance().m_dicEquipEvolution[nIdx].next);
                 m_EvolutionCard[3].transform.parent = m_EvolutionCardBG[3].transform;
                 m_EvolutionCard[3].transform.localPosition = Vector3.zero;
@@ -4279,7 +4279,7 @@ public class EquipPage_new : MonoBehaviour
         }
 
         int nIdx = m_EvolutionSerial[0].nIndex;
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawWearEquipCard_new(Data_Base.PlayerData.GetInstance().m_dicEquipEvolution[nIdx].next);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.localPosition = Vector3.zero;
@@ -4504,7 +4504,7 @@ public class EquipPage_new : MonoBehaviour
         {
             nIdx = Data_Base.UserInfo.GetInstance().m_stTotalEquipHaveList_new[m_nWearSelect].nIndex;
 
-            m_ChangeCard[0] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+            m_ChangeCard[0] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
             m_ChangeCard[0].GetComponent<EquipCard>().DrawWearEquipCard_new(nIdx);
             m_ChangeCard[0].transform.parent = m_ChangeCardBG[0].transform;
             m_ChangeCard[0].transform.localPosition = Vector3.zero;
@@ -4540,7 +4540,7 @@ public class EquipPage_new : MonoBehaviour
 
             nIdx = m_ChangeSerial.nIndex;
 
-            m_ChangeCard[1] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+            m_ChangeCard[1] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
             m_ChangeCard[1].GetComponent<EquipCard>().DrawChangeEquipCard_new(Data_Base.PlayerData.GetInstance().m_dicEquipTable[nIdx].grade, 0, 0);
             m_ChangeCard[1].transform.parent = m_ChangeCardBG[1].transform;
             m_ChangeCard[1].transform.localPosition = Vector3.zero;
@@ -4579,7 +4579,7 @@ public class EquipPage_new : MonoBehaviour
             DestroyImmediate(m_PopEquipCard);
         }
         
-        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_PopEquipCard = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_PopEquipCard.GetComponent<EquipCard>().DrawChangeEquipCard_new(Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_ChangeSerial.nIndex].grade, m_nChangeType1, m_nChangeType2);
         m_PopEquipCard.transform.parent = m_PopCard.transform;
         m_PopEquipCard.transform.localPosition = Vector3.zero;
@@ -4607,7 +4607,7 @@ public class EquipPage_new : MonoBehaviour
         m_ChangeCard[0].transform.localScale = Vector3.one;
 
         DestroyImmediate(m_ChangeCard[1]);
-        m_ChangeCard[1] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new"))) as GameObject;
+        m_ChangeCard[1] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/Equip_Card_new")));
         m_ChangeCard[1].GetComponent<EquipCard>().DrawWearEquipCard_new(equip_idx);
         m_ChangeCard[1].transform.parent = m_GradeUpEffectCard[6].transform;
         m_ChangeCard[1].transform.localPosition = Vector3.zero;

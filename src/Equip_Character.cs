@@ -98,7 +98,7 @@ public class Equip_Character : MonoBehaviour
 
 					if(_index == EnumList.ITEM_TYPE.GOGGLE)
 					{
-						m_loadItem[(int)_targetObject, (int)_index] = Instantiate(m_gogglePrefab[_itemIndex] , new Vector3(0, 0, 0) , Quaternion.identity) as GameObject;
+						m_loadItem[(int)_targetObject, (int)_index] = Instantiate(m_gogglePrefab[_itemIndex] , new Vector3(0, 0, 0) , Quaternion.identity);
 
 						if(_targetObject == EnumList.ITEM_TARGET.BATTER)
 						{
@@ -111,7 +111,7 @@ public class Equip_Character : MonoBehaviour
 					}
 					else if(_index == EnumList.ITEM_TYPE.LEGGUARD)
 					{
-						m_loadItem[(int)_targetObject, (int)_index] = Instantiate(m_legguardPrefab[_itemIndex] , new Vector3(0, 0, 0) , Quaternion.identity) as GameObject;
+						m_loadItem[(int)_targetObject, (int)_index] = Instantiate(m_legguardPrefab[_itemIndex] , new Vector3(0, 0, 0) , Quaternion.identity);
 
 						if(_targetObject == EnumList.ITEM_TARGET.BATTER)
 						{
@@ -216,8 +216,8 @@ public class Equip_Character : MonoBehaviour
 						  // picks the atlas and the remainder picks the cell. For example, item 7
 						  // uses atlas 1, cell 3, with offset (0.5, -0.5).
 						  baseBallManager.CBATTER().skinrenderer[(int)EnumList.battingBallObject.SKINRENDERER_HANDGLOVE].material.SetTexture("_MainTex", Util.Utility.GetInstance().Get_BatGloveTexture(_itemIndex / 4));
-						  float fOffsetX = (float)((_itemIndex % 4) % 2) * 0.5f;
-						  float fOffsetY = (float)((_itemIndex % 4) / 2) * -0.5f;
+						  float fOffsetX = (_itemIndex % 4) % 2* 0.5f;
+						  float fOffsetY = (_itemIndex % 4) / 2* -0.5f;
 						  baseBallManager.CBATTER().skinrenderer[(int)EnumList.battingBallObject.SKINRENDERER_HANDGLOVE].material.mainTextureOffset = new Vector2(fOffsetX, fOffsetY); 
 						}
 					}

@@ -17,10 +17,10 @@ public class EventBookList : MonoBehaviour {
 
 		GetComponent<UIButtonMessage>().target = _Target;
 
-		m_Bat = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/Batter_Card")) as GameObject;
+		m_Bat = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/Batter_Card"));
 		m_Bat.transform.parent = this.transform;
 
-		m_Pit = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/Pitcher_Card")) as GameObject;
+		m_Pit = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/Pitcher_Card"));
 		m_Pit.transform.parent = this.transform;
 
 		// Fixed child names, so lookups by name find the same cards in every entry.

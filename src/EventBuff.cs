@@ -107,7 +107,7 @@ public class EventBuff : MonoBehaviour
 			// 버프 리스트 세팅
 			if (type - 1 < Net_Data.GetInstance().m_stEventBuffTextDataList.Count) 
 			{
-				GameObject obj = Instantiate(m_Uifx_Normal) as GameObject;
+				GameObject obj = Instantiate(m_Uifx_Normal);
 				obj.transform.parent = transform;
 				obj.transform.localScale = Vector3.one;
 				obj.transform.localPosition = Vector3.zero;
@@ -259,7 +259,7 @@ public class EventBuff : MonoBehaviour
         // negative.
         m_nRemainedTime = remained_day;
 
-        GameObject obj = Instantiate(m_Uifx_Premium) as GameObject;
+        GameObject obj = Instantiate(m_Uifx_Premium);
         obj.transform.parent = transform;
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = Vector3.zero;
@@ -278,7 +278,7 @@ public class EventBuff : MonoBehaviour
     {
         m_nType = eEventBuffType.PREMIUM_BUFF_AD;
 
-        GameObject obj = Instantiate(m_Uifx_Premium) as GameObject;
+        GameObject obj = Instantiate(m_Uifx_Premium);
         obj.transform.parent = transform;
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = Vector3.zero;

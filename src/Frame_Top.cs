@@ -445,7 +445,7 @@ public class Frame_Top : UnityEngine.MonoBehaviour
     {
             MakePixelperfect(string.Format(sprite));
         
-            if(menuType == (int)TYPE_0)
+            if(menuType == TYPE_0)
             {
                 Type_0_Pos();
             }
@@ -495,7 +495,7 @@ public class Frame_Top : UnityEngine.MonoBehaviour
             m_strName.text = mUInfo.m_stUserInfo.strNickName;
             m_Grade.text = mUInfo.m_stUserInfo.strGrade;
 
-            Logo = Instantiate(bundle.LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(mUInfo.m_stUserInfo.nTeamIdx)))) as UnityEngine.GameObject;
+            Logo = Instantiate(bundle.LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(mUInfo.m_stUserInfo.nTeamIdx))));
             Logo.transform.parent = m_LogoChild.transform;
             Logo.transform.localPosition = new UnityEngine.Vector3(-0.54f, -0.16f, -0.5f);
             Logo.transform.localScale = new UnityEngine.Vector3(0.5f, 0.5f, 0.5f);

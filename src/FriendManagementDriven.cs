@@ -505,7 +505,7 @@ public class FriendManagementDriven : MonoBehaviour
 		// sit at 9 - i, i.e. 5..9, so m_InviteRewardLabel needs ten entries.
 		for(int i=4; i>=0; --i)
 		{
-			GameObject l_object = (GameObject)Object.Instantiate(l_prefab,
+			GameObject l_object = Object.Instantiate(l_prefab,
 												m_RewardParent[(4 -i)].transform.localPosition,
 												m_RewardParent[(4 -i)].transform.rotation);
 			RewardCard l_cardItem = l_object.GetComponent<RewardCard>();

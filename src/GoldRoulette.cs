@@ -74,9 +74,9 @@ public class GoldRoulette : MonoBehaviour
 		{
 			// Filler digits for the rows that are not the result; row 1 is overwritten with the
 			// real share below.
-			m_RouletteGold1[i].text = ((int)Random.Range(1000, m_nGold[0])).ToString();
-			m_RouletteGold2[i].text = ((int)Random.Range(1000, m_nGold[0])).ToString();
-			m_RouletteGold3[i].text = ((int)Random.Range(1000, m_nGold[0])).ToString();
+			m_RouletteGold1[i].text = Random.Range(1000, m_nGold[0]).ToString();
+			m_RouletteGold2[i].text = Random.Range(1000, m_nGold[0]).ToString();
+			m_RouletteGold3[i].text = Random.Range(1000, m_nGold[0]).ToString();
 		}
 		m_RouletteGold1[1].text = m_nGold[1].ToString();
 		m_RouletteGold2[1].text = m_nGold[2].ToString();

@@ -41,7 +41,7 @@ public class GoldenReward : MonoBehaviour
 				GameObject card;
 				for(int i = 0; i < MAX; i++)
 				{
-					card = (GameObject) Instantiate(m_ItemCard, transform.position, transform.rotation);
+					card = Instantiate(m_ItemCard, transform.position, transform.rotation);
 					card.transform.parent = Grid.transform;
 					card.transform.localScale = Vector3.one;
 					// Cards are 89 units apart: the third card sits at x = 178.

@@ -15,7 +15,7 @@ public class GradeRewardList : MonoBehaviour
 	{
 		GameObject go = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
 		GameObject card = null;
-		card = (GameObject)Instantiate (go, m_Parent.transform.localPosition, m_Parent.transform.rotation);
+		card = Instantiate (go, m_Parent.transform.localPosition, m_Parent.transform.rotation);
 		card.transform.parent = m_Parent.transform;
 		card.GetComponent<RewardCard>().DrawRewardCard(type, index, count, 0, m_Parent,null, false);
 		// Card and equipment items hide the name under the card image; the name text still feeds
@@ -35,7 +35,7 @@ public class GradeRewardList : MonoBehaviour
 	{
 		GameObject go = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
 		GameObject card = null;
-		card = (GameObject)Instantiate (go, m_Parent.transform.localPosition, m_Parent.transform.rotation);
+		card = Instantiate (go, m_Parent.transform.localPosition, m_Parent.transform.rotation);
 		card.transform.parent = m_Parent.transform;
 		card.GetComponent<RewardCard>().DrawRewardCard(type, index, count, 0, m_Parent,null, false);
 		if(Util.Utility.GetInstance().DB_Use_CardItemCheck(index) || Util.Utility.GetInstance().DB_Use_EquipItemCheck(index)) {

@@ -84,7 +84,7 @@ public class GuerrillaPopup : MonoBehaviour {
 		// not stack models.
 		if(cheerObj == null)
 		{
-			cheerObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new")) as GameObject;
+			cheerObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
 			cheerObj.transform.parent = Cheering;
 
 			cheerObj.transform.localPosition = new Vector3(-260f,-367f,-500f);

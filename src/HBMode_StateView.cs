@@ -48,7 +48,7 @@ public class HBMode_StateView : MonoBehaviour
 
 	void CreateQuestionMarkSetting()
 	{
-		m_question_mark = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( "m_popup/UIFX_QuestionMark01" ) ) as GameObject;
+		m_question_mark = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject( "m_popup/UIFX_QuestionMark01" ) );
 		m_question_mark.transform.parent = gameObject.transform;
 		m_question_mark.transform.localPosition = new Vector3( 242f, 85f, -190f );
 		m_question_mark.transform.localScale = new Vector3( 90f, 90f, 90f );

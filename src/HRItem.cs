@@ -295,7 +295,7 @@ public class HRItem : MonoBehaviour {
 			{			
 				// Index 0 is the combo item, which uses the random combo sprite instead of a
 				// numbered one.
-				if ((int)_index == 0)
+				if (_index == 0)
 					this.ULgameItemHave[(int)_index].spriteName = "homerun_item_ran_04_1";
 				else
 					this.ULgameItemHave[(int)_index].spriteName = "homerun_item_0" + ((int)_index+1).ToString() + "_1";

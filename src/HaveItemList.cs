@@ -56,7 +56,7 @@ public class HaveItemList : MonoBehaviour
 			// same cached prefab, so it depends on slot 0 having been built earlier in this call
 			// or a previous one.
 			this.m_pRewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard", new object[0]));
-			this.m_pReward = (GameObject)UnityEngine.Object.Instantiate(this.m_pRewardCard, this.m_Panel[0].transform.localPosition, this.m_Panel[0].transform.rotation);
+			this.m_pReward = UnityEngine.Object.Instantiate(this.m_pRewardCard, this.m_Panel[0].transform.localPosition, this.m_Panel[0].transform.rotation);
 			this.m_RewardCard[0] = this.m_pReward.GetComponent<RewardCard>();
 			this.m_pReward.transform.parent = this.m_SlotBack[0].transform;
 			// The card goes under the slot back only on creation; later redraws leave it where it is.
@@ -131,7 +131,7 @@ public class HaveItemList : MonoBehaviour
 			}
 			if (this.m_RewardCard[1] == null)
 			{
-				this.m_pReward = (GameObject)UnityEngine.Object.Instantiate(this.m_pRewardCard, this.m_Panel[1].transform.localPosition, this.m_Panel[1].transform.rotation);
+				this.m_pReward = UnityEngine.Object.Instantiate(this.m_pRewardCard, this.m_Panel[1].transform.localPosition, this.m_Panel[1].transform.rotation);
 				this.m_RewardCard[1] = this.m_pReward.GetComponent<RewardCard>();
 				this.m_pReward.transform.parent = this.m_SlotBack[1].transform;
 				this.m_RewardCard[1].DrawRewardCard(type2, index2, cnt2, 0L, null, null, false, false);

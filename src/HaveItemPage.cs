@@ -275,7 +275,7 @@ public class HaveItemPage : MonoBehaviour {
 
 		int index = 0;
 		if (m_Scroll[0].TemplatePrefab == null) {
-			m_Scroll[0].TemplatePrefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/HaveItemList") as GameObject;
+			m_Scroll[0].TemplatePrefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/HaveItemList");
 		}
 		// Init calls this delegate once for each row it shows. readIndex is the row number, so the
 		// row holds entries readIndex*2 and readIndex*2+1.
@@ -405,7 +405,7 @@ public class HaveItemPage : MonoBehaviour {
 
 		int index = 0;
 		if (m_Scroll[1].TemplatePrefab == null) {
-			m_Scroll[1].TemplatePrefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/HaveItemList") as GameObject;
+			m_Scroll[1].TemplatePrefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/HaveItemList");
 		}
 		m_Scroll[1].Init (nRow, delegate(UIListItem item, int readIndex) {
 			m_HaveMixList[index] = item.Target.GetComponent<HaveItemList>();
@@ -511,7 +511,7 @@ public class HaveItemPage : MonoBehaviour {
 		int index = 0;
 		
 		if (m_Scroll[2].TemplatePrefab == null) {
-			m_Scroll[2].TemplatePrefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/HaveItemList") as GameObject;
+			m_Scroll[2].TemplatePrefab = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/HaveItemList");
 		}
 		m_Scroll[2].Init (rowCount, delegate(UIListItem item, int readIndex) {
 			m_HaveItemList[index] = item.Target.GetComponent<HaveItemList>();
@@ -1410,7 +1410,7 @@ public class HaveItemPage : MonoBehaviour {
 
 		UIManager.ViewManager.GetInstance().SetPrevView();
 
-		if ((int)UIManager.ViewManager.GetInstance().m_nMainPrevView == 0) {
+		if (UIManager.ViewManager.GetInstance().m_nMainPrevView == 0) {
 			MainMenu.GetInstance().SetStadiumAni (0);
 		}
 	}
@@ -1427,7 +1427,7 @@ public class HaveItemPage : MonoBehaviour {
 		
 		// When there is no previous main view (value 0), ITEM is recorded, so returning from the
 		// shop comes back to this page.
-		if ((int)UIManager.ViewManager.GetInstance().m_nMainPrevView == 0) {
+		if (UIManager.ViewManager.GetInstance().m_nMainPrevView == 0) {
 			UIManager.ViewManager.GetInstance().m_nMainPrevView = UIManager.eMANU.ITEM;
 		}
 	}
@@ -1439,7 +1439,7 @@ public class HaveItemPage : MonoBehaviour {
 
 		UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.EQUIT);
 		
-		if ((int)UIManager.ViewManager.GetInstance().m_nMainPrevView == 0) {
+		if (UIManager.ViewManager.GetInstance().m_nMainPrevView == 0) {
 			UIManager.ViewManager.GetInstance().m_nMainPrevView = UIManager.eMANU.ITEM;
 		}
 	}

@@ -37,7 +37,7 @@ public class HaveItemSellPopup : MonoBehaviour {
 	
 	public void Init(GameObject _gameObject)
 	{
-		GameObject o = Instantiate(_gameObject) as GameObject;
+		GameObject o = Instantiate(_gameObject);
 		
 		o.transform.parent = m_CardSlot.transform;
 		o.transform.localPosition = Vector3.zero;

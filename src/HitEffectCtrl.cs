@@ -183,7 +183,7 @@ public class HitEffectCtrl : MonoBehaviour {
 			{
 			// Each side has 5 prefabs. For example, the pitcher (index 1) at band 3 uses prefab 2
 			// + 5 = 7.
-			m_LevelEffect[index] = Instantiate(m_levelEffPrefab[levelIndex-1 + 5*index], Vector3.zero, Quaternion.identity) as GameObject;
+			m_LevelEffect[index] = Instantiate(m_levelEffPrefab[levelIndex-1 + 5*index], Vector3.zero, Quaternion.identity);
 			m_LevelEffect[index].transform.parent = _transform;
 			m_LevelEffect[index].transform.localPosition = Vector3.zero;
 				if(GameManager.MatchManager.GetInstance().m_nState == EnumList.MATCH_STATE.CARDBATTLE)
@@ -220,7 +220,7 @@ public class HitEffectCtrl : MonoBehaviour {
 		// index does nothing.
 		if(index >= 0 && m_LuckyEffect == null) 
 		{
-			m_LuckyEffect = Instantiate(m_LuckyEffPrefab, Vector3.zero, Quaternion.identity) as GameObject;				
+			m_LuckyEffect = Instantiate(m_LuckyEffPrefab, Vector3.zero, Quaternion.identity);				
 			
 			m_LuckyEffect.transform.parent = _transform;
 			m_LuckyEffect.transform.localPosition = Vector3.zero;

@@ -641,13 +641,13 @@ public class HomerunBattleModePage : MonoBehaviour
 		{
 			if (Data_Base.UserInfo.GetInstance().m_stUiConcept.new_equip == 1)
 			{
-				num += (float)((int)this.m_TopBatter[this.m_nSelectBat].m_equipData_new.GetAbility(EnumList.eEQUIP_WEAR.POW, this.m_TopBatter[this.m_nSelectBat].grade));
-				num2 += (float)((int)this.m_TopBatter[this.m_nSelectBat].m_equipData_new.GetAbility(EnumList.eEQUIP_WEAR.CON, this.m_TopBatter[this.m_nSelectBat].grade));
+				num += (int)this.m_TopBatter[this.m_nSelectBat].m_equipData_new.GetAbility(EnumList.eEQUIP_WEAR.POW, this.m_TopBatter[this.m_nSelectBat].grade);
+				num2 += (int)this.m_TopBatter[this.m_nSelectBat].m_equipData_new.GetAbility(EnumList.eEQUIP_WEAR.CON, this.m_TopBatter[this.m_nSelectBat].grade);
 			}
 			else
 			{
-				num += (float)((int)Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().GetAbility(EnumList.eEQUIP_WEAR.POW, this.m_TopBatter[this.m_nSelectBat].grade));
-				num2 += (float)((int)Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().GetAbility(EnumList.eEQUIP_WEAR.CON, this.m_TopBatter[this.m_nSelectBat].grade));
+				num += (int)Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().GetAbility(EnumList.eEQUIP_WEAR.POW, this.m_TopBatter[this.m_nSelectBat].grade);
+				num2 += (int)Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().GetAbility(EnumList.eEQUIP_WEAR.CON, this.m_TopBatter[this.m_nSelectBat].grade);
 			}
 		}
 		this.SetItemBool();
@@ -668,8 +668,8 @@ public class HomerunBattleModePage : MonoBehaviour
 		}
 		// batterLevel[0] and [1] are enhancement levels for pow and con. Level 1 adds nothing, so
 		// level 4 adds 3.
-		num += (float)(Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[0] - 1);
-		num2 += (float)(Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[1] - 1);
+		num += Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[0] - 1;
+		num2 += Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[1] - 1;
 		Director.MenuDirector.GetInstance().m_nHomerunItem = this.m_bItem;
 		Director.MenuDirector.GetInstance().m_nHomerunRandomIdx = Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.randomItem;
 		if (!this.m_FriendInfoBox.gameObject.activeSelf)
@@ -686,8 +686,8 @@ public class HomerunBattleModePage : MonoBehaviour
 				}
 			}
 		}
-		num += (float)this.GetBatterUniformValue(true);
-		num2 += (float)this.GetBatterUniformValue(false);
+		num += this.GetBatterUniformValue(true);
+		num2 += this.GetBatterUniformValue(false);
 		// The percentage uniform bonus is applied only when the weather multiplier does not boost
 		// the batter (num3 <= 1).
 		if (num3 <= 1f)
@@ -697,12 +697,12 @@ public class HomerunBattleModePage : MonoBehaviour
 				if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValueType1 == 15 && Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
 				{
 					float num4 = 1f;
-					num4 += (float)Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValue1 * 0.01f;
+					num4 += Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValue1 * 0.01f;
 					// Each bonus is truncated to a whole number before it is added. For example,
 					// with pow 57.0 and nValue1 = 10 (so num4 = 1.10), 57 * 1.10 - 57 = 5.7 and
 					// pow becomes 62. Only the equipped uniform entry applies its percentage.
-					num += (float)((int)(num * num4 - num));
-					num2 += (float)((int)(num2 * num4 - num2));
+					num += (int)(num * num4 - num);
+					num2 += (int)(num2 * num4 - num2);
 				}
 			}
 		}

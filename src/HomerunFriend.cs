@@ -49,16 +49,16 @@ public class HomerunFriend : MonoBehaviour
 			m_fNextTime[0] = Time.time + 1.0f;
 			--nTime[0];
 			
-			m_pTime[0].text = string.Format("{0:D2}:{1:D2}:{2:D2}",(int)(nTime[0]/3600),(int)(nTime[0]/60%60),(int)(nTime[0]%60));
-			m_pLockCover[0].fillAmount = (float)nTime[0]/(float)nTotalTime;
+			m_pTime[0].text = string.Format("{0:D2}:{1:D2}:{2:D2}",nTime[0]/3600,nTime[0]/60%60,nTime[0]%60);
+			m_pLockCover[0].fillAmount = nTime[0]/(float)nTotalTime;
 		}
 		if( nTime[1] > 0 && Time.time > m_fNextTime[1] )
 		{
 			m_fNextTime[1] = Time.time + 1.0f;
 			--nTime[1];
 			
-			m_pTime[1].text = string.Format("{0:D2}:{1:D2}:{2:D2}",(int)(nTime[1]/3600),(int)(nTime[1]/60%60),(int)(nTime[1]%60));
-			m_pLockCover[1].fillAmount = (float)nTime[1]/(float)nTotalTime;
+			m_pTime[1].text = string.Format("{0:D2}:{1:D2}:{2:D2}",nTime[1]/3600,nTime[1]/60%60,nTime[1]%60);
+			m_pLockCover[1].fillAmount = nTime[1]/(float)nTotalTime;
 		}
 	}
 	
@@ -184,7 +184,7 @@ public class HomerunFriend : MonoBehaviour
 			// The server gives the lock time in minutes; the countdown runs in seconds. Example:
 			// 90 minutes gives 5400 seconds, shown as 01:30:00.
 			nTime[nSlot] = Net_Data.GetInstance().m_stHomerunFriend[nIndex].nUseTime*60;
-			m_pTime[nSlot].text = string.Format("{0:D2}:{1:D2}:{2:D2}",(int)(nTime[nSlot]/3600),(int)(nTime[nSlot]/60%60),(int)(nTime[nSlot]%60));
+			m_pTime[nSlot].text = string.Format("{0:D2}:{1:D2}:{2:D2}",nTime[nSlot]/3600,nTime[nSlot]/60%60,nTime[nSlot]%60);
 		}
 	}
 	

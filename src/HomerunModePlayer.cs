@@ -119,8 +119,8 @@ public class HomerunModePlayer : MonoBehaviour
 	private void SetProgressBarInfo(int nPow, int nCon, string strAddPow, string strAddCon)
 	{
 		// Bars are scaled against 150, so 75 fills half; values above 150 give a value past 1.
-		m_ProgressBar[0].value = (float)nPow / 150.0f;
-		m_ProgressBar[1].value = (float)nCon / 150.0f;
+		m_ProgressBar[0].value = nPow / 150.0f;
+		m_ProgressBar[1].value = nCon / 150.0f;
 		m_ProgressValue[0].text = BpTextResourceManager.GetInstance().GetStringWithKey("HomerunPage_text6-1", nPow, strAddPow);
 		m_ProgressValue[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("HomerunPage_text6-2", nCon, strAddCon);
 	}
@@ -168,7 +168,7 @@ public class HomerunModePlayer : MonoBehaviour
 		// scale are ignored.
 		if(m_BatterChar == null)
 		{
-			GameObject obDefBatter = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow")) as GameObject;
+			GameObject obDefBatter = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow"));
 			obDefBatter.transform.parent	= this.transform;
 			obDefBatter.transform.localPosition	= vPos;
 			obDefBatter.transform.localRotation	= Quaternion.Euler(vRot);

@@ -119,7 +119,7 @@ public class HomerunShop_BatteUp : MonoBehaviour {
 		m_bStateUp[Index] = true;
 		// nMaskPos comes from the four button callbacks, one x offset per stat slot; y is fixed at
 		// 65.
-		m_BatterUpMask.transform.localPosition = new Vector3((float)nMaskPos, 65f, 0f);
+		m_BatterUpMask.transform.localPosition = new Vector3(nMaskPos, 65f, 0f);
 		
 		// The cover's position marks the selection; CallBackBatterUpBtn finds the chosen stat by
 		// matching this position.

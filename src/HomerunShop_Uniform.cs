@@ -494,7 +494,7 @@ public class HomerunShop_Uniform : MonoBehaviour
 			UnityEngine.Object.Destroy(this.m_pSelectUniform);
 		}
 		Vector3 localPosition = new Vector3(0f, -5000f);
-		this.m_pSelectUniform = (UnityEngine.Object.Instantiate(obj) as GameObject);
+		this.m_pSelectUniform = UnityEngine.Object.Instantiate(obj);
 		this.m_pSelectUniform.transform.parent = base.transform;
 		this.m_pSelectUniform.transform.localPosition = localPosition;
 		this.m_pSelectUniform.transform.localScale = Vector3.one;

@@ -76,7 +76,7 @@ public class InappItem : MonoBehaviour
 	
 	public void OnClickInAppItem()
 	{
-		int nSelectIndex = int.Parse( ( ( GameObject )this.gameObject ).name );
+		int nSelectIndex = int.Parse( gameObject .name );
 		if( UIManager.ViewManager.GetInstance().m_eViewMode == UIManager.eMANU.SHOP )
 		{
 			// The highlight moves only when the selection changes; the info refresh and sound run

@@ -31,7 +31,7 @@ public class Indicator
 		// The lock box is skipped in the "Menu_Download" scene and created later, on the next
 		// Active or Disabled call in another scene.
 		if(Application.loadedLevelName != "Menu_Download" && m_pLockBox == null) {
-			m_pLockBox = Object.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/IndcatorLock")) as GameObject;
+			m_pLockBox = Object.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/IndcatorLock"));
 			m_pLockBox.transform.parent = (GameObject.Find("Panel")).transform;
 			m_pLockBox.SetActive(false);
 		}

@@ -20,7 +20,7 @@ public class Login_Kakao : MonoBehaviour
 
         // The instance is parented to the panel after creation, so its scale and position are
         // reset to the panel's local space.
-        _KakaoLogin = (GameObject)Instantiate(m_LoginPage, transform.position, transform.rotation);
+        _KakaoLogin = Instantiate(m_LoginPage, transform.position, transform.rotation);
         _KakaoLogin.transform.parent = panel;
         _KakaoLogin.transform.localScale = new Vector3(1, 1, 1);
         _KakaoLogin.transform.localPosition = Vector3.zero;

@@ -146,7 +146,7 @@ public class Login_Title : MonoBehaviour
         //  게임 데이타 로드 체크
         if (Director.MenuDirector.GetInstance().m_bAutoLogin == false)
         {
-            _KakaoScript = (GameObject)Instantiate(m_KakaoScript, transform.position, transform.rotation);
+            _KakaoScript = Instantiate(m_KakaoScript, transform.position, transform.rotation);
             _KakaoScript.transform.localScale = new Vector3(1, 1, 1);
             _KakaoScript.transform.localPosition = Vector3.zero;
             // The login dialog stays hidden until SetKakaoBtnVisible(true) is called after the

@@ -146,7 +146,7 @@ public class LuckyRoulettePopup : MonoBehaviour {
 		{
 			// Cards are created here and parented under their slot in RouletteObjSetting, which
 			// then overrides this position and rotation.
-			temp = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard")as GameObject) as GameObject;
+			temp = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard"));
 			temp.transform.localPosition = m_RouletteObjectPos[i].transform.localPosition;
 			temp.transform.localRotation = m_RouletteObjectPos[i].transform.rotation;
 			
@@ -276,7 +276,7 @@ public class LuckyRoulettePopup : MonoBehaviour {
 	/// </summary>
 	private void RouletteObjSetting(int type, int index, int cnt, int cardIndex)
 	{
-		m_RouletteRewardCard[cardIndex].DrawRewardCard((int)type, (int)index, (int)cnt, 0L, m_RouletteObjectPos[cardIndex], null);
+		m_RouletteRewardCard[cardIndex].DrawRewardCard(type, index, cnt, 0L, m_RouletteObjectPos[cardIndex], null);
 		m_RouletteRewardCard[cardIndex].m_CardCount.gameObject.SetActive(false);
 		m_RouletteRewardCard[cardIndex].m_CardName.gameObject.SetActive(false);
 		m_RouletteRewardCard[cardIndex].transform.localScale = m_CardScale;
@@ -625,7 +625,7 @@ public class LuckyRoulettePopup : MonoBehaviour {
 				Data_Base.PlayerData.GetInstance().DB_Insert_HavePlayer(temp.nGiftSerialIndex, temp.nIndex, nClass, 0, temp.nCount, false);
 				if (Data_Base.PlayerData.GetInstance().Check_ChatViewCard(temp.nIndex, nGrade, nClass, E_CHATACQUIRE.ALL_CHAT ) == true)
 				{
-					Data_Base.PlayerData.GetInstance().Send_InsertSpecificPlayer(temp.nIndex, (int)EnumList.eITEM_ACQUIRE.MONEY, (int)nClass, nCount);
+					Data_Base.PlayerData.GetInstance().Send_InsertSpecificPlayer(temp.nIndex, (int)EnumList.eITEM_ACQUIRE.MONEY, nClass, nCount);
 				}
 			}
 			break;

@@ -331,7 +331,7 @@ public class MaguballShop : MonoBehaviour
 GameObject _obj;
 		_obj = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_market/MaguballPresentPopup");
 
-		m_objMaguballPresent = Instantiate(_obj) as GameObject;
+		m_objMaguballPresent = Instantiate(_obj);
 		m_objMaguballPresent.transform.parent 			= gameObject.transform;
 		m_objMaguballPresent.transform.localPosition 	= new Vector3(0.0f, 0.0f, -200.0f);
    		m_objMaguballPresent.transform.localScale 		= Vector3.one;

@@ -94,7 +94,7 @@ public class MailPage : MonoBehaviour
 
 		if (CheerEffect == null)
 		{
-			CheerEffect = (GameObject)Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
+			CheerEffect = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
 
 			CheerEffect.transform.parent = this.transform;
 			CheerEffect.transform.localPosition = new Vector3(-267, -213, -146);
@@ -803,7 +803,7 @@ public class MailPage : MonoBehaviour
 			// and that notice's URL opens in a fresh copy of the web view template.
 			int _parentId = int.Parse(_obj.transform.parent.name);
 
-			GameObject _game = Instantiate( m_WebViw ) as GameObject;
+			GameObject _game = Instantiate( m_WebViw );
 			_game.transform.parent = this.gameObject.transform;
 			_game.transform.localScale		= Vector3.one;
 			_game.transform.localPosition	= Vector3.zero;

@@ -503,7 +503,7 @@ public class MainMenu : MonoBehaviour
             // BT02.
             if (aniNum == ANI_BATTER_PAGE)
             {
-                float ratio = (float)Data_Base.Database.GetInstance().m_DeviceScreenWidth / (float)Data_Base.Database.GetInstance().m_DeviceScreenHeight;
+                float ratio = Database.GetInstance().m_DeviceScreenWidth / (float)Data_Base.Database.GetInstance().m_DeviceScreenHeight;
 
                 if (ratio > 1.6)
                 {

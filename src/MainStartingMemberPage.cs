@@ -43,7 +43,7 @@ public class MainStartingMemberPage : MonoBehaviour {
 		CallbackFirstMember();
 		
 		//팀설명추가
-		int iIndex =(int)Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIndex;
+		int iIndex =UserInfo.GetInstance().m_stUserInfo.nTeamIndex;
 
 		for(int i=0;i<CreateTeamDataManager.instance.CreateTeamData.Count;i++)
 		{
@@ -200,7 +200,7 @@ public class MainStartingMemberPage : MonoBehaviour {
 		// and the label is cleared.
 		for(int i=0;i<6;i++)
 		{
-			int idx = (int)_stPitcherInfo.ball[i].idx;
+			int idx = _stPitcherInfo.ball[i].idx;
 			if(idx != 0)
 			{
 				m_ulMemberAbil[i+2].text = "" + _stPitcherInfo.ball[i].stat;

@@ -413,7 +413,7 @@ public class MatchSimul
             case (int)EnumList.SIMUL_RESULT.HIT_1B:
             case (int)EnumList.SIMUL_RESULT.BUNT_HIT:
                 {
-                    i = (int)Util.Utility.G_GetInt(pMatch.stInfo.inning);
+                    i = Util.Utility.G_GetInt(pMatch.stInfo.inning);
                     // Hits are counted per half: 15 slots per team, indexed by the current inning.
                     pInfo.hit[nAtt * 15 + i]++;
                     GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
@@ -438,7 +438,7 @@ public class MatchSimul
             case (int)EnumList.SIMUL_RESULT.IK_2:
             case (int)EnumList.SIMUL_RESULT.HIT_2B:
                 {
-                    i = (int)Util.Utility.G_GetInt(pMatch.stInfo.inning);
+                    i = Util.Utility.G_GetInt(pMatch.stInfo.inning);
                     pInfo.hit[nAtt * 15 + i]++;
                     GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
                     GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_2B, nAtt, PL);
@@ -461,7 +461,7 @@ public class MatchSimul
             case (int)EnumList.SIMUL_RESULT.IK_3:
             case (int)EnumList.SIMUL_RESULT.HIT_3B:
                 {
-                    i = (int)Util.Utility.G_GetInt(pMatch.stInfo.inning);
+                    i = Util.Utility.G_GetInt(pMatch.stInfo.inning);
                     pInfo.hit[nAtt * 15 + i]++;
                     GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
                     GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.BATTER, pPitchOrder.BatterCurrentIdx, EnumList.RECORDING.BATTER_3B, nAtt, PL);
@@ -483,7 +483,7 @@ public class MatchSimul
                 break;
             case (int)EnumList.SIMUL_RESULT.HIT_HR:
                 {
-                    i = (int)Util.Utility.G_GetInt(pMatch.stInfo.inning);
+                    i = Util.Utility.G_GetInt(pMatch.stInfo.inning);
                     pInfo.hit[nAtt * 15 + i]++;
                     GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_H, (nAtt == 0 ? 1 : 0), PL);
                     GameManager.MatchManager.GetInstance().BaseBall_recording(EnumList.PLAYER_TYPE.PITCHER, pDefOrder.PitcherCurrentIdx, EnumList.RECORDING.PITCHER_HR, (nAtt == 0 ? 1 : 0), PL);

@@ -290,7 +290,7 @@ public class MenuBatter : MonoBehaviour {
 
 		if(itemIdx == 13)
 		{
-			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;	
+			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity);	
 			bones.Add( m_tBattingBall[10].transform );		
 			createObject.GetComponent<SkinnedMeshRenderer>().bones = bones.ToArray();							
 			_Bip_transform = m_tBattingBall[10];
@@ -299,7 +299,7 @@ public class MenuBatter : MonoBehaviour {
 			ObjectTools.SetLayer(createObject, Layer, true);
 			m_EventItems.Add( createObject );
 			
-			GameObject RightHand = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_2", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;	
+			GameObject RightHand = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_2", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity);	
 			bones.Clear();
 			bones.Add( m_tBattingBall[5].transform );
 			bones.Add( m_tBattingBall[6].transform );			
@@ -312,7 +312,7 @@ public class MenuBatter : MonoBehaviour {
 		}
 		if(itemIdx == 14)
 		{
-			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;	
+			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity);	
 			bones.Add( m_tBattingBall[2].transform );		
 			createObject.GetComponent<SkinnedMeshRenderer>().bones = bones.ToArray();							
 			_Bip_transform = m_tBattingBall[2];
@@ -321,7 +321,7 @@ public class MenuBatter : MonoBehaviour {
 			ObjectTools.SetLayer(createObject, Layer, true);
 			m_EventItems.Add( createObject );
 
-			GameObject Leg = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_2", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;	
+			GameObject Leg = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_2", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity);	
 			bones.Clear();
 			bones.Add( m_tBattingBall[11].transform );		
 			Leg.GetComponent<SkinnedMeshRenderer>().bones = bones.ToArray();							
@@ -333,7 +333,7 @@ public class MenuBatter : MonoBehaviour {
 		}
 		if(itemIdx == 15)
 		{
-			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;	
+			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity);	
 			bones.Add( m_tBattingBall[10].transform );		
 			createObject.GetComponent<SkinnedMeshRenderer>().bones = bones.ToArray();							
 			_Bip_transform = m_tBattingBall[10];
@@ -344,7 +344,7 @@ public class MenuBatter : MonoBehaviour {
 		}
 		if(itemIdx == 16)
 		{
-			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;	
+			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity);	
 			bones.Add( m_tBattingBall[11].transform );		
 			createObject.GetComponent<SkinnedMeshRenderer>().bones = bones.ToArray();							
 			_Bip_transform = m_tBattingBall[11];
@@ -355,7 +355,7 @@ public class MenuBatter : MonoBehaviour {
 		}
 		if(itemIdx == 17)
 		{
-			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;	
+			GameObject createObject = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_1", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity);	
 			bones.Add( m_tBattingBall[2].transform );		
 			createObject.GetComponent<SkinnedMeshRenderer>().bones = bones.ToArray();							
 			_Bip_transform = m_tBattingBall[2];
@@ -364,7 +364,7 @@ public class MenuBatter : MonoBehaviour {
 			ObjectTools.SetLayer(createObject, Layer, true);
 			m_EventItems.Add( createObject );
 
-			GameObject RightHand = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_2", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;	
+			GameObject RightHand = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_skin_homerun/Event_Item_{0:D2}_2", itemIdx)), new Vector3(0f, 0f, 0f), Quaternion.identity);	
 			bones.Clear();
 			bones.Add( m_tBattingBall[11].transform );
 			RightHand.GetComponent<SkinnedMeshRenderer>().bones = bones.ToArray();							
@@ -982,12 +982,12 @@ public class MenuBatter : MonoBehaviour {
 						if(Data_Base.UserInfo.GetInstance().m_stUiConcept.new_equip == 1)
 						{
 							
-							m_loadItem[ 0 , ( int )_index ] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/goggle{0:D2}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainBat.m_equipData_new.nIndex[ 0 ]].image_3d_type  )), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+							m_loadItem[ 0 , ( int )_index ] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/goggle{0:D2}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainBat.m_equipData_new.nIndex[ 0 ]].image_3d_type  )), new Vector3(0f, 0f, 0f), Quaternion.identity);
 							m_loadItem[ 0 , ( int )_index ].GetComponent<SkinnedMeshRenderer>().material.SetTexture( "_MainTex" , AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_equip_image3d/{0}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainBat.m_equipData_new.nIndex[ 0 ]].image_3d) ));
 						}
 						else
 						{
-							m_loadItem[ 0 , ( int )_index ] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/goggle{0:00}", (_itemIndex + 1) )), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+							m_loadItem[ 0 , ( int )_index ] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/goggle{0:00}", (_itemIndex + 1) )), new Vector3(0f, 0f, 0f), Quaternion.identity);
 						}
 						
 						// Layer 9 is set here; ChangeDefaultLayer later moves these meshes to
@@ -1002,12 +1002,12 @@ public class MenuBatter : MonoBehaviour {
 					{
 						if(Data_Base.UserInfo.GetInstance().m_stUiConcept.new_equip == 1)
 						{
-							m_loadItem[ 0 , ( int )_index ] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/legguard{0:D2}",  Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainBat.m_equipData_new.nIndex[ 1 ]].image_3d_type )), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+							m_loadItem[ 0 , ( int )_index ] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/legguard{0:D2}",  Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainBat.m_equipData_new.nIndex[ 1 ]].image_3d_type )), new Vector3(0f, 0f, 0f), Quaternion.identity);
 							m_loadItem[ 0 , ( int )_index ].GetComponent<SkinnedMeshRenderer>().material.SetTexture( "_MainTex" , AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_equip_image3d/{0}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainBat.m_equipData_new.nIndex[ 1 ]].image_3d) ));
 						}
 						else
 						{
-							m_loadItem[ 0 , ( int )_index ] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/legguard{0:00}", (_itemIndex + 1) )), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+							m_loadItem[ 0 , ( int )_index ] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/legguard{0:00}", (_itemIndex + 1) )), new Vector3(0f, 0f, 0f), Quaternion.identity);
 						}
 						
 						m_loadItem[ 0 , ( int )_index ].layer = 9;
@@ -1039,7 +1039,7 @@ public class MenuBatter : MonoBehaviour {
 				if( m_SkinItem[ 0 , ( int )_index ] > -1 )
 				{
 					// Here _itemIndex is always -1, so the bat reset requests Get_BatTexture(1).
-					if((int)_index == 0)
+					if(_index == 0)
 					{
 						Texture tBatTex = Util.Utility.GetInstance().Get_BatTexture(_itemIndex + 2);
 						

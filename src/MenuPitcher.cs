@@ -560,7 +560,7 @@ public class MenuPitcher : MonoBehaviour
                 {
                     if (Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().nIndex[eType] != 0)
                     {
-                        SetItemLoad((EnumList.ITEM_TYPE)eType, Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().nParts[(int)eType] - 1, true);
+                        SetItemLoad((EnumList.ITEM_TYPE)eType, Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().nParts[eType] - 1, true);
                     }
                     else
                     {
@@ -599,7 +599,7 @@ public class MenuPitcher : MonoBehaviour
             {
                 if (Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().nIndex[eType] != 0)
                 {
-                    SetItemLoad((EnumList.ITEM_TYPE)eType, Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().nParts[(int)eType] - 1, true);
+                    SetItemLoad((EnumList.ITEM_TYPE)eType, Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().nParts[eType] - 1, true);
                 }
                 else if (Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().nIndex[eType] == 0 && eType == (int)EnumList.ITEM_TYPE.UNIFORM)
                 {
@@ -647,7 +647,7 @@ public class MenuPitcher : MonoBehaviour
                 {
                     if (Data_Base.PlayerData.GetInstance().m_RivalTeam.Get_Equip().nIndex[eType] != 0)
                     {
-                        SetItemLoad((EnumList.ITEM_TYPE)eType, Data_Base.PlayerData.GetInstance().m_RivalTeam.Get_Equip().nParts[(int)eType] - 1, true);
+                        SetItemLoad((EnumList.ITEM_TYPE)eType, Data_Base.PlayerData.GetInstance().m_RivalTeam.Get_Equip().nParts[eType] - 1, true);
                     }
                     else
                     {
@@ -684,7 +684,7 @@ public class MenuPitcher : MonoBehaviour
             {
                 if (Data_Base.PlayerData.GetInstance().m_RivalTeam.Get_Equip().nIndex[eType] != 0)
                 {
-                    SetItemLoad((EnumList.ITEM_TYPE)eType, Data_Base.PlayerData.GetInstance().m_RivalTeam.Get_Equip().nParts[(int)eType] - 1, true);
+                    SetItemLoad((EnumList.ITEM_TYPE)eType, Data_Base.PlayerData.GetInstance().m_RivalTeam.Get_Equip().nParts[eType] - 1, true);
                 }
                 else if (Data_Base.PlayerData.GetInstance().m_RivalTeam.Get_Equip().nIndex[eType] == 0 && eType == (int)EnumList.ITEM_TYPE.UNIFORM)
                 {
@@ -744,12 +744,12 @@ public class MenuPitcher : MonoBehaviour
                             // With new_equip the mesh type and texture come from the equip table
                             // entry of the pitcher's equipped item, and _itemIndex only serves as
                             // the slot record.
-                            m_loadItem[1, (int)_index] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/goggle{0:D2}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainPit.m_equipData_new.nIndex[0]].image_3d_type)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+                            m_loadItem[1, (int)_index] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/goggle{0:D2}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainPit.m_equipData_new.nIndex[0]].image_3d_type)), new Vector3(0f, 0f, 0f), Quaternion.identity);
                             m_loadItem[1, (int)_index].GetComponent <SkinnedMeshRenderer>().material.SetTexture("_MainTex", AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_equip_image3d/{0}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainPit.m_equipData_new.nIndex[0]].image_3d)));
                         }
                         else
                         {
-                            m_loadItem[1, (int)_index] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/goggle{0:00}", _itemIndex + 1)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+                            m_loadItem[1, (int)_index] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/goggle{0:00}", _itemIndex + 1)), new Vector3(0f, 0f, 0f), Quaternion.identity);
                         }
                         
                         // Layer 9 keeps spawned items on the model's camera layer.
@@ -766,12 +766,12 @@ public class MenuPitcher : MonoBehaviour
                     {
                         if (Data_Base.UserInfo.GetInstance().m_stUiConcept.new_equip == 1)
                         {
-                            m_loadItem[1, (int)_index] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/legguard{0:D2}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainPit.m_equipData_new.nIndex[1]].image_3d_type)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+                            m_loadItem[1, (int)_index] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/legguard{0:D2}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainPit.m_equipData_new.nIndex[1]].image_3d_type)), new Vector3(0f, 0f, 0f), Quaternion.identity);
                             m_loadItem[1, (int)_index].GetComponent<SkinnedMeshRenderer>().material.SetTexture("_MainTex", AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_equip_image3d/{0}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[m_MainPit.m_equipData_new.nIndex[1]].image_3d)));
                         }
                         else
                         {
-                            m_loadItem[1, (int)_index] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/legguard{0:00}", _itemIndex + 1)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+                            m_loadItem[1, (int)_index] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_playeritem/legguard{0:00}", _itemIndex + 1)), new Vector3(0f, 0f, 0f), Quaternion.identity);
                         }
 
                         m_loadItem[1, (int)_index].layer = 9;
@@ -1051,7 +1051,7 @@ public class MenuPitcher : MonoBehaviour
         overrideController["SetPosition_Sp_Q"] = newClipSetQ;
         overrideController["SpecialPitching_Q"] = newClipPitchingQ;
 
-        m_Anim.runtimeAnimatorController = overrideController as RuntimeAnimatorController;
+        m_Anim.runtimeAnimatorController = overrideController;
     }
 
     //카메라 안나오게.

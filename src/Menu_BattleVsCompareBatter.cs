@@ -52,7 +52,7 @@ public class Menu_BattleVsCompareBatter : MonoBehaviour
 		{
 			if(m_carditem[i] == null)
 			{
-			   m_carditem[i] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/ComparisonCardItem") ) as GameObject;
+			   m_carditem[i] = Instantiate( AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/ComparisonCardItem") );
 			   m_carditem[i].transform.name 		= string.Format("{0}", i);
 			   m_carditem[i].transform.parent 		= m_Grid.transform;
 			   // Cards are laid out in a row 76 units apart; slot 14 sits at x = 1064.

@@ -53,7 +53,7 @@ public class Menu_BattleVsComparePitcher : MonoBehaviour {
 		{
 			if(m_carditem[i] == null)
 			{
-				m_carditem[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/ComparisonCardItem")) as GameObject;
+				m_carditem[i] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/ComparisonCardItem"));
 				m_carditem[i].transform.name = string.Format("{0}", i);
 				m_carditem[i].transform.parent = m_Grid.transform;
 				// Cards are placed manually 76 units apart along x under m_Grid.

@@ -90,7 +90,7 @@ public class Menu_BattleVsItem : MonoBehaviour
 			// entry.
 			for(int i=0; i<CB_DataBase.GetInstance().list_typeskilleffect.Count/2; i++)
 			{
-				itemobj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/a2_skill_item")) as GameObject;
+				itemobj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/a2_skill_item"));
 				items = itemobj.GetComponent<Menu_BattleSkillItemTwo>();
 				items.transform.name = String.Format("{0}",i);
 				items.transform.parent = m_SkillGrid[0].transform;
@@ -197,7 +197,7 @@ public class Menu_BattleVsItem : MonoBehaviour
 				// Scroll position maps the equipped skill type onto 0..1 over the prefab count
 				// minus one. With 8 effects (4 prefabs), type 3 gives 3/3 = 1.0 and type 1 gives
 				// 0.33. Types above the prefab count push the value past 1.
-				m_SkillScrollView[0].horizontalScrollBar.value = (float)Network_Web.Net_Data.GetInstance().m_NetCB_nMySkillType/(float)((CB_DataBase.GetInstance().list_typeskilleffect.Count/2)-1);
+				m_SkillScrollView[0].horizontalScrollBar.value = Network_Web.Net_Data.GetInstance().m_NetCB_nMySkillType/(float)((CB_DataBase.GetInstance().list_typeskilleffect.Count/2)-1);
 				Set_SkillSubText(m_skillBuyitemList[Network_Web.Net_Data.GetInstance().m_NetCB_nMySkillType], _type);
 				m_select_skill = m_skillBuyitemList[Network_Web.Net_Data.GetInstance().m_NetCB_nMySkillType];
 			}

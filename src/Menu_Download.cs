@@ -298,14 +298,14 @@ public class Menu_Download : MonoBehaviour {
 		
 		// Height in an 800-wide reference space, less 120. Example 1280x720 screen:
 		// 720*800/1280-120 = 330.
-		float _height=Screen.height*800f/(float)Screen.width -120;
+		float _height=Screen.height*800f/Screen.width -120;
 		
 		
 		// Top half of the reference height minus half the view, then scaled back to a fraction of
 		// width. Example: 450-165 = 285, then 1280*285/(720*800) ≈ 0.633.
-		float _centerY=400f*(float)Screen.height/(float)Screen.width -(_height*0.5f);
+		float _centerY=400f*Screen.height/Screen.width -(_height*0.5f);
 		
-		float _percent_gib=(float)Screen.width*_centerY/((float)Screen.height*800f);
+		float _percent_gib=Screen.width*_centerY/(Screen.height*800f);
 		web.CenterY = _percent_gib;
 		web.ShowWebViewAtStarted = true;
 		web.Width = 1;	
@@ -324,7 +324,7 @@ public class Menu_Download : MonoBehaviour {
         
 		
 		// Same fraction scaling as CenterY. Example: 1280*330/576000 ≈ 0.733.
-		float _web_height=(float)Screen.width*_height/((float)Screen.height*800f);
+		float _web_height=Screen.width*_height/(Screen.height*800f);
 		web.Height = _web_height;
 	}
 	
@@ -552,7 +552,7 @@ public class Menu_Download : MonoBehaviour {
 	private void CommonPopupEvnet_RecommendPatch(int value)
 	{
 
-		if (value == (int)0)
+		if (value == 0)
 		{
 			Set_WebHelp(true);
 			m_resourceDownloader.Call_Func_DownloadPatchList();
@@ -570,7 +570,7 @@ public class Menu_Download : MonoBehaviour {
 	/// </summary>
 	public void PopupClick_MaketOpen(int value)
 	{
-		if (value == (int)0)
+		if (value == 0)
 		{
 				// 종료하기
 				Utility.GetInstance().AppQuit();

@@ -85,7 +85,7 @@ public class MiddleAndGoldenPopup : MonoBehaviour
             nyear = nMaxCount - 1;
         }
 
-        GameObject _BaseCard = (GameObject)AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
+        GameObject _BaseCard = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
         if (m_mRewardCard == null) {
             m_mRewardCard = new RewardCard[m_mRewardBG.Length];
         }
@@ -102,7 +102,7 @@ public class MiddleAndGoldenPopup : MonoBehaviour
                 if (m_mRewardCard[nCount] == null) {
                     // The instantiate position is only temporary. Right after drawing, the card is
                     // reparented and moved to zero local position under its background slot.
-                    GameObject _obj = (GameObject)GameObject.Instantiate(_BaseCard, m_mRewardBG[nCount].transform.localPosition, m_mRewardBG[nCount].transform.rotation);
+                    GameObject _obj = GameObject.Instantiate(_BaseCard, m_mRewardBG[nCount].transform.localPosition, m_mRewardBG[nCount].transform.rotation);
                     m_mRewardCard[nCount] = _obj.GetComponent<RewardCard>();
                 }
                 m_mRewardCard[nCount].DrawRewardCard(stmiddleData.rewardType, stmiddleData.rewardIdex, stmiddleData.rewardCount, 0, null, null, false, false);                
@@ -144,7 +144,7 @@ public class MiddleAndGoldenPopup : MonoBehaviour
         Data_Base.PlayerData.stMiddlePurpose.stMiddleData stBasemiddleData = Data.m_stMiddlePurpose[nyear].stMiddle[nType];
 
         if (m_mRewardCard[nCount] == null) {
-            GameObject _obj = (GameObject)GameObject.Instantiate(_BaseCard, m_mRewardBG[nCount].transform.localPosition, m_mRewardBG[nCount].transform.rotation);
+            GameObject _obj = GameObject.Instantiate(_BaseCard, m_mRewardBG[nCount].transform.localPosition, m_mRewardBG[nCount].transform.rotation);
             m_mRewardCard[nCount] = _obj.GetComponent<RewardCard>();
         }
         m_mRewardCard[nCount].DrawRewardCard(stBasemiddleData.rewardType, stBasemiddleData.rewardIdex, stBasemiddleData.rewardCount, 0, null, null, false, false);         
@@ -331,7 +331,7 @@ public class MiddleAndGoldenPopup : MonoBehaviour
         }
 
         GameObject _GridTab = ObjectTools.findChild(m_GoldenScroll.gameObject, "Grid", true);
-        GameObject _BaseCard = (GameObject)AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
+        GameObject _BaseCard = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
         GameObject _Card = null;
         Vector3 _Ori = new Vector3(0, 70, 0);
         for (i = Start; i < End; i++)
@@ -340,7 +340,7 @@ public class MiddleAndGoldenPopup : MonoBehaviour
             nType = Data_Base.PlayerData.GetInstance().m_GoldenGloveList[0].stGoldenGloveReward[i].nType;
             nCount = Data_Base.PlayerData.GetInstance().m_GoldenGloveList[0].stGoldenGloveReward[i].nCount;
 
-            _Card = (GameObject)Instantiate(_BaseCard, _GridTab.transform.localPosition, _GridTab.transform.rotation);
+            _Card = Instantiate(_BaseCard, _GridTab.transform.localPosition, _GridTab.transform.rotation);
             _Card.GetComponent<RewardCard>().DrawRewardCard(nType, nValue, nCount, 0, _GridTab, null, false, false);
             m_GoldenMask[nIdx].transform.parent = _Card.transform;
             m_GoldenMask[nIdx].transform.localPosition = Vector3.zero;
@@ -511,7 +511,7 @@ public class MiddleAndGoldenPopup : MonoBehaviour
         m_RewardType[1].SetActive(true);
         m_MiddleTitle.text = BpTextResourceManager.GetInstance().GetStringWithKey("MiddleAndGoldenPopup_text17");
 
-        GameObject _CardObj = ((GameObject)Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard"))) as GameObject;
+        GameObject _CardObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard"));
         _CardObj.transform.parent = m_CardBG[0].transform;
         _CardObj.transform.localScale = Vector3.one;
         _CardObj.transform.localPosition = Vector3.zero;
@@ -520,7 +520,7 @@ public class MiddleAndGoldenPopup : MonoBehaviour
         _CardObj.GetComponent<RewardCard>().DrawRewardCard(Network_Web.Net_Data.GetInstance().m_stMiddlePurposeReward.nRewardType[1], Network_Web.Net_Data.GetInstance().m_stMiddlePurposeReward.nRewardIndex[1], Network_Web.Net_Data.GetInstance().m_stMiddlePurposeReward.nRewardCnt[1], Network_Web.Net_Data.GetInstance().m_stMiddlePurposeReward.nRewardSeridx[1], null, null, true, false);
         
 
-        GameObject _CardObj2 = ((GameObject)Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard"))) as GameObject;
+        GameObject _CardObj2 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard"));
         _CardObj2.transform.parent = m_CardBG[1].transform;
         _CardObj2.transform.localScale = Vector3.one;
         _CardObj2.transform.localPosition = Vector3.zero;

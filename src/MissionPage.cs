@@ -411,7 +411,7 @@ public class MissionPage : MonoBehaviour
         // without redrawing, even if the clear reward data changed.
         if(_RewardCard == null) {
             _RewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
-            _RewardCard = (GameObject)Instantiate(_RewardCard, m_ClearReward.transform.localPosition, m_ClearReward.transform.rotation);
+            _RewardCard = Instantiate(_RewardCard, m_ClearReward.transform.localPosition, m_ClearReward.transform.rotation);
             _RewardCard.transform.parent = m_ClearReward.transform;
             _RewardCard.transform.localPosition = Vector3.zero;
             _RewardCard.transform.localScale = Vector3.one;
@@ -528,7 +528,7 @@ public class MissionPage : MonoBehaviour
 
         if(_WeeklyRewardCard == null) {
             _WeeklyRewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
-            _WeeklyRewardCard = (GameObject)Instantiate(_WeeklyRewardCard, m_WeeklyClearReward.transform.localPosition, m_WeeklyClearReward.transform.rotation);
+            _WeeklyRewardCard = Instantiate(_WeeklyRewardCard, m_WeeklyClearReward.transform.localPosition, m_WeeklyClearReward.transform.rotation);
             _WeeklyRewardCard.transform.parent = m_WeeklyClearReward.transform;
             _WeeklyRewardCard.transform.localPosition = Vector3.zero;
             _WeeklyRewardCard.transform.localScale = Vector3.one;
@@ -625,7 +625,7 @@ public class MissionPage : MonoBehaviour
 
         if(_MonthlyRewardCard == null) {
              _MonthlyRewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
-            _MonthlyRewardCard = (GameObject)Instantiate(_MonthlyRewardCard, m_MonthlyClearReward.transform.localPosition, m_MonthlyClearReward.transform.rotation);
+            _MonthlyRewardCard = Instantiate(_MonthlyRewardCard, m_MonthlyClearReward.transform.localPosition, m_MonthlyClearReward.transform.rotation);
             _MonthlyRewardCard.transform.parent = m_MonthlyClearReward.transform;
             _MonthlyRewardCard.transform.localPosition = Vector3.zero;
             _MonthlyRewardCard.transform.localScale = Vector3.one;

@@ -48,7 +48,7 @@ public class Mission_NewReturnUser : MonoBehaviour {
 
 		// A userType of 1 fills the title format with "newold_mission2"; any other value uses
 		// "newold_mission1".
-		if( AchieveManager.instance.userType.Equals( (byte)1 ) )
+		if( AchieveManager.instance.userType.Equals( 1 ) )
 			m_Title.text = string.Format(str, BpTextResourceManager.GetInstance().GetStringWithKey("newold_mission2"));
 		else 
 			m_Title.text = string.Format(str, BpTextResourceManager.GetInstance().GetStringWithKey("newold_mission1"));
@@ -70,7 +70,7 @@ public class Mission_NewReturnUser : MonoBehaviour {
 	{
 		GameObject tRewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
 
-		GameObject tobject = (GameObject)Instantiate(tRewardCard,m_FirstReward.transform.localPosition,m_FirstReward.transform.rotation);
+		GameObject tobject = Instantiate(tRewardCard,m_FirstReward.transform.localPosition,m_FirstReward.transform.rotation);
 		tobject.transform.parent = m_FirstReward.transform;
 		tobject.transform.localPosition = new Vector3( 0, -70, 0 );
 		tobject.transform.localScale = Vector3.one;
@@ -90,7 +90,7 @@ public class Mission_NewReturnUser : MonoBehaviour {
 				tobject.GetComponent<RewardCard>().m_CardName.gameObject.SetActive( false );
 		}
 
-		GameObject tobject2 = (GameObject)Instantiate(tRewardCard,m_SecondReward.transform.localPosition,m_SecondReward.transform.rotation);
+		GameObject tobject2 = Instantiate(tRewardCard,m_SecondReward.transform.localPosition,m_SecondReward.transform.rotation);
 		tobject2.transform.parent = m_SecondReward.transform;
 		tobject2.transform.localPosition = new Vector3( 0, -70, 0 );
 		tobject2.transform.localScale = Vector3.one;

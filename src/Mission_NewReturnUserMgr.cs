@@ -128,19 +128,19 @@ public sealed class Mission_NewReturnUserMgr {
 			// right byte.
 			if (bSkip == true)
 			{
-				count = (int)Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2;
+				count = Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2;
 				text = Encoding.UTF8.GetString(ta.bytes, index, count); index += count;
 				
-				count = (int)Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2;
+				count = Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2;
 				text = Encoding.UTF8.GetString(ta.bytes, index, count); index += count;
 
-				count = (int)Utility.GetInstance().ByteToInt(ta.bytes, index); index += 4;
+				count = Utility.GetInstance().ByteToInt(ta.bytes, index); index += 4;
 			
-				count = (int)Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2; 
+				count = Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2; 
 			
-				count = (int)Utility.GetInstance().ByteToInt(ta.bytes, index); index += 4;
+				count = Utility.GetInstance().ByteToInt(ta.bytes, index); index += 4;
 				
-				count = (int)Utility.GetInstance().ByteToInt(ta.bytes, index); index += 4; 
+				count = Utility.GetInstance().ByteToInt(ta.bytes, index); index += 4; 
 
 				shortCutType = ta.bytes[index++];
 			}
@@ -149,10 +149,10 @@ public sealed class Mission_NewReturnUserMgr {
 	            m_Slots[slotIdx].index = missionIdx;
 				m_Slots[slotIdx].type = (eACHIEVE)missionType;
 
-				count = (int)Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2;
+				count = Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2;
 				m_Slots[slotIdx].title = Encoding.UTF8.GetString(ta.bytes, index, count); index += count;
 				
-				count = (int)Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2;
+				count = Utility.GetInstance().ByteToShort(ta.bytes, index); index += 2;
 				m_Slots[slotIdx].description = Encoding.UTF8.GetString(ta.bytes, index, count); index += count;
 				// The table stores line breaks as a literal backslash-n; this turns them into real
 				// newlines for the label.

@@ -31,7 +31,7 @@ public class NewShopPage : MonoBehaviour
 		MAX
 	};
 	// m_nSelect slots: a middle tab's selection sits at the tab + 1.
-	public enum eSELECT { EQUIP = (int)M_TAB.EQUIP + 1 }
+	public enum eSELECT { EQUIP = M_TAB.EQUIP + 1 }
 	public enum T_TAB
 	{
 		SHOP = 0,
@@ -2091,7 +2091,7 @@ public class NewShopPage : MonoBehaviour
 						// Sale rates are scaled by 1,000,000 here, e.g. a rate of 150000 on a
 						// price of 1000 gives 1000 - 150 = 850; the per-bundle eventPrice fields
 						// below then replace this value for bundles 0 to 3.
-						selldayPrice = (int)((float) selldayPrice - ((float)selldayPrice*((float)event_rate * 0.000001f)));
+						selldayPrice = (int)(selldayPrice - (selldayPrice*(event_rate * 0.000001f)));
 						if( i == 0 )
 							selldayPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPlayer[index].eventPrice1;
 						if( i == 1 )
@@ -2189,7 +2189,7 @@ public class NewShopPage : MonoBehaviour
 						m_SaleEvnet[i].gameObject.SetActive(true);
 						m_SaleEvnet[i].text = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text10", new object[]{event_rate*0.0001f});
 						selldayPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[index].nPrice[i];
-						selldayPrice = (int)((float) selldayPrice - ((float)selldayPrice*((float)event_rate * 0.000001f)));
+						selldayPrice = (int)(selldayPrice - (selldayPrice*(event_rate * 0.000001f)));
 						if( i == 0 )
 							selldayPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[index].eventPrice1;
 						if( i == 1 )
@@ -2745,7 +2745,7 @@ public class NewShopPage : MonoBehaviour
 							// The popup price uses the same scaled discount, e.g. sale 150000 on
 							// 2000 gives 1700; the server-side event prices are not applied at
 							// this point.
-							nPrice = (int)( (float)nPrice - ( nPrice * ( (float)sale * 0.000001f ) ) );
+							nPrice = (int)( nPrice - ( nPrice * ( sale * 0.000001f ) ) );
 						}
 					}
 					int type = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPlayer[m_nSelect[(int)M_TAB.SCOUT]].priceType;
@@ -2792,7 +2792,7 @@ public class NewShopPage : MonoBehaviour
 					if( sale > 0 ) {
 						if( eventflag == 1 || eventflag == 3 ) {
 							nPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[m_nSelect[1]].nPrice[nBundle];
-							nPrice = (int)( (float)nPrice - ( nPrice * ( (float)sale * 0.000001f ) ) );
+							nPrice = (int)( nPrice - ( nPrice * ( sale * 0.000001f ) ) );
 						}
 					}
 					int type = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[m_nSelect[1]].priceType;
@@ -2973,7 +2973,7 @@ public class NewShopPage : MonoBehaviour
 				// scout prices.
 				if(rate > 0 && flag == 1)
 				{
-					nPrice = (int)(nPrice - nPrice * ((float)rate * 0.000001f));
+					nPrice = (int)(nPrice - nPrice * (rate * 0.000001f));
 				}
 
 				if(Utility.GetInstance().DB_Use_CardItemCheck(idx, false) || Utility.GetInstance().DB_Use_EquipItemCheck(idx, false))
@@ -3384,7 +3384,7 @@ public class NewShopPage : MonoBehaviour
 			Network_Web.Net_Data.GetInstance().web = Network_Web.Net_Data.GetInstance().webView.GetComponent<BpWebView.BpWebViewUnit>();
 			// The banner's vertical centre scales with the aspect ratio, e.g. 1280x720 gives
 			// 1280*17/(720*800) ≈ 0.0378.
-			float screen = (float)UnityEngine.Screen.width * 17.0f / ((float)UnityEngine.Screen.height * 800.0f);
+			float screen = Screen.width * 17.0f / (Screen.height * 800.0f);
 
 			Network_Web.Net_Data.GetInstance().web.CenterX = -0.356875;
 			Network_Web.Net_Data.GetInstance().web.CenterY = -screen;
@@ -3525,16 +3525,16 @@ public class NewShopPage : MonoBehaviour
 	}
 
 	public void Set_StressSystem() {
-		int type = (int)Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.nType;
-		int index = (int)Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.nIndex;
-		int cnt = (int)Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.nCount;
-		int stress = (int)Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.nStartValue;
+		int type = CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.nType;
+		int index = CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.nIndex;
+		int cnt = CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.nCount;
+		int stress = CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.nStartValue;
 		string stressTitle = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsStressReward.strName;
 		
 		if(m_RewardCard == null) {
 			GameObject go = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
 			GameObject cardObject = null;
-			cardObject = Instantiate(go, m_StressParent.transform.localPosition, m_StressParent.transform.rotation) as GameObject;
+			cardObject = Instantiate(go, m_StressParent.transform.localPosition, m_StressParent.transform.rotation);
 			cardObject.GetComponent<BoxCollider>().enabled = false;			
 
 			m_RewardCard = cardObject.GetComponent<RewardCard>();

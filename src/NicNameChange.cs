@@ -126,7 +126,7 @@ public class NicNameChange : MonoBehaviour {
 		
 		for(int i = 0; i < Data_Base.Database.GetInstance().m_listworngward.Count;++i) {
 			int indexCheck = -1;	
-			indexCheck = (int)strText.IndexOf(Data_Base.Database.GetInstance().m_listworngward[i].message);
+			indexCheck = strText.IndexOf(Data_Base.Database.GetInstance().m_listworngward[i].message);
 			// A word that is found blocks the name only when its usestate is not 1. Entries with
 			// usestate 1 never reject.
 			if(indexCheck != -1 ) {
@@ -225,7 +225,7 @@ public class NicNameChange : MonoBehaviour {
 					Count = 0;
 					for(; Count < strCheck.Length ; ++Count)
 					{
-						strPush = (string) strCheck[Count];
+						strPush = strCheck[Count];
 						// Only the first character of each strCheck entry is compared. Each entry
 						// acts as a single forbidden character, and any hit stops the request.
 						if(m_NicName.value[i] == strPush[0])

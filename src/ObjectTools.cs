@@ -82,7 +82,7 @@ public static class ObjectTools
 			return null;
 		}
 
-		GameObject obj = Object.Instantiate(prefab) as GameObject;
+		GameObject obj = Object.Instantiate(prefab);
 		obj.name = (strName != null) ? strName : prefab.name;
 
 		if (parent != null)

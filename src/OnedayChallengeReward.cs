@@ -17,7 +17,7 @@ public class OnedayChallengeReward : MonoBehaviour {
 	{
 		// A title is drawn only for world index 5; in other worlds the labels keep their previous
 		// text.
-		if ((int)Challenge_Mode.GetInstance().worldindex != 5)
+		if (Challenge_Mode.GetInstance().worldindex != 5)
 			return;
 
 		int Index = Data_Base.PlayerData.GetInstance().Get_PlayerDataArrayIndex(Network_Web.Net_Data.GetInstance().m_nChallengeCur);

@@ -90,7 +90,7 @@ public class OnedayChallengeRewardSlot : MonoBehaviour
 		GameObject rewardCard = ObjectTools.findChild(gameObject, "RewardCard(Clone)", true);
 		if (rewardCard == null) {
 			GameObject card = AssetBundleManager.GetInstance().LoadAsset_GameObject("c_popup/RewardCard");
-			rewardCard = Instantiate(card, transform.localPosition, transform.rotation) as GameObject;
+			rewardCard = Instantiate(card, transform.localPosition, transform.rotation);
 			rewardCard.transform.parent = transform;
 			rewardCard.transform.localPosition = new Vector3(0f, -101.6f, 0f);
 			rewardCard.transform.localScale = Vector3.one;

@@ -282,7 +282,7 @@ public class OptionPage_New : MonoBehaviour
             m_QualityButton[i].spriteName = "etc_cfg_off_btn";
         }
         // nQuality is used directly as an index, so it must be 0, 1 or 2.
-        m_QualityButton[(int)Database.GetInstance().m_stOption.nQuality].spriteName = "etc_cfg_on_btn";
+        m_QualityButton[Database.GetInstance().m_stOption.nQuality].spriteName = "etc_cfg_on_btn";
 
         Indicator.GetInstance().setMainVisible(false);
 
@@ -874,7 +874,7 @@ public class OptionPage_New : MonoBehaviour
         yield return null;
         // The y value scales with the aspect. For example, at 1280x720 it is 1280*20/(720*800),
         // about 0.044.
-        webUnit.SetCloseButtonPosition(950.0f / 1000.0f, (float)Screen.width * 20.0f / ((float)Screen.height * 800.0f)); // 닫기 버튼 위치 지정. 우상단으로 지정하되, 가로 화면일 때를 대비해서 비율을 조정함.
+        webUnit.SetCloseButtonPosition(950.0f / 1000.0f, Screen.width * 20.0f / (Screen.height * 800.0f)); // 닫기 버튼 위치 지정. 우상단으로 지정하되, 가로 화면일 때를 대비해서 비율을 조정함.
         yield return null;
         webUnit.SetEnableWebView(true); // 웹 뷰 활성화.
 

@@ -370,17 +370,17 @@ public class OutsidItemBuy_Util
         int a_nCurIndex = 27;
 
         // The buy data is posted here and posted again after m_nSend_Type is set below.
-        Net_Data.GetInstance().Web_SetPostData_CardBuy((int)(a_nCurIndex), 1);
+        Net_Data.GetInstance().Web_SetPostData_CardBuy(a_nCurIndex, 1);
 
-        a_string_title = Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].strName;
-        a_string_mid = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text23", Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].strName);
-        a_string_bot = string.Format(Utility.GetInstance().ChangeStringColorFormat(Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].strDesc), Data_Base.UserInfo.GetInstance().m_stUserInfo.nSlot);
+        a_string_title = Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].strName;
+        a_string_mid = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text23", Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].strName);
+        a_string_bot = string.Format(Utility.GetInstance().ChangeStringColorFormat(Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].strDesc), Data_Base.UserInfo.GetInstance().m_stUserInfo.nSlot);
 
 		// nIcon is turned into a string first, so the {0:00} format does not pad it.
-		a_string_icon = string.Format("card_icon_{0:00}", Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].nIcon.ToString());
+		a_string_icon = string.Format("card_icon_{0:00}", Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].nIcon.ToString());
 
         Net_Data.GetInstance().m_nSend_Type = 2;
-        Net_Data.GetInstance().Web_SetPostData_CardBuy((int)(a_nCurIndex), 1);
+        Net_Data.GetInstance().Web_SetPostData_CardBuy(a_nCurIndex, 1);
 
         for (int i = 0; i < Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem.Count; ++i)
         {
@@ -391,7 +391,7 @@ public class OutsidItemBuy_Util
             }
         }
 
-        a_iPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[(int)a_nCurIndex].nPrice[0];
+        a_iPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[a_nCurIndex].nPrice[0];
         // A count of 0 is sent for a team rename. The serial is 27.
         m_nIteamCount = 0;
 
@@ -456,10 +456,10 @@ public class OutsidItemBuy_Util
         int a_nCurIndex = 97;
 
 
-        a_string_title = Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].strName;
-        a_string_bot = Utility.GetInstance().ChangeStringColorFormat(Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].strDesc);
+        a_string_title = Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].strName;
+        a_string_bot = Utility.GetInstance().ChangeStringColorFormat(Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].strDesc);
 
-        a_string_icon = string.Format("card_icon_{0:00}", Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].nIcon.ToString());
+        a_string_icon = string.Format("card_icon_{0:00}", Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].nIcon.ToString());
 
         a_string_mid = BpTextResourceManager.GetInstance().GetStringWithKey("SingleModePage_text29", a_string_title, 1);
 
@@ -476,7 +476,7 @@ public class OutsidItemBuy_Util
             }
         }
 
-        a_iPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[(int)a_nCurIndex].nPrice[0];
+        a_iPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[a_nCurIndex].nPrice[0];
 
         string a_string = string.Empty;
 
@@ -486,7 +486,7 @@ public class OutsidItemBuy_Util
             , a_string_mid
             , a_string_icon
             , a_string_title
-            , (int)PopupBox.GetInstance().m_nShopPriceType
+            , PopupBox.GetInstance().m_nShopPriceType
             , a_iPrice
             , a_string
             , new PopupCtrl.SelectIconDelegate(SeasonResetEvent), null, 1);
@@ -525,10 +525,10 @@ public class OutsidItemBuy_Util
 
         // The name and description go into the reverse fields compared with the season reset. The
         // description is used as the title and the name as the bottom text.
-        a_string_bot = Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].strName;
-        a_string_title = Utility.GetInstance().ChangeStringColorFormat(Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].strDesc);
+        a_string_bot = Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].strName;
+        a_string_title = Utility.GetInstance().ChangeStringColorFormat(Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].strDesc);
 
-        a_string_icon = string.Format("card_icon_{0:00}", Data_Base.Database.GetInstance().m_stUseItemInfo[(int)(a_nCurIndex)].nIcon.ToString());
+        a_string_icon = string.Format("card_icon_{0:00}", Data_Base.Database.GetInstance().m_stUseItemInfo[a_nCurIndex].nIcon.ToString());
 
         a_string_mid = BpTextResourceManager.GetInstance().GetStringWithKey("SingleModePage_text29", a_string_bot, 1);
 
@@ -546,12 +546,12 @@ public class OutsidItemBuy_Util
 
         // This posts the shop item id with the first bundle size minus one. For example, a bundle
         // of 5 posts 4.
-        Net_Data.GetInstance().Web_SetPostData_CardBuy(Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[(int)a_nCurIndex].nIdx, Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[(int)a_nCurIndex].nBundle[0] - 1);
+        Net_Data.GetInstance().Web_SetPostData_CardBuy(Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[a_nCurIndex].nIdx, Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[a_nCurIndex].nBundle[0] - 1);
         // This overwrites the price type of 1 set above with the shop item's own price type, so
         // the popup shows that currency.
-        PopupBox.GetInstance().m_nShopPriceType = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[(int)a_nCurIndex].priceType;
+        PopupBox.GetInstance().m_nShopPriceType = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[a_nCurIndex].priceType;
 
-        a_iPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[(int)a_nCurIndex].nPrice[0];
+        a_iPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[a_nCurIndex].nPrice[0];
 
         string a_string = string.Empty;
 
@@ -561,7 +561,7 @@ public class OutsidItemBuy_Util
             , a_string_mid
             , a_string_icon
             , a_string_bot
-            , (int)PopupBox.GetInstance().m_nShopPriceType
+            , PopupBox.GetInstance().m_nShopPriceType
             , a_iPrice
             , a_string
             , new PopupCtrl.SelectIconDelegate(MixFortuneEvnet), null, 1);

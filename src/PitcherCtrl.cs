@@ -983,7 +983,7 @@ public class PitcherCtrl : MonoBehaviour {
 			}
 		}
 		else if( nRam < nStrikePer ) {
-			return (int)1;
+			return 1;
 		}
 		
 		return 0;

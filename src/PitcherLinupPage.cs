@@ -22,7 +22,7 @@ public class PitcherLinupPage : MonoBehaviour {
 	
 	public void Init()
 	{
-		int idx = (int)Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
+		int idx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 		GameObject gPlayer = null;
 		// Needs at least ten entries in both m_tblPI and m_gPitcherMember.
 		for (int i=0;i<10;i++)

@@ -305,7 +305,7 @@ public class PlayerInfo : MonoBehaviour
         {
             bat_poten[1].transform.parent.gameObject.SetActive(true);
             bat_poten[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("PlayerInfo_text1");
-            bat_poten[1].color = new Color32((byte)130, (byte)130, (byte)130, (byte)255);
+            bat_poten[1].color = new Color32(130, 130, 130, 255);
             bPotenBtn_Bat = false;
         }
         else
@@ -318,7 +318,7 @@ public class PlayerInfo : MonoBehaviour
                 bat_poten[i].transform.parent.gameObject.SetActive(true);
                 bat_poten[i].text = Data_Base.PlayerData.GetInstance().m_stPotenial[tmp_data.potential[i]].name;
                 bat_poten_desc[i].text = Data_Base.PlayerData.GetInstance().m_stPotenial[tmp_data.potential[i]].desc;
-                bat_poten[i].color = new Color32((byte)130, (byte)130, (byte)130, (byte)255);
+                bat_poten[i].color = new Color32(130, 130, 130, 255);
             }
 
             // potential_select is a bit mask: bit 1 selects slot 0, bit 2 slot 1, bit 4 slot 2.
@@ -328,17 +328,17 @@ public class PlayerInfo : MonoBehaviour
                 if ((tmp_data.potential_select & 1) != 0)
                 {
                     potenSelect = 0;
-                    bat_poten[potenSelect].color = new Color32((byte)51, (byte)255, (byte)69, (byte)255);
+                    bat_poten[potenSelect].color = new Color32(51, 255, 69, 255);
                 }
                 if ((tmp_data.potential_select & 2) != 0)
                 {
                     potenSelect = 1;
-                    bat_poten[potenSelect].color = new Color32((byte)51, (byte)255, (byte)69, (byte)255); 
+                    bat_poten[potenSelect].color = new Color32(51, 255, 69, 255); 
                 }
                 if ((tmp_data.potential_select & 4) != 0)
                 {
                     potenSelect = 2;
-                    bat_poten[potenSelect].color = new Color32((byte)51, (byte)255, (byte)69, (byte)255);
+                    bat_poten[potenSelect].color = new Color32(51, 255, 69, 255);
                 }
             }
         }
@@ -488,7 +488,7 @@ public class PlayerInfo : MonoBehaviour
         {
             pit_poten[1].transform.parent.gameObject.SetActive(true);
             pit_poten[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("PlayerInfo_text1");
-            pit_poten[1].color = new Color32((byte)130, (byte)130, (byte)130, (byte)255);
+            pit_poten[1].color = new Color32(130, 130, 130, 255);
             bPotenBtn_Pit = false;
         }
         else
@@ -501,7 +501,7 @@ public class PlayerInfo : MonoBehaviour
                 pit_poten[i].transform.parent.gameObject.SetActive(true); 
                 pit_poten[i].text = Data_Base.PlayerData.GetInstance().m_stPotenial[tmp_data.potential[i]].name;
                 pit_poten_desc[i].text = Data_Base.PlayerData.GetInstance().m_stPotenial[tmp_data.potential[i]].desc;
-                pit_poten[i].color = new Color32((byte)130, (byte)130, (byte)130, (byte)255);
+                pit_poten[i].color = new Color32(130, 130, 130, 255);
             }
 
             if (tmp_data.potential_select > 0)
@@ -509,17 +509,17 @@ public class PlayerInfo : MonoBehaviour
                 if ((tmp_data.potential_select & 1) != 0)
                 {
                     potenSelect = 0;
-                    pit_poten[potenSelect].color = new Color32((byte)51, (byte)255, (byte)69, (byte)255);
+                    pit_poten[potenSelect].color = new Color32(51, 255, 69, 255);
                 }
                 if ((tmp_data.potential_select & 2) != 0)
                 {
                     potenSelect = 1;
-                    pit_poten[potenSelect].color = new Color32((byte)51, (byte)255, (byte)69, (byte)255);
+                    pit_poten[potenSelect].color = new Color32(51, 255, 69, 255);
                 }
                 if ((tmp_data.potential_select & 4) != 0)
                 {
                     potenSelect = 2;
-                    pit_poten[potenSelect].color = new Color32((byte)51, (byte)255, (byte)69, (byte)255);
+                    pit_poten[potenSelect].color = new Color32(51, 255, 69, 255);
                 }
             }
         }

@@ -36,7 +36,7 @@ public class PopupBox_VIP : MonoBehaviour
 
 	public double roun(double num, int a) 
 	{ 
-		return num + (num % (Math.Pow(0.01, (double)a)));
+		return num + (num % (Math.Pow(0.01, a)));
 	}
 
 	public void Init_VipData(EnumList.eVIP_POPUPBOX_TYPE type, bool bSuccess = true)
@@ -142,7 +142,7 @@ public class PopupBox_VIP : MonoBehaviour
 						float nGageCurEX = Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseVip.nMyPrevExp;
 						// The value read from nMyPrevExp is overwritten here. The gauge always
 						// measures current exp minus the current grade's threshold.
-						nGageCurEX = (float)nVipExp - nGageMin;
+						nGageCurEX = nVipExp - nGageMin;
 						if (nGageCurEX <= 0.0f)
 							percent = 0f;
 						else
@@ -256,7 +256,7 @@ public class PopupBox_VIP : MonoBehaviour
 				
 				for (int i = 0; i < m_Info_List.Length; i++)
 				{
-					GameObject clone = (GameObject)Instantiate(ptc, transform.position, transform.rotation);
+					GameObject clone = Instantiate(ptc, transform.position, transform.rotation);
 					m_Info_List[i] = clone.GetComponent<VIP_Info_List>();
 					m_Info_List[i].transform.parent = m_Grid.transform;
 					m_Info_List[i].transform.localPosition = Vector3.zero;

@@ -72,7 +72,7 @@ public class Popup_ClubContribute : MonoBehaviour {
 			PlayerData.stLEVEL_UP_PRESENT rewards = PlayerData.GetInstance().GetHonorLevelUpPresent(i+1);
 			
 			
-			slot = (GameObject)Instantiate(prefab, Vector3.zero, m_Grid.transform.rotation);
+			slot = Instantiate(prefab, Vector3.zero, m_Grid.transform.rotation);
 			slot.transform.parent = m_Grid.transform;
 			
 			slot.transform.localScale = Vector3.one;

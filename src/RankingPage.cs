@@ -607,7 +607,7 @@ public class RankingPage : MonoBehaviour
 		int nMaxPlayer = data.m_stLeagueInfo.nFull;
 		// Placement in per-mille. Example: rank 3 of 200 gives 15, shown as 1.5%. A zero
 		// nMaxPlayer divides by zero in float and the int cast gives an undefined value.
-		int nRewardPer = (int)((float)data.m_stLeagueReward.nRank / (float)data.m_stLeagueReward.nMaxPlayer * 1000.0f);
+		int nRewardPer = (int)(data.m_stLeagueReward.nRank / (float)data.m_stLeagueReward.nMaxPlayer * 1000.0f);
 
 		m_popGrade.mainTexture = m_pAssetInst.LoadAsset_Texture (string.Format("c_image/{0}", m_GradeName [nCurGrade]));
 		string gradeReader = m_GradeName [nCurGrade];
@@ -626,13 +626,13 @@ public class RankingPage : MonoBehaviour
 		m_popGradeText.text = m_GradeName2 [nCurGrade];
 		m_popRank.text = inst.GetStringWithKey ("RankingPage_text2", data.m_stLeagueReward.nRank);
 		m_popScore.text = data.m_stLeagueReward.nScore.ToString();
-		m_popPercent.text = inst.GetStringWithKey ("RankingPage_text3", (float)nRewardPer / 10.0f);
+		m_popPercent.text = inst.GetStringWithKey ("RankingPage_text3", nRewardPer / 10.0f);
 		if (m_RewardCard == null)
 		{
 			m_RewardCard = m_pAssetInst.LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
 			// The card is created once and reused by later calls. It is positioned from the reward
 			// slot's local transform, not parented to it.
-			m_RewardCard = (GameObject) Instantiate(m_RewardCard, m_popReward.transform.localPosition, m_popReward.transform.rotation);
+			m_RewardCard = Instantiate(m_RewardCard, m_popReward.transform.localPosition, m_popReward.transform.rotation);
 		}
 		// Type -1 draws an empty reward card.
 		m_RewardCard.GetComponent<RewardCard>().DrawRewardCard(-1, 0, 0, 0L, m_popReward.gameObject, null, false, false);
@@ -673,7 +673,7 @@ public class RankingPage : MonoBehaviour
 
 		int nMaxPlayer = data.m_stLeagueInfo.nFull;
 		// Same per-mille placement as in InitNoRewardPopup. Lower is better.
-		int nRewardPer = (int)((float)data.m_stLeagueReward.nRank / (float)data.m_stLeagueReward.nMaxPlayer * 1000.0f);
+		int nRewardPer = (int)(data.m_stLeagueReward.nRank / (float)data.m_stLeagueReward.nMaxPlayer * 1000.0f);
 
 		m_popGrade.mainTexture = m_pAssetInst.LoadAsset_Texture (string.Format("c_image/{0}", m_GradeName [nCurGrade]));
 		string gradeReader = m_GradeName [nCurGrade];
@@ -690,11 +690,11 @@ public class RankingPage : MonoBehaviour
 		m_popGradeText.text = m_GradeName2 [nCurGrade];
 		m_popRank.text = inst.GetStringWithKey ("RankingPage_text2", data.m_stLeagueReward.nRank);
 		m_popScore.text = data.m_stLeagueReward.nScore.ToString();
-		m_popPercent.text = inst.GetStringWithKey ("RankingPage_text3", (float)nRewardPer / 10.0f);
+		m_popPercent.text = inst.GetStringWithKey ("RankingPage_text3", nRewardPer / 10.0f);
 		if (m_RewardCard == null)
 		{
 			m_RewardCard = m_pAssetInst.LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
-			m_RewardCard = (GameObject) Instantiate(m_RewardCard, m_popReward.transform.localPosition, m_popReward.transform.rotation);
+			m_RewardCard = Instantiate(m_RewardCard, m_popReward.transform.localPosition, m_popReward.transform.rotation);
 		}
 		m_RewardCard.GetComponent<RewardCard>().DrawRewardCard(data.m_stLeagueReward.nType1, data.m_stLeagueReward.nValue1, data.m_stLeagueReward.nCount1, 0L, m_popReward.gameObject, null, false, false);
 
@@ -1220,7 +1220,7 @@ public class RankingPage : MonoBehaviour
 			if (Data_Base.UserInfo.GetInstance().m_stUserInfo.nUserSeq == Net_Data.GetInstance().m_stLeagueInfo.stLeagueList[i].nIndex)
 			{
 				// Truncated whole percent. Example: rank 3 of 40 gives 7.5, shown as 7.
-				m_nMyPercent = (int)((float)(i + 1) / (float)Net_Data.GetInstance().m_stLeagueInfo.stLeagueList.Count * 100.0f);
+				m_nMyPercent = (int)((i + 1) / (float)Net_Data.GetInstance().m_stLeagueInfo.stLeagueList.Count * 100.0f);
 				m_MyRankText [0].text = inst.GetStringWithKey ("RankingPage_text16", i + 1);
 				m_MyScoreText [0].text = inst.GetStringWithKey ("RankingPage_text17", Net_Data.GetInstance().m_stLeagueInfo.stLeagueList[i].nScore);
 				m_MyRankText [0].text = string.Format ("{0}. {1}", m_MyRankText [0].text, m_MyScoreText [0].text);
@@ -1651,7 +1651,7 @@ public class RankingPage : MonoBehaviour
 				if(RewardItem == null)
 				{
 					RewardItem = AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/RewardItem");
-					RewardItem = Instantiate(RewardItem,Vector3.zero,Quaternion.identity ) as GameObject; 
+					RewardItem = Instantiate(RewardItem,Vector3.zero,Quaternion.identity ); 
 					RewardItem.name = string.Format("RewardItem{0}", i);
 					RewardItem.transform.parent = ObjectTools.findChild(temp, "Grid" , true).transform;
 					RewardItem.transform.localScale = Vector3.one;
@@ -1680,7 +1680,7 @@ public class RankingPage : MonoBehaviour
 				RewardCard Reward_Card = ObjectTools.findChild<RewardCard>(reward_parent, "RewardCard(Clone)");
 				if(Reward_Card == null)
 				{
-					GameObject InstantRewardCard = (GameObject)Instantiate(_InstantRewardCard, reward_parent.transform.localPosition, reward_parent.transform.rotation);
+					GameObject InstantRewardCard = Instantiate(_InstantRewardCard, reward_parent.transform.localPosition, reward_parent.transform.rotation);
 					Reward_Card = InstantRewardCard.GetComponent<RewardCard>();
 					Reward_Card.transform.parent = reward_parent.transform;
 					Reward_Card.transform.localScale = Vector3.one;

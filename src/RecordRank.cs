@@ -240,7 +240,7 @@ public class RecordRank : MonoBehaviour {
             bi_info.hr = batter.Get_Record(EnumList.BAT_RECORD.HR, 2);
             // The HIT record is stored as a float because the comparators and the row setter take
             // hit as a float.
-            bi_info.hit = (float)batter.Get_RecordHIT(2);
+            bi_info.hit = batter.Get_RecordHIT(2);
             bi_info.rbi = batter.Get_Record(EnumList.BAT_RECORD.RBI, 2);
             bi_info.sb = batter.Get_Record(EnumList.BAT_RECORD.SB, 2);
             bi_info.game = PennantData.GetInstance().GetGameCount(m_nTeamIdx);
@@ -295,12 +295,12 @@ public class RecordRank : MonoBehaviour {
         int nGame = 0;
         // There is one counter per week. The week count depends on the schedule's difficulty, so
         // the same index is used for the array size and for the loop bound.
-        int[] nCheckGame = new int[PennantData.GetInstance().m_stSchedule.m_nMaxWeeks[(int)PennantData.GetInstance().m_stSchedule.difficulty]];
+        int[] nCheckGame = new int[PennantData.GetInstance().m_stSchedule.m_nMaxWeeks[PennantData.GetInstance().m_stSchedule.difficulty]];
 
         int i = 0;
         int j = 0;
 
-        for (i = 0; i < PennantData.GetInstance().m_stSchedule.m_nMaxWeeks[(int)PennantData.GetInstance().m_stSchedule.difficulty]; i++)
+        for (i = 0; i < PennantData.GetInstance().m_stSchedule.m_nMaxWeeks[PennantData.GetInstance().m_stSchedule.difficulty]; i++)
         {
             for(j=0;j<PennantData.GetInstance().m_stSchedule.m_nMaxTeam;j++)
             {
@@ -368,7 +368,7 @@ public class RecordRank : MonoBehaviour {
                 bi_info.pa = batter.Get_Record(EnumList.BAT_RECORD.AB, 2);
                 bi_info.hab = batter.Get_RecordHAB(2);
                 bi_info.avg = batter.Get_RecordAVG(2);
-                bi_info.hit = (float)batter.Get_RecordHIT(2);
+                bi_info.hit = batter.Get_RecordHIT(2);
                 bi_info.hr = batter.Get_Record(EnumList.BAT_RECORD.HR, 2);
                 bi_info.rbi = batter.Get_Record(EnumList.BAT_RECORD.RBI, 2);
                 bi_info.sb = batter.Get_Record(EnumList.BAT_RECORD.SB, 2);
@@ -514,7 +514,7 @@ public class RecordRank : MonoBehaviour {
                 else
                 {
                     m_TEAM_DraggList.verticalScrollBar.value = 1;
-                    m_TEAM_DraggList.verticalScrollBar.value = (float)i / 4.0f;
+                    m_TEAM_DraggList.verticalScrollBar.value = i / 4.0f;
                 }
                 break;
             }

@@ -94,7 +94,7 @@ public class RecordRankList : MonoBehaviour
 		m_Type_2_Label[4].text = string.Format("{0}{1}",(_sort == 2)?"[118fff]":"[FFFFFF]", _lose);
 		
 		// _winning arrives scaled by 1000, e.g. 625 shows as 0.625.
-		m_Type_2_Label[5].text = string.Format("{0}{1:N3}", (_sort == 3)?"[118fff]":"[FFFFFF]",(float)(_winning * 0.001f));
+		m_Type_2_Label[5].text = string.Format("{0}{1:N3}", (_sort == 3)?"[118fff]":"[FFFFFF]",_winning * 0.001f);
 
 		// Team rows have no _binning flag, so they never get the red background.
 		if(_mask)

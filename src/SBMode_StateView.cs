@@ -59,7 +59,7 @@ public class SBMode_StateView : MonoBehaviour {
 	private void CreateQuestionMarkSetting(){
 		// The instance is made a child of this view, so the local position and scale below are
 		// relative to it.
-		m_question_mark = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/UIFX_QuestionMark01"))as GameObject;
+		m_question_mark = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/UIFX_QuestionMark01"));
 		m_question_mark.transform.parent = transform;
 		m_question_mark.transform.localPosition = new Vector3(242, 85, -190);
 		m_question_mark.transform.localScale = new Vector3(90, 90, 90);

@@ -491,7 +491,7 @@ public class ScoutMixEffect : MonoBehaviour {
                 else {
                     // The grid is 7 columns, 82 units apart, and rows are 48 units apart, starting
                     // at (-325, 88). For example, column 2 of row 1 lands at (-161, 40).
-                    child.localPosition = new Vector3((float)(-325 + (changeCol * 82)), (float)(88 - (changeRow * 48)), 0f);
+                    child.localPosition = new Vector3(-325 + (changeCol * 82), 88 - (changeRow * 48), 0f);
                     changeCol++;
                     if(changeCol > 6) {
                         changeCol = 0;
@@ -812,7 +812,7 @@ public class ScoutMixEffect : MonoBehaviour {
                 long[] info = new long[3];
                 info[0] = tmp[i].level;
                 info[1] = tmp[i].serial_idx;
-                info[2] = tmp[i].bLockCard ? (long)(1) : (long)(0);
+                info[2] = tmp[i].bLockCard ? 1: 0;
                 tmpArray.Add(info);
             }
         }
@@ -1090,7 +1090,7 @@ public class ScoutMixEffect : MonoBehaviour {
         int[] turnOffIndex = new int[] { 3, 2, 1, 0, 4 };
 
         for (int i = 0; i < this.animCards.Length; i++) {
-            GameObject clone = Instantiate(this.cardBases[turnOffIndex[i]]) as GameObject;
+            GameObject clone = Instantiate(this.cardBases[turnOffIndex[i]]);
             clone.transform.parent = this.animCards[i].transform;
             clone.transform.localPosition = new Vector3(0, 0, 0);
             clone.transform.localScale = new Vector3(0.00737f, 0.00552f, 0.00543f);
@@ -1165,7 +1165,7 @@ public class ScoutMixEffect : MonoBehaviour {
         string param;
         if(name.Equals("result_card")) {
             if (this.selectedCardIndex > 0) {
-                param = string.Format("{0},{1},{2}", this.selectedCardType, this.selectedCardIndex, (int)(1));
+                param = string.Format("{0},{1},{2}", this.selectedCardType, this.selectedCardIndex, 1);
                 Util.PopupBox.GetInstance().SetPopupCardBox(EnumList.ePOPUP.PLAYERINFO, 100, 100, param, 0, null, null, false);
             }
         }
@@ -1174,7 +1174,7 @@ public class ScoutMixEffect : MonoBehaviour {
             if (this.selectedIngredientCardIndex[value] > 0) {
                 if (this.selectedIngredientCardType[value] == (int)CARD_TYPE.BATTER ||
                     this.selectedIngredientCardType[value] == (int)CARD_TYPE.PITCHER) {
-                    param = string.Format("{0},{1},{2}", this.selectedIngredientCardType[value], this.selectedIngredientCardIndex[value], (int)(1));
+                    param = string.Format("{0},{1},{2}", this.selectedIngredientCardType[value], this.selectedIngredientCardIndex[value], 1);
                     Util.PopupBox.GetInstance().SetPopupCardBox(EnumList.ePOPUP.PLAYERINFO, 100, 100, param, 0, null, null, false);
                 }
                 else {

@@ -92,7 +92,7 @@ public class ScoutPopup : MonoBehaviour {
 		// request is pending.
 		if(Time.time > m_fNextTime && !m_bScoutTimeZero)
 		{
-			m_fNextTime = Time.time + (float)1;
+			m_fNextTime = Time.time + 1;
 			--Net_Data.GetInstance().m_nScoutTime;
 			if(Net_Data.GetInstance().m_nScoutTime <= 0)
 			{

@@ -161,7 +161,7 @@ public class SeasonModePlayer : MonoBehaviour
         // ignored while the instance exists.
         if (m_BatterChar == null)
         {
-            GameObject goChar = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow")) as GameObject;
+            GameObject goChar = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow"));
 
             goChar.transform.parent = transform;
             goChar.transform.localPosition = vPos;
@@ -177,7 +177,7 @@ public class SeasonModePlayer : MonoBehaviour
     {
         if (m_PitcherChar == null)
         {
-            GameObject goChar = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow")) as GameObject;
+            GameObject goChar = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow"));
 
             goChar.transform.parent = transform;
 

@@ -276,7 +276,7 @@ public class SelectPlayerPopup : MonoBehaviour
 		for(int i=0; i<15; ++i)
 		{
 			// Each slot is placed SLOT_WIDTH apart along x, so slot i sits at i * SLOT_WIDTH.
-			card = (GameObject)(GameObject.Instantiate(m_StartingPrefabs, transform.position, transform.rotation));
+			card = GameObject.Instantiate(m_StartingPrefabs, transform.position, transform.rotation);
 			card.transform.parent = contents.transform;
 			card.transform.localScale = m_localScale;
 			card.transform.localPosition = new Vector3(i*TeamData.SLOT_WIDTH, 0, 0);
@@ -338,7 +338,7 @@ public class SelectPlayerPopup : MonoBehaviour
 		
 		for(int i=0; i<10; ++i)
 		{
-			card = (GameObject)(GameObject.Instantiate(m_StartingPrefabs, transform.position, transform.rotation));
+			card = GameObject.Instantiate(m_StartingPrefabs, transform.position, transform.rotation);
 			card.transform.parent = contents.transform;
 			card.transform.localScale = m_localScale;
 			card.transform.localPosition = new Vector3(i*TeamData.SLOT_WIDTH, 0, 0);

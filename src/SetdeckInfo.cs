@@ -205,7 +205,7 @@ public class SetdeckInfo : MonoBehaviour
         // Both models are created once and reused. Later calls only change their team image.
         if (m_BICharacter == null)
         {
-            GameObject obj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow")) as GameObject;
+            GameObject obj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow"));
             obj.transform.parent = m_Character[1].transform;
             obj.transform.localPosition = new Vector3(20f, -110f, 0f);
             // Each model's position and rotation are fixed so they face the centre; the batter is
@@ -214,7 +214,7 @@ public class SetdeckInfo : MonoBehaviour
             obj.transform.localScale = new Vector3(80f, 80f, 80f);
             m_BICharacter = obj.GetComponent<MenuBatter>();
 
-            GameObject obj2 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow")) as GameObject;
+            GameObject obj2 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow"));
             obj2.transform.parent = m_Character[0].transform;
             obj2.transform.localPosition = new Vector3(-20f, -110f, 0f);
             obj2.transform.localRotation = Quaternion.Euler(new Vector3(0f, 200f, 0f));

@@ -72,7 +72,7 @@ public class SevenDayAttendPopup : MonoBehaviour
 		{
 			if(m_SDayRewardCard[i] == null)
 			{
-				m_SDayRewardCard[i] = (GameObject)Instantiate(tempObj, m_SDayRewardCardBG[i].transform.localPosition, m_SDayRewardCardBG[i].transform.rotation);
+				m_SDayRewardCard[i] = Instantiate(tempObj, m_SDayRewardCardBG[i].transform.localPosition, m_SDayRewardCardBG[i].transform.rotation);
 				m_SDayRewardCard[i].GetComponent<RewardCard>().DrawAttendCard(tempDB.nSDayReward_type[i], tempDB.nSDayReward_idx[i], 1);
 				m_SDayRewardCard[i].transform.parent = m_SDayRewardCardBG[i].transform;
 				m_SDayRewardCard[i].GetComponent<BoxCollider>().enabled = false;
@@ -177,7 +177,7 @@ public class SevenDayAttendPopup : MonoBehaviour
 		{
 			if(m_CDayRewardCard[i] == null)
 			{
-				m_CDayRewardCard[i] = (GameObject)Instantiate(tempObj, m_CDayRewardCardBG[i].transform.localPosition, m_CDayRewardCardBG[i].transform.rotation);
+				m_CDayRewardCard[i] = Instantiate(tempObj, m_CDayRewardCardBG[i].transform.localPosition, m_CDayRewardCardBG[i].transform.rotation);
 				m_CDayRewardCard[i].GetComponent<RewardCard>().DrawAttendCard(tempDB.nCDayReward_type[i], tempDB.nCDayReward_idx[i], 1);
 				m_CDayRewardCard[i].GetComponent<BoxCollider>().enabled = false;
 				m_CDayRewardCard[i].transform.parent = m_CDayRewardCardBG[i].transform;

@@ -280,7 +280,7 @@ public class SevenDays : MonoBehaviour {
 	}
 	// 보류 버튼
 	void SetHoldPlayerButton(int number, GameObject parent, bool beOpen, bool today) {
-		mGetHoldPlayerBtn[number] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/ReAccept_Btn")) as GameObject;
+		mGetHoldPlayerBtn[number] = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/ReAccept_Btn"));
 		mGetHoldPlayerBtn[number].transform.parent = parent.transform;
 		mGetHoldPlayerBtn[number].transform.localScale = Vector3.one;
 		mGetHoldPlayerBtn[number].transform.localPosition = Vector3.zero;

@@ -233,11 +233,11 @@ public class Single_Result : MonoBehaviour {
 		
 		if(_type == 1 && Director.MenuDirector.GetInstance().m_bChallengeMode)
 		{
-			LogoObject[iway] = Instantiate ( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(_teaminfo[_type].teamLogo)))) as GameObject;
+			LogoObject[iway] = Instantiate ( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(_teaminfo[_type].teamLogo))));
 		}
 		else
 		{
-			LogoObject[iway] = Instantiate ( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(_teaminfo[_type].client_idx)))) as GameObject;
+			LogoObject[iway] = Instantiate ( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(_teaminfo[_type].client_idx))));
 		}
 
 		LogoObject[iway].transform.parent = rootObject[iway].transform;

@@ -226,7 +226,7 @@ public class Single_ResultReward : MonoBehaviour {
 		{
 			if(_teaminfo[0].m_tblPI[i].Get_Record(EnumList.PIT_RECORD.SV, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblPI[i].getPlayerName(), _teaminfo[0].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", (int)_teaminfo[0].client_idx)));
+				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblPI[i].getPlayerName(), _teaminfo[0].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
 				tmp.Append(",");
 			}
 		}
@@ -234,7 +234,7 @@ public class Single_ResultReward : MonoBehaviour {
 		{
 			if(_teaminfo[1].m_tblPI[j].Get_Record(EnumList.PIT_RECORD.SV, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblPI[j].getPlayerName(), _teaminfo[1].m_tblPI[j].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", (int)_teaminfo[1].client_idx)));
+				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblPI[j].getPlayerName(), _teaminfo[1].m_tblPI[j].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
 				tmp.Append(",");
 			}
 		}
@@ -254,7 +254,7 @@ public class Single_ResultReward : MonoBehaviour {
 		{
 			if(_teaminfo[0].m_tblPI[i].Get_Record(EnumList.PIT_RECORD.HLD, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblPI[i].getPlayerName(), _teaminfo[0].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", (int)_teaminfo[0].client_idx)));
+				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblPI[i].getPlayerName(), _teaminfo[0].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
 				tmp.Append(",");
 			}
 		}
@@ -262,7 +262,7 @@ public class Single_ResultReward : MonoBehaviour {
 		{
 			if(_teaminfo[1].m_tblPI[i].Get_Record(EnumList.PIT_RECORD.HLD, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblPI[i].getPlayerName(), _teaminfo[1].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", (int)_teaminfo[1].client_idx)));
+				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblPI[i].getPlayerName(), _teaminfo[1].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
 				tmp.Append(",");
 			}
 		}
@@ -281,7 +281,7 @@ public class Single_ResultReward : MonoBehaviour {
 		{
 			if(_teaminfo[0].m_tblBI[i].Get_Record(EnumList.BAT_RECORD.HR, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblBI[i].getPlayerName(), _teaminfo[0].m_tblBI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", (int)_teaminfo[0].client_idx)));
+				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblBI[i].getPlayerName(), _teaminfo[0].m_tblBI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
 				tmp.Append(",");
 			}
 		}
@@ -289,7 +289,7 @@ public class Single_ResultReward : MonoBehaviour {
 		{
 			if(_teaminfo[1].m_tblBI[i].Get_Record(EnumList.BAT_RECORD.HR, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblBI[i].getPlayerName(), _teaminfo[1].m_tblBI[i].grade),BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", (int)_teaminfo[1].client_idx)));
+				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblBI[i].getPlayerName(), _teaminfo[1].m_tblBI[i].grade),BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
 				tmp.Append(",");
 			}
 		}
@@ -314,11 +314,11 @@ public class Single_ResultReward : MonoBehaviour {
 		// client_idx.
 		if(Director.MenuDirector.GetInstance().m_bChallengeMode || Director.MenuDirector.GetInstance().m_bTutorial)
 		{
-			teamlogo = Instantiate ( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(_teaminfo[_type].teamLogo)))) as GameObject;
+			teamlogo = Instantiate ( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(_teaminfo[_type].teamLogo))));
 		}
 		else
 		{
-			teamlogo = Instantiate ( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(_teaminfo[_type].client_idx)))) as GameObject;
+			teamlogo = Instantiate ( AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_teamlogo/{0}", CB_Util.GetInstance().Get_TeamLogoName(_teaminfo[_type].client_idx))));
 		}
 		
 		teamlogo.transform.parent = m_HomeAway[iway].transform;

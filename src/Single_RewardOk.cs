@@ -426,7 +426,7 @@ public class Single_RewardOk : MonoBehaviour
                 m_RewardCard = AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format( "c_popup/RewardCard" ) );                                
                 // The loaded prefab is replaced by its instance, which is parented to the second
                 // reward slot with scale 0.8.
-                m_RewardCard = (GameObject)GameObject.Instantiate(m_RewardCard, m_RandomItem[1].transform.localPosition, m_RandomItem[1].transform.rotation);
+                m_RewardCard = GameObject.Instantiate(m_RewardCard, m_RandomItem[1].transform.localPosition, m_RandomItem[1].transform.rotation);
                 RewardCard card = m_RewardCard.GetComponent<RewardCard>();
                 card.DrawRewardCard(Network_Web.Net_Data.GetInstance().m_GameRewardList[0].nIndex, Network_Web.Net_Data.GetInstance().m_GameRewardList[0].value, Network_Web.Net_Data.GetInstance().m_nGameRewardItemCount, Network_Web.Net_Data.GetInstance().m_nGameRewardValue);                card.transform.parent = m_RandomItem[1].transform;
                 card.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -759,7 +759,7 @@ public class Single_RewardOk : MonoBehaviour
             if (GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.TEAMLEAGUE
                 && Data_Base.UserInfo.GetInstance().m_stUserInfo.nSingleCount == 1)
             {
-                GameObject _TeamOpenPref = (GameObject)GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new")) as GameObject;
+                GameObject _TeamOpenPref = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
                 _TeamOpenPref.transform.parent = m_OpenPop.transform;
                 _TeamOpenPref.transform.localPosition = new Vector3(-220f, -367f, -100f);
                 _TeamOpenPref.transform.localScale = new Vector3(130f, 130f, 130f);
@@ -771,7 +771,7 @@ public class Single_RewardOk : MonoBehaviour
             else if (GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.HOMERUN_BATTLE
             && Data_Base.UserInfo.GetInstance().m_stUserInfo.nHomerunCount == 1)
             {
-                GameObject _TeamOpenPref = (GameObject)GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new")) as GameObject;
+                GameObject _TeamOpenPref = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
                 _TeamOpenPref.transform.parent = m_OpenPop.transform;
                 _TeamOpenPref.transform.localPosition = new Vector3(-220f, -367f, -100f);
                 _TeamOpenPref.transform.localScale = new Vector3(130f, 130f, 130f);
@@ -962,7 +962,7 @@ public class Single_RewardOk : MonoBehaviour
         // Per frame, the displayed percentage interpolates between the start and end exp by the
         // tween factor. It divides by m_curGradeMaxExp, which the zero-threshold branches set to
         // 100 so that it is never zero there.
-        m_exp_percent.text = string.Format("{0}%",(int)((((float)m_stratExp + (((float)m_endExp - (float)m_stratExp) * tweenPosition)) * 100.0f) / m_curGradeMaxExp));
+        m_exp_percent.text = string.Format("{0}%",(int)(((m_stratExp + ((m_endExp - (float)m_stratExp) * tweenPosition)) * 100.0f) / m_curGradeMaxExp));
         m_exp_gage.width = (int)gage_point;
         m_gage_effect.localPosition = new Vector3(m_exp_gage.width - 4, 0, 0);
 
@@ -974,14 +974,14 @@ public class Single_RewardOk : MonoBehaviour
             if(MaxExp <= 0)
                 MaxExp = 0;
 
-            m_exp_lebal.text = string.Format( "{0} / {1}", (int)((float)m_stratExp + (((float)m_endExp - (float)m_stratExp) * tweenPosition)) , MaxExp);
+            m_exp_lebal.text = string.Format( "{0} / {1}", (int)(m_stratExp + ((m_endExp - (float)m_stratExp) * tweenPosition)) , MaxExp);
         }
         else
         {
             int MaxExp = Data_Base.UserInfo.GetInstance().m_stUserInfo.nBufNextExp - Data_Base.UserInfo.GetInstance().m_stUserInfo.nCurExpMax;
             if(MaxExp <= 0)
                 MaxExp = 0;
-            m_exp_lebal.text = string.Format( "{0} / {1}", (int)((float)m_stratExp + (((float)m_endExp - (float)m_stratExp) * tweenPosition)), MaxExp );
+            m_exp_lebal.text = string.Format( "{0} / {1}", (int)(m_stratExp + ((m_endExp - (float)m_stratExp) * tweenPosition)), MaxExp );
         }
 
         // The rank points tick by one every 0.1 seconds toward the total, counting down on a loss

@@ -229,8 +229,8 @@ public class Sound_Control : MonoBehaviour {
 			{
 				// When none is in the scene, a copy is made from a Resources prefab and kept
 				// across scene loads.
-				GameObject obj = Instantiate(Resources.Load(string.Format("Sound/Sound_Control", "")) as GameObject) as GameObject;
-				_instance = (Sound_Control)obj.GetComponent<Sound_Control>();
+				GameObject obj = Instantiate(Resources.Load(string.Format("Sound/Sound_Control", "")) as GameObject);
+				_instance = obj.GetComponent<Sound_Control>();
 				_instance.name = "Sound_Control";
 				DontDestroyOnLoad(obj);
 			}

@@ -29,7 +29,7 @@ public class TeamChangePopup : MonoBehaviour
 		CB_Util.GetInstance().LabelManegement(this.gameObject, "TeamChangePopup_label0", 
 		                                      3 );
 		// Puts the list panel one depth above this popup so it draws on top.
-		uiReuseListPanel.depth = ((UnityEngine.Component)this.transform).GetComponent<UIPanel>().depth + 1;
+		uiReuseListPanel.depth = transform.GetComponent<UIPanel>().depth + 1;
 
 		m_nTeam = -1;
 		

@@ -210,7 +210,7 @@ public class TeamInfoPopup : MonoBehaviour {
 			if (userGrade < 19)
 			{
 				// 레벨업 보상 카드
-				rewardObject = (GameObject)GameObject.Instantiate(baseObject, boxPos, boxRot);
+				rewardObject = GameObject.Instantiate(baseObject, boxPos, boxRot);
 				rewardObject.transform.parent = m_GradeRewardBG[0].transform;
 				
 				// 이건 보상 카드는 선택하기 어렵다.
@@ -261,7 +261,7 @@ public class TeamInfoPopup : MonoBehaviour {
 			if (honorGrade < 19)
 			{
 				// 레벨업 보상 카드
-				rewardObject = (GameObject)GameObject.Instantiate(baseObject, boxPos, boxRot);
+				rewardObject = GameObject.Instantiate(baseObject, boxPos, boxRot);
 				rewardObject.transform.parent = m_GradeRewardBG[1].transform;
 
 				// 이건 보상 카드는 선택하기 어렵다.
@@ -849,7 +849,7 @@ public class TeamInfoPopup : MonoBehaviour {
 
 		// This is a percentage scaled by 100. It is mapped onto a 176-pixel gauge. For example, 50
 		// of 200 gives 25%, then 176 × 25 × 0.01 = 44 px, labelled 25%.
-		float FinalExpNum = ((float)myExp - (float)expMAX) * 100;
+		float FinalExpNum = (myExp - (float)expMAX) * 100;
 
 		float NowPercent = 0;
 
@@ -864,7 +864,7 @@ public class TeamInfoPopup : MonoBehaviour {
 		}
 		else
 		{
-			NowPercent = (float)roun(FinalExpNum / (float)changeNeedExp, 1);
+			NowPercent = (float)roun(FinalExpNum / changeNeedExp, 1);
 			nFinalNum2 = (float)roun((176 * NowPercent) * 0.01, 1);
 			m_purText[0].text = string.Format("{0}%", (int)(nFinalNum2 * 100 / 176));
 			m_exp_gage.width = (int)nFinalNum2;
@@ -885,7 +885,7 @@ public class TeamInfoPopup : MonoBehaviour {
 			changeNeedHonorExp = HonormyExp - HonorexpMAX;
 		}
 
-		float HonorFinalExpNum = ((float)HonormyExp - (float)HonorexpMAX) * 100;
+		float HonorFinalExpNum = (HonormyExp - (float)HonorexpMAX) * 100;
 
 		float HonorNowPercent = 0;
 
@@ -899,7 +899,7 @@ public class TeamInfoPopup : MonoBehaviour {
 		}
 		else
 		{
-			HonorNowPercent = (float)roun(HonorFinalExpNum / (float)changeNeedHonorExp, 1);
+			HonorNowPercent = (float)roun(HonorFinalExpNum / changeNeedHonorExp, 1);
 			HonorFinalNum2 = (float)roun((176 * HonorNowPercent) * 0.01, 1);
 			m_purText[1].text = string.Format("{0}%", (int)(HonorFinalNum2 * 100 / 176));
 			m_exp_gageHonor.width = (int)HonorFinalNum2;

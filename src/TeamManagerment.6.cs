@@ -727,7 +727,7 @@ public partial class TeamManagerment : MonoBehaviour
 		for (int j = 0; j < 9; j++)
 		{
 			num = -50f + 13f * Card_Utill.GetInstance().CheckSideGraph(0, j, PlayerData.GetInstance().GetMyLeagueTeam());
-			this.m_Point[0][j] = (GameObject)UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
+			this.m_Point[0][j] = UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
 			this.m_Point[0][j].transform.parent = transform2;
 			this.m_Point[0][j].transform.localScale = Vector3.one;
 			this.m_Point[0][j].transform.localPosition = new Vector3(array[j], num, 0f);
@@ -735,7 +735,7 @@ public partial class TeamManagerment : MonoBehaviour
 			// n points need n - 1 connecting lines, so the last point gets no line.
 			if (j < 8)
 			{
-				this.m_LineObj[0][j] = ((GameObject)UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation)).GetComponent<UISprite>();
+				this.m_LineObj[0][j] = UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation).GetComponent<UISprite>();
 				this.m_LineObj[0][j].transform.parent = transform2;
 				this.m_LineObj[0][j].transform.localScale = Vector3.one;
 			}
@@ -745,7 +745,7 @@ public partial class TeamManagerment : MonoBehaviour
 		for (int k = 0; k < 10; k++)
 		{
 			num = -50f + 13f * Card_Utill.GetInstance().CheckSideGraph(1, k, PlayerData.GetInstance().GetMyLeagueTeam());
-			this.m_Point[1][k] = (GameObject)UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
+			this.m_Point[1][k] = UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
 			transform = this.m_Point[1][k].transform;
 			transform.parent = transform2;
 			transform.localScale = Vector3.one;
@@ -753,7 +753,7 @@ public partial class TeamManagerment : MonoBehaviour
 			this.pointColorSet(this.m_Point[1][k], PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[k].grade);
 			if (k < 9)
 			{
-				this.m_LineObj[1][k] = ((GameObject)UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation)).GetComponent<UISprite>();
+				this.m_LineObj[1][k] = UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation).GetComponent<UISprite>();
 				this.m_LineObj[1][k].transform.parent = transform2;
 				this.m_LineObj[1][k].transform.localScale = Vector3.one;
 			}
@@ -767,7 +767,7 @@ public partial class TeamManagerment : MonoBehaviour
 			// staff graph.
 			if (PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[l].serial_idx != 0L)
 			{
-				this.m_Point[2][l] = (GameObject)UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
+				this.m_Point[2][l] = UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
 				transform = this.m_Point[2][l].transform;
 				transform.parent = transform2;
 				transform.localScale = Vector3.one;
@@ -775,7 +775,7 @@ public partial class TeamManagerment : MonoBehaviour
 				this.pointColorSet(this.m_Point[2][l], PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[l].grade);
 				if (l < 5)
 				{
-					this.m_LineObj[2][l] = ((GameObject)UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation)).GetComponent<UISprite>();
+					this.m_LineObj[2][l] = UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation).GetComponent<UISprite>();
 					this.m_LineObj[2][l].transform.parent = transform2;
 					this.m_LineObj[2][l].transform.localScale = Vector3.one;
 				}

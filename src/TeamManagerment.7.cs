@@ -69,7 +69,7 @@ public partial class TeamManagerment : MonoBehaviour
             // Old line sprites are destroyed and new ones made on every redraw, so repeated
             // redraws do not stack duplicate lines.
             if (m_LineObj[0][i] != null) DestroyImmediate(m_LineObj[0][i].gameObject);
-            m_LineObj[0][i] = ((GameObject)Instantiate(m_pLinePrefabs, transform.position, transform.rotation)).GetComponent<UISprite>();
+            m_LineObj[0][i] = Instantiate(m_pLinePrefabs, transform.position, transform.rotation).GetComponent<UISprite>();
             m_LineObj[0][i].transform.parent = m_pGraphPage[0].transform;
             m_LineObj[0][i].transform.localScale = Vector3.one;
         }
@@ -85,7 +85,7 @@ public partial class TeamManagerment : MonoBehaviour
 
             if (i >= 9) { continue; }
             if (m_LineObj[1][i] != null) DestroyImmediate(m_LineObj[1][i].gameObject);
-            m_LineObj[1][i] = ((GameObject)Instantiate(m_pLinePrefabs, transform.position, transform.rotation)).GetComponent<UISprite>();
+            m_LineObj[1][i] = Instantiate(m_pLinePrefabs, transform.position, transform.rotation).GetComponent<UISprite>();
             m_LineObj[1][i].transform.parent = m_pGraphPage[1].transform;
             m_LineObj[1][i].transform.localScale = Vector3.one;
         }
@@ -109,7 +109,7 @@ public partial class TeamManagerment : MonoBehaviour
             // array.
             if (PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[i].serial_idx > 0 && m_Point[2][i] == null)
             {
-                m_Point[2][i] = (GameObject)Instantiate(m_pPointPrefabs, transform.position, transform.rotation);
+                m_Point[2][i] = Instantiate(m_pPointPrefabs, transform.position, transform.rotation);
                 m_Point[2][i].transform.parent = m_pGraphPage[2].transform;
                 m_Point[2][i].transform.localScale = Vector3.one;
                 m_Point[2][i].transform.localPosition = new Vector3(_posx3[i], _posy, 0);
@@ -118,7 +118,7 @@ public partial class TeamManagerment : MonoBehaviour
                 // The sixth staff slot (index 5) has no following point, so it gets no line.
                 if (i >= 5) { continue; }
                 if (m_LineObj[2][i] != null) DestroyImmediate(m_LineObj[2][i].gameObject);
-                m_LineObj[2][i] = ((GameObject)Instantiate(m_pLinePrefabs, transform.position, transform.rotation)).GetComponent<UISprite>();
+                m_LineObj[2][i] = Instantiate(m_pLinePrefabs, transform.position, transform.rotation).GetComponent<UISprite>();
                 m_LineObj[2][i].transform.parent = m_pGraphPage[2].transform;
                 m_LineObj[2][i].transform.localScale = Vector3.one;
             }

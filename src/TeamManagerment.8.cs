@@ -492,7 +492,7 @@ public partial class TeamManagerment : MonoBehaviour
 		bool checkFinish = false;
 		for(int i=0; i<2; ++i)
 		{
-			int selectIndex = (int)m_SelectData[i].pCoa.Index;
+			int selectIndex = m_SelectData[i].pCoa.Index;
 			// A selection whose coach Index is 0 ends the whole check, including any later
 			// selection.
 			if(selectIndex == 0)
@@ -522,7 +522,7 @@ public partial class TeamManagerment : MonoBehaviour
 				for(int j=0; j<n; ++j)
 				{
 					StaffInfo info = coaList[j];
-					if(info.Index == (int)selectIndex)
+					if(info.Index == selectIndex)
 					{
 						GameObject		getCard		= _scrollData.pCardList[j];
 						UISprite		_selectCover= ObjectTools.findChild<UISprite>(getCard, "select");

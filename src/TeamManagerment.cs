@@ -556,7 +556,7 @@ public partial class TeamManagerment : MonoBehaviour
         // apart along x.
         for (i = 0; i < 15; i++)
         {
-            SetCardObj = (GameObject)Instantiate(m_pSlot, transform.position, transform.rotation);
+            SetCardObj = Instantiate(m_pSlot, transform.position, transform.rotation);
 
             UIButtonMessage btnMsg;
 
@@ -617,7 +617,7 @@ public partial class TeamManagerment : MonoBehaviour
 
         for (i = 0; i < 10; i++)
         {
-            SetCardObj = (GameObject)Instantiate(m_pSlot, transform.position, transform.rotation);
+            SetCardObj = Instantiate(m_pSlot, transform.position, transform.rotation);
 
             UIButtonMessage btnMsg;
 
@@ -681,7 +681,7 @@ public partial class TeamManagerment : MonoBehaviour
         // label but get no card object.
         for (j = 0; j < 7; j++)
         {
-            SetCardObj = (GameObject)Instantiate(m_pSlot, transform.position, transform.rotation);
+            SetCardObj = Instantiate(m_pSlot, transform.position, transform.rotation);
 
             UIButtonMessage btnMsg;
 

@@ -21,7 +21,7 @@ public class TutorialNoticePopup : MonoBehaviour {
 		// instance; the "(Clone)" suffix comes from Unity's Instantiate naming.
 		GameObject Obj = ObjectTools.findChild(gameObject, "menu_cheer(Clone)", true);
 		if(Obj == null)	{
-			Obj = (GameObject)Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
+			Obj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
 			Obj.transform.parent = gameObject.transform;
 			Obj.transform.localPosition = new Vector3(-220, -367, -100);	
 			Obj.transform.localScale = new Vector3(130, 130, 130);	

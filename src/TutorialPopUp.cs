@@ -222,7 +222,7 @@ public class TutorialPopUp : MonoBehaviour {
 
         if (_cheer_new == null)
         {
-            _cheer_new = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new")) as GameObject;
+            _cheer_new = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
             _cheer_new.transform.parent = _cheer.transform;
             _cheer_new.transform.localPosition = new Vector3(52, -367, 0);
             _cheer_new.transform.localScale = new Vector3(130, 130, 130);

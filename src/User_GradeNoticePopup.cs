@@ -66,7 +66,7 @@ public class User_GradeNoticePopup : MonoBehaviour {
 		// Reaching the next threshold exactly leaves the gauge empty. Otherwise the percentage
 		// maps onto a 176-unit gauge, so 50% gives about 88.
 		if( (nCurExp-nNextExp) == 0 ) endUser = 0;
-		else endUser = (float)roun((float)(176)*gageExp*0.01f,1);
+		else endUser = (float)roun(176*gageExp*0.01f,1);
 
 		
 		int honorLevel = UserInfo.GetInstance().m_stUserInfo.nHonorLevel;
@@ -85,7 +85,7 @@ public class User_GradeNoticePopup : MonoBehaviour {
 		
 		// Honour gauge width on the same 176-unit scale.
 		if( (nHonorCurExp-nHonorNextExp) == 0 ) endHonor = 0;
-		else endHonor = (float)roun((float)(176)*gageHonorExp*0.01f,1);
+		else endHonor = (float)roun(176*gageHonorExp*0.01f,1);
 
 		Init_Grade ();
 		// The scroll position is set 0.03 s later. Init_Grade has just reset both bars to 0, and
@@ -112,14 +112,14 @@ public class User_GradeNoticePopup : MonoBehaviour {
 		EnumList.eREWARD_LIST_TYPE _type;
 		
 		GameObject basicObject;
-		basicObject = (GameObject)AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/User_GradeRewardItem"));
+		basicObject = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/User_GradeRewardItem"));
 		GameObject instListObject = null;
 		
 		_type = EnumList.eREWARD_LIST_TYPE.USER_LEVEL;
 		for(loop=0; loop<nMaxRewardGrade; loop++ ) {
 			PlayerData.stLEVEL_UP_PRESENT _cLevelUp = PlayerData.GetInstance().GetLevelUpPresent( loop + 1 );
 			
-			instListObject = (GameObject)Instantiate(basicObject, Vector3.zero, m_Grid[0].transform.rotation);
+			instListObject = Instantiate(basicObject, Vector3.zero, m_Grid[0].transform.rotation);
 			instListObject.transform.parent = m_Grid[0].transform;
 			instListObject.transform.localScale = Vector3.one;
 			instListObject.transform.localPosition = Vector3.zero;
@@ -148,7 +148,7 @@ public class User_GradeNoticePopup : MonoBehaviour {
 		for(loop=0; loop<nMaxRewardGrade; loop++ ) {
 			PlayerData.stLEVEL_UP_PRESENT _cLevelUp = PlayerData.GetInstance().GetHonorLevelUpPresent( loop + 1 );
 			
-			instListObject = (GameObject)Instantiate(basicObject, Vector3.zero, m_Grid[1].transform.rotation);
+			instListObject = Instantiate(basicObject, Vector3.zero, m_Grid[1].transform.rotation);
 			instListObject.transform.parent = m_Grid[1].transform;
 			instListObject.transform.localScale = Vector3.one;
 			instListObject.transform.localPosition = Vector3.zero;

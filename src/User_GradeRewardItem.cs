@@ -29,10 +29,10 @@ public class User_GradeRewardItem : MonoBehaviour {
 	/// <param name="level">Level.</param>
 	/// <param name="listType">List type.</param>
 	public void Set_Item( bool bMask, bool bThis, bool bLast, int type, int index, int count,int level, EnumList.eREWARD_LIST_TYPE listType ){
-		GameObject	basicObject = (GameObject)AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format("c_popup/RewardCard") );
+		GameObject	basicObject = AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format("c_popup/RewardCard") );
 		GameObject	instObject  = null;
 		
-		instObject = (GameObject)Instantiate( basicObject, m_Parent.transform.localPosition, m_Parent.transform.rotation );
+		instObject = Instantiate( basicObject, m_Parent.transform.localPosition, m_Parent.transform.rotation );
 		instObject.GetComponent<RewardCard>().DrawRewardCard( type, index, count, 0, m_Parent );
 
 		// For card or equip items the card's own name label is hidden. The name text is still
@@ -89,10 +89,10 @@ public class User_GradeRewardItem : MonoBehaviour {
 		// Honour rows use only the left-aligned labels, so the centred ones are cleared.
 		m_TitleTextCenterAlign [0].text = m_TitleTextCenterAlign [1].text = string.Empty;
 
-		GameObject	basicObject = (GameObject)AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format("c_popup/RewardCard") );
+		GameObject	basicObject = AssetBundleManager.GetInstance().LoadAsset_GameObject( string.Format("c_popup/RewardCard") );
 		GameObject	instObject  = null;
 		
-		instObject = (GameObject)Instantiate( basicObject, m_Parent.transform.localPosition, m_Parent.transform.rotation );
+		instObject = Instantiate( basicObject, m_Parent.transform.localPosition, m_Parent.transform.rotation );
 		instObject.GetComponent<RewardCard>().DrawRewardCard( type, index, count, 0, m_Parent );
 
 		if( Utility.GetInstance().DB_Use_CardItemCheck(index, false) || Utility.GetInstance().DB_Use_EquipItemCheck(index, false) ) 
@@ -123,10 +123,10 @@ public class User_GradeRewardItem : MonoBehaviour {
 	}
     
     public void Set_ClubItem(bool bMask, bool bThis, bool bLast, int type, int index, int count,int level) {
-        GameObject basicObject = (GameObject)AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
+        GameObject basicObject = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
         GameObject instObject = null;
 
-        instObject = (GameObject)Instantiate(basicObject, m_Parent.transform.localPosition, m_Parent.transform.rotation);
+        instObject = Instantiate(basicObject, m_Parent.transform.localPosition, m_Parent.transform.rotation);
         instObject.GetComponent<RewardCard>().DrawRewardCard(type, index, count, 0, m_Parent);
 
         if (Utility.GetInstance().DB_Use_CardItemCheck(index, false) || Utility.GetInstance().DB_Use_EquipItemCheck(index, false))

@@ -28,13 +28,13 @@ public class User_GradeRewardPopup : MonoBehaviour {
 		m_TabName[0].text = BpTextResourceManager.GetInstance().GetStringWithKey("ChallengePopup_label5");
 		m_TabName[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("honorgrade_text3");
 		
-		GameObject basicObject = (GameObject)AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/GradeRewardList"));
+		GameObject basicObject = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/GradeRewardList"));
 		GameObject instListObject = null;
 		
 		for(loop=0; loop<nMaxRewardGrade; loop++ ) {
 			PlayerData.stLEVEL_UP_PRESENT	cLevelUp = PlayerData.GetInstance ().GetLevelUpPresent( loop + 1 );
 			
-			instListObject			= (GameObject)Instantiate( basicObject, Vector3.zero, m_Grid[0].transform.rotation );
+			instListObject			= Instantiate( basicObject, Vector3.zero, m_Grid[0].transform.rotation );
 			instListObject.transform.parent = m_Grid[0].transform;
 			instListObject.transform.localScale		= Vector3.one;
 			instListObject.transform.localPosition	= Vector3.zero;
@@ -55,7 +55,7 @@ public class User_GradeRewardPopup : MonoBehaviour {
 		for(loop=0; loop<nMaxRewardGrade; loop++ ) {
 			PlayerData.stLEVEL_UP_PRESENT cLevelUp = PlayerData.GetInstance ().GetHonorLevelUpPresent( loop + 1 );
 
-			instListObject			= (GameObject)Instantiate( basicObject, Vector3.zero, m_Grid[1].transform.rotation );
+			instListObject			= Instantiate( basicObject, Vector3.zero, m_Grid[1].transform.rotation );
 			instListObject.transform.parent = m_Grid[1].transform;
 			instListObject.transform.localScale		= Vector3.one;
 			instListObject.transform.localPosition	= Vector3.zero;

@@ -43,7 +43,7 @@ public class User_UpGradePopup : MonoBehaviour
         m_Gradeexplain.text = BpTextResourceManager.GetInstance().GetStringWithKey("User_UpGradePopup_text1", nHONOR_TYPE);
 
         GameObject nGradeCard = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
-        GameObject nCardObj = (GameObject)Instantiate(nGradeCard, m_parent.transform.localPosition, m_parent.transform.rotation);
+        GameObject nCardObj = Instantiate(nGradeCard, m_parent.transform.localPosition, m_parent.transform.rotation);
         nCardObj.GetComponent<RewardCard>().DrawRewardCard(nLevelupInfo._type, nLevelupInfo._index, nLevelupInfo._count, 0, m_parent.gameObject);
         // The position from Instantiate is overwritten here, so only this fixed local offset
         // decides where the card sits.
@@ -76,7 +76,7 @@ public class User_UpGradePopup : MonoBehaviour
 
         GameObject nGradeCard = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
 
-        GameObject nCardObj = (GameObject)Instantiate(nGradeCard, m_parent.transform.localPosition, m_parent.transform.rotation);
+        GameObject nCardObj = Instantiate(nGradeCard, m_parent.transform.localPosition, m_parent.transform.rotation);
         nCardObj.GetComponent<RewardCard>().DrawRewardCard(nLevelupInfo._type, nLevelupInfo._index, nLevelupInfo._count, 0, m_parent.gameObject);
         nCardObj.transform.localPosition = new Vector3(0, 21, 0);
         if (nLevelupInfo._type == 2)

@@ -92,7 +92,7 @@ public class VipMgr
         // nBuff_ItemSail is a whole percent; it applies only when nVersion is not -1 and the
         // percent is positive.
         float num = Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseVip.nBuff_ItemSail;
-        float cInty = (float)price;
+        float cInty = price;
 
         if(Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseVip.nVersion != -1 && num > 0)
         {

@@ -394,7 +394,7 @@ public class baseBallManager : MonoBehaviour
                     GameObject tempobj = null;
                     if (m_gameObjectPrefab[i].CompareTag("Tbatter"))
                     {
-                        tempobj = Instantiate(m_gameObjectPrefab[i], new Vector3(-1.3f, 0f, 0.48f), Quaternion.AngleAxis(0f, Vector3.up)) as GameObject;
+                        tempobj = Instantiate(m_gameObjectPrefab[i], new Vector3(-1.3f, 0f, 0.48f), Quaternion.AngleAxis(0f, Vector3.up));
                         tempobj.transform.parent = transform;
                         m_ScBatter = tempobj.GetComponent<BatterCtrl>();
                         m_gameObject.Add(tempobj);
@@ -403,7 +403,7 @@ public class baseBallManager : MonoBehaviour
 
                     if (m_gameObjectPrefab[i].CompareTag("Tpitcher"))
                     {
-                        tempobj = Instantiate(m_gameObjectPrefab[i], Database.defenser_formation[4, 9], Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
+                        tempobj = Instantiate(m_gameObjectPrefab[i], Database.defenser_formation[4, 9], Quaternion.AngleAxis(180f, Vector3.up));
                         tempobj.transform.parent = transform;
                         m_ScPitcher = tempobj.GetComponent<PitcherCtrl>();
                         m_gameObject.Add(tempobj);
@@ -420,7 +420,7 @@ public class baseBallManager : MonoBehaviour
                         m_MutiBall_Max = multiBall_Count;
                         for (int a = 0; a < multiBall_Count; a++)
                         {
-                            tempobj = Instantiate(m_gameObjectPrefab[i],m_gameObjectPrefab[i].transform.position,m_gameObjectPrefab[i].transform.rotation) as GameObject;
+                            tempobj = Instantiate(m_gameObjectPrefab[i],m_gameObjectPrefab[i].transform.position,m_gameObjectPrefab[i].transform.rotation);
                             tempobj.transform.parent = transform;
                             m_ScBall[a] = tempobj.GetComponent<BallCtrl>();
                             m_gameObject.Add(tempobj);
@@ -438,7 +438,7 @@ public class baseBallManager : MonoBehaviour
                                 // left empty.
                                 for (int x = 2; x < 10; x++)
                                 {
-                                    tempobj = Instantiate(m_gameObjectPrefab[i], Database.defenser_formation[4, x], Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
+                                    tempobj = Instantiate(m_gameObjectPrefab[i], Database.defenser_formation[4, x], Quaternion.AngleAxis(180f, Vector3.up));
                                     tempobj.transform.parent = transform;
                                     m_ScDefender[x] = tempobj.GetComponent<DefenderCtrl>();
                                     m_ScDefender[x].Setting((EnumList.DEF_TYPE)x);
@@ -455,7 +455,7 @@ public class baseBallManager : MonoBehaviour
                             {
                                 Quaternion _quaternionF = Quaternion.AngleAxis(0, Vector3.up);
 
-                                tempobj = Instantiate(m_gameObjectPrefab[i], Database.defenser_formation[4, 1], _quaternionF) as GameObject;
+                                tempobj = Instantiate(m_gameObjectPrefab[i], Database.defenser_formation[4, 1], _quaternionF);
                                 tempobj.transform.parent = transform;
                                 m_ScDefender[1] = tempobj.GetComponent<DefenderCtrl>();
                                 m_ScDefender[1].Setting(EnumList.DEF_TYPE.C);
@@ -467,7 +467,7 @@ public class baseBallManager : MonoBehaviour
                             {
                                 for (int x = 0; x < 4; x++)
                                 {
-                                    tempobj = Instantiate(m_gameObjectPrefab[i], m_gameObjectPrefab[i].transform.position, m_gameObjectPrefab[i].transform.rotation) as GameObject;
+                                    tempobj = Instantiate(m_gameObjectPrefab[i], m_gameObjectPrefab[i].transform.position, m_gameObjectPrefab[i].transform.rotation);
                                     tempobj.transform.parent = transform;
                                     m_ScRunner[x] = tempobj.GetComponent<RunnerCtrl>();
                                     m_ScRunner[x].Setting(x);
@@ -477,7 +477,7 @@ public class baseBallManager : MonoBehaviour
 
                             if (m_gameObjectPrefab[i].CompareTag("TMReferee"))
                             {
-                                tempobj = Instantiate(m_gameObjectPrefab[i], Database.referee_formation[0], Database.referee_rotation[0]) as GameObject;
+                                tempobj = Instantiate(m_gameObjectPrefab[i], Database.referee_formation[0], Database.referee_rotation[0]);
                                 tempobj.transform.parent = transform;
                                 m_ScReferee[0] = tempobj.GetComponent<RefereeCtrl>();
                                 m_ScReferee[0].Setting(0);
@@ -488,7 +488,7 @@ public class baseBallManager : MonoBehaviour
                             {
                                 for (int x = 1; x < 4; x++)
                                 {
-                                    tempobj = Instantiate(m_gameObjectPrefab[i], Database.referee_formation[x], Database.referee_rotation[x]) as GameObject;
+                                    tempobj = Instantiate(m_gameObjectPrefab[i], Database.referee_formation[x], Database.referee_rotation[x]);
                                     tempobj.transform.parent = transform;
                                     m_ScReferee[x] = tempobj.GetComponent<RefereeCtrl>();
                                     m_ScReferee[x].Setting(x);
@@ -500,7 +500,7 @@ public class baseBallManager : MonoBehaviour
 
                     if (m_gameObjectPrefab[i].CompareTag("TItemManager"))
                     {
-                        tempobj = Instantiate(m_gameObjectPrefab[i], Vector3.zero, Quaternion.identity) as GameObject;
+                        tempobj = Instantiate(m_gameObjectPrefab[i], Vector3.zero, Quaternion.identity);
                         m_ScItemManager = tempobj.GetComponent<CharItemManager>();
                     }
 
@@ -516,7 +516,7 @@ public class baseBallManager : MonoBehaviour
                     GameObject namingObj = AssetBundleManager.GetInstance().LoadAsset_GameObject("g_game/NamingPanel");
                     if (namingObj != null)
                     {
-                        GameObject tempobj = Instantiate(namingObj, namingObj.transform.position, Quaternion.identity) as GameObject;
+                        GameObject tempobj = Instantiate(namingObj, namingObj.transform.position, Quaternion.identity);
                         tempobj.transform.parent = UICameraTran;
                         tempobj.transform.localScale = new Vector3(1, 1, 1);
                         m_namingScript = tempobj.GetComponent<NamingScript>();
@@ -528,7 +528,7 @@ public class baseBallManager : MonoBehaviour
             GameObject HitObj = AssetBundleManager.GetInstance().LoadAsset_GameObject("g_game/HitEffect");
             if (HitObj != null)
             {
-                GameObject tempobj = Instantiate(HitObj, HitObj.transform.position, Quaternion.identity) as GameObject;
+                GameObject tempobj = Instantiate(HitObj, HitObj.transform.position, Quaternion.identity);
                 tempobj.transform.parent = transform;
                 m_HitEffectScript = tempobj.GetComponent<HitEffectCtrl>();
             }
@@ -773,7 +773,7 @@ public class baseBallManager : MonoBehaviour
     void Set_Stadium(int _stadium, int _weather)
     {
         // 잔디 로드
-        m_stadiumObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_stadium3/{0}_FL", _stadium))) as GameObject;
+        m_stadiumObj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_stadium3/{0}_FL", _stadium)));
         m_stadiumObj.transform.parent = transform;
         // The field is lowered slightly, by 0.03, to sit just under ground level.
         m_stadiumObj.transform.position = new Vector3(0, -0.03f, 0);
@@ -784,7 +784,7 @@ public class baseBallManager : MonoBehaviour
         // 하늘 로드
         if (m_Sky == null)
         {
-            m_Sky = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_skybox2/Sky_object"))) as GameObject;
+            m_Sky = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_skybox2/Sky_object")));
         }
 
         if (m_Sky != null)
@@ -886,7 +886,7 @@ public class baseBallManager : MonoBehaviour
             load_object = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_prefabs/{0}", _objprefabname[8]));
             if (load_object.CompareTag("TItemManager"))
             {
-                tempobj = Instantiate(load_object, Vector3.zero, Quaternion.identity) as GameObject;
+                tempobj = Instantiate(load_object, Vector3.zero, Quaternion.identity);
                 m_ScItemManager = tempobj.GetComponent<CharItemManager>();
             }
         }
@@ -895,7 +895,7 @@ public class baseBallManager : MonoBehaviour
             //프리팹 생성
             load_object = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_prefabs/{0}", _objprefabname[_loading_cnt]));
             // 테마 적용된 장비 착용됨.
-            tempobj = Instantiate(load_object, new Vector3(-1.3f, -100f, 0.48f), Quaternion.AngleAxis(0f, Vector3.up)) as GameObject;
+            tempobj = Instantiate(load_object, new Vector3(-1.3f, -100f, 0.48f), Quaternion.AngleAxis(0f, Vector3.up));
             tempobj.transform.parent = transform;
             m_ScBatter = tempobj.GetComponent<BatterCtrl>();
             m_gameObject.Add(tempobj);
@@ -906,7 +906,7 @@ public class baseBallManager : MonoBehaviour
             //프리팹 생성
             load_object = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_prefabs/{0}", _objprefabname[_loading_cnt]));
             // 테마 적용된 장비 착용됨.
-            tempobj = Instantiate(load_object, new Vector3(300f, -100f, 0.48f), Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
+            tempobj = Instantiate(load_object, new Vector3(300f, -100f, 0.48f), Quaternion.AngleAxis(180f, Vector3.up));
             tempobj.transform.parent = transform;
             m_ScPitcher = tempobj.GetComponent<PitcherCtrl>();
             // The pitcher is hidden as well as placed off-field until the match shows it.
@@ -926,7 +926,7 @@ public class baseBallManager : MonoBehaviour
             for (int a = 0; a < multiBall_Count; a++)
             {
                 //테마 적용.
-                tempobj = Instantiate(load_object, load_object.transform.position, load_object.transform.rotation) as GameObject;
+                tempobj = Instantiate(load_object, load_object.transform.position, load_object.transform.rotation);
                 tempobj.transform.parent = transform;
                 m_ScBall[a] = tempobj.GetComponent<BallCtrl>();
                 m_gameObject.Add(tempobj);
@@ -945,7 +945,7 @@ public class baseBallManager : MonoBehaviour
                     load_object = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_prefabs/{0}", _objprefabname[_loading_cnt]));
                     for (int x = 2; x < 10; x++)
                     {
-                        tempobj = Instantiate(load_object, new Vector3(-1.3f, -100f, 0.48f), Quaternion.AngleAxis(180f, Vector3.up)) as GameObject;
+                        tempobj = Instantiate(load_object, new Vector3(-1.3f, -100f, 0.48f), Quaternion.AngleAxis(180f, Vector3.up));
                         tempobj.transform.parent = transform;
                         m_ScDefender[x] = tempobj.GetComponent<DefenderCtrl>();
                         m_ScDefender[x].Setting((EnumList.DEF_TYPE)x);
@@ -970,7 +970,7 @@ public class baseBallManager : MonoBehaviour
                         load_object = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_prefabs/{0}", _objprefabname[_loading_cnt]));
                         for (int x = 0; x < 4; x++)
                         {
-                            tempobj = Instantiate(load_object, load_object.transform.position, load_object.transform.rotation) as GameObject;
+                            tempobj = Instantiate(load_object, load_object.transform.position, load_object.transform.rotation);
                             tempobj.transform.parent = transform;
                             m_ScRunner[x] = tempobj.GetComponent<RunnerCtrl>();
                             m_ScRunner[x].Setting(x);
@@ -990,7 +990,7 @@ public class baseBallManager : MonoBehaviour
                     {
                         //프리팹 생성
                         load_object = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_prefabs/{0}", _objprefabname[_loading_cnt]));
-                        tempobj = Instantiate(load_object, new Vector3(-1.3f, -100f, 0.48f), Database.referee_rotation[0]) as GameObject;
+                        tempobj = Instantiate(load_object, new Vector3(-1.3f, -100f, 0.48f), Database.referee_rotation[0]);
                         tempobj.transform.parent = transform;
                         m_ScReferee[0] = tempobj.GetComponent<RefereeCtrl>();
                         m_ScReferee[0].Setting(0);
@@ -1011,7 +1011,7 @@ public class baseBallManager : MonoBehaviour
                         load_object = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("g_prefabs/{0}", _objprefabname[_loading_cnt]));
                         for (int x = 1; x < 4; x++)
                         {
-                            tempobj = Instantiate(load_object, new Vector3(-1.3f, -100f, 0.48f), Database.referee_rotation[x]) as GameObject;
+                            tempobj = Instantiate(load_object, new Vector3(-1.3f, -100f, 0.48f), Database.referee_rotation[x]);
                             tempobj.transform.parent = transform;
                             m_ScReferee[x] = tempobj.GetComponent<RefereeCtrl>();
                             m_ScReferee[x].Setting(x);
@@ -1028,7 +1028,7 @@ public class baseBallManager : MonoBehaviour
             if (load_object.CompareTag("TCatcher"))
             {
                 Quaternion _quaternionF = Quaternion.AngleAxis(0, Vector3.up);
-                tempobj = Instantiate(load_object, new Vector3(0f, -100f, -2.2f), _quaternionF) as GameObject;
+                tempobj = Instantiate(load_object, new Vector3(0f, -100f, -2.2f), _quaternionF);
                 tempobj.transform.parent = transform;
                 m_ScDefender[1] = tempobj.GetComponent<DefenderCtrl>();
                 m_ScDefender[1].Setting(EnumList.DEF_TYPE.C);
@@ -1052,7 +1052,7 @@ public class baseBallManager : MonoBehaviour
                 GameObject namingObj = AssetBundleManager.GetInstance().LoadAsset_GameObject("g_game/NamingPanel");
                 if (namingObj != null)
                 {
-                    GameObject tempobj2 = Instantiate(namingObj, namingObj.transform.position, Quaternion.identity) as GameObject; ;
+                    GameObject tempobj2 = Instantiate(namingObj, namingObj.transform.position, Quaternion.identity); ;
                     tempobj2.transform.parent = UICameraTran;
                     tempobj2.transform.localScale = new Vector3(1, 1, 1);
                     m_namingScript = tempobj2.GetComponent<NamingScript>();
@@ -1068,7 +1068,7 @@ public class baseBallManager : MonoBehaviour
                     GameObject HitObj = AssetBundleManager.GetInstance().LoadAsset_GameObject("g_game/HitEffect");
                     if (HitObj != null)
                     {
-                        GameObject tempobj3 = Instantiate(HitObj, HitObj.transform.position, Quaternion.identity) as GameObject;
+                        GameObject tempobj3 = Instantiate(HitObj, HitObj.transform.position, Quaternion.identity);
                         tempobj3.transform.parent = transform;
                         ObjectTools.SetLayer(tempobj3.gameObject, "GAMEOBJECT_BATTER", true);
                         m_HitEffectScript = tempobj3.GetComponent<HitEffectCtrl>();
@@ -1121,7 +1121,7 @@ public class baseBallManager : MonoBehaviour
             // 홈런더비의 경우 풍선의 에셋'번들'을 다시 한번 불러옴 : 왜? 그 전에는 풍선이 없었으니까.
             if (MenuDirector.GetInstance().m_nGameMode == EnumList.GAMEMODE.HOMERUNBATTLE)
             {
-                GameObject tempobj3 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_stadium3/HR_Airship01")) as GameObject;
+                GameObject tempobj3 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_stadium3/HR_Airship01"));
                 GameObject tempobj2 = ObjectTools.findChild(tempobj3, "SM_Homerun_Airship01");
                 GameObject firesmoke = ObjectTools.findChild(tempobj2, "FX_AirshipFire01");
                 firesmoke.transform.localPosition = new Vector3(0.0f, 20f, 0f);

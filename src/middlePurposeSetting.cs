@@ -234,7 +234,7 @@ public class middlePurposeSetting : MonoBehaviour {
 		m_RewardTypeText[2].text = strRewardRandom[m_RewardTypeRandom[2]];
 
 		Data_Base.PlayerData.stMiddlePurpose pReward = Data_Base.PlayerData.GetInstance().m_stMiddlePurposeReward[nYear];
-		GameObject pPopup = (GameObject)AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
+		GameObject pPopup = AssetBundleManager.GetInstance().LoadAsset_GameObject(string.Format("c_popup/RewardCard"));
 		if(m_RewardCard_00 == null)
 		{
 			m_RewardCard_00 = new RewardCard[m_RewardBG_0.Length];
@@ -271,10 +271,10 @@ public class middlePurposeSetting : MonoBehaviour {
 			{
 				if(m_RewardCard_00[nCount1] == null)
 				{
-					GameObject pCard = (GameObject)Instantiate(pPopup, m_RewardBG_0[nCount1].transform.localPosition, m_RewardBG_0[nCount1].transform.rotation);
+					GameObject pCard = Instantiate(pPopup, m_RewardBG_0[nCount1].transform.localPosition, m_RewardBG_0[nCount1].transform.rotation);
 					m_RewardCard_00[nCount1] = pCard.GetComponent<RewardCard>();
 					
-					pCard = (GameObject)Instantiate(pPopup, m_ClickPopup_rBG_00[nCount1].transform.localPosition, m_ClickPopup_rBG_00[nCount1].transform.rotation);
+					pCard = Instantiate(pPopup, m_ClickPopup_rBG_00[nCount1].transform.localPosition, m_ClickPopup_rBG_00[nCount1].transform.rotation);
 					m_ClickPopup_r_00[nCount1] = pCard.GetComponent<RewardCard>();
 				}
 
@@ -321,10 +321,10 @@ public class middlePurposeSetting : MonoBehaviour {
 			{
 				if(m_RewardCard_01[nCount2] == null)
 				{
-					GameObject pCard = (GameObject)Instantiate(pPopup, m_RewardBG_1[nCount2].transform.localPosition, m_RewardBG_1[nCount2].transform.rotation);
+					GameObject pCard = Instantiate(pPopup, m_RewardBG_1[nCount2].transform.localPosition, m_RewardBG_1[nCount2].transform.rotation);
 					m_RewardCard_01[nCount2] = pCard.GetComponent<RewardCard>();
 					
-					pCard = (GameObject)Instantiate(pPopup, m_ClickPopup_rBG_01[nCount2].transform.localPosition, m_ClickPopup_rBG_01[nCount2].transform.rotation);
+					pCard = Instantiate(pPopup, m_ClickPopup_rBG_01[nCount2].transform.localPosition, m_ClickPopup_rBG_01[nCount2].transform.rotation);
 					m_ClickPopup_r_01[nCount2] = pCard.GetComponent<RewardCard>();
 				}
 				
@@ -371,10 +371,10 @@ public class middlePurposeSetting : MonoBehaviour {
 			{
 				if(m_RewardCard_02[nCount3] == null)
 				{
-					GameObject pCard = (GameObject)Instantiate(pPopup, m_RewardBG_2[nCount3].transform.localPosition, m_RewardBG_2[nCount3].transform.rotation);
+					GameObject pCard = Instantiate(pPopup, m_RewardBG_2[nCount3].transform.localPosition, m_RewardBG_2[nCount3].transform.rotation);
 					m_RewardCard_02[nCount3] = pCard.GetComponent<RewardCard>();
 
-					pCard = (GameObject)Instantiate(pPopup, m_ClickPopup_rBG_02[nCount3].transform.localPosition, m_ClickPopup_rBG_02[nCount3].transform.rotation);
+					pCard = Instantiate(pPopup, m_ClickPopup_rBG_02[nCount3].transform.localPosition, m_ClickPopup_rBG_02[nCount3].transform.rotation);
 					m_ClickPopup_r_02[nCount3] = pCard.GetComponent<RewardCard>();
 				}
 				

@@ -591,7 +591,7 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		}
 		// Swaps the stored speed's bonus in timeScale for (speed - 1), e.g. x3 adds 2 over the
 		// base.
-		Time.timeScale = Time.timeScale - Utility.G_GetFloat(MatchManager.GetInstance().m_BasicGameSpeed) + (float)((byte)this.m_eGameSpeed);
+		Time.timeScale = Time.timeScale - Utility.G_GetFloat(MatchManager.GetInstance().m_BasicGameSpeed) + (byte)this.m_eGameSpeed;
 		Utility.G_SetFloat(MatchManager.GetInstance().m_BasicGameSpeed, (byte)this.m_eGameSpeed);
 		if (!Director.MenuDirector.GetInstance().m_bChallengeMode)
 		{

@@ -941,7 +941,7 @@ namespace Data_Base
             {
                 // The _bPower flag adds power_plus here, and get_TotalContact takes off
                 // contac_minus for the same flag.
-                state += (float)pow * get_HandProperty(pPit) + (_bPower == true ? Database.GetInstance().m_stParameter.stBatterParam.power_plus : 0);
+                state += pow * get_HandProperty(pPit) + (_bPower == true ? Database.GetInstance().m_stParameter.stBatterParam.power_plus : 0);
             }
 
             // Truncated to an integer even though the return type is float.
@@ -999,7 +999,7 @@ namespace Data_Base
 
             if (Application.loadedLevelName != "Menu_Main" && _bTrue == false)
             {
-                state += (float)con * get_HandProperty(pPit) - (_bPower == true ? Database.GetInstance().m_stParameter.stBatterParam.contac_minus : 0);
+                state += con * get_HandProperty(pPit) - (_bPower == true ? Database.GetInstance().m_stParameter.stBatterParam.contac_minus : 0);
             }
 
             return (int)state;
@@ -1311,13 +1311,13 @@ namespace Data_Base
         public float Get_RecordAVG(int _RecordIndex)
         {
             float AVG = 0;
-            float _RecordHAB = (float)Get_RecordHAB(_RecordIndex);
+            float _RecordHAB = Get_RecordHAB(_RecordIndex);
 
             // Zero or negative official at-bats return 0 instead of dividing by zero.
             if (_RecordHAB <= 0)
                 return 0;
 
-            AVG = (float)Get_RecordHIT(_RecordIndex) / _RecordHAB;
+            AVG = Get_RecordHIT(_RecordIndex) / _RecordHAB;
             return AVG;
         }
 
@@ -1345,7 +1345,7 @@ namespace Data_Base
             float SA = 0;
             // Total bases weight 1B, 2B, 3B and HR as 1 to 4. Example: 1 single and 1 home run
             // over 5 AB give 5/5 = 1.0.
-            float _RecordSAN = (float)Get_Record(EnumList.BAT_RECORD.H1B, _RecordIndex) + (float)Get_Record(EnumList.BAT_RECORD.H2B, _RecordIndex) * 2 + (float)Get_Record(EnumList.BAT_RECORD.H3B, _RecordIndex) * 3 + (float)Get_Record(EnumList.BAT_RECORD.HR, _RecordIndex) * 4;
+            float _RecordSAN = Get_Record(EnumList.BAT_RECORD.H1B, _RecordIndex) + (float)Get_Record(EnumList.BAT_RECORD.H2B, _RecordIndex) * 2 + (float)Get_Record(EnumList.BAT_RECORD.H3B, _RecordIndex) * 3 + (float)Get_Record(EnumList.BAT_RECORD.HR, _RecordIndex) * 4;
             float _RecordSAD = Get_Record(EnumList.BAT_RECORD.AB, _RecordIndex) - Get_Record(EnumList.BAT_RECORD.SHB, _RecordIndex);
 
             if (_RecordSAN <= 0 || _RecordSAD <= 0)

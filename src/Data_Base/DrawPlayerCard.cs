@@ -30,7 +30,7 @@ namespace Data_Base
 		{
 			if (_card == null)
 			{
-				_card = (GameObject)Object.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/" + _prefab));
+				_card = Object.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_playercard/" + _prefab));
 				if (_parent != null)
 					_card.transform.parent = _parent;
 				_card.transform.localPosition = Vector3.zero;

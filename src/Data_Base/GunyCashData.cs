@@ -294,7 +294,7 @@ namespace Data_Base
 		/// </summary>
 		private void save_NonPaymentInApp()
 		{
-			byte[] OutData = FileManager.GetInstance().GetObjectToByteArray((object)m_stNonPaymentInapp);
+			byte[] OutData = FileManager.GetInstance().GetObjectToByteArray(m_stNonPaymentInapp);
 			FileManager.GetInstance().File_Save(30, OutData);			
 		}
 

@@ -78,7 +78,7 @@ namespace Data_Base
         public void Clear()
         {
             m_HPInfo = new HavePlayerInfo[Database.HAVEPLAYER_MAX];
-            for (int nIdx = 0; nIdx < (int)Database.HAVEPLAYER_MAX; ++nIdx)
+            for (int nIdx = 0; nIdx < Database.HAVEPLAYER_MAX; ++nIdx)
                 m_HPInfo[nIdx].Clear();
             count = 0;
         }

@@ -30,8 +30,8 @@ namespace Data_Base
 		// Record slots of BatterInfo.m_Record / PitcherInfo.m_Record that PennantData reads for a goal: this game's
 		// block (1), where the match's Add_record counts the game. A batter's hits by bases (1B, 2B, 3B, home run),
 		// grounded into a double play, stolen bases; a pitcher's saves, complete games, strikeouts.
-		public enum eBatterRecord { OneHomerun = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.H1B, TwoHomerun = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.H2B, ThreeHomerun = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.H3B, ITHomerun = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.HR, DoublePlay = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.GIDP, Holding = (int)EnumList.BAT_RECORD.MAX + (int)EnumList.BAT_RECORD.SB }
-		public enum ePitcherRecord { Save = (int)EnumList.PIT_RECORD.MAX + (int)EnumList.PIT_RECORD.SV, Firkog = (int)EnumList.PIT_RECORD.MAX + (int)EnumList.PIT_RECORD.CG, window = (int)EnumList.PIT_RECORD.MAX + (int)EnumList.PIT_RECORD.K }
+		public enum eBatterRecord { OneHomerun = BAT_RECORD.MAX + BAT_RECORD.H1B, TwoHomerun = BAT_RECORD.MAX + BAT_RECORD.H2B, ThreeHomerun = BAT_RECORD.MAX + BAT_RECORD.H3B, ITHomerun = BAT_RECORD.MAX + BAT_RECORD.HR, DoublePlay = BAT_RECORD.MAX + BAT_RECORD.GIDP, Holding = BAT_RECORD.MAX + BAT_RECORD.SB }
+		public enum ePitcherRecord { Save = PIT_RECORD.MAX + PIT_RECORD.SV, Firkog = PIT_RECORD.MAX + PIT_RECORD.CG, window = PIT_RECORD.MAX + PIT_RECORD.K }
 		public enum ePlayer_Batter { Count = 15 }
 		public enum ePlayer_Pitcher { Count = 10 }
 

@@ -599,7 +599,7 @@ namespace Data_Base
 			stChallenge = new stCHALLENGE();
 			// Loads the table for one world from the asset bundle, named with a two-digit number,
 			// for example world 3 loads "challenge_03".
-			TextAsset ta = (TextAsset) AssetBundleManager.GetInstance().LoadAsset_TextAsset(string.Format("c_dbfile/challenge_{0:00}", _worldindex));
+			TextAsset ta = AssetBundleManager.GetInstance().LoadAsset_TextAsset(string.Format("c_dbfile/challenge_{0:00}", _worldindex));
 			byte[] readBuffer = ta.bytes;
 
 			

@@ -244,10 +244,10 @@ namespace EnumList
 	/// </summary>
 	public enum eHR_BIT
 	{
-		eBIT_TYPE_SHORT			= (1 << (int)eHR_ENCHANT.eEnchant1),
-		eBIT_TYPE_AVRAGE		= (1 << (int)eHR_ENCHANT.eEnchant2),
-		eBIT_TYPE_POWER_HITTER	= (1 << (int)eHR_ENCHANT.eEnchant3),
-		eBIT_TYPE_CONTI			= (1 << (int)eHR_ENCHANT.eEnchant4),
+		eBIT_TYPE_SHORT			= (1 << eHR_ENCHANT.eEnchant1),
+		eBIT_TYPE_AVRAGE		= (1 << eHR_ENCHANT.eEnchant2),
+		eBIT_TYPE_POWER_HITTER	= (1 << eHR_ENCHANT.eEnchant3),
+		eBIT_TYPE_CONTI			= (1 << eHR_ENCHANT.eEnchant4),
 		/// <summary>
 		/// eBIT_TYPE_MAX follows CONTI and so equals 9, which is not a single bit nor the sum of
 		/// all bits (15).

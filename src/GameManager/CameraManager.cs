@@ -890,7 +890,7 @@ namespace GameManager
             {
                 // The prefab has to exist under Resources/g_camerapath and carry a LookPosPath
                 // component.
-                GameObject obj = (GameObject)(GameObject)Resources.Load(string.Format("g_camerapath/{0}",m_pospathname));
+                GameObject obj = (GameObject)Resources.Load(string.Format("g_camerapath/{0}",m_pospathname));
                 LookPosPath lookpath = obj.GetComponent<LookPosPath>();
                 movePath = lookpath.Get_Pathpos(LOOKPATH_TYPE.MOVE);
                 lookPath = lookpath.Get_Pathpos(LOOKPATH_TYPE.LOOK);

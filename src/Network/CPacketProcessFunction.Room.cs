@@ -331,7 +331,7 @@ namespace Network
 			if (room.m_nAddrIP == 0)
 				room.m_strAddrIP = strIPnPort.Substring(0, colon);
 			else
-				room.m_strAddrIP = new IPAddress((long)(uint)room.m_nAddrIP).ToString();
+				room.m_strAddrIP = new IPAddress((uint)room.m_nAddrIP).ToString();
 			if (room.m_wAddrPort == 0)
 				room.m_wAddrPort = ushort.Parse(strIPnPort.Substring(colon + 1));
 		}

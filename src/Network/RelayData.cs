@@ -77,7 +77,7 @@ namespace Network
 
 		public void SetUInt8( byte value )
 		{
-			m_arSendBuffer[ m_nOffset ] = ( byte ) value;
+			m_arSendBuffer[ m_nOffset ] = value;
 			m_nOffset++;
 		}
 

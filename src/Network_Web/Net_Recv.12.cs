@@ -193,7 +193,7 @@ public partial class Net_Recv
 		for(int i = 0; i < ja.Count; i++)
 		{
 			JSonUnityArray jaForm = ja.GetArrayWithIndex(i);
-			float fStamina = (float)jaForm.GetValueWithIndexInt(1);
+			float fStamina = jaForm.GetValueWithIndexInt(1);
 			ApplyToTeamCard(jaForm.GetValueWithIndexLong(0), 1, null, delegate(PitcherInfo pit) {
 				pit.Set_Pitcher_stamina(EnumList.STACHANGE_TYPE.CUSTOM, fStamina, 0);
 			}, null);

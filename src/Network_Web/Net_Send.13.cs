@@ -353,7 +353,7 @@ namespace Network_Web
 			inJSON.WriteObjectStart();
 			WritePublicPacket(inJSON);
 			inJSON.WritePropertyName("achieve_level");
-			inJSON.Write((int)AchieveManager.instance.currentLevel);
+			inJSON.Write(AchieveManager.instance.currentLevel);
 			inJSON.WriteObjectEnd();
 
 			BeginItemRequest(eType, sb);
@@ -389,7 +389,7 @@ namespace Network_Web
 			inJSON.WritePropertyName("force");
 			inJSON.Write(bForce ? 1 : 0);
 			inJSON.WritePropertyName("achieve_level");
-			inJSON.Write((int)AchieveManager.instance.currentLevel);
+			inJSON.Write(AchieveManager.instance.currentLevel);
 			inJSON.WritePropertyName("achieve_value");
 			inJSON.Write(achieve != null ? achieve.currentValue : 0);
 			inJSON.WritePropertyName("mission_list");
@@ -560,7 +560,7 @@ namespace Network_Web
 			inJSON.WritePropertyName("force");
 			inJSON.Write(bProgress ? 0 : 1);
 			inJSON.WritePropertyName("mission_idx");
-			inJSON.Write((int)mgr.currentMissionIdx);
+			inJSON.Write(mgr.currentMissionIdx);
 			inJSON.WritePropertyName("progress");
 			inJSON.Write(mgr.GetCurrentMissionInfo().currentValue);
 			inJSON.WriteObjectEnd();
@@ -575,7 +575,7 @@ namespace Network_Web
 			inJSON.WriteObjectStart();
 			WritePublicPacket(inJSON);
 			inJSON.WritePropertyName("mission_idx");
-			inJSON.Write((int)Mission_NewReturnUserMgr.instance.currentMissionIdx);
+			inJSON.Write(Mission_NewReturnUserMgr.instance.currentMissionIdx);
 			inJSON.WriteObjectEnd();
 
 			BeginItemRequest(EnumList.eWEBCOMM.LOGIN_NEWCOMEBACKMISSIONREWARD, sb);

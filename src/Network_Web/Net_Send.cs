@@ -286,7 +286,7 @@ namespace Network_Web
 			// m_nGoldenCnt 2.
 			for(int i = 0; i < 10; i ++)
 			{
-				if(Net_Data.GetInstance().m_stGoldenGloveRank[i].rank[0].nTeam == (int)Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIdx)
+				if(Net_Data.GetInstance().m_stGoldenGloveRank[i].rank[0].nTeam == UserInfo.GetInstance().m_stUserInfo.nTeamIdx)
 				{
 					Net_Data.GetInstance().m_nGoldenCnt ++;
 

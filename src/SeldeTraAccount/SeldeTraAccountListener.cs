@@ -23,7 +23,7 @@ namespace SeldeTraAccount
             if(pInstance == null)
             {
                 GameObject obj = new GameObject("SeldeTraAccountListener");
-                pInstance = obj.AddComponent<SeldeTraAccountListener>() as SeldeTraAccountListener;
+                pInstance = obj.AddComponent<SeldeTraAccountListener>();
             }
 
             return pInstance;

@@ -110,7 +110,7 @@ namespace UIManager
 				return;
 			}
 
-			m_ViewObject = Object.Instantiate(prefab) as GameObject;
+			m_ViewObject = Object.Instantiate(prefab);
 			GameObject panel = GameObject.Find("Panel");
 			if (panel != null)
 			{

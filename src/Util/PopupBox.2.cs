@@ -100,7 +100,7 @@ namespace Util
 			{
 				return;
 			}
-			GameObject card = Object.Instantiate(objCard) as GameObject;
+			GameObject card = Object.Instantiate(objCard);
 			card.name = objCard.name;
 			card.transform.SetParent(slot.transform, false);
 			card.transform.localPosition = Vector3.zero;

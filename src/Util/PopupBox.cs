@@ -864,7 +864,7 @@ namespace Util
 			{
 				return;
 			}
-			GameObject obj = Object.Instantiate(prefab) as GameObject;
+			GameObject obj = Object.Instantiate(prefab);
 			GameObject panel = GameObject.Find("Panel");
 			if (panel != null)
 			{

@@ -161,22 +161,22 @@ namespace Util
 
         public short ByteToShort(byte[] data)
         {
-            return (short)((((short)data[1]) & 0xFF) << 8 | (short)(((int)data[0]) & 0xFF));
+            return (short)((data[1]& 0xFF) << 8 | (short)(data[0]& 0xFF));
         }
 
         public int ByteToInt(byte[] data)
         {
-            return (((int)data[3]) & 0xFF) << 24 | (((int)data[2]) & 0xFF) << 16 | (((int)data[1]) & 0xFF) << 8 | ((int)data[0]) & 0xFF;
+            return (data[3]& 0xFF) << 24 | (data[2]& 0xFF) << 16 | (data[1]& 0xFF) << 8 | data[0]& 0xFF;
         }
 
         public short ByteToShort(byte[] data, int start)
         {
-            return (short)((((short)data[start + 1]) & 0xFF) << 8 | (short)(((int)data[start + 0]) & 0xFF));
+            return (short)((data[start + 1]& 0xFF) << 8 | (short)(data[start + 0]& 0xFF));
         }
 
         public int ByteToInt(byte[] data, int start)
         {
-            return (((int)data[start + 3]) & 0xFF) << 24 | (((int)data[start + 2]) & 0xFF) << 16 | (((int)data[start + 1]) & 0xFF) << 8 | ((int)data[start + 0]) & 0xFF;
+            return (data[start + 3]& 0xFF) << 24 | (data[start + 2]& 0xFF) << 16 | (data[start + 1]& 0xFF) << 8 | data[start + 0]& 0xFF;
         }
 
         public static bool RandRatio(int rand)
@@ -460,13 +460,13 @@ namespace Util
                 }
             }           
             
-            int nPower = (int)((float)_batpow * day_wh - (float)_batpow) + pow;
-            int nContact = (int)((float)_batcon * day_wh - (float)_batcon) + con;
+            int nPower = (int)(_batpow * day_wh - _batpow) + pow;
+            int nContact = (int)(_batcon * day_wh - _batcon) + con;
             if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == 15 && day_wh <= 1f)
             {
-                float item_sc = 1f + ((float)Net_Data.GetInstance().m_stHomerunUniform[z].nValue1) * 0.01f;
-                nPower = (int)((float)_batpow * item_sc - (float)_batpow);
-                nContact = (int)((float)_batcon * item_sc - (float)_batcon);
+                float item_sc = 1f + Net_Data.GetInstance().m_stHomerunUniform[z].nValue1* 0.01f;
+                nPower = (int)(_batpow * item_sc - _batpow);
+                nContact = (int)(_batcon * item_sc - _batcon);
             }
 
             if (_pow)
@@ -2218,7 +2218,7 @@ namespace Util
                 }
                 if (lineobj == null)
                 {
-                    lineobj = UnityEngine.Object.Instantiate(_lineobj) as GameObject;
+                    lineobj = UnityEngine.Object.Instantiate(_lineobj);
                     _lineOjbLiList.Add(lineobj);
                 }
 
@@ -2523,7 +2523,7 @@ namespace Util
         public int GetNowGameCount()
         {
             int machCnt = 0;
-            int MaxMachCnt = Data_Base.PennantData.GetInstance().m_stSchedule.m_nMaxWeeks[(int)Data_Base.PennantData.GetInstance().m_stSchedule.difficulty];
+            int MaxMachCnt = Data_Base.PennantData.GetInstance().m_stSchedule.m_nMaxWeeks[PennantData.GetInstance().m_stSchedule.difficulty];
             int tempValue = 0;
             int week = 0;
             int team = 0;
@@ -2666,7 +2666,7 @@ namespace Util
                     Frame_Top.GetInstance().CallBackBatReflash();
                     break;
                 case (int)EnumList.REWARD_TYPE.SOCIALPOINT:
-                    UserInfo.GetInstance().DB_Set_UserInfo_SocialPoint((int)UserInfo.GetInstance().m_stUserInfo.nSocialPoint + index);
+                    UserInfo.GetInstance().DB_Set_UserInfo_SocialPoint(UserInfo.GetInstance().m_stUserInfo.nSocialPoint + index);
                     Frame_Top.GetInstance().CallBackSocialReflash();
                     break;
                 case (int)EnumList.REWARD_TYPE.USEITEM:

@@ -14,7 +14,7 @@ static public class NGUITools
 
 	static public GameObject AddChild (GameObject parent, GameObject prefab)
 	{
-		GameObject go = (prefab != null) ? (GameObject)Object.Instantiate(prefab) : new GameObject();
+		GameObject go = (prefab != null) ? Object.Instantiate(prefab) : new GameObject();
 		if (go != null && parent != null)
 		{
 			Transform t = go.transform;

@@ -97,7 +97,7 @@ namespace UnityEngine
 		/// <summary>The finger down at the screen point, or lifted (null).</summary>
 		public static void SetTouch(Vector2? position)
 		{
-			s_Touch = position.HasValue ? new Touch { position = position.Value } : (Touch?)null;
+			s_Touch = position.HasValue ? new Touch { position = position.Value } : null;
 		}
 
 		public static int touchCount { get { return s_Touch.HasValue ? 1 : 0; } }

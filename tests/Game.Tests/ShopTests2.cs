@@ -145,7 +145,7 @@ namespace Game.Tests
 				JsonData sent = Send(server, EnumList.eWEBCOMM.GAME_MISSIONANDACHIEVESAVE);
 
 				Assert.Equal(0, (int)sent["force"]);
-				Assert.Equal((int)AchieveManager.instance.currentLevel, (int)sent["achieve_level"]);
+				Assert.Equal(AchieveManager.instance.currentLevel, (int)sent["achieve_level"]);
 				Assert.True(sent["mission_list"].IsArray);
 				Assert.False(AchieveManager.instance.isAchieveSave);
 			}

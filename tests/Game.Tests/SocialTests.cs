@@ -46,7 +46,7 @@ namespace Game.Tests
 				{
 					GameObject blank = new GameObject(f.Name + i);
 					blank.transform.SetParent(go.transform, false);
-					blanks.SetValue(type == typeof(GameObject) ? (object)blank : blank.AddComponent(type), i);
+					blanks.SetValue(type == typeof(GameObject) ? blank : blank.AddComponent(type), i);
 				}
 				f.SetValue(page, blanks);
 			}
