@@ -2,7 +2,7 @@ namespace EnumList
 {
 	/// <summary>
 	/// Card grade numbers as the card data holds them: bronze 1, silver 2, gold 3, ranking 4,
-	/// legend 11, special 12 (the same numbers CardEnchantPopup.6 switches on). 0 is a card
+	/// legend 11, special 12 (the same numbers CardEnchantPopup.Potential switches on). 0 is a card
 	/// without a grade, which is what NPC players carry.
 	/// </summary>
 	public enum CARDGRADE

@@ -3,7 +3,7 @@ namespace EnumList
 	/// <summary>
 	/// VIP buff kinds (stUseVip.nType of a VIP_BUFF entry), counted from 1 like
 	/// eVIP_REWARD_TYPE. 4 is the extra waiting game: each such entry adds one slot to the
-	/// three the battle join allows (Net_Recv.2, code 254).
+	/// three the battle join allows (Net_Recv.Dispatch, code 254).
 	/// </summary>
 	public enum eVIP_BUFF_TYPE
 	{

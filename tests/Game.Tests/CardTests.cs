@@ -90,7 +90,7 @@ namespace Game.Tests
 		[Fact]
 		public void WearingTeamEquipmentAddsItsAbilityAndTakingItOffRemovesIt()
 		{
-			// The team page's equipment slot (TeamManagerment.9) needs its art; the request starts
+			// The team page's equipment slot (TeamManagerment.Refresh) needs its art; the request starts
 			// with the owned item it selects.
 			TeamInfo team = NewAccount();
 			team.Get_Equip().Clear();
@@ -259,7 +259,7 @@ namespace Game.Tests
 		[Fact]
 		public void FailCountOfTheEnchantCardSetsTheTeamChangeGauge()
 		{
-			// The enchant popup asks for it when it shows a card (CardEnchantPopup.7); its art is missing.
+			// The enchant popup asks for it when it shows a card (CardEnchantPopup.InfoTab); its art is missing.
 			NewAccount();
 			PlayerData.GetInstance().ChangeTeamFail = 0;
 			Net_Data.GetInstance().reqFailSkilltype = 1;
