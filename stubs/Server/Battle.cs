@@ -373,13 +373,13 @@ namespace Server
 				// A player no one was paired with plays the practice opponent: its match (the opponent
 				// side on no connection) is made, and the opponent's ready counts as that side's ready.
 				case E_TCPPACKET.COMM_BATTLE_WITH_DUMMY:
-					int nDummy = recv.GetInt32();
-					if (nDummy == 1 && GameOf(c) == null)
+					int nStep = recv.GetInt32();
+					if (nStep == 1 && GameOf(c) == null)
 					{
 						c.Waiting = -1;
 						NewGame(c, c);
 					}
-					else if (nDummy == 2 && GameOf(c) != null)
+					else if (nStep == 2 && GameOf(c) != null)
 						GameOf(c).Ready[1] = true;
 					break;
 			}
