@@ -374,12 +374,12 @@ namespace Server
 				// side on no connection) is made, and the opponent's ready counts as that side's ready.
 				case E_TCPPACKET.COMM_BATTLE_WITH_DUMMY:
 					int nStep = recv.GetInt32();
-					if (nStep == 1 && GameOf(c) == null)
+					if (nStep == (int)E_WITHDEMY_TYPE.DEMY_CREATE && GameOf(c) == null)
 					{
 						c.Waiting = -1;
 						NewGame(c, c);
 					}
-					else if (nStep == 2 && GameOf(c) != null)
+					else if (nStep == (int)E_WITHDEMY_TYPE.DEMY_READY && GameOf(c) != null)
 						GameOf(c).Ready[1] = true;
 					break;
 			}
