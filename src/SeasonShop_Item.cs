@@ -62,12 +62,12 @@ public class SeasonShop_Item : MonoBehaviour
 	{
 		for (int i = 0; i < m_ItemCheck.Length; i++)
 		{
-			int num = i;
+			int nTableIndex = i;
 			if (i == 0)
 			{
-				num = 6;
+				nTableIndex = 6;
 			}
-			int num2 = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[num]);
+			int nPrice = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[nTableIndex]);
 			m_ItemCheck[i].SetActive(false);
 			m_ItemObj[i].GetComponent<UISprite>().spriteName = $"common2_item_box";
 			if (m_ItemPriceType[i] == null)
@@ -76,10 +76,10 @@ public class SeasonShop_Item : MonoBehaviour
 			}
 			if ((bool)m_ItemPriceType[i])
 			{
-				m_ItemPriceType[i].spriteName = CB_Util.GetInstance().Get_PriceType(Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[num]);
+				m_ItemPriceType[i].spriteName = CB_Util.GetInstance().Get_PriceType(Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[nTableIndex]);
 			}
-			m_ItemName[i].text = Network_Web.Net_Data.GetInstance().m_staSingleItemName[num];
-			m_ItemPrice[i].text = num2.ToString();
+			m_ItemName[i].text = Network_Web.Net_Data.GetInstance().m_staSingleItemName[nTableIndex];
+			m_ItemPrice[i].text = nPrice.ToString();
 		}
 		m_ItemCover.gameObject.SetActive(false);
 		MenuDirector.GetInstance().m_bRndBtn = false;
@@ -95,8 +95,8 @@ public class SeasonShop_Item : MonoBehaviour
 		{
 			MenuDirector.GetInstance().m_nSingleItem[j] = -1;
 		}
-		int[] array = PlayerPrefabsDada.GetInstance().Get_GameItem(EnumList.GAMEMODE.SINGLEBATTLE);
-		for (int k = 0; k < array.Length; k++)
+		int[] nSavedItems = PlayerPrefabsDada.GetInstance().Get_GameItem(EnumList.GAMEMODE.SINGLEBATTLE);
+		for (int k = 0; k < nSavedItems.Length; k++)
 		{
 			// Slot 1 is skipped; it has no MenuDirector flag in Set_ItemCheck.
 			if (k != 1)
@@ -104,7 +104,7 @@ public class SeasonShop_Item : MonoBehaviour
 				// Flags are cleared first so ItemBtnSprite sees the slot as off and charges it
 				// when turning it on.
 				Set_ItemCheck(k, false);
-				if (array[k] > 0)
+				if (nSavedItems[k] > 0)
 				{
 					ItemBtnSprite(k, true);
 					m_bItem[k] = true;
@@ -121,20 +121,20 @@ public class SeasonShop_Item : MonoBehaviour
 		{
 			if (i != 1)
 			{
-				int num = i;
+				int nTableIndex = i;
 				if (i == 0)
 				{
-					num = 6;
+					nTableIndex = 6;
 				}
-				int num2 = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[num]);
+				int nPrice = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[nTableIndex]);
 				if (m_ItemCheck[i].activeSelf)
 				{
 					m_ItemCheck[i].SetActive(false);
 					Set_ItemCheck(i, false);
 					m_ItemObj[i].GetComponent<UISprite>().spriteName = $"common2_item_box";
-					Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[num], Utility.GetInstance().Get_Item_Disable_Price(num2), false);
+					Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[nTableIndex], Utility.GetInstance().Get_Item_Disable_Price(nPrice), false);
 				}
-				m_ItemPrice[i].text = num2.ToString();
+				m_ItemPrice[i].text = nPrice.ToString();
 			}
 		}
 		Frame_Top.GetInstance().CallBackGunyReflash(false);
@@ -151,10 +151,10 @@ public class SeasonShop_Item : MonoBehaviour
 		// Rebuilt from the MenuDirector flags, so slot 1 and slot 3 are always false here whatever
 		// was loaded earlier.
 		m_bItem = Get_UseItemCheck();
-		int num = nIndex;
+		int nTableIndex = nIndex;
 		if (nIndex == 0)
 		{
-			num = 6;
+			nTableIndex = 6;
 		}
 		if (m_ItemCheck[nIndex].activeSelf)
 		{
@@ -162,21 +162,21 @@ public class SeasonShop_Item : MonoBehaviour
 			m_bItem[nIndex] = false;
 			Set_ItemCheck(nIndex, m_bItem[nIndex]);
 			m_ItemObj[nIndex].GetComponent<UISprite>().spriteName = "common2_item_box";
-			int num2 = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[num]);
-			int num3 = Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[num];
-			Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(num3, Utility.GetInstance().Get_Item_Disable_Price(num2), false);
+			int nPrice = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[nTableIndex]);
+			int nPriceType = Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[nTableIndex];
+			Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(nPriceType, Utility.GetInstance().Get_Item_Disable_Price(nPrice), false);
 		}
 		else
 		{
-			int num4 = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[num]);
-			int num5 = Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[num];
+			int nPrice = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[nTableIndex]);
+			int nPriceType = Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[nTableIndex];
 			// Turning on commits the charge first; if it fails the slot stays off and the delegate
 			// is not called. The shortage notice is shown only for user taps, not during init.
-			if (!Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(num5, Utility.GetInstance().Get_Item_Active_Price(num4), false))
+			if (!Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(nPriceType, Utility.GetInstance().Get_Item_Active_Price(nPrice), false))
 			{
 				if (!_isInit)
 				{
-					Utility.GetInstance().PriceChecking(num5);
+					Utility.GetInstance().PriceChecking(nPriceType);
 				}
 				return;
 			}
@@ -209,36 +209,34 @@ public class SeasonShop_Item : MonoBehaviour
 	{
 		// Used as the XOR mask below, so the requested slot's flag is inverted in a copy of the
 		// current selection.
-		bool flag = true;
+		bool bToggle = true;
 		// While the lock cover is shown, taps are ignored entirely.
 		if (m_LockCover.activeSelf)
 		{
 			return;
 		}
-		int num = nIndex;
+		int nTableIndex = nIndex;
 		if (nIndex == 0)
 		{
-			num = 6;
+			nTableIndex = 6;
 		}
 		// Slot 0 reads its price, type, name and description from table entry 6; other slots use
 		// their own index.
-		if (CNetworkManager.GetInstance().IsConnect(Network.E_SOCKETTYPE.GAME) && (int)SeasonBattleModePage.GetInstance().m_eMatchState > 1 && !Network.CPacketProcessFunction.GetInstance().m_bDemyData)
+		if (CNetworkManager.GetInstance().IsConnect(Network.E_SOCKETTYPE.GAME) && (int)SeasonBattleModePage.GetInstance().m_eMatchState > (int)SB_MATCH_STATE.MATCH_ING && !Network.CPacketProcessFunction.GetInstance().m_bDemyData)
 		{
 			// The price check runs against the state the slot would have after the toggle, so
 			// turning an item off is never blocked.
 			if (GetPriceCheck(nIndex, !Get_UseItemCheck()[nIndex]))
 			{
 				bool[] useItemCheck = Get_UseItemCheck();
-				ref bool reference = ref useItemCheck[nIndex];
-				reference ^= flag;
+				useItemCheck[nIndex] ^= bToggle;
 				Network.RelayData relayData = new Network.RelayData(Network.E_TCP_RELAY.RELAYMSG_PUBLIC_ITEMINFO);
 				// Packet layout is the flag count (4) as Int32, then one signed byte per flag, 0
 				// or 1.
 				relayData.SetInt32(useItemCheck.Length);
 				for (int i = 0; i < useItemCheck.Length; i++)
 				{
-					sbyte i16 = Convert.ToSByte(useItemCheck[i]);
-					relayData.SetInt8(i16);
+					relayData.SetInt8(Convert.ToSByte(useItemCheck[i]));
 				}
 				Network.CPacketProcessFunction.GetInstance().sendBattleRelayData(relayData, -1L);
 			}
@@ -247,8 +245,8 @@ public class SeasonShop_Item : MonoBehaviour
 		{
 			ItemBtnSprite(nIndex, false);
 			Network_Web.Net_Data.GetInstance().m_nPricebuyTab = 1;
-			m_ItemExplain[0].text = Network_Web.Net_Data.GetInstance().m_staSingleItemName[num];
-			m_ItemExplain[1].text = Network_Web.Net_Data.GetInstance().m_staSingleItemDesc[num];
+			m_ItemExplain[0].text = Network_Web.Net_Data.GetInstance().m_staSingleItemName[nTableIndex];
+			m_ItemExplain[1].text = Network_Web.Net_Data.GetInstance().m_staSingleItemDesc[nTableIndex];
 		}
 	}
 
@@ -264,20 +262,20 @@ public class SeasonShop_Item : MonoBehaviour
 
 	public bool GetPriceCheck(int nIndex, bool bItem)
 	{
-		int num = nIndex;
+		int nTableIndex = nIndex;
 		if (nIndex == 0)
 		{
-			num = 6;
+			nTableIndex = 6;
 		}
 		if (bItem)
 		{
-			int num2 = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[num]);
-			int num3 = Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[num];
+			int nPrice = VipMgr.GetInstance().DB_VIP_Sale(Network_Web.Net_Data.GetInstance().m_staSingleItemPrice[nTableIndex]);
+			int nPriceType = Network_Web.Net_Data.GetInstance().m_staSingleItemPriceType[nTableIndex];
 			// Passes true where ItemBtnSprite passes false, so this call is used only as an
 			// affordability check before sending.
-			if (!Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(num3, Utility.GetInstance().Get_Item_Active_Price(num2), true))
+			if (!Data_Base.UserInfo.GetInstance().DB_Add_UserInfo_VirtualUse(nPriceType, Utility.GetInstance().Get_Item_Active_Price(nPrice), true))
 			{
-				Utility.GetInstance().PriceChecking(num3);
+				Utility.GetInstance().PriceChecking(nPriceType);
 				return false;
 			}
 		}
@@ -286,38 +284,38 @@ public class SeasonShop_Item : MonoBehaviour
 
 	public bool[] Get_UseItemCheck()
 	{
-		bool[] array = new bool[4];
+		bool[] itemChecks = new bool[4];
 		for (int i = 0; i < 3; i++)
 		{
 			if (i == 0 && MenuDirector.GetInstance().m_bHpDecineBtn)
 			{
-				array[i] = true;
+				itemChecks[i] = true;
 			}
 			else if (i == 2 && MenuDirector.GetInstance().m_bContBtn)
 			{
-				array[i] = true;
+				itemChecks[i] = true;
 			}
 		}
-		return array;
+		return itemChecks;
 	}
 
 	public int[] Get_UseItemCheckInt()
 	{
 		// Saved values are 1 for slot 0 and 3 for slot 2; loading treats any value above 0 as
 		// selected.
-		int[] array = new int[4];
+		int[] itemChecks = new int[4];
 		for (int i = 0; i < 3; i++)
 		{
 			if (i == 0 && MenuDirector.GetInstance().m_bHpDecineBtn)
 			{
-				array[i] = 1;
+				itemChecks[i] = 1;
 			}
 			else if (i == 2 && MenuDirector.GetInstance().m_bContBtn)
 			{
-				array[i] = 3;
+				itemChecks[i] = 3;
 			}
 		}
-		return array;
+		return itemChecks;
 	}
 
 	public void CallBackHelthRecover()
