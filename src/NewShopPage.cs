@@ -2265,7 +2265,7 @@ public class NewShopPage : MonoBehaviour
 		int select_colum = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[index].priceType;
 		string price_type = GetPriceType(select_colum);
 		int rate = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[index].sale;
-		int flag = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[index].nFlag;
+		int saleFlag = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[index].nFlag;
 		
 		// A use item whose bundle 3 count equals bundle 0 is treated as a single slot-expansion
 		// item and shown in the one-price inbox instead of the bundle buttons.
@@ -2287,9 +2287,9 @@ public class NewShopPage : MonoBehaviour
 			
 			
 			m_SaleEvnet[4].gameObject.SetActive(false);
-			// && binds tighter than ||, so this reads (rate > 0 && flag == 1) || flag == 3: flag 3
+			// && binds tighter than ||, so this reads (rate > 0 && saleFlag == 1) || saleFlag == 3: flag 3
 			// shows the sale even when the rate is 0.
-			if(rate > 0 && flag == 1 || flag == 3)
+			if(rate > 0 && saleFlag == 1 || saleFlag == 3)
 			{
 				m_SaleEvnet[4].gameObject.SetActive(true);
 				int PowderPearPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[index].nEventPrice[0];
@@ -2308,7 +2308,7 @@ public class NewShopPage : MonoBehaviour
 				m_SaleEvnet[i].gameObject.SetActive(false);
 				int powderpearPrice = 0;
 				// Same grouping as the single-item case: flag 3 alone switches to the event price.
-				if(rate > 0 && flag == 1 || flag == 3)
+				if(rate > 0 && saleFlag == 1 || saleFlag == 3)
 				{
 					//Sell  ex)  15%
 					m_SaleEvnet[i].gameObject.SetActive(true);
@@ -2380,11 +2380,11 @@ public class NewShopPage : MonoBehaviour
 
 		m_nSelect[3]		= index;
 		
-		int flag = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPackageItem[index].nFlag;
+		int saleFlag = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPackageItem[index].nFlag;
 		int rate = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPackageItem[index].sale;
 		if(rate > 0)
 		{
-			if(flag == 1 || flag == 3)
+			if(saleFlag == 1 || saleFlag == 3)
 			{
 				powderpearPrice = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPackageItem[index].nEventPrice[0];
 				m_CardBuyPrice[4].text = Utility.ChangeStringCommaFormat(string.Format("{0}", powderpearPrice));
@@ -2751,7 +2751,7 @@ public class NewShopPage : MonoBehaviour
 					int type = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPlayer[m_nSelect[(int)M_TAB.SCOUT]].priceType;
 					
 					string name = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPlayer[m_nSelect[(int)M_TAB.SCOUT]].strName;
-					string text1 = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text15", new object[]{name});
+					string message = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text15", new object[]{name});
 					str = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPlayer[m_nSelect[(int)M_TAB.SCOUT]].strDesc;
 					str	= Utility.GetInstance().ChangeStringColorFormat( str );
 
@@ -2765,7 +2765,7 @@ public class NewShopPage : MonoBehaviour
 								//번들구입이 같은게 있는지 겁색해야함
 								if( nBundle == Network_Web.Net_Data.GetInstance().m_PreeBuyData[i].nBundle ) {
 									Network_Web.Net_Data.GetInstance().m_nCardBuyType	= Network_Web.Net_Data.GetInstance().m_PreeBuyData[i].PreeBuySendIndex;
-									Util.PopupBox.GetInstance().SetCardBuyBox( 0, m_nSelect[(int)M_TAB.SCOUT], icon, 0, type, str, text1, gradeFlag, nValue, new PopupCtrl.SelectIconDelegate( BUY_Event ) );
+									Util.PopupBox.GetInstance().SetCardBuyBox( 0, m_nSelect[(int)M_TAB.SCOUT], icon, 0, type, str, message, gradeFlag, nValue, new PopupCtrl.SelectIconDelegate( BUY_Event ) );
 									Network_Web.Net_Data.GetInstance().SetButtonUnlock();
 									return;
 								}
@@ -2773,7 +2773,7 @@ public class NewShopPage : MonoBehaviour
 						}
 					}
 
-					Util.PopupBox.GetInstance().SetCardBuyBox( 0, m_nSelect[(int)M_TAB.SCOUT], icon, nPrice, type, str, text1, gradeFlag, nValue, new PopupCtrl.SelectIconDelegate( BUY_Event ) );
+					Util.PopupBox.GetInstance().SetCardBuyBox( 0, m_nSelect[(int)M_TAB.SCOUT], icon, nPrice, type, str, message, gradeFlag, nValue, new PopupCtrl.SelectIconDelegate( BUY_Event ) );
 					Network_Web.Net_Data.GetInstance().SetButtonUnlock();
 				}
 				else if( m_LowPanel[(int)L_TAB.SCOUT_S].activeSelf ) {
@@ -2798,12 +2798,12 @@ public class NewShopPage : MonoBehaviour
 					int type = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[m_nSelect[1]].priceType;
 
 					string name = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[m_nSelect[1]].strName;
-					string text1 = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text15", new object[]{name});
+					string message = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text15", new object[]{name});
 					str = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[m_nSelect[1]].strDesc;
 					str	= Utility.GetInstance().ChangeStringColorFormat( str );
 
 					Network_Web.Net_Data.GetInstance().m_nCardBuyType	= 1;
-					Util.PopupBox.GetInstance().SetCardBuyBox( 1, m_nSelect[1], icon, nPrice, type, str, text1, gradeFlag, nValue, new PopupCtrl.SelectIconDelegate( BUY_Event ) );
+					Util.PopupBox.GetInstance().SetCardBuyBox( 1, m_nSelect[1], icon, nPrice, type, str, message, gradeFlag, nValue, new PopupCtrl.SelectIconDelegate( BUY_Event ) );
 					Network_Web.Net_Data.GetInstance().SetButtonUnlock();
 				}
 			}
@@ -2821,17 +2821,17 @@ public class NewShopPage : MonoBehaviour
 				Network_Web.Net_Data.GetInstance().Web_SetPostData_CardBuy( idx, nBundle );
 				Network_Web.Net_Data.GetInstance().m_nItemCnt = nBundle+1;
 
-				string num = string.Empty;
+				string number = string.Empty;
 				string name = string.Empty;
-				num = Network_Web.Net_Data.GetInstance().m_stShopEquipData[m_nSelect[4]].nCount[Network_Web.Net_Data.GetInstance().m_nItemCnt-1].ToString();				
-				desc1 = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text16", new object[]{name, num});
+				number = Network_Web.Net_Data.GetInstance().m_stShopEquipData[m_nSelect[4]].nCount[Network_Web.Net_Data.GetInstance().m_nItemCnt-1].ToString();				
+				desc1 = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text16", new object[]{name, number});
 
 				//Event Setting
 				int event_Active = Network_Web.Net_Data.GetInstance().m_stShopEquipData[m_nSelect[4]].nSalePur;
-				int event_Active2 = Network_Web.Net_Data.GetInstance().m_stShopEquipData[m_nSelect[4]].nEvent;
+				int eventflag = Network_Web.Net_Data.GetInstance().m_stShopEquipData[m_nSelect[4]].nEvent;
 				if(event_Active > 0)
 				{
-					if(event_Active2 == 1 || event_Active2 == 3)
+					if(eventflag == 1 || eventflag == 3)
 					{
 						nPrice = Network_Web.Net_Data.GetInstance().m_stShopEquipData[m_nSelect[4]].nEventPrice[nBundle];
 					}
@@ -2848,7 +2848,7 @@ public class NewShopPage : MonoBehaviour
 				str	= Utility.GetInstance().ChangeStringColorFormat( str );
 
 				desc3 = string.Format("card_icon_{0}",Network_Web.Net_Data.GetInstance().m_stShopEquipData[m_nSelect[4]].nIcon);
-				Util.PopupBox.GetInstance().SetPopupBox_TypeD(BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text17"), str, desc1, desc3, name,Util.PopupBox.GetInstance().m_nShopPriceType, nPrice, num, new PopupCtrl.SelectIconDelegate( BUY_Event ),null,1);
+				Util.PopupBox.GetInstance().SetPopupBox_TypeD(BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text17"), str, desc1, desc3, name,Util.PopupBox.GetInstance().m_nShopPriceType, nPrice, number, new PopupCtrl.SelectIconDelegate( BUY_Event ),null,1);
 			}
 			else if( m_nMiddleTab == (int)NewShopPage.M_TAB.ITEM ) {
 				// A greyed single-item button means the slot is already at its maximum, so the
@@ -2968,10 +2968,10 @@ public class NewShopPage : MonoBehaviour
 
 				string desc4_1 = string.Empty;
 				int rate = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[m_nSelect[2]].sale;
-				int flag = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[m_nSelect[2]].nFlag;
+				int saleFlag = Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsUseItem[m_nSelect[2]].nFlag;
 				// Here only flag 1 applies the discount, with the same scaling of 1,000,000 as the
 				// scout prices.
-				if(rate > 0 && flag == 1)
+				if(rate > 0 && saleFlag == 1)
 				{
 					nPrice = (int)(nPrice - nPrice * (rate * 0.000001f));
 				}

@@ -1169,7 +1169,7 @@ public class RankingPage : MonoBehaviour
 
 		UISprite bg_box;
 		UITexture grade;
-		UITexture num;
+		UITexture gradeNum;
 		UITexture team;
 		UILabel rank;
 		UILabel name;
@@ -1280,23 +1280,23 @@ public class RankingPage : MonoBehaviour
 			grade = ObjectTools.findChild<UITexture>(temp, "League");
 			grade.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/{0}", m_GradeName[Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade]));
 			
-			num = ObjectTools.findChild<UITexture>(temp, "LeagueNum");
+			gradeNum = ObjectTools.findChild<UITexture>(temp, "LeagueNum");
 			
 			string gradeReader = m_GradeName [Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade];
 			char cGrade = gradeReader[gradeReader.Length - 1];
 			switch( cGrade )
 			{
 			case '1':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_b_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_b_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1) % 3)));
 				break;
 			case '2':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_s_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_s_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1) % 3)));
 				break;
 			case '3':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_g_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_g_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1) % 3)));
 				break;
 			case '4':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_w_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_w_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.nGrade - 1) % 3)));
 				break;
 			}
 
@@ -1379,7 +1379,7 @@ public class RankingPage : MonoBehaviour
 		GameObject my_cover = null;
 		UISprite bg_box;
 		UITexture grade;
-		UITexture num;
+		UITexture gradeNum;
 		UITexture team;
 		UILabel rank;
 		UILabel name;
@@ -1462,22 +1462,22 @@ public class RankingPage : MonoBehaviour
 			// Friend rows use each friend's own grade, while league rows all use the user's grade.
 			grade.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/{0}", m_GradeName[Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade]));
 			
-			num = ObjectTools.findChild<UITexture>(temp, "LeagueNum");
+			gradeNum = ObjectTools.findChild<UITexture>(temp, "LeagueNum");
 			string gradeReader = m_GradeName [Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList [index].nGrade];
 			char cGrade = gradeReader [gradeReader.Length - 1];
 			switch (cGrade)
 			{
 			case '1':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture (string.Format ("c_image/ui_b_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture (string.Format ("c_image/ui_b_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade - 1) % 3)));
 				break;
 			case '2':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture (string.Format ("c_image/ui_s_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture (string.Format ("c_image/ui_s_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade - 1) % 3)));
 				break;
 			case '3':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture (string.Format ("c_image/ui_g_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture (string.Format ("c_image/ui_g_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade - 1) % 3)));
 				break;
 			case '4':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture (string.Format ("c_image/ui_w_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture (string.Format ("c_image/ui_w_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList[index].nGrade - 1) % 3)));
 				break;
 			}
 			
@@ -1730,7 +1730,7 @@ public class RankingPage : MonoBehaviour
 	{
 		GameObject temp = null;
 		UITexture grade;
-		UITexture num;
+		UITexture gradeNum;
 		UITexture team;
 		UILabel rank;
 		UILabel name;
@@ -1758,22 +1758,22 @@ public class RankingPage : MonoBehaviour
 			grade = ObjectTools.findChild<UITexture>(temp, "League", true);
 			grade.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/{0}", m_GradeName[Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold]));
 			
-			num = ObjectTools.findChild<UITexture>(temp, "LeagueNum", true);
+			gradeNum = ObjectTools.findChild<UITexture>(temp, "LeagueNum", true);
 			string gradeReader = m_GradeName [Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold];
 			char cGrade = gradeReader[gradeReader.Length - 1];
 			switch( cGrade )
 			{
 			case '1':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_b_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_b_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold - 1) % 3)));
 				break;
 			case '2':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_s_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_s_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold - 1) % 3)));
 				break;
 			case '3':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_g_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_g_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold - 1) % 3)));
 				break;
 			case '4':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_w_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_w_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_atkhistory[index].changegold - 1) % 3)));
 				break;
 			}
 			
@@ -1851,7 +1851,7 @@ public class RankingPage : MonoBehaviour
 	{
 		GameObject temp = null;
 		UITexture grade;
-		UITexture num;
+		UITexture gradeNum;
 		UITexture team;
 		UILabel rank;
 		UILabel name;
@@ -1878,22 +1878,22 @@ public class RankingPage : MonoBehaviour
 			grade = ObjectTools.findChild<UITexture>(temp, "League", true);
 			grade.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/{0}", m_GradeName[Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold]));
 			
-			num = ObjectTools.findChild<UITexture>(temp, "LeagueNum", true);
+			gradeNum = ObjectTools.findChild<UITexture>(temp, "LeagueNum", true);
 			string gradeReader = m_GradeName [Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold];
 			char cGrade = gradeReader[gradeReader.Length - 1];
 			switch( cGrade )
 			{
 			case '1':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_b_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_b_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold - 1) % 3)));
 				break;
 			case '2':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_s_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_s_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold - 1) % 3)));
 				break;
 			case '3':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_g_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_g_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold - 1) % 3)));
 				break;
 			case '4':
-				num.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_w_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold - 1) % 3)));
+				gradeNum.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/ui_w_{0}", (1 + (Network_Web.Net_Data.GetInstance().m_stRecv_dfshistory[index].changegold - 1) % 3)));
 				break;
 			}
 			
