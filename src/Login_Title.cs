@@ -44,18 +44,18 @@ public class Login_Title : MonoBehaviour
     }
 
     // 일시정지 호출
-    void OnApplicationPause( bool flag )
+    void OnApplicationPause( bool paused )
     {
-        Indicator.GetInstance().setOnApplicationPause(flag);
+        Indicator.GetInstance().setOnApplicationPause(paused);
         Indicator.GetInstance().setMainVisible(false);
 
         // 오픈 마켓인 경우 배제
-        if (Util.Utility.GetInstance().PauseTimeCheck(flag))
+        if (Util.Utility.GetInstance().PauseTimeCheck(paused))
         {
             return;
         }
 
-        if (flag == true)
+        if (paused == true)
         {
             // The flag is cleared one second after pausing, so a sign-in that was cut off by the
             // pause can be tried again.

@@ -205,14 +205,14 @@ public class MainLobbyPage : MonoBehaviour
 	}
     #endregion
 
-	public void hideTabs( bool flag )
+	public void hideTabs( bool bActive )
 	{
 		for ( int i = 0; i < toogleHideTab.Length ; i ++ )
 		{
-			toogleHideTab[i].SetActive( flag );
+			toogleHideTab[i].SetActive( bActive );
 		}
 		
-		SetBuffAnchor ( flag );
+		SetBuffAnchor ( bActive );
 	}
 
 	/// <summary>
@@ -369,10 +369,10 @@ public class MainLobbyPage : MonoBehaviour
     }
 
     #region QuickMenu
-    private void SettingQuickMenuToggle( int type, bool flag )
+    private void SettingQuickMenuToggle( int type, bool bActive )
     {
         if( scpQuickMenu.getNewIconObject()[ type ] != null ) {
-            scpQuickMenu.getNewIconObject()[ type ].SetActive( flag );
+            scpQuickMenu.getNewIconObject()[ type ].SetActive( bActive );
         }
     }
     #endregion
@@ -855,9 +855,9 @@ public class MainLobbyPage : MonoBehaviour
         PopupBox.GetInstance().SetEventCardPopup();
     }
 
-	public void EnableLuckyRoullet(bool flag)
+	public void EnableLuckyRoullet(bool bEnable)
 	{
-		m_EventButton[ 1 ].SetActive( flag );
+		m_EventButton[ 1 ].SetActive( bEnable );
 	}
     
     #region Callback
@@ -1660,9 +1660,9 @@ public class MainLobbyPage : MonoBehaviour
 			return true;
 			
 		case 2://정식 PVP리그
-			string title2		= BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8");
-			string text2		= BpTextResourceManager.GetInstance().GetStringWithKey("realtime_text45");
-			PopupBox.GetInstance().SetPopupBox_TypeA( title2, text2, "common2_icon_nono","",null, 0,0, false, false, 0, 0 );
+			string officialTitle		= BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8");
+			string officialDesc		= BpTextResourceManager.GetInstance().GetStringWithKey("realtime_text45");
+			PopupBox.GetInstance().SetPopupBox_TypeA( officialTitle, officialDesc, "common2_icon_nono","",null, 0,0, false, false, 0, 0 );
 			return true;
 		default:
 			break;

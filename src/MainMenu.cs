@@ -120,7 +120,7 @@ public class MainMenu : MonoBehaviour
         }
 	}
 
-    void OnApplicationPause(bool flag)
+    void OnApplicationPause(bool paused)
     {
         Net_Data pNet = Net_Data.GetInstance();
         // Every button lock is released so a request cut short by backgrounding cannot leave the
@@ -133,25 +133,25 @@ public class MainMenu : MonoBehaviour
 
         pNet.nGuerrillaCheck = -1;
 
-        Indicator.GetInstance().setOnApplicationPause(flag);
+        Indicator.GetInstance().setOnApplicationPause(paused);
         Indicator.GetInstance().setMainVisible(false);
 
         // When this returns true the pause/resume handling of the lobby page is skipped.
-        if(Utility.GetInstance().PauseTimeCheck(flag) == true)
+        if(Utility.GetInstance().PauseTimeCheck(paused) == true)
             return;
 
-        if (flag == true)
+        if (paused == true)
         {
             m_bPause = true;
 
-            MainLobbyPage obj = MainLobbyPage.GetInstance();
-            if (obj != null) obj.onPause();
+            MainLobbyPage lobbyPage = MainLobbyPage.GetInstance();
+            if (lobbyPage != null) lobbyPage.onPause();
         }
         else
         {
 
-            MainLobbyPage obj = MainLobbyPage.GetInstance();
-            if (obj != null) obj.onResume();
+            MainLobbyPage lobbyPage = MainLobbyPage.GetInstance();
+            if (lobbyPage != null) lobbyPage.onResume();
         }
     }
 
@@ -188,13 +188,13 @@ public class MainMenu : MonoBehaviour
         Invoke("catherAniControll", 10.0f);
     }
 
-    void setMainCameraEnable(bool flag)
+    void setMainCameraEnable(bool bEnable)
     {
-        this.stadiumAni.enabled = flag;
+        this.stadiumAni.enabled = bEnable;
 
         for (int ii = 0; ii < mainCamera.Length; ii++)
         {
-            mainCamera[ii].SetActive(flag);
+            mainCamera[ii].SetActive(bEnable);
         }
     }
 
@@ -623,11 +623,11 @@ public class MainMenu : MonoBehaviour
     }
 
     //선수 상태 애니에 따른 대사변경.
-    public void SetChangeStadiumAni(int num)
+    public void SetChangeStadiumAni(int nSubMenu)
     {
         // 0 returns to a randomly chosen first or second idle loop for the current lobby page and
         // clears the sub-menu.
-        if (num == 0)
+        if (nSubMenu == 0)
         {
             int randNum = Random.Range(0, 2);
             if (MenuDirector.GetInstance().m_nLobbyPage == 0)
@@ -642,7 +642,7 @@ public class MainMenu : MonoBehaviour
         }
         else
         {
-            this.stadiumAni.SetInteger("subMenu", num);
+            this.stadiumAni.SetInteger("subMenu", nSubMenu);
         }
     }
 

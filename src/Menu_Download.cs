@@ -110,12 +110,12 @@ public class Menu_Download : MonoBehaviour {
 	/// The pause flag is handed to the indicator, and the main indicator is hidden on both pause
 	/// and resume.
 	/// </summary>
-	void OnApplicationPause(bool flag)
+	void OnApplicationPause(bool paused)
 	{
-		Indicator.GetInstance().setOnApplicationPause(flag);
+		Indicator.GetInstance().setOnApplicationPause(paused);
 		Indicator.GetInstance().setMainVisible(false);
 		
-		if(Utility.GetInstance().PauseTimeCheck (flag)){
+		if(Utility.GetInstance().PauseTimeCheck (paused)){
 			return;
 		}
 		

@@ -190,12 +190,12 @@ public class Menu_Loading : MonoBehaviour {
 	
 	
 	
-	void OnApplicationPause(bool flag)
+	void OnApplicationPause(bool paused)
 	{
-		Indicator.GetInstance().setOnApplicationPause(flag);
+		Indicator.GetInstance().setOnApplicationPause(paused);
 		Indicator.GetInstance().setMainVisible(false);
 		
-		if(Utility.GetInstance().PauseTimeCheck (flag)){
+		if(Utility.GetInstance().PauseTimeCheck (paused)){
 			return;
 		}
 		

@@ -82,15 +82,15 @@ public static class ObjectTools
 			return null;
 		}
 
-		GameObject obj = Object.Instantiate(prefab);
-		obj.name = (strName != null) ? strName : prefab.name;
+		GameObject copy = Object.Instantiate(prefab);
+		copy.name = (strName != null) ? strName : prefab.name;
 
 		if (parent != null)
 		{
-			obj.transform.SetParent(parent.transform, false);
+			copy.transform.SetParent(parent.transform, false);
 		}
 
-		return obj;
+		return copy;
 	}
 
 	/// <summary>
@@ -99,16 +99,16 @@ public static class ObjectTools
 	/// </summary>
 	public static T findObjectScript<T>(string strObjectName) where T : Component
 	{
-		GameObject obj = GameObject.Find(strObjectName);
-		if (obj == null)
+		GameObject sceneObject = GameObject.Find(strObjectName);
+		if (sceneObject == null)
 		{
-			obj = new GameObject(strObjectName);
+			sceneObject = new GameObject(strObjectName);
 		}
 
-		T script = obj.GetComponent<T>();
+		T script = sceneObject.GetComponent<T>();
 		if (script == null)
 		{
-			script = obj.AddComponent<T>();
+			script = sceneObject.AddComponent<T>();
 		}
 		return script;
 	}

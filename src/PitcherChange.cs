@@ -492,26 +492,26 @@ public class PitcherChange : MonoBehaviour
     /// tags. Green marks the higher value and red the lower. For example, 60 vs 45 current gives
     /// "[00ff00]60[ffffff]/" and "[ff0000]45[ffffff]/".
     /// </summary>
-    public void NewStaminaArrowSetting(int value1, int value2, int value1_1, int value2_1)
+    public void NewStaminaArrowSetting(int box0Current, int box0Total, int box1Current, int box1Total)
     {
         int arrowOffset = 0;
         int numOffset = 0;
 
-        if (value1 == value1_1)
+        if (box0Current == box1Current)
         {
             m_inBoxArrow1[0 + arrowOffset].gameObject.SetActive(false);
             m_inBoxArrow1[9 + numOffset].gameObject.SetActive(false);
-            m_inBoxNum1[0 + numOffset].text = string.Format("[ffffff]{0:F0}[ffffff]/", value1);
-            m_inBoxNum1[9 + numOffset].text = string.Format("[ffffff]{0:F0}[ffffff]/", value1_1);
+            m_inBoxNum1[0 + numOffset].text = string.Format("[ffffff]{0:F0}[ffffff]/", box0Current);
+            m_inBoxNum1[9 + numOffset].text = string.Format("[ffffff]{0:F0}[ffffff]/", box1Current);
         }
-        else if (value1 > value1_1)
+        else if (box0Current > box1Current)
         {
             m_inBoxArrow1[0 + arrowOffset].gameObject.SetActive(true);
             m_inBoxArrow1[9 + numOffset].gameObject.SetActive(true);
             m_inBoxArrow1[0 + arrowOffset].spriteName = "in_game_pc_alllow_up";
             m_inBoxArrow1[9 + numOffset].spriteName = "in_game_pc_alllow_down";
-            m_inBoxNum1[0 + numOffset].text = string.Format("[00ff00]{0:F0}[ffffff]/", value1);
-            m_inBoxNum1[9 + numOffset].text = string.Format("[ff0000]{0:F0}[ffffff]/", value1_1);
+            m_inBoxNum1[0 + numOffset].text = string.Format("[00ff00]{0:F0}[ffffff]/", box0Current);
+            m_inBoxNum1[9 + numOffset].text = string.Format("[ff0000]{0:F0}[ffffff]/", box1Current);
         }
         else
         {
@@ -519,26 +519,26 @@ public class PitcherChange : MonoBehaviour
             m_inBoxArrow1[9 + numOffset].gameObject.SetActive(true);
             m_inBoxArrow1[0 + arrowOffset].spriteName = "in_game_pc_alllow_down";
             m_inBoxArrow1[9 + numOffset].spriteName = "in_game_pc_alllow_up";
-            m_inBoxNum1[0 + numOffset].text = string.Format("[ff0000]{0:F0}[ffffff]/", value1);
-            m_inBoxNum1[9 + numOffset].text = string.Format("[00ff00]{0:F0}[ffffff]/", value1_1);
+            m_inBoxNum1[0 + numOffset].text = string.Format("[ff0000]{0:F0}[ffffff]/", box0Current);
+            m_inBoxNum1[9 + numOffset].text = string.Format("[00ff00]{0:F0}[ffffff]/", box1Current);
         }
 
         // This appends the total after the slash. It must run after the current-stamina branch
         // above, because it builds on that text.
-        if (value2 == value2_1)
+        if (box0Total == box1Total)
         {
-            m_inBoxNum1[0 + numOffset].text = string.Format("{0}[ffffff]{1:F0}", m_inBoxNum1[0 + numOffset].text, value2);
-            m_inBoxNum1[9 + numOffset].text = string.Format("{0}[ffffff]{1:F0}", m_inBoxNum1[9 + numOffset].text, value2_1);
+            m_inBoxNum1[0 + numOffset].text = string.Format("{0}[ffffff]{1:F0}", m_inBoxNum1[0 + numOffset].text, box0Total);
+            m_inBoxNum1[9 + numOffset].text = string.Format("{0}[ffffff]{1:F0}", m_inBoxNum1[9 + numOffset].text, box1Total);
         }
-        else if (value2 > value2_1)
+        else if (box0Total > box1Total)
         {
-            m_inBoxNum1[0 + numOffset].text = string.Format("{0}[00ff00]{1:F0}", m_inBoxNum1[0 + numOffset].text, value2);
-            m_inBoxNum1[9 + numOffset].text = string.Format("{0}[ff0000]{1:F0}", m_inBoxNum1[9 + numOffset].text, value2_1);
+            m_inBoxNum1[0 + numOffset].text = string.Format("{0}[00ff00]{1:F0}", m_inBoxNum1[0 + numOffset].text, box0Total);
+            m_inBoxNum1[9 + numOffset].text = string.Format("{0}[ff0000]{1:F0}", m_inBoxNum1[9 + numOffset].text, box1Total);
         }
         else
         {
-            m_inBoxNum1[0 + numOffset].text = string.Format("{0}[ff0000]{1:F0}", m_inBoxNum1[0 + numOffset].text, value2);
-            m_inBoxNum1[9 + numOffset].text = string.Format("{0}[00ff00]{1:F0}", m_inBoxNum1[9 + numOffset].text, value2_1);
+            m_inBoxNum1[0 + numOffset].text = string.Format("{0}[ff0000]{1:F0}", m_inBoxNum1[0 + numOffset].text, box0Total);
+            m_inBoxNum1[9 + numOffset].text = string.Format("{0}[00ff00]{1:F0}", m_inBoxNum1[9 + numOffset].text, box1Total);
         }
     }
 
@@ -547,16 +547,16 @@ public class PitcherChange : MonoBehaviour
     /// paired by group. The higher side gets an up arrow and green, the lower side a down arrow and
     /// red, and equal values hide both arrows.
     /// </summary>
-    public void ArrowSetting2(int i, int value, int j, int value2)
+    public void ArrowSetting2(int i, int box0Value, int j, int box1Value)
     {
-        if (value == value2)
+        if (box0Value == box1Value)
         {
             m_inBoxArrow1[0 + i].gameObject.SetActive(false);
             m_inBoxArrow1[9 + j].gameObject.SetActive(false);
             m_inBoxNum1[0 + i].color = new Color(255f, 255f, 255f);
             m_inBoxNum1[9 + j].color = new Color(255f, 255f, 255f);
         }
-        else if (value > value2)
+        else if (box0Value > box1Value)
         {
             m_inBoxArrow1[0 + i].gameObject.SetActive(true);
             m_inBoxArrow1[9 + j].gameObject.SetActive(true);

@@ -123,9 +123,9 @@ public class QuickMenuPopup : MonoBehaviour
     {
     }       // end OnDisable()
 
-    void playMenuTween(UITweener root, bool flag)
+    void playMenuTween(UITweener root, bool bOpen)
     {
-        if (flag)
+        if (bOpen)
         {
             root.PlayForward();
         }
@@ -138,27 +138,27 @@ public class QuickMenuPopup : MonoBehaviour
         root.enabled = true;
     }       // end playMenuTween()
 
-    void toggleBottomMenu(bool flag)
+    void toggleBottomMenu(bool bOpen)
     {
     }       // end toggleBottomMenu()
 
     /// <summary>
     /// 메뉴 열기/닫기.
     /// </summary>
-    /// <param name="flag">open:true/close:false</param>
-    void OpenMenu(bool flag)
+    /// <param name="bOpen">open:true/close:false</param>
+    void OpenMenu(bool bOpen)
     {
         // All four tweens get the same direction, so the button root, the toggle button's rotation
         // and position, and the background height move together.
-        playMenuTween(btnRoot.GetComponent<TweenPosition>(), flag);
-        playMenuTween(btnOpenClose.GetComponent<TweenRotation>(), flag);
-        playMenuTween(btnOpenClose.GetComponent<TweenPosition>(), flag);
-        playMenuTween(m_BackGround.GetComponent<TweenHeight>(), flag);
+        playMenuTween(btnRoot.GetComponent<TweenPosition>(), bOpen);
+        playMenuTween(btnOpenClose.GetComponent<TweenRotation>(), bOpen);
+        playMenuTween(btnOpenClose.GetComponent<TweenPosition>(), bOpen);
+        playMenuTween(m_BackGround.GetComponent<TweenHeight>(), bOpen);
 
         // 메뉴 열때는 바로하단 버튼 켜고 닫을때는 화면이 다 수축된 후 하단 버튼 끔을 가정하고 작성됨
-        if (flag)
+        if (bOpen)
         {
-            toggleBottomMenu(flag);
+            toggleBottomMenu(bOpen);
         }
     }
 
