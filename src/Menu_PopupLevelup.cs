@@ -96,11 +96,11 @@ public class Menu_PopupLevelup : MonoBehaviour {
 	/// With alloff true both the gauge and the subtext are hidden and flag is ignored; otherwise
 	/// exactly one of them shows.
 	/// </summary>
-	void ToggleLevelupGauge( bool flag, bool alloff = false)
+	void ToggleLevelupGauge( bool bShowGauge, bool alloff = false)
 	{
         if (!alloff) {
-            m_levelup_gauge.gameObject.SetActive(flag);
-            m_levelup_subtext.gameObject.SetActive(!flag);
+            m_levelup_gauge.gameObject.SetActive(bShowGauge);
+            m_levelup_subtext.gameObject.SetActive(!bShowGauge);
         } else {
             m_levelup_gauge.gameObject.SetActive(!alloff);
             m_levelup_subtext.gameObject.SetActive(!alloff);

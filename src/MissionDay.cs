@@ -111,9 +111,9 @@ public class MissionDay : MonoBehaviour {
 			SetActiveShortcut (true);
 		}
 	}
-	private void SetActiveReward(bool val, bool disableToCallback = false)
+	private void SetActiveReward(bool bActive, bool disableToCallback = false)
 	{
-		m_GetRewardBtn.SetActive (val);
+		m_GetRewardBtn.SetActive (bActive);
 		if (disableToCallback) {
 			// An empty function name means UIButtonMessage has no method to call when tapped.
 			m_GetRewardBtnMsg.functionName = "";
@@ -121,9 +121,9 @@ public class MissionDay : MonoBehaviour {
 			m_GetRewardBtnMsg.functionName = "CallBackRewardBtn";
 		}
 	}
-	private void SetActiveShortcut(bool val, bool disableToCallback = false)
+	private void SetActiveShortcut(bool bActive, bool disableToCallback = false)
 	{
-		m_ShortcutBtn.SetActive (val);
+		m_ShortcutBtn.SetActive (bActive);
 		if (disableToCallback) {
 			m_ShortcutBtnMsg.functionName = "";
 		}else{

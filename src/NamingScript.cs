@@ -69,9 +69,9 @@ public class NamingScript : MonoBehaviour {
 		}
 	}
 	
-	public void setVisible(bool flag)
+	public void setVisible(bool bVisible)
 	{
-		this.gameObject.SetActive(flag);
+		this.gameObject.SetActive(bVisible);
 	}
 	
 	public void NameSetting(int index, string _name, Color _color)

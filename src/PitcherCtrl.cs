@@ -1443,14 +1443,14 @@ public class PitcherCtrl : MonoBehaviour {
 	}
 	
 	// 구종 리스트 터치 
-	public void SetArsenalTouch(int flag) {
-		if ( flag < 6) {
+	public void SetArsenalTouch(int nTouchArsenal) {
+		if ( nTouchArsenal < 6) {
 			if (baseBallManager.BBMANAGER.m_Single_Pvp_Mode == true )
 			{
 				GUIManager.Instance.ui_pvpFormationScript.setVisible (false);
 			}
 
-			m_nTouchArsenal = flag;
+			m_nTouchArsenal = nTouchArsenal;
 			
 			m_bThrowgage = true;
 			ui_pitchingGage.setVisible(true);
@@ -1460,11 +1460,11 @@ public class PitcherCtrl : MonoBehaviour {
 			
 			Sound_Control.GetInstance().Play_MultySound( CM_SOUND.EFF19 );
 							
-			ui_pitchingArsenal.PressTween(flag);
+			ui_pitchingArsenal.PressTween(nTouchArsenal);
 
 			GUIManager.Instance.ui_PvpGageSc.SetFinish(0);
 		}
-		else if ( flag < 12) {
+		else if ( nTouchArsenal < 12) {
 			m_bArsenalTouch = false;
 		}
 	}

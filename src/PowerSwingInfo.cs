@@ -36,17 +36,17 @@ public class PowerSwingInfo : MonoBehaviour {
                }
 		}
 
-       public void setVisible(bool flag)  {
-               m_visible = flag;
+       public void setVisible(bool bVisible)  {
+               m_visible = bVisible;
                if (m_visible) {
                        focusTouch = 0;
 
-                       gameObject.SetActive(flag);
+                       gameObject.SetActive(bVisible);
                        SetPowerSwing();
                        SetfocusHit_zone(GameManager.MatchManager.GetInstance().m_TootaAttView);
                        bScreenTouch = false;
                }else{
-                       gameObject.SetActive(flag);
+                       gameObject.SetActive(bVisible);
                        bScreenTouch = false;
                }
        }

@@ -26,13 +26,13 @@ public class PvpForamtionScript : MonoBehaviour {
 	{
 	}
 
-	public void setVisible( bool flag )
+	public void setVisible( bool bVisible )
 	{
-		m_visible = flag;
+		m_visible = bVisible;
 
 		if( m_visible == true )
 		{
-			this.gameObject.SetActive (flag);
+			this.gameObject.SetActive (bVisible);
 			// The anchor offset slides the panel on or off screen; it is activated before the
 			// offset is set when showing and deactivated after when hiding.
 			this.gameObject.GetComponent<UIAnchor> ().relativeOffset.x = 0.054f;
@@ -40,7 +40,7 @@ public class PvpForamtionScript : MonoBehaviour {
 		else
 		{
 			this.gameObject.GetComponent<UIAnchor> ().relativeOffset.x = -0.9f;
-			this.gameObject.SetActive (flag);
+			this.gameObject.SetActive (bVisible);
 		}
 	}
 	public bool getVisible()

@@ -235,17 +235,17 @@ public class RunGameObject : MonoBehaviour {
         this.m_elapsed += deltaTime;
         // Progress is elapsed/duration clamped to 1. For example, 0.3 s into a 1.2 s move gives
         // 0.25.
-        float num = 1f >= this.m_elapsed / this.m_Duration ? this.m_elapsed / this.m_Duration : 1f;
+        float progress = 1f >= this.m_elapsed / this.m_Duration ? this.m_elapsed / this.m_Duration : 1f;
         if (this.m_Action == 1) {
-            this.MoveToUpdate (num);
+            this.MoveToUpdate (progress);
         }
         else if (this.m_Action == 2) {
-            this.BounceOutUpdate (num);
+            this.BounceOutUpdate (progress);
         }
         else if (this.m_Action == 3) {
-            this.CubicCurveUpdate (num);
+            this.CubicCurveUpdate (progress);
         }
-        if (num == 1f) {
+        if (progress == 1f) {
             this.m_delta.x = 0;
             this.m_delta.y = 0;
             this.m_delta.z = 0;
@@ -258,8 +258,7 @@ public class RunGameObject : MonoBehaviour {
 
 
     void BounceOutUpdate (float time) {
-        float num = this.bounceTime (time);
-        this.MoveToUpdate (num);
+        this.MoveToUpdate (this.bounceTime (time));
     }
 
     //기본 커브(베지어 커브) 

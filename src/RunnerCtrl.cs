@@ -39,12 +39,12 @@ public class RunnerCtrl : RunGameObject {
 
 	public Transform m_transform;
 
-    public void SetVisible(bool flag) {
+    public void SetVisible(bool bVisible) {
         if (m_ActionTween != null)
             m_ActionTween.destroy();
 
         if (gameObject != null) {
-            gameObject.SetActive(flag);
+            gameObject.SetActive(bVisible);
         }
     }
 

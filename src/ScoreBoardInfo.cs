@@ -61,9 +61,9 @@ public class ScoreBoardInfo : MonoBehaviour {
 	}
 	
 
-	public void setCarBattleVisible( bool flag, Transform _root = null )
+	public void setCarBattleVisible( bool bVisible, Transform _root = null )
 	{
-		m_visible = flag;
+		m_visible = bVisible;
 		if( _root != null )
 		{
 			this.transform.parent = _root;
@@ -78,9 +78,9 @@ public class ScoreBoardInfo : MonoBehaviour {
 		this.transform.localScale = Vector3.one;
 	}
 
-	public void setVisible( bool flag, bool _result = false )
+	public void setVisible( bool bVisible, bool _result = false )
 	{
-		m_visible = flag;
+		m_visible = bVisible;
 						
 		if( m_visible == true )
 		{
@@ -97,11 +97,11 @@ public class ScoreBoardInfo : MonoBehaviour {
 	}
 	
 	//-------------------------------------------------------
-	public void setVisible_NextBatter( bool flag )
+	public void setVisible_NextBatter( bool bVisible )
 	{
-		m_visible_nextbatter = flag;
+		m_visible_nextbatter = bVisible;
 
-		nextbatterTween.gameObject.SetActive( flag );
+		nextbatterTween.gameObject.SetActive( bVisible );
 		if( m_visible_nextbatter == true )
 		{
 			setNextBatter();

@@ -142,9 +142,9 @@ public class ScoutMixEffect : MonoBehaviour {
         return this.selectedFormulaIndex;
     }
 
-    private void setGrayComposeIcon(bool flag) {
-        spr_BtnBG[0].GrayScale(flag);
-        spr_BtnBG[1].GrayScale(flag);
+    private void setGrayComposeIcon(bool bGray) {
+        spr_BtnBG[0].GrayScale(bGray);
+        spr_BtnBG[1].GrayScale(bGray);
     }
 
     /// <summary>
@@ -265,19 +265,19 @@ public class ScoutMixEffect : MonoBehaviour {
         this.m_uiReuseGrid.UpdateAllItemData();
     }
 
-    private void SetActiveAllChild(GameObject root, bool flag) {
+    private void SetActiveAllChild(GameObject root, bool bActive) {
         Transform tf;
         tf = root.transform.FindChild("battercard");
         if (tf != null) {
-            tf.gameObject.SetActive(flag);
+            tf.gameObject.SetActive(bActive);
         }
         tf = root.transform.FindChild("pitcharcard");
         if (tf != null) {
-            tf.gameObject.SetActive(flag);
+            tf.gameObject.SetActive(bActive);
         }
         tf = root.transform.FindChild("cheercard");
         if (tf != null) {
-            tf.gameObject.SetActive(flag);
+            tf.gameObject.SetActive(bActive);
         }
     }
 
