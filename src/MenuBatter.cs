@@ -126,15 +126,15 @@ public class MenuBatter : MonoBehaviour {
 		
 		m_tBattingBall = new List<Transform>();
 	
-		GameObject obj = null;
+		GameObject bone = null;
 		
 		for(byte i = 0 ; i < boneNames.Length ; ++i)
 		{
-			obj = ObjectTools.findChild(gameObject, boneNames[i], true);
+			bone = ObjectTools.findChild(gameObject, boneNames[i], true);
 			
-			if(obj != null)
+			if(bone != null)
 			{
-				m_tBattingBall.Add(obj.transform);
+				m_tBattingBall.Add(bone.transform);
 			}
 		}
 	}

@@ -15,8 +15,8 @@ public class Menu_ChallengePause : MonoBehaviour {
 			pInstance = (Menu_ChallengePause)FindObjectOfType(typeof(Menu_ChallengePause));
 			if( pInstance == null ) {
 				// 생성을 하면서 초기화까지 다 해줌.
-				GameObject obj = ObjectTools.CreatePrefabs_AssetBundle("Panel", "g_game/","pause_challenge", null);
-				pInstance = obj.GetComponent<Menu_ChallengePause>();
+				GameObject pauseObject = ObjectTools.CreatePrefabs_AssetBundle("Panel", "g_game/","pause_challenge", null);
+				pInstance = pauseObject.GetComponent<Menu_ChallengePause>();
 			}
 			pInstance.Init();
 		}

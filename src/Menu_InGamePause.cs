@@ -15,9 +15,9 @@ public class Menu_InGamePause : MonoBehaviour {
 		if(pInstance==null) {
 			pInstance = (Menu_InGamePause)FindObjectOfType(typeof(Menu_InGamePause));
 			if( pInstance == null ) {
-				GameObject obj = ObjectTools.CreatePrefabs_AssetBundle("Panel", "g_game/","pause", null);
-				pInstance = obj.GetComponent<Menu_InGamePause>();
-				obj.SetActive(false);
+				GameObject pauseObject = ObjectTools.CreatePrefabs_AssetBundle("Panel", "g_game/","pause", null);
+				pInstance = pauseObject.GetComponent<Menu_InGamePause>();
+				pauseObject.SetActive(false);
 			}
 		}
 		return pInstance;

@@ -40,12 +40,12 @@ public class Menu_Loading_Mix : MonoBehaviour
         if (MixInfo.nIndex == -1)
             return;
 
-        GameObject obj = null;
+        GameObject card = null;
         Transform t_SetCardObj = null;
        
         t_SetCardObj = ObjectTools.findChild(m_loading_obj, "result_card").transform;
-        obj = CB_Util.GetInstance().Draw_PlayerCardWithIndex(MixInfo.nResultCardIndex, t_SetCardObj, null);
-        obj.transform.localPosition = new Vector3(1.0f, 1.5f, 0.0f);
+        card = CB_Util.GetInstance().Draw_PlayerCardWithIndex(MixInfo.nResultCardIndex, t_SetCardObj, null);
+        card.transform.localPosition = new Vector3(1.0f, 1.5f, 0.0f);
 
         UILabel name = ObjectTools.findChild<UILabel>(gameObject, "21_loading_name");
         name.text = string.Format("{0}", MixInfo.strName);
@@ -54,8 +54,8 @@ public class Menu_Loading_Mix : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             t_SetCardObj = ObjectTools.findChild(m_loading_obj, string.Format("{0}_Card", i)).transform;
-            obj = CB_Util.GetInstance().Draw_PlayerCardWithIndex(MixInfo.nCardIndex[i], t_SetCardObj, null);
-            obj.transform.localPosition = new Vector3(1.0f, 1.5f, 0.0f);
+            card = CB_Util.GetInstance().Draw_PlayerCardWithIndex(MixInfo.nCardIndex[i], t_SetCardObj, null);
+            card.transform.localPosition = new Vector3(1.0f, 1.5f, 0.0f);
         }
     }
 }

@@ -176,10 +176,10 @@ public class Menu_PopupDeck : MonoBehaviour
 		}
 		
 		rst2.Sort(new Comparison<ST_SETEFFECT>(sortCheckPoint));
-		ST_SETEFFECT[] data2 = rst2.ToArray();
-		ST_SETEFFECT[] data3 = new ST_SETEFFECT[data2.Length];
-		Array.Copy(data2, 0, data3, 0, data2.Length);
-		return data3;		
+		ST_SETEFFECT[] sortedEffects = rst2.ToArray();
+		ST_SETEFFECT[] copiedEffects = new ST_SETEFFECT[sortedEffects.Length];
+		Array.Copy(sortedEffects, 0, copiedEffects, 0, sortedEffects.Length);
+		return copiedEffects;		
 	}
 	
 	/// <summary>

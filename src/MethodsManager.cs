@@ -278,7 +278,7 @@ public class MethodsManager : MonoBehaviour {
 				MatchManager.GetInstance().matchInfo = new MatchInfo();
 
 				// 일단 기록을 연산한다 
-				Simulator s = new Simulator();
+				Simulator simulator = new Simulator();
 				if (PennantData.GetInstance().Schedule_Setting(gc, 0, false) == true)
 				{
 						// Four games per day are simulated; GetScheduleTeam(i, 0) and (i, 1) give
@@ -291,7 +291,7 @@ public class MethodsManager : MonoBehaviour {
 								Director.MenuDirector.GetInstance().m_cpuTeam = nEnemyTeam;
 								Director.MenuDirector.GetInstance().setHomeAway(false);
 
-								s.init(nMyTeam, nEnemyTeam, EnumList.MATCH_TYPE.TEAMLEAGUE, false);
+								simulator.init(nMyTeam, nEnemyTeam, EnumList.MATCH_TYPE.TEAMLEAGUE, false);
 
 								SetPlayerData(nMyTeam, nEnemyTeam);
 
@@ -361,7 +361,7 @@ public class MethodsManager : MonoBehaviour {
 								Director.MenuDirector.GetInstance().setHomeAway(false);
 								Director.MenuDirector.GetInstance().m_Weather = Random.Range(1, 5); //날씨는 익명이 좋을거 같다.(서버 부하 문제, 경기당 데이터 또한 서버에 날아갈것임 (그닥 필요 없는 데이터) 
 
-								s.init(nMyTeam, nEnemyTeam, EnumList.MATCH_TYPE.TEAMLEAGUE, false);
+								simulator.init(nMyTeam, nEnemyTeam, EnumList.MATCH_TYPE.TEAMLEAGUE, false);
 
 								SetPlayerData(nMyTeam, nEnemyTeam);
 

@@ -252,8 +252,8 @@ public class PlayerInfo : MonoBehaviour
         // Only the first 16 at-bats are read, and at most the last 4 of those are shown. With 6
         // at-bats, indexes 2 to 5 are shown; with 20, indexes 12 to 15.
         if (ab_num > 16) ab_num = 16;
-        int num1 = ab_num - 4 < 0 ? 0 : ab_num - 4;
-        for (int i = num1; i < ab_num; i++)
+        int startIndex = ab_num - 4 < 0 ? 0 : ab_num - 4;
+        for (int i = startIndex; i < ab_num; i++)
         {
             bat_ABdata.text += BpTextResourceManager.GetInstance().GetStringIndexWithKey("AB_RESULT_K_OUT", tmp_data.AB_RESULT[i]);
 
@@ -290,8 +290,7 @@ public class PlayerInfo : MonoBehaviour
         {
             Batter_card = Data_Base.DrawPlayerCard.GetInstance().DrawBatterCard(tmp_data, batObject.transform, Batter_card, 0, true);
         }
-        GameObject go = Batter_card;
-        go.transform.localPosition = new Vector3(-111, 65);
+        Batter_card.transform.localPosition = new Vector3(-111, 65);
 
         bat_poten[0].transform.parent.gameObject.SetActive(false);
         bat_poten[1].transform.parent.gameObject.SetActive(false);
@@ -460,8 +459,7 @@ public class PlayerInfo : MonoBehaviour
         {
             Pitcher_card = Data_Base.DrawPlayerCard.GetInstance().DrawPitcherCard(tmp_data, pitObject.transform, Pitcher_card, 0, true);
         }
-        GameObject go = Pitcher_card;
-        go.transform.localPosition = new Vector3(-111, 75);
+        Pitcher_card.transform.localPosition = new Vector3(-111, 75);
 
         // The stamina bar is 89 units wide at full stamina. At half stamina it is 44, because the
         // cast to int truncates.

@@ -93,10 +93,10 @@ public class ScheduleItem : MonoBehaviour
 				gameCount
 			});
 		}
-		int num = Util.Utility.G_GetInt(Data_Base.PennantData.GetInstance().m_stSchedule.game);
+		int playedGames = Util.Utility.G_GetInt(Data_Base.PennantData.GetInstance().m_stSchedule.game);
 		// The stored schedule value counts played games, so the next game is one higher; with 5
 		// played, entry 6 is marked as this game.
-		if (gameCount == num + 1)
+		if (gameCount == playedGames + 1)
 		{
 			this.m_ThisGame.SetActive(true);
 			return;
