@@ -672,15 +672,15 @@ public class MailPage : MonoBehaviour
 					if( Data_Base.UserInfo.GetInstance().m_stUserInfo.nSocialSlot < 1000 )
 					{
 						// text table
-						string __text1 = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text50" );
+						string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text50" );
 						// popBox
-						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE , EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.CAUTION, string.Empty, __text1, new PopupCtrl.SelectIconDelegate( BuySocialSlot ));
+						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE , EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.CAUTION, string.Empty, strDesc, new PopupCtrl.SelectIconDelegate( BuySocialSlot ));
 					}
 					else
 					{
 						// text table
-						string __text1 = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text51" );
-						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, __text1 );
+						string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text51" );
+						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strDesc );
 					}
 				}
 				else
@@ -754,13 +754,13 @@ public class MailPage : MonoBehaviour
 					if( Data_Base.UserInfo.GetInstance().m_stUserInfo.nSlot <= 250 )
 					{
 						// text table
-						string __text1 = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text43" );
-						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, __text1, new PopupCtrl.SelectIconDelegate( OutsidItemBuy_Util.GetInstance().Fail_pSlot ));
+						string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text43" );
+						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strDesc, new PopupCtrl.SelectIconDelegate( OutsidItemBuy_Util.GetInstance().Fail_pSlot ));
 					}
 					else
 					{
-						string __text1 = BpTextResourceManager.GetInstance().GetStringWithKey( "maxslotPopup_text1" );
-						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, __text1, new PopupCtrl.SelectIconDelegate( OutsidItemBuy_Util.GetInstance().Fail_pSlot ));
+						string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey( "maxslotPopup_text1" );
+						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strDesc, new PopupCtrl.SelectIconDelegate( OutsidItemBuy_Util.GetInstance().Fail_pSlot ));
 					}
 					
 					Indicator.GetInstance().Disabled();
@@ -777,15 +777,15 @@ public class MailPage : MonoBehaviour
 					if( Data_Base.UserInfo.GetInstance().m_stUserInfo.nSocialSlot < 1000 )
 					{
 						// text table
-						string __text1 = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text50" );
+						string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text50" );
 						// popBox
-						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE , EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.CAUTION, string.Empty, __text1, new PopupCtrl.SelectIconDelegate( BuySocialSlot ));
+						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE , EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.CAUTION, string.Empty, strDesc, new PopupCtrl.SelectIconDelegate( BuySocialSlot ));
 					}
 					else
 					{
 						// text table
-						string __text1 = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text51" );
-						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, __text1 );
+						string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey( "Net_Recv_text51" );
+						Util.PopupBox.GetInstance().SetPopupBox_TypeFree( EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strDesc );
 					}
 
 					Indicator.GetInstance().Disabled();

@@ -1433,15 +1433,15 @@ namespace Network_Web
                             // action. Above that, only a message is shown.
                             if (Data_Base.UserInfo.GetInstance().m_stUserInfo.nEquipSlot <= 150)
                             {
-                                string popup1 = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8");
-                                string popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text44");
-                                Util.PopupBox.GetInstance().SetPopupBox_TypeA(popup1, popup2, "common2_icon_nono", "", OutsidItemBuy_Util.GetInstance().Fail_eSlot, -1000, 0);
+                                string strTitle = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8");
+                                string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text44");
+                                Util.PopupBox.GetInstance().SetPopupBox_TypeA(strTitle, strMessage, "common2_icon_nono", "", OutsidItemBuy_Util.GetInstance().Fail_eSlot, -1000, 0);
                             }
                             else
                             {
-                                string _Popup2 = string.Empty;
-                                _Popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_11");
-                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(_Popup2), null);
+                                string strMessage = string.Empty;
+                                strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_11");
+                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), null);
                             }
                         }
                         else
@@ -1546,15 +1546,15 @@ namespace Network_Web
                         // m_nSelectNum indexes the received-request list. An index outside the
                         // list makes RemoveAt throw.
                         int _reqIndex = FriendManagementDriven.GetInstance().m_nSelectNum;
-                        string _popup2 = string.Empty;
+                        string strMessage = string.Empty;
 
                         Net_FriendManagement.GetInstance().m_stRequestFriendRecommands.m_listRecvReqFriend.RemoveAt(_reqIndex);
 
                         // Rebuilt after removal so the shown list matches the data.
                         FriendManagementDriven.GetInstance().InitReqFriendInfo();
 
-                        _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_01");
-                        Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(_popup2), null);
+                        strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_01");
+                        Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), null);
                     }
                     else if (nRet == 913)
                     {
@@ -1587,10 +1587,10 @@ namespace Network_Web
                     }
                     else if (nRet == 263 && (eType == EnumList.eWEBCOMM.GAME_HOMERUN_END || eType == EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEMODEEND || eType == EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEWORLDMODEEND))
                     {
-                        string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_06");
+                        string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_06");
                         Util.PopupBox.GetInstance().SetPopupBox_Error(
                                                                       BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                                                      Util.Utility.GetInstance().ChangeStringColorFormat(_popup2),
+                                                                      Util.Utility.GetInstance().ChangeStringColorFormat(strMessage),
                                                                       ErrorEvent7);
                     }
                     else if (nRet == 710)
@@ -1599,11 +1599,11 @@ namespace Network_Web
                         // type shows the server text.
                         if (eType == EnumList.eWEBCOMM.GAME_HOMERUN_END || eType == EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEMODEEND || eType == EnumList.eWEBCOMM.GAME_CHALLENGE_CHALLENGEWORLDMODEEND)
                         {
-                            string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_05");
+                            string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_05");
 
                             Util.PopupBox.GetInstance().SetPopupBox_Error(
                                                                           BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                                                          Util.Utility.GetInstance().ChangeStringColorFormat(_popup2),
+                                                                          Util.Utility.GetInstance().ChangeStringColorFormat(strMessage),
                                                                           ErrorEvent7);
                         }
                         else
@@ -1679,21 +1679,21 @@ namespace Network_Web
                             }
                             else if (nRet == 905)
                             {
-                                string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_04");
+                                string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_04");
 
-                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(_popup2), null);
+                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), null);
                             }
                             else if (nRet == 227)
                             {
-                                string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_03");
+                                string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_03");
 
-                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(_popup2), null);
+                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), null);
                             }
                             else if (Data_Base.UserInfo.GetInstance().m_stUserInfo.nSlot <= 250)
                             {
-                                string popup1 = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8");
-                                string popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text43");
-                                Util.PopupBox.GetInstance().SetPopupBox_TypeA(popup1, popup2, "common2_icon_nono", "", OutsidItemBuy_Util.GetInstance().Fail_pSlot, -1000, 0);
+                                string strTitle = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8");
+                                string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text43");
+                                Util.PopupBox.GetInstance().SetPopupBox_TypeA(strTitle, strMessage, "common2_icon_nono", "", OutsidItemBuy_Util.GetInstance().Fail_pSlot, -1000, 0);
                             }
                             else
                             {
@@ -1806,11 +1806,11 @@ namespace Network_Web
                                 }
                                 else
                                 {
-                                    string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_08");
+                                    string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_08");
                                     Net_Data.GetInstance().m_bResultRewardCheck = false;
                                     Util.PopupBox.GetInstance().SetPopupBox_Error(
                                                                                   BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                                                                  Util.Utility.GetInstance().ChangeStringColorFormat(_popup2),
+                                                                                  Util.Utility.GetInstance().ChangeStringColorFormat(strMessage),
                                                                                   null);
                                 }
                             }
@@ -1874,8 +1874,8 @@ namespace Network_Web
                                 bool bResult = Fail_SocialSend();
                                 if (bResult == false)
                                 {
-                                    string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_09");
-                                    Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, _popup2, null, -1, 3350, -500);
+                                    string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_09");
+                                    Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strMessage, null, -1, 3350, -500);
                                 }
                             }
                         }
@@ -1911,14 +1911,14 @@ namespace Network_Web
                                 bool bResult = Fail_SocialSend();
                                 if (bResult)
                                 {
-                                    string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("friendSocialSend_text5");
+                                    string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("friendSocialSend_text5");
 
-                                    Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, _popup2, null, -1, 3350, -500);
+                                    Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strMessage, null, -1, 3350, -500);
                                 }
                                 else
                                 {
-                                    string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_10");
-                                    Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, _popup2, null, -1, 3350, -500);
+                                    string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_10");
+                                    Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strMessage, null, -1, 3350, -500);
                                 }
                             }
                         }
@@ -1945,8 +1945,8 @@ namespace Network_Web
                             }
                             else
                             {
-                                string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text24");
-                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(_popup2), null);
+                                string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("NewShopPage_text24");
+                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), null);
                             }
                         }
                         else if (nRet == 285)
@@ -1957,38 +1957,38 @@ namespace Network_Web
                             }
                             else
                             {
-                                string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_11");
-                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(_popup2), null);
+                                string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_11");
+                                Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), null);
                             }
                         }
                         else if (nRet == 108)
                         {
-                            string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_12");
-                            Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(_popup2), ErrorEvent);
+                            string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_12");
+                            Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), ErrorEvent);
                         }
                         else if (nRet == 107)
                         {
-                            string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_13");
+                            string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_13");
                             Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Util.Utility.GetInstance().ChangeStringColorFormat(GetResultMessage(jData)), ErrorEvent);
                         }
                         else if (nRet == 1001)
                         {
                             if (eType == EnumList.eWEBCOMM.MESSAGE_RECEIVE)
                             {
-                                string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_16");
+                                string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_16");
                                 Util.PopupBox.GetInstance().SetPopupBox_Error(
                                         BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                        Util.Utility.GetInstance().ChangeStringColorFormat(_popup2), null);
+                                        Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), null);
                             }
                             else
                             {
                                 // The code is appended on a new line. For example, "text" becomes
                                 // "text\n(1001)".
-                                string _popup2 = string.Format("{0}\n({1})", BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_15"), nRet);
+                                string strMessage = string.Format("{0}\n({1})", BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_15"), nRet);
 
                                 Util.PopupBox.GetInstance().SetPopupBox_Error(
                                                                               BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                                                              Util.Utility.GetInstance().ChangeStringColorFormat(_popup2),
+                                                                              Util.Utility.GetInstance().ChangeStringColorFormat(strMessage),
                                                                               null);
                             }
                         }
@@ -1996,27 +1996,27 @@ namespace Network_Web
                         {
                             if (eType == EnumList.eWEBCOMM.MESSAGE_LIST)
                             {
-                                string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_14");
+                                string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_14");
                                 Util.PopupBox.GetInstance().SetPopupBox_Error(
                                         BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                        Util.Utility.GetInstance().ChangeStringColorFormat(_popup2), null);
+                                        Util.Utility.GetInstance().ChangeStringColorFormat(strMessage), null);
                             }
                             else
                             {
-                                string _popup2 = string.Format("{0}\n({1})", BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_15"), nRet);
+                                string strMessage = string.Format("{0}\n({1})", BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_15"), nRet);
 
                                 Util.PopupBox.GetInstance().SetPopupBox_Error(
                                                                               BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                                                              Util.Utility.GetInstance().ChangeStringColorFormat(_popup2),
+                                                                              Util.Utility.GetInstance().ChangeStringColorFormat(strMessage),
                                                                               null);
                             }
                         }
                         else if (nRet == 999)
                         {
-                            string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_15");
+                            string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_15");
                             Util.PopupBox.GetInstance().SetPopupBox_Error(
                                                                           BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                                                          Util.Utility.GetInstance().ChangeStringColorFormat(_popup2),
+                                                                          Util.Utility.GetInstance().ChangeStringColorFormat(strMessage),
                                                                           ErrorEvent);
                         }
                         else if (nRet == 130 && eType == EnumList.eWEBCOMM.GAME_PLAYERCOUNTCHECK)
@@ -2032,13 +2032,13 @@ namespace Network_Web
                             m_pArray6 = null;
                             Net_Data.GetInstance().m_Checking_HaveCount = 0;
 
-                            string _popup2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_17");
+                            string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_ErrorText_17");
 
                             Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_PLAYERCOUNTERRORLOG);
 
                             Util.PopupBox.GetInstance().SetPopupBox_Error(
                                                                           BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),
-                                                                          Util.Utility.GetInstance().ChangeStringColorFormat(_popup2),
+                                                                          Util.Utility.GetInstance().ChangeStringColorFormat(strMessage),
                                                                           ErrorEvent);
                         }
                         else if (nRet == -102)
@@ -2076,15 +2076,15 @@ namespace Network_Web
                         {
                             // 보상요청후 미션이 갱신됨
                             Net_Send.GetInstance().Web_MakePost_GAME_MISSIONANDACHIEVESAVE_FORCE();
-                            string Popup1 = BpTextResourceManager.GetInstance().GetStringWithKey("mission_new_error");
-                            Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Popup1, null);
+                            string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("mission_new_error");
+                            Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), strMessage, null);
                         }
                         else if (nRet == 709 && eType == EnumList.eWEBCOMM.LOGIN_NEWCOMEBACKMISSIONREWARD)
                         {
                             // 보상요청후 미션이 갱신됨
                             Net_Send.GetInstance().Web_MakePost_LOGIN_NEWCOMBACKMISSIONSAVE(false);
-                            string Popup1 = BpTextResourceManager.GetInstance().GetStringWithKey("mission_new_error");
-                            Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), Popup1, null);
+                            string strMessage = BpTextResourceManager.GetInstance().GetStringWithKey("mission_new_error");
+                            Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"), strMessage, null);
                         }
                         else if (nRet == 297 && eType == EnumList.eWEBCOMM.ITEM_COMPOSE_FORMULA_BUY)
                         {
