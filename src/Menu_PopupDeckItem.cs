@@ -393,8 +393,7 @@ public class Menu_PopupDeckItem : MonoBehaviour
 		{
 			if(tempBatter.m_equipData_new.nIndex[i]>0)
 			{
-				int temp = tempBatter.m_equipData_new.nIndex[i];
-				tempHaveBatter.equip_Index[i] = temp;
+				tempHaveBatter.equip_Index[i] = tempBatter.m_equipData_new.nIndex[i];
 				tempHaveBatter.equip_serial[i] = tempBatter.m_equipData_new.serial[i];
 			}
 		}

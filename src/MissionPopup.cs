@@ -64,8 +64,8 @@ public class MissionPopup : MonoBehaviour
         // Shows only one pending mission; the loop breaks after the first entry.
         foreach (var nKey in PlayerData.GetInstance().m_MissionPopupDic)
         {
-            ST_ACHIEVE_DATA nComTar = MissionData.GetInstance().Get_MissionTargetData(nKey.Value, nKey.Key);
-            Util.PopupBox.GetInstance().SetMissionCompleted(nKey.Value, nComTar);
+            ST_ACHIEVE_DATA targetData = MissionData.GetInstance().Get_MissionTargetData(nKey.Value, nKey.Key);
+            Util.PopupBox.GetInstance().SetMissionCompleted(nKey.Value, targetData);
             break;
         }
 

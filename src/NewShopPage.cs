@@ -2166,8 +2166,7 @@ public class NewShopPage : MonoBehaviour
 
 			for(int i = 0 ; i < m_ScoutGrade.Length ; ++i)
 			{
-				bool cha = GetGradeCheck(Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPlayer[index].gradeFlag[i]);
-				m_ScoutGrade[i].SetActive(cha);
+				m_ScoutGrade[i].SetActive(GetGradeCheck(Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPlayer[index].gradeFlag[i]));
 			}
 		}
 		else if(m_LowPanel[(int)L_TAB.SCOUT_S].activeSelf)
@@ -2236,8 +2235,7 @@ public class NewShopPage : MonoBehaviour
 			m_nSelect[1]	= index;
 			for(int i = 0 ; i < m_ScoutGrade.Length ; ++i)
 			{
-				bool cha = GetGradeCheck(Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[index].gradeFlag[i]);
-				m_ScoutGrade[i].SetActive(cha);
+				m_ScoutGrade[i].SetActive(GetGradeCheck(Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsEventPlayer[index].gradeFlag[i]));
 			}
 
 			m_Pree10BuyText.gameObject.SetActive( false );

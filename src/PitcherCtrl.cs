@@ -880,15 +880,15 @@ public class PitcherCtrl : MonoBehaviour {
 
 			nRunner = baseBallManager.CRUNNERAI().Check_StealRunner();
 			if( nRunner > 0 ) {
-				int nRam = Random.Range(0, 1000);
-				if( nRam < Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_per ) {
+				int nRandom = Random.Range(0, 1000);
+				if( nRandom < Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_per ) {
 					return nRunner;
 				}
 			}
 			else {
 				if( baseBallManager.CRUNNERAI().Runner_check_steal() == true ) {
-					int nRam = Random.Range(0, 1000);
-					if( nRam < Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal ) {
+					int nRandom = Random.Range(0, 1000);
+					if( nRandom < Data_Base.Database.GetInstance().m_stParameter.stAiParam.ai_pickoff_normal ) {
 						if( baseBallManager.CRUNNER(EnumList.BASE_TYPE.BASE1).m_data.m_idx > -1 ) {
 							return 1;
 						}

@@ -1603,8 +1603,7 @@ public class RankingPage : MonoBehaviour
 			Data_Base.PlayerData.GetInstance().SetLeagueReward(m_gametype);
 			// Centres the reward items. Example: 3 items gives -127.5.
 			m_fItemPos = 85 * Data_Base.PlayerData.GetInstance().m_LeagueRewardList[nidx].length  * -0.5f ;
-			GameObject mchange = ObjectTools.findChild(temp, "Item", true);
-			mchange.transform.localPosition = new Vector3(m_fItemPos, 0, 0);
+			ObjectTools.findChild(temp, "Item", true).transform.localPosition = new Vector3(m_fItemPos, 0, 0);
 
 			UISprite bg_box = temp.GetComponent<UISprite>();
 			bg_box.spriteName = "common_list_bg_L";

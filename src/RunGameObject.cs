@@ -361,14 +361,13 @@ public class Runner_Data : System.ICloneable  {
 	}
 	
 	public void			Runner_SetInfo(int idx) {
-		GameManager.MatchManager Mm = GameManager.MatchManager.GetInstance();
-		Data_Base.TeamInfo team = Mm.Match_Get_AttTeam();
+		Data_Base.TeamInfo team = GameManager.MatchManager.GetInstance().Match_Get_AttTeam();
 		// Indexes the attacking team's batter table with m_idx, so idx must be a valid index into
 		// it.
 		Data_Base.BatterInfo batter = team.m_tblBI[m_idx];
-		Color co = Util.Utility.GetInstance().GetCardColor(batter.grade);
+		Color gradeColor = Util.Utility.GetInstance().GetCardColor(batter.grade);
 		// NGUI color markup that wraps the name in the card-grade color and closes it with [-].
-		m_colorName = string.Format("[{0}]{1}[-]",NGUIText.EncodeColor(co),batter.getPlayerName());
+		m_colorName = string.Format("[{0}]{1}[-]",NGUIText.EncodeColor(gradeColor),batter.getPlayerName());
 	}
 }
 /// ////////////////////////////////////////////////////////////////

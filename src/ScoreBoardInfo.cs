@@ -126,7 +126,7 @@ public class ScoreBoardInfo : MonoBehaviour {
 		{
 			// XOR with i makes row 0 the away team and row 1 the other team, whichever index is
 			// away.
-			int _val = GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
+			int _teamIndex = GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
 
 			if( GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.CARDBATTLE 
 			   || GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.PVPTEAMLEAGUE )
@@ -144,7 +144,7 @@ public class ScoreBoardInfo : MonoBehaviour {
 			}
 			else
 			{
-				Data_Base.TeamInfo info = GameManager.MatchManager.GetInstance().Match_Get_Team(_val);
+				Data_Base.TeamInfo info = GameManager.MatchManager.GetInstance().Match_Get_Team(_teamIndex);
 				temaname[i].text =  info.teamName;
 			}
 		}
@@ -165,11 +165,11 @@ public class ScoreBoardInfo : MonoBehaviour {
 
 		for( i = 0 ; i < 2 ; ++i )
 		{
-			int _val = GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
+			int _teamIndex = GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
 
 			//----------------------------------------------------
 			// 팀정보
-			TeamInfo info = GameManager.MatchManager.GetInstance().Match_Get_Team( _val );
+			TeamInfo info = GameManager.MatchManager.GetInstance().Match_Get_Team( _teamIndex );
 
 			int interval = 0;
 			// interval adds one extra column for a row whose current inning is already being
@@ -198,7 +198,7 @@ public class ScoreBoardInfo : MonoBehaviour {
 			// slots of a row would write into the next team's row.
 			for (j = 0; j < (activeScore + interval); ++j)
 			{
-				soredboard[i * 12 + j].text = string.Empty + GameManager.MatchManager.GetInstance().getGameScore(_val, j);
+				soredboard[i * 12 + j].text = string.Empty + GameManager.MatchManager.GetInstance().getGameScore(_teamIndex, j);
 				soredboard[i * 12 + j].alpha = 1;
 			}
 
@@ -216,7 +216,7 @@ public class ScoreBoardInfo : MonoBehaviour {
 
 			// Score index 15 is read as the team's total runs, and the numbers from Get_RecordHIT
 			// and the others use argument 1 for the same totals.
-			resultScore[i * 3].text = GameManager.MatchManager.GetInstance().Match_Get_Score( _val, 15 ).ToString();
+			resultScore[i * 3].text = GameManager.MatchManager.GetInstance().Match_Get_Score( _teamIndex, 15 ).ToString();
 			resultScore[i * 3 + 1].text = info.Get_RecordHIT( 1 ).ToString();
 			resultScore[i * 3 + 2].text = ( info.Get_RecordBB( 1 ) + info.Get_RecordHBP( 1 ) ).ToString();
 		}
@@ -292,17 +292,17 @@ public class ScoreBoardInfo : MonoBehaviour {
 		int j = Utility.G_GetInt(GameManager.MatchManager.GetInstance().matchInfo.stInfo.inning);
 		int i = GameManager.MatchManager.GetInstance().matchInfo.stInfo.bhalf ? 1 : 0;
 
-		int _val = GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
+		int _teamIndex = GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
 
-		soredboard[i * 12 + j].text = string.Empty + string.Format( "{0}", GameManager.MatchManager.GetInstance().getGameScore( _val, j ) );
+		soredboard[i * 12 + j].text = string.Empty + string.Format( "{0}", GameManager.MatchManager.GetInstance().getGameScore( _teamIndex, j ) );
 		soredboard[i * 12 + j].alpha = 1;
 
-		int _val1 = GameManager.MatchManager.GetInstance().Match_Get_Score( _val, 15 );
+		int _totalScore = GameManager.MatchManager.GetInstance().Match_Get_Score( _teamIndex, 15 );
 		// The particle effect only plays when the total actually changes; deactivating first
 		// restarts it if it is still running.
-		if( resultScore[i*3].text != _val1.ToString() )
+		if( resultScore[i*3].text != _totalScore.ToString() )
 		{
-			resultScore[i*3].text = _val1.ToString();
+			resultScore[i*3].text = _totalScore.ToString();
 			if( m_scorepaticle != null )
 			{
 				if( m_scorepaticle.activeSelf == true )
@@ -330,11 +330,11 @@ public class ScoreBoardInfo : MonoBehaviour {
 	{
 		for( int i = 0 ; i < 2 ; ++i )
 		{
-			int _val = GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
+			int _teamIndex = GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
 			
 			//----------------------------------------------------
 			// 팀정보
-			TeamInfo info = GameManager.MatchManager.GetInstance().Match_Get_Team( _val );
+			TeamInfo info = GameManager.MatchManager.GetInstance().Match_Get_Team( _teamIndex );
 
 			resultScore[i * 3 + 1].text = info.Get_RecordHIT( 1 ).ToString();
 			// This sets errors in the third total, while setScoreBoard writes walks plus
