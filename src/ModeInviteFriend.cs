@@ -272,7 +272,7 @@ public class ModeInviteFriend : MonoBehaviour
 		}
 	}
 
-	public void CallBackFriendBtn(GameObject obj)
+	public void CallBackFriendBtn(GameObject rowObject)
 	{
 		float fTouchPos = 0f;
 		// The card is picked by which half of the screen was touched, so this needs an active
@@ -281,7 +281,7 @@ public class ModeInviteFriend : MonoBehaviour
 
 		// The row number is read from the object name "clip_NNNN" that the scroll setup assigns,
 		// i.e. the four digits after the prefix.
-		int nSelectIndex = int.Parse(obj.name.Substring(5, 4));
+		int nSelectIndex = int.Parse(rowObject.name.Substring(5, 4));
 
 		//	Left, Right Index
 		int nBoxIndex = Screen.width / 2 > fTouchPos ? 0 : 1;

@@ -145,15 +145,15 @@ namespace Network_Web
 		}
 
 		/// <summary>{"rank":..,"channelUserId":..,"nickName":..,"profileUrl":..,"score":..,"ticketPresentRejectFlag":true|false}</summary>
-		private FenreToData.MARBLE_SCOREUSER_DATA ReadUser(JSonUnityObject obj)
+		private FenreToData.MARBLE_SCOREUSER_DATA ReadUser(JSonUnityObject userJson)
 		{
 			FenreToData.MARBLE_SCOREUSER_DATA user = new FenreToData.MARBLE_SCOREUSER_DATA();
-			user.rankindex = int.Parse(obj.GetValueWithKey("rank"));
-			user.channelUserId = obj.GetValueWithKey("channelUserId");
-			user.nickName = obj.GetValueWithKey("nickName");
-			user.profileUrl = obj.GetValueWithKey("profileUrl");
-			user.score = long.Parse(obj.GetValueWithKey("score"));
-			user.ticketPresentRejectFlag = obj.GetValueWithKey("ticketPresentRejectFlag") == "true";
+			user.rankindex = int.Parse(userJson.GetValueWithKey("rank"));
+			user.channelUserId = userJson.GetValueWithKey("channelUserId");
+			user.nickName = userJson.GetValueWithKey("nickName");
+			user.profileUrl = userJson.GetValueWithKey("profileUrl");
+			user.score = long.Parse(userJson.GetValueWithKey("score"));
+			user.ticketPresentRejectFlag = userJson.GetValueWithKey("ticketPresentRejectFlag") == "true";
 			return user;
 		}
 	}
