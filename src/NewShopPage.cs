@@ -630,7 +630,7 @@ public class NewShopPage : MonoBehaviour
 				m_nPreeBuyTime[k] = (int)(Time.time - Net_Data.GetInstance().m_PreeBuyData[k].PreeBuyActionTime);
 				m_nPreeBuyTime[k] = (int)Net_Data.GetInstance().m_PreeBuyData[k].PreeBuyStartTime - m_nPreeBuyTime[k];
 
-				if( m_nLowTab == 0 ) {
+				if( m_nLowTab == (int)L_TAB.SCOUT_N ) {
 					if( Data_Base.CardShopData.GetInstance().m_stCardShop.stGoodsPlayer[m_nSelect[(int)M_TAB.SCOUT]].nIdx == Net_Data.GetInstance().m_PreeBuyData[k].PreeBuyIndex ) {
 						bCheckIndex = true;
 					}
@@ -677,7 +677,7 @@ public class NewShopPage : MonoBehaviour
 
 			// No offer had expired this frame, so the free-offer bars are hidden on the normal
 			// scout tab.
-			if( m_nLowTab == 0 ) {
+			if( m_nLowTab == (int)L_TAB.SCOUT_N ) {
 				if( !bTimeCheck ) {
 					m_PreeBuyOpen[0].SetActive(false);
 					m_PreeBuyOpen[1].SetActive(false);

@@ -310,7 +310,7 @@ public class NicNameChange : MonoBehaviour {
 			// The popup is removed by the same nKey that was parsed from the object name in Start.
 			PopupBox.GetInstance().DeletePopup(nKey);
 			if(ViewManager.GetInstance().m_eViewMode == eMANU.SHOP) {
-				if(NewShopPage.GetInstance().m_nMiddleTab != 0) {
+				if(NewShopPage.GetInstance().m_nMiddleTab != (int)NewShopPage.M_TAB.SCOUT) {
 					NewShopPage.GetInstance().WebViewEnable(0);
 				}
 			}
