@@ -358,7 +358,7 @@ public class MainMenu : MonoBehaviour
                 SetMainLobbyCameraFlag(true);
                 Invoke("CreateTeam", 1.5f);
             }
-            else if (MenuDirector.GetInstance().m_nResultMode == 0)
+            else if (MenuDirector.GetInstance().m_nResultMode == (int)EnumList.RESULTSTATS.BACK)
             {
                 SetMainLobbyCameraFlag(true);
                 UIManager.ViewManager.GetInstance().ChangeView(UIManager.eMANU.LOBBY);;
@@ -419,7 +419,7 @@ public class MainMenu : MonoBehaviour
 
             // Follow-up prompts only after returning from a result; the review prompt takes
             // priority for this visit.
-            if(MenuDirector.GetInstance().m_nResultMode != 0)
+            if(MenuDirector.GetInstance().m_nResultMode != (int)EnumList.RESULTSTATS.BACK)
             {
                 MenuDirector.GetInstance().m_nResultCount ++;
                 // The offer list is requested only from the third result return onward and when an

@@ -148,7 +148,7 @@ public class Menu_RankingCheck {
 
 							// Result mode 0 gets no popup and leaves the ranking change flag
 							// untouched.
-							if( Director.MenuDirector.GetInstance().m_nResultMode != 0) {
+							if( Director.MenuDirector.GetInstance().m_nResultMode != (int)EnumList.RESULTSTATS.BACK) {
 										
 								// The animated popup is skipped while a tutorial box is shown or
 								// when the flag is off; the page is refreshed directly instead.
