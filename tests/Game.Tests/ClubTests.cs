@@ -68,7 +68,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnUpgradedFacilitysCardShowsItsNewLevel()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Transform card = null;
 				Player.NoExceptions(() => {
@@ -90,7 +90,7 @@ namespace Game.Tests
 		[Fact]
 		public void ADonationOfBatsSocialPointsOrGoldSendsTheAmountPickedAndShowsTheClubsPoints()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				// The donation choice's pick (bats, social points, gold), the amount row picked, what it sends.
 				int[][] donations = { new[] { 0, 2, 1, 0, 15 }, new[] { 3, 1, 4, 4, 50 }, new[] { 4, 3, 5, 5, 10000 } };

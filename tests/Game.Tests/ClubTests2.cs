@@ -17,7 +17,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheEquipmentDonationSwitchesItsTabsAndItsCloseButtonLeavesIt()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("ClubButton");
@@ -52,7 +52,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheDonationPopupsCountTheDonationsAndADonationMovesThem()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("ClubButton");

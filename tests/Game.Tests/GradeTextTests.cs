@@ -63,7 +63,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheCustomGearPopupNamesItsFiveParts()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				EquipCustom popup = null;
 				Player.NoExceptions(() => {

@@ -18,7 +18,7 @@ namespace Game.Tests
 		const string Equip = "0.EquipPage/";
 
 		/// <summary>The lobby's team button, then the team page's item button: the inventory.</summary>
-		static HaveItemPage OpenItems(CardTests3.Lobby lobby)
+		static HaveItemPage OpenItems(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 			lobby.Tap("TeamManagerment(Clone)/btnItem");
@@ -30,7 +30,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheInventorysTabsShowTheirItemsAndTheSellPopupSellsTheCountItsArrowsSet()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				HaveItemPage page = null;
@@ -87,7 +87,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheInventorysUseChangeAndEquipmentButtons()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenItems(lobby);
@@ -110,14 +110,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>The replies' account owning ten of gear 1 (5001, 5011-5019).</summary>
-		static CardTests3.Lobby GearLobby()
+		static CardTapTests.Lobby GearLobby()
 		{
-			return new CardTests3.Lobby(json => json["item/accountgearinfo"]["equip_list"] = LitJson.JsonMapper.ToObject(
+			return new CardTapTests.Lobby(json => json["item/accountgearinfo"]["equip_list"] = LitJson.JsonMapper.ToObject(
 				"[[5001,1,1],[5011,1,1],[5012,1,1],[5013,1,1],[5014,1,1],[5015,1,1],[5016,1,1],[5017,1,1],[5018,1,1],[5019,1,1]]"));
 		}
 
 		/// <summary>The inventory's equipment button, then the line-up's first batter picked twice: the equipment page on him.</summary>
-		static EquipPage_new OpenEquip(CardTests3.Lobby lobby)
+		static EquipPage_new OpenEquip(CardTapTests.Lobby lobby)
 		{
 			OpenItems(lobby);
 			lobby.Tap(Items + "btnEquip");
@@ -129,14 +129,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>The gear list's first card picked, then the select button: into the open tab's slots.</summary>
-		static void PutFirstGear(CardTests3.Lobby lobby)
+		static void PutFirstGear(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap(Equip + "m_ItemScroll/Grid/0/Equip_Card0");
 			lobby.Tap(Equip + "btnEquipSelect");
 		}
 
 		/// <summary>The confirm popup's price button, the request it sends, then the effect's end and its close button.</summary>
-		static LitJson.JsonData Confirm(CardTests3.Lobby lobby, EnumList.eWEBCOMM eType)
+		static LitJson.JsonData Confirm(CardTapTests.Lobby lobby, EnumList.eWEBCOMM eType)
 		{
 			lobby.Tap(Equip + "m_Popup/m_PopBtn1/1");
 			LitJson.JsonData body = lobby.Sent(eType);
@@ -149,7 +149,7 @@ namespace Game.Tests
 		[Fact]
 		public void GearIsWornFromTheListAndTheUnequipButtonTakesItOff()
 		{
-			using (CardTests3.Lobby lobby = GearLobby())
+			using (CardTapTests.Lobby lobby = GearLobby())
 			{
 				LitJson.JsonData wear = null, unequip = null;
 				EquipPage_new page = null;
@@ -180,7 +180,7 @@ namespace Game.Tests
 		[Fact]
 		public void SixGearGradeUpIntoTheNextGradesGear()
 		{
-			using (CardTests3.Lobby lobby = GearLobby())
+			using (CardTapTests.Lobby lobby = GearLobby())
 			{
 				LitJson.JsonData body = null;
 				EquipPage_new page = null;
@@ -215,7 +215,7 @@ namespace Game.Tests
 		[Fact]
 		public void ThreeGearEvolveIntoTheNextGear()
 		{
-			using (CardTests3.Lobby lobby = GearLobby())
+			using (CardTapTests.Lobby lobby = GearLobby())
 			{
 				LitJson.JsonData body = null;
 				EquipPage_new page = null;
@@ -244,7 +244,7 @@ namespace Game.Tests
 		[Fact]
 		public void AGearIsTradedWithTheOptionsItsListsPickThenTheShopButtonOpensTheGearShop()
 		{
-			using (CardTests3.Lobby lobby = GearLobby())
+			using (CardTapTests.Lobby lobby = GearLobby())
 			{
 				LitJson.JsonData body = null;
 				EquipPage_new page = null;
@@ -276,7 +276,7 @@ namespace Game.Tests
 		[Fact]
 		public void ACustomGearOfAPartIsUsedWithTheTeamAndPartItsPopupPicks()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {

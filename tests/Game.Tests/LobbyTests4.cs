@@ -21,7 +21,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRankingsTopAndMyRankButtonsScrollTheLeagueAndFriendListsToTheTopAndToThePlayersRow()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => {
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby(json => {
 				json["rank/leagueinfo"]["league_list"] = EightRows();
 				json["rank/leagueinfo"]["league_friend_list"] = EightRows();
 			}))
@@ -48,7 +48,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRankingsRewardButtonShowsTheRewardListAndItsCloseMovesItAway()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				GameObject popup = null;
 				Player.NoExceptions(() => {
@@ -69,7 +69,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRecordRanksSortButtonsSelectTheirColumns()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 				SocialTests4.ToTheRecordRanks(lobby, () => {
 					RecordRank page = Object.FindObjectOfType<RecordRank>();
 					Player.NoExceptions(() => {
@@ -86,7 +86,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRecordRanksScoutButtonOpensTheShopAndItsShopButtonTheTeam()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
 					lobby.Tap("RecordRank(Clone)/btnScout");
@@ -94,7 +94,7 @@ namespace Game.Tests
 					Assert.True(Player.RunUntil(() => GameObject.Find("NewShopPage(Clone)") != null && !Player.Locked, 5f), "no shop");
 				}));
 			}
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
 					lobby.Tap("RecordRank(Clone)/btnShop");
@@ -107,7 +107,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTeamPagesPowerBadgeOpensTheTeamPowerBoxThatClosesAndItsGraphButtonTogglesTheGraph()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
@@ -130,7 +130,7 @@ namespace Game.Tests
 		public void TheScoutButtonsOfTheLobbyAndTheTeamPageOpenTheShopsScoutAndTheTeamPagesShopButtonTheShop()
 		{
 			foreach (string button in new[] { "MainLobbyPage(Clone)/btnScout", "TeamManagerment(Clone)/btnScout", "TeamManagerment(Clone)/btnShop" })
-				using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+				using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 				{
 					Player.NoExceptions(() => {
 						if (button.StartsWith("Team"))
@@ -147,7 +147,7 @@ namespace Game.Tests
 		[Fact]
 		public void AMixSlotsCardTakenBackByATapLeavesTheSlotAndTheMixPagesShopButtonOpensTheShop()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnMix");
@@ -168,7 +168,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheItemPagesShopButtonOpensTheShopWhoseReturnComesBackToTheItems()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnItem");
@@ -185,7 +185,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSetDeckSearchsColumnButtonsSortByTheirColumnEachWayInTurn()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				SetdeckInfo info = null;
 				Player.NoExceptions(() => {
@@ -204,7 +204,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>A tap on a page's sort list (its sound, as the list opens), then on its choice.</summary>
-		static void ChooseSort(CardTests3.Lobby lobby, string list, string choice)
+		static void ChooseSort(CardTapTests.Lobby lobby, string list, string choice)
 		{
 			Sound_Control sound = Sound_Control.GetInstance();
 			foreach (AudioSource source in sound.audio_effect)
@@ -232,7 +232,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTeamPagesSortListSortsTheOwnedCardsByTheChoice()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
@@ -246,7 +246,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMixPagesSortListSortsTheOwnedCardsByTheChoice()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnMix");
@@ -261,7 +261,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheUpgradesPlayerPickAndItsEnchantPopupSortTheirCardsByTheChoice()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnLevelUp");
@@ -282,7 +282,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheVersusSeasonsInningAndFullCountListsSoundAsTheyOpen()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnModeVS");
 					lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalVS");
@@ -295,7 +295,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheClubCardDonationsSortListSortsTheCardsOnOfferByTheChoice()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("ClubButton");
@@ -315,13 +315,13 @@ namespace Game.Tests
 		const string Equip = "0.EquipPage/";
 
 		/// <summary>The replies' account owning ten of gear 1; the equipment page from the inventory on the line-up's first batter.</summary>
-		static CardTests3.Lobby GearLobby()
+		static CardTapTests.Lobby GearLobby()
 		{
-			return new CardTests3.Lobby(json => json["item/accountgearinfo"]["equip_list"] = LitJson.JsonMapper.ToObject(
+			return new CardTapTests.Lobby(json => json["item/accountgearinfo"]["equip_list"] = LitJson.JsonMapper.ToObject(
 				"[[5001,1,1],[5011,1,1],[5012,1,1],[5013,1,1],[5014,1,1],[5015,1,1],[5016,1,1],[5017,1,1],[5018,1,1],[5019,1,1]]"));
 		}
 
-		static EquipPage_new OpenEquip(CardTests3.Lobby lobby)
+		static EquipPage_new OpenEquip(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 			lobby.Tap("TeamManagerment(Clone)/btnItem");
@@ -337,7 +337,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheEquipmentPagesPartFilterSortListAndSellButtonWorkOnTheGearList()
 		{
-			using (CardTests3.Lobby lobby = GearLobby())
+			using (CardTapTests.Lobby lobby = GearLobby())
 			{
 				EquipPage_new page = null;
 				LitJson.JsonData sell = null;
@@ -367,7 +367,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheGearGradeUpsEffectIsSkippedToItsEndByItsSkipButton()
 		{
-			using (CardTests3.Lobby lobby = GearLobby())
+			using (CardTapTests.Lobby lobby = GearLobby())
 			{
 				EquipPage_new page = null;
 				Player.NoExceptions(() => {
@@ -397,7 +397,7 @@ namespace Game.Tests
 		public void TheEnchantPopupsEquipmentTabFiltersSortsAndSellsTheGear()
 		{
 			// (the equipment tab shown by the server's UI setting new_equip2)
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => {
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby(json => {
 				json["item/accountgearinfo"]["equip_list"] = LitJson.JsonMapper.ToObject("[[5001,1,1],[5011,1,1],[5012,1,1]]");
 				json["login"]["ui_concept"][8] = 1;
 			}))
@@ -430,7 +430,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheUpgradesPlayerPicksShopButtonClosesThePickAndOpensTheShop()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnLevelUp");

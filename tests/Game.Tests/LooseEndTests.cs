@@ -60,7 +60,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBooksSortPopupPicksTheYearByTapsAndItsTeamTabListsThatSeasonsTeams()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				BookPage page = null;
 				Player.NoExceptions(() => {

@@ -18,7 +18,7 @@ namespace Game.Tests
 		[Fact]
 		public void ADailyMissionDoneByBuyingAPackIsClaimedOnTheMissionPageWhichStaysShown()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
 				LitJson.JsonData sent = null;
@@ -39,7 +39,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheAchievementDoneByBuyingAPackIsClaimedAndThePageShowsTheNext()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
 				LitJson.JsonData sent = null;
@@ -64,7 +64,7 @@ namespace Game.Tests
 		{
 			// Back in the lobby after a homerun game (its mode stays, no match loaded), the pack's notices of
 			// the missions it completes close one after the other.
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				EnumList.GAMEMODE eMode = Director.MenuDirector.GetInstance().m_nGameMode;
 				Director.MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.HOMERUNBATTLE;
@@ -82,7 +82,7 @@ namespace Game.Tests
 		[Fact]
 		public void ANewUsersFirstMissionDoneByBuyingAPackIsClaimedFromTheTopFramesIconAndTheNextStarts()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
 				LitJson.JsonData sent = null;

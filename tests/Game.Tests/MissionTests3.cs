@@ -11,7 +11,7 @@ namespace Game.Tests
 		[Fact]
 		public void AWeeklyMissionDoneByAThreeCardPackStaysDoneAfterTheDailyIsClaimed()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				// (three cards: three saves sent in one frame, weekly mission 11 at 1, 2 and 3 of 3)
 				ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);

@@ -41,10 +41,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheEnchantPopupsShopButtonOpensTheShopAndClosesThePopup()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
-					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					CardTapTests.OpenUpgrade(lobby, "btnLevelUp");
 					lobby.Tap("m_PlayerShopBtn");
 					Player.Answered();
 					StartupScene.Frames(3);
@@ -56,10 +56,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheEnchantPopupsInfoTabShowsItsScoutBoxByItsButton()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
-					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					CardTapTests.OpenUpgrade(lobby, "btnLevelUp");
 					lobby.Tap("m_TabButton4/4");
 					Assert.NotNull(GameObject.Find("m_TabPanel4"));
 					lobby.Tap("m_Normal_MerBtn");

@@ -17,11 +17,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheScoutBoxHiresTheCardWithItsItemAndClosesOnItsYes()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => json["login"]["item_info"].Add(LitJson.JsonMapper.ToObject("[1, 2008, 4, 2, 0]"))))
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby(json => json["login"]["item_info"].Add(LitJson.JsonMapper.ToObject("[1, 2008, 4, 2, 0]"))))
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
-					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					CardTapTests.OpenUpgrade(lobby, "btnLevelUp");
 					lobby.Tap("m_TabButton4/4");
 					lobby.Tap("m_Normal_MerBtn");
 					lobby.Tap("m_SPRITE/btnClose");

@@ -16,7 +16,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTopBarsVipPopupSwitchesItsInfoTabsAndClosesOnItsCloseButton()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				PopupBox_VIP popup = null;
 				bool[] opened = null, shop = null, classes = null;
@@ -41,7 +41,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheFirstVipPopupsDirectButtonTurnsItIntoTheInfoTab()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				ST_VIP_DATA vip = UserInfo.GetInstance().m_stUserInfo.stUseVip;
 				try
@@ -72,7 +72,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheGradeRewardsTabsShowTheirListsAndItsCloseButtonClosesIt()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				User_GradeRewardPopup popup = null;
 				Player.NoExceptions(() => {
@@ -92,7 +92,7 @@ namespace Game.Tests
 		const string Items = "HaveItemPage(Clone)/";
 
 		// The inventory by the team page's item button, item 161 picked in it and its use tapped: the team pick's popup.
-		static CustomPoup UseItem161(CardTests3.Lobby lobby)
+		static CustomPoup UseItem161(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 			lobby.Tap("TeamManagerment(Clone)/btnItem");
@@ -108,7 +108,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTeamPickOfItem161IsCancelledAndThenConfirmedWithTheItem()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
@@ -133,7 +133,7 @@ namespace Game.Tests
 		[Fact]
 		public void ATeamTappedInItem161sListIsCentredNamedAndSentWithTheItem()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				string name = null;
@@ -197,7 +197,7 @@ namespace Game.Tests
 					Assert.True(Player.RunUntil(() => GameObject.Find("Mix_formula(Clone)") != null));
 					StartupScene.Frames(3);
 					// The first formula bought, then composed.
-					CardTests8.BuyAndCompose(server, 0);
+					ShippedFormulaTests.BuyAndCompose(server, 0);
 					Player.Tap("Frame_Top/btnReturn");
 					Assert.True(Player.RunUntil(() => GameObject.Find("MainLobbyPage(Clone)") != null && !Player.Locked));
 				});
@@ -313,7 +313,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFinishedMissionsNoticeShowsItsNameAndDescription()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				MissionPopup notice = null;
 				PlayerData.GetInstance().m_MissionPopupDic.Clear();

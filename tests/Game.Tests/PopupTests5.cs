@@ -19,7 +19,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheQuickMenusEquipmentUpgradeNoticeAndHomePageButtonsOpenTheirPages()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				GameObject mask = null;
 				Player.NoExceptions(() => {
@@ -57,7 +57,7 @@ namespace Game.Tests
 		}
 
 		// The lobby's club button, then the club house's member tab with its rows drawn.
-		static void MemberTab(CardTests3.Lobby lobby)
+		static void MemberTab(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("ClubButton");
 			Assert.True(Player.RunUntil(() => GameObject.Find("1.User") != null && !Player.Locked, 3f));
@@ -72,7 +72,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheClubMemoPopupSendsTheMemoTypedWithItsCheckAndCloses()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
@@ -104,7 +104,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheClubRankPopupSendsTheMembersRankCheckedAndCloses()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
@@ -131,7 +131,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheClubHousesTablesCloseOnTheirCloseButtons()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("ClubButton");
@@ -159,7 +159,7 @@ namespace Game.Tests
 		[Fact]
 		public void AListedClubsInformationShowsItsTitlesAndCloses()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => json["club/info"]["is_join"] = 0))
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby(json => json["club/info"]["is_join"] = 0))
 			{
 				ClubInfoPopup popup = null;
 				Player.NoExceptions(() => {
@@ -182,7 +182,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheGearEffectSkipsClosesAndOpensTheEquipmentPage()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnShop");
@@ -217,7 +217,7 @@ namespace Game.Tests
 		public void TheChatNoticesImagesOpenTheGearAndCardInformationThatExitCloses()
 		{
 			// (the tables the login loads, the gear's and the cards')
-			using (new CardTests3.Lobby()) { }
+			using (new CardTapTests.Lobby()) { }
 			int gear = Database.GetInstance().m_stEquipItemInfo.Keys.First();
 			using (ChatTests.ChatRoom room = new ChatTests.ChatRoom(0))
 			{
@@ -250,7 +250,7 @@ namespace Game.Tests
 		[Fact]
 		public void ThePotentialBoxsItemButtonSendsThePotentialItem()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => json["login"]["item_info"].Add(LitJson.JsonMapper.ToObject("[1, 2009, 2, 1, 0]"))))
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby(json => json["login"]["item_info"].Add(LitJson.JsonMapper.ToObject("[1, 2009, 2, 1, 0]"))))
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
@@ -272,7 +272,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheErrorPopupsCloseButtonClosesItWithNo()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				int answer = -1;
 				Player.NoExceptions(() => {
@@ -295,7 +295,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBoastPopupsTeamPowerBoxAndBoastButtons()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				// (the sign-in's answers go to the game's delegate, as the download scene sets it)
 				SeldeTraAccount.SeldeTraAccountListener.GetInstance().SetEventDelegate(Util.Utility.GetInstance().KakaoCallbackDelegate);
@@ -322,7 +322,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBoastToFriendsOpensWithNoMessengerFriendAndItsBoastClosesIt()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Net_Data.GetInstance().m_stLeagueInfo.stLeagueFriendList.Clear();
 				Player.NoExceptions(() => {
@@ -337,7 +337,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheCardPacksTeamButtonOpensTheTeamPage()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("btnShop");
@@ -428,7 +428,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheGradeUpRetryPopupKeepsTheCardPicked()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => {
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby(json => {
 				json["login"]["cardGradeUpRetryInfo"] = LitJson.JsonMapper.ToObject("[5001, 200002, 200001, 0]");
 				json["login"]["cardGradeUpRetryCostInfo"] = LitJson.JsonMapper.ToObject("[0, 1, 1000, 2000]");
 			}))

@@ -10,7 +10,7 @@ namespace Game.Tests
 		[Fact]
 		public void ASetDecksTapShowsItsCoverWhoseCloseHidesIt()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				SetdeckInfo popup = null;
 				Player.NoExceptions(() => {

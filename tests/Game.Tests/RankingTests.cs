@@ -12,7 +12,7 @@ namespace Game.Tests
 	public class RankingTests
 	{
 		/// <summary>The lobby's versus season, then its ranking button: the ranking page over it.</summary>
-		static void OpenVsRanking(CardTests3.Lobby lobby)
+		static void OpenVsRanking(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("MainLobbyPage(Clone)/btnModeVS");
 			lobby.Tap("MainLobbyPage(Clone)/btnInnerNormalVS");
@@ -24,7 +24,7 @@ namespace Game.Tests
 		[Fact]
 		public void ARankedPlayerOpensFromTheVersusSeasonsRankingAndItsReturnLeaves()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				// (a player who has not opened the card battle since he signed in: its basic info not read yet)
 				Net_Data.GetInstance().m_CBRandomItemList.Clear();
@@ -48,7 +48,7 @@ namespace Game.Tests
 			}
 		}
 		/// <summary>The lobby's card battle button: its ranking page, answered.</summary>
-		static void OpenCardBattleRanking(CardTests3.Lobby lobby)
+		static void OpenCardBattleRanking(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
 			lobby.Tap("MainLobbyPage(Clone)/btnInnerBattleSingle");
@@ -58,7 +58,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheHistoryTabListsTheBattlesAndItsButtonsSwitchAttackAndDefence()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Transform row = null;
 				Player.NoExceptions(() => {
@@ -82,7 +82,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheLeagueInfoTabAndItsButtonShowTheLeagueInfo()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenCardBattleRanking(lobby);
@@ -102,7 +102,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheCardBattlesRankButtonOpensTheRankingOverTheLobby()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenCardBattleRanking(lobby);
@@ -120,7 +120,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheVersusSeasonsTeamCompareSwitchesItsTabsAndClosesByItsButton()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnModeVS");

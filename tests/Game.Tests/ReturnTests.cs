@@ -11,7 +11,7 @@ namespace Game.Tests
 	/// </summary>
 	public class ReturnTests
 	{
-		static void Back(CardTests3.Lobby lobby, string button)
+		static void Back(CardTapTests.Lobby lobby, string button)
 		{
 			Player.NoExceptions(() => {
 				lobby.Tap(button);
@@ -25,7 +25,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheClubHouseReturnsToTheLobbyByTheTopFramesReturn()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/ClubButton");
@@ -41,7 +41,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheClubListClosesToTheLobby()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				// (a player in no club: the club button opens the club list)
 				lobby.Server.Answer(EnumList.eWEBCOMM.CLUB_INFO, "\"make_user_grade\":0,\"make_money_type\":0,\"make_money\":100,\"is_join\":0,\"club_list\":[],\"join_list\":[]");
@@ -57,7 +57,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRecordRanksReturnButtonLeavesThem()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 				SocialTests4.ToTheRecordRanks(lobby, () => {
 					Back(lobby, "RecordRank(Clone)/btnReturn");
 					Assert.Null(GameObject.Find("RecordRank(Clone)"));
@@ -67,7 +67,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSingleSeasonsReturnButtonLeavesIt()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
@@ -82,7 +82,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRankingPageReturnsByTheTopFramesReturn()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnModeSingle");
@@ -97,7 +97,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBattleSeasonReturnsByTheTopFramesReturn()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnModeVS");
@@ -113,7 +113,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheModeSelectPageOpensFromTheLobbyAndReturnsByTheTopFramesReturn()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => lobby.Tap("MainLobbyPage(Clone)/btnRightMode"));
 				Assert.Equal(eMANU.MODESELECT2, ViewManager.GetInstance().m_eViewMode);

@@ -10,7 +10,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSeasonPageListsTheTeamsGamesWithThePlayedOnesScoreAndResult()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				// The shipped season (six days, difficulty 0) with its first game played: the team (2) won
 				// 5:3 away at team 3 (the first day's pairing 2-3: side 0 away), as a game's save records it.

@@ -118,7 +118,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheDifficultyPicksBackLeavesTheSeasonPageForTheModeSelect()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				TeamLeagueData league = TeamLeagueData.GetInstance();
 				int nState = league.m_stTeamLeagueData.nState;

@@ -22,7 +22,7 @@ namespace Game.Tests
 				data.m_staSingleItemName[i] = null;
 				data.m_staSingleItemPrice[i] = 0;
 			}
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				try
 				{

@@ -74,7 +74,7 @@ namespace Game.Tests
 		public void ATenCardPackBoughtOnTheScoutTabShowsEachCardAndClosesOnTheNewCount()
 		{
 			// (the account of the stand-in's replies, its 33 cards, as the pack's cards come from the shipped card table)
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				WebServer server = lobby.Server;
 				LitJson.JsonData sent = null;

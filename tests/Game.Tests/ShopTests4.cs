@@ -52,7 +52,7 @@ namespace Game.Tests
 		[Fact]
 		public void TodaysPlayerBoughtFromTheLobbyIsNotSoldAgainByTheShopThatDay()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				WebServer server = lobby.Server;
 				Player.NoExceptions(() => {
@@ -163,7 +163,7 @@ namespace Game.Tests
 		public void TheScoutTabWithoutTheSpecialScoutShowsOnlyTheNormalPanel()
 		{
 			// (the replies' pm_buy_active 0: no special scout tab)
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnShop");

@@ -48,7 +48,7 @@ namespace Game.Tests
 		[InlineData("CardBuyButton2", 5)]
 		public void APackOfThreeOrFiveRevealsEachOfItsCardsAndClosesOnTheOwnedCountUpByThem(string button, int nCards)
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData sent = BuyPack(lobby.Server, button, false);
 				Assert.Equal(nCards == 3 ? 2 : 3, (int)sent["bundle"]);
@@ -101,7 +101,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheItemTabListsItsSlotRowsAndTheGearSlotDraggedIntoViewIsBought()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData sent = null;
 				Player.NoExceptions(() => {
@@ -129,7 +129,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheItemTabsFirstGoodIsBoughtByItsBundleButton()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData sent = null;
 				Data_Base.UserInfo user = Data_Base.UserInfo.GetInstance();

@@ -16,7 +16,7 @@ namespace Game.Tests
 		{
 			// (no scout list read yet this session)
 			Net_Data.GetInstance().m_nScoutActive = 0;
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnShop");

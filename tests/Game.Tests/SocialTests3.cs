@@ -238,7 +238,7 @@ namespace Game.Tests
 		public void TheRecordRanksTabsSwitch()
 		{
 			// (the season's goal popup opened by its reply, whose goal prices it reads, not by hand on what an earlier test left)
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
 					Assert.NotNull(GameObject.Find("m_TabPanel1"));
 					Tap("m_TabButton/3");
@@ -268,7 +268,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSetDeckPopupsCloseButtonClosesIt()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 				Player.NoExceptions(() => {
 					for (int i = 0; i < 2; i++) {
 						lobby.Tap("MainLobbyPage(Clone)/btnSetDeck");

@@ -17,7 +17,7 @@ namespace Game.Tests
 		/// <summary>The lobby with its chat manager on a chat server of the test's own, logged in to its room.</summary>
 		sealed class ChatLobby : IDisposable
 		{
-			public readonly CardTests3.Lobby Lobby = new CardTests3.Lobby();
+			public readonly CardTapTests.Lobby Lobby = new CardTapTests.Lobby();
 			public readonly Battle Battle = new Battle();
 			readonly GameObject m_Chat;
 
@@ -94,7 +94,7 @@ namespace Game.Tests
 		[Fact]
 		public void ARankedPlayersLineUpButtonShowsHisLineUpBesideMine()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Transform compare = null;
 				Player.NoExceptions(() => {
@@ -121,7 +121,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheFriendSearchFindsAPlayerByNicknameAndAsksHim()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				lobby.Server.Answer(EnumList.eWEBCOMM.FRIEND_GAMESEARCH, "\"account_idx\":404,\"nickname\":\"Yoon\"");
 				LitJson.JsonData search = null;
@@ -149,7 +149,7 @@ namespace Game.Tests
 		/// The single season's schedule from the lobby, its goal entry (the goals asked for) and their record button: the
 		/// record ranks, on a new account's goal whatever an earlier test left; then the step, and the goal put back.
 		/// </summary>
-		internal static void ToTheRecordRanks(CardTests3.Lobby lobby, System.Action then)
+		internal static void ToTheRecordRanks(CardTapTests.Lobby lobby, System.Action then)
 		{
 			Data_Base.TeamLeagueData league = Data_Base.TeamLeagueData.GetInstance();
 			Data_Base.TeamLeagueData.ST_MIDDLEPURPOSE goal = league.m_stTeamLeagueData.stMiddlePurpose;
@@ -182,7 +182,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSchedulesGoalEntryOpensTheGoalsAndTheirRecordButtonTheRecordRanks()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 				ToTheRecordRanks(lobby, () => Assert.Equal(UIManager.eMANU.RECORDRANK, UIManager.ViewManager.GetInstance().m_eViewMode));
 		}
 	}

@@ -10,13 +10,13 @@ namespace Game.Tests
 	public class SocialTests5
 	{
 		// The lobby's quick menu button opens the friends page.
-		static void OpenFriends(CardTests3.Lobby lobby)
+		static void OpenFriends(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("m_QuickMenuPopup/btnQuickMenu0");
 			Assert.True(Player.RunUntil(() => GameObject.Find("0.FriendManagePage") != null && !Player.Locked, 5f));
 		}
 
-		static int Count(CardTests3.Lobby lobby, EnumList.eWEBCOMM eType)
+		static int Count(CardTapTests.Lobby lobby, EnumList.eWEBCOMM eType)
 		{
 			return lobby.Server.Requests.Count(r => r.Key == WebServer.PathOf(eType));
 		}
@@ -24,7 +24,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFriendsStadiumVisitRewardIsTakenOnceAndItsButtonGoes()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenFriends(lobby);
@@ -53,7 +53,7 @@ namespace Game.Tests
 		[Fact]
 		public void ASocialPointSentShowsItsSummaryWhoseOkTellsTheSuccess()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenFriends(lobby);
@@ -71,7 +71,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRequestTabsClearAllTurnsDownEveryRequestAndTheInviteButtonWantsAContact()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenFriends(lobby);
@@ -93,7 +93,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSeasonVersusPagesInvitePopupCloses()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				GameObject popup = null;
 				Player.NoExceptions(() => {

@@ -13,7 +13,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSendToAllSummarysOkClosesItOnceTheBatchEnded()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				try
 				{
@@ -46,7 +46,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFriendInvitedFromTheInviteTabIsMarkedInvitedWhenThePageOpensAgain()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				SeldeTraAccount.SeldeTraAccountManager account = SeldeTraAccount.SeldeTraAccountManager.GetInstance();
 				try
@@ -97,7 +97,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheTeamPagesBoastButtonOpensTheBoastPopup()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");

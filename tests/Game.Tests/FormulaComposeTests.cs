@@ -7,7 +7,7 @@ namespace Game.Tests
 	/// <summary>
 	/// The formula page's held count after a compose, and an ingredient's lock, by taps from the quick menu.
 	/// </summary>
-	public class CardTests11
+	public class FormulaComposeTests
 	{
 		[Fact]
 		public void TheFormulaPageNoLongerCountsAFormulaOnceItIsComposed()
@@ -21,7 +21,7 @@ namespace Game.Tests
 					Assert.True(Player.RunUntil(() => GameObject.Find("Mix_formula(Clone)") != null));
 					StartupScene.Frames(3);
 					formulas = ScoutMixEffect.GetInstance();
-					CardTests8.BuyAndCompose(server, 0);
+					ShippedFormulaTests.BuyAndCompose(server, 0);
 					// The compose's effect plays out to its result, which is closed.
 					Assert.True(Player.RunUntil(() => Object.FindObjectsOfType<UILabel>().Any(l => l.text.StartsWith("mix_text4"))));
 					Player.Tap("btn_yes");

@@ -12,7 +12,7 @@ namespace Game.Tests
 	/// line-up, set deck and legend info, mix and item) and the card mix page's tabs, auto add and
 	/// item boxes, by taps from the lobby on the server stand-in's account.
 	/// </summary>
-	public class CardTests5
+	public class TeamPageTests
 	{
 		const string Team = "TeamManagerment(Clone)/";
 
@@ -24,7 +24,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The lobby's team button: the team page.</summary>
-		static void OpenTeam(CardTests3.Lobby lobby)
+		static void OpenTeam(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("MainLobbyPage(Clone)/btnChangePlayer");
 			Assert.NotNull(GameObject.Find("TeamManagerment(Clone)"));
@@ -33,7 +33,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheLockButtonLocksTheSelectedCardAndASecondTapUnlocksIt()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData locked = null, unlocked = null;
 				Player.NoExceptions(() => {
@@ -57,7 +57,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheOrderButtonSwapsTwoBattersSlotsAndThePositionButtonTheirFieldPositions()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData order = null, position = null;
 				Player.NoExceptions(() => {
@@ -98,7 +98,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheOrderButtonSendsEachSwappedPitcherWithTheRoleOfTheSlotItEnters()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData order = null;
 				Player.NoExceptions(() => {
@@ -122,7 +122,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheAutoLineUpPopupsYesBringsTheBetterOwnedCardIntoTheLineUp()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
@@ -153,7 +153,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheAutoLineUpPopupsYearsAreTheBookYearsWithCardsAndThePickedOneIsKept()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				AutoLineUpPopup popup = null;
 				Player.NoExceptions(() => {
@@ -176,7 +176,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheCardInfoButtonOpensThePickedCardsUpgradePopupOnItsInfoTab()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenTeam(lobby);
@@ -192,7 +192,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMixFormulaButtonAsksForTheFormulasAndOpensTheirPage()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenTeam(lobby);
@@ -207,7 +207,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheLegendAndSetDeckInfoButtonsOpenTheirPopups()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenTeam(lobby);
@@ -228,7 +228,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMixAndItemButtonsOpenTheirPages()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
 					OpenTeam(lobby);
@@ -245,7 +245,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The team page's mix button: the card mix page.</summary>
-		static CardMixPage OpenMix(CardTests3.Lobby lobby)
+		static CardMixPage OpenMix(CardTapTests.Lobby lobby)
 		{
 			OpenTeam(lobby);
 			lobby.Tap(Team + "btnMix");
@@ -257,7 +257,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMixPagesTabsListEachKindOfCardAndAutoAddFillsTheSlotsFromTheOpenOne()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				CardMixPage page = null;
 				Player.NoExceptions(() => {
@@ -284,7 +284,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMixPagesFortuneItemIsBoughtFromItsButtonThenPickedInItsBox()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData buy = null;
 				CardMixPage page = null;
@@ -323,7 +323,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheMixPagesGradeItemBoxPicksAnOwnedGradeItem()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				CardMixPage page = null;
 				Player.NoExceptions(() => {
@@ -362,7 +362,7 @@ namespace Game.Tests
 		public void AnEventBooksPopupShowsItsCardsAndItsRewardButtonClaimsIt()
 		{
 			// One event book, its gold claimable, of the owned batter 200001 and pitcher 100001.
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby(json => json["game/eventplayerbooklist"]["event_book_list"] = LitJson.JsonMapper.ToObject(
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby(json => json["game/eventplayerbooklist"]["event_book_list"] = LitJson.JsonMapper.ToObject(
 				"[[7001,\"Event 1\",\"Event 1 desc\",\"Event 1 sub\",1,2,[0,1,0,0,0,0,0,0,0,0],[200001,100001,0,0,0,0,0,0,0,0],0,1000,1]]")))
 			{
 				LitJson.JsonData body = null;
@@ -399,7 +399,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSetDeckSearchPopupPicksATeamAndItsYearAndTheBackButtonLeavesTheSearch()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				SetdeckInfo info = null;
 				SetdeckSearch search = null;

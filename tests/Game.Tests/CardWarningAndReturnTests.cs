@@ -12,12 +12,12 @@ namespace Game.Tests
 	/// The card jobs whose warning or return stood in their way, and the card battle skill's level-up, by taps on
 	/// the server stand-in's account.
 	/// </summary>
-	public class CardTests7
+	public class CardWarningAndReturnTests
 	{
 		[Fact]
 		public void AMixWithALevelledMaterialGoesOnAfterItsWarningsOk()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
@@ -39,10 +39,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheEnchantsReturnFromTheLobbyLeavesOneSelectPopup()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
-					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					CardTapTests.OpenUpgrade(lobby, "btnLevelUp");
 					Assert.NotNull(Object.FindObjectOfType<CardEnchantPopup>());
 					lobby.Tap("Frame_Top/btnReturn");
 				});

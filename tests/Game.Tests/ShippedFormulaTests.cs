@@ -8,7 +8,7 @@ namespace Game.Tests
 	/// <summary>
 	/// The shipped mix formulas composed by taps from the quick menu.
 	/// </summary>
-	public class CardTests8
+	public class ShippedFormulaTests
 	{
 		/// <summary>On the open formula page: the formula at that place bought, then composed; the materials the compose sent.</summary>
 		internal static string BuyAndCompose(WebServer server, int nFormula)

@@ -6,14 +6,14 @@ namespace Game.Tests
 	/// <summary>
 	/// A card's position and hand label on the team page and in its card info, by taps.
 	/// </summary>
-	public class CardTests9
+	public class CardHandLabelTests
 	{
 		const string Team = "TeamManagerment(Clone)/";
 
 		[Fact]
 		public void ABattersAndAPitchersCardLabelShowTheirHandsText()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				string batter = null, pitcher = null;
 				Player.NoExceptions(() => {

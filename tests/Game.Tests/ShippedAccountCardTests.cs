@@ -10,7 +10,7 @@ namespace Game.Tests
 	/// The card jobs on the server stand-in's account as it ships (fifteen different players in the
 	/// line-up, the card battle's trio owned but not in its slots), from the lobby by taps.
 	/// </summary>
-	public class CardTests4
+	public class ShippedAccountCardTests
 	{
 		static string Label(string path)
 		{
@@ -20,7 +20,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The lobby's card battle button, the ranking's ready button and the room's set-effect mark: the trio popup.</summary>
-		static void OpenTrioPopup(CardTests3.Lobby lobby)
+		static void OpenTrioPopup(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("MainLobbyPage(Clone)/btnInnerBattleSingle");
 			Assert.True(Player.RunUntil(() => GameObject.Find("RankingPage/m_ReadyBtn") != null && !Player.Locked, 10f), "no ranking page");
@@ -32,7 +32,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The trio row's move and its confirm's yes; the body of the request it sends, once answered.</summary>
-		static LitJson.JsonData MoveTrio(CardTests3.Lobby lobby)
+		static LitJson.JsonData MoveTrio(CardTapTests.Lobby lobby)
 		{
 			lobby.Tap("m_trio_popup/m_ItemDraggablePanel2/Grid/0/m_enabled_sprite");
 			UILabel desc = Object.FindObjectsOfType<UILabel>().FirstOrDefault(label => label.text == "Menu_PopupDeckItem_text3");
@@ -47,7 +47,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheShippedTrioMovesIntoItsSlotsAndTheLineUpIsRedrawn()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Menu_PopupDeckItem row = null;
@@ -75,7 +75,7 @@ namespace Game.Tests
 		[Fact]
 		public void ATrioCardBroughtUpFromTheOwnedCardsPlaysTheFieldPositionOfTheStarterItReplaces()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {
@@ -101,10 +101,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheSelectPopupsCloseButtonClosesItWithTheUpgradeItOpened()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
-					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					CardTapTests.OpenUpgrade(lobby, "btnLevelUp");
 					Assert.NotNull(Object.FindObjectOfType<CardEnchantPopup>());
 					lobby.Tap(Object.FindObjectOfType<SelectPlayerPopup>().name + "/btnClose");
 					StartupScene.Frames(2);
@@ -117,7 +117,7 @@ namespace Game.Tests
 		[Fact]
 		public void ACoachsLeadershipShowsItsResultAndTheCardsTabLightsIt()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				LitJson.JsonData body = null;
 				Player.NoExceptions(() => {

@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 namespace Game.Tests
 {
 	/// <summary>What the team page and the upgrade popups change of a new account's cards, met again at the next start.</summary>
-	public class CardTests10
+	public class CardNextStartTests
 	{
 		const string Team = "TeamManagerment(Clone)/";
 

@@ -15,7 +15,7 @@ namespace Game.Tests
 	/// potential and leadership, the mix, the inventory and the book, on the server stand-in's
 	/// account (the replies file's).
 	/// </summary>
-	public class CardTests3
+	public class CardTapTests
 	{
 		/// <summary>
 		/// The replies' account logged in (its team 1 made, every tutorial done) and its lobby open

@@ -8,7 +8,7 @@ using static Game.Tests.CardTests;
 namespace Game.Tests
 {
 	/// <summary>Card info, mix formulas, the item inventory and the book.</summary>
-	public class CardTests2
+	public class CardInfoAndItemTests
 	{
 		[Fact]
 		public void OtherPlayerInfoNamesThePlayerAndAsksForHisGear()

@@ -8,7 +8,7 @@ namespace Game.Tests
 	/// The enchant popup's upgrades by taps from the lobby, on the server stand-in's account: the
 	/// open popup after the reply.
 	/// </summary>
-	public class CardTests6
+	public class EnchantResultTests
 	{
 		static string Label(string path)
 		{
@@ -21,9 +21,9 @@ namespace Game.Tests
 		/// The upgrade popup on the tab of the lobby's button, its first material picked and the
 		/// upgrade sent; the popup once the reply (grade 2) is in.
 		/// </summary>
-		static long UpgradeByTheFirstMaterial(CardTests3.Lobby lobby, string strButton, string strList)
+		static long UpgradeByTheFirstMaterial(CardTapTests.Lobby lobby, string strButton, string strList)
 		{
-			CardTests3.OpenUpgrade(lobby, strButton);
+			CardTapTests.OpenUpgrade(lobby, strButton);
 			lobby.Tap(strList + "/Grid/0");
 			lobby.Tap("m_LvGradeButton0");
 			long lMaterial = long.Parse((string)lobby.Sent(EnumList.eWEBCOMM.GAME_CARDGRADEUP)["material_list"]);
@@ -45,7 +45,7 @@ namespace Game.Tests
 		[Fact]
 		public void AGradeUpShowsTheNewGradeInTheOpenPopupWithItsMaterialGone()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				long lMaterial = 0;
 				Player.NoExceptions(() => {
@@ -63,7 +63,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnEvolutionShowsTheNewGradeInTheOpenPopupWithItsMaterialGone()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				long lMaterial = 0;
 				Player.NoExceptions(() => {
@@ -79,10 +79,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheLevelTabsStatLabelsTakeTheirBonusOnceWhateverTheRedraws()
 		{
-			using (CardTests3.Lobby lobby = new CardTests3.Lobby())
+			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				Player.NoExceptions(() => {
-					CardTests3.OpenUpgrade(lobby, "btnLevelUp");
+					CardTapTests.OpenUpgrade(lobby, "btnLevelUp");
 					// Each pick and its check-out redraws the experience and the stats it raises.
 					lobby.Tap("m_ScrollView0/Grid/0");
 					lobby.Tap("m_ScrollView0/Grid/0");
