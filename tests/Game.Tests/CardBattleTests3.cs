@@ -21,7 +21,7 @@ namespace Game.Tests
 				try
 				{
 					Player.NoExceptions(() => {
-						MatchTests7.ToTheCardBattle(server);
+						MatchScreenButtonTests.ToTheCardBattle(server);
 						// The battle start's reward, and a certain roulette at each of the bases it is tried at (a runner on
 						// second or third), so the game's first such play of the side brings it.
 						Assert.Single(Network_Web.Net_Data.GetInstance().m_GameRewardList);

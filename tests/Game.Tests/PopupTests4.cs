@@ -247,7 +247,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheResultsBoxScoreButtonOpensTheBoxScoreWhoseNextButtonComesBackAndOneResultMarkShows()
 		{
-			// The game skipped to its end (as MatchTests5's skip test), then its result screens.
+			// The game skipped to its end (as MatchMenuBarTests's skip test), then its result screens.
 			using (WebServer server = Web.Start())
 			using (new Scene())
 			{
@@ -284,7 +284,7 @@ namespace Game.Tests
 				try
 				{
 					Player.NoExceptions(() => {
-						MatchTests7.ToTheCardBattle(server);
+						MatchScreenButtonTests.ToTheCardBattle(server);
 						Assert.True(Player.RunUntil(() => GameObject.Find("04_cardbattle_result/NextBtn") != null, 1500f));
 						Player.Tap("04_cardbattle_result/m_resultBtn");
 						Assert.Null(GameObject.Find("04_cardbattle_result"));

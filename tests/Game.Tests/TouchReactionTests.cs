@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The menus' animated players: the lobby character's and the cheerleader's touch.</summary>
-	public class MatchTests9
+	public class TouchReactionTests
 	{
 		[Fact]
 		public void ATapOnTheLobbysCharacterPlaysItsTouchReactionAndTheTwentiethTurnsTheStadiumToTheOtherCharacter()

@@ -9,7 +9,7 @@ namespace Game.Tests
 	/// <summary>
 	/// Two of the season's quick games played one after the other in one session, on the same teams.
 	/// </summary>
-	public class MatchTests6
+	public class SecondQuickGameTests
 	{
 		sealed class Scene : MatchScene
 		{

@@ -8,7 +8,7 @@ namespace Game.Tests
 	/// <summary>
 	/// The match as a user plays it: the scene runs on its own and the taps go to its buttons.
 	/// </summary>
-	public class MatchTests3
+	public class AutoSwingAndSkipTests
 	{
 		sealed class Scene : MatchScene
 		{

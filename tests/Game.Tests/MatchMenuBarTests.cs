@@ -9,7 +9,7 @@ namespace Game.Tests
 	/// The match as a user plays it, by taps on its menu bar: the AI's pickoffs, a whole auto game,
 	/// the pause view and the skip to the end.
 	/// </summary>
-	public class MatchTests5
+	public class MatchMenuBarTests
 	{
 		sealed class Scene : MatchScene
 		{

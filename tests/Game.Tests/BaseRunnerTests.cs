@@ -9,7 +9,7 @@ namespace Game.Tests
 	/// Runs in a played match: a hit with runners on brings them home, a caught fly leaves the runner on his base and
 	/// a throw home after it ends the play; the pitchers the match holds on its bench.
 	/// </summary>
-	public class MatchTests8
+	public class BaseRunnerTests
 	{
 		sealed class Scene : MatchScene
 		{

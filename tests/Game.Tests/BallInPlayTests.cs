@@ -9,7 +9,7 @@ namespace Game.Tests
 	/// A ball in play in the match, as the scene plays it on its own: its flight, the fielders who
 	/// chase it and the judgement of the play.
 	/// </summary>
-	public class MatchTests4
+	public class BallInPlayTests
 	{
 		sealed class Scene : MatchScene
 		{

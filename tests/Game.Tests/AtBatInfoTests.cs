@@ -7,7 +7,7 @@ namespace Game.Tests
 	/// <summary>
 	/// The at-bat info panel of a season's quick game.
 	/// </summary>
-	public class MatchTests11
+	public class AtBatInfoTests
 	{
 		sealed class Scene : MatchScene
 		{

@@ -6,7 +6,7 @@ namespace Game.Tests
 	/// <summary>
 	/// Runs in a played match from the hit ball table's extra-base hits.
 	/// </summary>
-	public class MatchTests10
+	public class ExtraBaseHitTests
 	{
 		static MatchManager MM { get { return MatchManager.GetInstance(); } }
 
@@ -17,13 +17,13 @@ namespace Game.Tests
 			// ball lands past the right fielder by the line, the runner comes home and the batter takes second.
 			// (The fielders' play has its dice: of up to ten such doubles, one brings him home with the batter on
 			// second.)
-			MatchTests8.PlayInAutoWithBall(11, () => {
+			BaseRunnerTests.PlayInAutoWithBall(11, () => {
 				bool scored = false;
 				for (int n = 0; n < 10 && !scored; n++)
 				{
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA, 900f));
 					// (only him on base: a run is his)
-					MatchTests8.OnlyRunnerOn(2);
+					BaseRunnerTests.OnlyRunnerOn(2);
 					int team = MM.Match_Get_AttTeamType();
 					int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));
@@ -41,12 +41,12 @@ namespace Game.Tests
 			// With auto on and a runner on third before two outs, the hit ball table's deep fly out to centre: the
 			// centre fielder catches it by the fence, the runner tags up and comes home before the throw. (Of up to
 			// ten such flies, one brings him home.)
-			MatchTests8.PlayInAutoWithBall(38, () => {
+			BaseRunnerTests.PlayInAutoWithBall(38, () => {
 				bool scored = false;
 				for (int n = 0; n < 10 && !scored; n++)
 				{
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.TOOTA && MM.GetOutCount() < 2, 900f));
-					MatchTests8.OnlyRunnerOn(3);
+					BaseRunnerTests.OnlyRunnerOn(3);
 					int team = MM.Match_Get_AttTeamType();
 					int runs = MM.Match_Get_Score(team, MatchManager.INNING_SLOT);
 					Assert.True(Player.RunUntil(() => MM.GetState() == EnumList.MATCH_STATE.HIT, 900f));

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The match screens' buttons, tapped as a player taps them.</summary>
-	public class MatchTests7
+	public class MatchScreenButtonTests
 	{
 		/// <summary>
 		/// From the lobby's card battle room with the auto-skill item bought and the owned skill worn, its start, until
