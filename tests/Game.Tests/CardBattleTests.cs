@@ -32,7 +32,7 @@ namespace Game.Tests
 		public void TheRoomsTopFrameReturnButtonLeavesTheRoomForTheRankingAndItsReturnForTheLobby()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					OpenRoom(server);
@@ -58,7 +58,7 @@ namespace Game.Tests
 		public void TheRoomsBattlePopupStartsHiddenTheRandomItemOpensItAndItsPriceButtonBuysTheItem()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					OpenRoom(server);
@@ -81,7 +81,7 @@ namespace Game.Tests
 		public void TheRoomsRefreshButtonAsksAtItsPriceAndItsPriceButtonMatchesANewRival()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					OpenRoom(server);

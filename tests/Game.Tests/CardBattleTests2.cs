@@ -13,7 +13,7 @@ namespace Game.Tests
 			// The random item bought and the room left by the top frame's return, which keeps the room's items;
 			// in a later session (its director has no random item drawn) the room opens again on them.
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				try
 				{

@@ -12,7 +12,7 @@ namespace Game.Tests
 		public void TheRouletteOfARunnerInScoringPositionSpinsToTheResultHandsOutTheStartsRewardAndTheGameGoesOn()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				CB_DataBase table = CB_DataBase.GetInstance();
 				ST_ROULETTEITEM[] rows = table.array_rouletteitem;

@@ -55,7 +55,7 @@ namespace Game.Tests
 		public void TheCardBattleSkillsLevelUpSendsTheSkillBeingLevelled()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				// (the skills as the room's first opening reads them, put back for the tests after: it reads them once)
 				var skills = new System.Collections.Generic.List<ST_SKILLEFFECT>();

@@ -31,7 +31,7 @@ namespace Game.Tests
 		public void TheCardBattlesSpeedAutoAndChatButtonsChangeTheGameAndItsSkillButtonReservesTheSkill()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				try
 				{
@@ -81,7 +81,7 @@ namespace Game.Tests
 		public void TheCardBattlesRewardShowsItsResultsButtonsAndItsLobbyButtonLeavesForTheLobby()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				try
 				{

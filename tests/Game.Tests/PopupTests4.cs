@@ -159,7 +159,7 @@ namespace Game.Tests
 		public void TheCardBattleRoomsTrioNoticeGoesOnToTheTrioList()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				bool bTrio = PlayerData.GetInstance().m_nPopupTrio;
 				PlayerData.GetInstance().m_nPopupTrio = false;
@@ -277,7 +277,7 @@ namespace Game.Tests
 		public void TheCardBattleResultsBoxScoreButtonComesBackToItAndTheRewardsGaugeCommitsTheGrade()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				string strGrade = UserInfo.GetInstance().m_stUserInfo.strGrade;
 				string strCommitted = null;

@@ -393,7 +393,7 @@ namespace Game.Tests
 		public void TheDerbyPagesFriendMatchAndFriendBatterPick()
 		{
 			using (Server.WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					Player.Tap("btnModeVS");

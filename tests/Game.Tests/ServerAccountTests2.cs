@@ -124,7 +124,7 @@ namespace Game.Tests
 		public void ADerbyUniformBoughtIsStillWornWhenTheDerbyPageOpensAgain()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					Player.Tap("btnModeVS");

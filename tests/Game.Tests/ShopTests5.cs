@@ -62,7 +62,7 @@ namespace Game.Tests
 		public void TheCardBattleRoomsSkillLevelsUpAndItsRowShowsTheNewLevel()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				// (the skills as the room's first opening reads them, put back for the tests after: it reads them once)
 				var skills = new System.Collections.Generic.List<ST_SKILLEFFECT>();
@@ -167,7 +167,7 @@ namespace Game.Tests
 		public void ADerbyStatTrainedOnTheShopsTrainingTabShowsItsNewLevel()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				HomerunUpPopup popup = null;
 				Player.NoExceptions(() => {

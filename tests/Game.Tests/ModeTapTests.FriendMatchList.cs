@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		/// <summary>
 		/// With the friends page never opened, the derby and season versus pages' friend match ask for the account's game

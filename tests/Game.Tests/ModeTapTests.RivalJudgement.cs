@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The season PvP match's play of the rival's hit on the pitching side: the rival's side judges it, this side takes its judgement.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		[Fact]
 		public void ABatterTheRivalSawSafeAtFirstStandsThereWithHisHitThoughThePitchingSideThrewHimOut()

@@ -9,8 +9,8 @@ using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
-	/// <summary>The home-run derby of an account still in its tutorial (the lobby of ModeTests3).</summary>
-	public partial class ModeTests3
+	/// <summary>The home-run derby of an account still in its tutorial (the lobby of ModeTapTests).</summary>
+	public partial class ModeTapTests
 	{
 		/// <summary>
 		/// The account's derby steps (from MENU_CAHLLENGE_16 on) and the single game's strike-zone

@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The versus pages' friend match: a friend on the battle server invited by the page's buttons, or inviting the player.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		// The rival's (the account's friend's) register fields: team, wins, score, card (the derby's batter, the season's pitcher) and level, grade, power, contact, uniform.
 		static byte[] FriendRegister(int nCard)

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The live season PvP rival's panel: the team power of his line-up, his cheer card's with it, which comes after he came in.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		[Fact]
 		public void TheSeasonPagesLiveRivalShowsTheTeamPowerOfHisLineUp()

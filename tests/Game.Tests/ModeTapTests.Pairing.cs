@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The lobby's battle modes against a live rival on the battle server: paired, joined, ready and into the match.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		// The battle server and the web server with the account, the client pointed at both.
 		static Battle BattleServer(WebServer server)

@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The home-run battle online: an item gained is used from its slot, the rival's view shows and closes.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		[Fact]
 		public void AnItemGainedInAnOnlineHomerunBattleIsUsedFromItsSlotAndTheRivalsViewShowsThenCloses()

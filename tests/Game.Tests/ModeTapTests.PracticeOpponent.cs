@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The lobby's season battle when no rival is on the battle server: the practice opponent.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		[Fact]
 		public void WithNoOneToPairTheSeasonPagePlaysThePracticeOpponentWhosePitchASwingAtTheMiddleTimingMeets()

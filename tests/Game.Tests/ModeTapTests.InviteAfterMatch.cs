@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The season battle's match left by its result's lobby button, and a friend's invite after it.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		/// <summary>
 		/// The season page's match (the practice opponent, no rival on the battle server) played to its result, whose lobby

@@ -11,13 +11,13 @@ using Object = UnityEngine.Object;
 namespace Game.Tests
 {
 	/// <summary>The mode pages' buttons before a game, tapped as a player taps them.</summary>
-	public class ModeTests4
+	public class ModePageTests
 	{
 		[Fact]
 		public void TheSeasonPagesItemBoxesTurnTheirItemsItsPitcherChangePicksTheStarterItsInningsListsSetTheGameAndItsCompareShowsTheTeams()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				// (the parameter table the login loads: the innings' rewards)
 				Database.GetInstance().DB_Load_DBInfoParameter();
@@ -80,7 +80,7 @@ namespace Game.Tests
 		public void AnItemPickedOnTheSeasonPageIsGivenBackWhenThePageIsLeft()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				try
 				{
@@ -110,7 +110,7 @@ namespace Game.Tests
 		public void TheDerbyPagesItemBoxesEachTurnTheirItemOnAndHoldItsPrice()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				try
 				{
@@ -187,7 +187,7 @@ namespace Game.Tests
 		public void TheDerbyPagesBatterChangePicksTheBatterItsFriendButtonListsTheFriendsBattersAndItsShopButtonHidesTheShop()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					Player.Tap("btnModeVS");
@@ -221,7 +221,7 @@ namespace Game.Tests
 		public void TheLobbysModeButtonsOpenTheModePagesWhoseTwoPanelsOpenTheirModes()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					// The battle modes' page: its left panel opens the season battle.
@@ -232,7 +232,7 @@ namespace Game.Tests
 				});
 			}
 			using (WebServer server = Web.Start(true))
-			using (new ModeTests3.Lobby(server))
+			using (new ModeTapTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					// The single modes' page: its right panel opens the home-run derby.

@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The shop's scout tab on its first visit, and the home-run battle page's shop: its items sent with the match's start.</summary>
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		[Fact]
 		public void TheShopsScoutTabShowsItsReportButtonOnTheFirstVisit()

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The live season PvP match's rival team: his own line-up, each player at the position he gave him.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		[Fact]
 		public void TheSeasonMatchsRivalFieldsHisLineUpAtItsPositions()

@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The live season PvP match from the lobby's season VS button: the sides of the pairing, a pitch relayed and played.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		// The season pairing from the lobby to the match (the client joins the room first), its rival's sockets in the list.
 		static void SeasonMatch(WebServer server, Battle battle, List<Socket> rival)

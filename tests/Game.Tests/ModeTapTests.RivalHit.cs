@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The season PvP match's pitch that the rival hit: on the pitching side it reaches the catcher's trigger as a hit.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		[Fact]
 		public void APitchTheRivalHitReachesTheCatchersTriggerAsAHitNotACatch()

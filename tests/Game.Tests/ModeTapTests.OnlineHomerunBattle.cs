@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The home-run battle online played to its end: both scores synced, the server's clock ends it, the result and back.
-	public partial class ModeTests3
+	public partial class ModeTapTests
 	{
 		// Frames near the wall clock until the condition holds (the battle server's answers and clock run on it).
 		static bool Paced(Func<bool> condition, int nSeconds)
