@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The set-deck popup's deck cover, by taps from the team page.</summary>
-	public class PopupTests7
+	public class SetDeckCoverTests
 	{
 		/// <summary>A deck tapped shows its cover (the deck, the next one, its description); the cover's close hides it.</summary>
 		[Fact]

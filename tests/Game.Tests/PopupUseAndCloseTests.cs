@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The quick menu's buttons and the popups' own buttons (use and close), by taps from the lobby.</summary>
-	public class PopupTests5
+	public class PopupUseAndCloseTests
 	{
 		/// <summary>
 		/// The quick menu's equipment button opens the collection book (the account's concept has the new gear),

@@ -11,7 +11,7 @@ namespace Game.Tests
 	/// rewards, the inventory's team pick, the card battle room's trio notice, the mix formula's
 	/// compose and return, the challenge star rewards' list, by taps from the lobby.
 	/// </summary>
-	public class PopupTests4
+	public class PopupTabAndListTests
 	{
 		[Fact]
 		public void TheTopBarsVipPopupSwitchesItsInfoTabsAndClosesOnItsCloseButton()

@@ -7,7 +7,7 @@ namespace Game.Tests
 	/// <summary>
 	/// The enchant popup's boxes and the tutorials' buttons, by taps from the lobby.
 	/// </summary>
-	public class PopupTests3
+	public class ScoutBoxTests
 	{
 		/// <summary>
 		/// The info tab's scout box: its close button hides it; opened again, its item button puts the

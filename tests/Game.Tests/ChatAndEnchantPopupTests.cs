@@ -8,7 +8,7 @@ namespace Game.Tests
 	/// <summary>
 	/// The popups' and chat windows' buttons, by taps from the start or from the lobby.
 	/// </summary>
-	public class PopupTests2
+	public class ChatAndEnchantPopupTests
 	{
 		/// <summary>
 		/// A new account's chat logs in before the team is made and anew with its nickname once the
