@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The single season's end by taps: the golden glove.</summary>
-	public class SeasonTests2
+	public class GoldenGloveTests
 	{
 		[Fact]
 		public void TheGoldenGloveOpensAtTheSeasonsEndWithTheLeaguesLeadersAndClaimsTheTeamsAwards()

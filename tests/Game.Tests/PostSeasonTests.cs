@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The single season's end by taps: the post season of a team placed 1 to 4, and the difficulty pick's back.</summary>
-	public class SeasonTests5
+	public class PostSeasonTests
 	{
 		// The body of the last request to the path.
 		static LitJson.JsonData Sent(WebServer server, string path)

@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The single season's mid-season goals: a paid re-draw of the goals, and a stat goal counted from this game's records.</summary>
-	public class SeasonTests7
+	public class MidSeasonGoalTests
 	{
 		static bool Shown(string path)
 		{

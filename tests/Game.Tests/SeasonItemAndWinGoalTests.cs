@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The single games' item table the login asks for, and the season's mid-season goal counted by its games.</summary>
-	public class SeasonTests6
+	public class SeasonItemAndWinGoalTests
 	{
 		[Fact]
 		public void TheVersusSeasonsItemsShowTheirNamesAndPricesAndAPickedOneTakesItsGold()

@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The single season's game by taps: the day's opponent, home or away, and the day's record.</summary>
-	public class SeasonTests3
+	public class SeasonDayTests
 	{
 		// The shipped first season, the account's team (1) with bats for a quick game.
 		static void Season()

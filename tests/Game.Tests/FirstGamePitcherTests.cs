@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The single season's first manual game: the team's own pitchers.</summary>
-	public class SeasonTests4
+	public class FirstGamePitcherTests
 	{
 		[Fact]
 		public void ANewAccountsLineUpPitchersStartTheirFirstGameRested()
