@@ -282,10 +282,10 @@ namespace Game.Tests
 				Player.NoExceptions(() => {
 					// Item 0 bought once in the shop's item tab (two held), then back to the lobby.
 					lobby.Tap("MainLobbyPage(Clone)/btnShop");
-					ShopTests3.TapFor(lobby.Server, "m_OpenButton1", EnumList.eWEBCOMM.ITEM_ITEMLIST);
+					LobbyRewardTests.TapFor(lobby.Server, "m_OpenButton1", EnumList.eWEBCOMM.ITEM_ITEMLIST);
 					Player.Tap("inbox0/BundleBuyButton0");
 					StartupScene.Frames(2);
-					ShopTests3.TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_USEITEMBUY);
+					LobbyRewardTests.TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_USEITEMBUY);
 					Player.Tap("Frame_Top/btnReturn");
 					Assert.True(Player.RunUntil(() => NewShopPage.GetInstance().m_TopPanel[0].activeSelf, 2f));
 					Player.Tap("Frame_Top/btnReturn");

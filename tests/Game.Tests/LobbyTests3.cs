@@ -14,7 +14,7 @@ namespace Game.Tests
 		public void TheQuickMenusButtonOpensTheMenuAndClosesItAgain()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				TweenPosition root = GameObject.Find("m_QuickMenuPopup/btnRoot").GetComponent<TweenPosition>();
 				TweenHeight height = GameObject.Find("m_QuickMenuPopup/m_BackGround").GetComponent<TweenHeight>();
@@ -36,7 +36,7 @@ namespace Game.Tests
 		public void TodaysPlayerOpensFromTheLobbyAndItsYesButtonSignsTheOfferedCard()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				// A batter of the test's card table, offered for two hours.
 				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":50,\"price_type\":1,\"time\":7200,\"today_scout\":0");
@@ -65,7 +65,7 @@ namespace Game.Tests
 		public void TodaysPlayersCloseButtonClosesTheOfferAndFreesTheMenu()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":50,\"price_type\":1,\"time\":7200,\"today_scout\":0");
 				Player.NoExceptions(() => {
@@ -84,7 +84,7 @@ namespace Game.Tests
 		public void TheMixButtonOpensTheMixPageAsTheLobbysOwn()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				Player.NoExceptions(() => {
 					Player.Tap("btnMix");
@@ -105,7 +105,7 @@ namespace Game.Tests
 				// Level 1 (Achieve 2) under way: the lobby's mini achievement shows it.
 				AchieveManager.instance.currentLevel = 1;
 				AchieveManager.instance.LoadAchieves();
-				using (new ShopTests3.Lobby(server))
+				using (new LobbyRewardTests.Lobby(server))
 				{
 					// The month's rewards, as the lobby's entry asks for them (its reply's box closed).
 					Player.NoExceptions(() => {
@@ -144,7 +144,7 @@ namespace Game.Tests
 		public void TheLevelUpPopupsInfoButtonOpensTheGradeRewardsAndItsYesButtonClosesIt()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				User_UpGradePopup popup = null;
 				Player.NoExceptions(() => {
@@ -241,7 +241,7 @@ namespace Game.Tests
 				data.Clear_MissionInfoList();
 				try
 				{
-					using (new ShopTests3.Lobby(server))
+					using (new LobbyRewardTests.Lobby(server))
 					{
 						LitJson.JsonData sent = null;
 						Player.NoExceptions(() => {
@@ -341,7 +341,7 @@ namespace Game.Tests
 				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDINFO, "\"day\":3,\"flag\":0,\"seven_days_list\":[[1,200012],[2,100040],[3,200012]]");
 				try
 				{
-					using (new ShopTests3.Lobby(server))
+					using (new LobbyRewardTests.Lobby(server))
 					{
 						SevenDays popup = null;
 						LitJson.JsonData taken = null;
@@ -387,7 +387,7 @@ namespace Game.Tests
 				server.Answer(EnumList.eWEBCOMM.LOGIN_EVENTATDREWARD, "\"flag\":3");
 				try
 				{
-					using (new ShopTests3.Lobby(server))
+					using (new LobbyRewardTests.Lobby(server))
 					{
 						SevenDays popup = null;
 						Player.NoExceptions(() => {
@@ -416,7 +416,7 @@ namespace Game.Tests
 		public void TheTeamTutorialsEndPopupClosesOnItsButton()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				TutorialPopUp popup = null;
 				Player.NoExceptions(() => {

@@ -14,7 +14,7 @@ namespace Game.Tests
 		public void TheShopsEventNoticeClosesByItsButtonAndIsGoneBackInTheLobby()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				Net_Data net = Net_Data.GetInstance();
 				Net_Data.stEVENT_DATA notice = new Net_Data.stEVENT_DATA();

@@ -3,7 +3,7 @@ using Data_Base;
 using UIManager;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.ShopTests3;
+using static Game.Tests.LobbyRewardTests;
 
 namespace Game.Tests
 {
@@ -20,7 +20,7 @@ namespace Game.Tests
 		{
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
-				ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
+				ShopPurchaseTests.BuyPack(lobby.Server, "CardBuyButton1", true);
 				LitJson.JsonData sent = null;
 				Player.NoExceptions(() => {
 					Player.Tap("btnMission");
@@ -41,7 +41,7 @@ namespace Game.Tests
 		{
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
-				ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
+				ShopPurchaseTests.BuyPack(lobby.Server, "CardBuyButton1", true);
 				LitJson.JsonData sent = null;
 				Player.NoExceptions(() => {
 					Player.Tap("btnMainMission");
@@ -70,7 +70,7 @@ namespace Game.Tests
 				Director.MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.HOMERUNBATTLE;
 				try
 				{
-					ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
+					ShopPurchaseTests.BuyPack(lobby.Server, "CardBuyButton1", true);
 				}
 				finally
 				{
@@ -84,7 +84,7 @@ namespace Game.Tests
 		{
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
-				ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
+				ShopPurchaseTests.BuyPack(lobby.Server, "CardBuyButton1", true);
 				LitJson.JsonData sent = null;
 				Player.NoExceptions(() => {
 					Player.Tap("m_MissionNewUser");

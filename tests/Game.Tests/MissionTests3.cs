@@ -1,7 +1,7 @@
 using System.Linq;
 using Data_Base;
 using Xunit;
-using static Game.Tests.ShopTests3;
+using static Game.Tests.LobbyRewardTests;
 
 namespace Game.Tests
 {
@@ -14,7 +14,7 @@ namespace Game.Tests
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
 				// (three cards: three saves sent in one frame, weekly mission 11 at 1, 2 and 3 of 3)
-				ShopTests5.BuyPack(lobby.Server, "CardBuyButton1", true);
+				ShopPurchaseTests.BuyPack(lobby.Server, "CardBuyButton1", true);
 				Player.NoExceptions(() => {
 					Player.Tap("btnMission");
 					StartupScene.Frames(3);

@@ -76,7 +76,7 @@ namespace Game.Tests
 		public void TheUnpaidPurchasesNoticeClosesByItsOkAndFreesTheBuyButtons()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				Net_Data data = Net_Data.GetInstance();
 				Player.NoExceptions(() => {
@@ -117,7 +117,7 @@ namespace Game.Tests
 		public void TheCashTabShowsThePriceOfTheGoodsItsBuyButtonBuys()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				Net_Data data = Net_Data.GetInstance();
 				Player.NoExceptions(() => {

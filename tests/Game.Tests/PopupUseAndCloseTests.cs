@@ -341,9 +341,9 @@ namespace Game.Tests
 			{
 				Player.NoExceptions(() => {
 					lobby.Tap("btnShop");
-					ShopTests3.TapFor(lobby.Server, "m_OpenButton0", EnumList.eWEBCOMM.GAME_PLAYERLIST);
+					LobbyRewardTests.TapFor(lobby.Server, "m_OpenButton0", EnumList.eWEBCOMM.GAME_PLAYERLIST);
 					lobby.Tap("CardBuyButton0");
-					ShopTests3.TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_CARDBUY);
+					LobbyRewardTests.TapFor(lobby.Server, "btn_price", EnumList.eWEBCOMM.ITEM_CARDBUY);
 					Assert.True(Player.RunUntil(() => GameObject.Find("m_CloseButton") != null, 20f));
 					lobby.Tap("m_CloseButton/btn_TeamManagement");
 					Assert.True(Player.RunUntil(() => ViewManager.GetInstance().m_eViewMode == eMANU.TEAM && !Player.Locked, 5f));

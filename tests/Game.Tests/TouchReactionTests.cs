@@ -12,7 +12,7 @@ namespace Game.Tests
 		public void ATapOnTheLobbysCharacterPlaysItsTouchReactionAndTheTwentiethTurnsTheStadiumToTheOtherCharacter()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				MenuDirector director = MenuDirector.GetInstance();
 				int nPage = director.m_nLobbyPage;
@@ -43,7 +43,7 @@ namespace Game.Tests
 		public void ATapOnATutorialsCheerleaderPlaysHerTouchReaction()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				try
 				{

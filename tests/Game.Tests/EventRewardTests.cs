@@ -8,7 +8,7 @@ using static Game.Tests.ShopTests;
 
 namespace Game.Tests
 {
-	public class ShopTests2
+	public class EventRewardTests
 	{
 		[Fact]
 		public void TheSevenDayCardEventIsReadAndItsCardTaken()

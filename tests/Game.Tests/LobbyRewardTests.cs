@@ -15,7 +15,7 @@ namespace Game.Tests
 	/// The lobby's jobs tapped through from the lobby page: card packs, mail, missions and
 	/// achievements, attendance, the lucky roulette and the new-user missions.
 	/// </summary>
-	public class ShopTests3
+	public class LobbyRewardTests
 	{
 		/// <summary>
 		/// The lobby page on Menu_Main (top frame, stadium), on an account past every tutorial with a

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The shop's scout tab (today's player, the scout report) and its gold and bat tabs, tapped from the lobby.</summary>
-	public class ShopTests4
+	public class ShopScoutTabTests
 	{
 		const string ScoutGoods = "\"today_scout\":0,\"scout_time\":0,\"scout_active\":1,\"goods_player_list\":[[1,1,1,1,0,0,\"Batter Scout\",\"A batter card\",[1,1,1,-1,-1,-1],[100,280,450,850],[1,3,5,10]]],"
 			+ "\"goods_event_player_list\":[],\"stress_info\":[0,0,1000,100000,0,\"Scout Bonus\"]";
@@ -29,7 +29,7 @@ namespace Game.Tests
 		public void TheScoutTabsTodayButtonOpensTodaysPlayer()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				// An account with the scout report off: the tab shows today's player alone.
 				Net_Data.GetInstance().m_nScoutActive = 0;
@@ -79,7 +79,7 @@ namespace Game.Tests
 		public void TheStressBarsButtonTogglesItsTextAndAPackThatFillsTheBarShowsTheRewardUntilItsYes()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERLIST, ScoutGoods);
 				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":50,\"price_type\":1,\"time\":7200,\"today_scout\":0");
@@ -113,7 +113,7 @@ namespace Game.Tests
 		public void TheScoutReportOpensFromTheShopSignsTheChosenSlotRefreshesAndBuysASlot()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				server.Answer(EnumList.eWEBCOMM.GAME_PLAYERLIST, ScoutGoods);
 				server.Answer(EnumList.eWEBCOMM.GAME_TODAYPLAYERINFO, "\"player_type\":0,\"player_idx\":200012,\"price\":50,\"price_type\":1,\"time\":7200,\"today_scout\":0");
@@ -178,7 +178,7 @@ namespace Game.Tests
 		public void TheGoldAndBatTabsBuyTheTappedRow()
 		{
 			using (WebServer server = Web.Start(true))
-			using (new ShopTests3.Lobby(server))
+			using (new LobbyRewardTests.Lobby(server))
 			{
 				server.Answer(EnumList.eWEBCOMM.ITEM_GOODSPURCHASELIST, "\"cash_list\":[[1,100,10,1200,\"cash_100\",0]],\"guny_list\":[[1,10,5000,1,0],[2,30,20000,1,0]],"
 					+ "\"bat_list\":[[1,10,5,1,0],[2,20,12,1,0]],\"event_buy\":0");

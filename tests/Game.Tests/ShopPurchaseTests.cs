@@ -3,7 +3,7 @@ using Network_Web;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
-using static Game.Tests.ShopTests3;
+using static Game.Tests.LobbyRewardTests;
 
 namespace Game.Tests
 {
@@ -12,7 +12,7 @@ namespace Game.Tests
 	/// pack holds the cards the shop's list says it gives; a card battle skill and a derby stat
 	/// level up to the level asked for.
 	/// </summary>
-	public class ShopTests5
+	public class ShopPurchaseTests
 	{
 		/// <summary>
 		/// From the lobby: the shop, its scout tab, the pack's button and its price; the pack's cards
