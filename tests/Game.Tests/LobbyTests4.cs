@@ -70,7 +70,7 @@ namespace Game.Tests
 		public void TheRecordRanksSortButtonsSelectTheirColumns()
 		{
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
-				SocialTests4.ToTheRecordRanks(lobby, () => {
+				BoastAndRankTests.ToTheRecordRanks(lobby, () => {
 					RecordRank page = Object.FindObjectOfType<RecordRank>();
 					Player.NoExceptions(() => {
 						foreach (string list in new[] { "PI", "ALLPI", "BI", "ALLBI", "TEAM" })
@@ -88,7 +88,7 @@ namespace Game.Tests
 		{
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
-				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
+				BoastAndRankTests.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
 					lobby.Tap("RecordRank(Clone)/btnScout");
 					lobby.Sent(EnumList.eWEBCOMM.GAME_PLAYERLIST);
 					Assert.True(Player.RunUntil(() => GameObject.Find("NewShopPage(Clone)") != null && !Player.Locked, 5f), "no shop");
@@ -96,7 +96,7 @@ namespace Game.Tests
 			}
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
 			{
-				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
+				BoastAndRankTests.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
 					lobby.Tap("RecordRank(Clone)/btnShop");
 					Assert.True(Player.RunUntil(() => GameObject.Find("TeamManagerment(Clone)") != null && !Player.Locked, 5f), "no team page");
 				}));

@@ -58,7 +58,7 @@ namespace Game.Tests
 		public void TheRecordRanksReturnButtonLeavesThem()
 		{
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
-				SocialTests4.ToTheRecordRanks(lobby, () => {
+				BoastAndRankTests.ToTheRecordRanks(lobby, () => {
 					Back(lobby, "RecordRank(Clone)/btnReturn");
 					Assert.Null(GameObject.Find("RecordRank(Clone)"));
 				});

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The friends page's jobs from the lobby's quick menu, by taps on their views' buttons.</summary>
-	public class SocialTests5
+	public class FriendsPageTests
 	{
 		// The lobby's quick menu button opens the friends page.
 		static void OpenFriends(CardTapTests.Lobby lobby)

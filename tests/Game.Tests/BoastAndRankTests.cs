@@ -12,7 +12,7 @@ namespace Game.Tests
 	/// page, another's boast in the chat window with his name, the friend search, and the season's goal
 	/// entry on to the record ranks.
 	/// </summary>
-	public class SocialTests4
+	public class BoastAndRankTests
 	{
 		/// <summary>The lobby with its chat manager on a chat server of the test's own, logged in to its room.</summary>
 		sealed class ChatLobby : IDisposable

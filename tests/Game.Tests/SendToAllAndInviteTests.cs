@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The friends page's send-to-all summary, its invite tab and the team page's boast, by taps from the lobby.</summary>
-	public class SocialTests6
+	public class SendToAllAndInviteTests
 	{
 		/// <summary>
 		/// Social points sent to all: the summary popup tells the batch's end, and once it ended its OK closes it.

@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The social jobs as the lobby's buttons reach them, on the server stand-in's account.</summary>
-	public class SocialTests3
+	public class SocialTapTests
 	{
 		/// <summary>
 		/// Logs the replies' account in (its team made, every tutorial done), enters Menu_Main on the
@@ -239,7 +239,7 @@ namespace Game.Tests
 		{
 			// (the season's goal popup opened by its reply, whose goal prices it reads, not by hand on what an earlier test left)
 			using (CardTapTests.Lobby lobby = new CardTapTests.Lobby())
-				SocialTests4.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
+				BoastAndRankTests.ToTheRecordRanks(lobby, () => Player.NoExceptions(() => {
 					Assert.NotNull(GameObject.Find("m_TabPanel1"));
 					Tap("m_TabButton/3");
 					Assert.NotNull(GameObject.Find("m_TabPanel3"));
