@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The lobby page's own buttons: the quick menu's open/close, today's player, the mix.</summary>
-	public class LobbyTests3
+	public class LobbyButtonTests
 	{
 		[Fact]
 		public void TheQuickMenusButtonOpensTheMenuAndClosesItAgain()

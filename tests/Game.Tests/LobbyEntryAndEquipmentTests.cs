@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The lobby's entry chain and the equipment page.</summary>
-	public class LobbyTests2
+	public class LobbyEntryAndEquipmentTests
 	{
 		/// <summary>
 		/// Menu_Main as the lobby needs it: the top frame, the stadium's rig (3D art without meshes)

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>Jobs tapped through from the lobby: the shop's event notice and the book's year.</summary>
-	public class LooseEndTests
+	public class EventNoticeAndBookTests
 	{
 		[Fact]
 		public void TheShopsEventNoticeClosesByItsButtonAndIsGoneBackInTheLobby()

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The lobby pages' buttons their views offer: the ranking's list buttons and reward list, the record ranks' sorts.</summary>
-	public class LobbyTests4
+	public class PageButtonTests
 	{
 		/// <summary>Two rivals ranked above the player, the player, five below: a list long enough to scroll to his row.</summary>
 		static LitJson.JsonData EightRows()
