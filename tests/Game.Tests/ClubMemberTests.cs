@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>A plain member's buttons, and the master's changes to its club (its facilities levelled up among them) seen by its members, through their club pages' buttons.</summary>
-	public class ClubTests4
+	public class ClubMemberTests
 	{
 		// A tap on the active object the path finds, then the reply its request asked for.
 		static void Tap(string path)

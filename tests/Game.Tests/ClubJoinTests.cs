@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>Clubs between two accounts of one server, as their club pages' buttons reach them.</summary>
-	public class ClubTests3
+	public class ClubJoinTests
 	{
 		// A tap on the active object the path finds, then the reply its request asked for.
 		static void Tap(string path)

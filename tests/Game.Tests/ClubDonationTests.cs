@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The club's donations, from the lobby's club button, by taps on their views' buttons: the equipment donation's labels, tabs and close; the donations' counts.</summary>
-	public class ClubTests2
+	public class ClubDonationTests
 	{
 		static void Tap(Transform button)
 		{
