@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The card battle's game: its roulette.</summary>
-	public class CardBattleTests3
+	public class CardBattleRouletteTests
 	{
 		[Fact]
 		public void TheRouletteOfARunnerInScoringPositionSpinsToTheResultHandsOutTheStartsRewardAndTheGameGoesOn()

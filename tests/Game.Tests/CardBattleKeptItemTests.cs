@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The card battle room's items kept for the next time the room opens.</summary>
-	public class CardBattleTests2
+	public class CardBattleKeptItemTests
 	{
 		[Fact]
 		public void TheRoomLeftWithTheRandomItemBoughtOpensAgainInALaterSession()
