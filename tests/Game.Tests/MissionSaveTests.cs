@@ -6,7 +6,7 @@ using static Game.Tests.LobbyRewardTests;
 namespace Game.Tests
 {
 	/// <summary>The missions a pack's cards move, as the stand-in keeps them from the saves the pack sends.</summary>
-	public class MissionTests3
+	public class MissionSaveTests
 	{
 		[Fact]
 		public void AWeeklyMissionDoneByAThreeCardPackStaysDoneAfterTheDailyIsClaimed()

@@ -13,7 +13,7 @@ namespace Game.Tests
 	/// missions of cards got (daily mission 1, achievement 1 and the new user's first mission, one
 	/// card each), the progress is saved to the stand-in, and the claim moves each on.
 	/// </summary>
-	public class MissionTests2
+	public class MissionClaimTests
 	{
 		[Fact]
 		public void ADailyMissionDoneByBuyingAPackIsClaimedOnTheMissionPageWhichStaysShown()

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>The inventory's use and sale as the server stand-in keeps them, met again at the next login.</summary>
-	public class ItemTests2
+	public class ItemNextLoginTests
 	{
 		const string Items = "HaveItemPage(Clone)/";
 
