@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class StartupTests2
+	public class ServerSyncTests
 	{
 		[Fact]
 		public void OptionsAreSavedOnTheServerAndASeasonResetStartsTheLeagueOver()

@@ -12,7 +12,7 @@ namespace Game.Tests
 	/// withdrawal offered to be called back at the next login, a challenge stage's stars toward the
 	/// star reward, the card of a mix formula bought, a derby uniform bought and worn.
 	/// </summary>
-	public class ServerAccountTests2
+	public class ServerKeptJobTests
 	{
 		[Fact]
 		public void AWithdrawnAccountIsOfferedTheCancelAtTheNextLoginAndPlaysOn()
