@@ -143,12 +143,12 @@ namespace Game.Tests
 				server.Answer(EnumList.eWEBCOMM.ITEM_USEITEMBOX, "\"inventory_list\":[[1,70,40,0],[1,71,41,3],[2,72,900,1]],\"guny\":1100");
 				LitJson.JsonData body = Send(server, EnumList.eWEBCOMM.ITEM_USEITEMBOX);
 				Assert.Equal(70L, (long)body["inventory_item_idx"]);
-				UserInfo P = UserInfo.GetInstance();
-				Assert.Equal(1, P.m_stUserInfo.nCnt_UseItemSlot);
-				Assert.Equal(71L, P.m_stUserInfo.stUseItem[0].nSerialIdx);
-				Assert.Equal(3, P.m_stUserInfo.stUseItem[0].nCount);
-				Assert.Contains(P.m_stUserInfo.stMixItem, item => item.nSerialIdx == 72 && item.nIdx == 900 && item.nCount == 1);
-				Assert.Equal(1100, P.m_stUserInfo.nGuny);
+				UserInfo user = UserInfo.GetInstance();
+				Assert.Equal(1, user.m_stUserInfo.nCnt_UseItemSlot);
+				Assert.Equal(71L, user.m_stUserInfo.stUseItem[0].nSerialIdx);
+				Assert.Equal(3, user.m_stUserInfo.stUseItem[0].nCount);
+				Assert.Contains(user.m_stUserInfo.stMixItem, item => item.nSerialIdx == 72 && item.nIdx == 900 && item.nCount == 1);
+				Assert.Equal(1100, user.m_stUserInfo.nGuny);
 			}
 		}
 

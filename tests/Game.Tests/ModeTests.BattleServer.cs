@@ -122,12 +122,12 @@ namespace Game.Tests
 			{
 				MatchManager.GetInstance().matchInfo = new MatchInfo();
 				MatchManager.GetInstance().matchInfo.type = EnumList.MATCH_TYPE.TEAMLEAGUE;
-				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-				s.game = new stDATAINT();
-				PennantData.GetInstance().m_stSchedule = s;
+				stSCHEDULE schedule = PennantData.GetInstance().m_stSchedule;
+				schedule.game = new stDATAINT();
+				PennantData.GetInstance().m_stSchedule = schedule;
 
 				// A season game that is not a league's last goes back to the lobby.
-				Util.Utility.G_SetInt(s.game, 5);
+				Util.Utility.G_SetInt(schedule.game, 5);
 				Tap(() => RewardOk().CallBackWinBtn0());
 				Assert.Equal(0, MenuDirector.GetInstance().m_nResultMode);
 				Assert.Equal(eMANU.LOBBY, ViewManager.GetInstance().m_eViewMode);
@@ -135,7 +135,7 @@ namespace Game.Tests
 				Assert.Equal("Menu_Main", MenuDirector.GetInstance().m_strloadScene);
 
 				// The sixth game ends a league: back to the single season page.
-				Util.Utility.G_SetInt(s.game, 6);
+				Util.Utility.G_SetInt(schedule.game, 6);
 				Tap(() => RewardOk().CallBackWinBtn0());
 				Assert.Equal(1, MenuDirector.GetInstance().m_nResultMode);
 				Assert.Equal(eMANU.SINGLE, ViewManager.GetInstance().m_eViewMode);

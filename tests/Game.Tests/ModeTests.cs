@@ -23,23 +23,23 @@ namespace Game.Tests
 			{
 				// Four teams, three days: day 0 played, day 1 the player's team (0) plays rank 1.
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
-				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-				s.difficulty = 0;
-				s.m_nMaxTeam = 4;
-				s.m_nMaxWeeks = new int[] { 3, 3, 3 };
-				s.m_listScheduleTableHard = new int[] { 0, 1, 2, 3, 0, 1, 2, 3, 0, 2, 1, 3 };
-				s.schedule = new int[1, 2, 2];
-				s.BeforeSeasonRanking = new int[] { 0, 1, 2, 3 };
-				s.scheduleScore = new int[4, 3];
-				s.gameResult = new int[4, 3];
+				stSCHEDULE schedule = PennantData.GetInstance().m_stSchedule;
+				schedule.difficulty = 0;
+				schedule.m_nMaxTeam = 4;
+				schedule.m_nMaxWeeks = new int[] { 3, 3, 3 };
+				schedule.m_listScheduleTableHard = new int[] { 0, 1, 2, 3, 0, 1, 2, 3, 0, 2, 1, 3 };
+				schedule.schedule = new int[1, 2, 2];
+				schedule.BeforeSeasonRanking = new int[] { 0, 1, 2, 3 };
+				schedule.scheduleScore = new int[4, 3];
+				schedule.gameResult = new int[4, 3];
 				for (int t = 0; t < 4; t++)
 				{
-					s.scheduleScore[t, 1] = -1;
-					s.scheduleScore[t, 2] = -1;
+					schedule.scheduleScore[t, 1] = -1;
+					schedule.scheduleScore[t, 2] = -1;
 				}
-				s.game = new stDATAINT();
-				Util.Utility.G_SetInt(s.game, 2);
-				PennantData.GetInstance().m_stSchedule = s;
+				schedule.game = new stDATAINT();
+				Util.Utility.G_SetInt(schedule.game, 2);
+				PennantData.GetInstance().m_stSchedule = schedule;
 				MatchManager.GetInstance().matchInfo = new MatchInfo();
 				MenuDirector.GetInstance().m_bChallengeMode = false;
 				MenuDirector.GetInstance().m_nGameMode = EnumList.GAMEMODE.CARDBATTLE;
@@ -90,9 +90,9 @@ namespace Game.Tests
 			using (new StartupScene("Menu_Main", "Panel"))
 			{
 				// The login's table and text load for an account no reply has given a season year.
-				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-				s.myYear = 0;
-				PennantData.GetInstance().m_stSchedule = s;
+				stSCHEDULE schedule = PennantData.GetInstance().m_stSchedule;
+				schedule.myYear = 0;
+				PennantData.GetInstance().m_stSchedule = schedule;
 				PlayerData.GetInstance().m_bLoad = false;
 				PlayerData.GetInstance().InitLoad();
 				BpTextResourceManager.GetInstance().LoadWithInAssetBundleXMLFile("c_dbfile/magutext", "kr");

@@ -15,17 +15,17 @@ namespace Game.Tests
 				// The shipped season (six days, difficulty 0) with its first game played: the team (2) won
 				// 5:3 away at team 3 (the first day's pairing 2-3: side 0 away), as a game's save records it.
 				int nTeamIdx = UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
-				stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-				int nDifficulty = s.difficulty;
-				int nGame = Util.Utility.G_GetInt(s.game);
+				stSCHEDULE schedule = PennantData.GetInstance().m_stSchedule;
+				int nDifficulty = schedule.difficulty;
+				int nGame = Util.Utility.G_GetInt(schedule.game);
 				UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 2;
-				s.difficulty = 0;
-				s.scheduleScore[2, 0] = 5;
-				s.scheduleScore[3, 0] = 3;
-				s.gameResult[2, 0] = 1;
-				s.gameResult[3, 0] = 3;
-				Util.Utility.G_SetInt(s.game, 1);
-				PennantData.GetInstance().m_stSchedule = s;
+				schedule.difficulty = 0;
+				schedule.scheduleScore[2, 0] = 5;
+				schedule.scheduleScore[3, 0] = 3;
+				schedule.gameResult[2, 0] = 1;
+				schedule.gameResult[3, 0] = 3;
+				Util.Utility.G_SetInt(schedule.game, 1);
+				PennantData.GetInstance().m_stSchedule = schedule;
 				try
 				{
 					Player.NoExceptions(() => {
@@ -54,14 +54,14 @@ namespace Game.Tests
 				}
 				finally
 				{
-					s = PennantData.GetInstance().m_stSchedule;
-					s.scheduleScore[2, 0] = -1;
-					s.scheduleScore[3, 0] = -1;
-					s.gameResult[2, 0] = 0;
-					s.gameResult[3, 0] = 0;
-					s.difficulty = nDifficulty;
-					Util.Utility.G_SetInt(s.game, nGame);
-					PennantData.GetInstance().m_stSchedule = s;
+					schedule = PennantData.GetInstance().m_stSchedule;
+					schedule.scheduleScore[2, 0] = -1;
+					schedule.scheduleScore[3, 0] = -1;
+					schedule.gameResult[2, 0] = 0;
+					schedule.gameResult[3, 0] = 0;
+					schedule.difficulty = nDifficulty;
+					Util.Utility.G_SetInt(schedule.game, nGame);
+					PennantData.GetInstance().m_stSchedule = schedule;
 					UserInfo.GetInstance().m_stUserInfo.nTeamIdx = nTeamIdx;
 				}
 			}

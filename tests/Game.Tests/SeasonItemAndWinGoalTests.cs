@@ -64,10 +64,10 @@ namespace Game.Tests
 					UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 1;
 					Database.GetInstance().DB_Load_DBInfoParameter();
 					Database.GetInstance().DB_Load_DBInfoParameter2();
-					stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-					s.game = new stDATAINT();
-					Util.Utility.G_SetInt(s.game, s.m_nMaxGoldendGloveWeeks[0] - 1);
-					PennantData.GetInstance().m_stSchedule = s;
+					stSCHEDULE schedule = PennantData.GetInstance().m_stSchedule;
+					schedule.game = new stDATAINT();
+					Util.Utility.G_SetInt(schedule.game, schedule.m_nMaxGoldendGloveWeeks[0] - 1);
+					PennantData.GetInstance().m_stSchedule = schedule;
 					TeamLeagueData.GetInstance().m_stTeamLeagueData.nState = 1;
 					TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose = new TeamLeagueData.ST_MIDDLEPURPOSE { nIndex = (int)eMiddlePurpose.Progress_1, nCount = 1 };
 					MethodsManager.GetInstance().SetCurrentGameCount();
@@ -76,7 +76,7 @@ namespace Game.Tests
 					Net_Data.GetInstance().m_sendparam[(int)Net_Data.eSendParam.Rival_Score] = "1";
 					Player.NoExceptions(() => {
 						Net_Mgr.GetInstance().Web_Request(EnumList.eWEBCOMM.GAME_SINGLE_PENNANTRACERESULTSAVE);
-						Assert.True(Player.RunUntil(() => Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game) == s.m_nMaxGoldendGloveWeeks[0], 10f));
+						Assert.True(Player.RunUntil(() => Util.Utility.G_GetInt(PennantData.GetInstance().m_stSchedule.game) == schedule.m_nMaxGoldendGloveWeeks[0], 10f));
 						Assert.Equal(1, TeamLeagueData.GetInstance().m_stTeamLeagueData.stMiddlePurpose.nProgress);
 						ViewManager.GetInstance().ChangeView(eMANU.SINGLE);
 						Player.Answered();
@@ -94,9 +94,9 @@ namespace Game.Tests
 					Net_Data.GetInstance().m_stMiddlePurposeInfo = middle;
 					UserInfo.GetInstance().m_stUserInfo.nTeamIdx = nTeamIdx;
 					MatchManager.GetInstance().matchInfo = new MatchInfo();
-					stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-					s.game = null;
-					PennantData.GetInstance().m_stSchedule = s;
+					stSCHEDULE schedule = PennantData.GetInstance().m_stSchedule;
+					schedule.game = null;
+					PennantData.GetInstance().m_stSchedule = schedule;
 					PlayerData.GetInstance().m_bLoad = false;
 					PlayerData.GetInstance().InitLoad();
 				}

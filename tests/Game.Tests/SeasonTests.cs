@@ -14,11 +14,11 @@ namespace Game.Tests
 		// The login's table and text loaded, a first season at its first game at the plain difficulty, no goals drawn before, the player's team the league's first.
 		internal static void FirstSeason()
 		{
-			stSCHEDULE s = PennantData.GetInstance().m_stSchedule;
-			s.myYear = 0;
-			s.game = null;
-			s.difficulty = 0;
-			PennantData.GetInstance().m_stSchedule = s;
+			stSCHEDULE schedule = PennantData.GetInstance().m_stSchedule;
+			schedule.myYear = 0;
+			schedule.game = null;
+			schedule.difficulty = 0;
+			PennantData.GetInstance().m_stSchedule = schedule;
 			// (the player's team one of the league's, whose schedule the page lists, whatever an earlier test left)
 			UserInfo.GetInstance().m_stUserInfo.nTeamIdx = 0;
 			PlayerData.GetInstance().m_bLoad = false;

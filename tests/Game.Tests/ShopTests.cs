@@ -77,13 +77,13 @@ namespace Game.Tests
 			CardTable<BatterInfo>("m_dicBatterTable")[12] = bat;
 			CardTable<PitcherInfo>("m_dicPitcherTable")[40] = pit;
 			// The same two at ids in the ranges the card kind is told by (batters above 200000).
-			BatterInfo bat2 = new BatterInfo();
-			bat2.Clear();
-			bat2.Index = 200012;
-			PitcherInfo pit2 = new PitcherInfo();
-			pit2.Index = 100040;
-			CardTable<BatterInfo>("m_dicBatterTable")[200012] = bat2;
-			CardTable<PitcherInfo>("m_dicPitcherTable")[100040] = pit2;
+			BatterInfo batInRange = new BatterInfo();
+			batInRange.Clear();
+			batInRange.Index = 200012;
+			PitcherInfo pitInRange = new PitcherInfo();
+			pitInRange.Index = 100040;
+			CardTable<BatterInfo>("m_dicBatterTable")[200012] = batInRange;
+			CardTable<PitcherInfo>("m_dicPitcherTable")[100040] = pitInRange;
 		}
 
 		static Dictionary<int, T> CardTable<T>(string field)
