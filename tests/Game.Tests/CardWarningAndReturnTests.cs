@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The card jobs whose warning or return stood in their way, and the card battle skill's level-up, by taps on
+	/// The card jobs that go on past a warning or a return, and the card battle skill's level-up, by taps on
 	/// the server stand-in's account.
 	/// </summary>
 	public class CardWarningAndReturnTests

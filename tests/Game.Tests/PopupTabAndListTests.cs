@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The popups that held no button for what their scripts offer: the top bar's VIP and grade
+	/// The popups' buttons for what their scripts offer: the top bar's VIP and grade
 	/// rewards, the inventory's team pick, the card battle room's trio notice, the mix formula's
 	/// compose and return, the challenge star rewards' list, by taps from the lobby.
 	/// </summary>

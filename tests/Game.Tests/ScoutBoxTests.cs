@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The enchant popup's boxes and the tutorials' buttons, by taps from the lobby.
+	/// The enchant popup's scout box, by taps from the lobby.
 	/// </summary>
 	public class ScoutBoxTests
 	{
