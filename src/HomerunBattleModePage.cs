@@ -146,18 +146,18 @@ public class HomerunBattleModePage : MonoBehaviour
 
 	public void Callback_ChangeSelectBatter(GameObject goSelect)
 	{
-		int num = int.Parse(goSelect.name);
+		int nBatIndex = int.Parse(goSelect.name);
 		// Once an opponent has been matched, a batter change is only sent to the opponent over the
 		// relay. The local selection changes later, when Network_MyChangeBatter receives it.
 		if (CNetworkManager.GetInstance().IsConnect(Network.E_SOCKETTYPE.GAME) && this.m_eMatchState > HB_MATCH_STATE.MATCH_ING)
 		{
 			this.InitMyMenuBatterUniformSetting();
-			this.SendRelayData_BatterChange(this.m_TopBatter[num], Director.MenuDirector.GetInstance().m_nHomerunUniform);
+			this.SendRelayData_BatterChange(this.m_TopBatter[nBatIndex], Director.MenuDirector.GetInstance().m_nHomerunUniform);
 		}
 		else
 		{
-			this.m_nSelectBat = num;
-			PlayerPrefs.SetInt("m_nSelectBat", num);
+			this.m_nSelectBat = nBatIndex;
+			PlayerPrefs.SetInt("m_nSelectBat", nBatIndex);
 			this.m_ChangeBatterPop.gameObject.SetActive(false);
 			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF21);
 			this.SetShowBatterCard(HB_MODE_PLAYER_.ME, this.m_TopBatter[this.m_nSelectBat], true);
@@ -169,16 +169,16 @@ public class HomerunBattleModePage : MonoBehaviour
 
 	public void Network_MyChangeBatter(int nCardIndex)
 	{
-		for (int num = 0; num < this.m_TopBatter.Length; num++)
+		for (int i = 0; i < this.m_TopBatter.Length; i++)
 		{
-			if (this.m_TopBatter[num].Index == nCardIndex)
+			if (this.m_TopBatter[i].Index == nCardIndex)
 			{
-				this.m_nSelectBat = num;
+				this.m_nSelectBat = i;
 				// The friend slot (3) is never persisted, so a restart always begins on one of the
 				// player's own batters.
-				if (num != 3)
+				if (i != 3)
 				{
-					PlayerPrefs.SetInt("m_nSelectBat", num);
+					PlayerPrefs.SetInt("m_nSelectBat", i);
 				}
 				break;
 			}
@@ -248,9 +248,9 @@ public class HomerunBattleModePage : MonoBehaviour
 	{
 		if (Director.MenuDirector.GetInstance().m_bGuest)
 		{
-			string stringWithKey = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8", new object[0]);
-			string stringWithKey2 = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text48", new object[0]);
-			Util.PopupBox.GetInstance().SetPopupBox_TextUp(Util.ePopup_TextUp._Ok, stringWithKey, stringWithKey2);
+			string strTitle = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8", new object[0]);
+			string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text48", new object[0]);
+			Util.PopupBox.GetInstance().SetPopupBox_TextUp(Util.ePopup_TextUp._Ok, strTitle, strDesc);
 		}
 		else if (Data_Base.MaguBallData.GetInstance().m_stMaguBat.nCount <= 0)
 		{
@@ -363,79 +363,70 @@ public class HomerunBattleModePage : MonoBehaviour
 
 	public void SetAllInfo(HB_MODE_PLAYER_ eIndex, Data_Base.BatterInfo Batter, string strNickname, string strScore, string strURL, bool[] bItems = null)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetShowBatterCard(Batter, eIndex, true);
-		component.SetPlayerInfo(strNickname, strScore);
-		component.SetPlayerPicture(strURL);
+		HomerunModePlayer modePlayer = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
+		modePlayer.SetShowBatterCard(Batter, eIndex, true);
+		modePlayer.SetPlayerInfo(strNickname, strScore);
+		modePlayer.SetPlayerPicture(strURL);
 		if (bItems != null)
 		{
-			component.SetItemInfo(bItems, eIndex);
+			modePlayer.SetItemInfo(bItems, eIndex);
 		}
 	}
 
 	public void SetShowBatterCard(HB_MODE_PLAYER_ eIndex, Data_Base.BatterInfo Batter, bool bCardChange)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetShowBatterCard(Batter, eIndex, bCardChange);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().SetShowBatterCard(Batter, eIndex, bCardChange);
 	}
 
 	public void SetPlayerInfo(HB_MODE_PLAYER_ eIndex, string strNickname, string strScore)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetPlayerInfo(strNickname, strScore);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().SetPlayerInfo(strNickname, strScore);
 	}
 
 	public void SetPlayerHonorInfo(HB_MODE_PLAYER_ eIndex, int nLevel)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetPlayerHonorInfo(nLevel);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().SetPlayerHonorInfo(nLevel);
 	}
 
 	public void SetPlayerPicture(HB_MODE_PLAYER_ eIndex, string strURL)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetPlayerPicture(strURL);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().SetPlayerPicture(strURL);
 	}
 
 	public void SetPlayerReadyState(HB_MODE_PLAYER_ eIndex, HomerunModePlayer.MODE_READYSTATE eState)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetSpriteReadyState(eState);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().SetSpriteReadyState(eState);
 	}
 
 	public void SetPlayerWinInfo(HB_MODE_PLAYER_ eIndex, int nWinCount)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.Set_CwinPoint(nWinCount);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().Set_CwinPoint(nWinCount);
 	}
 
 	public void SetItemInfo(HB_MODE_PLAYER_ eIndex, bool[] bItems)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetItemInfo(bItems, eIndex);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().SetItemInfo(bItems, eIndex);
 	}
 
 	public void SetMenuBatter(HB_MODE_PLAYER_ eIndex, Vector3 vPos)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetMiddleBatterCharacter(eIndex, vPos);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().SetMiddleBatterCharacter(eIndex, vPos);
 	}
 
 	public void SetMenuBatterActive(HB_MODE_PLAYER_ eIndex, bool bActive)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetMenuBatterActive(bActive);
+		HomerunModePlayer modePlayer = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
+		modePlayer.SetMenuBatterActive(bActive);
 		if (bActive)
 		{
-			bool flag = eIndex == HB_MODE_PLAYER_.ENUMY1;
-			component.ReflashBatter_HomerunOnItem(flag, null);
+			bool enableUniform = eIndex == HB_MODE_PLAYER_.ENUMY1;
+			modePlayer.ReflashBatter_HomerunOnItem(enableUniform, null);
 		}
 	}
 
 	public void SetMenuCharacterAnimation(HB_MODE_PLAYER_ eIndex, string strAni)
 	{
-		HomerunModePlayer component = this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>();
-		component.SetMenuCharacterAnimation(strAni);
+		this.m_Player[(int)eIndex].GetComponent<HomerunModePlayer>().SetMenuCharacterAnimation(strAni);
 	}
 
 	public void ReflashBatter_HomerunOnItem(HB_MODE_PLAYER_ eIndex)
@@ -481,20 +472,20 @@ public class HomerunBattleModePage : MonoBehaviour
 	{
 		this.m_stBatTop3.Clear();
 		Data_Base.BatterInfo batterInfo = null;
-		float num = 1f;
-		float num2 = 0f;
+		float fWeather = 1f;
+		float fScore = 0f;
 		// All 15 league-team slots are scored. m_tblBI must hold at least 15 entries.
 		for (int i = 0; i < 15; i++)
 		{
 			batterInfo = Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[i];
-			num = Data_Base.Database.GetInstance().DB_Get_Weather(Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.weather, batterInfo.weather);
+			fWeather = Data_Base.Database.GetInstance().DB_Get_Weather(Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.weather, batterInfo.weather);
 			// The score is (contact + power) × weather multiplier. For example, contact 40, power
 			// 60 and weather 1.1 give 110.
-			num2 = batterInfo.get_HomerunValue(EnumList.POTENTIAL_TYPE.CONTACT) * num + batterInfo.get_HomerunValue(EnumList.POTENTIAL_TYPE.POWER) * num;
+			fScore = batterInfo.get_HomerunValue(EnumList.POTENTIAL_TYPE.CONTACT) * fWeather + batterInfo.get_HomerunValue(EnumList.POTENTIAL_TYPE.POWER) * fWeather;
 			HomerunBattleModePage.stBATTERTOP3 item = default(HomerunBattleModePage.stBATTERTOP3);
 			item.Clear();
 			item.nSlot = i;
-			item.fTotal = num2;
+			item.fTotal = fScore;
 			this.m_stBatTop3.Add(item);
 		}
 		// sortTotal orders by descending total, so the three highest-scoring slots come first.
@@ -510,10 +501,8 @@ public class HomerunBattleModePage : MonoBehaviour
 
 	private void CreateMenuBatterSetting()
 	{
-		Vector3 pos = new Vector3(0f, 0f, 0f);
-		this.SetMenuBatter(HB_MODE_PLAYER_.ME, pos);
-		Vector3 pos2 = new Vector3(0f, 0f, 0f);
-		this.SetMenuBatter(HB_MODE_PLAYER_.ENUMY1, pos2);
+		this.SetMenuBatter(HB_MODE_PLAYER_.ME, new Vector3(0f, 0f, 0f));
+		this.SetMenuBatter(HB_MODE_PLAYER_.ENUMY1, new Vector3(0f, 0f, 0f));
 		this.SetMenuBatterActive(HB_MODE_PLAYER_.ENUMY1, false);
 	}
 
@@ -587,12 +576,12 @@ public class HomerunBattleModePage : MonoBehaviour
 		Director.MenuDirector.GetInstance().m_myTeam = Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIdx;
 		Director.MenuDirector.GetInstance().m_cpuTeam = UnityEngine.Random.Range(0, 8);
 		Director.MenuDirector.GetInstance().m_myTeamDBIndex = Data_Base.UserInfo.GetInstance().m_stUserInfo.nTeamIndex;
-		string text = Game_Setting.Get_Local();
-		if (text == "kr")
+		string strLocale = Game_Setting.Get_Local();
+		if (strLocale == "kr")
 		{
 			Director.MenuDirector.GetInstance().m_Stadium = UnityEngine.Random.Range(0, 9);
 		}
-		else if (text == "tw")
+		else if (strLocale == "tw")
 		{
 			Director.MenuDirector.GetInstance().m_Stadium = UnityEngine.Random.Range(0, 5);
 		}
@@ -630,46 +619,46 @@ public class HomerunBattleModePage : MonoBehaviour
 		// Final pow/con is built in this order: base value times weather, plus equipment, plus
 		// item bonuses, plus enhancement, plus the uniform flat value, plus the uniform
 		// percentage. Because of the truncation, reordering these steps changes the result.
-		float num = this.m_TopBatter[this.m_nSelectBat].get_HomerunValue(EnumList.POTENTIAL_TYPE.POWER);
-		float num2 = this.m_TopBatter[this.m_nSelectBat].get_HomerunValue(EnumList.POTENTIAL_TYPE.CONTACT);
-		float num3 = Data_Base.Database.GetInstance().DB_Get_Weather(Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.weather, this.m_TopBatter[this.m_nSelectBat].weather);
-		num *= num3;
-		num2 *= num3;
+		float fPow = this.m_TopBatter[this.m_nSelectBat].get_HomerunValue(EnumList.POTENTIAL_TYPE.POWER);
+		float fCon = this.m_TopBatter[this.m_nSelectBat].get_HomerunValue(EnumList.POTENTIAL_TYPE.CONTACT);
+		float fWeather = Data_Base.Database.GetInstance().DB_Get_Weather(Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.weather, this.m_TopBatter[this.m_nSelectBat].weather);
+		fPow *= fWeather;
+		fCon *= fWeather;
 		// Equipment ability counts only for the player's own batters. A friend's batter (shown
 		// with the info box) gets no equipment bonus.
 		if (!this.m_FriendInfoBox.gameObject.activeSelf)
 		{
 			if (Data_Base.UserInfo.GetInstance().m_stUiConcept.new_equip == 1)
 			{
-				num += (int)this.m_TopBatter[this.m_nSelectBat].m_equipData_new.GetAbility(EnumList.eEQUIP_WEAR.POW, this.m_TopBatter[this.m_nSelectBat].grade);
-				num2 += (int)this.m_TopBatter[this.m_nSelectBat].m_equipData_new.GetAbility(EnumList.eEQUIP_WEAR.CON, this.m_TopBatter[this.m_nSelectBat].grade);
+				fPow += (int)this.m_TopBatter[this.m_nSelectBat].m_equipData_new.GetAbility(EnumList.eEQUIP_WEAR.POW, this.m_TopBatter[this.m_nSelectBat].grade);
+				fCon += (int)this.m_TopBatter[this.m_nSelectBat].m_equipData_new.GetAbility(EnumList.eEQUIP_WEAR.CON, this.m_TopBatter[this.m_nSelectBat].grade);
 			}
 			else
 			{
-				num += (int)Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().GetAbility(EnumList.eEQUIP_WEAR.POW, this.m_TopBatter[this.m_nSelectBat].grade);
-				num2 += (int)Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().GetAbility(EnumList.eEQUIP_WEAR.CON, this.m_TopBatter[this.m_nSelectBat].grade);
+				fPow += (int)Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().GetAbility(EnumList.eEQUIP_WEAR.POW, this.m_TopBatter[this.m_nSelectBat].grade);
+				fCon += (int)Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().GetAbility(EnumList.eEQUIP_WEAR.CON, this.m_TopBatter[this.m_nSelectBat].grade);
 			}
 		}
 		this.SetItemBool();
-		if (this.m_bItem[2])
+		if (this.m_bItem[(int)EnumList.HR_ITEM.HR_ITEM_POWER_UP])
 		{
-			num += 2f;
+			fPow += 2f;
 		}
-		if (this.m_bItem[4])
+		if (this.m_bItem[(int)EnumList.HR_ITEM.HR_ITEM_RANDOM])
 		{
 			if (Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.randomItem == 20001)
 			{
-				num += 5f;
+				fPow += 5f;
 			}
 			if (Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.randomItem == 20002)
 			{
-				num2 += 10f;
+				fCon += 10f;
 			}
 		}
 		// batterLevel[0] and [1] are enhancement levels for pow and con. Level 1 adds nothing, so
 		// level 4 adds 3.
-		num += Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[0] - 1;
-		num2 += Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[1] - 1;
+		fPow += Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[0] - 1;
+		fCon += Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.batterLevel[1] - 1;
 		Director.MenuDirector.GetInstance().m_nHomerunItem = this.m_bItem;
 		Director.MenuDirector.GetInstance().m_nHomerunRandomIdx = Network_Web.Net_Data.GetInstance().m_stHomerunGameInfo.randomItem;
 		if (!this.m_FriendInfoBox.gameObject.activeSelf)
@@ -686,28 +675,28 @@ public class HomerunBattleModePage : MonoBehaviour
 				}
 			}
 		}
-		num += this.GetBatterUniformValue(true);
-		num2 += this.GetBatterUniformValue(false);
+		fPow += this.GetBatterUniformValue(true);
+		fCon += this.GetBatterUniformValue(false);
 		// The percentage uniform bonus is applied only when the weather multiplier does not boost
-		// the batter (num3 <= 1).
-		if (num3 <= 1f)
+		// the batter (fWeather <= 1).
+		if (fWeather <= 1f)
 		{
 			for (int j = 0; j < Network_Web.Net_Data.GetInstance().m_stHomerunUniform.Count; j++)
 			{
-				if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValueType1 == 15 && Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
+				if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValueType1 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_GET_WEATHER_ADV_ALWAYS && Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
 				{
-					float num4 = 1f;
-					num4 += Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValue1 * 0.01f;
+					float fUniformRate = 1f;
+					fUniformRate += Network_Web.Net_Data.GetInstance().m_stHomerunUniform[j].nValue1 * 0.01f;
 					// Each bonus is truncated to a whole number before it is added. For example,
-					// with pow 57.0 and nValue1 = 10 (so num4 = 1.10), 57 * 1.10 - 57 = 5.7 and
+					// with pow 57.0 and nValue1 = 10 (so fUniformRate = 1.10), 57 * 1.10 - 57 = 5.7 and
 					// pow becomes 62. Only the equipped uniform entry applies its percentage.
-					num += (int)(num * num4 - num);
-					num2 += (int)(num2 * num4 - num2);
+					fPow += (int)(fPow * fUniformRate - fPow);
+					fCon += (int)(fCon * fUniformRate - fCon);
 				}
 			}
 		}
-		Director.MenuDirector.GetInstance().m_nHomerunPow = (int)num;
-		Director.MenuDirector.GetInstance().m_nHomerunCon = (int)num2;
+		Director.MenuDirector.GetInstance().m_nHomerunPow = (int)fPow;
+		Director.MenuDirector.GetInstance().m_nHomerunCon = (int)fCon;
 		if (this.m_nSelectBat != 3)
 		{
 			Director.MenuDirector.GetInstance().m_nBatNum = -1;
@@ -726,19 +715,19 @@ public class HomerunBattleModePage : MonoBehaviour
 
 	private int GetBatterUniformValue(bool _pow)
 	{
-		int num = -1;
+		int nUniformRow = -1;
 		int i;
-		// If no uniform entry matches the equipped uniform (none worn included), num stays -1 and
+		// If no uniform entry matches the equipped uniform (none worn included), nUniformRow stays -1 and
 		// there is no bonus.
 		for (i = 0; i < Network_Web.Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
 		{
 			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[i].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
 			{
-				num = i;
+				nUniformRow = i;
 				break;
 			}
 		}
-		if (num < 0)
+		if (nUniformRow < 0)
 		{
 			return 0;
 		}
@@ -746,24 +735,24 @@ public class HomerunBattleModePage : MonoBehaviour
 		// checked before slot 2, and the first match wins.
 		if (_pow)
 		{
-			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[num].nValueType1 == 9)
+			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValueType1 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_POWERUP)
 			{
-				return Network_Web.Net_Data.GetInstance().m_stHomerunUniform[num].nValue1;
+				return Network_Web.Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValue1;
 			}
-			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[num].nValueType2 == 9)
+			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValueType2 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_POWERUP)
 			{
-				return Network_Web.Net_Data.GetInstance().m_stHomerunUniform[num].nValue2;
+				return Network_Web.Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValue2;
 			}
 		}
 		else
 		{
-			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[num].nValueType1 == 10)
+			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValueType1 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_CONTACTUP)
 			{
-				return Network_Web.Net_Data.GetInstance().m_stHomerunUniform[num].nValue1;
+				return Network_Web.Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValue1;
 			}
-			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[num].nValueType2 == 10)
+			if (Network_Web.Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValueType2 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_CONTACTUP)
 			{
-				return Network_Web.Net_Data.GetInstance().m_stHomerunUniform[num].nValue2;
+				return Network_Web.Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValue2;
 			}
 		}
 		return 0;
@@ -1146,9 +1135,9 @@ public class HomerunBattleModePage : MonoBehaviour
 
 	private void State_NetError()
 	{
-		string stringWithKey = BpTextResourceManager.GetInstance().GetStringWithKey("HRBattleManager__text0", new object[0]);
-		string stringWithKey2 = BpTextResourceManager.GetInstance().GetStringWithKey("HRBattleManager__text1", new object[0]);
-		Util.PopupBox.GetInstance().SetPopupBox_TypeA(stringWithKey, stringWithKey2, "common2_icon_nono", string.Empty, new PopupCtrl.SelectIconDelegate(this.PopupClick_PopupConnect), 0, 0, false, false, 0, 0);
+		string strTitle = BpTextResourceManager.GetInstance().GetStringWithKey("HRBattleManager__text0", new object[0]);
+		string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey("HRBattleManager__text1", new object[0]);
+		Util.PopupBox.GetInstance().SetPopupBox_TypeA(strTitle, strDesc, "common2_icon_nono", string.Empty, new PopupCtrl.SelectIconDelegate(this.PopupClick_PopupConnect), 0, 0, false, false, 0, 0);
 	}
 
 	public void PopupClick_PopupConnect(int value)
@@ -1347,11 +1336,11 @@ public class HomerunBattleModePage : MonoBehaviour
 			if (this.m_count_delay > 1f)
 			{
 				this.m_count_delay = 0f;
-				string text = BpTextResourceManager.GetInstance().GetStringWithKey("HRBattleOnline_Menu_text13", new object[]
+				string strProgress = BpTextResourceManager.GetInstance().GetStringWithKey("HRBattleOnline_Menu_text13", new object[]
 				{
 					this.m_nReady_Count
 				});
-				this.m_VSControll.SetProgressLabelText(VS_CONTROLL.VS_READY, text);
+				this.m_VSControll.SetProgressLabelText(VS_CONTROLL.VS_READY, strProgress);
 				if (this.m_nReady_Count == 0)
 				{
 					this.Change_HRMode_State(HBATTLENET_MENU_STATE.SEND_READY);
@@ -1377,9 +1366,9 @@ public class HomerunBattleModePage : MonoBehaviour
 				{
 					this.m_bInviteLock = false;
 					this.CallBackMatchingCancel();
-					string stringWithKey = BpTextResourceManager.GetInstance().GetStringWithKey("User_UpGrade_label1", new object[0]);
-					string stringWithKey2 = BpTextResourceManager.GetInstance().GetStringWithKey("realtime_text35", new object[0]);
-					Util.PopupBox.GetInstance().SetPopupBox_TextUp(Util.ePopup_TextUp._Ok, stringWithKey, stringWithKey2);
+					string strTitle = BpTextResourceManager.GetInstance().GetStringWithKey("User_UpGrade_label1", new object[0]);
+					string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey("realtime_text35", new object[0]);
+					Util.PopupBox.GetInstance().SetPopupBox_TextUp(Util.ePopup_TextUp._Ok, strTitle, strDesc);
 				}
 			}
 		}
@@ -1436,8 +1425,7 @@ public class HomerunBattleModePage : MonoBehaviour
 		for (int i = 0; i < bItemDatas.Length; i++)
 		{
 			// Each flag is sent as one signed byte, 1 or 0, after an Int32 length.
-			sbyte i2 = Convert.ToSByte(bItemDatas[i]);
-			relayData.SetInt8(i2);
+			relayData.SetInt8(Convert.ToSByte(bItemDatas[i]));
 		}
 		Network.CPacketProcessFunction.GetInstance().sendBattleRelayData(relayData, -1L);
 	}
@@ -1458,15 +1446,15 @@ public class HomerunBattleModePage : MonoBehaviour
 		relayData.SetInt32(nUniform);
 		// The count of equipped parts (serial > 0) is written first, then one (part, index,
 		// serial) triple per equipped part. A receiver must read in this order.
-		int num = 0;
+		int nEquipCount = 0;
 		for (int i = 0; i < Batter.m_equipData_new.serial.Length; i++)
 		{
 			if (Batter.m_equipData_new.serial[i] > 0L)
 			{
-				num++;
+				nEquipCount++;
 			}
 		}
-		relayData.SetInt32(num);
+		relayData.SetInt32(nEquipCount);
 		for (int j = 0; j < Batter.m_equipData_new.serial.Length; j++)
 		{
 			if (Batter.m_equipData_new.serial[j] > 0L)
