@@ -62,8 +62,8 @@ public class EventBuff : MonoBehaviour
     {
         // The remaining time is measured from the Time.time passed in at init, so the countdown
         // keeps running without fresh server updates.
-        int itime = (int)(Time.time - m_fTime);
-        int remain = m_nRemainedTime - itime;
+        int elapsed = (int)(Time.time - m_fTime);
+        int remain = m_nRemainedTime - elapsed;
 
         int h = remain / 3600;
         int m = (remain % 3600) / 60;
@@ -107,10 +107,10 @@ public class EventBuff : MonoBehaviour
 			// 버프 리스트 세팅
 			if (type - 1 < Net_Data.GetInstance().m_stEventBuffTextDataList.Count) 
 			{
-				GameObject obj = Instantiate(m_Uifx_Normal);
-				obj.transform.parent = transform;
-				obj.transform.localScale = Vector3.one;
-				obj.transform.localPosition = Vector3.zero;
+				GameObject uifx = Instantiate(m_Uifx_Normal);
+				uifx.transform.parent = transform;
+				uifx.transform.localScale = Vector3.one;
+				uifx.transform.localPosition = Vector3.zero;
 
 				if (bToLobby == true) {
 					m_NameLabel.text = Net_Data.GetInstance().m_stEventBuffTextDataList[type - 1].strName;
@@ -128,9 +128,9 @@ public class EventBuff : MonoBehaviour
 						// The card pack buffs describe a target grade chosen by value1, plus a
 						// rate.
 						switch (type) {
-						case 9:		//임시
-						case 10:	//스페셜
-						case 11:	//임시
+						case (int)eEventBuffType.EVENT_BUFF_CARDPACK_NORMAL:		//임시
+						case (int)eEventBuffType.EVENT_BUFF_CARDPACK_SPECIAL:	//스페셜
+						case (int)eEventBuffType.EVENT_BUFF_CARDPACK_PREMIUM:	//임시
 							{
 								string targetType;
 								if(value1 == 2)
@@ -259,10 +259,10 @@ public class EventBuff : MonoBehaviour
         // negative.
         m_nRemainedTime = remained_day;
 
-        GameObject obj = Instantiate(m_Uifx_Premium);
-        obj.transform.parent = transform;
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localPosition = Vector3.zero;
+        GameObject uifx = Instantiate(m_Uifx_Premium);
+        uifx.transform.parent = transform;
+        uifx.transform.localScale = Vector3.one;
+        uifx.transform.localPosition = Vector3.zero;
 
         m_NameLabel.text = BpTextResourceManager.GetInstance().GetStringWithKey("BuffuEvent_Premium_Text1"); //프리미엄 팩 정기구매
         m_DescLabel.text = BpTextResourceManager.GetInstance().GetStringWithKey("BuffuEvent_Premium_Text2", maguball); //진행중
@@ -278,10 +278,10 @@ public class EventBuff : MonoBehaviour
     {
         m_nType = eEventBuffType.PREMIUM_BUFF_AD;
 
-        GameObject obj = Instantiate(m_Uifx_Premium);
-        obj.transform.parent = transform;
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localPosition = Vector3.zero;
+        GameObject uifx = Instantiate(m_Uifx_Premium);
+        uifx.transform.parent = transform;
+        uifx.transform.localScale = Vector3.one;
+        uifx.transform.localPosition = Vector3.zero;
 
         m_NameLabel.text = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text68");	//광고 제거 이벤트
         m_DescLabel.text = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text67");	//광고가 나오지 않습니다

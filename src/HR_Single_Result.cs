@@ -74,44 +74,44 @@ public class HR_Single_Result : MonoBehaviour
         }
         // Each judgment counts 3.15 units of bar height, capped at 63, so 20 or more fills the
         // bar: 10 hits give y = -30 + 31.5 = 1.5.
-        float num = 3.15f;
-        float num2 = HRBattleManager.GetInstance().iJudgment[0] * num;
-        if (num2 > 63f)
+        float fHeightPerHit = 3.15f;
+        float fBarHeight = HRBattleManager.GetInstance().iJudgment[0] * fHeightPerHit;
+        if (fBarHeight > 63f)
         {
-            num2 = 63f;
+            fBarHeight = 63f;
         }
-        float num3 = -30f + num2;
+        float fBarY = -30f + fBarHeight;
         // The assignment inside sets the tween's end y and also uses it as the start y, so the bar
         // appears at its final height.
-        goResultJug[0].transform.localPosition = new Vector3(0f, goResultJug[0].GetComponent<TweenPosition>().to.y = num3, 0f);
-        num2 = HRBattleManager.GetInstance().iJudgment[1] * num;
-        if (num2 > 63f)
+        goResultJug[0].transform.localPosition = new Vector3(0f, goResultJug[0].GetComponent<TweenPosition>().to.y = fBarY, 0f);
+        fBarHeight = HRBattleManager.GetInstance().iJudgment[1] * fHeightPerHit;
+        if (fBarHeight > 63f)
         {
-            num2 = 63f;
+            fBarHeight = 63f;
         }
-        num3 = -30f + num2;
-        goResultJug[1].transform.localPosition = new Vector3(87f, goResultJug[1].GetComponent<TweenPosition>().to.y = num3, 0f);
-        num2 = HRBattleManager.GetInstance().iJudgment[2] * num;
-        if (num2 > 63f)
+        fBarY = -30f + fBarHeight;
+        goResultJug[1].transform.localPosition = new Vector3(87f, goResultJug[1].GetComponent<TweenPosition>().to.y = fBarY, 0f);
+        fBarHeight = HRBattleManager.GetInstance().iJudgment[2] * fHeightPerHit;
+        if (fBarHeight > 63f)
         {
-            num2 = 63f;
+            fBarHeight = 63f;
         }
-        num3 = -30f + num2;
-        goResultJug[2].transform.localPosition = new Vector3(161f, goResultJug[2].GetComponent<TweenPosition>().to.y = num3, 0f);
-        num2 = HRBattleManager.GetInstance().iJudgment[3] * num;
-        if (num2 > 63f)
+        fBarY = -30f + fBarHeight;
+        goResultJug[2].transform.localPosition = new Vector3(161f, goResultJug[2].GetComponent<TweenPosition>().to.y = fBarY, 0f);
+        fBarHeight = HRBattleManager.GetInstance().iJudgment[3] * fHeightPerHit;
+        if (fBarHeight > 63f)
         {
-            num2 = 63f;
+            fBarHeight = 63f;
         }
-        num3 = -30f + num2;
-        goResultJug[3].transform.localPosition = new Vector3(227f, goResultJug[3].GetComponent<TweenPosition>().to.y = num3, 0f);
-        num2 = HRBattleManager.GetInstance().iJudgment[4] * num;
-        if (num2 > 63f)
+        fBarY = -30f + fBarHeight;
+        goResultJug[3].transform.localPosition = new Vector3(227f, goResultJug[3].GetComponent<TweenPosition>().to.y = fBarY, 0f);
+        fBarHeight = HRBattleManager.GetInstance().iJudgment[4] * fHeightPerHit;
+        if (fBarHeight > 63f)
         {
-            num2 = 63f;
+            fBarHeight = 63f;
         }
-        num3 = -30f + num2;
-        goResultJug[4].transform.localPosition = new Vector3(284f, goResultJug[4].GetComponent<TweenPosition>().to.y = num3, 0f);
+        fBarY = -30f + fBarHeight;
+        goResultJug[4].transform.localPosition = new Vector3(284f, goResultJug[4].GetComponent<TweenPosition>().to.y = fBarY, 0f);
         ULgameHomerunNum.text = string.Empty + HRBattleManager.GetInstance().iHomerunNum;
         ULgameMaxCombo.text = string.Empty + HRBattleManager.GetInstance().hrCombo.GetMaxCombo();
         ULgameScore.text = string.Empty + HRBattleManager.GetInstance().hrScore.GetNowScore();
