@@ -235,43 +235,43 @@ public class HaveItemList : MonoBehaviour
 		{
 			// All cached mix highlights are cleared first, so at most one slot stays lit after a
 			// new selection.
-			int num = 0;
-			while (num < this.m_MixSelect_0.Length)
+			int i = 0;
+			while (i < this.m_MixSelect_0.Length)
 			{
-				if (this.m_MixSelect_0[num] != null)
+				if (this.m_MixSelect_0[i] != null)
 				{
-					this.m_MixSelect_0[num].SetActive(false);
+					this.m_MixSelect_0[i].SetActive(false);
 				}
-				if (this.m_MixSelect_1[num] != null)
+				if (this.m_MixSelect_1[i] != null)
 				{
-					this.m_MixSelect_1[num].SetActive(false);
+					this.m_MixSelect_1[i].SetActive(false);
 				}
-				num++;
+				i++;
 			}
 			if (this.m_nName[0] == index)
 			{
 				this.m_Select[0].SetActive(true);
-				num = 0;
-				while (num < this.m_MixSelect_0.Length)
+				i = 0;
+				while (i < this.m_MixSelect_0.Length)
 				{
-					if (this.m_MixSelect_0[num] != null)
+					if (this.m_MixSelect_0[i] != null)
 					{
-						this.m_MixSelect_0[num].SetActive(true);
+						this.m_MixSelect_0[i].SetActive(true);
 					}
-					num++;
+					i++;
 				}
 			}
 			else if (this.m_nName[1] == index)
 			{
 				this.m_Select[1].SetActive(true);
-				num = 0;
-				while (num < this.m_MixSelect_1.Length)
+				i = 0;
+				while (i < this.m_MixSelect_1.Length)
 				{
-					if (this.m_MixSelect_1[num] != null)
+					if (this.m_MixSelect_1[i] != null)
 					{
-						this.m_MixSelect_1[num].SetActive(true);
+						this.m_MixSelect_1[i].SetActive(true);
 					}
-					num++;
+					i++;
 				}
 			}
 		}
@@ -525,20 +525,20 @@ public class HaveItemList : MonoBehaviour
 	/// </summary>
 	private int GetMixItemCheckPlayer(Database.ST_MIXITEM_INFO stData)
 	{
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
-		for (num2 = 0; num2 < 5; num2++)
+		int nOwnedCount = 0;
+		int i = 0;
+		int j = 0;
+		for (i = 0; i < 5; i++)
 		{
-			for (num3 = 0; num3 < PlayerData.GetInstance().m_stHavePlayer.count; num3++)
+			for (j = 0; j < PlayerData.GetInstance().m_stHavePlayer.count; j++)
 			{
-				if (PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[num3].idx == stData.nCardIndex[num2])
+				if (PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[j].idx == stData.nCardIndex[i])
 				{
-					num++;
+					nOwnedCount++;
 					break;
 				}
 			}
 		}
-		return num;
+		return nOwnedCount;
 	}
 }

@@ -172,9 +172,9 @@ public class HomerunShop_Uniform : MonoBehaviour
 			{
 				// Unowned uniforms show the lock sprite when their unlock condition is unmet, and
 				// the result is cached in m_bUniformLock for the buy flow.
-				bool flag = this.IsUniformLockCheck(index);
-				ObjectTools.findChild(target, "Sprite", true).SetActive(flag);
-				this.m_bUniformLock[index] = flag;
+				bool bLocked = this.IsUniformLockCheck(index);
+				ObjectTools.findChild(target, "Sprite", true).SetActive(bLocked);
+				this.m_bUniformLock[index] = bLocked;
 				ObjectTools.findChild(target, "check", true).SetActive(false);
 			}
 			nCount++;
@@ -220,7 +220,7 @@ public class HomerunShop_Uniform : MonoBehaviour
 				ObjectTools.findChild(obj, "uniform_cover1", true).SetActive(true);
 				this.SetSelectUniform(obj);
 			}
-			bool flag = false;
+			bool bFound = false;
 			// Prefer the name of the uniform whose index matches the equipment entry at nSel, and
 			// fall back to the list entry at nSel when none matches.
 			for (int j = 0; j < Net_Data.GetInstance().m_stHomerunUniform.Count; j++)
@@ -229,11 +229,11 @@ public class HomerunShop_Uniform : MonoBehaviour
 				{
 					this.m_UniformTitle.text = Net_Data.GetInstance().m_stHomerunUniform[j].strName;
 					this.m_UniformExplain.text = Net_Data.GetInstance().m_stHomerunUniform[j].strDesc;
-					flag = true;
+					bFound = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!bFound)
 			{
 				this.m_UniformTitle.text = Net_Data.GetInstance().m_stHomerunUniform[nSel].strName;
 				this.m_UniformExplain.text = Net_Data.GetInstance().m_stHomerunUniform[nSel].strDesc;
@@ -359,50 +359,50 @@ public class HomerunShop_Uniform : MonoBehaviour
 	{
 		if (Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyType > 0)
 		{
-			string text = string.Empty;
+			string szLockText = string.Empty;
 			switch (Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyType)
 			{
 			case 0:
-				text = string.Empty;
+				szLockText = string.Empty;
 				break;
 			case 1:
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text3", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text3", new object[]
 				{
 					Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount
 				});
 				break;
 			case 2:
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text4", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text4", new object[]
 				{
 					Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount
 				});
 				break;
 			case 3:
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text3", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text3", new object[]
 				{
 					Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount
 				});
 				break;
 			case 4:
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text3", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text3", new object[]
 				{
 					Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount
 				});
 				break;
 			case 5:
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text5", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text5", new object[]
 				{
 					Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount
 				});
 				break;
 			case 6:
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text3", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text3", new object[]
 				{
 					Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount
 				});
 				break;
 			case 7:
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text5", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text5", new object[]
 				{
 					Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount
 				});
@@ -410,13 +410,13 @@ public class HomerunShop_Uniform : MonoBehaviour
 			case 8:
 				// For type 8 the threshold itself is mapped through an indexed text table before
 				// formatting.
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text6", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text6", new object[]
 				{
 					BpTextResourceManager.GetInstance().GetStringIndexWithKey("EQUIP_BUY_LIMIT_0", Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount)
 				});
 				break;
 			case 9:
-				text = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text7", new object[]
+				szLockText = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text7", new object[]
 				{
 					Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyCount
 				});
@@ -426,7 +426,7 @@ public class HomerunShop_Uniform : MonoBehaviour
 			{
 				szColor,
 				szText[Net_Data.GetInstance().m_stHomerunUniform[nSel].nBuyType],
-				text
+				szLockText
 			});
 		}
 		return string.Empty;
@@ -464,16 +464,16 @@ public class HomerunShop_Uniform : MonoBehaviour
 	/// </summary>
 	public void SetTepInit()
 	{
-		bool flag = false;
+		bool bInstalled = false;
 		for (int i = 0; i < Net_Data.GetInstance().m_UniformCount; i++)
 		{
 			if (Net_Data.GetInstance().m_stHomerunEquipmentinfo[i].iInstall == 1)
 			{
-				flag = true;
+				bInstalled = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!bInstalled)
 		{
 			if (!this.m_bInitialize)
 			{
@@ -722,8 +722,7 @@ public class HomerunShop_Uniform : MonoBehaviour
 			Net_Data.GetInstance().m_stHomerunEquipmentinfo[this.m_nBuyUniformIndex].iInstall = 1;
 			// The list index is the bought index, which is also what a pooled slot's
 			// "clip_NNNN" object name holds.
-			int nSel = this.m_nBuyUniformIndex;
-			this.SetUniformSelect(nSel, selectObject);
+			this.SetUniformSelect(this.m_nBuyUniformIndex, selectObject);
 			this.m_ReflashPowCon(true);
 			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_26);
 		}
@@ -795,22 +794,22 @@ public class HomerunShop_Uniform : MonoBehaviour
 		}
 		if (_pow)
 		{
-			if (Net_Data.GetInstance().m_stHomerunUniform[nFind].nValueType1 == 9)
+			if (Net_Data.GetInstance().m_stHomerunUniform[nFind].nValueType1 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_POWERUP)
 			{
 				return Net_Data.GetInstance().m_stHomerunUniform[nFind].nValue1;
 			}
-			if (Net_Data.GetInstance().m_stHomerunUniform[nFind].nValueType2 == 9)
+			if (Net_Data.GetInstance().m_stHomerunUniform[nFind].nValueType2 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_POWERUP)
 			{
 				return Net_Data.GetInstance().m_stHomerunUniform[nFind].nValue2;
 			}
 		}
 		else
 		{
-			if (Net_Data.GetInstance().m_stHomerunUniform[nFind].nValueType1 == 10)
+			if (Net_Data.GetInstance().m_stHomerunUniform[nFind].nValueType1 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_CONTACTUP)
 			{
 				return Net_Data.GetInstance().m_stHomerunUniform[nFind].nValue1;
 			}
-			if (Net_Data.GetInstance().m_stHomerunUniform[nFind].nValueType2 == 10)
+			if (Net_Data.GetInstance().m_stHomerunUniform[nFind].nValueType2 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_CONTACTUP)
 			{
 				return Net_Data.GetInstance().m_stHomerunUniform[nFind].nValue2;
 			}
