@@ -47,17 +47,17 @@ public class HRCombo : MonoBehaviour
     /// </summary>
     public int GetCombo()
     {
-        int num = Utility.G_GetInt(this.iComboNum);
-        if (num > 0)
+        int storedCount = Utility.G_GetInt(this.iComboNum);
+        if (storedCount > 0)
         {
-            return num - 1;
+            return storedCount - 1;
         }
         return 0;
     }
 
     public void ComboPlusCheck(EnumList.HR_JUDGMENT _kind)
     {
-        int num;
+        int storedCount;
         switch (_kind)
         {
             case EnumList.HR_JUDGMENT.HR_JUDGMENT_PERFECT:
@@ -75,7 +75,7 @@ public class HRCombo : MonoBehaviour
             case EnumList.HR_JUDGMENT.HR_JUDGMENT_GOOD:
             case EnumList.HR_JUDGMENT.HR_JUDGMENT_BAD:
             case EnumList.HR_JUDGMENT.HR_JUDGMENT_MISS:
-                num = Utility.G_GetInt(this.iComboNum);
+                storedCount = Utility.G_GetInt(this.iComboNum);
                 // Absorbers are tried in order (miss-defense item, then random item holding miss
                 // defense, then a type-5 uniform). The first one held ends the check, even when it
                 // is not spent.
@@ -84,7 +84,7 @@ public class HRCombo : MonoBehaviour
                     // A shield is spent only when a shown combo exists (stored count 2 or more).
                     // With no combo there is nothing to save, so the item is kept and the streak
                     // is left as is.
-                    if (num > 1)
+                    if (storedCount > 1)
                     {
                         GameManager.HRBattleManager.GetInstance().hrItem.HRItem_useItem(EnumList.HR_ITEM.HR_ITEM_MISS_DEFENSE);
                         Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_05);
@@ -93,16 +93,16 @@ public class HRCombo : MonoBehaviour
                 }
                 if (GameManager.HRBattleManager.GetInstance().hrItem.HRItem_haveItem(EnumList.HR_ITEM.HR_ITEM_RANDOM) && (GameManager.HRBattleManager.GetInstance().hrItem.HRItem_haveRandomItemKind() == EnumList.HR_ITEM_RANDOM.HR_ITEM_RANDOM_MISS_DEFENSE))
                 {
-                    if (num > 1)
+                    if (storedCount > 1)
                     {
                         GameManager.HRBattleManager.GetInstance().hrItem.HRItem_useItem(EnumList.HR_ITEM.HR_ITEM_RANDOM);
                         Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_05);
                     }
                     break;
                 }
-                if ((GameManager.HRBattleManager.GetInstance().hrUniform.UniformOn() && (GameManager.HRBattleManager.GetInstance().hrUniform.UniformOn_Type() == 5)) && GameManager.HRBattleManager.GetInstance().hrUniform.Uniform_UniformMiss())
+                if ((GameManager.HRBattleManager.GetInstance().hrUniform.UniformOn() && (GameManager.HRBattleManager.GetInstance().hrUniform.UniformOn_Type() == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_MISSNONE)) && GameManager.HRBattleManager.GetInstance().hrUniform.Uniform_UniformMiss())
                 {
-                    if (num > 1)
+                    if (storedCount > 1)
                     {
                         GameManager.HRBattleManager.GetInstance().hrUniform.Uniform_MoveMiss();
                         GameManager.HRBattleManager.GetInstance().hrUniform.Uniform_UniformMissSet(false);
@@ -120,10 +120,10 @@ public class HRCombo : MonoBehaviour
     private void ComboPlus()
     {
         int maxCount = Utility.G_GetInt(this.maxCombo);
-        int tempCount = Utility.G_GetInt(this.iComboNum);
-        ++tempCount;
-        Utility.G_SetInt(this.iComboNum, tempCount);
-        if(tempCount > 1)
+        int storedCount = Utility.G_GetInt(this.iComboNum);
+        ++storedCount;
+        Utility.G_SetInt(this.iComboNum, storedCount);
+        if(storedCount > 1)
         {
             UISprite_Combo.alpha = 1.0f;
             UILabel_ComboNum.alpha = 1.0f;
@@ -133,28 +133,28 @@ public class HRCombo : MonoBehaviour
 
             // The "combo" text pops only when the combo first appears (stored count 2). The number
             // pops on every hit.
-            if(tempCount == 2)
+            if(storedCount == 2)
             {
                 tsScale_comboText.ResetToBeginning();
                 tsScale_comboText.PlayForward();
             }
             
-            int tempCount2 = tempCount - 1;
-            UILabel_ComboNum.text = "" + tempCount2;
+            int shownCombo = storedCount - 1;
+            UILabel_ComboNum.text = "" + shownCombo;
 
             if(MenuDirector.GetInstance().m_networkGame == EnumList.NETWORK_TYPE.NT_INGAME_NONE)
             {
-                AchieveManager.instance.SetInGameHR_Mission(EnumList.eHR_INGAME_MISSION_BYTE.HIT_COMBO, (byte)tempCount2);
+                AchieveManager.instance.SetInGameHR_Mission(EnumList.eHR_INGAME_MISSION_BYTE.HIT_COMBO, (byte)shownCombo);
             }
         }
 
         // maxCombo stores the shown value (stored count minus 1), so comparing with <= against the
         // stored count minus 1 also fires when the combo just ties the best, for example max 4 and stored
         // 5.
-        if(maxCount <= tempCount - 1)
+        if(maxCount <= storedCount - 1)
         {
-            Utility.G_SetInt(this.maxCombo, tempCount-1);
-            Data_Base.ChallengeData.GetInstance().SetChallengeMission( EnumList.eCHALLENGE_TYPE.HOMERUN_COMBO, tempCount-1 );
+            Utility.G_SetInt(this.maxCombo, storedCount-1);
+            Data_Base.ChallengeData.GetInstance().SetChallengeMission( EnumList.eCHALLENGE_TYPE.HOMERUN_COMBO, storedCount-1 );
         }
     }
 

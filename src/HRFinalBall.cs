@@ -49,21 +49,21 @@ public class HRFinalBall : MonoBehaviour
     /// </summary>
     public void SetFinalBallNum_Minus()
     {
-        int num = Utility.G_GetInt(this.iFinalBallNum);
-        num--;
-        if (num < 0)
+        int nFinalBall = Utility.G_GetInt(this.iFinalBallNum);
+        nFinalBall--;
+        if (nFinalBall < 0)
         {
-            num = 0;
+            nFinalBall = 0;
         }
-        Utility.G_SetInt(this.iFinalBallNum, num);
+        Utility.G_SetInt(this.iFinalBallNum, nFinalBall);
         this.RefreshDraw_FinalBall();
     }
 
     public void SetFinalBallNum_Plus()
     {
-        int num = Utility.G_GetInt(this.iFinalBallNum);
-        num++;
-        Utility.G_SetInt(this.iFinalBallNum, num);
+        int nFinalBall = Utility.G_GetInt(this.iFinalBallNum);
+        nFinalBall++;
+        Utility.G_SetInt(this.iFinalBallNum, nFinalBall);
         this.tsScale_Text.ResetToBeginning();
         this.tsScale_Text.PlayForward();
         this.RefreshDraw_FinalBall();
@@ -87,7 +87,6 @@ public class HRFinalBall : MonoBehaviour
 
     private void RefreshDraw_FinalBall()
     {
-        int num = Utility.G_GetInt(this.iFinalBallNum);
-        this.UILabel_finalBallNum.text = "" + num;
+        this.UILabel_finalBallNum.text = "" + Utility.G_GetInt(this.iFinalBallNum);
     }
 }

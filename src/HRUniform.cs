@@ -56,12 +56,12 @@ public class HRUniform : MonoBehaviour
     /// </summary>
     private void Uniform_CardInit()
     {
-        int num = 0;
+        int nUniformRow = 0;
         for (int i = 0; i < Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
         {
             if (Net_Data.GetInstance().m_stHomerunUniform[i].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
             {
-                num = i;
+                nUniformRow = i;
                 break;
             }
         }
@@ -70,7 +70,7 @@ public class HRUniform : MonoBehaviour
         {
             // D2 pads the id to two digits, so uniform 5 shows sprite "dress_05".
             UniformInfoCard.spriteName = string.Format("dress_{0:D2}", Director.MenuDirector.GetInstance().m_nHomerunUniform);
-            UniformInfoName.text = Net_Data.GetInstance().m_stHomerunUniform[num].strName;
+            UniformInfoName.text = Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].strName;
             UniformObj.SetActive(true);
         }
         else
@@ -151,20 +151,20 @@ public class HRUniform : MonoBehaviour
     public bool UniformCheck()
     {
         Uniform_CardInit();
-        int num = 0;
+        int nUniformRow = 0;
         for (int i = 0; i < Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
         {
             if (Net_Data.GetInstance().m_stHomerunUniform[i].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
             {
-                num = i;
+                nUniformRow = i;
                 break;
             }
         }
         if (Director.MenuDirector.GetInstance().m_nHomerunUniform > 0 && Director.MenuDirector.GetInstance().m_nHomerunUniform < 18)
         {
-            int nValueType = Net_Data.GetInstance().m_stHomerunUniform[num].nValueType1;
-            int nValue = Net_Data.GetInstance().m_stHomerunUniform[num].nValue1;
-            UniformInfoText.text = "[545d74]" + Net_Data.GetInstance().m_stHomerunUniform[num].strDesc;
+            int nValueType = Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValueType1;
+            int nValue = Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValue1;
+            UniformInfoText.text = "[545d74]" + Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].strDesc;
             Uniform_effect((EnumList.HR_UNIFORM_TABLE)nValueType, nValue);
             Uniform_MoveIn();
             return true;
@@ -179,9 +179,9 @@ public class HRUniform : MonoBehaviour
     /// </summary>
     public bool UniformOn()
     {
-        int num = Director.MenuDirector.GetInstance().m_nHomerunUniform;
+        int nUniform = Director.MenuDirector.GetInstance().m_nHomerunUniform;
         bool result;
-        if (num > 0 && num <= 12)
+        if (nUniform > 0 && nUniform <= 12)
         {
             result = true;
         }
@@ -197,32 +197,30 @@ public class HRUniform : MonoBehaviour
     /// </summary>
     public int UniformOn_Type()
     {
-        int num = 0;
+        int nUniformRow = 0;
         for (int i = 0; i < Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
         {
             if (Net_Data.GetInstance().m_stHomerunUniform[i].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
             {
-                num = i;
+                nUniformRow = i;
                 break;
             }
         }
-        int nValueType1 = Net_Data.GetInstance().m_stHomerunUniform[num].nValueType1;
-        return nValueType1;
+        return Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValueType1;
     }
 
     public int UniformOn_Value()
     {
-        int num = 0;
+        int nUniformRow = 0;
         for (int i = 0; i < Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
         {
             if (Net_Data.GetInstance().m_stHomerunUniform[i].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
             {
-                num = i;
+                nUniformRow = i;
                 break;
             }
         }
-        int nValue = Net_Data.GetInstance().m_stHomerunUniform[num].nValue1;
-        return nValue;
+        return Net_Data.GetInstance().m_stHomerunUniform[nUniformRow].nValue1;
     }
 
     /// <summary>
@@ -231,18 +229,18 @@ public class HRUniform : MonoBehaviour
     /// </summary>
     public void UniformOn_TypeReset()
     {
-        int num = 0;
+        int nUniformRow = 0;
         for (int i = 0; i < Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
         {
             if (Net_Data.GetInstance().m_stHomerunUniform[i].nIndex - 30000 == Director.MenuDirector.GetInstance().m_nHomerunUniform)
             {
-                num = i;
+                nUniformRow = i;
                 break;
             }
         }
-        Net_Data.stHOMERUN_ITEM value = Net_Data.GetInstance().m_stHomerunUniform[num];
-        value.nValueType1 = 0;
-        Net_Data.GetInstance().m_stHomerunUniform[num] = value;
+        Net_Data.stHOMERUN_ITEM stUniform = Net_Data.GetInstance().m_stHomerunUniform[nUniformRow];
+        stUniform.nValueType1 = 0;
+        Net_Data.GetInstance().m_stHomerunUniform[nUniformRow] = stUniform;
     }
 
     /// <summary>
