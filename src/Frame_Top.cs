@@ -472,7 +472,7 @@ public class Frame_Top : UnityEngine.MonoBehaviour
     private void initFrameTopLobby()
     {
         Data_Base.UserInfo mUInfo = Data_Base.UserInfo.GetInstance();
-        BpTextResourceManager text = BpTextResourceManager.GetInstance();
+        BpTextResourceManager textRes = BpTextResourceManager.GetInstance();
         AssetBundleManager bundle = AssetBundleManager.GetInstance();
         Data_Base.PlayerData Pld = Data_Base.PlayerData.GetInstance();
 
@@ -489,8 +489,8 @@ public class Frame_Top : UnityEngine.MonoBehaviour
         bool isFirstInitial = !bCreate;
         if (isFirstInitial)
         {
-            mUInfo.m_stUserInfo.strGrade = text.GetStringIndexWithKey("EQUIP_BUY_LIMIT_0", mUInfo.m_stUserInfo.nLevel);
-            mUInfo.m_stUserInfo.strHonorGrade = text.GetStringIndexWithKey("usergrade_text1", mUInfo.m_stUserInfo.nHonorLevel);
+            mUInfo.m_stUserInfo.strGrade = textRes.GetStringIndexWithKey("EQUIP_BUY_LIMIT_0", mUInfo.m_stUserInfo.nLevel);
+            mUInfo.m_stUserInfo.strHonorGrade = textRes.GetStringIndexWithKey("usergrade_text1", mUInfo.m_stUserInfo.nHonorLevel);
 
             m_strName.text = mUInfo.m_stUserInfo.strNickName;
             m_Grade.text = mUInfo.m_stUserInfo.strGrade;
@@ -537,7 +537,7 @@ public class Frame_Top : UnityEngine.MonoBehaviour
 
         // 유저 명예 등급
         m_HonorGrade.gameObject.SetActive(true);
-        m_HonorGrade.text = text.GetStringIndexWithKey("usergrade_text1", Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorLevel);
+        m_HonorGrade.text = textRes.GetStringIndexWithKey("usergrade_text1", Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorLevel);
         // Honor grade sprites use the same 1-based, two-digit rule as the player grade.
         m_GradeIcon[1].spriteName = string.Format("HonorGrade_{0:00}", (Data_Base.UserInfo.GetInstance().m_stUserInfo.nHonorLevel + 1));
     }
@@ -1768,18 +1768,18 @@ public class Frame_Top : UnityEngine.MonoBehaviour
     /// <summary>
     /// ON/OFF 상태를 받아, PVP 관련 아이콘 Hide상태
     /// </summary>
-    /// <param name="flag"></param>
-    public void SetPvpHideIcon(bool flag)
+    /// <param name="bHide"></param>
+    public void SetPvpHideIcon(bool bHide)
     {
         // true greys the icons and disables their colliders; false restores both.
         for (int i = 0; i < mHideIcon.Length; ++i)
         {
-            mHideIcon[i].GrayScale(flag);
+            mHideIcon[i].GrayScale(bHide);
         }
 
         for (int i = 0; i < mHideIconCollider.Length; ++i)
         {
-            mHideIconCollider[i].enabled = !flag;
+            mHideIconCollider[i].enabled = !bHide;
         }
     }
 

@@ -117,7 +117,7 @@ public class GUIManager : MonoBehaviour
 		baseBallManager.CPITCHER().Change_State(EnumList.PITCHING_STATE.PITCHING_AI);
 	}
 
-	public void BuntBtnPress(GameObject obj)
+	public void BuntBtnPress(GameObject button)
 	{
 		// Bunt input is ignored during tutorial steps GAME_SINGLE_1 and GAME_SINGLE_10. Press and
 		// release send the same swing code, so the button's name alone picks the code: 3 for the
@@ -127,45 +127,45 @@ public class GUIManager : MonoBehaviour
 			Util.TutorialMgr.GetInstance().m_eType == EnumList.eTUTORIAL.GAME_SINGLE_10)
 			return;
 
-		if (obj.name.CompareTo("LBunt") == 0)
+		if (button.name.CompareTo("LBunt") == 0)
 			baseBallManager.CBATTER().Set_swing(3);
 		else
 			baseBallManager.CBATTER().Set_swing(4);
 	}
 
-	public void BuntBtnRelease(GameObject obj)
+	public void BuntBtnRelease(GameObject button)
 	{
 		if(Util.TutorialMgr.GetInstance().m_eType == EnumList.eTUTORIAL.GAME_SINGLE_1
 			||
 			Util.TutorialMgr.GetInstance().m_eType == EnumList.eTUTORIAL.GAME_SINGLE_10)
 			return;
 
-		if (obj.name.CompareTo("LBunt") == 0)
+		if (button.name.CompareTo("LBunt") == 0)
 			baseBallManager.CBATTER().Set_swing(3);
 		else
 			baseBallManager.CBATTER().Set_swing(4);
 	}
 
-	public void SwingBtnClick(GameObject obj)
+	public void SwingBtnClick(GameObject button)
 	{
 		// The button's object name picks the swing: "levelswing" gives 1, "downswing" gives 0, and
 		// any other name gives 2.
-		if(obj.name.CompareTo("levelswing") == 0)
+		if(button.name.CompareTo("levelswing") == 0)
 			baseBallManager.CBATTER().Set_swing(1);
-		else if(obj.name.CompareTo("downswing") == 0)
+		else if(button.name.CompareTo("downswing") == 0)
 			baseBallManager.CBATTER().Set_swing(0);
 		else
 			baseBallManager.CBATTER().Set_swing(2);
 	}	
 
-	public void SwingBtnPress(GameObject obj){
+	public void SwingBtnPress(GameObject button){
 		if(Util.TutorialMgr.GetInstance().m_eType == EnumList.eTUTORIAL.GAME_SINGLE_1)
 			return;
 		// Phase 1 marks press and phase 2 marks release. Both carry the last NGUI touch position.
 		baseBallManager.CBATTER().SwingEvent(1,UICamera.lastTouchPosition);
 	}
 
-	public void SwingBtnRelease(GameObject obj)
+	public void SwingBtnRelease(GameObject button)
 	{
 		if(Util.TutorialMgr.GetInstance().m_eType == EnumList.eTUTORIAL.GAME_SINGLE_1)
 			return;
@@ -374,13 +374,13 @@ public class GUIManager : MonoBehaviour
 		}
 	}
 	//-----------------------------------------
-	public void CallBackEmoticon(GameObject obj){
+	public void CallBackEmoticon(GameObject button){
 
 		GameManager.MatchManager.GetInstance().ui_InMenuinfo.Hide_Emoticon();
 
 		// The emoticon button's name must be a number. int.Parse throws on anything else. The sent
 		// index is one less than the name, so button "1" sends 0.
-		int iValue = int.Parse(obj.name);
+		int iValue = int.Parse(button.name);
 
 		CPacketProcessFunction.GetInstance().SendRelayEmoticon(iValue-1);
 	}

@@ -143,15 +143,15 @@ public class HRBattleOnline_Game : MonoBehaviour
     /// Offline, a pause longer than 10 s ends the match. Online pauses are left to the connection
     /// checks.
     /// </summary>
-    void OnApplicationPause(bool flag)
+    void OnApplicationPause(bool pauseStatus)
     {
-		Indicator.GetInstance().setOnApplicationPause(flag);                
+		Indicator.GetInstance().setOnApplicationPause(pauseStatus);                
 		Indicator.GetInstance().setMainVisible(false);                
-        if( Utility.GetInstance().PauseTimeCheck(flag) ) return;
+        if( Utility.GetInstance().PauseTimeCheck(pauseStatus) ) return;
         
         if (Director.MenuDirector.GetInstance().m_networkGame == HR_ONLINEGAME.OFFLINE)
         {
-            if (flag)
+            if (pauseStatus)
             {
                 m_StartTime = RealTime.time;                
                 m_EndTime = m_StartTime;
@@ -879,20 +879,20 @@ public class HRBattleOnline_Game : MonoBehaviour
                 break;
 
             case HR_DIRECTION_ITEMKIND_ONLINE_TABLE.HR_DIRONLINE_ITEMKIND_STEAL_SCORE:
-                int offlinescore1 = HRBattleManager.GetInstance().Get_BattleScore(0);
-                int offlinescore2 = HRBattleManager.GetInstance().Get_BattleScore(1);
+                int myscore = HRBattleManager.GetInstance().Get_BattleScore(0);
+                int otherscore = HRBattleManager.GetInstance().Get_BattleScore(1);
 
                 // This mirrors the player's steal. It moves 10000, or the player's whole score
                 // when the player has 10000 or less.
-                if (offlinescore1 > 10000)
+                if (myscore > 10000)
                 {
-                    Set_TotalScoreList(0, offlinescore1 - 10000);
-                    Set_TotalScoreList(1, offlinescore2 + 10000);
+                    Set_TotalScoreList(0, myscore - 10000);
+                    Set_TotalScoreList(1, otherscore + 10000);
                 }
                 else
                 {
                     Set_TotalScoreList(0, 0);
-                    Set_TotalScoreList(1, offlinescore2 + offlinescore1);
+                    Set_TotalScoreList(1, otherscore + myscore);
                     
                 }
                 Sound_Control.GetInstance().Play_MultySound(CM_SOUND.EFF110);

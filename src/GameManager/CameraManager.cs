@@ -193,9 +193,9 @@ namespace GameManager
         {
             if (lookobject == null)
             {
-                GameObject obj = new GameObject();
-                obj.name = "LookPahtObejct";
-                lookobject = obj.transform;
+                GameObject lookTargetObject = new GameObject();
+                lookTargetObject.name = "LookPahtObejct";
+                lookobject = lookTargetObject.transform;
             }
 
             m_bLookAt = false;
@@ -890,8 +890,8 @@ namespace GameManager
             {
                 // The prefab has to exist under Resources/g_camerapath and carry a LookPosPath
                 // component.
-                GameObject obj = (GameObject)Resources.Load(string.Format("g_camerapath/{0}",m_pospathname));
-                LookPosPath lookpath = obj.GetComponent<LookPosPath>();
+                GameObject pathPrefab = (GameObject)Resources.Load(string.Format("g_camerapath/{0}",m_pospathname));
+                LookPosPath lookpath = pathPrefab.GetComponent<LookPosPath>();
                 movePath = lookpath.Get_Pathpos(LOOKPATH_TYPE.MOVE);
                 lookPath = lookpath.Get_Pathpos(LOOKPATH_TYPE.LOOK);
 
@@ -1153,16 +1153,16 @@ namespace GameManager
         /// </summary>
         public void SetPitCameraSubSetting()
         {
-            int m_nbathand = baseBallManager.CBATTER().m_nHand;
-            int m_npithand = baseBallManager.CPITCHER().m_nHand;
+            int nBatHand = baseBallManager.CBATTER().m_nHand;
+            int nPitHand = baseBallManager.CPITCHER().m_nHand;
 
-            if (m_npithand == 1)
+            if (nPitHand == 1)
             {
-                m_subPitcherView = (m_nbathand == 1) ? 0 : 1;
+                m_subPitcherView = (nBatHand == 1) ? 0 : 1;
             }
             else
             {
-                m_subPitcherView = (m_nbathand == 1) ? 2 : 3;
+                m_subPitcherView = (nBatHand == 1) ? 2 : 3;
             }
         }
 #endregion
@@ -1189,7 +1189,7 @@ namespace GameManager
         /// Starts an event zoom shot. Types below 100 zoom in and aim offset2, and when m_zoomTime
         /// runs out CameraUpdate turns them into type 100, which eases back to no zoom.
         /// </summary>
-        public void SetEvent_Camera(int index,int _obj)
+        public void SetEvent_Camera(int index,int _defenderIndex)
         {
             m_eventCamera_type = index;
             m_curZoomTime = 0f;
@@ -1225,7 +1225,7 @@ namespace GameManager
                 case 2:     // 타자의 배팅 쳤을때
                     m_offset_bLookAt = true;
                     requirements.offset2.transform.localPosition = Vector3.zero;
-                    requirements.offset2.transform.LookAt(baseBallManager.CDEFENDER(_obj).m_transform.position + new Vector3(0, 1.2f, 0f));
+                    requirements.offset2.transform.LookAt(baseBallManager.CDEFENDER(_defenderIndex).m_transform.position + new Vector3(0, 1.2f, 0f));
                     m_offset_roration = requirements.offset2.transform.localRotation;
 
                     settings.zoom.zoomValue = 15f;
@@ -1329,7 +1329,7 @@ namespace GameManager
             {
                 // Records the direction before the step so the clamp below can catch an overshoot
                 // in either direction.
-                bool bb = (settings.zoom.zoomValue > _currentZoomAmount) ? true : false;
+                bool bZoomIncreasing = (settings.zoom.zoomValue > _currentZoomAmount) ? true : false;
 
                 changeInCamera = true;
                 if (settings.zoom.zoomValue > _currentZoomAmount)
@@ -1338,7 +1338,7 @@ namespace GameManager
                     zoomTime = -1;
                 _currentZoomAmount += zoomTime * settings.zoom.zoomRate * zoomAmount * Time.deltaTime;
 
-                if (bb == false)
+                if (bZoomIncreasing == false)
                 {
                     if (_currentZoomAmount < settings.zoom.zoomValue)
                     {
@@ -1407,8 +1407,8 @@ namespace GameManager
 
             // The offset sits on the pivot's forward axis, _currentZoomAmount units ahead. For
             // example, a zoom of 3 places it 3 units in front of the pivot.
-            Vector3 vector = requirements.pivot.transform.TransformDirection(Vector3.forward);
-            requirements.offset.position = vector * _currentZoomAmount + requirements.pivot.position;
+            Vector3 pivotForward = requirements.pivot.transform.TransformDirection(Vector3.forward);
+            requirements.offset.position = pivotForward * _currentZoomAmount + requirements.pivot.position;
 
             
             changeInCamera = false;
