@@ -1887,22 +1887,22 @@ public class EquipPage_new : MonoBehaviour
     {
         if (m_BICharacter == null)
         {
-            GameObject temp = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow2"));
-            temp.transform.parent = m_Character[0].transform;
-            temp.transform.localPosition = new Vector3(-70,-60, 0);
-            temp.transform.localRotation = Quaternion.Euler(new Vector3(0, 143.8f, 0));
-            temp.transform.localScale = new Vector3(90.0f, 90.0f, 90.0f);
+            GameObject batterModel = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow2"));
+            batterModel.transform.parent = m_Character[0].transform;
+            batterModel.transform.localPosition = new Vector3(-70,-60, 0);
+            batterModel.transform.localRotation = Quaternion.Euler(new Vector3(0, 143.8f, 0));
+            batterModel.transform.localScale = new Vector3(90.0f, 90.0f, 90.0f);
             
-            m_BICharacter = temp.GetComponent<MenuBatter>();
+            m_BICharacter = batterModel.GetComponent<MenuBatter>();
             m_BICharacter.Change_Equip(true, false, false, EnumList.ITEM_TYPE.BAT, 0);
                         
-            GameObject temp2 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow2"));
-            temp2.transform.parent = m_Character[1].transform;
-            temp2.transform.localPosition = new Vector3(-70, -60, 0);
-            temp2.transform.localRotation = Quaternion.Euler(new Vector3(0, 165f, 0));
-            temp2.transform.localScale = new Vector3(90.0f, 90.0f, 90.0f);
+            GameObject pitcherModel = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow2"));
+            pitcherModel.transform.parent = m_Character[1].transform;
+            pitcherModel.transform.localPosition = new Vector3(-70, -60, 0);
+            pitcherModel.transform.localRotation = Quaternion.Euler(new Vector3(0, 165f, 0));
+            pitcherModel.transform.localScale = new Vector3(90.0f, 90.0f, 90.0f);
 
-            m_PICharacter = temp2.GetComponent<MenuPitcher>();
+            m_PICharacter = pitcherModel.GetComponent<MenuPitcher>();
             m_PICharacter.Change_Equip(true, false, false,  EnumList.ITEM_TYPE.BAT, 0);
             m_PICharacter.setFace(0, 0);
             m_PICharacter.setHand(0);
@@ -3358,11 +3358,11 @@ public class EquipPage_new : MonoBehaviour
     /// </summary>
     public void EventBtn(GameObject _obj)
     {
-        int value = int.Parse(_obj.name);
+        int nButton = int.Parse(_obj.name);
 
         m_Popup.SetActive(false);
 
-        if (value == 0)
+        if (nButton == 0)
         {
             Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_21);
             return;

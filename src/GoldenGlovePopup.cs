@@ -181,17 +181,17 @@ public class GoldenGlovePopup : MonoBehaviour {
         // state indexes m_stGoldenGloveRank, which the rest of this method treats as 0-4 batter
         // categories and 5-9 pitcher categories. Only rank[0..2] are read, so each category needs
         // at least three entries.
-        int cnt1 = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[0].value;
-        int cnt2 = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[1].value;
-        int cnt3 = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[2].value;
-        float cnt11 = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[0].value2;
-        float cnt22 = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[1].value2;
-        float cnt33 = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[2].value2;
+        int rank1Count = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[0].value;
+        int rank2Count = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[1].value;
+        int rank3Count = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[2].value;
+        float rank1Stat = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[0].value2;
+        float rank2Stat = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[1].value2;
+        float rank3Stat = Net_Data.GetInstance().m_stGoldenGloveRank[state].rank[2].value2;
 
         // Negative counts are shown as 0. The float values used for steps 3 and 8 are not clamped.
-        if (cnt1 <= 0) { cnt1 = 0; }
-        if (cnt2 <= 0) { cnt2 = 0; }
-        if (cnt3 <= 0) { cnt3 = 0; }
+        if (rank1Count <= 0) { rank1Count = 0; }
+        if (rank2Count <= 0) { rank2Count = 0; }
+        if (rank3Count <= 0) { rank3Count = 0; }
 
         m_strTemp[1] = BpTextResourceManager.GetInstance().GetStringWithKey("MIDDLEPURPOSE_DESC_04");
         // Steps 3 and 8 show a decimal stat, so the count suffix is dropped for them.
@@ -202,18 +202,18 @@ public class GoldenGlovePopup : MonoBehaviour {
         if (m_nState == 3) {
             // N3 gives three decimals, for example 0.3456 shows as "0.346". Group and decimal
             // separators follow the current culture.
-            m_AwardRankCnt[0].text = string.Format("{0}{1:N3}", m_strTemp[0], cnt11);
-            m_AwardRankCnt[1].text = string.Format("{0}{1:N3}", m_strTemp[0], cnt22);
-            m_AwardRankCnt[2].text = string.Format("{0}{1:N3}", m_strTemp[0], cnt33);
+            m_AwardRankCnt[0].text = string.Format("{0}{1:N3}", m_strTemp[0], rank1Stat);
+            m_AwardRankCnt[1].text = string.Format("{0}{1:N3}", m_strTemp[0], rank2Stat);
+            m_AwardRankCnt[2].text = string.Format("{0}{1:N3}", m_strTemp[0], rank3Stat);
         } else if (m_nState == 8) {
             // N2 gives two decimals, for example 2.5 shows as "2.50".
-            m_AwardRankCnt[0].text = string.Format("{0}{1:N2}", m_strTemp[0], cnt11);
-            m_AwardRankCnt[1].text = string.Format("{0}{1:N2}", m_strTemp[0], cnt22);
-            m_AwardRankCnt[2].text = string.Format("{0}{1:N2}", m_strTemp[0], cnt33);
+            m_AwardRankCnt[0].text = string.Format("{0}{1:N2}", m_strTemp[0], rank1Stat);
+            m_AwardRankCnt[1].text = string.Format("{0}{1:N2}", m_strTemp[0], rank2Stat);
+            m_AwardRankCnt[2].text = string.Format("{0}{1:N2}", m_strTemp[0], rank3Stat);
         } else {
-            m_AwardRankCnt[0].text = string.Format("{0}{1}{2}", m_strTemp[0], cnt1, m_strTemp[1]);
-            m_AwardRankCnt[1].text = string.Format("{0}{1}{2}", m_strTemp[0], cnt2, m_strTemp[1]);
-            m_AwardRankCnt[2].text = string.Format("{0}{1}{2}", m_strTemp[0], cnt3, m_strTemp[1]);
+            m_AwardRankCnt[0].text = string.Format("{0}{1}{2}", m_strTemp[0], rank1Count, m_strTemp[1]);
+            m_AwardRankCnt[1].text = string.Format("{0}{1}{2}", m_strTemp[0], rank2Count, m_strTemp[1]);
+            m_AwardRankCnt[2].text = string.Format("{0}{1}{2}", m_strTemp[0], rank3Count, m_strTemp[1]);
         }
 
         // The card array lives across steps. Each step destroys the previous card in a slot before

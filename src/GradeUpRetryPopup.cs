@@ -338,8 +338,8 @@ public class GradeUpRetryPopup : MonoBehaviour {
 		// -1 means no card chosen, so a notice is shown instead of sending the exchange.
 		if(m_nSelect == -1)
 		{
-			string text = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text72");
-			Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, "", text, null, -1,3400,-600);
+			string strDesc = BpTextResourceManager.GetInstance().GetStringWithKey("Net_Recv_text72");
+			Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, "", strDesc, null, -1,3400,-600);
 			
 		}
 		else

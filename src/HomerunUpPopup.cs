@@ -53,7 +53,7 @@ public class HomerunUpPopup : MonoBehaviour {
 	
 	private Color				color = new Color(255, 255, 255);
 					
-	private Color				color2 = new Color(125f / 255f, 125f / 255f, 125f / 255f);
+	private Color				colorDimmed = new Color(125f / 255f, 125f / 255f, 125f / 255f);
 		
 	private float expectedFailValue ;
 	
@@ -146,14 +146,14 @@ public class HomerunUpPopup : MonoBehaviour {
 		}
 	}
 	//게이지바 보여주기
-	void SetLevelUpGuage(bool flag, bool alloff=false)
+	void SetLevelUpGuage(bool bShow, bool alloff=false)
 	{
 		if(!alloff){
-			m_ProgressBar.gameObject.SetActive(flag);
-			m_NormalText.gameObject.SetActive(!flag);
+			m_ProgressBar.gameObject.SetActive(bShow);
+			m_NormalText.gameObject.SetActive(!bShow);
 		} else {
-			m_ProgressBar.gameObject.SetActive(flag);
-			m_NormalText.gameObject.SetActive(flag);
+			m_ProgressBar.gameObject.SetActive(bShow);
+			m_NormalText.gameObject.SetActive(bShow);
 		}
 	}
 
@@ -188,7 +188,7 @@ public class HomerunUpPopup : MonoBehaviour {
 		
 		Utility.GetInstance().m_stGage_Move.Clear( Random.Range( 0, 5 ));
 
-		m_CloseBtnAlpha.color = color2;
+		m_CloseBtnAlpha.color = colorDimmed;
 		m_bStart = true;
 		m_OkBtnAlpha.SetActive(true);
 		m_MaxValue = 1.0f;
