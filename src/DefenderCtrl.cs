@@ -541,8 +541,8 @@ public class DefenderCtrl : BasePlayer {
         // The run time is cut to whole 0.02 s steps and one step is taken off. Example: 10 m at 7
         // m/s gives 1.4286 s, which is 71 steps, so 1.42 s − 0.02 s = 1.40 s. Runs shorter than
         // two steps give no tween at all.
-        int timeFrame02 = (int)(runTime/0.02f);
-        runTime = timeFrame02 * 0.02f - 0.02f;
+        int runSteps = (int)(runTime/0.02f);
+        runTime = runSteps * 0.02f - 0.02f;
 
         // The old tween is always destroyed, so a fielder whose new run time is zero or less is
         // left with a Destroyed tween and is treated as arrived.
@@ -1240,13 +1240,13 @@ public class DefenderCtrl : BasePlayer {
         }
 
         //forceOut체크
-        int forceOut2 = 3;
-        forceOut2 = baseBallManager.CDEFENDAI().Defender_Check_Runner();
-        if (forceOut2 == 0)
+        int runnerCheck = 3;
+        runnerCheck = baseBallManager.CDEFENDAI().Defender_Check_Runner();
+        if (runnerCheck == 0)
         {
             GameManager.MatchManager.GetInstance().Match_jugment_NetSetting(EnumList.NET_JUDGMENT_TYPE.OUT, baseBallManager.CDEFENDAI().pOut_Runner_idx, EnumList.COUNT_TYPE.OUT_RUNNER);
         }
-        else if (forceOut2 == 1)
+        else if (runnerCheck == 1)
         {
             GameManager.MatchManager.GetInstance().Match_jugment_NetSetting(EnumList.NET_JUDGMENT_TYPE.SAFE, 0, EnumList.COUNT_TYPE.STRIKE);
         }
@@ -1499,24 +1499,24 @@ public class DefenderCtrl : BasePlayer {
             ftemp += Get_ThrowDelayTime(basetype);
 
             if(!baseBallManager.CDEFENDER(idx).m_bArrive) {
-                float time1 = Get_RunningTime(Data_Base.Database.Base_Position[basetype], EnumList.MOVE_TYPE.STOP_OVER);
+                float selfRunTime = Get_RunningTime(Data_Base.Database.Base_Position[basetype], EnumList.MOVE_TYPE.STOP_OVER);
                 
                 distance_base = Util.Utility.GetInstance().vDistance(transform.position, Data_Base.Database.Base_Position[basetype]);
                 angle_base = Util.Utility.GetInstance().GetAngle(transform.position, Data_Base.Database.Base_Position[basetype]);
                 float frametime = baseBallManager.CBALL().Ball_XZangle_distance_FrameChecking(distance_base, angle_base, (int)m_Type, m_TotalThrowing);
-                float time2 = ftemp + frametime * 0.02f;
+                float throwArriveTime = ftemp + frametime * 0.02f;
 
                 float runtime = baseBallManager.CDEFENDER(idx).Get_RunningTime(Data_Base.Database.Base_Position[basetype], m_MoveType);
                 // If the thrower would reach the base later than the cover fielder, throw, and
                 // wait for the cover if the ball would arrive first. If the thrower gets there as
                 // early or sooner, run it in and set bTouchBase.
-                if(time1 > runtime) {
-                    ftemp = time2;
+                if(selfRunTime > runtime) {
+                    ftemp = throwArriveTime;
                     if(ftemp < runtime) {
                         ftemp += runtime - ftemp;
                     }
                 } else {
-                    ftemp = time1;
+                    ftemp = selfRunTime;
                     bTouchBase = true;
                 }
             } else{

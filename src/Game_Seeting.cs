@@ -34,24 +34,24 @@ static public class Game_Setting
 			//! NONE일경우 셋팅
 			if (retServerType == SERVER_TYPE.NONE)
 			{
-				TextAsset b = (TextAsset)Resources.Load("build");
-				if( b == null )
+				TextAsset buildAsset = (TextAsset)Resources.Load("build");
+				if( buildAsset == null )
 				{
 					returnServer = SERVER_TYPE.TEST;
 				}
 				else
 				{
-					JSonUnity bh = new JSonUnity (b.text);
-					returnServer = (SERVER_TYPE)(int.Parse( bh.GetValueWithKey("servertype") ));
+					JSonUnity buildInfo = new JSonUnity (buildAsset.text);
+					returnServer = (SERVER_TYPE)(int.Parse( buildInfo.GetValueWithKey("servertype") ));
 					if(  local.Equals(string.Empty) )
 					{
-						local = targetNatiton[ int.Parse( bh.GetValueWithKey ("nation") ) ];
+						local = targetNatiton[ int.Parse( buildInfo.GetValueWithKey ("nation") ) ];
 					}
 					
 					if( marketType == -1 )
 					{
 						//! 통신사별 마켓
-						marketType = int.Parse( bh.GetValueWithKey("and_market") );
+						marketType = int.Parse( buildInfo.GetValueWithKey("and_market") );
 					}
 				}
 
@@ -150,12 +150,12 @@ static public class Game_Setting
 	/*! @brief Country Set */
     static void Set_Local()
     {
-		TextAsset b = (TextAsset)Resources.Load("build");
-		JSonUnity bh = new JSonUnity (b.text);
-		string steTarget = bh.GetValueWithKey("nation");
+		TextAsset buildAsset = (TextAsset)Resources.Load("build");
+		JSonUnity buildInfo = new JSonUnity (buildAsset.text);
+		string steTarget = buildInfo.GetValueWithKey("nation");
 		if( steTarget != null )
 		{
-			local = targetNatiton[ int.Parse( bh.GetValueWithKey("nation") ) ];
+			local = targetNatiton[ int.Parse( buildInfo.GetValueWithKey("nation") ) ];
 		} 
 		else
 		{
@@ -180,9 +180,9 @@ static public class Game_Setting
 
 	static private void SetMarket()
 	{
-		TextAsset b = (TextAsset)Resources.Load("build");
-		JSonUnity bh = new JSonUnity (b.text);
-		marketType = int.Parse( bh.GetValueWithKey ("and_market"));
+		TextAsset buildAsset = (TextAsset)Resources.Load("build");
+		JSonUnity buildInfo = new JSonUnity (buildAsset.text);
+		marketType = int.Parse( buildInfo.GetValueWithKey ("and_market"));
 	}
 	
 	/*! @brief Market Type ==> KR & AND 만 */

@@ -1401,10 +1401,10 @@ public class HaveItemPage : MonoBehaviour {
 		Indicator.GetInstance().Active();
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
 		
-		UIManager.eMANU temp = UIManager.ViewManager.GetInstance().m_nMainPrevView;
+		UIManager.eMANU prevView = UIManager.ViewManager.GetInstance().m_nMainPrevView;
 
 		// A previous view of ITEM is replaced with LOBBY, so going back cannot reopen this page.
-		if (temp == UIManager.eMANU.ITEM) {
+		if (prevView == UIManager.eMANU.ITEM) {
 			UIManager.ViewManager.GetInstance().m_nMainPrevView = UIManager.eMANU.LOBBY;
 		}
 

@@ -26,16 +26,16 @@ public class LocationPointInfo : MonoBehaviour {
 	
 	void Start () {
 		// 영역 collider기준
-		float tMinVec_0 = -(zone_boxcollider.size.x ) / 2f + zone_boxcollider.center.x;
-		float tMinVec_1	= -(zone_boxcollider.size.y ) / 2f + zone_boxcollider.center.y;
+		float fMinX = -(zone_boxcollider.size.x ) / 2f + zone_boxcollider.center.x;
+		float fMinY	= -(zone_boxcollider.size.y ) / 2f + zone_boxcollider.center.y;
 
-		float tMinVec_2 = ( zone_boxcollider.size.x  ) / 2f + zone_boxcollider.center.x;
-		float tMinVec_3	=  (zone_boxcollider.size.y ) / 2f + zone_boxcollider.center.y;
+		float fMaxX = ( zone_boxcollider.size.x  ) / 2f + zone_boxcollider.center.x;
+		float fMaxY	=  (zone_boxcollider.size.y ) / 2f + zone_boxcollider.center.y;
 
 		if(Director.MenuDirector.GetInstance().m_bTutorial){
 			zone_uilimite = new Vector4(-60f, -60f, 60f, 60f);}
 		else{
-			zone_uilimite			=  new Vector4(tMinVec_0								, tMinVec_1								, tMinVec_2									, tMinVec_3									);}
+			zone_uilimite			=  new Vector4(fMinX								, fMinY								, fMaxX									, fMaxY									);}
 		zone_strikelimite 			= zone_sprite.drawingDimensions;
 		
 		zone_point.gameObject.SetActive(false);
@@ -81,30 +81,29 @@ public class LocationPointInfo : MonoBehaviour {
 	private Vector3 CheckLimite(Vector3 _targetpos, Vector4 _limite){
 		float gap = 0f;
 		float magnification = 3f;//배율올려줌..
-		Vector3 temp	= new Vector3(-_targetpos.x, _targetpos.y, _targetpos.z);
+		Vector3 adjustedPos	= new Vector3(-_targetpos.x, _targetpos.y, _targetpos.z);
 		if(-_targetpos.x < _limite.x){
 			gap = Vector2.Distance(new Vector2(-_targetpos.x, 0), new Vector2(_limite.x, 0));
-			temp = new Vector3(-_targetpos.x -(gap*magnification), temp.y, temp.z);
+			adjustedPos = new Vector3(-_targetpos.x -(gap*magnification), adjustedPos.y, adjustedPos.z);
 		}else if(-_targetpos.x > _limite.z){
 			gap = Vector2.Distance(new Vector2(-_targetpos.x, 0), new Vector2(_limite.z, 0));
-			temp = new Vector3(-_targetpos.x +(gap*magnification), temp.y, temp.z);
+			adjustedPos = new Vector3(-_targetpos.x +(gap*magnification), adjustedPos.y, adjustedPos.z);
 		}
 		
 		if(_targetpos.y < _limite.y){
 			gap = Vector2.Distance(new Vector2(0, _targetpos.y), new Vector2(0, _limite.y));
-			temp = new Vector3(temp.x, _targetpos.y -(gap*magnification), temp.z);
+			adjustedPos = new Vector3(adjustedPos.x, _targetpos.y -(gap*magnification), adjustedPos.z);
 		}else if(_targetpos.y > _limite.w){
 			gap = Vector2.Distance(new Vector2(0, _targetpos.y), new Vector2(0, _limite.w));
-			temp = new Vector3(temp.x, _targetpos.y +(gap*magnification), temp.z);
+			adjustedPos = new Vector3(adjustedPos.x, _targetpos.y +(gap*magnification), adjustedPos.z);
 		}
 		//전체적인 공스폰 보정
-		return temp;
+		return adjustedPos;
 	}
 	
 	public Vector3 GetGapPos(){
-		Vector3 gapvec = CheckLimite(zone_point.localPosition, zone_strikelimite);
 		// UI units scale to field units by 0.004; example: 100 becomes 0.4.
-		return gapvec * 0.004f;
+		return CheckLimite(zone_point.localPosition, zone_strikelimite) * 0.004f;
 	}
 	
 	public void SelPointOnpress()

@@ -56,21 +56,21 @@ namespace Data_Base {
 
             int nPos = 0;
             short nSize = 0;
-            float temp = 0;
+            float fTiming = 0;
             nSize = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos);
             nPos += 2;
             for(int i = 0 ; i<nSize ; ++i) {
-                temp = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos);
+                fTiming = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos);
                 // A stored -1 is skipped, so the batter and pitcher lists can end up with
                 // different lengths and list positions may not match row numbers.
-                if (temp != -1) {
-                    m_fBatterTiming.Add(temp/m_iTiming);
+                if (fTiming != -1) {
+                    m_fBatterTiming.Add(fTiming/m_iTiming);
                 }
                 nPos += 2;
             
-                temp = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos);
-                if (temp != -1) {
-                    m_fPitcherTiming.Add(temp/m_iTiming);
+                fTiming = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos);
+                if (fTiming != -1) {
+                    m_fPitcherTiming.Add(fTiming/m_iTiming);
                 }
                 nPos += 2;
             }
@@ -83,25 +83,25 @@ namespace Data_Base {
             nPos = 0;
             nSize = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos);
             nPos += 2;
-            byte stTemp = 0;
-            Vector3 ctemp = new Vector3();
+            byte nListFlag = 0;
+            Vector3 vStart = new Vector3();
             // Each row is three 2-byte coordinates then one flag byte: 0 puts the row in the
             // normal list, any other value in the special list.
             for(int i = 0 ; i<nSize ; ++i) {
-                ctemp.x = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos) / m_iStartingPos;
+                vStart.x = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos) / m_iStartingPos;
                 nPos += 2;
             
-                ctemp.y = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos) / m_iStartingPos;
+                vStart.y = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos) / m_iStartingPos;
                 nPos += 2;
             
-                ctemp.z = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos) / m_iStartingPos;
+                vStart.z = Utility.GetInstance().ByteToShort(textAsset.bytes , nPos) / m_iStartingPos;
                 nPos += 2;
 
-                stTemp = textAsset.bytes[nPos];
-                if (stTemp == 0) {
-                    m_vPitchingBallStart_No.Add(ctemp);
+                nListFlag = textAsset.bytes[nPos];
+                if (nListFlag == 0) {
+                    m_vPitchingBallStart_No.Add(vStart);
                 }else {
-                    m_vPitchingBallStart_Sp.Add(ctemp);
+                    m_vPitchingBallStart_Sp.Add(vStart);
                 }
 
                 ++nPos;
