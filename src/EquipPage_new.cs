@@ -3239,8 +3239,8 @@ public class EquipPage_new : MonoBehaviour
         }
         else
         {
-            string str = string.Format(BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Set_caution"), Data_Base.PlayerData.GetInstance().m_dicEquipTable[nIdx].debuf);
-            m_PopDesc2.text = string.Format("{0}\n\n{1}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[nIdx].desc, str);
+            string strCaution = string.Format(BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Set_caution"), Data_Base.PlayerData.GetInstance().m_dicEquipTable[nIdx].debuf);
+            m_PopDesc2.text = string.Format("{0}\n\n{1}", Data_Base.PlayerData.GetInstance().m_dicEquipTable[nIdx].desc, strCaution);
         }
         m_PopMainDesc.text = BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Set_Popup");
         m_PopBtn[0].SetActive(true);

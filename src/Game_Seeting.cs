@@ -445,30 +445,26 @@ static public class Game_Setting
 	/*! @brief 도움말 Url */
 	static public string Get_HelpUrl()
 	{
-		string url = "http://webview-kr.example:9873/webview/help/help.html";
-		return url;
+		return "http://webview-kr.example:9873/webview/help/help.html";
 	}
 
 	/*! @brief 팀현황 Url */
 	static public string Get_TeamStateUrl()
 	{
-		string url = "http://webview-kr.example:9873/webview/teamstate/teamstate.php";
-		return url;
+		return "http://webview-kr.example:9873/webview/teamstate/teamstate.php";
 	}
 
 	/*! @brief 옵션 홈페이지 Url */
 	static public string Get_OptionHomePageUrl()
 	{
-		string url = BpTextResourceManager.GetInstance().GetStringWithKey("cafe_url_text1");
-		return url;
+		return BpTextResourceManager.GetInstance().GetStringWithKey("cafe_url_text1");
 	}
 
 
     /*! @brief 퀵버튼 홈페이지 Url */
     static public string Get_QuickPageHomePageUrl()
     {
-        string url = "http://m.homepage.example/";
-        return url;
+        return "http://m.homepage.example/";
     }
 
 	static public string Get_VersionText(int _type = 0)

@@ -1467,8 +1467,8 @@ public class HaveItemPage : MonoBehaviour {
 
 			// This works out to 370*width / (800*height). For example, at 1280x720: 370 / (720 /
 			// 1.6) ≈ 0.822.
-			float fTemp = 370f / (Screen.height/(Screen.width/800f));
-			Network_Web.Net_Data.GetInstance().web.Height = fTemp;
+			float fWebHeight = 370f / (Screen.height/(Screen.width/800f));
+			Network_Web.Net_Data.GetInstance().web.Height = fWebHeight;
 			Network_Web.Net_Data.GetInstance().web.URL = Game_Setting.Get_BannerUrl ();
 			Network_Web.Net_Data.GetInstance().web.SetEnableWebView (true);
 			Network_Web.Net_Data.GetInstance().webView.SetActive (false);

@@ -475,8 +475,7 @@ namespace Data_Base
 			if( _Total >= m_MixScore[m_MixScore.Count -1].nTotal )
 				return m_MixScore[m_MixScore.Count -1].nVisible;
 
-			bool[] res = new bool[6];
-			return res;
+			return new bool[6];
 		}
 
 		/// <summary>

@@ -185,8 +185,7 @@ namespace Director
         public void setMainTexture()
         {
             var lobbyGroup = GameObject.Find("LobbyBG");
-            UITexture tempBG = ObjectTools.findChild<UITexture>(lobbyGroup, "0.BG");
-            m_pLobbyTex = tempBG.mainTexture;
+            m_pLobbyTex = ObjectTools.findChild<UITexture>(lobbyGroup, "0.BG").mainTexture;
         }
 
         public void setstrloadScene(string _scene)

@@ -102,8 +102,7 @@ namespace File_Mgr
             
             if (!readCache.ToString().Equals("NULL"))
             {
-                Data_Base.MatchInfo matchinfo = (Data_Base.MatchInfo)DeserializeObject(readCache);
-                return matchinfo;
+                return (Data_Base.MatchInfo)DeserializeObject(readCache);
             }
             return null;
         }
@@ -122,8 +121,8 @@ namespace File_Mgr
                     {
                         XmlSerializerNamespaces ns = new XmlSerializerNamespaces();
                         ns.Add(string.Empty, string.Empty);
-                        XmlSerializer s = new XmlSerializer(typeof(Data_Base.MatchInfo));
-                        s.Serialize(writer, _match, ns);
+                        XmlSerializer serializer = new XmlSerializer(typeof(Data_Base.MatchInfo));
+                        serializer.Serialize(writer, _match, ns);
                         
                         return stream.ToArray();
                     }
@@ -168,8 +167,7 @@ namespace File_Mgr
 
 		private byte[] StringToUTF8ByteArray(string pXmlString) {
 			UTF8Encoding encoding = new UTF8Encoding ();
-			Byte[] byteArray = encoding.GetBytes (pXmlString);
-			return byteArray;
+			return encoding.GetBytes (pXmlString);
 		}
 		
 		private void SerializeEncryptObject(string path, object obj, Type type, DESCryptoServiceProvider key) {
@@ -180,8 +178,8 @@ namespace File_Mgr
 						try {
 							XmlSerializerNamespaces ns = new XmlSerializerNamespaces();
 							ns.Add(string.Empty, string.Empty);
-							XmlSerializer s = new XmlSerializer(type);
-							s.Serialize(writer, obj, ns);
+							XmlSerializer serializer = new XmlSerializer(type);
+							serializer.Serialize(writer, obj, ns);
 							serialized = true;
 						}
 						catch(Exception ex) {
