@@ -44,42 +44,42 @@ public class DrawBookCard : MonoBehaviour {
 		// Codes 1–9 only. Any other value leaves the previous label in place.
 		switch(_bat.position1)
 		{
-		case 1:
+		case EnumList.BATTER_POSITION.DH:
 			m_pPosition.text = string.Format("DH");
 			break;
-		case 2:
+		case EnumList.BATTER_POSITION.C:
 			m_pPosition.text = string.Format("C");
 			break;
-		case 3:
+		case EnumList.BATTER_POSITION.B1:
 			m_pPosition.text = string.Format("1B");
 			break;
-		case 4:
+		case EnumList.BATTER_POSITION.B2:
 			m_pPosition.text = string.Format("2B");
 			break;
-		case 5:
+		case EnumList.BATTER_POSITION.B3:
 			m_pPosition.text = string.Format("3B");
 			break;
-		case 6:
+		case EnumList.BATTER_POSITION.SS:
 			m_pPosition.text = string.Format("SS");
 			break;
-		case 7:
+		case EnumList.BATTER_POSITION.LF:
 			m_pPosition.text = string.Format("LF");
 			break;
-		case 8:
+		case EnumList.BATTER_POSITION.CF:
 			m_pPosition.text = string.Format("CF");
 			break;
-		case 9:
+		case EnumList.BATTER_POSITION.RF:
 			m_pPosition.text = string.Format("RF");
 			break;
 		}
 
 		// maxGrade 4 is compared as 14. The badge shows only when grade is neither 11 nor 4 and
 		// below that value, e.g. grade 5 with maxGrade 4 shows it.
-		int cnt = _bat.maxGrade;
-		if(cnt == 4)
-			cnt += 10;
+		int gradeLimit = _bat.maxGrade;
+		if(gradeLimit == 4)
+			gradeLimit += 10;
 
-		if(_bat.grade != 11 && _bat.grade != 4 && _bat.grade < cnt)
+		if(_bat.grade != (int)EnumList.CARDGRADE.LEGEND && _bat.grade != (int)EnumList.CARDGRADE.RANKING && _bat.grade < gradeLimit)
 		{
 			m_pMaxGrade.gameObject.SetActive(true);
 			m_pMaxGrade.spriteName = string.Format("cardset{0:00}", _bat.maxGrade);
@@ -93,7 +93,7 @@ public class DrawBookCard : MonoBehaviour {
 		m_pWeather.spriteName = string.Format("card_weather_{0}", _bat.weather);
 		
 		// Legend 카드는 연도 없이 이름만 표시.
-		if (11 == _bat.grade)
+		if ((int)EnumList.CARDGRADE.LEGEND == _bat.grade)
 		{
 			m_pName.text = _bat.player.name;
 		}
@@ -130,22 +130,22 @@ public class DrawBookCard : MonoBehaviour {
 		}
 		switch(_pit.position1)
 		{
-		case 10:
+		case EnumList.PITCHER_POSITION.SP:
 			m_pPosition.text = string.Format("SP");
 			break;
-		case 11:
+		case EnumList.PITCHER_POSITION.RP:
 			m_pPosition.text = string.Format("RP");
 			break;
-		case 12:
+		case EnumList.PITCHER_POSITION.CP:
 			m_pPosition.text = string.Format("CP");
 			break;
 		}
 
-		int cnt = _pit.maxGrade;
-		if(cnt == 4)
-			cnt += 10;
+		int gradeLimit = _pit.maxGrade;
+		if(gradeLimit == 4)
+			gradeLimit += 10;
 
-		if(_pit.grade != 11 && _pit.grade != 4 && _pit.grade < cnt)
+		if(_pit.grade != (int)EnumList.CARDGRADE.LEGEND && _pit.grade != (int)EnumList.CARDGRADE.RANKING && _pit.grade < gradeLimit)
 		{
 			m_pMaxGrade.gameObject.SetActive(true);
 			m_pMaxGrade.spriteName = string.Format("cardset{0:00}", _pit.maxGrade);
@@ -159,7 +159,7 @@ public class DrawBookCard : MonoBehaviour {
 		m_pWeather.spriteName = string.Format("card_weather_{0}", _pit.weather);
 
 		// Legend 카드는 연도 없이 이름만 표시.
-		if (11 == _pit.grade)
+		if ((int)EnumList.CARDGRADE.LEGEND == _pit.grade)
 		{
 			m_pName.text = _pit.player.name;
 		}

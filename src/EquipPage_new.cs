@@ -3495,11 +3495,11 @@ public class EquipPage_new : MonoBehaviour
                     {
                         switch (Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_type[j])
                         {
-                            case 1: m_MainBat.m_equipData_new.pow += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
-                            case 2: m_MainBat.m_equipData_new.con += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
-                            case 3: m_MainBat.m_equipData_new.spd += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
-                            case 4: m_MainBat.m_equipData_new.thro += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
-                            case 5: m_MainBat.m_equipData_new.def += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
+                            case (int)EnumList.eEQUIP_WEAR_NEW.POW: m_MainBat.m_equipData_new.pow += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
+                            case (int)EnumList.eEQUIP_WEAR_NEW.CON: m_MainBat.m_equipData_new.con += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
+                            case (int)EnumList.eEQUIP_WEAR_NEW.SPD: m_MainBat.m_equipData_new.spd += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
+                            case (int)EnumList.eEQUIP_WEAR_NEW.THRO: m_MainBat.m_equipData_new.thro += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
+                            case (int)EnumList.eEQUIP_WEAR_NEW.DEF: m_MainBat.m_equipData_new.def += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
                         }
                     }
                     Data_Base.UserInfo.GetInstance().m_stBatEquipHaveList_new.RemoveAt(i);
@@ -3528,9 +3528,9 @@ public class EquipPage_new : MonoBehaviour
                     {
                         switch (Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_type[j])
                         {
-                            case 6: m_MainPit.m_equipData_new.cont += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
-                            case 7: m_MainPit.m_equipData_new.fast += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
-                            case 8: m_MainPit.m_equipData_new.changeup += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
+                            case (int)EnumList.eEQUIP_WEAR_NEW.CONT: m_MainPit.m_equipData_new.cont += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
+                            case (int)EnumList.eEQUIP_WEAR_NEW.FAST: m_MainPit.m_equipData_new.fast += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
+                            case (int)EnumList.eEQUIP_WEAR_NEW.CHANGEUP: m_MainPit.m_equipData_new.changeup += Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[nEquipIdx].debuf); break;
                         }
                     }
 
@@ -3593,11 +3593,11 @@ public class EquipPage_new : MonoBehaviour
             {
                 switch (Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_type[j])
                 {
-                    case 1: m_MainBat.m_equipData_new.pow -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
-                    case 2: m_MainBat.m_equipData_new.con -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
-                    case 3: m_MainBat.m_equipData_new.spd -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
-                    case 4: m_MainBat.m_equipData_new.thro -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
-                    case 5: m_MainBat.m_equipData_new.def -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
+                    case (int)EnumList.eEQUIP_WEAR_NEW.POW: m_MainBat.m_equipData_new.pow -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
+                    case (int)EnumList.eEQUIP_WEAR_NEW.CON: m_MainBat.m_equipData_new.con -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
+                    case (int)EnumList.eEQUIP_WEAR_NEW.SPD: m_MainBat.m_equipData_new.spd -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
+                    case (int)EnumList.eEQUIP_WEAR_NEW.THRO: m_MainBat.m_equipData_new.thro -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
+                    case (int)EnumList.eEQUIP_WEAR_NEW.DEF: m_MainBat.m_equipData_new.def -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
                 }
             }
 
@@ -3617,9 +3617,9 @@ public class EquipPage_new : MonoBehaviour
             {
                 switch (Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_type[j])
                 {
-                    case 6: m_MainPit.m_equipData_new.cont -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
-                    case 7: m_MainPit.m_equipData_new.fast -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
-                    case 8: m_MainPit.m_equipData_new.changeup -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
+                    case (int)EnumList.eEQUIP_WEAR_NEW.CONT: m_MainPit.m_equipData_new.cont -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
+                    case (int)EnumList.eEQUIP_WEAR_NEW.FAST: m_MainPit.m_equipData_new.fast -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
+                    case (int)EnumList.eEQUIP_WEAR_NEW.CHANGEUP: m_MainPit.m_equipData_new.changeup -= Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].ability_value[j] - (bTeam ? 0 : Data_Base.PlayerData.GetInstance().m_dicEquipTable[equip_Item.nIndex].debuf); break;
                 }
             }
 
