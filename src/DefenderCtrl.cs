@@ -847,9 +847,9 @@ public class DefenderCtrl : BasePlayer {
             // A fielder running with the ball stops and throws once the throw timer has run out,
             // unless he would reach the base first himself.
             if (!m_bArrive && (int)m_Type == baseBallManager.CBALL().m_Ball.haveplayer && baseBallManager.CBALL().m_Ball.m_ThrowTime <= 0&& m_ThrowingObj > -1 ) {
-                bool bTemp = false;
-                Get_ThrowTime(m_ThrowingObj, ref bTemp);
-                if( !bTemp ) {
+                bool bTouchBase = false;
+                Get_ThrowTime(m_ThrowingObj, ref bTouchBase);
+                if( !bTouchBase ) {
                     StopMoving();
                     baseBallManager.CDEFENDAI().Set_Throw((int)m_Type, (EnumList.THROW_TYPE)m_ThrowingObj);
                 }
@@ -973,7 +973,7 @@ public class DefenderCtrl : BasePlayer {
 
             baseBallManager.CBALL().Ball_force_setting_throw(type, distance, angle, m_TotalThrowing, false);
             int frame;
-            int tmpframe = 0;
+            int catchFrame = 0;
             float frameDistance;
 
             float minDistance = 1000.0f;
@@ -984,7 +984,7 @@ public class DefenderCtrl : BasePlayer {
                                                                      baseBallManager.CBALL().m_Ball.m_posT[frame]);
 
                 if( frameDistance < minDistance ) {
-                    tmpframe = frame;
+                    catchFrame = frame;
                     minDistance = frameDistance;
                 }
             }
@@ -994,7 +994,7 @@ public class DefenderCtrl : BasePlayer {
             // The receiver takes over this fielder's throw target, so the relay carries on toward
             // the same base.
             baseBallManager.CDEFENDER(idx).m_ThrowingObj = m_ThrowingObj;
-            baseBallManager.CBALL().m_Ball.m_catchframe = tmpframe;
+            baseBallManager.CBALL().m_Ball.m_catchframe = catchFrame;
             baseBallManager.CBALL().m_bCatch = false;
             baseBallManager.CBALL().m_Ball.m_bThrowing = true;
             baseBallManager.CBALL().m_Ball.m_ThrowingRelayer = -1;
@@ -1442,7 +1442,7 @@ public class DefenderCtrl : BasePlayer {
         int idx;
         float distance_base;
         float angle_base;
-        float ftemp = -1.0f;
+        float throwTime = -1.0f;
         //일단 구현이 되어있지 않으면 최대값을 리턴 해서 갑자기 날아가지는 않게 수정
         if(m_Type == EnumList.DEF_TYPE.NONE)
         {
@@ -1466,7 +1466,7 @@ public class DefenderCtrl : BasePlayer {
         distance_base = Util.Utility.GetInstance().vDistance(transform.position, Data_Base.Database.Base_Position[basetype]);
         angle_base = Util.Utility.GetInstance().GetAngle(transform.position, Data_Base.Database.Base_Position[basetype]);
 
-        ftemp = baseBallManager.CBALL().m_Ball.m_CatchDelayTime;
+        throwTime = baseBallManager.CBALL().m_Ball.m_CatchDelayTime;
 
         // 릴레이 동선이 54m가 넘어갈때만 릴레이 플레이어를 체크한다.
         int relay = -1;
@@ -1482,21 +1482,21 @@ public class DefenderCtrl : BasePlayer {
         }
 
         if( relay != -1 ) {
-            float tmpTime;
+            float throwFrames;
             Vector3 rpos = baseBallManager.CDEFENDER(relay).transform.position;
 
             distance_base = Util.Utility.GetInstance().vDistance(transform.position, rpos);
             angle_base = Util.Utility.GetInstance().GetAngle(transform.position, rpos);
-            tmpTime = baseBallManager.CBALL().Ball_XZangle_distance_FrameChecking(distance_base, angle_base, (int)m_Type, m_TotalThrowing);
-            ftemp += tmpTime * 0.02f;
+            throwFrames = baseBallManager.CBALL().Ball_XZangle_distance_FrameChecking(distance_base, angle_base, (int)m_Type, m_TotalThrowing);
+            throwTime += throwFrames * 0.02f;
            
             distance_base = Util.Utility.GetInstance().vDistance(rpos, Data_Base.Database.Base_Position[basetype]);
             angle_base = Util.Utility.GetInstance().GetAngle(rpos, Data_Base.Database.Base_Position[basetype]);
             
-            tmpTime = baseBallManager.CBALL().Ball_XZangle_distance_FrameChecking(distance_base, angle_base, relay, m_TotalThrowing);
-            ftemp += tmpTime * 0.02f;
+            throwFrames = baseBallManager.CBALL().Ball_XZangle_distance_FrameChecking(distance_base, angle_base, relay, m_TotalThrowing);
+            throwTime += throwFrames * 0.02f;
         } else {
-            ftemp += Get_ThrowDelayTime(basetype);
+            throwTime += Get_ThrowDelayTime(basetype);
 
             if(!baseBallManager.CDEFENDER(idx).m_bArrive) {
                 float selfRunTime = Get_RunningTime(Data_Base.Database.Base_Position[basetype], EnumList.MOVE_TYPE.STOP_OVER);
@@ -1504,29 +1504,29 @@ public class DefenderCtrl : BasePlayer {
                 distance_base = Util.Utility.GetInstance().vDistance(transform.position, Data_Base.Database.Base_Position[basetype]);
                 angle_base = Util.Utility.GetInstance().GetAngle(transform.position, Data_Base.Database.Base_Position[basetype]);
                 float frametime = baseBallManager.CBALL().Ball_XZangle_distance_FrameChecking(distance_base, angle_base, (int)m_Type, m_TotalThrowing);
-                float throwArriveTime = ftemp + frametime * 0.02f;
+                float throwArriveTime = throwTime + frametime * 0.02f;
 
                 float runtime = baseBallManager.CDEFENDER(idx).Get_RunningTime(Data_Base.Database.Base_Position[basetype], m_MoveType);
                 // If the thrower would reach the base later than the cover fielder, throw, and
                 // wait for the cover if the ball would arrive first. If the thrower gets there as
                 // early or sooner, run it in and set bTouchBase.
                 if(selfRunTime > runtime) {
-                    ftemp = throwArriveTime;
-                    if(ftemp < runtime) {
-                        ftemp += runtime - ftemp;
+                    throwTime = throwArriveTime;
+                    if(throwTime < runtime) {
+                        throwTime += runtime - throwTime;
                     }
                 } else {
-                    ftemp = selfRunTime;
+                    throwTime = selfRunTime;
                     bTouchBase = true;
                 }
             } else{
                 float frametime = baseBallManager.CBALL().Ball_XZangle_distance_FrameChecking(distance_base, angle_base, (int)m_Type, m_TotalThrowing);
-                ftemp += frametime * 0.02f;
+                throwTime += frametime * 0.02f;
             }
         }
         // 공 locking 이 풀리는 시간
-        ftemp += 0.1f;
-        return ftemp;
+        throwTime += 0.1f;
+        return throwTime;
     }
 
 
@@ -1678,27 +1678,27 @@ public class DefenderCtrl : BasePlayer {
                 {
                     m_Glove[i].SetActive(false);
                 }
-                int indexCalulationTemp;
+                int handOffset;
                 if (m_nHand == (int)EnumList.BATHAND.RIGHT)
                 {
-                    indexCalulationTemp = 1;
+                    handOffset = 1;
                 }
                 else
                 {
-                    indexCalulationTemp = 0;
+                    handOffset = 0;
                 }
                 if (m_Type == EnumList.DEF_TYPE.P)
                 {
                     Data_Base.PitcherInfo pitcher = GameManager.MatchManager.GetInstance().Match_Get_NowPitcher();
                     // Glove index = body × glove-group size + skin × 2 + hand offset (right hand
                     // is +1). Example: body 1, group 8, skin 2, right hand gives 8 + 4 + 1 = 13.
-                    m_Glove[pitcher.player.body * m_CountEachGloveGroup + m_skinColor * 2 + indexCalulationTemp].SetActive(true);
+                    m_Glove[pitcher.player.body * m_CountEachGloveGroup + m_skinColor * 2 + handOffset].SetActive(true);
                 }
                 else
                 {
                     int position = GameManager.MatchManager.GetInstance().Match_Get_DefenseCurPosition((int)m_Type, 0);
                     Data_Base.BatterInfo batter = GameManager.MatchManager.GetInstance().Match_Get_DefBatter(position);
-                    m_Glove[batter.player.body * m_CountEachGloveGroup + m_skinColor * 2 + indexCalulationTemp].SetActive(true);
+                    m_Glove[batter.player.body * m_CountEachGloveGroup + m_skinColor * 2 + handOffset].SetActive(true);
                 }
             }
         }
@@ -1826,8 +1826,8 @@ public class DefenderCtrl : BasePlayer {
             {
                 GUIManager.Instance.def_Icon.transform.position = UICamera.currentCamera.ViewportToWorldPoint(t_Pos);
                 // The icon shrinks with UI depth: z = 600 gives a scale of 0.9.
-                float tmpScale = 1f - GUIManager.Instance.def_Icon.transform.localPosition.z / 6000f;
-                GUIManager.Instance.def_Icon.transform.localScale = new Vector3(tmpScale, tmpScale, tmpScale);
+                float iconScale = 1f - GUIManager.Instance.def_Icon.transform.localPosition.z / 6000f;
+                GUIManager.Instance.def_Icon.transform.localScale = new Vector3(iconScale, iconScale, iconScale);
             }
 
             m_icon_time -= Time.deltaTime;

@@ -2652,7 +2652,7 @@ public class EquipPage_new : MonoBehaviour
 
                 nTeam = Data_Base.Database.GetInstance().GetTeamIndexDBToClient(m_MainBat.team);
 
-                int temp_Idx = 0;
+                int nWornIdx = 0;
 
                 for (i = 0; i < 5; i++)
                 {
@@ -2660,25 +2660,25 @@ public class EquipPage_new : MonoBehaviour
                     // Part 2 is skipped for batters, so at most 4 parts can match the team.
                     if (i != 2)
                     {
-						temp_Idx = m_MainBat.m_equipData_new.nIndex[i];
+						nWornIdx = m_MainBat.m_equipData_new.nIndex[i];
 
-						if (temp_Idx > 0)
+						if (nWornIdx > 0)
 						{
-							if (nGradeMax > Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].grade)
+							if (nGradeMax > Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].grade)
 							{
-								nGradeMax = Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].grade;
+								nGradeMax = Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].grade;
 							}
 
 							// Records each worn part's first team in DB numbering. A slot counts
 							// toward the set only when one of the item's four teams is the
 							// player's team.
-							nTeamList[nTeamSameCount] = Data_Base.Database.GetInstance().GetTeamIndexClientToDB(Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].team[0]);
+							nTeamList[nTeamSameCount] = Data_Base.Database.GetInstance().GetTeamIndexClientToDB(Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].team[0]);
 
 							for (int j = 0; j < 4; j++)
 							{
-								if (Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].team[j] >= 0)
+								if (Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].team[j] >= 0)
 								{
-									if (m_MainBat.team == Data_Base.Database.GetInstance().GetTeamIndexClientToDB(Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].team[j]))
+									if (m_MainBat.team == Data_Base.Database.GetInstance().GetTeamIndexClientToDB(Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].team[j]))
                                 {
 										bSetAdd = true;
 									}
@@ -2808,27 +2808,27 @@ public class EquipPage_new : MonoBehaviour
 
                 nTeam = Data_Base.Database.GetInstance().GetTeamIndexDBToClient(m_MainPit.team);
 
-                int temp_Idx = 0;
+                int nWornIdx = 0;
                 for (i = 0; i < 3; i++)
                 {
                     bSetAdd = false;
 
-                    temp_Idx = m_MainPit.m_equipData_new.nIndex[i];
+                    nWornIdx = m_MainPit.m_equipData_new.nIndex[i];
 
-                    if (temp_Idx > 0)
+                    if (nWornIdx > 0)
                     {
-                        if (nGradeMax > Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].grade)
+                        if (nGradeMax > Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].grade)
                         {
-                            nGradeMax = Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].grade;
+                            nGradeMax = Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].grade;
                         }
 
-                        nTeamList[nTeamSameCount] = Data_Base.Database.GetInstance().GetTeamIndexClientToDB(Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].team[0]);
+                        nTeamList[nTeamSameCount] = Data_Base.Database.GetInstance().GetTeamIndexClientToDB(Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].team[0]);
 
                         for (int j = 0; j < 4; j++)
                         {
-                            if (Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].team[j] >= 0)
+                            if (Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].team[j] >= 0)
                             {
-                                if (m_MainPit.team == Data_Base.Database.GetInstance().GetTeamIndexClientToDB(Data_Base.PlayerData.GetInstance().m_dicEquipTable[temp_Idx].team[j]))
+                                if (m_MainPit.team == Data_Base.Database.GetInstance().GetTeamIndexClientToDB(Data_Base.PlayerData.GetInstance().m_dicEquipTable[nWornIdx].team[j]))
                                 {
                                     bSetAdd = true;
                                 }
@@ -3845,8 +3845,8 @@ public class EquipPage_new : MonoBehaviour
 
         string strText = BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Gradeup_Popup");
         int nLine = strText.IndexOf('\n');
-        string strTemp = strText.Substring(nLine + 1);
-        nLine = nLine + strTemp.IndexOf('\n');
+        string strRest = strText.Substring(nLine + 1);
+        nLine = nLine + strRest.IndexOf('\n');
 
         m_Popup.SetActive(true);
         m_PopTitle.text = string.Format("{0} {1}", BpTextResourceManager.GetInstance().GetStringWithKey("Frame_Top_text01"),
@@ -4259,8 +4259,8 @@ public class EquipPage_new : MonoBehaviour
 
         string strText = BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Evolution_Popup");
         int nLine = strText.IndexOf('\n');
-        string strTemp = strText.Substring(nLine + 1);
-        nLine = nLine + strTemp.IndexOf('\n');
+        string strRest = strText.Substring(nLine + 1);
+        nLine = nLine + strRest.IndexOf('\n');
 
         m_Popup.SetActive(true);
         m_PopTitle.text = BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Revolution2");
@@ -4560,8 +4560,8 @@ public class EquipPage_new : MonoBehaviour
 
         string strText = BpTextResourceManager.GetInstance().GetStringWithKey("Equip_exchange_Popup");
         int nLine = strText.IndexOf('\n');
-        string strTemp = strText.Substring(nLine + 1);
-        nLine = nLine + strTemp.IndexOf('\n');
+        string strRest = strText.Substring(nLine + 1);
+        nLine = nLine + strRest.IndexOf('\n');
 
         m_Popup.SetActive(true);
         m_PopTitle.text = BpTextResourceManager.GetInstance().GetStringWithKey("Equip_Trade2");

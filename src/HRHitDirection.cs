@@ -216,9 +216,7 @@ public class HRHitDirection : MonoBehaviour
 
         for (int i = 0; i < 3; i++)
         {
-            int tempGetInt = Util.Utility.G_GetInt(bHitDirection[i]);
-
-            if (tempGetInt == 0)
+            if (Util.Utility.G_GetInt(bHitDirection[i]) == 0)
             {
                 Util.Utility.G_SetInt(bHitDirection[i], 1);
                 m_DirectionIgnoreCount++;
@@ -237,9 +235,7 @@ public class HRHitDirection : MonoBehaviour
         // All three flags must be 1. The loop does not stop early, but the result is the same.
         for (int i = 0; i < 3; i++)
         {
-            int tempGetInt = Util.Utility.G_GetInt(bHitDirection[i]);
-
-            if (tempGetInt == 0)
+            if (Util.Utility.G_GetInt(bHitDirection[i]) == 0)
             {
                 isHit = false;
             }

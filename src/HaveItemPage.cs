@@ -867,12 +867,12 @@ public class HaveItemPage : MonoBehaviour {
 			// In the mix tab, the packed position and the stMixItem slot are the same number.
 			m_nSelect[(int)TAB.MIX] = index;
 			
-			Data_Base.Database.ST_MIXITEM_INFO tempData = Data_Base.Database.GetInstance ().GetMixItemInfo ( Data_Base.UserInfo.GetInstance ().m_stUserInfo.stMixItem [index].nIdx);
-			m_InboxText[(int)EnumList.CardIntroText.C_TermsName].text = string.Format("[ff6600]{0}", tempData.strName);
+			Data_Base.Database.ST_MIXITEM_INFO mixInfo = Data_Base.Database.GetInstance ().GetMixItemInfo ( Data_Base.UserInfo.GetInstance ().m_stUserInfo.stMixItem [index].nIdx);
+			m_InboxText[(int)EnumList.CardIntroText.C_TermsName].text = string.Format("[ff6600]{0}", mixInfo.strName);
 			// The description ends with "(owned/required)". For example, owning 3 of the 5 listed
 			// cards when nNumber is 5 gives "(3/5)".
-			m_InboxText[(int)EnumList.CardIntroText.C_TermsDescription].text = string.Format("({0}/{1})", GetMixItemCheckPlayer(tempData), tempData.nNumber);
-			m_InboxText[(int)EnumList.CardIntroText.C_TermsDescription].text = string.Format("{0} {1}", tempData.strDesc2, m_InboxText[(int)EnumList.CardIntroText.C_TermsDescription].text);
+			m_InboxText[(int)EnumList.CardIntroText.C_TermsDescription].text = string.Format("({0}/{1})", GetMixItemCheckPlayer(mixInfo), mixInfo.nNumber);
+			m_InboxText[(int)EnumList.CardIntroText.C_TermsDescription].text = string.Format("{0} {1}", mixInfo.strDesc2, m_InboxText[(int)EnumList.CardIntroText.C_TermsDescription].text);
 		} else if (m_nSelectTab == (int)TAB.ITEM) {
 			m_InboxButtonMask[(int)EnumList.INVENT_GBUTTON.WEAR].SetActive(false);
 			m_InboxButtonMask[(int)EnumList.INVENT_GBUTTON.CHANGE].SetActive(false);
