@@ -93,35 +93,35 @@ public class CB_UiSkill : MonoBehaviour
         }
         this.m_teamMyAitype[(int)teamSide] = _teamdata;
         this.m_teamtype[(int)_teamdata] = teamSide;
-        int num = (int)teamSide;
+        int slot = (int)teamSide;
         if (_skill > -1)
         {
-            this.save_useskilleffect[num] = CB_DataBase.GetInstance().array_useskilleffect[_skill];
+            this.save_useskilleffect[slot] = CB_DataBase.GetInstance().array_useskilleffect[_skill];
             // The data stores cooldown in tenths, so a value of 150 gives 15 seconds.
-            this.m_skill_maxtime[num] = this.save_useskilleffect[num].skillcooltime / 10f;
-            this.m_skillbtn[num].gameObject.SetActive(true);
-            this.m_skillsprite[num].spriteName = string.Format("battle_skill_icon_{0:00}", this.save_useskilleffect[num].icon);
-            this.m_skillback[num].spriteName = this.m_skillsprite[num].spriteName;
+            this.m_skill_maxtime[slot] = this.save_useskilleffect[slot].skillcooltime / 10f;
+            this.m_skillbtn[slot].gameObject.SetActive(true);
+            this.m_skillsprite[slot].spriteName = string.Format("battle_skill_icon_{0:00}", this.save_useskilleffect[slot].icon);
+            this.m_skillback[slot].spriteName = this.m_skillsprite[slot].spriteName;
             if (_teamdata == EnumList.TEAM_DATA.NONE)
             {
-                this.m_skillbtn[num].hoverSprite = "battle_skill_bg";
-                this.m_skillbtn[num].normalSprite = "battle_skill_bg";
+                this.m_skillbtn[slot].hoverSprite = "battle_skill_bg";
+                this.m_skillbtn[slot].normalSprite = "battle_skill_bg";
                 // Only the NONE team gets this reduction, and it depends on item state 3. State 0
                 // turns 15 s into 12 s; state 1 turns it into 7.5 s. Any other state leaves it
                 // unchanged.
                 if (Director.MenuDirector.GetInstance().m_nUseitem_state[3] == 0)
                 {
-                    this.m_skill_maxtime[num] *= 0.8f;
+                    this.m_skill_maxtime[slot] *= 0.8f;
                 }
                 else if (Director.MenuDirector.GetInstance().m_nUseitem_state[3] == 1)
                 {
-                    this.m_skill_maxtime[num] *= 0.5f;
+                    this.m_skill_maxtime[slot] *= 0.5f;
                 }
             }
             else
             {
-                this.m_skillbtn[num].hoverSprite = "battle_skill_bg2";
-                this.m_skillbtn[num].normalSprite = "battle_skill_bg2";
+                this.m_skillbtn[slot].hoverSprite = "battle_skill_bg2";
+                this.m_skillbtn[slot].normalSprite = "battle_skill_bg2";
             }
             // INIT clears the fill and disables the button; the cooldown starts when UPDATE is
             // applied later.
@@ -132,11 +132,11 @@ public class CB_UiSkill : MonoBehaviour
             ST_SKILLEFFECT items;
             items = new ST_SKILLEFFECT();
             items.index = -1;
-            this.save_useskilleffect[num] = items;
+            this.save_useskilleffect[slot] = items;
             // HIDE is stored as the state before the button is deactivated. The single-argument
             // Change_SkillUpdateAll then skips this slot.
             this.Change_SkillUpdateAll(SKILLBTN_STATE.HIDE, (int)teamSide);
-            this.m_skillbtn[num].gameObject.SetActive(false);
+            this.m_skillbtn[slot].gameObject.SetActive(false);
         }
     }
 
@@ -283,8 +283,7 @@ public class CB_UiSkill : MonoBehaviour
     {
         // Type 0 means the player's team is batting; this flag drives every timing check below.
         // The _team argument is not read.
-        int num = MatchManager.GetInstance().Match_Get_AttTeamType();
-        if (num == 0)
+        if (MatchManager.GetInstance().Match_Get_AttTeamType() == 0)
         {
             this.m_isMyteamAttack = true;
             return;
@@ -434,31 +433,31 @@ public class CB_UiSkill : MonoBehaviour
     /// </summary>
     private void Set_UseSkillCoolTime(int _index, float _value)
     {
-        float num = 0f;
+        float fill = 0f;
         this.m_skill_cooltime[_index] = _value;
         if (this.m_skill_cooltime[_index] < this.m_skill_maxtime[_index])
         {
-            num = _value / this.m_skill_maxtime[_index];
+            fill = _value / this.m_skill_maxtime[_index];
         }
         else
         {
             this.m_skill_cooltime[_index] = this.m_skill_maxtime[_index];
-            num = 1f;
+            fill = 1f;
         }
         // The label is rewritten only when the fill changes, which avoids reformatting on every
         // call.
-        if (num != this.m_skillsprite[_index].fillAmount)
+        if (fill != this.m_skillsprite[_index].fillAmount)
         {
-            this.m_skillsprite[_index].fillAmount = num;
+            this.m_skillsprite[_index].fillAmount = fill;
             // This is the remaining time. For example, with a max of 10 and a fill of 0.95, 0.5
             // remains and shows as "0.50". A remaining 3.4 shows as "3".
-            float num2 = this.m_skill_maxtime[_index] - num * this.m_skill_maxtime[_index];
-            if (num2 < 1f)
+            float remaining = this.m_skill_maxtime[_index] - fill * this.m_skill_maxtime[_index];
+            if (remaining < 1f)
             {
-                this.m_skillTime[_index].text = string.Format("{0:0.00}", num2);
+                this.m_skillTime[_index].text = string.Format("{0:0.00}", remaining);
                 return;
             }
-            this.m_skillTime[_index].text = string.Format("{0:0}", num2);
+            this.m_skillTime[_index].text = string.Format("{0:0}", remaining);
         }
     }
 
@@ -536,14 +535,14 @@ public class CB_UiSkill : MonoBehaviour
     /// </summary>
     private void Make_PopupData(int _skillindex)
     {
-        bool flag = false;
+        bool isAttacking = false;
         string text = BpTextResourceManager.GetInstance().GetStringWithKey("CB_UiSkill_text0");
         Time.timeScale = 0f;
         CB_Manager.GetInstance().Set_nextReadGame(false);
         this.m_selectskill = _skillindex;
         if (MatchManager.GetInstance().Match_Get_AttTeamType() == 0)
         {
-            flag = true;
+            isAttacking = true;
             text = BpTextResourceManager.GetInstance().GetStringWithKey("CB_UiSkill_text1");
         }
         StringBuilder stringBuilder = new StringBuilder();
@@ -566,25 +565,25 @@ public class CB_UiSkill : MonoBehaviour
         {
             stringBuilder.Append(BpTextResourceManager.GetInstance().GetStringWithKey("TeamInfoPopup_text0_1"));
         }
-        string text2;
+        string halfText;
         if (CB_Manager.GetInstance().pInfo.bhalf)
         {
-            text2 = BpTextResourceManager.GetInstance().GetStringWithKey("gameInfo_text0");
+            halfText = BpTextResourceManager.GetInstance().GetStringWithKey("gameInfo_text0");
         }
         else
         {
-            text2 = BpTextResourceManager.GetInstance().GetStringWithKey("gameInfo_text1");
+            halfText = BpTextResourceManager.GetInstance().GetStringWithKey("gameInfo_text1");
         }
         string explainContext = BpTextResourceManager.GetInstance().GetStringWithKey("CB_UiSkill_text4", new object[]
         {
             Utility.G_GetInt(CB_Manager.GetInstance().pInfo.inning) + 1,
-            text2,
+            halfText,
             text,
             (CB_Manager.GetInstance().Get_OutCount() != 0) ? CB_Manager.GetInstance().Get_OutCount().ToString() : BpTextResourceManager.GetInstance().GetStringWithKey("CB_UiSkill_text7"),
             stringBuilder.ToString(),
             this.save_useskilleffect[_skillindex].description
         });
-        PopupBox.GetInstance().SetPopup_UseSkill(BpTextResourceManager.GetInstance().GetStringWithKey("CB_UiSkill_text8"), explainContext, this.save_useskilleffect[_skillindex], flag, new PopupCtrl.SelectIconDelegate(this.PopupClick_UseSkillEvent));
+        PopupBox.GetInstance().SetPopup_UseSkill(BpTextResourceManager.GetInstance().GetStringWithKey("CB_UiSkill_text8"), explainContext, this.save_useskilleffect[_skillindex], isAttacking, new PopupCtrl.SelectIconDelegate(this.PopupClick_UseSkillEvent));
     }
 
     /// <summary>
