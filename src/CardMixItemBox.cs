@@ -67,8 +67,8 @@ public class CardMixItemBox : MonoBehaviour
 		this.m_TempIndex2 = this.m_nSelect2;
 		// Fill counters start at 1 because slot 0 is the preview. Only three items per list fit; a
 		// fourth protection item with a count is left out.
-		int num = 1;
-		int num2 = 1;
+		int nSaveSlot = 1;
+		int nLuckySlot = 1;
 		string text = string.Empty;
 		for (int i = 0; i < Data_Base.UserInfo.GetInstance().m_stUserInfo.nCnt_UseItemSlot; i++)
 		{
@@ -81,48 +81,48 @@ public class CardMixItemBox : MonoBehaviour
 			case 30:
 				// Items with a count of zero are skipped, so a list can show fewer entries than
 				// the player owns.
-				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nCount > 0 && num < 4)
+				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nCount > 0 && nSaveSlot < 4)
 				{
-					this.m_List1[num].SetActive(true);
+					this.m_List1[nSaveSlot].SetActive(true);
 					text = string.Format("card_icon_{0:D2}", Data_Base.Database.GetInstance().m_stUseItemInfo[Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nIdx].nIcon);
-					this.m_ListBackGournd1[num].spriteName = text;
+					this.m_ListBackGournd1[nSaveSlot].spriteName = text;
 					text = Data_Base.Database.GetInstance().m_stUseItemInfo[Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nIdx].strName;
-					this.m_ListName1[num].text = text;
+					this.m_ListName1[nSaveSlot].text = text;
 					text = string.Format("{0}", Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nCount);
-					this.m_ListCount1[num].text = text;
-					this.m_ListCount1[num].gameObject.SetActive(true);
-					this.m_ListCover1[num].gameObject.SetActive(false);
+					this.m_ListCount1[nSaveSlot].text = text;
+					this.m_ListCount1[nSaveSlot].gameObject.SetActive(true);
+					this.m_ListCover1[nSaveSlot].gameObject.SetActive(false);
 					// Example: the first protection item found, at user slot 5, goes to slot 1, so
 					// m_nIndex1[0] = 5.
-					this.m_nIndex1[num - 1] = i;
-					num++;
+					this.m_nIndex1[nSaveSlot - 1] = i;
+					nSaveSlot++;
 				}
 				break;
 			case 10:
 			case 41:
 				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nCount > 0)
 				{
-					this.m_List2[num2].SetActive(true);
+					this.m_List2[nLuckySlot].SetActive(true);
 					text = string.Format("card_icon_{0:D2}", Data_Base.Database.GetInstance().m_stUseItemInfo[Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nIdx].nIcon);
-					this.m_ListBackGournd2[num2].spriteName = text;
+					this.m_ListBackGournd2[nLuckySlot].spriteName = text;
 					text = Data_Base.Database.GetInstance().m_stUseItemInfo[Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nIdx].strName;
-					this.m_ListName2[num2].text = text;
+					this.m_ListName2[nLuckySlot].text = text;
 					text = string.Format("{0}", Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nCount);
-					this.m_ListCount2[num2].text = text;
-					this.m_ListCount2[num2].gameObject.SetActive(true);
-					this.m_ListCover2[num2].gameObject.SetActive(false);
-					this.m_nIndex2[num2 - 1] = i;
-					num2++;
+					this.m_ListCount2[nLuckySlot].text = text;
+					this.m_ListCount2[nLuckySlot].gameObject.SetActive(true);
+					this.m_ListCover2[nLuckySlot].gameObject.SetActive(false);
+					this.m_nIndex2[nLuckySlot - 1] = i;
+					nLuckySlot++;
 				}
 				break;
 			}
 		}
 		// Hides the slots left over from an earlier, longer list.
-		for (int j = num; j < 4; j++)
+		for (int j = nSaveSlot; j < 4; j++)
 		{
 			this.m_List1[j].SetActive(false);
 		}
-		for (int k = num2; k < 4; k++)
+		for (int k = nLuckySlot; k < 4; k++)
 		{
 			this.m_List2[k].SetActive(false);
 		}
@@ -133,7 +133,7 @@ public class CardMixItemBox : MonoBehaviour
 		if (Network_Web.Net_Data.GetInstance().m_MixItemSerial1 != -1L)
 		{
 			// Scans only the entries filled this time.
-			for (int l = 0; l < num - 1; l++)
+			for (int l = 0; l < nSaveSlot - 1; l++)
 			{
 				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[this.m_nIndex1[l]].nSerialIdx == Network_Web.Net_Data.GetInstance().m_MixItemSerial1)
 				{
@@ -154,7 +154,7 @@ public class CardMixItemBox : MonoBehaviour
 		this.m_nSelect2 = -1;
 		if (Network_Web.Net_Data.GetInstance().m_MixItemSerial2 != -1L)
 		{
-			for (int m = 0; m < num2 - 1; m++)
+			for (int m = 0; m < nLuckySlot - 1; m++)
 			{
 				if (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[this.m_nIndex2[m]].nSerialIdx == Network_Web.Net_Data.GetInstance().m_MixItemSerial2)
 				{
@@ -181,8 +181,8 @@ public class CardMixItemBox : MonoBehaviour
 	{
 		// The button's GameObject name must be its slot number. A name that is not a number makes
 		// int.Parse throw.
-		int num = int.Parse(_Button.name);
-		if (num == 0)
+		int nSlot = int.Parse(_Button.name);
+		if (nSlot == 0)
 		{
 			this.m_List1[0].SetActive(false);
 			if (this.m_nSelect1 != -1)
@@ -199,13 +199,13 @@ public class CardMixItemBox : MonoBehaviour
 			}
 			// Tapping the chosen slot again clears the choice. Its cover was already hidden just
 			// above.
-			if (this.m_nSelect1 == num)
+			if (this.m_nSelect1 == nSlot)
 			{
 				this.m_List1[0].SetActive(false);
 				this.m_nSelect1 = -1;
 				return;
 			}
-			this.m_nSelect1 = num;
+			this.m_nSelect1 = nSlot;
 			this.m_ListCover1[this.m_nSelect1].gameObject.SetActive(true);
 			this.DrawSaveCard();
 		}
@@ -253,8 +253,8 @@ public class CardMixItemBox : MonoBehaviour
 
 	public void CallBackSelectLucky(GameObject _Button)
 	{
-		int num = int.Parse(_Button.name);
-		if (num == 0)
+		int nSlot = int.Parse(_Button.name);
+		if (nSlot == 0)
 		{
 			this.m_List2[0].SetActive(false);
 			if (this.m_nSelect2 != -1)
@@ -269,13 +269,13 @@ public class CardMixItemBox : MonoBehaviour
 			{
 				this.m_ListCover2[this.m_nSelect2].gameObject.SetActive(false);
 			}
-			if (this.m_nSelect2 == num)
+			if (this.m_nSelect2 == nSlot)
 			{
 				this.m_List2[0].SetActive(false);
 				this.m_nSelect2 = -1;
 				return;
 			}
-			this.m_nSelect2 = num;
+			this.m_nSelect2 = nSlot;
 			this.m_ListCover2[this.m_nSelect2].gameObject.SetActive(true);
 			this.DrawLuckyCard();
 		}
