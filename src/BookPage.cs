@@ -1444,8 +1444,8 @@ public class BookPage : MonoBehaviour
         // The row's parent is named "clip_NNNN" by the scroll init callbacks, so characters 5..8
         // give the row index; the card's own name must begin with its slot digit 0..6. Example:
         // row "clip_0003", card "4..." gives nCur = 3 * 7 + 4 = 25.
-        int nTmp = int.Parse(obj.transform.parent.name.Substring(5, 4));
-        int nCur = nTmp * 7 + int.Parse(obj.name.Substring(0, 1));
+        int nRow = int.Parse(obj.transform.parent.name.Substring(5, 4));
+        int nCur = nRow * 7 + int.Parse(obj.name.Substring(0, 1));
 		
         Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_20);
 
@@ -1453,23 +1453,23 @@ public class BookPage : MonoBehaviour
         // filtered list are ignored.
         if (m_nSortMax > nCur)
         {
-            string strTmp = String.Format("{0},{1}", pData.GetCollection()[nCur].nType, pData.GetCollection()[nCur].nIndex);
-            bool flag = false;
+            string strCardKey = String.Format("{0},{1}", pData.GetCollection()[nCur].nType, pData.GetCollection()[nCur].nIndex);
+            bool bEventCard = false;
             if( pData.m_stEventCardData != null ){
                 for(int i=0; i<pData.m_stEventCardData.Count; i++){
                     // An event card entry counts only while its time is still ahead of the seconds
                     // elapsed since startup.
                     if( pData.m_stEventCardData[i].time - (int)Time.realtimeSinceStartup > 0 ){
                         if( pData.m_stEventCardData[i].targetIndex == pData.GetCollection()[nCur].nIndex ){
-                            flag = true;
+                            bEventCard = true;
                             break;
                         }
                     }
                 }
             }
-            if (flag)
+            if (bEventCard)
             {
-                Util.PopupBox.GetInstance().SetPopupCardBox(EnumList.ePOPUP.PLAYERINFO, 100, 100, strTmp, 1, Data_Base.PlayerData.GetInstance().GetMyLeagueTeam());
+                Util.PopupBox.GetInstance().SetPopupCardBox(EnumList.ePOPUP.PLAYERINFO, 100, 100, strCardKey, 1, Data_Base.PlayerData.GetInstance().GetMyLeagueTeam());
             }
             else
             {
@@ -1505,7 +1505,7 @@ public class BookPage : MonoBehaviour
                     }
                 }
 
-                Util.PopupBox.GetInstance().SetPopupCardBox(EnumList.ePOPUP.PLAYERINFO, 100, 100, strTmp, tmpPlayerLv);
+                Util.PopupBox.GetInstance().SetPopupCardBox(EnumList.ePOPUP.PLAYERINFO, 100, 100, strCardKey, tmpPlayerLv);
             }
         }
     }
@@ -1529,21 +1529,21 @@ public class BookPage : MonoBehaviour
     {
         Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_20);
         // Popup entries are named "clip_subNNNN", so characters 8..11 give the card slot.
-        int nTmp = int.Parse(obj.name.Substring(8, 4));
+        int nSlot = int.Parse(obj.name.Substring(8, 4));
 
-        if (Network_Web.Net_Data.GetInstance().m_stEventBookList[m_nEventListIndex].card_num[nTmp] > 0)
+        if (Network_Web.Net_Data.GetInstance().m_stEventBookList[m_nEventListIndex].card_num[nSlot] > 0)
         {
-            string strTmp = String.Format("{0},{1}", Network_Web.Net_Data.GetInstance().m_stEventBookList[m_nEventListIndex].type[nTmp], Network_Web.Net_Data.GetInstance().m_stEventBookList[m_nEventListIndex].card_num[nTmp]);
+            string strCardKey = String.Format("{0},{1}", Network_Web.Net_Data.GetInstance().m_stEventBookList[m_nEventListIndex].type[nSlot], Network_Web.Net_Data.GetInstance().m_stEventBookList[m_nEventListIndex].card_num[nSlot]);
 
-            Util.PopupBox.GetInstance().SetPopupCardBox(EnumList.ePOPUP.PLAYERINFO, 100, 100, strTmp, 1);
+            Util.PopupBox.GetInstance().SetPopupCardBox(EnumList.ePOPUP.PLAYERINFO, 100, 100, strCardKey, 1);
         }
     }
 
-    private void setTabBtn(int index, bool flag)
+    private void setTabBtn(int index, bool bSelected)
     {
-        m_BookButton[index].spriteName = flag ? "common_tab_btn_2" : "common_tab_btn_1";
-        m_BTabBtnAnim[index].SetActive(flag);
-        m_BookPage[index].SetActive(flag);
+        m_BookButton[index].spriteName = bSelected ? "common_tab_btn_2" : "common_tab_btn_1";
+        m_BTabBtnAnim[index].SetActive(bSelected);
+        m_BookPage[index].SetActive(bSelected);
     }
 
     public void TabBtnSprite(int Page, int Index)
