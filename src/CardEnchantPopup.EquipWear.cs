@@ -15,7 +15,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
     public void WearEvent()
     {
         // nType 0 selects the batter list and card. Any other value is treated as a pitcher.
-        bool bBatter = m_Card_Utill.m_stEnchantData.nType == 0 ? true : false;
+        bool bBatter = m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT ? true : false;
 
         // Clearing first leaves unused fields at zero, so nothing from an earlier request is sent
         // again.
@@ -40,7 +40,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
     /// </summary>
     public void WearCancleEvent()
     {
-        bool bBatter = m_Card_Utill.m_stEnchantData.nType == 0 ? true : false;
+        bool bBatter = m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT ? true : false;
 
         m_SelectEquipData.Clear();
 
@@ -63,7 +63,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
     /// </summary>
     public void SellEvent()
     {
-        bool bBatter = m_Card_Utill.m_stEnchantData.nType == 0 ? true : false;
+        bool bBatter = m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT ? true : false;
         m_SelectEquipData.Clear();
 
         m_SelectEquipData.equip_serial = bBatter ? m_UserInfo.m_stBatEquipHaveList_new[m_nWearSelect].nSerial : m_UserInfo.m_stPitEquipHaveList_new[m_nWearSelect].nSerial;
@@ -81,7 +81,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
         long nEquipSerial = 0;
         long nSerialIndex = 0;
 
-        bool bBatter = m_Card_Utill.m_stEnchantData.nType == 0 ? true : false;
+        bool bBatter = m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT ? true : false;
         
         // Only the first entry with a matching serial is removed. If none matches, the total list
         // is left unchanged.
@@ -180,15 +180,15 @@ public partial class CardEnchantPopup : MonoBehaviour {
         SetPlayerState();
         SetFilter(m_nSortType_equip);
 
-        GameObject obj = null;
+        GameObject pTeamCard = null;
 
         // The card may not be drawn in the team view. In that case the owned list is rebuilt, but
         // only while the team menu is open. The popup's own card is always redrawn.
         if( bBatter )
         {
-            obj = m_DrawPlayerCard.GetMyTeamObject( m_MainBat.serial_idx );
+            pTeamCard = m_DrawPlayerCard.GetMyTeamObject( m_MainBat.serial_idx );
 
-            if( obj == null )
+            if( pTeamCard == null )
             {
                 if (m_ViewManager.m_eViewMode == UIManager.eMANU.TEAM)
                 {
@@ -197,16 +197,16 @@ public partial class CardEnchantPopup : MonoBehaviour {
             }
             else
             {
-                m_DrawPlayerCard.DrawBatterCard( m_MainBat, obj.transform.parent, obj, 0, true, false, -1, false, true);
+                m_DrawPlayerCard.DrawBatterCard( m_MainBat, pTeamCard.transform.parent, pTeamCard, 0, true, false, -1, false, true);
             }
 
             m_DrawPlayerCard.DrawBatterCard( m_MainBat, m_MainPlayerCard.transform.parent, m_MainPlayerCard, 0, true, false, -1, false, true);
         }
         else
         {
-            obj = m_DrawPlayerCard.GetMyTeamObject( m_MainPit.serial_idx );
+            pTeamCard = m_DrawPlayerCard.GetMyTeamObject( m_MainPit.serial_idx );
 
-            if( obj == null )
+            if( pTeamCard == null )
             {
                 if (m_ViewManager.m_eViewMode == UIManager.eMANU.TEAM)
                 {
@@ -215,7 +215,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
             }
             else
             {
-                m_DrawPlayerCard.DrawPitcherCard( m_MainPit, obj.transform.parent, obj, 0, true, false, -1, false, true);
+                m_DrawPlayerCard.DrawPitcherCard( m_MainPit, pTeamCard.transform.parent, pTeamCard, 0, true, false, -1, false, true);
             }
 
             m_DrawPlayerCard.DrawPitcherCard( m_MainPit, m_MainPlayerCard.transform.parent, m_MainPlayerCard, 0, true, false, -1, false, true);
@@ -228,7 +228,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
     /// </summary>
     public void ReflashWearCancle()
     {
-        bool bBatter = m_Card_Utill.m_stEnchantData.nType == 0 ? true : false;
+        bool bBatter = m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT ? true : false;
 
         // The owned-list entry is rebuilt from the equipment table. The level is reset to 0 and
         // only the first team entry is kept.
@@ -311,14 +311,14 @@ public partial class CardEnchantPopup : MonoBehaviour {
         SetPlayerState();
         SetFilter(m_nSortType_equip);
 
-        GameObject obj = null;
+        GameObject pTeamCard = null;
 
         // Redrawing uses the popup's nType, while the data branch above used the gear type.
         if( bBatter )
         {
-            obj = m_DrawPlayerCard.GetMyTeamObject( m_MainBat.serial_idx );
+            pTeamCard = m_DrawPlayerCard.GetMyTeamObject( m_MainBat.serial_idx );
 
-            if(obj == null )
+            if(pTeamCard == null )
             {
                 // Here the owned list is rebuilt only when team page 5 is active, not by checking
                 // the view mode.
@@ -329,16 +329,16 @@ public partial class CardEnchantPopup : MonoBehaviour {
             }
             else
             {
-                m_DrawPlayerCard.DrawBatterCard( m_MainBat, obj.transform.parent, obj, 0, true, false, -1, false, true);
+                m_DrawPlayerCard.DrawBatterCard( m_MainBat, pTeamCard.transform.parent, pTeamCard, 0, true, false, -1, false, true);
             }
 
             m_DrawPlayerCard.DrawBatterCard( m_MainBat, m_MainPlayerCard.transform.parent, m_MainPlayerCard, 0, true, false, -1, false, true);
         }
         else
         {
-            obj = m_DrawPlayerCard.GetMyTeamObject( m_MainPit.serial_idx );
+            pTeamCard = m_DrawPlayerCard.GetMyTeamObject( m_MainPit.serial_idx );
 
-            if( obj == null )
+            if( pTeamCard == null )
             {
                 if (m_Card_Utill.m_nTeamPage == 5)
                 {
@@ -347,7 +347,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
             }
             else
             {
-                m_DrawPlayerCard.DrawPitcherCard( m_MainPit, obj.transform.parent, obj, 0, true, false, -1, false, true);
+                m_DrawPlayerCard.DrawPitcherCard( m_MainPit, pTeamCard.transform.parent, pTeamCard, 0, true, false, -1, false, true);
             }
 
             m_DrawPlayerCard.DrawPitcherCard( m_MainPit, m_MainPlayerCard.transform.parent, m_MainPlayerCard, 0, true, false, -1, false, true);

@@ -17,7 +17,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 
         // nType 0 reads the batter record, any other value the pitcher record; both feed the same
         // locals.
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             int		nLv;
             BatterInfo p = m_Card_Utill.m_stEnchantData.batter;
@@ -197,11 +197,11 @@ public partial class CardEnchantPopup : MonoBehaviour
     /// </summary>
     public double roun(double num, int a)
     {
-        double temp;
+        double remainder;
 
-        temp = num % System.Math.Pow(0.01, a);
+        remainder = num % System.Math.Pow(0.01, a);
 
-        return num - temp;
+        return num - remainder;
     }
 
     // Stat SubtypeGroup 셋팅
@@ -213,15 +213,15 @@ public partial class CardEnchantPopup : MonoBehaviour
         i_main_check = m_Database.DB_Get_Main_Level_Value(m_Net_Data.m_nLevelUpCheck);
         i_sub_check = m_Database.DB_Get_Sub_Level_Value(m_Net_Data.m_nLevelUpCheck);
 
-        Vector3 temp = strState[2].transform.localPosition;
+        Vector3 statePos = strState[2].transform.localPosition;
 
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             // 타자
-            if (nGrade == 11)
+            if (nGrade == (int)EnumList.eCARD_GRADE.LEGEND)
             {
                 // 전설 
-                strState[2].transform.localPosition = new Vector3(temp.x, 12.0f, temp.z);
+                strState[2].transform.localPosition = new Vector3(statePos.x, 12.0f, statePos.z);
                 strState[2].text = string.Format("{0} (+{1})",m_BpText.GetStringWithKey("legend_enchant1"), m_Net_Data.m_nLevelUpCheck - 1);
                 strState[1].text = string.Empty;
 
@@ -229,7 +229,7 @@ public partial class CardEnchantPopup : MonoBehaviour
             else
             {
 
-                strState[2].transform.localPosition = new Vector3(temp.x, 25.0f, temp.z);
+                strState[2].transform.localPosition = new Vector3(statePos.x, 25.0f, statePos.z);
 
 
                 switch (enchant)
@@ -286,10 +286,10 @@ public partial class CardEnchantPopup : MonoBehaviour
         {
             // 배터리
 
-            strState[2].transform.localPosition = new Vector3(temp.x, 25.0f, temp.z);
+            strState[2].transform.localPosition = new Vector3(statePos.x, 25.0f, statePos.z);
 
             // Grade 11 pitchers show both equip stats with bonus previewed level minus 1.
-            if(nGrade == 11)
+            if(nGrade == (int)EnumList.eCARD_GRADE.LEGEND)
             {
                 // 전설 
                 strState[1].text = string.Format("{0} (+{1})", m_BpText.GetStringWithKey("EQUIP_STATE_NAME_1"), m_Net_Data.m_nLevelUpCheck - 1);

@@ -36,7 +36,7 @@ public partial class CardEnchantPopup : MonoBehaviour
             
             // nType 0 reads the batter and nType 1 the pitcher; any other value leaves nextExp at
             // 0, so the first exp check always passes and nothing is filled.
-            if (m_Card_Utill.m_stEnchantData.nType == 0)
+            if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
             {
                 grade = playerBatter.grade;
                 // Target is the exp needed to step from maxLevel - 1 to the cap, so filling stops
@@ -44,7 +44,7 @@ public partial class CardEnchantPopup : MonoBehaviour
                 // with maxLevel 30, the threshold comes from GetNextExp(grade, 29).
                 nextExp = m_Card_Utill.GetNextExp(grade, (playerBatter.maxLevel - 1));
             }                
-            else if (m_Card_Utill.m_stEnchantData.nType == 1)
+            else if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
             {
                 grade = playerPitcher.grade;
                 nextExp = m_Card_Utill.GetNextExp(grade, (playerPitcher.maxLevel - 1));
@@ -61,7 +61,7 @@ public partial class CardEnchantPopup : MonoBehaviour
                 nUseType = m_TeamData.m_HaveList3[i].nType;
 
 
-                if (m_Card_Utill.m_stEnchantData.nType == 0)
+                if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
                     exp = playerBatter.exp + m_Card_Utill.Get_Sum_MatExp();
                 else
                     exp = playerPitcher.exp + m_Card_Utill.Get_Sum_MatExp();
@@ -73,12 +73,12 @@ public partial class CardEnchantPopup : MonoBehaviour
                     // part way through, the loop just stops quietly.
                     if( i == 0 )
                     {
-                        string strTemp = m_BpText.GetStringWithKey("CardEnchantPopup_text54"); //레벨 만족 문구
+                        string strMessage = m_BpText.GetStringWithKey("CardEnchantPopup_text54"); //레벨 만족 문구
                         PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_CLOSE,
                                                                     EnumList.eP_F_SUB.NONE,
                                                                     EnumList.eP_F_ICON.CAUTION,
                                                                     string.Empty,
-                                                                    strTemp,
+                                                                    strMessage,
                                                                     null,
                                                                     -1,
                                                                     3300,

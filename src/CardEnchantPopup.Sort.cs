@@ -116,7 +116,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 
 		int idx = 0;
 		int nIdx = 0;
-		int flag = 0;
+		int nType = 0;
 		BatterInfo stBat;
 		PitcherInfo stPit;
 
@@ -125,12 +125,12 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		if(m_nTabSelect == 0) {
 			for(count = 0; count < m_TeamData.m_HaveList3.Count; count++) {
 				nIdx = m_TeamData.m_HaveList3[count].nIndex;
-				flag = m_TeamData.m_HaveList3[count].nType;
+				nType = m_TeamData.m_HaveList3[count].nType;
 
 				// Type 0 is looked up as a batter, type 1 as a pitcher and type 2 as staff or
 				// cheer. The background name becomes the card's list position as text. Slots with
 				// no matching card keep their old name.
-				if(flag == 0) {
+				if(nType == 0) {
 					stBat = m_PlayerData.GetBatterByIndex(nIdx,m_TeamData.m_HaveList3[count].pHave);;
 					for(idx = 0; idx < m_LvCard_BG.Length; idx++) {
 						// The slot array is indexed with the same index as the background array,
@@ -141,7 +141,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 						}
 					}
 				}
-				else if(flag == 1) {
+				else if(nType == 1) {
 					stPit = m_PlayerData.GetPitcherByIndex(nIdx,m_TeamData.m_HaveList3[count].pHave);
 					for(idx = 0; idx < m_LvCard_BG.Length; idx++) {
 						if(stPit.serial_idx == m_Card_Utill.m_stEnchantData.slot[idx]) {
@@ -151,7 +151,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 					}
 				}
 			
-				if(flag == 2) {
+				if(nType == 2) {
 					// For type 2, an index below 800000 is looked up as staff; anything else is
 					// looked up as cheer.
 					if(nIdx < 800000) {
@@ -178,9 +178,9 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		else if(m_nTabSelect == 1) {
 			for(count = 0; count < m_TeamData.m_HaveList4.Count; count++) {
 				nIdx = m_TeamData.m_HaveList4[count].nIndex;
-				flag = m_TeamData.m_HaveList4[count].nType;
+				nType = m_TeamData.m_HaveList4[count].nType;
 
-				if(flag == 0) {
+				if(nType == 0) {
 					stBat = m_PlayerData.GetBatterByIndex(nIdx,m_TeamData.m_HaveList4[count].pHave);
 					for(idx = 0; idx < m_NewGradeCard_BG.Length; idx++) {
 						if(stBat.serial_idx == m_Card_Utill.m_stEnchantData.slot[idx]) {
@@ -189,7 +189,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 						}
 					}
 				}
-				else if(flag == 1) {
+				else if(nType == 1) {
 					stPit = m_PlayerData.GetPitcherByIndex(nIdx,m_TeamData.m_HaveList4[count].pHave);
 					for(idx = 0; idx < m_NewGradeCard_BG.Length; idx++) {
 						if(stPit.serial_idx == m_Card_Utill.m_stEnchantData.slot[idx]) {
@@ -199,7 +199,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 					}
 				}
 			
-				if(flag == 2) {
+				if(nType == 2) {
 					if(nIdx < 800000) {
 						StaffInfo stStaff = m_PlayerData.GetStaffByIndex(nIdx,m_TeamData.m_HaveList4[count].pHave);
 						for(idx = 0; idx < m_NewGradeCard_BG.Length; idx++) {
@@ -224,9 +224,9 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		else if(m_nTabSelect == 2) {
 			for(count = 0; count < m_TeamData.m_HaveList4.Count; count++) {
 				nIdx = m_TeamData.m_HaveList4[count].nIndex;
-				flag = m_TeamData.m_HaveList4[count].nType;
+				nType = m_TeamData.m_HaveList4[count].nType;
 
-				if(flag == 0) {
+				if(nType == 0) {
 					stBat = m_PlayerData.GetBatterByIndex(nIdx,m_TeamData.m_HaveList4[count].pHave);
 					for(idx = 0; idx < m_GradeCard_BG.Length; idx++) {
 						if(stBat.serial_idx == m_Card_Utill.m_stEnchantData.slot[idx]) {
@@ -235,7 +235,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 						}
 					}
 				}
-				else if(flag == 1) {
+				else if(nType == 1) {
 					stPit = m_PlayerData.GetPitcherByIndex(nIdx,m_TeamData.m_HaveList4[count].pHave);
 					for(idx = 0; idx < m_GradeCard_BG.Length; idx++) {
 						if(stPit.serial_idx == m_Card_Utill.m_stEnchantData.slot[idx]) {
@@ -245,7 +245,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 					}
 				}
 			
-				if(flag == 2) {
+				if(nType == 2) {
 					if(nIdx < 800000) {
 						StaffInfo stStaff = m_PlayerData.GetStaffByIndex(nIdx,m_TeamData.m_HaveList4[count].pHave);
 						for(idx = 0; idx < m_GradeCard_BG.Length; idx++) {
@@ -415,7 +415,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 				counter++;
 		}
 		if(counter <= 0)		return true;
-		if(m_Card_Utill.m_stEnchantData.nType == 0) {
+		if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT) {
 			if(counter < m_Card_Utill.Get_MatCnt(m_Card_Utill.m_stEnchantData.batter.grade))	return true;
 		}
 		else {
@@ -453,7 +453,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		
 		if(counter <= 0)		return true;
 		
-		if(m_Card_Utill.m_stEnchantData.nType == 0) {
+		if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT) {
 			if(counter < m_Card_Utill.Get_MatCnt(m_Card_Utill.m_stEnchantData.batter.grade))	return true;
 		}
 		else {
@@ -496,7 +496,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		
 		SetPlayerEquipCount(); // 해당 장비 갯수 확인
 
-		bool bBatterMode = m_Card_Utill.m_stEnchantData.nType == 0 ? true : false;
+		bool bBatterMode = m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT ? true : false;
 		
 		// Each scroll row holds two cards, so the row count is the item count divided by 2,
 		// rounded up. For example, 7 items need 3 + 1 = 4 rows.
@@ -651,7 +651,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		
 		SetPlayerEquipCount();
 		
-		bool bBatterMode = m_Card_Utill.m_stEnchantData.nType == 0 ? true : false;
+		bool bBatterMode = m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT ? true : false;
 
 		// All five part backgrounds and count badges are hidden first. Batters then show parts 0,
 		// 1, 3 and 4, and pitchers show parts 0-2.

@@ -343,12 +343,12 @@ public partial class CardEnchantPopup : MonoBehaviour {
             if (m_PopupList != null)
             {
                 m_PopupList.Clear();
-                // This local array hides the tempStr field, which is read when the instance is
-                // created. GetStringArrayWithKey must return at least 6 entries for the loop.
-                string[] tempStr = m_BpText.GetStringArrayWithKey("TeamManagerment_text47_1", 6);
+                // The tempStr field is not used here; it is read when the instance is created.
+                // GetStringArrayWithKey must return at least 6 entries for the loop.
+                string[] sortNames = m_BpText.GetStringArrayWithKey("TeamManagerment_text47_1", 6);
                 for (int i = 0; i < 6; i++)
                 {
-                    m_PopupList.AddItem(tempStr[i]);
+                    m_PopupList.AddItem(sortNames[i]);
                 }
                 m_PopupList.value = m_BpText.GetStringWithKey("TeamManagerment_text47_1", new object[0]);
             }
@@ -527,8 +527,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
                 {
                     // Random.Range with ints excludes the max, so 0..2 picks one of three cheers
                     // evenly.
-                    int temp = UnityEngine.Random.Range(0, 3);
-                    switch (temp)
+                    switch (UnityEngine.Random.Range(0, 3))
                     {
                         case 0:
                             Sound_Control.GetInstance().Play_Cheer(2503);
@@ -557,7 +556,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
                 if (m_NewGradeCard == null && m_Card_Utill.m_stEnchantData.nType != 2)
                 {
                     // 해당 선수 그레이드 장수만큼 목록를 만듬
-                    if (m_Card_Utill.m_stEnchantData.nType == 0)
+                    if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
                         m_NewGradeCard = new GameObject[m_Card_Utill.Get_MatCnt(m_Card_Utill.m_stEnchantData.batter.grade)];
                     else
                         m_NewGradeCard = new GameObject[m_Card_Utill.Get_MatCnt(m_Card_Utill.m_stEnchantData.pitcher.grade)];
@@ -583,7 +582,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
                 if (m_GradeCard == null && m_Card_Utill.m_stEnchantData.nType != 2)
                 {
                     // 해당 선수 그레이드 장수만큼 목록를 만듬
-                    if (m_Card_Utill.m_stEnchantData.nType == 0)
+                    if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
                         m_GradeCard = new GameObject[m_Card_Utill.Get_MatCnt(m_Card_Utill.m_stEnchantData.batter.grade)];
                     else
                         m_GradeCard = new GameObject[m_Card_Utill.Get_MatCnt(m_Card_Utill.m_stEnchantData.pitcher.grade)];
@@ -729,7 +728,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 
         if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
-            Data_Base.BatterInfo temp = m_Card_Utill.m_stEnchantData.batter;
+            Data_Base.BatterInfo batter = m_Card_Utill.m_stEnchantData.batter;
 
             // The first draw creates the main card and sets the panel depths: the list sits above
             // this popup, and change panel 0 sits one above the list. It also forces Check and
@@ -737,7 +736,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
             // card object.
             if (m_MainCard[0] == null)
             {
-                m_MainCard[0] = m_DrawPlayerCard.DrawBatterCard(temp, m_MainCard_BG[0].transform, null, 0, true, false, -1, false, true);
+                m_MainCard[0] = m_DrawPlayerCard.DrawBatterCard(batter, m_MainCard_BG[0].transform, null, 0, true, false, -1, false, true);
                 m_ScrollView[0].panel.depth = GetComponent<UIPanel>().depth + 1;
                 m_LvCardChange[0].depth = m_ScrollView[0].panel .depth + 1;
                 m_LvCardChange[1].depth = m_ScrollView[0].panel.depth;
@@ -746,21 +745,21 @@ public partial class CardEnchantPopup : MonoBehaviour {
                 Check = m_bLvPage = true;
             }
             else
-                m_MainCard[0] = m_DrawPlayerCard.DrawBatterCard(temp, m_MainCard_BG[0].transform, m_MainCard[0], 0, true, false, -1, false, true);
+                m_MainCard[0] = m_DrawPlayerCard.DrawBatterCard(batter, m_MainCard_BG[0].transform, m_MainCard[0], 0, true, false, -1, false, true);
 
             // g_level is read through G_GetInt rather than used directly.
-            level = Util.Utility.G_GetInt(temp.g_level);
-            maxLevel = temp.maxLevel;
+            level = Util.Utility.G_GetInt(batter.g_level);
+            maxLevel = batter.maxLevel;
 
-            m_LvText[5].text = m_BpText.GetStringWithKey("palyerlevelup_text1", new object[] { temp.maxLevel });
+            m_LvText[5].text = m_BpText.GetStringWithKey("palyerlevelup_text1", new object[] { batter.maxLevel });
         }
         else if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
         {
-            Data_Base.PitcherInfo temp = m_Card_Utill.m_stEnchantData.pitcher;
+            Data_Base.PitcherInfo pitcher = m_Card_Utill.m_stEnchantData.pitcher;
 
             if (m_MainCard[0] == null)
             {
-                m_MainCard[0] = m_DrawPlayerCard.DrawPitcherCard(temp, m_MainCard_BG[0].transform, null, 0, true, false, -1, false, true);
+                m_MainCard[0] = m_DrawPlayerCard.DrawPitcherCard(pitcher, m_MainCard_BG[0].transform, null, 0, true, false, -1, false, true);
                 // On the pitcher path the list panel takes this popup's own depth, not depth + 1
                 // as on the batter path.
                 m_ScrollView[0].panel.depth = GetComponent<UIPanel>().depth;
@@ -771,12 +770,12 @@ public partial class CardEnchantPopup : MonoBehaviour {
                 Check = m_bLvPage = true;
             }
             else
-                m_MainCard[0] = m_DrawPlayerCard.DrawPitcherCard(temp, m_MainCard_BG[0].transform, m_MainCard[0], 0, true, false, -1, false, true);
+                m_MainCard[0] = m_DrawPlayerCard.DrawPitcherCard(pitcher, m_MainCard_BG[0].transform, m_MainCard[0], 0, true, false, -1, false, true);
 
-            level = Util.Utility.G_GetInt(temp.g_level);
-            maxLevel = temp.maxLevel;
+            level = Util.Utility.G_GetInt(pitcher.g_level);
+            maxLevel = pitcher.maxLevel;
 
-            m_LvText[5].text = m_BpText.GetStringWithKey("palyerlevelup_text1", new object[] { temp.maxLevel });
+            m_LvText[5].text = m_BpText.GetStringWithKey("palyerlevelup_text1", new object[] { pitcher.maxLevel });
         }
 
         count = m_TeamData.m_HaveList3.Count;
