@@ -121,7 +121,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         int nGrade, nNextGrade;
         DrawTabMainCard((int)CM_TAB.GRADE2, out nGrade, out nNextGrade);
 
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             BatterInfo bat = m_Card_Utill.m_stEnchantData.batter;
             SetGradeCard(0, bat.Index, nGrade, nNextGrade, bat.serial_idx, bat.maxLevel);
@@ -231,7 +231,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         System.Array.Clear(bGrade ? st.gradePit : st.evolutionPit, 0, st.gradePit.Length);
         System.Array.Clear(bGrade ? st.gradeCheer : st.evolutionCheer, 0, st.gradeCheer.Length);
 
-        int nMatCnt = m_Card_Utill.Get_MatCnt(st.nType == 0 ? st.batter.grade : st.pitcher.grade);
+        int nMatCnt = m_Card_Utill.Get_MatCnt(st.nType == (int)CM_TYPE.BAT ? st.batter.grade : st.pitcher.grade);
         m_TeamData.Init3();
         if (bGrade)
         {

@@ -25,7 +25,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 
         // nType 0 is a batter and nType 1 is a pitcher. Any other type opens the sub popup but
         // initialises no box in this method.
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             if (m_Card_Utill.m_stEnchantData.batter.grade < 3)
             {
@@ -35,7 +35,7 @@ public partial class CardEnchantPopup : MonoBehaviour
             
             m_SubCardUpgradePopup.InitPotenBox(m_Card_Utill.m_stEnchantData.batter, null, true);
         }
-        else if (m_Card_Utill.m_stEnchantData.nType == 1)
+        else if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
         {
             if (m_Card_Utill.m_stEnchantData.pitcher.grade < 3)
             {
@@ -59,7 +59,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         m_potenlabel.text = m_BpText.GetStringWithKey("CardEnchantPopup_text56");
         m_SubCardUpgradePopup.gameObject.SetActive(true);
 
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             if (m_Card_Utill.m_stEnchantData.batter.grade < 3)
             {
@@ -69,7 +69,7 @@ public partial class CardEnchantPopup : MonoBehaviour
             
             m_SubCardUpgradePopup.InitPotenBox(m_Card_Utill.m_stEnchantData.batter, null, false);
         }
-        else if (m_Card_Utill.m_stEnchantData.nType == 1)
+        else if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
         {
             if (m_Card_Utill.m_stEnchantData.pitcher.grade < 3)
             {
@@ -207,7 +207,7 @@ public partial class CardEnchantPopup : MonoBehaviour
     /// </summary>
     public void SetNormal(bool Check = false)
     {
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             BatterInfo tBatter = m_Card_Utill.m_stEnchantData.batter;
 
@@ -326,7 +326,7 @@ public partial class CardEnchantPopup : MonoBehaviour
                 m_Normal_DeleteBtn[1].SetActive(false);
             }
         }
-        else if (m_Card_Utill.m_stEnchantData.nType == 1)
+        else if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
         {
             // 투수카드
             PitcherInfo tPitcher = m_Card_Utill.m_stEnchantData.pitcher;
@@ -482,7 +482,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 
         m_SubCardUpgradePopup.gameObject.SetActive(true);
 
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             Recruit = m_Card_Utill.m_stEnchantData.batter.scout;
             m_SubCardUpgradePopup.InitScoutBox(m_Card_Utill.m_stEnchantData.batter, null, Recruit);
@@ -631,7 +631,7 @@ public partial class CardEnchantPopup : MonoBehaviour
     /// </summary>
     public void CardDelete()
     {
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             if (m_Card_Utill.m_stEnchantData.batter.isEquip())
             {
@@ -639,7 +639,7 @@ public partial class CardEnchantPopup : MonoBehaviour
                 return;
             }
         }
-        else if (m_Card_Utill.m_stEnchantData.nType == 1)
+        else if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
         {
             if (m_Card_Utill.m_stEnchantData.pitcher.isEquip())
             {
@@ -765,14 +765,14 @@ public partial class CardEnchantPopup : MonoBehaviour
     public void InitRecordTab()
     {
 
-        if (m_Card_Utill.m_stEnchantData.nType == 0)
+        if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
         {
             m_Record_type[0].SetActive(true);
             m_Record_type[1].SetActive(false);
             SetSingleBatterInfo();
             SetBattleBatterInfo();
         }
-        else if (m_Card_Utill.m_stEnchantData.nType == 1)
+        else if (m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
         {
             SetSinglePitcherInfo();
             SetBattlePitcherInfo();

@@ -126,7 +126,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 				// Only a batter (nType 0) or pitcher (nType 1) target sets the cap; for any other
 				// type nextExp and matTotalExp stay 0, 0 >= 0 is true, and every add is refused by
 				// the full-experience popup.
-				if(m_Card_Utill.m_stEnchantData.nType == 0)
+				if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
 				{
 					Data_Base.BatterInfo EnchBat = m_Card_Utill.m_stEnchantData.batter;
 					maxLevel = EnchBat.maxLevel;
@@ -139,7 +139,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 					// add is refused.
 					matTotalExp = EnchBat.exp + m_Card_Utill.Get_Sum_MatExp();
 				}
-				else if(m_Card_Utill.m_stEnchantData.nType == 1)
+				else if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
 				{
 					Data_Base.PitcherInfo EnchPit = m_Card_Utill.m_stEnchantData.pitcher;
 					maxLevel = EnchPit.maxLevel;
@@ -368,11 +368,11 @@ public partial class CardEnchantPopup : MonoBehaviour {
 			{
 				Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF17);
 
-				if(m_Card_Utill.m_stEnchantData.nType == 0)
+				if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
 				{
 					maxLevel = m_Card_Utill.m_stEnchantData.batter.maxLevel;
 				}
-				else if(m_Card_Utill.m_stEnchantData.nType == 1)
+				else if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
 				{
 					maxLevel = m_Card_Utill.m_stEnchantData.pitcher.maxLevel;
 				}
@@ -592,11 +592,11 @@ public partial class CardEnchantPopup : MonoBehaviour {
 			{
 				Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF17);
 
-				if(m_Card_Utill.m_stEnchantData.nType == 0)
+				if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
 				{
 					maxLevel = m_Card_Utill.m_stEnchantData.batter.maxLevel;
 				}
-				else if(m_Card_Utill.m_stEnchantData.nType == 1)
+				else if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
 				{
 					maxLevel = m_Card_Utill.m_stEnchantData.pitcher.maxLevel;
 				}

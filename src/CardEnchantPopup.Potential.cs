@@ -104,7 +104,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 					// max level. It is drawn once per slot, up to the material count.
 					if(i < m_nGradeMatCnt)
 					{
-						if(m_Card_Utill.m_stEnchantData.nType == 0)
+						if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
 						{
 							BatterInfo gradeUpElement = m_Card_Utill.m_stEnchantData.batter;
 							// The entry is looked up by gradeUpIdx and then overwritten field by
@@ -262,7 +262,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 		m_PlayerData.GetMyLeagueTeam().setPotential();
 		m_bPotenPage = true;
 		
-		if(m_Card_Utill.m_stEnchantData.nType == 0)
+		if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.BAT)
 		{
 			BatterInfo batter = m_Card_Utill.m_stEnchantData.batter;
 				
@@ -348,7 +348,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 			else if(shoulder_add < 0)
 				m_pStateAdd[4].text = string.Format("[ff0000]({0})",shoulder_add);
 		}
-		else if(m_Card_Utill.m_stEnchantData.nType == 1)
+		else if(m_Card_Utill.m_stEnchantData.nType == (int)CM_TYPE.PIT)
 		{
 			PitcherInfo pitcher = m_Card_Utill.m_stEnchantData.pitcher;
 		
