@@ -988,24 +988,24 @@ public class CB_Manager : MonoBehaviour {
 
 	// pvp 덱 및 pvp 공지 오브젝트 삭제
 	void DestroyPVPObjects(GameObject destParent) {
-		GameObject obj = ObjectTools.findChild(destParent, "pvpscprit");
-		if(obj != null) {
-			DestroyImmediate(obj);
+		GameObject pvpObj = ObjectTools.findChild(destParent, "pvpscprit");
+		if(pvpObj != null) {
+			DestroyImmediate(pvpObj);
 		}
 		
-		obj = ObjectTools.findChild(destParent, "ui_PvpFormation");
-		if(obj != null) {
-			DestroyImmediate(obj);
+		pvpObj = ObjectTools.findChild(destParent, "ui_PvpFormation");
+		if(pvpObj != null) {
+			DestroyImmediate(pvpObj);
 		}
 		
-		obj = ObjectTools.findChild(destParent, "ui_PvpNotice");
-		if(obj != null) {
-			DestroyImmediate(obj);
+		pvpObj = ObjectTools.findChild(destParent, "ui_PvpNotice");
+		if(pvpObj != null) {
+			DestroyImmediate(pvpObj);
 		}
 		
-		obj = ObjectTools.findChild(destParent, "ui_pvpNoticeWindow");
-		if(obj != null) {
-			DestroyImmediate(obj);
+		pvpObj = ObjectTools.findChild(destParent, "ui_pvpNoticeWindow");
+		if(pvpObj != null) {
+			DestroyImmediate(pvpObj);
 		}
 	}
 

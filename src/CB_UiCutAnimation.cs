@@ -195,22 +195,22 @@ public class CB_UiCutAnimation : MonoBehaviour {
 			// afterwards.
 			if(m_batterctrl == null)
 			{
-				GameObject obj = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Batter_low"));
-				obj.transform.parent = transform;
-				obj.transform.localPosition = new Vector3(150.0f, -88.0f, -110.0f);
-				obj.transform.localRotation = Quaternion.Euler ( new Vector3(0.0f, -150.0f, 0.0f));
-				obj.transform.localScale = new Vector3(130.0f, 130.0f, 130.0f);
-				m_batterctrl = obj.GetComponent<BatterCtrl>();
+				GameObject batterObj = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Batter_low"));
+				batterObj.transform.parent = transform;
+				batterObj.transform.localPosition = new Vector3(150.0f, -88.0f, -110.0f);
+				batterObj.transform.localRotation = Quaternion.Euler ( new Vector3(0.0f, -150.0f, 0.0f));
+				batterObj.transform.localScale = new Vector3(130.0f, 130.0f, 130.0f);
+				m_batterctrl = batterObj.GetComponent<BatterCtrl>();
 			}
 											
 			if(m_pitcherctrl == null)
 			{
-				GameObject obj = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Pitcher_low"));						
-				obj.transform.parent = transform;
-				obj.transform.localPosition = new Vector3(150.0f, -88.0f, -110.0f);
-				obj.transform.localRotation = Quaternion.Euler ( new Vector3(0.0f, -150.0f, 0.0f));
-				obj.transform.localScale = new Vector3(130.0f, 130.0f, 130.0f);
-				m_pitcherctrl = obj.GetComponent<PitcherCtrl>();
+				GameObject pitcherObj = GameObject.Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("g_prefabs/Pitcher_low"));						
+				pitcherObj.transform.parent = transform;
+				pitcherObj.transform.localPosition = new Vector3(150.0f, -88.0f, -110.0f);
+				pitcherObj.transform.localRotation = Quaternion.Euler ( new Vector3(0.0f, -150.0f, 0.0f));
+				pitcherObj.transform.localScale = new Vector3(130.0f, 130.0f, 130.0f);
+				m_pitcherctrl = pitcherObj.GetComponent<PitcherCtrl>();
 			}
 
 			m_batterctrl.gameObject.SetActive(false);
