@@ -753,29 +753,29 @@ public class CNetSend
     /// </summary>
     private void Write_Byte(byte _write, ref Int32 nOffset, ref byte[] bySendBuffer)
     {
-        byte[] array = BitConverter.GetBytes((short)_write);
-        System.Array.Copy(array, 0, bySendBuffer, nOffset, array.Length);
+        byte[] byWrite = BitConverter.GetBytes((short)_write);
+        System.Array.Copy(byWrite, 0, bySendBuffer, nOffset, byWrite.Length);
         nOffset += 1;
     }
 
     private void Write_Short(short _write, ref Int32 nOffset, ref byte[] bySendBuffer)
     {
-        byte[] array = BitConverter.GetBytes(_write);
-        System.Array.Copy(array, 0, bySendBuffer, nOffset, array.Length);
+        byte[] byWrite = BitConverter.GetBytes(_write);
+        System.Array.Copy(byWrite, 0, bySendBuffer, nOffset, byWrite.Length);
         nOffset += 2;
     }
 
     private void Write_Int(Int32 _write, ref Int32 nOffset, ref byte[] bySendBuffer)
     {
-        byte[] array = BitConverter.GetBytes(_write);
-        System.Array.Copy(array, 0, bySendBuffer, nOffset, array.Length);
+        byte[] byWrite = BitConverter.GetBytes(_write);
+        System.Array.Copy(byWrite, 0, bySendBuffer, nOffset, byWrite.Length);
         nOffset += 4;
     }
 
     private void Write_Long(Int64 _write, ref Int32 nOffset, ref byte[] bySendBuffer)
     {
-        byte[] array = BitConverter.GetBytes(_write);
-        System.Array.Copy(array, 0, bySendBuffer, nOffset, array.Length);
+        byte[] byWrite = BitConverter.GetBytes(_write);
+        System.Array.Copy(byWrite, 0, bySendBuffer, nOffset, byWrite.Length);
         nOffset += 8;
     }
 
@@ -787,8 +787,8 @@ public class CNetSend
     private void Write_String(string _write, ref Int32 nOffset, ref byte[] bySendBuffer)
     {
         Int32 nStrCount = Encoding.UTF8.GetByteCount(_write);
-        byte[] array = Encoding.UTF8.GetBytes(_write);
-        System.Array.Copy(array, 0, bySendBuffer, nOffset, nStrCount);
+        byte[] byWrite = Encoding.UTF8.GetBytes(_write);
+        System.Array.Copy(byWrite, 0, bySendBuffer, nOffset, nStrCount);
         nOffset += nStrCount;
     }
 
@@ -810,11 +810,11 @@ public class CNetSend
         SetPacketMask(ref byBuffer, nStIndex, nOffset, byPacketMask);
 
         Write_Byte(byPacketMask, ref nOffset, ref byBuffer);
-        byte[] array = BitConverter.GetBytes(nOffset);
+        byte[] byLength = BitConverter.GetBytes(nOffset);
 
         // The length field starts at byte 1 because byte 0 holds bFixedLength. Later writes must
         // not move it, or the receiver would read the wrong length.
-        System.Array.Copy(array, 0, byBuffer, 1, 4);
+        System.Array.Copy(byLength, 0, byBuffer, 1, 4);
     }
     /// <summary>
     /// Writes bFixedLength (1 byte), uPacketLength (4), nPacketMessage (2) and a fresh random mask
