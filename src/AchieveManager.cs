@@ -1142,7 +1142,7 @@ public sealed class AchieveManager
         sIdx += 2;
         m_TotalIndex = (ushort)totalIndex;
 
-        byte result = 0;
+        byte recordFlag = 0;
         byte cnt = 0;
         short level = 0;
         string value = string.Empty;
@@ -1166,7 +1166,7 @@ public sealed class AchieveManager
             achieveIndex = (ushort)Util.Utility.GetInstance().ByteToInt(textAsset.bytes, sIdx);
             sIdx += 4;
 
-            result = textAsset.bytes[sIdx++]; // 식별
+            recordFlag = textAsset.bytes[sIdx++]; // 식별
 			
 			level = Util.Utility.GetInstance().ByteToShort(textAsset.bytes, sIdx);
             sIdx += 2;
@@ -1175,7 +1175,7 @@ public sealed class AchieveManager
             // Records whose flag is below ACHIEVE_HAVE_DATA_MAX are counted in maxIndex and never
             // fill a slot. The count is subtracted from the total afterwards, so m_TotalLevel
             // covers only the records that can be played.
-            if (result < last_AchieveIndex)
+            if (recordFlag < last_AchieveIndex)
             {
                 bLastable = true;
                 maxIndex++;
