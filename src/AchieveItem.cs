@@ -60,9 +60,9 @@ public class AchieveItem : MonoBehaviour
 		float 	x = m_Index.transform.localPosition.x;
 		float 	w = m_Index.localSize.x;
 
-		Vector3 temp = m_Mission.transform.localPosition;
+		Vector3 pos = m_Mission.transform.localPosition;
 
-		m_Mission.transform.localPosition = new Vector3(x + w + (m_Mission.localSize.x * .1f), temp.y, temp.z);
+		m_Mission.transform.localPosition = new Vector3(x + w + (m_Mission.localSize.x * .1f), pos.y, pos.z);
 	}
 
 	// 달성도를 출력해 줌
@@ -192,9 +192,9 @@ public class AchieveItem : MonoBehaviour
 				float 	x = m_Title.transform.localPosition.x;
 				float 	w = m_Title.localSize.x;
 	
-				Vector3 temp = m_Progress.transform.localPosition;
+				Vector3 pos = m_Progress.transform.localPosition;
 		
-				m_Progress.transform.localPosition = new Vector3(x + w + (m_Progress.localSize.x * .1f), temp.y, temp.z);
+				m_Progress.transform.localPosition = new Vector3(x + w + (m_Progress.localSize.x * .1f), pos.y, pos.z);
 			}
 			else
 			{
@@ -280,22 +280,22 @@ public class AchieveItem : MonoBehaviour
 			float labelW = m_RewardText.localSize.x + (m_RewardImage.localSize.x * .8f);
 			float labelX = 0f - (labelW * .5f);
 
-			Vector3 temp = m_RewardText.transform.localPosition;
+			Vector3 pos = m_RewardText.transform.localPosition;
 			
-			m_RewardText.transform.localPosition = new Vector3(labelX, temp.y, temp.z);
+			m_RewardText.transform.localPosition = new Vector3(labelX, pos.y, pos.z);
 			
-			temp = m_RewardImage.transform.localPosition;
+			pos = m_RewardImage.transform.localPosition;
 			
-			m_RewardImage.transform.localPosition = new Vector3(labelX + labelW, temp.y, temp.z);
+			m_RewardImage.transform.localPosition = new Vector3(labelX + labelW, pos.y, pos.z);
 		}
 		else
 		{
 			float labelW = m_RewardText.localSize.x;
 			float labelX = 0f - (labelW * .5f);
 
-			Vector3 temp = m_RewardText.transform.localPosition;
+			Vector3 pos = m_RewardText.transform.localPosition;
 
-			m_RewardText.transform.localPosition = new Vector3(labelX, temp.y, temp.z);
+			m_RewardText.transform.localPosition = new Vector3(labelX, pos.y, pos.z);
 		}
 	}
 

@@ -89,9 +89,9 @@ public class BoastPopup : MonoBehaviour
 		// = -30.
 		if( Game_Setting.Get_Local().Equals("tw") )
 		{
-			UnityEngine.Vector3	temp = TeamPower.transform.localPosition;
-			temp.y = -30f;
-			TeamPower.transform.localPosition = temp;
+			UnityEngine.Vector3	pos = TeamPower.transform.localPosition;
+			pos.y = -30f;
+			TeamPower.transform.localPosition = pos;
 			BoastButton.SetActive(false);
 		}
 	

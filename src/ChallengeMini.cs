@@ -24,16 +24,16 @@ public class ChallengeMini : MonoBehaviour
 	        
 			if(pInstance == null)
 			{
-				UnityEngine.GameObject		temp = null;
+				UnityEngine.GameObject		popupObj = null;
 				if( Network_Web.Net_Data.GetInstance().m_nChallengeWorldIdx == 5 )
 				{
-					temp = ObjectTools.CreatePrefabs_AssetBundle("Panel", "c_popup/", "DailyChallengeMini");
+					popupObj = ObjectTools.CreatePrefabs_AssetBundle("Panel", "c_popup/", "DailyChallengeMini");
 				}
 				else
 				{
-					temp = ObjectTools.CreatePrefabs_AssetBundle("Panel", "c_popup/", "ChallengeMini");
+					popupObj = ObjectTools.CreatePrefabs_AssetBundle("Panel", "c_popup/", "ChallengeMini");
 				}
-				pInstance = temp.GetComponent<ChallengeMini>();
+				pInstance = popupObj.GetComponent<ChallengeMini>();
 			}
 
 			pInstance.InitPopupData();

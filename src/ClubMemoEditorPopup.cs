@@ -73,10 +73,10 @@ public class ClubMemoEditorPopup : MonoBehaviour
 		Sound_Control.GetInstance ().Play_MultySound (CM_SOUND.MEFF_2_22);
 		ClubManager clubMgr = PlayerData.GetInstance ().getClubManager ();
 		int memberIndex = clubMgr.Select;
-		ClubManager.ST_USER_INFO temp = clubMgr.m_stUserInfo[clubMgr.Select];
-		temp.strMemoe = m_lblMemoEditor.text;
-		temp.nMemoActiveGrade = getSelectIndex();
-		clubMgr.m_stUserInfo[clubMgr.Select] = temp;
+		ClubManager.ST_USER_INFO userInfo = clubMgr.m_stUserInfo[clubMgr.Select];
+		userInfo.strMemoe = m_lblMemoEditor.text;
+		userInfo.nMemoActiveGrade = getSelectIndex();
+		clubMgr.m_stUserInfo[clubMgr.Select] = userInfo;
 		Net_Mgr.GetInstance ().Web_Request (EnumList.eWEBCOMM.CLUB_COMMENTCHANGE);
 	}
 	
