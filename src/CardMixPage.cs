@@ -1336,9 +1336,9 @@ public class CardMixPage : MonoBehaviour
         if (m_bMixPanel)
             CallBackChangeBtn();
 
-        int count2 = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 10).nCount;
-        int count3 = 0;
-        // count3 is the owned count of whichever grade item is bound. A serial with no match
+        int nItem10Count = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 10).nCount;
+        int nGradeItemCount = 0;
+        // nGradeItemCount is the owned count of whichever grade item is bound. A serial with no match
         // leaves it at 0, which unbinds the item below.
         for (i = 0; i < Data_Base.UserInfo.GetInstance().m_stUserInfo.nCnt_UseItemSlot; ++i)
         {
@@ -1347,16 +1347,16 @@ public class CardMixPage : MonoBehaviour
                 switch (Data_Base.UserInfo.GetInstance().m_stUserInfo.stUseItem[i].nIdx)
                 {
                     case 9:
-                        count3 = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 9).nCount;
+                        nGradeItemCount = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 9).nCount;
                         break;
                     case 28:
-                        count3 = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 28).nCount;
+                        nGradeItemCount = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 28).nCount;
                         break;
                     case 29:
-                        count3 = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 29).nCount;
+                        nGradeItemCount = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 29).nCount;
                         break;
                     case 30:
-                        count3 = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 30).nCount;
+                        nGradeItemCount = Data_Base.UserInfo.GetInstance().DB_Get_UserInfo_UseItem(EnumList.eSEARCH_TYPE.INDEX, 30).nCount;
                         break;
                 }
                 break;
@@ -1370,16 +1370,16 @@ public class CardMixPage : MonoBehaviour
         m_Item_1_nCnt[0] = m_Item_1_nCnt[1] + m_Item_1_nCnt[2] + m_Item_1_nCnt[3] + m_Item_1_nCnt[4];
 
 
-        m_Item_TotalCnt[0].text = BpTextResourceManager.GetInstance().GetStringWithKey("CardMixPage_text1", count2);
+        m_Item_TotalCnt[0].text = BpTextResourceManager.GetInstance().GetStringWithKey("CardMixPage_text1", nItem10Count);
         m_Item_TotalCnt[1].text = BpTextResourceManager.GetInstance().GetStringWithKey("CardMixPage_text2", m_Item_1_nCnt[0]);
 
 
         // When no item 10 is left after a combine, the save-item binding is dropped so the next
         // request does not send a spent serial.
-        if (count2 > 0)
+        if (nItem10Count > 0)
         {
-            m_Item_0_Count[0].text = string.Format("x{0}", count2);
-            m_Item_0_Count[1].text = string.Format("x{0}", count2);
+            m_Item_0_Count[0].text = string.Format("x{0}", nItem10Count);
+            m_Item_0_Count[1].text = string.Format("x{0}", nItem10Count);
         }
 
         else
@@ -1389,9 +1389,9 @@ public class CardMixPage : MonoBehaviour
         }
 
 
-        if (count3 > 0)
+        if (nGradeItemCount > 0)
         {
-            m_Item_1_Count[1].text = string.Format("x{0}", count3);
+            m_Item_1_Count[1].text = string.Format("x{0}", nGradeItemCount);
         }
 
         else
@@ -1482,7 +1482,7 @@ public class CardMixPage : MonoBehaviour
             return;
         }
 
-        float nTemp = 0;
+        float fScrollValue = 0;
         m_BatterSlot.SetActive(true);
         m_PitcherSlot.SetActive(true);
         m_StaffSlot.SetActive(true);
@@ -1490,27 +1490,27 @@ public class CardMixPage : MonoBehaviour
         if (m_bPage)
         {
             InitBatterScroll();
-            nTemp = m_BatterScrollBar.value;
+            fScrollValue = m_BatterScrollBar.value;
             // Setting the bar to 1 and back forces the scroll view to reposition at the same
             // offset after the rebuild.
             m_BatterScrollBar.value = 1f;
-            m_BatterScrollBar.value = nTemp;
+            m_BatterScrollBar.value = fScrollValue;
             m_HaveCntText.text = string.Format("({0})", m_nBHavingNum);
         }
 
         if (m_bPitcherTab)
         {
             InitPitcherScroll();
-            nTemp = m_PitcherScrollBar.value;
+            fScrollValue = m_PitcherScrollBar.value;
             m_PitcherScrollBar.value = 1f;
-            m_PitcherScrollBar.value = nTemp;
+            m_PitcherScrollBar.value = fScrollValue;
         }
         if (m_bStaffTab)
         {
             InitStaffScroll();
-            nTemp = m_StaffScrollBar.value;
+            fScrollValue = m_StaffScrollBar.value;
             m_StaffScrollBar.value = 1f;
-            m_StaffScrollBar.value = nTemp;
+            m_StaffScrollBar.value = fScrollValue;
         }
 
         m_BatterSlot.SetActive(mSelectTab == 0 ? true : false);
@@ -2256,7 +2256,7 @@ public class CardMixPage : MonoBehaviour
         bool[] ItemCardGrade = new bool[6];
         int[] nMixGrade = new int[6];
         bool checking = false;
-        int temp = 0;
+        int nGrade = 0;
         int nTotalScore = 0;
         for (i = 0; i < 6; ++i)
         {
@@ -2270,11 +2270,11 @@ public class CardMixPage : MonoBehaviour
             if (Network_Web.Net_Data.GetInstance().m_stMixCardInfo[i].card != null)
             {
                 checking = true;
-                temp = Network_Web.Net_Data.GetInstance().m_stMixCardInfo[i].grade;
+                nGrade = Network_Web.Net_Data.GetInstance().m_stMixCardInfo[i].grade;
                 // Example: three cards whose base scores are 10, 10 and 20 give a total of 40, and
                 // GetMixScoreLevel(40) decides the six flags.
-                nTotalScore += Data_Base.PlayerData.GetInstance().GetMixBaseScore(temp);
-                switch (temp)
+                nTotalScore += Data_Base.PlayerData.GetInstance().GetMixBaseScore(nGrade);
+                switch (nGrade)
                 {
                     case (int)EnumList.eCARD_GRADE.BRONZE:
                         nMixGrade[0]++;
