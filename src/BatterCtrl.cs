@@ -503,10 +503,10 @@ public class BatterCtrl : MonoBehaviour
 		SetEquip(teaminfo);
 		
 		saveteamindex = teaminfo.db_idx;
-		string str = (MatchManager.GetInstance().Match_isAWAYHOME_TEAM(MatchManager.GetInstance().Match_Get_AttTeamType()) == true) ? "H" : "A";
+		string homeAway = (MatchManager.GetInstance().Match_isAWAYHOME_TEAM(MatchManager.GetInstance().Match_Get_AttTeamType()) == true) ? "H" : "A";
 		if(baseBallManager.CITEMMANAGER().getSkinItem(ITEM_TYPE.UNIFORM, ITEM_TARGET.BATTER) == -1)
 		{
-			Texture i_Uniform_tex = Utility.GetInstance().Get_UniformTexture(str, teaminfo.db_idx);
+			Texture i_Uniform_tex = Utility.GetInstance().Get_UniformTexture(homeAway, teaminfo.db_idx);
 			skinrenderer[0].material.SetTexture("_MainTex", i_Uniform_tex);
 			skinrenderer[1].material.SetTexture("_MainTex", Utility.GetInstance().Get_HelmetTexture(teaminfo.db_idx));
 			skinrenderer[6].material.SetTexture("_MainTex", Utility.GetInstance().Get_HelmetTexture(teaminfo.db_idx));
@@ -525,7 +525,7 @@ public class BatterCtrl : MonoBehaviour
 	{
 		int homerunIndex = 0;
 		int homerunUniform;
-		string str = (Director.MenuDirector.GetInstance().getHomeAway() == true) ? "H" : "A";
+		string homeAway = (Director.MenuDirector.GetInstance().getHomeAway() == true) ? "H" : "A";
 
 		homerunUniform = Director.MenuDirector.GetInstance().m_nHomerunUniform;
 		saveteamindex = Director.MenuDirector.GetInstance().m_myTeamDBIndex;
@@ -635,7 +635,7 @@ public class BatterCtrl : MonoBehaviour
 			}
 			else if(baseBallManager.CITEMMANAGER().getSkinItem(ITEM_TYPE.UNIFORM, ITEM_TARGET.BATTER) == -1)
 			{
-				Texture i_Uniform_tex = Utility.GetInstance().Get_UniformTexture(str, saveteamindex);
+				Texture i_Uniform_tex = Utility.GetInstance().Get_UniformTexture(homeAway, saveteamindex);
 
 				skinrenderer[0].material.SetTexture("_MainTex", i_Uniform_tex);
 				skinrenderer[1].material.SetTexture("_MainTex", Utility.GetInstance().Get_HelmetTexture(saveteamindex));
@@ -672,8 +672,8 @@ public class BatterCtrl : MonoBehaviour
 		}
 		else if(baseBallManager.CITEMMANAGER().getSkinItem(ITEM_TYPE.UNIFORM, ITEM_TARGET.BATTER) == -1 || _other == true)
 		{
-			string str = (Director.MenuDirector.GetInstance().getHomeAway() == true) ? "H" : "A";
-			Texture i_Uniform_tex = Utility.GetInstance().Get_UniformTexture(str, _teamindex);
+			string homeAway = (Director.MenuDirector.GetInstance().getHomeAway() == true) ? "H" : "A";
+			Texture i_Uniform_tex = Utility.GetInstance().Get_UniformTexture(homeAway, _teamindex);
 
 			skinrenderer[0].material.SetTexture("_MainTex", i_Uniform_tex);
 			skinrenderer[1].material.SetTexture("_MainTex", Utility.GetInstance().Get_HelmetTexture(_teamindex));
@@ -690,8 +690,8 @@ public class BatterCtrl : MonoBehaviour
 
 	public void Change_HomerunImageInChallengeMode(int _teamindex)
 	{
-		string str = (Director.MenuDirector.GetInstance().getHomeAway() == true) ? "H" : "A";
-		Texture i_Uniform_tex = Utility.GetInstance().Get_UniformTexture(str, _teamindex);
+		string homeAway = (Director.MenuDirector.GetInstance().getHomeAway() == true) ? "H" : "A";
+		Texture i_Uniform_tex = Utility.GetInstance().Get_UniformTexture(homeAway, _teamindex);
 
 		skinrenderer[0].material.SetTexture("_MainTex", i_Uniform_tex);
 		skinrenderer[1].material.SetTexture("_MainTex", Utility.GetInstance().Get_HelmetTexture(_teamindex));
@@ -712,20 +712,20 @@ public class BatterCtrl : MonoBehaviour
 	}
 	private void SetHomerunSkinHand(int _skin)
 	{
-		bool flag = false;
+		bool bHandGloves = false;
 		for (int i=0; i<6; i++)
 		{
 			if (Data_Base.PlayerData.GetInstance().GetMyLeagueTeam().Get_Equip().nIndex[i] != 0)
 			{
 				if (i == 1)
 				{
-					flag = true;
+					bHandGloves = true;
 					break;
 				}
 			}
 		}
 
-		if (!flag)
+		if (!bHandGloves)
 		{
 			// The hand atlas is 2×2 halves. Skin 3 gives offset (0.5, -0.5).
 			float skinX = (float)(_skin % 2* 0.5f);
@@ -752,13 +752,13 @@ public class BatterCtrl : MonoBehaviour
 			skinrenderer[2].material.SetTexture("_MainTex", Utility.GetInstance().Get_FaceTexture());
 		}
 
-		Vector2 temp_vec = new Vector2(skinX, skinY);
+		Vector2 faceOffset = new Vector2(skinX, skinY);
 		
-		skinrenderer[2].material.mainTextureOffset = temp_vec;
+		skinrenderer[2].material.mainTextureOffset = faceOffset;
 		
 		for(int i=1;i<c_Count; i+=2) 
 		{
-			m_playerBody[i].GetComponent<SkinnedMeshRenderer>().material.mainTextureOffset = temp_vec;
+			m_playerBody[i].GetComponent<SkinnedMeshRenderer>().material.mainTextureOffset = faceOffset;
 		}
 	}
 
@@ -2563,13 +2563,13 @@ public class BatterCtrl : MonoBehaviour
 			skinrenderer[2].material.SetTexture("_MainTex", Utility.GetInstance().Get_FaceTexture());
 		}
 
-		Vector2 temp_vec = new Vector2(skinX, skinY);
+		Vector2 faceOffset = new Vector2(skinX, skinY);
 
-		skinrenderer[2].material.mainTextureOffset = temp_vec;
+		skinrenderer[2].material.mainTextureOffset = faceOffset;
 
 		for (int i = 1; i < c_Count; i += 2)
 		{
-			m_playerBody[i].GetComponent<SkinnedMeshRenderer>().material.mainTextureOffset = temp_vec;
+			m_playerBody[i].GetComponent<SkinnedMeshRenderer>().material.mainTextureOffset = faceOffset;
 		}
 	}
 
