@@ -203,9 +203,9 @@ public class BallCtrl : MonoBehaviour {
 		//타자 맞는 위치 재설정
 		if(GameManager.MatchManager.GetInstance().m_bHitStop == true)
 		{
-			Vector3 tmppos = baseBallManager.CBATTER().m_hittingStart[baseBallManager.CBATTER().m_nHand].position + new Vector3(0, 0, 0.21f);
+			Vector3 hitStartPos = baseBallManager.CBATTER().m_hittingStart[baseBallManager.CBATTER().m_nHand].position + new Vector3(0, 0, 0.21f);
 			
-			m_Ball.vStartPos = tmppos;
+			m_Ball.vStartPos = hitStartPos;
 		}
 		else
 		{
@@ -540,23 +540,23 @@ public class BallCtrl : MonoBehaviour {
          tmpAirResis.y = -(tmpVelocity.y);
          tmpAirResis.z = -(tmpVelocity.z);
         
-       float tmp = 0.5f * (length*length) * 0.001f * m_Ball._air_resistance;
+       float airDrag = 0.5f * (length*length) * 0.001f * m_Ball._air_resistance;
        
        // Contact with the ground multiplies drag by 10/resistance, about 10 times for 0.998, so
        // rolling and bouncing bleed speed fast. Each flag is consumed once.
        if(body.bColl == true)		// 바닥에 닿으면
        {
-       		tmp *= (10 / m_Ball._air_resistance);
+       		airDrag *= (10 / m_Ball._air_resistance);
        		body.bColl = false;
        }
        	
        if(body.bColl2 == true)		// 바운드에 닿으면
        {
-       		tmp *= (10 / m_Ball._air_resistance);
+       		airDrag *= (10 / m_Ball._air_resistance);
        		body.bColl2 = false;
        }
         
-         tmpAirResis = tmpAirResis * 0.25f * tmp;
+         tmpAirResis = tmpAirResis * 0.25f * airDrag;
          
          tmpForces.x += tmpAirResis.x;
          tmpForces.y += tmpAirResis.y;
@@ -592,7 +592,7 @@ public class BallCtrl : MonoBehaviour {
  
         _rBall.vVelocity += dv;
  
-        Vector3 tmp = _rBall.vPosition;
+        Vector3 prevPos = _rBall.vPosition;
 		
         _rBall.vPosition += _rBall.vVelocity * dt;
         
@@ -633,7 +633,7 @@ public class BallCtrl : MonoBehaviour {
         }
         
 		//펜스 체크
-		int fencechk = Field_fence_check(tmp * 0.005f, _rBall.vPosition * 0.005f);
+		int fencechk = Field_fence_check(prevPos * 0.005f, _rBall.vPosition * 0.005f);
 
         //펜스충돌
 		if(fencechk  >= 0 && m_Ball.m_curTime > 0.2f && m_Ball.m_fenceframe == -1)
