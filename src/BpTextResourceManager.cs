@@ -220,31 +220,31 @@ public class BpTextResourceManager
 	/// <param name="arglist">Arglist."{0}" " {1}'s " Such a value,'{placeholders}'</param>
 	public string GetStringWithKey (string sKey, params object[] arglist)
 	{
-		string item = null;
+		string sValue = null;
 		
 		// 해당 Key 값에 매칭되는 스트링 값이 있으면 얻어온다.
-		if (m_dictText == null || (m_dictText.TryGetValue (sKey, out item) == false && Game_Setting.Get_Local().Equals("kr"))) {
+		if (m_dictText == null || (m_dictText.TryGetValue (sKey, out sValue) == false && Game_Setting.Get_Local().Equals("kr"))) {
 			return null;
 		}
 
-		if (m_dictText == null || m_dictText.TryGetValue (sKey, out item) == false) {
+		if (m_dictText == null || m_dictText.TryGetValue (sKey, out sValue) == false) {
 			return "error (" + sKey + ")";
 		}
 		// 벨류값에 들어갈 인자값이 있을 경우.
 		if (arglist.Length > 0) {
 			// 조사처리 한 번 거쳐주고.
-			item = PostPositionProcess (item, arglist);
+			sValue = PostPositionProcess (sValue, arglist);
 
 			//포맷처리 한번 해줌. 벨류값에 들어가는 인수값이 있을 경우.
-			item = string.Format (item, arglist);
+			sValue = string.Format (sValue, arglist);
 		}		
 		
 		// 엔터키 표현부분은, string.Format으로 변환되지 않기 때문에 마지막에 다시 한 번 replace.
-		while (item.IndexOf ("\\r") > -1) {
-			item = item.Replace ("\\r", "\r");
+		while (sValue.IndexOf ("\\r") > -1) {
+			sValue = sValue.Replace ("\\r", "\r");
 		}
 
-		return item;
+		return sValue;
 	}
 
 	/// <summary>
@@ -261,12 +261,12 @@ public class BpTextResourceManager
 		}
 
 		List<string> listStr = new List<string> ();
-		List<string> tempList = new List<string> (m_dictText.Keys);
+		List<string> listKey = new List<string> (m_dictText.Keys);
 
 		// 리스트에서 해당 Key가 있는 인덱스를 찾는다.
-		int nIndex = tempList.IndexOf (sKey);
+		int nIndex = listKey.IndexOf (sKey);
 		for (int i = nIndex; i < nIndex+count; i++) {
-			listStr.Add (m_dictText [tempList [i]]);
+			listStr.Add (m_dictText [listKey [i]]);
 		}
 
 		// 엔터 표시
@@ -294,12 +294,12 @@ public class BpTextResourceManager
 		}
 		
 		List<string> listStr = new List<string> ();
-		List<string> tempList = new List<string> (m_dictText.Keys);
+		List<string> listKey = new List<string> (m_dictText.Keys);
 		
 		// 리스트에서 해당 Key가 있는 인덱스를 찾는다.
-		int nIndex = tempList.IndexOf (sKey);
+		int nIndex = listKey.IndexOf (sKey);
 		for (int i = nIndex; i < nIndex+count; i++) {
-			listStr.Add (tempList [i]);
+			listStr.Add (listKey [i]);
 		}
 		
 		// 엔터 표시
@@ -425,9 +425,9 @@ public class BpTextResourceManager
 		}
 
 		//유니코드 받침 유무 해석.
-		int val = strTarget [strTarget.Length - 1];	// 변경 대상의 앞쪽에 있는 스트링 값의 끝에 있는 캐릭터 유니코드 확인.
+		int nLastChar = strTarget [strTarget.Length - 1];	// 변경 대상의 앞쪽에 있는 스트링 값의 끝에 있는 캐릭터 유니코드 확인.
 		
-		if (0xac00 <= val && val <= 0xd7a3 && (((val - 0xac00) % 28) > 0)) {
+		if (0xac00 <= nLastChar && nLastChar <= 0xd7a3 && (((nLastChar - 0xac00) % 28) > 0)) {
 			// 받침 유
 			sbStrValue.Remove (nIndex, sCheckData.Length);
 			sbStrValue.Insert (nIndex, sModifyBatchimString);

@@ -158,22 +158,22 @@ public class BpTextResourceUnit
 	/// <param name="arglist">Arglist."{0}" " {1}'s " Such a value,'{placeholders}'</param>
 	public string GetStringWithKey (string sKey, params object[] arglist)
 	{
-		string item = null;
+		string sValue = null;
 		
 		// 해당 Key 값에 매칭되는 스트링 값이 있으면 얻어온다.
-		if (m_dictText == null || m_dictText.TryGetValue (sKey, out item) == false) {
+		if (m_dictText == null || m_dictText.TryGetValue (sKey, out sValue) == false) {
 			return null;
 		}
 		
 		// 벨류값에 들어갈 인자값이 있을 경우.
 		if (arglist.Length > 0) {
 			// 조사처리 한 번 거쳐주고.
-			item = PostPositionProcess (item, arglist);
+			sValue = PostPositionProcess (sValue, arglist);
 			
 			//포맷처리 한번 해줌. 벨류값에 들어가는 인수값이 있을 경우.
-			item = string.Format (item, arglist);
+			sValue = string.Format (sValue, arglist);
 		}		
-		return item;
+		return sValue;
 	}
 	#endregion
 	#region 내부 함수
@@ -255,9 +255,9 @@ public class BpTextResourceUnit
 		}
 		
 		//유니코드 받침 유무 해석.
-		int val = strTarget [strTarget.Length - 1];	// 변경 대상의 앞쪽에 있는 스트링 값의 끝에 있는 캐릭터 유니코드 확인.
+		int nLastChar = strTarget [strTarget.Length - 1];	// 변경 대상의 앞쪽에 있는 스트링 값의 끝에 있는 캐릭터 유니코드 확인.
 		
-		if (0xac00 <= val && val <= 0xd7a3 && (((val - 0xac00) % 28) > 0)) {
+		if (0xac00 <= nLastChar && nLastChar <= 0xd7a3 && (((nLastChar - 0xac00) % 28) > 0)) {
 			// 받침 유
 			sbStrValue.Remove (nIndex, sCheckData.Length);
 			sbStrValue.Insert (nIndex, sModifyBatchimString);
