@@ -45,17 +45,17 @@ public class Club_UserInfoList : MonoBehaviour
 		m_fTime = 0;
 	}
 	
-	public void Draw(ClubManager.ST_USER_INFO list, ClubManager cMgr, int index = 0)
+	public void Draw(ClubManager.ST_USER_INFO userInfo, ClubManager cMgr, int index = 0)
 	{
 		m_nKey = index;
-		string club_positionSprite = Get_ClubPosition(list.nContribution);
+		string club_positionSprite = Get_ClubPosition(userInfo.nContribution);
 		if(club_positionSprite != m_clubPosition.spriteName)
 		{
 			m_clubPosition.spriteName = club_positionSprite;
 		}
 		
-		m_userInfo[0].text = list.strNickName;
-		string clubGradeText = Get_ClubGrade(list.nGrade);
+		m_userInfo[0].text = userInfo.strNickName;
+		string clubGradeText = Get_ClubGrade(userInfo.nGrade);
 		if(clubGradeText != m_userInfo[1].text)
 		{
 			m_userInfo[1].text = clubGradeText;
@@ -64,7 +64,7 @@ public class Club_UserInfoList : MonoBehaviour
 		// The club boss gets button set 0 on their own row and set 1 on others.
 		if(cMgr.ClubBoss == true)		// 클럽장
 		{
-			if(list.bMyTeam == true)	// 클럽장 본인
+			if(userInfo.bMyTeam == true)	// 클럽장 본인
 			{
 				Set_ButtonType(0);
 			}
@@ -77,7 +77,7 @@ public class Club_UserInfoList : MonoBehaviour
 		{
 			// A position 1 viewer gets set 3 on a contribution 2 row; Set_ButtonType treats any value
 			// other than 0 and 1 as set 2.
-			if(list.nContribution == 2)
+			if(userInfo.nContribution == 2)
 			{
 				Set_ButtonType(3);			// 부장 => 클럽장
 			}
@@ -88,7 +88,7 @@ public class Club_UserInfoList : MonoBehaviour
 		}
 		else
 		{
-			if(list.bMyTeam == true)
+			if(userInfo.bMyTeam == true)
 			{
 				Set_ButtonType(2);			// 일반회원 본인
 			}
@@ -98,33 +98,33 @@ public class Club_UserInfoList : MonoBehaviour
 			}
 		}
 		
-		m_MemoType.SetActive(list.bMyTeam);
-		if(list.bMyTeam == true)
+		m_MemoType.SetActive(userInfo.bMyTeam);
+		if(userInfo.bMyTeam == true)
 		{
-			m_momo.text = list.strMemoe;
+			m_momo.text = userInfo.strMemoe;
 		}
 		else
 		{
 			// Another member's memo is shown only when the viewer's contribution reaches that
 			// row's nMemoActiveGrade; otherwise a notice names the required position.
-			if(cMgr.MyContribution >= list.nMemoActiveGrade)
+			if(cMgr.MyContribution >= userInfo.nMemoActiveGrade)
 			{
-				m_momo.text = list.strMemoe;
+				m_momo.text = userInfo.strMemoe;
 			}
 			else
 			{
-				if(list.nMemoActiveGrade == 2)
+				if(userInfo.nMemoActiveGrade == 2)
 				{
-					m_momo.text = string.Format(_BpText.GetStringWithKey("ClubFacility_text29"), Get_PosLabel(list.nMemoActiveGrade));
+					m_momo.text = string.Format(_BpText.GetStringWithKey("ClubFacility_text29"), Get_PosLabel(userInfo.nMemoActiveGrade));
 				}
 				else
 				{
-					m_momo.text = string.Format(_BpText.GetStringWithKey("ClubFacility_text30"), Get_PosLabel(list.nMemoActiveGrade));
+					m_momo.text = string.Format(_BpText.GetStringWithKey("ClubFacility_text30"), Get_PosLabel(userInfo.nMemoActiveGrade));
 				}
 			}
 		}
 		
-		m_userInfo[2].gameObject.SetActive(list.bMyTeam);
+		m_userInfo[2].gameObject.SetActive(userInfo.bMyTeam);
 		// Fixed labels are filled only while empty, so a reused row does not look them up again.
 		if(m_userInfo[2].text == string.Empty)
 		{
@@ -132,8 +132,8 @@ public class Club_UserInfoList : MonoBehaviour
 		}
 		
 		// fLastTime is in seconds: 90000 gives 1 day, and 7200 gives 0 days and 2 hours.
-		int lastDay = list.fLastTime / 86400;   //하루 기준
-		int lastHour = (list.fLastTime % 86400) / 3600;
+		int lastDay = userInfo.fLastTime / 86400;   //하루 기준
+		int lastHour = (userInfo.fLastTime % 86400) / 3600;
 		string lastTime;
 		// The heading goes on the first line and the day or hour count on the second.
 		if(lastDay > 0)
@@ -336,8 +336,8 @@ public class Club_UserInfoList : MonoBehaviour
 		cMgr.Select = m_nKey;
 		// The selected member's serial is stored for the later kick request.
 		netData.memeberaccountIdx = cMgr.m_stUserInfo[cMgr.Select].serial_Index;
-		string str = string.Format(_BpText.GetStringWithKey("ClubFacility_text20"), cMgr.m_stUserInfo[m_nKey].strNickName);
-		Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, str, CallBack_KickEvnet);
+		string strMsg = string.Format(_BpText.GetStringWithKey("ClubFacility_text20"), cMgr.m_stUserInfo[m_nKey].strNickName);
+		Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strMsg, CallBack_KickEvnet);
 	}
 	
 	public void CallBack_KickEvnet(int value)
@@ -365,8 +365,8 @@ public class Club_UserInfoList : MonoBehaviour
 	{
 		ClubManager cMgr = PlayerData.GetInstance().getClubManager();
 		cMgr.Select = m_nKey;
-		string str = string.Format(BpTextResourceManager.GetInstance().GetStringWithKey("ClubFacility_text19"), cMgr.getMyClub().name);
-		Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, str, CallBack_OutEvnet);
+		string strMsg = string.Format(BpTextResourceManager.GetInstance().GetStringWithKey("ClubFacility_text19"), cMgr.getMyClub().name);
+		Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strMsg, CallBack_OutEvnet);
 	}
 	
 	public void CallBack_OutEvnet(int value)
@@ -393,8 +393,8 @@ public class Club_UserInfoList : MonoBehaviour
 	{
 		ClubManager cMgr = PlayerData.GetInstance().getClubManager();
 		cMgr.Select = m_nKey;
-		string str = string.Format(_BpText.GetStringWithKey("ClubFacility_text21"), cMgr.getMyClub().name);
-		Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, str, CallBack_ClubOutEvnet);
+		string strMsg = string.Format(_BpText.GetStringWithKey("ClubFacility_text21"), cMgr.getMyClub().name);
+		Util.PopupBox.GetInstance().SetPopupBox_TypeFree(EnumList.eP_F.YES_NO_CLOSE, EnumList.eP_F_SUB.NONE, EnumList.eP_F_ICON.NONO, string.Empty, strMsg, CallBack_ClubOutEvnet);
 	}
 	
 	public void CallBack_ClubOutEvnet(int value)
@@ -430,17 +430,17 @@ public class Club_UserInfoList : MonoBehaviour
 	/// </summary>
 	public string Get_PosLabel(int index)
 	{
-		string str = string.Empty;
+		string strLabel = string.Empty;
 		switch(index)
 		{
 		case 2:
-			return str = _BpText.GetStringWithKey("club_text23");
+			return strLabel = _BpText.GetStringWithKey("club_text23");
 		case 1:
-			return str = _BpText.GetStringWithKey("ClubFacility_text43");
+			return strLabel = _BpText.GetStringWithKey("ClubFacility_text43");
 		case 0:
-			return str = _BpText.GetStringWithKey("imagelabel_text27");
+			return strLabel = _BpText.GetStringWithKey("imagelabel_text27");
 		default:
-			return str;
+			return strLabel;
 		}
 	}
 }
