@@ -87,12 +87,12 @@ public class AgreePage : MonoBehaviour {
 		//동의 체크2	중복 클릭 월권하지 않게끔만
 		if(m_bCheck)
 			return;
-		int n = int.Parse(obj.name);
+		int nAgreeIdx = int.Parse(obj.name);
 		GameObject pCheck = null;;
 		// 한국
 		if(Game_Setting.Get_Local().Equals("kr")) {
 			// 약관 동의
-			if(n == 0) {
+			if(nAgreeIdx == 0) {
 				pCheck =  ObjectTools.findChild(obj.transform.parent.parent.gameObject,"Check0");
 				if(pCheck.activeSelf) {
 					pCheck.SetActive(false);

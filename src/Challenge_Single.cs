@@ -164,18 +164,18 @@ public partial class Challenge_Single : MonoBehaviour
         }
         else
         {
-            byte nModeTmp = 0;
+            byte nDayMode = 0;
             if(eLanguage_Code.kr.ToString().Equals(Game_Setting.Get_Local()))
             {
-                nModeTmp = Challenge_Mode.GetInstance().GetDayGameMode((byte)Net_Data.GetInstance().m_stChallengeWorld[4].nDay, 0);
+                nDayMode = Challenge_Mode.GetInstance().GetDayGameMode((byte)Net_Data.GetInstance().m_stChallengeWorld[4].nDay, 0);
             }
             else
             {
-                nModeTmp = Challenge_Mode.GetInstance().GetDayGameMode((byte)Net_Data.GetInstance().m_stChallengeWorld[0].nDay, 0);
+                nDayMode = Challenge_Mode.GetInstance().GetDayGameMode((byte)Net_Data.GetInstance().m_stChallengeWorld[0].nDay, 0);
             }
 
             // Only modes 3, 5 and 6 set a stage name. Any other mode leaves the label as it was.
-            switch (nModeTmp)
+            switch (nDayMode)
             {
                 case 3:
                     m_pStageName.text = string.Format("{0}.{1}", Net_Data.GetInstance().m_nChallengeCur + 1, BpTextResourceManager.GetInstance().GetStringWithKey("Challenge_WorldInfo2"));

@@ -191,8 +191,7 @@ public class Challenge_Stage : MonoBehaviour
 
     void Init_ChallengeEvent(bool active)
     {
-        GameObject obj = ObjectTools.findChild(this.gameObject, "EventChallengeGuide", true);
-        obj.SetActive(active);
+        ObjectTools.findChild(this.gameObject, "EventChallengeGuide", true).SetActive(active);
 
         // The guide shows the daily maximum with 0 passed as the second format argument.
         m_RemainChanceGuide.text = string.Format(BpTextResourceManager.GetInstance().GetStringWithKey("dailymission_text2"), Net_Data.GetInstance().m_DailyChallengeMaxCount, 0);

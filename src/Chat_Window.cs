@@ -104,9 +104,9 @@ public class Chat_Window : MonoBehaviour
 
 	private Chat_Line CreateLine()
 	{
-		GameObject obj = NGUITools.AddChild(m_ChatLine.transform.parent.gameObject, m_ChatLine.gameObject);
-		obj.name = string.Format("ChatLine_{0:D2}", m_listLine.Count);
-		return obj.GetComponent<Chat_Line>();
+		GameObject lineObj = NGUITools.AddChild(m_ChatLine.transform.parent.gameObject, m_ChatLine.gameObject);
+		lineObj.name = string.Format("ChatLine_{0:D2}", m_listLine.Count);
+		return lineObj.GetComponent<Chat_Line>();
 	}
 
 	private void Reposition()
