@@ -81,9 +81,9 @@ public class AutoLineUpPopup : MonoBehaviour
 				if(PlayerData.GetInstance().m_nCheckYear[i, j] != 0)
 				{
 	
-					int nTemp = Database.GetInstance().GetTeamIndexDBToClient(stPlayerdata.m_nCheckYear[i, j]);
+					int nTeamIndex = Database.GetInstance().GetTeamIndexDBToClient(stPlayerdata.m_nCheckYear[i, j]);
 					// A team seen in several book years is added once only.
-					if(m_nTeamList.Contains(nTemp+1) == false)
+					if(m_nTeamList.Contains(nTeamIndex+1) == false)
 					{
 						m_nTeamList.Add(Database.GetInstance().GetTeamIndexDBToClient(stPlayerdata.m_nCheckYear[i, j]) + 1);
 					}

@@ -261,9 +261,9 @@ public class CardMixPage : MonoBehaviour
         if (m_UIPopupList != null)
         {
             m_UIPopupList.Clear();
-            string[] sortText3 = BpTextResourceManager.GetInstance().GetStringArrayWithKey("TeamManagerment_text47_1", 6);
+            string[] sortText = BpTextResourceManager.GetInstance().GetStringArrayWithKey("TeamManagerment_text47_1", 6);
             for (int i = 0; i < 6; ++i)
-                m_UIPopupList.AddItem(sortText3[i]);
+                m_UIPopupList.AddItem(sortText[i]);
             m_UIPopupList.value = BpTextResourceManager.GetInstance().GetStringWithKey("TeamManagerment_text47_1");
         }
 
@@ -2183,12 +2183,12 @@ public class CardMixPage : MonoBehaviour
         if (m_bPage)
             Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF02);
 
-        string[] sortText3 = BpTextResourceManager.GetInstance().GetStringArrayWithKey("TeamManagerment_text47_1", 6);
+        string[] sortText = BpTextResourceManager.GetInstance().GetStringArrayWithKey("TeamManagerment_text47_1", 6);
         int i;
 
         for (i = 0; i < 6; ++i)
         {
-            if (sortText3[i] == m_UIPopupList.value)
+            if (sortText[i] == m_UIPopupList.value)
             {
                 mSelectSortType = i;
                 break;

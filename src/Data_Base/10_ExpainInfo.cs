@@ -88,8 +88,8 @@ namespace Data_Base {
         /// hit.
         /// </summary>
         public ExpainInfo Find(int index) {
-            ExpainInfo listTemp = new ExpainInfo();
-            listTemp.Clear();
+            ExpainInfo blankInfo = new ExpainInfo();
+            blankInfo.Clear();
             int i = 0;
             for (i = 0; i < this.Count; i++) {
                 if (this[i].Index == index) {
@@ -97,7 +97,7 @@ namespace Data_Base {
                 }
             }
 
-            return listTemp;
+            return blankInfo;
         }
     
         /// <summary>
