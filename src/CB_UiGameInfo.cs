@@ -118,8 +118,7 @@ public class CB_UiGameInfo : MonoBehaviour {
     Set_AcctackArrow(_team);
     // The arrow follows _team, but the attack or defence text comes from the match manager's
     // attacking-team type. A value of 0 shows the attack text.
-    int t_team = GameManager.MatchManager.GetInstance().Match_Get_AttTeamType();
-    if (t_team == 0) {
+    if (GameManager.MatchManager.GetInstance().Match_Get_AttTeamType() == 0) {
       m_atacktext.spriteName = "battle_att_txt";
     }else {
       m_atacktext.spriteName = "battle_def_txt";

@@ -742,8 +742,7 @@ public class CreateTeamPage : MonoBehaviour
 			
 			// This is a plain substring match. A listed word fails the name unless its usestate is
 			// 1.
-			int ncheck = strText.IndexOf( Data_Base.Database.GetInstance().m_listworngward[i].message );
-			if( ncheck != -1 ) {
+			if( strText.IndexOf( Data_Base.Database.GetInstance().m_listworngward[i].message ) != -1 ) {
 				if( Data_Base.Database.GetInstance().m_listworngward[i].usestate != 1 ) {
 					return false;
 				}
