@@ -94,12 +94,12 @@ public partial class CardEnchantPopup : MonoBehaviour
     /// </summary>
     public void Reflashed()
     {
-        if (m_nTabSelect == 3)
+        if (m_nTabSelect == (int)CM_TAB.POTENTIAL)
         {
             SetPoten();
             SetNormal(true);
         }
-        else if (m_nTabSelect == 4)
+        else if (m_nTabSelect == (int)CM_TAB.NORMAL)
         {
             SetNormal(true);
         }

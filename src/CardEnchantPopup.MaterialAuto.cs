@@ -21,7 +21,7 @@ public partial class CardEnchantPopup : MonoBehaviour
         CheerInfo cheer = null;
         StaffInfo staff = null;
 
-        if(m_nTabSelect == 0)
+        if(m_nTabSelect == (int)CM_TAB.LEVEL)
         {
             // Candidates are sorted by sortGrade2_Mat so the fill takes them in that order; the
             // user's chosen sort is restored after the fill so the visible list does not stay in
@@ -403,7 +403,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 
             SetExp();
         }
-        else if (m_nTabSelect == 1)
+        else if (m_nTabSelect == (int)CM_TAB.GRADE)
         {
             // The grade-up tab fills the grade materials from m_HaveList4 in the same way, but in
             // type 2 it accepts only cheer cards (nIndex over 800000) and skips staff.

@@ -15,7 +15,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 		int sind = int.Parse(_Button.name);
 		if( sind == -1 ) return;
 		
-		if(m_nTabSelect == 0)
+		if(m_nTabSelect == (int)CM_TAB.LEVEL)
 		{
 			// Tab 0 is level-up and reads m_HaveList3; tab 1 reads m_HaveList4 and the last branch
 			// reads m_HaveList5. The index from the button name is only meaningful against the
@@ -111,7 +111,7 @@ public partial class CardEnchantPopup : MonoBehaviour
 			m_LvGradeButtonMask[1].SetActive(false);
 			SetExp();
 		}
-		else if(m_nTabSelect == 1)
+		else if(m_nTabSelect == (int)CM_TAB.GRADE)
 		{
 			TeamData.stTeamHaveList checkOutCard = m_TeamData.m_HaveList4[sind];
 			int nCheckOutCardType = checkOutCard.nType;

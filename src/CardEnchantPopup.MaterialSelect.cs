@@ -18,7 +18,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		int cnt = 0;
 		// Tab 0 fills the level-up material slots, tab 1 the awakening slots and tab 2 the
 		// evolution slots; each tab reads its own owned list (m_HaveList3, 4 or 5).
-		if( m_nTabSelect == 0 )
+		if( m_nTabSelect == (int)CM_TAB.LEVEL )
 		{
 			// Rows past the end of the list have no card behind them, so the tap is ignored.
 			if(nIndex >= m_TeamData.m_HaveList3.Count)
@@ -274,7 +274,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		    SetExp();
 	    }
 
-	    else if( m_nTabSelect == 1 )
+	    else if( m_nTabSelect == (int)CM_TAB.GRADE )
 		{
 			if(nIndex >= m_TeamData.m_HaveList4.Count)
 				return;
@@ -486,7 +486,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 			m_LvGradeButton[1].SetActive(true);
 	    }
 
-		else if( m_nTabSelect == 2 )
+		else if( m_nTabSelect == (int)CM_TAB.GRADE2 )
 		{
 			if(nIndex >= m_TeamData.m_HaveList5.Count)
 				return;

@@ -96,7 +96,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		// keeps its previous value. Both branches do the same thing, so the tab does not affect
 		// this lookup.
 		for(count = 0; count < 6; count++) {
-			if(m_nTabSelect == 0) {
+			if(m_nTabSelect == (int)CM_TAB.LEVEL) {
 				if(tempStr[count] == m_PopupList.value) {
 					m_PopupList.value = tempStr[count];
 					mSelectSortType = count;
@@ -122,7 +122,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 
 		// Tab 0 reads m_HaveList3 into m_LvCard_BG. Tabs 1 and 2 both read m_HaveList4, into
 		// m_NewGradeCard_BG and m_GradeCard_BG respectively.
-		if(m_nTabSelect == 0) {
+		if(m_nTabSelect == (int)CM_TAB.LEVEL) {
 			for(count = 0; count < m_TeamData.m_HaveList3.Count; count++) {
 				nIdx = m_TeamData.m_HaveList3[count].nIndex;
 				nType = m_TeamData.m_HaveList3[count].nType;
@@ -175,7 +175,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 				}
 			}
 		}
-		else if(m_nTabSelect == 1) {
+		else if(m_nTabSelect == (int)CM_TAB.GRADE) {
 			for(count = 0; count < m_TeamData.m_HaveList4.Count; count++) {
 				nIdx = m_TeamData.m_HaveList4[count].nIndex;
 				nType = m_TeamData.m_HaveList4[count].nType;
@@ -221,7 +221,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
 				}
 			}		
 		}
-		else if(m_nTabSelect == 2) {
+		else if(m_nTabSelect == (int)CM_TAB.GRADE2) {
 			for(count = 0; count < m_TeamData.m_HaveList4.Count; count++) {
 				nIdx = m_TeamData.m_HaveList4[count].nIndex;
 				nType = m_TeamData.m_HaveList4[count].nType;
@@ -323,15 +323,15 @@ public partial class CardEnchantPopup : MonoBehaviour {
 		for(int count = 0; count < 3; count++)	m_TabPanel[count].SetActive(true);
 		// When nType is 2, nothing is rebuilt and all three panels stay active.
 		if(m_Card_Utill.m_stEnchantData.nType != 2) {
-			if(m_nTabSelect == 0) {
+			if(m_nTabSelect == (int)CM_TAB.LEVEL) {
 				InitLevelUpScroll(false);
 				SetExp();
 			}
-			else if(m_nTabSelect == 1) {
+			else if(m_nTabSelect == (int)CM_TAB.GRADE) {
 				InitNewGradeScroll(false);
 				SetNewGrade();
 			}
-			else if(m_nTabSelect == 2) {
+			else if(m_nTabSelect == (int)CM_TAB.GRADE2) {
 				InitGradeScroll(false);
 				SetGrade();
 			}

@@ -283,14 +283,14 @@ public partial class CardEnchantPopup : MonoBehaviour {
             {
                 m_TabButtonMask[i].SetActive(true);
             }
-            m_nTabSelect = 3;
+            m_nTabSelect = (int)CM_TAB.POTENTIAL;
             m_TabButtonMask[0].SetActive(true);
             m_TabButtonMask[1].SetActive(true);
             m_TabButtonMask[2].SetActive(true);
             m_TabButtonMask[3].SetActive(true);
             m_TabButtonMask[4].SetActive(true);
 
-            m_nTabSelect = 3;
+            m_nTabSelect = (int)CM_TAB.POTENTIAL;
             PotentialTab();
 
             m_SubCardUpgradePopup.m_nKey = m_nKey;
@@ -385,7 +385,7 @@ public partial class CardEnchantPopup : MonoBehaviour {
     private int delay = 0;
     private int m_nMaxLevel;
     void Update(){
-        if(m_nTabSelect == 0){
+        if(m_nTabSelect == (int)CM_TAB.LEVEL){
             // The label and gauge refresh at most once per second, so the blink below runs on
             // whole seconds, not frames.
             if(Time.time > nextTime){
