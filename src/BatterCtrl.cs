@@ -2485,7 +2485,7 @@ public class BatterCtrl : MonoBehaviour
 		// pushes the ball to the mirrored side.
 		int pushPull = (int)m_nTimingType - 1;
 
-		if (m_nHand == 1)
+		if (m_nHand == CM_HAND.LEFT)
 		{
 			pushPull *= -1;
 		}
