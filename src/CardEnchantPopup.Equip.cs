@@ -182,15 +182,15 @@ public partial class CardEnchantPopup : MonoBehaviour
                     // PITCHERCTRL. 0 means no stat bonus.
                     if (nEquipSet.ab_type[1] < (int)EquipSetType.PITCHERCTRL && nEquipSet.ab_type[1] > 0)
                     {
-                        int n = nEquipSet.ab_type[1] - 1;
+                        int nRow = nEquipSet.ab_type[1] - 1;
                         // Bunt and chansu are numbered the other way round in the set type than in
                         // BAT_STATE_TYPE, so the two indexes are swapped before use.
-                        if (n == (int)BAT_STATE_TYPE.BUNT)
-                            n = (int)BAT_STATE_TYPE.CHANSU;
-                        else if (n == (int)BAT_STATE_TYPE.CHANSU)
-                            n = (int)BAT_STATE_TYPE.BUNT;
+                        if (nRow == (int)BAT_STATE_TYPE.BUNT)
+                            nRow = (int)BAT_STATE_TYPE.CHANSU;
+                        else if (nRow == (int)BAT_STATE_TYPE.CHANSU)
+                            nRow = (int)BAT_STATE_TYPE.BUNT;
 
-                        nValue_Equip[n] += nEquipSet.ab_value[1];
+                        nValue_Equip[nRow] += nEquipSet.ab_value[1];
                     }
                 }                    
                 else

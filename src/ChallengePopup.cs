@@ -418,22 +418,22 @@ public class ChallengePopup : MonoBehaviour {
         }
     }
 
-    void Draw_DefaultRewards(Data_Base.stCHALLENGE tempData){
+    void Draw_DefaultRewards(Data_Base.stCHALLENGE stChallenge){
         //보상 처리
         for(int i=0;i<3;i++){
             // Skips empty slots where both type and value are 0; a single shared card is created
             // lazily, so each reward overwrites the previous one drawn.
-            if(!tempData.reward_type[i].Equals(0) || !tempData.reward_value[i].Equals(0)){
+            if(!stChallenge.reward_type[i].Equals(0) || !stChallenge.reward_value[i].Equals(0)){
                 if(m_RewardCard == null){
                     InitRewardCard();
                 }
-                m_RewardCard.DrawRewardCard(tempData.reward_type[i], tempData.reward_value[i], tempData.reward_count[i], 0, null );
+                m_RewardCard.DrawRewardCard(stChallenge.reward_type[i], stChallenge.reward_value[i], stChallenge.reward_count[i], 0, null );
                 //카드와 아이템 이름이 같아 이중으로 보여지는 문제를 처리
-                if(tempData.reward_type[i] == 2){
+                if(stChallenge.reward_type[i] == 2){
                     //item of card
-                    if( Util.Utility.GetInstance().DB_Use_CardItemCheck(tempData.reward_value[i], false)){
+                    if( Util.Utility.GetInstance().DB_Use_CardItemCheck(stChallenge.reward_value[i], false)){
                         m_RewardCard.m_CardName.gameObject.SetActive(false);
-                    }else if( Util.Utility.GetInstance().DB_Use_EquipItemCheck( tempData.reward_value[i]) ){
+                    }else if( Util.Utility.GetInstance().DB_Use_EquipItemCheck( stChallenge.reward_value[i]) ){
                         m_RewardCard.m_CardName.gameObject.SetActive(false);
                     }
                 }
@@ -467,9 +467,9 @@ public class ChallengePopup : MonoBehaviour {
         // the index being drawn at that moment.
         m_Rewards.Init(types.Count,(item, index) => {
             listIndex = index;
-            GameObject o = item.Target;
-            o.name = "Reward_" + index;
-            cards[listIndex] = o.GetComponent<RewardCard>();
+            GameObject rewardObj = item.Target;
+            rewardObj.name = "Reward_" + index;
+            cards[listIndex] = rewardObj.GetComponent<RewardCard>();
             cards[listIndex].DrawRewardCard(types[listIndex], values[listIndex], counts[listIndex],0,null);         
             if(types[listIndex] == 2){
                 //item of card

@@ -11,12 +11,12 @@ public class CheerInfoPopup : MonoBehaviour {
 	{
 		// The description stores line breaks as a literal backslash-n, turned into real newlines
 		// here.
-		Data_Base.CheerInfo d	= Data_Base.PlayerData.GetInstance().GetCheerByIndex(itemIndex);
+		Data_Base.CheerInfo cheer	= Data_Base.PlayerData.GetInstance().GetCheerByIndex(itemIndex);
 		
 		Data_Base.DrawPlayerCard dpcInstance = Data_Base.DrawPlayerCard.GetInstance();
-		dpcInstance.DrawCheerCard(d, card.transform, null, 0, true, false);
-		itemDesc.text = d.desc.Replace("\\n","\n");
-		title.text = d.player.name;
+		dpcInstance.DrawCheerCard(cheer, card.transform, null, 0, true, false);
+		itemDesc.text = cheer.desc.Replace("\\n","\n");
+		title.text = cheer.player.name;
 		
 	}
 	
