@@ -750,9 +750,9 @@ public class CNetReceive
 				// cancels the replay.
 				if(stNoti.nUser == 1)
 				{
-                    string pvpErrMsg = BpTextResourceManager.GetInstance().GetStringWithKey("Popup_CardInfo_label0");
-                    string pvpErrMsg2 = BpTextResourceManager.GetInstance().GetStringWithKey("Invite_Popup_text6");
-                    Util.PopupBox.GetInstance().SetPopupBox_TextUp(Util.ePopup_TextUp._PvPReMatch_Cancel, pvpErrMsg, pvpErrMsg2);
+                    string pvpErrTitle = BpTextResourceManager.GetInstance().GetStringWithKey("Popup_CardInfo_label0");
+                    string pvpErrMsg = BpTextResourceManager.GetInstance().GetStringWithKey("Invite_Popup_text6");
+                    Util.PopupBox.GetInstance().SetPopupBox_TextUp(Util.ePopup_TextUp._PvPReMatch_Cancel, pvpErrTitle, pvpErrMsg);
 				}
 			}
 			break;

@@ -74,15 +74,15 @@ public class ComparisonCardItem : MonoBehaviour {
                     m_BICard[j] = DrawPlayerCard.GetInstance().DrawBatterCard(pBat[j], m_BITransform[j], m_BICard[j], 0, true, false, -1, false, true);
         }
                     
-        int points2 = Database.GetInstance().DB_Update_LineUp_BatterRating(pBat[0]);
-        int points1 = Database.GetInstance().DB_Update_LineUp_BatterRating(pBat[1]);
+        int firstPoints = Database.GetInstance().DB_Update_LineUp_BatterRating(pBat[0]);
+        int secondPoints = Database.GetInstance().DB_Update_LineUp_BatterRating(pBat[1]);
         // Arrow 0 means the first card rates higher, arrow 1 means the second does, and arrow 2
         // means they are equal.
-        if (points2 > points1)
+        if (firstPoints > secondPoints)
         {
             Set_Arrow(0);
         }
-        else if (points2 < points1)
+        else if (firstPoints < secondPoints)
         {
             Set_Arrow(1);
         }
@@ -116,13 +116,13 @@ public class ComparisonCardItem : MonoBehaviour {
             else
                 m_PICard[j] = DrawPlayerCard.GetInstance().DrawPitcherCard(pPit[j], m_PITransform[j], m_PICard[j], 0, true, false, -1, false, true);
         }
-        int points2 = Database.GetInstance().DB_Update_LineUp_PitcherRating(pPit[0]);
-        int points1 = Database.GetInstance().DB_Update_LineUp_PitcherRating(pPit[1]);
-        if (points2 > points1)
+        int firstPoints = Database.GetInstance().DB_Update_LineUp_PitcherRating(pPit[0]);
+        int secondPoints = Database.GetInstance().DB_Update_LineUp_PitcherRating(pPit[1]);
+        if (firstPoints > secondPoints)
         {
             Set_Arrow(0);
         }
-        else if (points2 < points1)
+        else if (firstPoints < secondPoints)
         {
             Set_Arrow(1);
         }

@@ -56,8 +56,7 @@ public class CreateNickNamePopup : MonoBehaviour {
 		// are ignored.
 		for(int i = 0; i < Data_Base.Database.GetInstance().m_listworngward.Count; i ++) 
 		{
-			int ret = strText.IndexOf(Data_Base.Database.GetInstance().m_listworngward[i].message);
-			if(ret != -1) 
+			if(strText.IndexOf(Data_Base.Database.GetInstance().m_listworngward[i].message) != -1) 
 			{
 				if (Data_Base.Database.GetInstance().m_listworngward[i].usestate != 1 )
 				{
@@ -134,7 +133,7 @@ public class CreateNickNamePopup : MonoBehaviour {
 		CallBackSubmitNickName();
 		
 		m_NicName.value = System.Text.RegularExpressions.Regex.Replace(m_NicName.value, BpTextResourceManager.GetInstance().GetStringWithKey("CreateTeamPage_text2"),string.Empty,RegexOptions.Singleline);
-		string ret = string.Empty;
+		string strBanEntry = string.Empty;
 
 
 		
@@ -161,11 +160,11 @@ public class CreateNickNamePopup : MonoBehaviour {
 				
 				for(;j<strCheck.Length;j++)
 				{
-					ret = strCheck[j];
+					strBanEntry = strCheck[j];
 					
 					// Compares only the first character of each list entry, so multi-character
 					// entries act as single characters.
-					if(m_NicName.value[i]==ret[0])
+					if(m_NicName.value[i]==strBanEntry[0])
 					{
 						Util.PopupBox.GetInstance().SetPopupBox_Error(BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8"),BpTextResourceManager.GetInstance().GetStringWithKey("CreateTeamPage_text1"));
 						Indicator.GetInstance().setMainVisible(false);

@@ -81,9 +81,9 @@ public class CustomSelectPopup : MonoBehaviour
 
 		m_nSelect = int.Parse(_Button.name);
 
-		CustomSelectPopupData element2 =  (CustomSelectPopupData)m_UIReuseGrid.GetItemData(m_nSelect);
-		element2.m_bSelect = true;
-		m_UIReuseGrid.ReplaceItem(element2, m_nSelect, true);
+		CustomSelectPopupData newElement =  (CustomSelectPopupData)m_UIReuseGrid.GetItemData(m_nSelect);
+		newElement.m_bSelect = true;
+		m_UIReuseGrid.ReplaceItem(newElement, m_nSelect, true);
 
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
 	}

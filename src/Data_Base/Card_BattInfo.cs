@@ -1356,15 +1356,15 @@ namespace Data_Base
         }
         public float Get_RecordOPS(int _RecordIndex)
         {
-            float _result1 = Get_RecordSA(_RecordIndex);
-            float _result2 = Get_RecordOBP(_RecordIndex);
+            float _resultSA = Get_RecordSA(_RecordIndex);
+            float _resultOBP = Get_RecordOBP(_RecordIndex);
 
             // OPS is 0 unless both SA and OBP are positive, so a walk-only record shows 0 OPS even
             // with an OBP.
-            if (_result1 <= 0 || _result2 <= 0)
+            if (_resultSA <= 0 || _resultOBP <= 0)
                 return 0;
 
-            return (_result1 + _result2);
+            return (_resultSA + _resultOBP);
         }
       
         public void Set_ABResult(int _result)
