@@ -70,29 +70,27 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		// SaveGameSpeed still find it.
 		if (!this.m_bUseSpeedButton)
 		{
-			GameObject gameObject = ObjectTools.findChild(this.menu[5].gameObject, "speed");
-			UISprite component = ObjectTools.findChild(gameObject, "Background").GetComponent<UISprite>();
-			component.alpha = 0f;
-			UILabel component2 = ObjectTools.findChild(gameObject, "Label").GetComponent<UILabel>();
-			component2.alpha = 0f;
+			GameObject speedBadge = ObjectTools.findChild(this.menu[5].gameObject, "speed");
+			ObjectTools.findChild(speedBadge, "Background").GetComponent<UISprite>().alpha = 0f;
+			ObjectTools.findChild(speedBadge, "Label").GetComponent<UILabel>().alpha = 0f;
 		}
 		else
 		{
-			UISprite component3 = ObjectTools.findChild(this.menu[5].gameObject, "Background").GetComponent<UISprite>();
-			BoxCollider component4 = this.menu[5].GetComponent<BoxCollider>();
+			UISprite autoBackground = ObjectTools.findChild(this.menu[5].gameObject, "Background").GetComponent<UISprite>();
+			BoxCollider autoCollider = this.menu[5].GetComponent<BoxCollider>();
 			if (MatchManager.GetInstance().matchInfo.m_bAutoPlay)
 			{
 				// The auto button is narrowed to 92 wide while auto-play is on to leave room for
 				// the speed badge. The collider is narrowed to match.
-				component4.center = new Vector3(-45f, -22.4f, 0f);
-				component4.size = new Vector3(-90f, 51.2f, 0f);
-				component3.width = 92;
+				autoCollider.center = new Vector3(-45f, -22.4f, 0f);
+				autoCollider.size = new Vector3(-90f, 51.2f, 0f);
+				autoBackground.width = 92;
 			}
 			else
 			{
-				component4.center = new Vector3(-60.36f, -22.4f, 0f);
-				component4.size = new Vector3(-124.55f, 51.2f, 0f);
-				component3.width = 120;
+				autoCollider.center = new Vector3(-60.36f, -22.4f, 0f);
+				autoCollider.size = new Vector3(-124.55f, 51.2f, 0f);
+				autoBackground.width = 120;
 			}
 		}
 	}
@@ -156,32 +154,32 @@ public class ui_TRMenuInfo : MonoBehaviour {
 	/// <summary>
 	/// Only acts in single PvP mode. A null manager counts as "not PvP".
 	/// </summary>
-	public void SetVisibleSinglePvp(bool flag)
+	public void SetVisibleSinglePvp(bool visible)
 	{
 		if (baseBallManager.BBMANAGER == null || !baseBallManager.BBMANAGER.m_Single_Pvp_Mode)
 		{
 			return;
 		}
-		int num = this.m_RealTimeSinglePvpBtns.Length;
-		for (int i = 0; i < num; i++)
+		int btnCount = this.m_RealTimeSinglePvpBtns.Length;
+		for (int i = 0; i < btnCount; i++)
 		{
-			this.m_RealTimeSinglePvpBtns[i].SetActive(flag);
+			this.m_RealTimeSinglePvpBtns[i].SetActive(visible);
 		}
 	}
 	/// <summary>
 	/// index -1 applies to every slot. Hidden buttons are parked at y=110, off the bar. Shown
 	/// buttons return to a per-slot height.
 	/// </summary>
-	public void SetVisible(int index, bool flag)
+	public void SetVisible(int index, bool visible)
 	{
 		if (index == -1)
 		{
-			this.SetVisibleSinglePvp(flag);
-			int num = this.menu.Length;
-			for (int i = 0; i < num; i++)
+			this.SetVisibleSinglePvp(visible);
+			int menuCount = this.menu.Length;
+			for (int i = 0; i < menuCount; i++)
 			{
-				this.m_bVisible[i] = flag;
-				if (!flag)
+				this.m_bVisible[i] = visible;
+				if (!visible)
 				{
 					this.menu[i].transform.localPosition = new Vector3(this.menu[i].transform.localPosition.x, 110f, 0f);
 				}
@@ -218,8 +216,8 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		}
 		else
 		{
-			this.m_bVisible[index] = flag;
-			if (!flag)
+			this.m_bVisible[index] = visible;
+			if (!visible)
 			{
 				this.menu[index].transform.localPosition = new Vector3(this.menu[index].transform.localPosition.x, 110f, 0f);
 			}
@@ -249,15 +247,15 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		return this.m_bVisible[index];
 	}
 	/// <summary>
-	/// In a tutorial, index and flag are ignored. Everything is disabled, except auto-play in the
+	/// In a tutorial, index and enable are ignored. Everything is disabled, except auto-play in the
 	/// auto tutorial step when the item is owned.
 	/// </summary>
-	public void SetEnable(int index, bool flag)
+	public void SetEnable(int index, bool enable)
 	{
 		if (Director.MenuDirector.GetInstance().m_bTutorial)
 		{
-			int num = this.menu.Length;
-			for (int i = 0; i < num; i++)
+			int menuCount = this.menu.Length;
+			for (int i = 0; i < menuCount; i++)
 			{
 				this.menu[i].isEnabled = false;
 			}
@@ -270,13 +268,13 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		}
 		else if (index == -1)
 		{
-			int num = this.menu.Length;
-			for (int i = 0; i < num; i++)
+			int menuCount = this.menu.Length;
+			for (int i = 0; i < menuCount; i++)
 			{
-				this.menu[i].isEnabled = flag;
+				this.menu[i].isEnabled = enable;
 				if (i == 1)
 				{
-					if (flag)
+					if (enable)
 					{
 						// Enabling never overrides the rule: the pitcher change stays disabled,
 						// with its effect hidden, while no change is allowed.
@@ -297,7 +295,7 @@ public class ui_TRMenuInfo : MonoBehaviour {
 				}
 				else if (i == 2)
 				{
-					if (flag)
+					if (enable)
 					{
 						this.ViewBtnIndex.color = new Color32(255, 255, 0, 255);
 					}
@@ -308,7 +306,7 @@ public class ui_TRMenuInfo : MonoBehaviour {
 				}
 				else if (i == 5)
 				{
-					if (flag)
+					if (enable)
 					{
 						this.autoplayTxt.color = new Color32(255, 255, 255, 255);
 					}
@@ -321,14 +319,14 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		}
 		else
 		{
-			this.menu[index].isEnabled = flag;
+			this.menu[index].isEnabled = enable;
 			if (index == 1)
 			{
-				if (flag)
+				if (enable)
 				{
 					if (MatchManager.GetInstance().chaeckChange_play())
 					{
-						this.EffChange.SetActive(flag);
+						this.EffChange.SetActive(enable);
 					}
 					else
 					{
@@ -338,12 +336,12 @@ public class ui_TRMenuInfo : MonoBehaviour {
 				}
 				else
 				{
-					this.EffChange.SetActive(flag);
+					this.EffChange.SetActive(enable);
 				}
 			}
 			else if (index == 2)
 			{
-				if (flag)
+				if (enable)
 				{
 					this.ViewBtnIndex.color = new Color32(255, 255, 0, 255);
 				}
@@ -354,7 +352,7 @@ public class ui_TRMenuInfo : MonoBehaviour {
 			}
 			else if (index == 5)
 			{
-				if (flag)
+				if (enable)
 				{
 					this.autoplayTxt.color = new Color32(255, 255, 255, 255);
 				}
@@ -365,7 +363,7 @@ public class ui_TRMenuInfo : MonoBehaviour {
 			}
 			else if (index == 6)
 			{
-				if (flag)
+				if (enable)
 				{
 					this.DirectEnd_Title.color = new Color32(255, 255, 0, 255);
 					this.DirectEnd_Maguball.color = new Color32(255, 255, 0, 255);
@@ -380,7 +378,7 @@ public class ui_TRMenuInfo : MonoBehaviour {
 			}
 			else if (index == 7)
 			{
-				if (flag)
+				if (enable)
 				{
 					this.AutoPlay_Title.color = new Color32(255, 255, 0, 255);
 					this.AutoPlay_Maguball.color = new Color32(255, 255, 0, 255);
@@ -428,16 +426,14 @@ public class ui_TRMenuInfo : MonoBehaviour {
 	}
 	public void InitAutoPlay()
 	{
-		UISprite component = ObjectTools.findChild(this.menu[5].gameObject, "Background").GetComponent<UISprite>();
-		component.width = 120;
+		ObjectTools.findChild(this.menu[5].gameObject, "Background").GetComponent<UISprite>().width = 120;
 		MatchManager.GetInstance().matchInfo.m_bAutoPlay = false;
 		this.menu[5].GetComponent<UIButton>().normalSprite = "in_game_auto_btn_1";
 		this.m_ImageLebal[0].text = BpTextResourceManager.GetInstance().GetStringWithKey("imagelabel_text24", new object[0]);
 		this.m_ImageLebal[0].transform.localPosition = new Vector3(-74f, -20f, 0f);
 		this.AutoAni.SetActive(false);
 		ChallengeData.GetInstance().SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_JOIN, 0);
-		GameObject gameObject = ObjectTools.findChild(this.menu[5].gameObject, "speed");
-		gameObject.SetActive(false);
+		ObjectTools.findChild(this.menu[5].gameObject, "speed").SetActive(false);
 	}
 	/// <summary>
 	/// Toggles auto-play. The button and collider are resized first, based on the state before the
@@ -445,26 +441,26 @@ public class ui_TRMenuInfo : MonoBehaviour {
 	/// </summary>
 	public void CallBack_AutoPlayBtn()
 	{
-		UISprite component = ObjectTools.findChild(this.menu[5].gameObject, "Background").GetComponent<UISprite>();
-		BoxCollider component2 = this.menu[5].GetComponent<BoxCollider>();
+		UISprite autoBackground = ObjectTools.findChild(this.menu[5].gameObject, "Background").GetComponent<UISprite>();
+		BoxCollider autoCollider = this.menu[5].GetComponent<BoxCollider>();
 		if (this.m_bUseSpeedButton)
 		{
 			if (MatchManager.GetInstance().matchInfo.m_bAutoPlay)
 			{
-				component2.center = new Vector3(-60.36f, -22.4f, 0f);
-				component2.size = new Vector3(-124.55f, 51.2f, 0f);
-				component.width = 120;
+				autoCollider.center = new Vector3(-60.36f, -22.4f, 0f);
+				autoCollider.size = new Vector3(-124.55f, 51.2f, 0f);
+				autoBackground.width = 120;
 			}
 			else
 			{
-				component2.center = new Vector3(-45f, -22.4f, 0f);
-				component2.size = new Vector3(-90f, 51.2f, 0f);
-				component.width = 92;
+				autoCollider.center = new Vector3(-45f, -22.4f, 0f);
+				autoCollider.size = new Vector3(-90f, 51.2f, 0f);
+				autoBackground.width = 92;
 			}
 		}
 		else
 		{
-			component.width = 120;
+			autoBackground.width = 120;
 		}
 		if (MatchManager.GetInstance().matchInfo.m_bAutoPlay)
 		{
@@ -482,8 +478,7 @@ public class ui_TRMenuInfo : MonoBehaviour {
 			this.m_ImageLebal[0].transform.localPosition = new Vector3(-74f, -20f, 0f);
 			this.AutoAni.SetActive(false);
 			ChallengeData.GetInstance().SetChallengeMission(EnumList.eCHALLENGE_TYPE.SINGLE_JOIN, 0);
-			GameObject gameObject = ObjectTools.findChild(this.menu[5].gameObject, "speed");
-			gameObject.SetActive(false);
+			ObjectTools.findChild(this.menu[5].gameObject, "speed").SetActive(false);
 		}
 		else
 		{
@@ -511,13 +506,12 @@ public class ui_TRMenuInfo : MonoBehaviour {
 				this.m_ImageLebal[0].transform.localPosition = new Vector3(-74f, -20f, 0f);
 			}
 			this.AutoAni.SetActive(true);
-			TweenAlpha component3 = this.AutoInfo.GetComponent<TweenAlpha>();
-			component3.ResetToBeginning();
-			component3.PlayForward();
+			TweenAlpha autoInfoTween = this.AutoInfo.GetComponent<TweenAlpha>();
+			autoInfoTween.ResetToBeginning();
+			autoInfoTween.PlayForward();
 			// The third argument lets the lookup reach the badge even while it is inactive;
 			// InitAutoPlay and the off branch deactivate it.
-			GameObject gameObject = ObjectTools.findChild(this.menu[5].gameObject, "speed", true);
-			gameObject.SetActive(true);
+			ObjectTools.findChild(this.menu[5].gameObject, "speed", true).SetActive(true);
 			if (this.m_bUseSpeedButton)
 			{
 				this.InitGameSpeed();
@@ -571,22 +565,22 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		{
 			return;
 		}
-		GameObject gameObject = ObjectTools.findChild(this.menu[5].gameObject, "speed");
-		if (gameObject == null)
+		GameObject speedBadge = ObjectTools.findChild(this.menu[5].gameObject, "speed");
+		if (speedBadge == null)
 		{
 			return;
 		}
-		UILabel component = ObjectTools.findChild(gameObject, "Label").GetComponent<UILabel>();
+		UILabel speedLabel = ObjectTools.findChild(speedBadge, "Label").GetComponent<UILabel>();
 		switch (this.m_eGameSpeed)
 		{
 		case ui_TRMenuInfo.eGameSpeed.eSLOW:
-			component.text = "x1";
+			speedLabel.text = "x1";
 			break;
 		case ui_TRMenuInfo.eGameSpeed.eNORMAL:
-			component.text = "x2";
+			speedLabel.text = "x2";
 			break;
 		case ui_TRMenuInfo.eGameSpeed.eFAST:
-			component.text = "x3";
+			speedLabel.text = "x3";
 			break;
 		}
 		// Swaps the stored speed's bonus in timeScale for (speed - 1), e.g. x3 adds 2 over the
@@ -597,11 +591,11 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		{
 			PlayerPrefabsDada.GetInstance().Set_SingleGameSpeed(this.m_eGameSpeed);
 		}
-		UISprite component2 = ObjectTools.findChild(this.menu[5].gameObject, "Background").GetComponent<UISprite>();
-		BoxCollider component3 = this.menu[5].GetComponent<BoxCollider>();
-		component3.center = new Vector3(-45f, -22.4f, 0f);
-		component3.size = new Vector3(-90f, 51.2f, 0f);
-		component2.width = 92;
+		UISprite autoBackground = ObjectTools.findChild(this.menu[5].gameObject, "Background").GetComponent<UISprite>();
+		BoxCollider autoCollider = this.menu[5].GetComponent<BoxCollider>();
+		autoCollider.center = new Vector3(-45f, -22.4f, 0f);
+		autoCollider.size = new Vector3(-90f, 51.2f, 0f);
+		autoBackground.width = 92;
 	}
 	/// <summary>
 	/// Index 0 confirms the skip: it requests skipping until the inning after the current one,
@@ -614,12 +608,12 @@ public class ui_TRMenuInfo : MonoBehaviour {
 			this.EndDesc.GetComponent<UILabel>().text = BpTextResourceManager.GetInstance().GetStringIndexWithKey("DirectEnd_text1", index);
 			this.EndDesc1.SetActive(false);
 			this.EndDesc.SetActive(true);
-			TweenAlpha component = this.EndDesc.GetComponent<TweenAlpha>();
-			component.ResetToBeginning();
-			component.PlayForward();
+			TweenAlpha endDescTween = this.EndDesc.GetComponent<TweenAlpha>();
+			endDescTween.ResetToBeginning();
+			endDescTween.PlayForward();
 			baseBallManager.BBMANAGER.m_debug_skip_Ingame = true;
-			int num = Utility.G_GetInt(MatchManager.GetInstance().matchInfo.stInfo.inning);
-			baseBallManager.BBMANAGER.m_skip_inning = num + 1;
+			int inning = Utility.G_GetInt(MatchManager.GetInstance().matchInfo.stInfo.inning);
+			baseBallManager.BBMANAGER.m_skip_inning = inning + 1;
 			MatchManager.GetInstance().matchInfo.m_bAutoPlay = true;
 		}
 		else if (index == 1)
@@ -627,9 +621,9 @@ public class ui_TRMenuInfo : MonoBehaviour {
 			this.EndDesc1.GetComponent<UILabel>().text = BpTextResourceManager.GetInstance().GetStringIndexWithKey("DirectEnd_text1", index);
 			this.EndDesc.SetActive(false);
 			this.EndDesc1.SetActive(true);
-			TweenAlpha component2 = this.EndDesc1.GetComponent<TweenAlpha>();
-			component2.ResetToBeginning();
-			component2.PlayForward();
+			TweenAlpha endDesc1Tween = this.EndDesc1.GetComponent<TweenAlpha>();
+			endDesc1Tween.ResetToBeginning();
+			endDesc1Tween.PlayForward();
 		}
 	}
 	/// <summary>
@@ -639,16 +633,16 @@ public class ui_TRMenuInfo : MonoBehaviour {
 	public void DirectEnd_MaguBall()
 	{
 		int inning = Utility.G_GetInt(MatchManager.GetInstance().matchInfo.stInfo.inning);
-		int num = (!MatchManager.GetInstance().matchInfo.bFullCountMode) ? 0 : 12;
-		Net_Data.GetInstance().m_nSkipPrice = PlayerData.GetInstance().m_nSingleSkipCash[inning + num, 1];
+		int rowOffset = (!MatchManager.GetInstance().matchInfo.bFullCountMode) ? 0 : 12;
+		Net_Data.GetInstance().m_nSkipPrice = PlayerData.GetInstance().m_nSingleSkipCash[inning + rowOffset, 1];
 		this.DirectEnd_Maguball.text = string.Format("{0}", Net_Data.GetInstance().m_nSkipPrice);
 		// Only kinds 8 and 0 change the icon. Any other kind keeps the previous sprite.
-		if (PlayerData.GetInstance().m_nSingleSkipCash[inning + num, 0] == 8)
+		if (PlayerData.GetInstance().m_nSingleSkipCash[inning + rowOffset, 0] == 8)
 		{
 			this.DirectEnd_maguSpr.spriteName = "ui_ingame_maguball";
 			this.DirectEnd_maguSpr.MakePixelPerfect();
 		}
-		else if (PlayerData.GetInstance().m_nSingleSkipCash[inning + num, 0] == 0)
+		else if (PlayerData.GetInstance().m_nSingleSkipCash[inning + rowOffset, 0] == 0)
 		{
 			this.DirectEnd_maguSpr.spriteName = "ingame_icon_gold";
 			this.DirectEnd_maguSpr.width = 25;
@@ -678,32 +672,32 @@ public class ui_TRMenuInfo : MonoBehaviour {
 		else if (index == 1)
 		{
 			int inning = Utility.G_GetInt(MatchManager.GetInstance().matchInfo.stInfo.inning);
-			int num = (!MatchManager.GetInstance().matchInfo.bFullCountMode) ? 0 : 12;
-			if (PlayerData.GetInstance().m_nSingleAutoCash[inning + num, 0] == 8)
+			int rowOffset = (!MatchManager.GetInstance().matchInfo.bFullCountMode) ? 0 : 12;
+			if (PlayerData.GetInstance().m_nSingleAutoCash[inning + rowOffset, 0] == 8)
 			{
 				this.AutoPlayDesc1.GetComponent<UILabel>().text = BpTextResourceManager.GetInstance().GetStringWithKey("DirectEnd_text2", new object[0]);
 			}
-			else if (PlayerData.GetInstance().m_nSingleAutoCash[inning + num, 0] == 0)
+			else if (PlayerData.GetInstance().m_nSingleAutoCash[inning + rowOffset, 0] == 0)
 			{
 				this.AutoPlayDesc1.GetComponent<UILabel>().text = BpTextResourceManager.GetInstance().GetStringWithKey("autoplay_text4", new object[0]);
 			}
 			this.AutoPlayDesc1.SetActive(true);
-			TweenAlpha component = this.AutoPlayDesc1.GetComponent<TweenAlpha>();
-			component.ResetToBeginning();
-			component.PlayForward();
+			TweenAlpha autoPlayDescTween = this.AutoPlayDesc1.GetComponent<TweenAlpha>();
+			autoPlayDescTween.ResetToBeginning();
+			autoPlayDescTween.PlayForward();
 		}
 	}
 	public void DirectAutoPlay_MaguBall()
 	{
 		int inning = Utility.G_GetInt(MatchManager.GetInstance().matchInfo.stInfo.inning);
-		int num = (!MatchManager.GetInstance().matchInfo.bFullCountMode) ? 0 : 12;
-		this.AutoPlay_Maguball.text = string.Format("{0}", PlayerData.GetInstance().m_nSingleAutoCash[inning + num, 1]);
-		if (PlayerData.GetInstance().m_nSingleAutoCash[inning + num, 0] == 8)
+		int rowOffset = (!MatchManager.GetInstance().matchInfo.bFullCountMode) ? 0 : 12;
+		this.AutoPlay_Maguball.text = string.Format("{0}", PlayerData.GetInstance().m_nSingleAutoCash[inning + rowOffset, 1]);
+		if (PlayerData.GetInstance().m_nSingleAutoCash[inning + rowOffset, 0] == 8)
 		{
 			this.AutoPlay_maguSpr.spriteName = "ui_ingame_maguball";
 			this.AutoPlay_maguSpr.MakePixelPerfect();
 		}
-		else if (PlayerData.GetInstance().m_nSingleAutoCash[inning + num, 0] == 0)
+		else if (PlayerData.GetInstance().m_nSingleAutoCash[inning + rowOffset, 0] == 0)
 		{
 			this.AutoPlay_maguSpr.spriteName = "ingame_icon_gold";
 			this.AutoPlay_maguSpr.width = 25;
