@@ -95,14 +95,14 @@ public partial class TeamManagerment : MonoBehaviour
 		int i = 0;
 		this.Set_GraphActive(this.m_nSelectTab);
 		this.clearSelectCard(_type);
-		int num = 0;
+		int haveSelectIndex = 0;
 		// Picks the selection that came from the owned list. If both came from it, the second one
 		// wins. If neither did, the first one is used.
 		for (i = 0; i < 2; i++)
 		{
 			if (this.m_SelectData[i].bHave)
 			{
-				num = i;
+				haveSelectIndex = i;
 			}
 		}
 		if (_type == 0)
@@ -111,7 +111,7 @@ public partial class TeamManagerment : MonoBehaviour
 			_Hslot2 -= 100;
 			BatterInfo batterInfo = null;
 			batterInfo = PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[_Lslot1];
-			PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[_Lslot1] = this.m_SelectData[num].pBat;
+			PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[_Lslot1] = this.m_SelectData[haveSelectIndex].pBat;
 			PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[_Lslot1].setTeamInfo(PlayerData.GetInstance().GetMyLeagueTeam());
 			// A starter (slot under 9) inherits the outgoing player's field position. A bench
 			// player takes the card's own primary position.
@@ -121,10 +121,10 @@ public partial class TeamManagerment : MonoBehaviour
 			}
 			else
 			{
-				PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[_Lslot1].currentPosition = this.m_SelectData[num].pBat.position1;
+				PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[_Lslot1].currentPosition = this.m_SelectData[haveSelectIndex].pBat.position1;
 			}
-			DrawPlayerCard.GetInstance().ChangeMyTeamObject(batterInfo.serial_idx, this.m_SelectData[num].pBat);
-			this.m_Batter[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[num].pBat.serial_idx);
+			DrawPlayerCard.GetInstance().ChangeMyTeamObject(batterInfo.serial_idx, this.m_SelectData[haveSelectIndex].pBat);
+			this.m_Batter[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pBat.serial_idx);
 			// The outgoing batter is written back into the same owned-list slot. The slot's
 			// existing pHave record is reused and every field is overwritten from the outgoing
 			// player.
@@ -167,8 +167,7 @@ public partial class TeamManagerment : MonoBehaviour
 				stTeamHaveList.pHave.equip_serial[i] = 0L;
 				if (batterInfo.m_equipData_new.nIndex[i] > 0)
 				{
-					int num2 = batterInfo.m_equipData_new.nIndex[i];
-					stTeamHaveList.pHave.equip_Index[i] = num2;
+					stTeamHaveList.pHave.equip_Index[i] = batterInfo.m_equipData_new.nIndex[i];
 					stTeamHaveList.pHave.equip_serial[i] = batterInfo.m_equipData_new.serial[i];
 				}
 			}
@@ -201,7 +200,7 @@ public partial class TeamManagerment : MonoBehaviour
 				_Hslot2 -= 100;
 				PitcherInfo pitcherInfo = null;
 				pitcherInfo = PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[_Lslot1];
-				PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[_Lslot1] = this.m_SelectData[num].pPit;
+				PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[_Lslot1] = this.m_SelectData[haveSelectIndex].pPit;
 				PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[_Lslot1].setTeamInfo(PlayerData.GetInstance().GetMyLeagueTeam());
 				// The incoming pitcher brings its 4 stamina values from its owned record, so a
 				// bench-to-lineup swap does not reset stamina.
@@ -209,53 +208,52 @@ public partial class TeamManagerment : MonoBehaviour
 				{
 					PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[_Lslot1].current_stamina[i] = TeamData.GetInstance().m_HaveList[1][_Hslot2].pHave.current_stamina[i];
 				}
-				DrawPlayerCard.GetInstance().ChangeMyTeamObject(pitcherInfo.serial_idx, this.m_SelectData[num].pPit);
-				this.m_Pitcher[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[num].pPit.serial_idx);
+				DrawPlayerCard.GetInstance().ChangeMyTeamObject(pitcherInfo.serial_idx, this.m_SelectData[haveSelectIndex].pPit);
+				this.m_Pitcher[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pPit.serial_idx);
 				// This mirrors the batter case. The outgoing pitcher takes over the owned-list
 				// slot and its pHave record.
-				TeamData.stTeamHaveList stTeamHaveList2 = default(TeamData.stTeamHaveList);
-				stTeamHaveList2.nType = 1;
-				stTeamHaveList2.serial_idx = pitcherInfo.serial_idx;
-				stTeamHaveList2.nIndex = pitcherInfo.Index;
-				stTeamHaveList2.nGrade = pitcherInfo.grade;
-				stTeamHaveList2.nTeam = pitcherInfo.team;
-				stTeamHaveList2.nPosition = pitcherInfo.position1;
-				stTeamHaveList2.nYear = pitcherInfo.year;
-				stTeamHaveList2.nRating = pitcherInfo.rating;
-				stTeamHaveList2.nWeather = pitcherInfo.weather;
-				stTeamHaveList2.nLevel = Utility.G_GetInt(pitcherInfo.g_level);
-				stTeamHaveList2.nMaxLevel = pitcherInfo.maxLevel;
-				stTeamHaveList2.maxGrade = pitcherInfo.maxGrade;
-				stTeamHaveList2.nextGrade = pitcherInfo.nextGrade;
-				stTeamHaveList2.nExp = pitcherInfo.exp;
-				stTeamHaveList2.addPersent = pitcherInfo.addPersent;
-				stTeamHaveList2.pHave = TeamData.GetInstance().m_HaveList[1][_Hslot2].pHave;
-				stTeamHaveList2.pHave.serial_idx = pitcherInfo.serial_idx;
-				stTeamHaveList2.pHave.type = 1;
-				stTeamHaveList2.pHave.idx = pitcherInfo.Index;
-				stTeamHaveList2.pHave.state = pitcherInfo.state;
-				stTeamHaveList2.pHave.level = Utility.G_GetInt(pitcherInfo.g_level);
-				stTeamHaveList2.pHave.potential_select = pitcherInfo.potential_select;
-				stTeamHaveList2.pHave.scout = pitcherInfo.scout;
-				stTeamHaveList2.pHave.position2_enable = pitcherInfo.position2_enable;
-				stTeamHaveList2.pHave.maxLevel = pitcherInfo.maxLevel;
-				stTeamHaveList2.pHave.MaxGrade = pitcherInfo.maxGrade;
-				stTeamHaveList2.pHave.nextGrade = pitcherInfo.nextGrade;
-				stTeamHaveList2.pHave.exp = pitcherInfo.exp;
-				stTeamHaveList2.pHave.addPersent = pitcherInfo.addPersent;
-				stTeamHaveList2.pHave.bLockCard = pitcherInfo.bLockCard;
+				TeamData.stTeamHaveList stPitcherHaveList = default(TeamData.stTeamHaveList);
+				stPitcherHaveList.nType = 1;
+				stPitcherHaveList.serial_idx = pitcherInfo.serial_idx;
+				stPitcherHaveList.nIndex = pitcherInfo.Index;
+				stPitcherHaveList.nGrade = pitcherInfo.grade;
+				stPitcherHaveList.nTeam = pitcherInfo.team;
+				stPitcherHaveList.nPosition = pitcherInfo.position1;
+				stPitcherHaveList.nYear = pitcherInfo.year;
+				stPitcherHaveList.nRating = pitcherInfo.rating;
+				stPitcherHaveList.nWeather = pitcherInfo.weather;
+				stPitcherHaveList.nLevel = Utility.G_GetInt(pitcherInfo.g_level);
+				stPitcherHaveList.nMaxLevel = pitcherInfo.maxLevel;
+				stPitcherHaveList.maxGrade = pitcherInfo.maxGrade;
+				stPitcherHaveList.nextGrade = pitcherInfo.nextGrade;
+				stPitcherHaveList.nExp = pitcherInfo.exp;
+				stPitcherHaveList.addPersent = pitcherInfo.addPersent;
+				stPitcherHaveList.pHave = TeamData.GetInstance().m_HaveList[1][_Hslot2].pHave;
+				stPitcherHaveList.pHave.serial_idx = pitcherInfo.serial_idx;
+				stPitcherHaveList.pHave.type = 1;
+				stPitcherHaveList.pHave.idx = pitcherInfo.Index;
+				stPitcherHaveList.pHave.state = pitcherInfo.state;
+				stPitcherHaveList.pHave.level = Utility.G_GetInt(pitcherInfo.g_level);
+				stPitcherHaveList.pHave.potential_select = pitcherInfo.potential_select;
+				stPitcherHaveList.pHave.scout = pitcherInfo.scout;
+				stPitcherHaveList.pHave.position2_enable = pitcherInfo.position2_enable;
+				stPitcherHaveList.pHave.maxLevel = pitcherInfo.maxLevel;
+				stPitcherHaveList.pHave.MaxGrade = pitcherInfo.maxGrade;
+				stPitcherHaveList.pHave.nextGrade = pitcherInfo.nextGrade;
+				stPitcherHaveList.pHave.exp = pitcherInfo.exp;
+				stPitcherHaveList.pHave.addPersent = pitcherInfo.addPersent;
+				stPitcherHaveList.pHave.bLockCard = pitcherInfo.bLockCard;
 				for (i = 0; i < 6; i++)
 				{
-					stTeamHaveList2.pHave.equip_Index[i] = 0;
-					stTeamHaveList2.pHave.equip_serial[i] = 0L;
+					stPitcherHaveList.pHave.equip_Index[i] = 0;
+					stPitcherHaveList.pHave.equip_serial[i] = 0L;
 					if (pitcherInfo.m_equipData_new.nIndex[i] > 0)
 					{
-						int num3 = pitcherInfo.m_equipData_new.nIndex[i];
-						stTeamHaveList2.pHave.equip_Index[i] = num3;
-						stTeamHaveList2.pHave.equip_serial[i] = pitcherInfo.m_equipData_new.serial[i];
+						stPitcherHaveList.pHave.equip_Index[i] = pitcherInfo.m_equipData_new.nIndex[i];
+						stPitcherHaveList.pHave.equip_serial[i] = pitcherInfo.m_equipData_new.serial[i];
 					}
 				}
-				TeamData.GetInstance().m_HaveList[1][_Hslot2] = stTeamHaveList2;
+				TeamData.GetInstance().m_HaveList[1][_Hslot2] = stPitcherHaveList;
 				for (i = 0; i < PlayerData.GetInstance().m_stHavePlayer.count; i++)
 				{
 					if (PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[i].serial_idx == PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[_Lslot1].serial_idx)
@@ -313,42 +311,42 @@ public partial class TeamManagerment : MonoBehaviour
 						// its old card back to the owned list.
 						if (PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1].serial_idx == 0L)
 						{
-							PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1] = this.m_SelectData[num].pCoa;
-							PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[num].pCoa.serial_idx, 2);
-							DrawPlayerCard.GetInstance().ChangeMyTeamObject(this.m_SelectData[num].pCoa, this.m_pCardBG[2, _Lslot1]);
-							this.m_Staff[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[num].pCoa.serial_idx);
+							PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1] = this.m_SelectData[haveSelectIndex].pCoa;
+							PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pCoa.serial_idx, 2);
+							DrawPlayerCard.GetInstance().ChangeMyTeamObject(this.m_SelectData[haveSelectIndex].pCoa, this.m_pCardBG[2, _Lslot1]);
+							this.m_Staff[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pCoa.serial_idx);
 						}
 						else
 						{
-							StaffInfo staffInfo2 = PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1];
-							DrawPlayerCard.GetInstance().ChangeMyTeamObject(staffInfo2.serial_idx, this.m_SelectData[num].pCoa);
-							this.m_Staff[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[num].pCoa.serial_idx);
-							PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1] = this.m_SelectData[num].pCoa;
-							PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[num].pCoa.serial_idx, 2);
+							StaffInfo oldStaffInfo = PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1];
+							DrawPlayerCard.GetInstance().ChangeMyTeamObject(oldStaffInfo.serial_idx, this.m_SelectData[haveSelectIndex].pCoa);
+							this.m_Staff[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pCoa.serial_idx);
+							PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1] = this.m_SelectData[haveSelectIndex].pCoa;
+							PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pCoa.serial_idx, 2);
 							// Insert runs after the delete, so the appended record at count - 1
 							// belongs to the returned staff card.
-							PlayerData.GetInstance().DB_Insert_HavePlayer(staffInfo2.serial_idx, staffInfo2.Index, 2, staffInfo2.state, staffInfo2.level, staffInfo2.bLockCard);
+							PlayerData.GetInstance().DB_Insert_HavePlayer(oldStaffInfo.serial_idx, oldStaffInfo.Index, 2, oldStaffInfo.state, oldStaffInfo.level, oldStaffInfo.bLockCard);
 							for (i = 0; i < 3; i++)
 							{
-								PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[PlayerData.GetInstance().m_stHavePlayer.count - 1].leadership_enable[i] = staffInfo2.leadership_enable[i];
+								PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[PlayerData.GetInstance().m_stHavePlayer.count - 1].leadership_enable[i] = oldStaffInfo.leadership_enable[i];
 							}
 						}
 					}
 					else if (PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0].serial_idx == 0L)
 					{
-						PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0] = this.m_SelectData[num].pChe;
-						PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[num].pChe.serial_idx, 3);
-						DrawPlayerCard.GetInstance().ChangeMyTeamObject(this.m_SelectData[num].pChe, this.m_pCardBG[2, 6]);
-						this.m_Cheer = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[num].pChe.serial_idx);
+						PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0] = this.m_SelectData[haveSelectIndex].pChe;
+						PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pChe.serial_idx, 3);
+						DrawPlayerCard.GetInstance().ChangeMyTeamObject(this.m_SelectData[haveSelectIndex].pChe, this.m_pCardBG[2, 6]);
+						this.m_Cheer = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pChe.serial_idx);
 					}
 					else
 					{
-						CheerInfo cheerInfo2 = PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0];
-						DrawPlayerCard.GetInstance().ChangeMyTeamObject(cheerInfo2.serial_idx, this.m_SelectData[num].pChe);
-						this.m_Cheer = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[num].pChe.serial_idx);
-						PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0] = this.m_SelectData[num].pChe;
-						PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[num].pChe.serial_idx, 3);
-						PlayerData.GetInstance().DB_Insert_HavePlayer(cheerInfo2.serial_idx, cheerInfo2.Index, 3, cheerInfo2.state, 1, cheerInfo2.bLockCard);
+						CheerInfo oldCheerInfo = PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0];
+						DrawPlayerCard.GetInstance().ChangeMyTeamObject(oldCheerInfo.serial_idx, this.m_SelectData[haveSelectIndex].pChe);
+						this.m_Cheer = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pChe.serial_idx);
+						PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0] = this.m_SelectData[haveSelectIndex].pChe;
+						PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pChe.serial_idx, 3);
+						PlayerData.GetInstance().DB_Insert_HavePlayer(oldCheerInfo.serial_idx, oldCheerInfo.Index, 3, oldCheerInfo.state, 1, oldCheerInfo.bLockCard);
 					}
 					TeamData.GetInstance().setHaveList(false);
 				}
@@ -385,10 +383,10 @@ public partial class TeamManagerment : MonoBehaviour
 		this.m_bPage = true;
 		// The popup value is matched against the 6 localised sort labels. Its position becomes the
 		// sort type. If no label matches, the previous type stays.
-		string[] stringArrayWithKey = this.m_BpText.GetStringArrayWithKey("TeamManagerment_text47_1", 6);
+		string[] sortLabels = this.m_BpText.GetStringArrayWithKey("TeamManagerment_text47_1", 6);
 		for (int i = 0; i < 6; i++)
 		{
-			if (stringArrayWithKey[i] == this.m_UIPopupList.value)
+			if (sortLabels[i] == this.m_UIPopupList.value)
 			{
 				this.m_nBeforeSortType = this.m_nSelectSortType;
 				// select_Pos is set to the same value, which sortStartingPos then reads.
@@ -478,17 +476,17 @@ public partial class TeamManagerment : MonoBehaviour
 		if (_type < 2)
 		{
 			TeamData.GetInstance().m_HaveList[_type].Sort(new Comparison<TeamData.stTeamHaveList>(this.sortStartingPos));
-			bool activeSelf = this.m_pTabPage[0].activeSelf;
-			bool activeSelf2 = this.m_pTabPage[1].activeSelf;
-			bool activeSelf3 = this.m_pTabPage[2].activeSelf;
+			bool tabPage0Active = this.m_pTabPage[0].activeSelf;
+			bool tabPage1Active = this.m_pTabPage[1].activeSelf;
+			bool tabPage2Active = this.m_pTabPage[2].activeSelf;
 			this.m_pTabPage[0].SetActive(true);
 			this.m_pTabPage[1].SetActive(true);
 			this.m_pTabPage[2].SetActive(true);
 			this.cardScrollReflash();
 			this.m_Draggable[_type].horizontalScrollBar.value = 0f;
-			this.m_pTabPage[0].SetActive(activeSelf);
-			this.m_pTabPage[1].SetActive(activeSelf2);
-			this.m_pTabPage[2].SetActive(activeSelf3);
+			this.m_pTabPage[0].SetActive(tabPage0Active);
+			this.m_pTabPage[1].SetActive(tabPage1Active);
+			this.m_pTabPage[2].SetActive(tabPage2Active);
 		}
 	}
 
@@ -706,8 +704,8 @@ public partial class TeamManagerment : MonoBehaviour
 	/// </summary>
 	private void pointCardLevelDrawInit()
 	{
-		Transform transform = null;
-		Transform transform2 = GameObject.Find("graph_batter").transform;
+		Transform pointTransform = null;
+		Transform graphParent = GameObject.Find("graph_batter").transform;
 		// The point and line arrays are allocated once, with room for 10 points per graph.
 		if (this.m_Point == null)
 		{
@@ -719,64 +717,64 @@ public partial class TeamManagerment : MonoBehaviour
 				this.m_LineObj[i] = new UISprite[10];
 			}
 		}
-		float num = 0f;
-		float[] array = new float[9];
-		float[] array2 = new float[10];
-		float[] array3 = new float[6];
-		this.Set_Pos(array, array2, array3);
+		float pointY = 0f;
+		float[] batterPosX = new float[9];
+		float[] pitcherPosX = new float[10];
+		float[] staffPosX = new float[6];
+		this.Set_Pos(batterPosX, pitcherPosX, staffPosX);
 		for (int j = 0; j < 9; j++)
 		{
-			num = -50f + 13f * Card_Utill.GetInstance().CheckSideGraph(0, j, PlayerData.GetInstance().GetMyLeagueTeam());
+			pointY = -50f + 13f * Card_Utill.GetInstance().CheckSideGraph(0, j, PlayerData.GetInstance().GetMyLeagueTeam());
 			this.m_Point[0][j] = UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
-			this.m_Point[0][j].transform.parent = transform2;
+			this.m_Point[0][j].transform.parent = graphParent;
 			this.m_Point[0][j].transform.localScale = Vector3.one;
-			this.m_Point[0][j].transform.localPosition = new Vector3(array[j], num, 0f);
+			this.m_Point[0][j].transform.localPosition = new Vector3(batterPosX[j], pointY, 0f);
 			this.pointColorSet(this.m_Point[0][j], PlayerData.GetInstance().GetMyLeagueTeam().m_tblBI[j].grade);
 			// n points need n - 1 connecting lines, so the last point gets no line.
 			if (j < 8)
 			{
 				this.m_LineObj[0][j] = UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation).GetComponent<UISprite>();
-				this.m_LineObj[0][j].transform.parent = transform2;
+				this.m_LineObj[0][j].transform.parent = graphParent;
 				this.m_LineObj[0][j].transform.localScale = Vector3.one;
 			}
 		}
 		CB_Util.GetInstance().View_PointLine(this.m_Point[0], this.m_LineObj[0], 9);
-		transform2 = GameObject.Find("graph_pitcher").transform;
+		graphParent = GameObject.Find("graph_pitcher").transform;
 		for (int k = 0; k < 10; k++)
 		{
-			num = -50f + 13f * Card_Utill.GetInstance().CheckSideGraph(1, k, PlayerData.GetInstance().GetMyLeagueTeam());
+			pointY = -50f + 13f * Card_Utill.GetInstance().CheckSideGraph(1, k, PlayerData.GetInstance().GetMyLeagueTeam());
 			this.m_Point[1][k] = UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
-			transform = this.m_Point[1][k].transform;
-			transform.parent = transform2;
-			transform.localScale = Vector3.one;
-			transform.localPosition = new Vector3(array2[k], num, 0f);
+			pointTransform = this.m_Point[1][k].transform;
+			pointTransform.parent = graphParent;
+			pointTransform.localScale = Vector3.one;
+			pointTransform.localPosition = new Vector3(pitcherPosX[k], pointY, 0f);
 			this.pointColorSet(this.m_Point[1][k], PlayerData.GetInstance().GetMyLeagueTeam().m_tblPI[k].grade);
 			if (k < 9)
 			{
 				this.m_LineObj[1][k] = UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation).GetComponent<UISprite>();
-				this.m_LineObj[1][k].transform.parent = transform2;
+				this.m_LineObj[1][k].transform.parent = graphParent;
 				this.m_LineObj[1][k].transform.localScale = Vector3.one;
 			}
 		}
 		CB_Util.GetInstance().View_PointLine(this.m_Point[1], this.m_LineObj[1], 10);
-		transform2 = GameObject.Find("graph_staff").transform;
+		graphParent = GameObject.Find("graph_staff").transform;
 		for (int l = 0; l < 6; l++)
 		{
-			num = -50f + 13f * Card_Utill.GetInstance().CheckSideGraph(2, l, PlayerData.GetInstance().GetMyLeagueTeam());
+			pointY = -50f + 13f * Card_Utill.GetInstance().CheckSideGraph(2, l, PlayerData.GetInstance().GetMyLeagueTeam());
 			// Empty staff slots (serial 0) get no point and no line, so gaps can occur in the
 			// staff graph.
 			if (PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[l].serial_idx != 0L)
 			{
 				this.m_Point[2][l] = UnityEngine.Object.Instantiate(this.m_pPointPrefabs, base.transform.position, base.transform.rotation);
-				transform = this.m_Point[2][l].transform;
-				transform.parent = transform2;
-				transform.localScale = Vector3.one;
-				transform.localPosition = new Vector3(array3[l], num, 0f);
+				pointTransform = this.m_Point[2][l].transform;
+				pointTransform.parent = graphParent;
+				pointTransform.localScale = Vector3.one;
+				pointTransform.localPosition = new Vector3(staffPosX[l], pointY, 0f);
 				this.pointColorSet(this.m_Point[2][l], PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[l].grade);
 				if (l < 5)
 				{
 					this.m_LineObj[2][l] = UnityEngine.Object.Instantiate(this.m_pLinePrefabs, base.transform.position, base.transform.rotation).GetComponent<UISprite>();
-					this.m_LineObj[2][l].transform.parent = transform2;
+					this.m_LineObj[2][l].transform.parent = graphParent;
 					this.m_LineObj[2][l].transform.localScale = Vector3.one;
 				}
 			}
