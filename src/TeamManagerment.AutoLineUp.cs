@@ -73,19 +73,19 @@ public partial class TeamManagerment : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Item fill callback of the owned pitcher list (fp.aeb does the drawing).
+	/// Item fill callback of the owned pitcher list (fp.FillItem does the drawing).
 	/// </summary>
 	void InitHavePitcher2(UIListItem item, int index)
 	{
 		if (m_fpHavePitcher == null || (!m_bStart && index == 0))
 		{
 			m_fpHavePitcher = new fp();
-			m_fpHavePitcher.aea = this;
+			m_fpHavePitcher.page = this;
 			m_fpHavePitcher.PitSlot = TeamData.GetInstance().m_HaveList[1].Count;
 			m_fpHavePitcher.nIndex = 0;
 			m_fpHavePitcher.bFeel = false;
 		}
-		m_fpHavePitcher.aeb(item, index);
+		m_fpHavePitcher.FillItem(item, index);
 	}
 
 	/// <summary>

@@ -181,10 +181,10 @@ public partial class TeamManagerment : MonoBehaviour
 				enchant = m_BpText.GetStringWithKey("legend_enchant1");
 			}
 			else
-			{	int num = (int)m_SelectData[0].pBat.enchant;
+			{	int enchantValue = (int)m_SelectData[0].pBat.enchant;
 				// Batter enchant values of 11 or more are folded back by 10 onto the same text
 				// table, so an enchant of 13 shows entry 3 and 10 shows entry 10.
-				enchant = m_BpText.GetStringIndexWithKey("PLAYER_ENCHANT_0", (num < 11) ? (num) : (num - 10));
+				enchant = m_BpText.GetStringIndexWithKey("PLAYER_ENCHANT_0", (enchantValue < 11) ? (enchantValue) : (enchantValue - 10));
 			}
 
 			m_BatStateAndGrade.text = string.Format( m_BpText.GetStringWithKey("TeamManagerment_text45"), 
@@ -334,8 +334,8 @@ public partial class TeamManagerment : MonoBehaviour
 				// The pitcher enchant value is shifted down by 14 before it indexes
 				// PLAYER_ENCHANT_0; values of 31 or more after the shift drop a further 10, so a
 				// shifted 35 reads entry 25.
-				int num = (int)m_SelectData[0].pPit.enchant - 14;//Pitcher Index : 14 ~
-				enchant = m_BpText.GetStringIndexWithKey("PLAYER_ENCHANT_0", (num < 31) ? (num) : (num - 10));
+				int enchantValue = (int)m_SelectData[0].pPit.enchant - 14;//Pitcher Index : 14 ~
+				enchant = m_BpText.GetStringIndexWithKey("PLAYER_ENCHANT_0", (enchantValue < 31) ? (enchantValue) : (enchantValue - 10));
 			}
 
 			m_PitStateAndGrade.text = string.Format( m_BpText.GetStringWithKey("TeamManagerment_text45"), 
