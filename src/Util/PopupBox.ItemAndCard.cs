@@ -18,10 +18,10 @@ namespace Util
 
 		private static void SetActive(GameObject popup, string strChild, bool bActive)
 		{
-			GameObject obj = ObjectTools.findChild(popup, strChild);
-			if (obj != null)
+			GameObject child = ObjectTools.findChild(popup, strChild);
+			if (child != null)
 			{
-				obj.SetActive(bActive);
+				child.SetActive(bActive);
 			}
 		}
 
@@ -30,12 +30,12 @@ namespace Util
 		{
 			for (int i = 0; ; i++)
 			{
-				GameObject obj = ObjectTools.findChild(popup, strPrefix + i);
-				if (obj == null)
+				GameObject child = ObjectTools.findChild(popup, strPrefix + i);
+				if (child == null)
 				{
 					break;
 				}
-				obj.SetActive(i == nShown);
+				child.SetActive(i == nShown);
 			}
 		}
 

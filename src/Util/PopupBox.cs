@@ -61,8 +61,8 @@ namespace Util
 		private GameObject CreatePopup(List<stPOPUPLIST> list, string strPath, string strPrefab, PopupCtrl.SelectIconDelegate pEvent)
 		{
 			int nKey = m_nNextKey;
-			GameObject obj = ObjectTools.CreatePrefabs_AssetBundle("Panel", strPath, strPrefab, nKey.ToString());
-			if (obj == null)
+			GameObject popupObject = ObjectTools.CreatePrefabs_AssetBundle("Panel", strPath, strPrefab, nKey.ToString());
+			if (popupObject == null)
 			{
 				return null;
 			}
@@ -70,26 +70,26 @@ namespace Util
 
 			stPOPUPLIST stPopup = new stPOPUPLIST();
 			stPopup.nKey = nKey;
-			stPopup.pObject = obj;
+			stPopup.pObject = popupObject;
 			stPopup.pEvent = pEvent;
 			list.Add(stPopup);
-			return obj;
+			return popupObject;
 		}
 
 		/// <summary>Creates the popup and returns its script T, or null when the prefab is missing.</summary>
 		private T CreatePopup<T>(string strPath, string strPrefab, PopupCtrl.SelectIconDelegate pEvent) where T : Component
 		{
-			GameObject obj = CreatePopup(m_PopupList, strPath, strPrefab, pEvent);
-			if (obj == null)
+			GameObject popupObject = CreatePopup(m_PopupList, strPath, strPrefab, pEvent);
+			if (popupObject == null)
 			{
 				return null;
 			}
-			return obj.GetComponent<T>();
+			return popupObject.GetComponent<T>();
 		}
 
-		private static int KeyOf(GameObject obj)
+		private static int KeyOf(GameObject popupObject)
 		{
-			return (obj == null) ? -1 : int.Parse(obj.name);
+			return (popupObject == null) ? -1 : int.Parse(popupObject.name);
 		}
 
 		private static PopupCtrl.SelectIconDelegate FindEvent(List<stPOPUPLIST> list, int nKey)
@@ -194,13 +194,13 @@ namespace Util
 
 		private static void SetSprite(GameObject popup, string strChild, string strSprite)
 		{
-			GameObject obj = ObjectTools.findChild(popup, strChild);
-			if (obj == null)
+			GameObject child = ObjectTools.findChild(popup, strChild);
+			if (child == null)
 			{
 				return;
 			}
-			obj.SetActive(!string.IsNullOrEmpty(strSprite));
-			UISprite sprite = obj.GetComponent<UISprite>();
+			child.SetActive(!string.IsNullOrEmpty(strSprite));
+			UISprite sprite = child.GetComponent<UISprite>();
 			if (sprite != null && !string.IsNullOrEmpty(strSprite))
 			{
 				sprite.spriteName = strSprite;
@@ -409,12 +409,12 @@ namespace Util
 		/// <summary>A short notice over the screen; it closes itself when its tween ends.</summary>
 		public void SetNoticeBox(string strDesc)
 		{
-			GameObject obj = CreatePopup(m_NoticePopupList, COMMON_POPUP, "NoticePopup", null);
-			if (obj == null)
+			GameObject popupObject = CreatePopup(m_NoticePopupList, COMMON_POPUP, "NoticePopup", null);
+			if (popupObject == null)
 			{
 				return;
 			}
-			NoticePopup popup = obj.GetComponent<NoticePopup>();
+			NoticePopup popup = popupObject.GetComponent<NoticePopup>();
 			if (popup != null)
 			{
 				popup.Init(strDesc);
@@ -864,11 +864,11 @@ namespace Util
 			{
 				return;
 			}
-			GameObject obj = Object.Instantiate(prefab);
+			GameObject rankingPage = Object.Instantiate(prefab);
 			GameObject panel = GameObject.Find("Panel");
 			if (panel != null)
 			{
-				obj.transform.SetParent(panel.transform, false);
+				rankingPage.transform.SetParent(panel.transform, false);
 			}
 		}
 
