@@ -205,21 +205,21 @@ public class SetdeckInfo : MonoBehaviour
         // Both models are created once and reused. Later calls only change their team image.
         if (m_BICharacter == null)
         {
-            GameObject obj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow"));
-            obj.transform.parent = m_Character[1].transform;
-            obj.transform.localPosition = new Vector3(20f, -110f, 0f);
+            GameObject batterModel = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Batterlow"));
+            batterModel.transform.parent = m_Character[1].transform;
+            batterModel.transform.localPosition = new Vector3(20f, -110f, 0f);
             // Each model's position and rotation are fixed so they face the centre; the batter is
             // on one side and the pitcher on the other.
-            obj.transform.localRotation = Quaternion.Euler(new Vector3(0f, 144f - 0.2f, 0f));
-            obj.transform.localScale = new Vector3(80f, 80f, 80f);
-            m_BICharacter = obj.GetComponent<MenuBatter>();
+            batterModel.transform.localRotation = Quaternion.Euler(new Vector3(0f, 144f - 0.2f, 0f));
+            batterModel.transform.localScale = new Vector3(80f, 80f, 80f);
+            m_BICharacter = batterModel.GetComponent<MenuBatter>();
 
-            GameObject obj2 = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow"));
-            obj2.transform.parent = m_Character[0].transform;
-            obj2.transform.localPosition = new Vector3(-20f, -110f, 0f);
-            obj2.transform.localRotation = Quaternion.Euler(new Vector3(0f, 200f, 0f));
-            obj2.transform.localScale = new Vector3(80f, 80f, 80f);
-            m_PICharacter = obj2.GetComponent<MenuPitcher>();
+            GameObject pitcherModel = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("m_popup/Menu_Pitcherlow"));
+            pitcherModel.transform.parent = m_Character[0].transform;
+            pitcherModel.transform.localPosition = new Vector3(-20f, -110f, 0f);
+            pitcherModel.transform.localRotation = Quaternion.Euler(new Vector3(0f, 200f, 0f));
+            pitcherModel.transform.localScale = new Vector3(80f, 80f, 80f);
+            m_PICharacter = pitcherModel.GetComponent<MenuPitcher>();
         }
 
         m_BICharacter.Change_TeamImageCreate(PlayerData.GetInstance().GetMyLeagueTeam().db_idx, false, true);

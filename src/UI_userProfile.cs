@@ -33,8 +33,7 @@ public class UI_userProfile : MonoBehaviour
     private void OnEnable()
     {
         string profile_url = Network_Web.Net_Data.GetInstance().m_nLoginData.profile_url;
-        var btj = CNetworkManager.GetInstance().m_BattleJoin;
-        string pictureUrl = btj.strPictureUrl;
+        string pictureUrl = CNetworkManager.GetInstance().m_BattleJoin.strPictureUrl;
         // Shows the empty texture until each download finishes.
         m_MyPicture.mainTexture = PicturePool.GetInstance().GetEmptyTexture();
         base.StartCoroutine(this.DownloadKakaoImage(profile_url, m_MyPicture));
@@ -73,9 +72,9 @@ public class UI_userProfile : MonoBehaviour
             return;
         }
         m_ShowOpponentLiveMark = true;
-        TweenPosition component = m_OpponentLiveMark.GetComponent<TweenPosition>();
-        component.to.x = 2f;
-        TweenPosition.Begin(m_OpponentLiveMark, 1f, component.to);
+        TweenPosition markTween = m_OpponentLiveMark.GetComponent<TweenPosition>();
+        markTween.to.x = 2f;
+        TweenPosition.Begin(m_OpponentLiveMark, 1f, markTween.to);
         m_IdxOpponentWifi = 0;
         Invoke("OpponentWifiAnimation", 1f);
     }
@@ -87,9 +86,9 @@ public class UI_userProfile : MonoBehaviour
             return;
         }
         m_ShowOpponentLiveMark = false;
-        TweenPosition component = m_OpponentLiveMark.GetComponent<TweenPosition>();
-        component.to.x = 84f;
-        TweenPosition.Begin(m_OpponentLiveMark, 1f, component.to);
+        TweenPosition markTween = m_OpponentLiveMark.GetComponent<TweenPosition>();
+        markTween.to.x = 84f;
+        TweenPosition.Begin(m_OpponentLiveMark, 1f, markTween.to);
     }
 
     /// <summary>
@@ -99,16 +98,16 @@ public class UI_userProfile : MonoBehaviour
     private void OpponentWifiAnimation()
     {
         HideAllWifi();
-        float num = 0f;
-        int num2 = m_OpponentLiveWifi.Length;
-        for (int i = 0; i < num2; i++)
+        float delay = 0f;
+        int wifiCount = m_OpponentLiveWifi.Length;
+        for (int i = 0; i < wifiCount; i++)
         {
-            Invoke("ShowEachWifi", num);
-            num += 0.2f;
+            Invoke("ShowEachWifi", delay);
+            delay += 0.2f;
         }
         if (m_ShowOpponentLiveMark)
         {
-            Invoke("OpponentWifiAnimation", num + 4f);
+            Invoke("OpponentWifiAnimation", delay + 4f);
         }
     }
 
@@ -123,8 +122,8 @@ public class UI_userProfile : MonoBehaviour
 
     private void HideAllWifi()
     {
-        int num = m_OpponentLiveWifi.Length;
-        for (int i = 0; i < num; i++)
+        int wifiCount = m_OpponentLiveWifi.Length;
+        for (int i = 0; i < wifiCount; i++)
         {
             m_OpponentLiveWifi[i].SetActive(false);
         }
