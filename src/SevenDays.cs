@@ -134,7 +134,7 @@ public class SevenDays : MonoBehaviour {
 				//포기하기 안했으면 이벤트를 포기 한느 것인지 확인
 				if(!newSeven && PlayerPrefs.HasKey(savePreferName[GET_REWARD]) && 
 					PlayerPrefs.GetInt(savePreferName[GET_REWARD]) == GIVEUP) {	// 포기했음, 무시해야됨
-					serverSevenDayFlag = 1;
+					serverSevenDayFlag = GIVEUP;
 				}
 				// 마지막 접속한 날과 현재 날이 같으니 이벤트 flag 상태에 따라 처리한다.
 				ReqEventFlag();
@@ -166,16 +166,16 @@ public class SevenDays : MonoBehaviour {
 		switch(serverSevenDayFlag) {
 		case 0:		//처음 이벤트에 진입함
 			break;
-		case 1:		//포기햇다.
+		case GIVEUP:		//포기햇다.
 			CallBackPlayerOpen(null);
 			SetGiveUp();
 			break;
-		case 2:		//얻을수있고 얻어서 카드를 보여줘야한다.
+		case GET_REWARD:		//얻을수있고 얻어서 카드를 보여줘야한다.
 			CallBackPlayerOpen(null);
 			SetScoutPageResult();
 			SetScoutPage();
 			break;
-		case 3:		//그냥 카드만 보여줌
+		case SHOW_REWARD:		//그냥 카드만 보여줌
 			CallBackPlayerOpen(null);
 			break;
 		}
@@ -289,15 +289,15 @@ public class SevenDays : MonoBehaviour {
 		ChangeHoldPlayerButtonText(number, beOpen, today);
 	}
 	
-	void ChangeHoldPlayerButtonText(int number, bool flag, bool today) {
+	void ChangeHoldPlayerButtonText(int number, bool beOpen, bool today) {
 		UILabel buttonLabel;
 		buttonLabel = ObjectTools.findChild<UILabel>(mGetHoldPlayerBtn[number], "Label", true);
 		
 		if(today) {
-			buttonLabel.text	 	= (!flag)? notOpenText : openTextToday;
+			buttonLabel.text	 	= (!beOpen)? notOpenText : openTextToday;
 		}
 		else {
-			buttonLabel.text	 	= (!flag)? notOpenText : openText; 
+			buttonLabel.text	 	= (!beOpen)? notOpenText : openText; 
 		}
 		buttonLabel.gameObject.SetActive(true);
 	}
@@ -319,19 +319,19 @@ public class SevenDays : MonoBehaviour {
 		selectNumber = selectCardNum + 1;	//서버에서는 1부터 7까지
 	}
 	
-	void EnableCard(int number, bool flag) {
+	void EnableCard(int number, bool enable) {
 
 		PlayerCard_Piece playerCardCtrl;
 		playerCardCtrl = m_playerCard[number].GetComponent<PlayerCard_Piece>();
-		playerCardCtrl.m_CardsetAni.gameObject.SetActive(flag);
-		playerCardCtrl.SetEffectVisible(flag);
-		playerCardCtrl.Set_MI_HaveMask(!flag, false);
+		playerCardCtrl.m_CardsetAni.gameObject.SetActive(enable);
+		playerCardCtrl.SetEffectVisible(enable);
+		playerCardCtrl.Set_MI_HaveMask(!enable, false);
 		
 		GameObject infoBtn  = ObjectTools.findChild(playerCardCtrl.gameObject , number + "_ReAccept_Btn(Clone)", true);
 		
 		if(infoBtn != null)
 		{
-			infoBtn.SetActive(!flag);
+			infoBtn.SetActive(!enable);
 			m_Cover[0].localPosition = m_eCard[number].transform.localPosition + m_eCard[number].transform.parent.localPosition;
 			m_Cover[1].localPosition = m_eCard[number].transform.localPosition + m_eCard[number].transform.parent.localPosition;
 			m_Cover[2].localPosition = m_eCard[number].transform.localPosition + m_eCard[number].transform.parent.localPosition;
@@ -370,7 +370,7 @@ public class SevenDays : MonoBehaviour {
 	
 	//카드선택 버튼
 	//히든_버튼_뒤지우기
-	public void CallBackPlayerOpen(GameObject obj) 
+	public void CallBackPlayerOpen(GameObject btn) 
 	{
 		if( serverSevenDayFlag > 0) 
 		{
@@ -382,7 +382,7 @@ public class SevenDays : MonoBehaviour {
 		reqAcceptReward(SHOW_REWARD); // 3: 보기
 		}
 		
-		if(obj != null) {
+		if(btn != null) {
 			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_21);
 		}
 	}
@@ -446,8 +446,8 @@ public class SevenDays : MonoBehaviour {
 		else {
 			if(!m_bSevenDaysScout) {
 				m_bSevenDaysScout = true;
-				string str = BpTextResourceManager.GetInstance().GetStringWithKey("sevenPopup_text" + (7 + cardMode * 9));
-				m_SevenScoutText.text = string.Format(str, m_playerName.text, 7 - m_nDay);
+				string scoutFormat = BpTextResourceManager.GetInstance().GetStringWithKey("sevenPopup_text" + (7 + cardMode * 9));
+				m_SevenScoutText.text = string.Format(scoutFormat, m_playerName.text, 7 - m_nDay);
 				m_popupScout.SetActive(true);
 				Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_22);
 			}
@@ -611,9 +611,9 @@ public class SevenDays : MonoBehaviour {
 		}
 	}
 	
-	public void disableBuyBtnImage(bool flag) {
+	public void disableBuyBtnImage(bool gray) {
 		GameObject posGO = ObjectTools.findChild(m_BoxType[1], "buyBtn");
-		posGO.GetComponent<UISprite>().GrayScale(flag);
-		posGO.transform.FindChild("Sprite").GetComponent<UISprite>().GrayScale(flag);
+		posGO.GetComponent<UISprite>().GrayScale(gray);
+		posGO.transform.FindChild("Sprite").GetComponent<UISprite>().GrayScale(gray);
 	}
 }
