@@ -68,16 +68,16 @@ public partial class TeamManagerment : MonoBehaviour
 		}
 		// All three tab pages are switched on during the refresh so that inactive pages are
 		// rebuilt too. Each page then returns to its earlier active state.
-		bool activeSelf = this.m_pTabPage[0].activeSelf;
-		bool activeSelf2 = this.m_pTabPage[1].activeSelf;
-		bool activeSelf3 = this.m_pTabPage[2].activeSelf;
+		bool tabPage0Active = this.m_pTabPage[0].activeSelf;
+		bool tabPage1Active = this.m_pTabPage[1].activeSelf;
+		bool tabPage2Active = this.m_pTabPage[2].activeSelf;
 		this.m_pTabPage[0].SetActive(true);
 		this.m_pTabPage[1].SetActive(true);
 		this.m_pTabPage[2].SetActive(true);
 		this.cardScrollReflash();
-		this.m_pTabPage[0].SetActive(activeSelf);
-		this.m_pTabPage[1].SetActive(activeSelf2);
-		this.m_pTabPage[2].SetActive(activeSelf3);
+		this.m_pTabPage[0].SetActive(tabPage0Active);
+		this.m_pTabPage[1].SetActive(tabPage1Active);
+		this.m_pTabPage[2].SetActive(tabPage2Active);
 		// Both selections are cleared after a swap, so the next action has to start from a fresh
 		// pick.
 		this.m_SelectData[0].Clear();
