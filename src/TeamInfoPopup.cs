@@ -1005,7 +1005,7 @@ public class TeamInfoPopup : MonoBehaviour {
 
 		///////////////////////////////////////////
 		// 아이콘 갱신하기
-		string temp;
+		string iconName;
 		char type;
 
 		// The grade values index 13-entry tables directly, so a grade outside 0 to 12 throws here.
@@ -1013,11 +1013,11 @@ public class TeamInfoPopup : MonoBehaviour {
 		m_LeagueIcon[1].mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/{0}", m_hr_pvp_Name[Network_Web.Net_Data.GetInstance().stGetUseGameModeInfo.hr_pvp_grade]));
 		m_LeagueIcon[2].mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_image/{0}", m_battleName[Network_Web.Net_Data.GetInstance().stGetUseGameModeInfo.battle_grade]));
 
-		temp = m_hr_single_Name[Network_Web.Net_Data.GetInstance().stGetUseGameModeInfo.hr_single_grade];
+		iconName = m_hr_single_Name[Network_Web.Net_Data.GetInstance().stGetUseGameModeInfo.hr_single_grade];
 		// The last character of the icon name picks the tier. The step number cycles 1 to 3 within
 		// a tier. For example, grade 5 gives 1 + 4 % 3 = 2. Grade 0 gives 1 + (-1 % 3) = 0,
 		// because C# keeps the sign of the dividend.
-		type = temp[temp.Length - 1];
+		type = iconName[iconName.Length - 1];
 
 		switch (type)
 		{
@@ -1037,8 +1037,8 @@ public class TeamInfoPopup : MonoBehaviour {
 
 		// Only the single homerun icon varies the number prefix by tier. This one and the battle
 		// icon always use ui_b_.
-		temp = m_hr_pvp_Name[Network_Web.Net_Data.GetInstance().stGetUseGameModeInfo.hr_pvp_grade];
-		type = temp[temp.Length - 1];
+		iconName = m_hr_pvp_Name[Network_Web.Net_Data.GetInstance().stGetUseGameModeInfo.hr_pvp_grade];
+		type = iconName[iconName.Length - 1];
 
 		switch (type)
 		{
@@ -1056,8 +1056,8 @@ public class TeamInfoPopup : MonoBehaviour {
 				break;
 		}
 
-		temp = m_battleName[Network_Web.Net_Data.GetInstance().stGetUseGameModeInfo.battle_grade];
-		type = temp[temp.Length - 1];
+		iconName = m_battleName[Network_Web.Net_Data.GetInstance().stGetUseGameModeInfo.battle_grade];
+		type = iconName[iconName.Length - 1];
 
 		switch (type)
 		{

@@ -238,9 +238,9 @@ public class User_GradeNoticePopup : MonoBehaviour {
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF_2_20);
 		
 		// Deletes this popup and the next-numbered one. The name must parse as an integer.
-		int num = int.Parse(name);
+		int popupKey = int.Parse(name);
 		
-		PopupBox.GetInstance().DeletePopup(num);
-		PopupBox.GetInstance().DeletePopup(num + 1);
+		PopupBox.GetInstance().DeletePopup(popupKey);
+		PopupBox.GetInstance().DeletePopup(popupKey + 1);
 	}
 }
