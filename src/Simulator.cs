@@ -71,7 +71,7 @@ public class Simulator{
 				BaseCheck(result);
 				// Only results 0 to 23 count as an at-bat and send the order to the next batter,
 				// wrapping after the ninth: rotation 8 becomes 0.
-				if(result>=0 && result <=23){		// AB
+				if(result>=0 && result <=(int)SIMUL_RESULT.OUT_SAC_FLY){		// AB
 					GameManager.MatchManager.GetInstance().BaseBall_recording(PLAYER_TYPE.BATTER, pOrder.BatterCurrentIdx, RECORDING.BATTER_AB, nTeamType, 0);
 					pOrder.BatterStartingRotation = (pOrder.BatterStartingRotation+1)%9;
 					pOrder.BatterCurrentIdx = pOrder.BatterStartingSlot[pOrder.BatterStartingRotation];
@@ -99,8 +99,8 @@ public class Simulator{
 				for(int i=0; i<4; i++)
 					_pSimul.CRUNNER(i).Runner_delete();
 				if(pInfo.bhalf){
-					int n1=Util.Utility.G_GetInt(pInfo.inning);
-					Util.Utility.G_SetInt(pInfo.inning, n1+1);
+					int inning=Util.Utility.G_GetInt(pInfo.inning);
+					Util.Utility.G_SetInt(pInfo.inning, inning+1);
 				}
 				pInfo.bhalf = !pInfo.bhalf;
 				_pSimul.setOutConut(0);
@@ -122,7 +122,7 @@ public class Simulator{
 		int nTeamType = GameManager.MatchManager.GetInstance().Match_Get_AttTeamType();
 		Data_Base.OrderInfo pOrder = GameManager.MatchManager.GetInstance().Match_Get_AttOrder();
 		Data_Base.OrderInfo pDefOrder = GameManager.MatchManager.GetInstance().Match_Get_DefOrder();
-		int n1 = Util.Utility.G_GetInt(pInfo.inning);
+		int inning = Util.Utility.G_GetInt(pInfo.inning);
 		result_score = 0;
 		// Goes from base 3 down to 0 so lead runners leave their slots before trailing runners
 		// move into them.
@@ -147,12 +147,12 @@ public class Simulator{
 							GameManager.MatchManager.GetInstance().BaseBall_recording(PLAYER_TYPE.BATTER, pOrder.BatterCurrentIdx, RECORDING.BATTER_RBI, nTeamType, 0);
 						}
 						if(GameManager.MatchManager.GetInstance().Match_isMyAttack())
-							Add_GameScore(n1, 0, _pSimul.CRUNNER(i).m_idx_pitcher);
+							Add_GameScore(inning, 0, _pSimul.CRUNNER(i).m_idx_pitcher);
 						else
-							Add_GameScore(n1, 1, _pSimul.CRUNNER(i).m_idx_pitcher);
+							Add_GameScore(inning, 1, _pSimul.CRUNNER(i).m_idx_pitcher);
 						_pSimul.CRUNNER(i).Runner_delete();
 						// Stops at the run that ends the match, unless the result is 21.
-						if(result!=21 && GameManager.MatchManager.GetInstance().Match_Check_MatchEnd())
+						if(result!=(int)SIMUL_RESULT.HIT_HR && GameManager.MatchManager.GetInstance().Match_Check_MatchEnd())
 							break;
 					}
 					else if(_pSimul.CRUNNER(i).m_idx>=0 && _pSimul.CRUNNER(i).m_base!=i){
@@ -170,8 +170,8 @@ public class Simulator{
 	private void Add_GameScore(int inning, int attTeamType, int idx_pitcher){
 		// The scoreboard stores 15 innings per team, so away inning 3 is index 3 and home inning 3
 		// is 18.
-		int n1 = Util.Utility.G_GetInt(pInfo.g_score[attTeamType*15+inning])+1;
-		Util.Utility.G_SetInt(pInfo.g_score[attTeamType*15+inning], n1);
+		int inningScore = Util.Utility.G_GetInt(pInfo.g_score[attTeamType*15+inning])+1;
+		Util.Utility.G_SetInt(pInfo.g_score[attTeamType*15+inning], inningScore);
 		GameManager.MatchManager.GetInstance().Match_check_winPitcher(attTeamType);
 		GameManager.MatchManager.GetInstance().Match_check_losePitcher( (attTeamType==0)?1:0, idx_pitcher);
 	}
