@@ -179,21 +179,21 @@ public class UIDraggablePanel2 : UIScrollView
     /// Templates are created once, inactive. With count 10 and cellHeight 100, the last template
     /// sits at y = -900. With count 0 both templates sit at zero.
     /// </summary>
-    public void SetTemplate(int count, float _vector3 = 1)
+    public void SetTemplate(int count, float _scale = 1)
     {
         if(this.mFirstTemplate == null)
         {
-            GameObject obj = NGUITools.AddChild(Grid.gameObject, this.TemplatePrefab);
-            obj.SetActive(false);
-            this.mFirstTemplate = obj.transform;
-            this.mFirstTemplate.localScale = new Vector3(_vector3,_vector3,_vector3);
+            GameObject template = NGUITools.AddChild(Grid.gameObject, this.TemplatePrefab);
+            template.SetActive(false);
+            this.mFirstTemplate = template.transform;
+            this.mFirstTemplate.localScale = new Vector3(_scale,_scale,_scale);
         }
         if(this.mLastTemplate == null)
         {
-            GameObject obj = NGUITools.AddChild(Grid.gameObject, this.TemplatePrefab);
-            obj.SetActive(false);
-            this.mLastTemplate = obj.transform;
-            this.mLastTemplate.localScale = new Vector3(_vector3, _vector3, _vector3);
+            GameObject template = NGUITools.AddChild(Grid.gameObject, this.TemplatePrefab);
+            template.SetActive(false);
+            this.mLastTemplate = template.transform;
+            this.mLastTemplate.localScale = new Vector3(_scale, _scale, _scale);
         }        
 
         this.mFirstTemplate.localPosition = Vector3.zero;
@@ -521,11 +521,11 @@ public class UIDraggablePanel2 : UIScrollView
 
     public void RemoveAll()
     {        
-        UIListItem temp = null;
+        UIListItem listItem = null;
         for (int i = 0; i < mList.Count; i++)
         {
-            temp = mList[i];
-            DestroyImmediate(temp.Target);
+            listItem = mList[i];
+            DestroyImmediate(listItem.Target);
         }
         mList.Clear();
     }
