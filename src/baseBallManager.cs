@@ -1186,20 +1186,20 @@ public class baseBallManager : MonoBehaviour
         combine_Texture();
     }
 
-    void OnApplicationPause(bool flag)
+    void OnApplicationPause(bool pause)
     {
-        Indicator.GetInstance().setOnApplicationPause(flag);
+        Indicator.GetInstance().setOnApplicationPause(pause);
         Indicator.GetInstance().setMainVisible(false);
 
         // 일시정지 돌릴 필요 없을 때
-        if (Utility.GetInstance().PauseTimeCheck(flag) == true)
+        if (Utility.GetInstance().PauseTimeCheck(pause) == true)
             return;
 
         // 게임 타임 스케일이 0이 아님 && 게임 로딩 중이 아닐 때
         if (Time.timeScale != 0 && MatchManager.GetInstance().GetState() != EnumList.MATCH_STATE.LOADING)
         {
             // 게임 일시정지 플래그가 true
-            if (flag == true)
+            if (pause == true)
             {
                 // 튜토리얼 아닐 때
                 if (MenuDirector.GetInstance().m_bTutorial == false)

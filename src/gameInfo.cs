@@ -39,13 +39,13 @@ public class gameInfo : MonoBehaviour {
 	/// With _inningOnce, toggling the object off and on restarts the Animator's intro. Hiding in
 	/// that mode only records the flag.
 	/// </summary>
-	public void setVisible(bool flag, bool _inningOnce = false) {
-		m_visible = flag;
+	public void setVisible(bool visible, bool _inningOnce = false) {
+		m_visible = visible;
 		if( _inningOnce ) {
-			if( flag ) {
+			if( visible ) {
 				gameObject.GetComponent< Animator >().enabled = true;
 				gameObject.SetActive(false);
-				gameObject.SetActive(flag);
+				gameObject.SetActive(visible);
 			}
 		}
 		else {

@@ -8,12 +8,12 @@ public class gameInfo2 : MonoBehaviour {
 	public UISprite weather;
 	public UISprite windir;
 
-	public void setVisible(bool flag) {
-		gameObject.SetActive(flag);
+	public void setVisible(bool visible) {
+		gameObject.SetActive(visible);
 
 		// Values are read when the panel becomes visible, so later wind changes need another
 		// setVisible(true).
-		if( flag ) {
+		if( visible ) {
 			if( GameManager.MatchManager.GetInstance().matchInfo.m_Weather > 0 )
 				weather.spriteName = string.Format("in_game_weather_{0}", GameManager.MatchManager.GetInstance().matchInfo.m_Weather-1);
 			winspd.text = string.Format("{0}m",GameManager.MatchManager.GetInstance().matchInfo.m_WindPower);
