@@ -63,8 +63,8 @@ public class SingleResult : MonoBehaviour {
 	{
 		if(pInstance == null)
 		{
-			GameObject tmp = ObjectTools.CreatePrefabs_AssetBundle ("Panel", "g_game/", "ui_single_anotherResult");
-			pInstance = tmp.GetComponent <SingleResult>();
+			GameObject resultObject = ObjectTools.CreatePrefabs_AssetBundle ("Panel", "g_game/", "ui_single_anotherResult");
+			pInstance = resultObject.GetComponent <SingleResult>();
 		}
 		
 		return pInstance;

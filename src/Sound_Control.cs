@@ -229,10 +229,10 @@ public class Sound_Control : MonoBehaviour {
 			{
 				// When none is in the scene, a copy is made from a Resources prefab and kept
 				// across scene loads.
-				GameObject obj = Instantiate(Resources.Load(string.Format("Sound/Sound_Control", "")) as GameObject);
-				_instance = obj.GetComponent<Sound_Control>();
+				GameObject soundObject = Instantiate(Resources.Load(string.Format("Sound/Sound_Control", "")) as GameObject);
+				_instance = soundObject.GetComponent<Sound_Control>();
 				_instance.name = "Sound_Control";
-				DontDestroyOnLoad(obj);
+				DontDestroyOnLoad(soundObject);
 			}
 			// Runs only when the instance is first found, so a later call does not reset the
 			// cache.

@@ -22,8 +22,8 @@ namespace SeldeTraAccount
         {
             if(pInstance == null)
             {
-                GameObject obj = new GameObject("SeldeTraAccountListener");
-                pInstance = obj.AddComponent<SeldeTraAccountListener>();
+                GameObject listenerObject = new GameObject("SeldeTraAccountListener");
+                pInstance = listenerObject.AddComponent<SeldeTraAccountListener>();
             }
 
             return pInstance;
