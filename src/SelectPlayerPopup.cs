@@ -1135,14 +1135,14 @@ public class SelectPlayerPopup : MonoBehaviour
 			Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF02);
 		m_bPage = true;
 		
-		string[] str = m_BpText.GetStringArrayWithKey("TeamManagerment_text47_1", 6);
+		string[] sortLabels = m_BpText.GetStringArrayWithKey("TeamManagerment_text47_1", 6);
 
 		// The chosen label is matched to its index. The previous index is kept so setSortFunc can
 		// tell when the same type is chosen twice. If no label matches, both values stay
 		// unchanged.
 		for(int i=0; i<6; ++i)
 		{
-			if(str[i] == m_UIPopupList.value)
+			if(sortLabels[i] == m_UIPopupList.value)
 			{
 				m_nBeforeSortType		= m_nSelectSortType;
 				select_Pos = m_nSelectSortType = i;

@@ -197,12 +197,12 @@ public class SetdeckSearch : MonoBehaviour
 		
 		void InitScrollCB(UIListItem item, int index)
 		{
-			GameObject obj = item.Target;
+			GameObject row = item.Target;
 			
-			obj.transform.name = index.ToString();
-			obj.transform.localScale = Vector3.one;
+			row.transform.name = index.ToString();
+			row.transform.localScale = Vector3.one;
 			
-			list = ObjectTools.findChild(obj, "0.List");
+			list = ObjectTools.findChild(row, "0.List");
 			
 			list.GetComponent<UIButtonMessage>().target = gameObject;
 			
