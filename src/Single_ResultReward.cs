@@ -214,11 +214,11 @@ public class Single_ResultReward : MonoBehaviour {
 	
 		
 		
-		System.Text.StringBuilder tmp = new System.Text.StringBuilder();
+		System.Text.StringBuilder playerNames = new System.Text.StringBuilder();
 		
-		if(tmp.Length > 0)
+		if(playerNames.Length > 0)
 		{
-			tmp.Remove(0, tmp.Length);
+			playerNames.Remove(0, playerNames.Length);
 		}
 		// Save earners from team 0 and then team 1, each as "name(team short name)" followed by a
 		// comma.
@@ -226,79 +226,79 @@ public class Single_ResultReward : MonoBehaviour {
 		{
 			if(_teaminfo[0].m_tblPI[i].Get_Record(EnumList.PIT_RECORD.SV, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblPI[i].getPlayerName(), _teaminfo[0].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
-				tmp.Append(",");
+				playerNames.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblPI[i].getPlayerName(), _teaminfo[0].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
+				playerNames.Append(",");
 			}
 		}
 		for(int j =0;j<_teaminfo[1].PitcherCount;j++)
 		{
 			if(_teaminfo[1].m_tblPI[j].Get_Record(EnumList.PIT_RECORD.SV, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblPI[j].getPlayerName(), _teaminfo[1].m_tblPI[j].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
-				tmp.Append(",");
+				playerNames.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblPI[j].getPlayerName(), _teaminfo[1].m_tblPI[j].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
+				playerNames.Append(",");
 			}
 		}
 		// Drops the trailing comma; an empty list stays empty.
-		if(tmp.Length > 1)
+		if(playerNames.Length > 1)
 		{
-			tmp.Replace(",", string.Empty, tmp.Length-1, 1);
+			playerNames.Replace(",", string.Empty, playerNames.Length-1, 1);
 		}
-		m_save_player.text = tmp.ToString();
+		m_save_player.text = playerNames.ToString();
 		
 		
-		if(tmp.Length>0)
+		if(playerNames.Length>0)
 		{
-			tmp.Remove(0,tmp.Length);
+			playerNames.Remove(0,playerNames.Length);
 		}
 		for(int i =0;i<_teaminfo[0].PitcherCount;i++)
 		{
 			if(_teaminfo[0].m_tblPI[i].Get_Record(EnumList.PIT_RECORD.HLD, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblPI[i].getPlayerName(), _teaminfo[0].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
-				tmp.Append(",");
+				playerNames.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblPI[i].getPlayerName(), _teaminfo[0].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
+				playerNames.Append(",");
 			}
 		}
 		for(int i =0;i<_teaminfo[1].PitcherCount;i++)
 		{
 			if(_teaminfo[1].m_tblPI[i].Get_Record(EnumList.PIT_RECORD.HLD, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblPI[i].getPlayerName(), _teaminfo[1].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
-				tmp.Append(",");
+				playerNames.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblPI[i].getPlayerName(), _teaminfo[1].m_tblPI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
+				playerNames.Append(",");
 			}
 		}
-		if(tmp.Length > 1)
+		if(playerNames.Length > 1)
 		{
-			tmp.Replace(",", string.Empty, tmp.Length-1, 1);
+			playerNames.Replace(",", string.Empty, playerNames.Length-1, 1);
 		}
-		m_hold_player.text = tmp.ToString();
+		m_hold_player.text = playerNames.ToString();
 		
 		
-		if(tmp.Length>0)
+		if(playerNames.Length>0)
 		{
-			tmp.Remove(0,tmp.Length);
+			playerNames.Remove(0,playerNames.Length);
 		}
 		for(int i=0;i<_teaminfo[0].BatterCount;i++)
 		{
 			if(_teaminfo[0].m_tblBI[i].Get_Record(EnumList.BAT_RECORD.HR, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblBI[i].getPlayerName(), _teaminfo[0].m_tblBI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
-				tmp.Append(",");
+				playerNames.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[0].m_tblBI[i].getPlayerName(), _teaminfo[0].m_tblBI[i].grade), BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[0].client_idx)));
+				playerNames.Append(",");
 			}
 		}
 		for(int i =0;i<_teaminfo[1].BatterCount;i++)
 		{
 			if(_teaminfo[1].m_tblBI[i].Get_Record(EnumList.BAT_RECORD.HR, 1) > 0)
 			{
-				tmp.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblBI[i].getPlayerName(), _teaminfo[1].m_tblBI[i].grade),BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
-				tmp.Append(",");
+				playerNames.Append(string.Format("{0}({1})", Util.Card_Utill.GetInstance().GetConverTextColor(_teaminfo[1].m_tblBI[i].getPlayerName(), _teaminfo[1].m_tblBI[i].grade),BpTextResourceManager.GetInstance ().GetStringIndexWithKey("TEAM_SHORT_SAMSUNG", _teaminfo[1].client_idx)));
+				playerNames.Append(",");
 			}
 		}
-		if(tmp.Length > 1)
+		if(playerNames.Length > 1)
 		{
-			tmp.Replace(",", string.Empty, tmp.Length-1, 1);
+			playerNames.Replace(",", string.Empty, playerNames.Length-1, 1);
 		}
 		
-		m_homerun_player.text = tmp.ToString();
+		m_homerun_player.text = playerNames.ToString();
 	}
 
 

@@ -639,9 +639,9 @@ public class Single_RewardOk : MonoBehaviour
 
                 m_VIP_Text[1].gameObject.SetActive(true);
 
-                string temp1 = m_BpText.GetStringWithKey( "vipPopup_text7", new object[]{nExp});
-                string temp2 = m_BpText.GetStringWithKey( "vipPopup_text6", new object[]{nGold});
-                m_VIP_Text[0].text = string.Format( "{0}[FFFF00]+[-]{1}", temp1, temp2 );
+                string expBuffText = m_BpText.GetStringWithKey( "vipPopup_text7", new object[]{nExp});
+                string goldBuffText = m_BpText.GetStringWithKey( "vipPopup_text6", new object[]{nGold});
+                m_VIP_Text[0].text = string.Format( "{0}[FFFF00]+[-]{1}", expBuffText, goldBuffText );
 
                 m_VIP_Text[1].text = m_BpText.GetStringWithKey("vipPopup_text10");
                 m_VIP_Text[0].transform.localPosition = new Vector3(269.0f, 0, 0);
