@@ -45,10 +45,10 @@ public class TeamChangePopup : MonoBehaviour
 			{
 				if (m_nTeam == -1)
 					m_nTeam = nLen;
-				TeamChangePopupData tmp = new TeamChangePopupData();
-				tmp.ObjectIdx = nLen;
+				TeamChangePopupData teamData = new TeamChangePopupData();
+				teamData.ObjectIdx = nLen;
 				
-				uiReuseGrid.AddItem(tmp, false);
+				uiReuseGrid.AddItem(teamData, false);
 				++nCnt;
 			}
 		}

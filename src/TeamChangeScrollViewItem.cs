@@ -66,14 +66,14 @@ public class TeamChangePopupLogo : UIReuseScrollViewItem
 	/// </summary>
 	public override void UpdateData(IReuseItemData itemData)
 	{
-		TeamChangePopupData tmp = itemData as TeamChangePopupData;
-		if(tmp == null)
+		TeamChangePopupData teamData = itemData as TeamChangePopupData;
+		if(teamData == null)
 			return;
 		if(Logo != null)
 		{				
-			Logo.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(Data_Base.SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(tmp.ObjectIdx, true));
+			Logo.mainTexture = AssetBundleManager.GetInstance().LoadAsset_Texture(Data_Base.SingleTeamData.GetInstance().m_stTeamInfo.UiTeamLogo(teamData.ObjectIdx, true));
 
-			Idx = tmp.ObjectIdx;
+			Idx = teamData.ObjectIdx;
 			// A recycled cell is highlighted only while it holds the team picked in this popup, and
 			// then the pick's highlight is this cell's, so the next pick clears it here.
 			TeamChangePopupCallBack pCallBack = TeamChangePopupCallBack.GetInstance();

@@ -45,7 +45,7 @@ public class TodayScoutPopup : MonoBehaviour
         // Cleared so that only a reply arriving after this popup opened makes Update close it.
         Net_Data.GetInstance().bNetCheck = false;
 
-        BpTextResourceManager text = BpTextResourceManager.GetInstance();
+        BpTextResourceManager textResource = BpTextResourceManager.GetInstance();
 
         // nType 0 is a batter, 1 a pitcher; any other value is treated as staff.
         if (nType == 0)
@@ -59,8 +59,8 @@ public class TodayScoutPopup : MonoBehaviour
             m_Card_Info[0].text = string.Format("{0:D2} {1}", (Batter.year % 100), Batter.player.name);
             // Position, hand and weather values are stored 1-based, so each is shifted down by one
             // to index the string and sprite tables.
-            m_Card_Info[1].text = text.GetStringIndexWithKey("PLAYER_POSITION_0", Batter.position1 - 1);
-            m_Card_Info[2].text = text.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Batter.hand1 - 1);
+            m_Card_Info[1].text = textResource.GetStringIndexWithKey("PLAYER_POSITION_0", Batter.position1 - 1);
+            m_Card_Info[2].text = textResource.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Batter.hand1 - 1);
 
             m_Card_Wear.spriteName = string.Format("in_game_weather_{0}", Batter.weather - 1);
 
@@ -70,16 +70,16 @@ public class TodayScoutPopup : MonoBehaviour
 
             // Both hands come from the same indexed table and are joined with no separator.
             string strHand = string.Format("{0}{1}", 
-                text.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Batter.hand1 - 1),
-                text.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Batter.hand2 - 1));
+                textResource.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Batter.hand1 - 1),
+                textResource.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Batter.hand2 - 1));
 
-            m_Card_Desc.text = string.Format(text.GetStringWithKey("DAILY_SCOUT_DESC_BATTER_1"),
+            m_Card_Desc.text = string.Format(textResource.GetStringWithKey("DAILY_SCOUT_DESC_BATTER_1"),
                Batter.year % 100,
-               text.GetStringIndexWithKey("TEAM_SAMSUNG", Database.GetInstance().GetTeamIndexDBToClient(Batter.team)),
+               textResource.GetStringIndexWithKey("TEAM_SAMSUNG", Database.GetInstance().GetTeamIndexDBToClient(Batter.team)),
                strHand,
-               text.GetStringIndexWithKey("PLAYER_POSITION_0", Batter.position1 - 1));
+               textResource.GetStringIndexWithKey("PLAYER_POSITION_0", Batter.position1 - 1));
 
-            m_PlayerEnchant.text = string.Format(text.GetStringWithKey("TeamManagerment_text45"), text.GetStringIndexWithKey("PLAYER_ENCHANT_0",(int)Batter.enchant),
+            m_PlayerEnchant.text = string.Format(textResource.GetStringWithKey("TeamManagerment_text45"), textResource.GetStringIndexWithKey("PLAYER_ENCHANT_0",(int)Batter.enchant),
                 Card_Utill.GetInstance().SetNextGrade(Batter.maxGrade, Batter.grade));
         }
         else if (nType == 1)
@@ -89,24 +89,24 @@ public class TodayScoutPopup : MonoBehaviour
             DrawPlayerCard.GetInstance().DrawPitcherCard(Pitcher, m_Card_BG.transform);
 
             m_Card_Info[0].text = string.Format("{0:D2} {1}", (Pitcher.year % 100), Pitcher.player.name);
-            m_Card_Info[1].text = text.GetStringIndexWithKey("PLAYER_POSITION_0", Pitcher.position1 - 1);
-            m_Card_Info[2].text = text.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Pitcher.hand1 - 1);
+            m_Card_Info[1].text = textResource.GetStringIndexWithKey("PLAYER_POSITION_0", Pitcher.position1 - 1);
+            m_Card_Info[2].text = textResource.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Pitcher.hand1 - 1);
 
             m_Card_Wear.spriteName = string.Format("in_game_weather_{0}", Pitcher.weather - 1);
             Card_Utill.GetInstance().Get_Stete_Color(m_Card_State, m_Card_StateName, null, Pitcher);
             m_Card_Inbox.spriteName = string.Format("team_create_player_info_{0}", Pitcher.grade);
 
             string strHand = string.Format("{0}{1}",
-                text.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Pitcher.hand1 - 1),
-                text.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Pitcher.hand2 - 1));
+                textResource.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Pitcher.hand1 - 1),
+                textResource.GetStringIndexWithKey("POSITION_RIGHT_BATTER", Pitcher.hand2 - 1));
 
-            m_Card_Desc.text = string.Format(text.GetStringWithKey("DAILY_SCOUT_DESC_PITCHER_1"),
+            m_Card_Desc.text = string.Format(textResource.GetStringWithKey("DAILY_SCOUT_DESC_PITCHER_1"),
                Pitcher.year % 100,
-               text.GetStringIndexWithKey("TEAM_SAMSUNG", Database.GetInstance().GetTeamIndexDBToClient(Pitcher.team)),
+               textResource.GetStringIndexWithKey("TEAM_SAMSUNG", Database.GetInstance().GetTeamIndexDBToClient(Pitcher.team)),
                strHand,
-               text.GetStringIndexWithKey("PLAYER_POSITION_0", Pitcher.position1 - 1));
+               textResource.GetStringIndexWithKey("PLAYER_POSITION_0", Pitcher.position1 - 1));
 
-            m_PlayerEnchant.text = string.Format(text.GetStringWithKey("TeamManagerment_text45"), text.GetStringIndexWithKey("PLAYER_ENCHANT_0", (int)Pitcher.enchant),
+            m_PlayerEnchant.text = string.Format(textResource.GetStringWithKey("TeamManagerment_text45"), textResource.GetStringIndexWithKey("PLAYER_ENCHANT_0", (int)Pitcher.enchant),
                 Card_Utill.GetInstance().SetNextGrade(Pitcher.maxGrade, Pitcher.grade));
         }
         else
@@ -117,7 +117,7 @@ public class TodayScoutPopup : MonoBehaviour
 
             m_Card_Info[0].text = string.Format("{0:D2} {1}", (Staff.year % 100), Staff.player.name);
             // Staff positions are offset by 13 against the start of the staff position table.
-            m_Card_Info[1].text = text.GetStringIndexWithKey("STAFF_POS_M", Staff.position - 13);
+            m_Card_Info[1].text = textResource.GetStringIndexWithKey("STAFF_POS_M", Staff.position - 13);
             m_Card_Info[2].text = string.Empty;
 
             m_Card_Wear.spriteName = string.Empty;
@@ -125,12 +125,12 @@ public class TodayScoutPopup : MonoBehaviour
 
             m_PlayerEnchant.text = string.Empty;
 
-            m_Card_StateName[0].text = text.GetStringWithKey("TeamManagerment_text51");
-            m_Card_StateName[1].text = text.GetStringWithKey("TeamManagerment_text52");
-            m_Card_StateName[2].text = text.GetStringWithKey("TeamManagerment_text53");
+            m_Card_StateName[0].text = textResource.GetStringWithKey("TeamManagerment_text51");
+            m_Card_StateName[1].text = textResource.GetStringWithKey("TeamManagerment_text52");
+            m_Card_StateName[2].text = textResource.GetStringWithKey("TeamManagerment_text53");
             // Staff cards show three fixed stat rows; the remaining rows are blanked so values
             // from a previous card do not linger.
-            m_Card_State[0].text = m_Card_State[1].text = m_Card_State[2].text = text.GetStringWithKey("PLAYER_ENCHANT_0");
+            m_Card_State[0].text = m_Card_State[1].text = m_Card_State[2].text = textResource.GetStringWithKey("PLAYER_ENCHANT_0");
             for (int ii = 3; ii < m_Card_State.Length; ii++)
             {
                 m_Card_StateName[ii].text = string.Empty;

@@ -19,13 +19,13 @@ public class TutorialNoticePopup : MonoBehaviour {
 	{
 		// Reuses an existing cheer model child so reopening the popup does not stack a second
 		// instance; the "(Clone)" suffix comes from Unity's Instantiate naming.
-		GameObject Obj = ObjectTools.findChild(gameObject, "menu_cheer(Clone)", true);
-		if(Obj == null)	{
-			Obj = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
-			Obj.transform.parent = gameObject.transform;
-			Obj.transform.localPosition = new Vector3(-220, -367, -100);	
-			Obj.transform.localScale = new Vector3(130, 130, 130);	
-			Obj.transform.localRotation = Quaternion.Euler(new Vector3(0, -180, 0));	
+		GameObject cheerModel = ObjectTools.findChild(gameObject, "menu_cheer(Clone)", true);
+		if(cheerModel == null)	{
+			cheerModel = Instantiate(AssetBundleManager.GetInstance().LoadAsset_GameObject("c_cheer/cheer_new"));
+			cheerModel.transform.parent = gameObject.transform;
+			cheerModel.transform.localPosition = new Vector3(-220, -367, -100);	
+			cheerModel.transform.localScale = new Vector3(130, 130, 130);	
+			cheerModel.transform.localRotation = Quaternion.Euler(new Vector3(0, -180, 0));	
 		}
 
 	    gameObject.SetActive(true);

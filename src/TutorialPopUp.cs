@@ -212,9 +212,9 @@ public class TutorialPopUp : MonoBehaviour {
     /// there yet. Because of this the animation index is set only when the model is created, and a
     /// later step reusing the same page keeps the earlier animation.
     /// </summary>
-    void SetCheerData(TutorialMgr.stTutorialData data, GameObject obj)
+    void SetCheerData(TutorialMgr.stTutorialData data, GameObject pageObject)
     {
-        GameObject _cheer = ObjectTools.findChild(obj, "MenuCheer", true);
+        GameObject _cheer = ObjectTools.findChild(pageObject, "MenuCheer", true);
         _cheer.transform.localPosition = data.cheer_pos;
         // Finds the model by the name Unity gives an Instantiate copy of the prefab, so a renamed
         // prefab would create a new model every time.
