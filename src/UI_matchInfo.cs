@@ -39,9 +39,9 @@ public class UI_matchInfo : MonoBehaviour
         title_Tween = lineUpTitle.gameObject.GetComponent<TweenRelativeOffset>();
     }
 
-    public void setVisible(bool _flag)
+    public void setVisible(bool _visible)
     {
-        gameObject.SetActive(_flag);
+        gameObject.SetActive(_visible);
     }
 
     public void Init_TeamSetting(int i)

@@ -46,9 +46,9 @@ public class UIpitgtageInfo : MonoBehaviour {
 	}
 
 
-    public void setVisible(bool flag)
+    public void setVisible(bool visible)
     {
-        m_visible = flag;
+        m_visible = visible;
 		eff.SetActive (false);
 		if (m_visible) {
             transform.localPosition = new Vector3(0, 82.0f, 0);

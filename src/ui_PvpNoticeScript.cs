@@ -114,12 +114,12 @@ public class ui_PvpNoticeScript : MonoBehaviour {
 		setVisible(false);
 	}
 
-	public void setVisible(bool _flag) {
-		m_Visible = _flag;
-		gameObject.SetActive(_flag);
-		if(_flag == false) {
-			noticeObj[0].SetActive(_flag);
-			noticeObj[1].SetActive(_flag);
+	public void setVisible(bool _visible) {
+		m_Visible = _visible;
+		gameObject.SetActive(_visible);
+		if(_visible == false) {
+			noticeObj[0].SetActive(_visible);
+			noticeObj[1].SetActive(_visible);
 		}
 	}
 	

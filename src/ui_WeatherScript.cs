@@ -14,9 +14,9 @@ public class ui_WeatherScript : MonoBehaviour {
 	private void Update()
 	{
 	}
-	public void setVisible(bool _flag)
+	public void setVisible(bool _visible)
 	{
-		base.gameObject.SetActive(_flag);
+		base.gameObject.SetActive(_visible);
 	}
 	/// <summary>
 	/// Index 0 is a good-weather notice and 1 a bad one. Any other index keeps the previous text
@@ -25,9 +25,9 @@ public class ui_WeatherScript : MonoBehaviour {
 	public void NewMessage(int index, int _player, int _weather)
 	{
 		this.setVisible(true);
-		TweenAlpha component = base.gameObject.GetComponent<TweenAlpha>();
-		component.ResetToBeginning();
-		component.PlayReverse();
+		TweenAlpha fadeTween = base.gameObject.GetComponent<TweenAlpha>();
+		fadeTween.ResetToBeginning();
+		fadeTween.PlayReverse();
 		if (index == 0)
 		{
 			this.m_desc.text = BpTextResourceManager.GetInstance().GetStringWithKey("INGAME_WEATHER_PLUS", new object[0]);

@@ -26,13 +26,13 @@ public class ui_defenderBtn : MonoBehaviour
 		setVisible (false);
 	}
 
-	public void setVisible(bool _flag)
+	public void setVisible(bool _visible)
 	{
 		// During the tutorial the panel is always forced hidden, whatever the caller asks.
 		if (Director.MenuDirector.GetInstance().m_bTutorial == true)
-			_flag = false;
+			_visible = false;
 
-		if (_flag == true) 
+		if (_visible == true) 
 		{
 			// Shown at 0.23 of the anchor; -1 below parks it off screen before it is deactivated.
 			gameObject.GetComponent<UIAnchor> ().relativeOffset.y = 0.23f;			
@@ -41,7 +41,7 @@ public class ui_defenderBtn : MonoBehaviour
 		{
 			gameObject.GetComponent<UIAnchor>().relativeOffset.y = -1f;
 		}
-		gameObject.SetActive(_flag);
+		gameObject.SetActive(_visible);
 	}
 
 	public void BtnEvent_Home()

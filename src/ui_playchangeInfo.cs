@@ -45,11 +45,11 @@ public class ui_playchangeInfo : MonoBehaviour {
 		BeforePlayer_card.transform.localPosition = new Vector3(0f,0f,0f);
 	}
 
-	public void setVisible(bool _flag)
+	public void setVisible(bool _visible)
 	{
-		if (_flag == true) 
+		if (_visible == true) 
 		{
-			gameObject.SetActive(_flag);
+			gameObject.SetActive(_visible);
 			gameObject.GetComponent<UIAnchor> ().relativeOffset.y = 0;
 		}
 		else
@@ -59,7 +59,7 @@ public class ui_playchangeInfo : MonoBehaviour {
 			// show.
 			Destroy(NowPlayer_card);
 			Destroy(BeforePlayer_card);
-			gameObject.SetActive(_flag);
+			gameObject.SetActive(_visible);
 		}
 	}
 

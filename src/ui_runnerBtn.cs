@@ -22,13 +22,13 @@ public class ui_runnerBtn : MonoBehaviour
 		setVisible (false);
 	}
 
-	public void setVisible(bool _flag)
+	public void setVisible(bool _visible)
 	{
 		// Tutorial always keeps this panel hidden.
 		if (Director.MenuDirector.GetInstance().m_bTutorial == true)
-			_flag = false;
+			_visible = false;
 
-		if (_flag == true) 
+		if (_visible == true) 
 		{
 			gameObject.GetComponent<UIAnchor> ().relativeOffset.y = 0.14f;	
 			// Each show clears control and the per-runner command counts, giving every runner one
@@ -44,7 +44,7 @@ public class ui_runnerBtn : MonoBehaviour
 		{
 			gameObject.GetComponent<UIAnchor>().relativeOffset.y = -1f;
 		}
-		gameObject.SetActive(_flag);
+		gameObject.SetActive(_visible);
 	}
 
 	/// <summary>
