@@ -361,7 +361,7 @@ public class UpGradeEffectPopup : MonoBehaviour
 	{
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF02);
 		Util.Card_Utill.ST_ENCHANT_DATA enchant = Util.Card_Utill.GetInstance().m_stEnchantData;
-		string str = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8");
+		string strTitle = BpTextResourceManager.GetInstance().GetStringWithKey("ui_itemTab_text8");
 		string strDesc = string.Empty;
 		if (m_nRetryPirceType == 1)
 		{
@@ -378,7 +378,7 @@ public class UpGradeEffectPopup : MonoBehaviour
 			strDesc = BpTextResourceManager.GetInstance().GetStringWithKey("gradeRetryDesc", BpTextResourceManager.GetInstance().GetStringWithKey("AttendanceBox_text4", enchant.nRetryPrice[enchant.nRetryCnt]));
 		}
 		
-		PopupBox.GetInstance().SetPopupBox_TypeGradeUpRetry("YesNo",-1, 3320, str, strDesc,"common2_icon_nono", CallBack_RetryEvent);
+		PopupBox.GetInstance().SetPopupBox_TypeGradeUpRetry("YesNo",-1, 3320, strTitle, strDesc,"common2_icon_nono", CallBack_RetryEvent);
 	}
 	
 	private void CallBack_RetryEvent(int value)

@@ -73,13 +73,13 @@ using Director;
 		/// </summary>
 		string GetProgressSearchLabelText()
 		{
-			string str = BpTextResourceManager.GetInstance().GetStringWithKey("HRBattleOnline_Menu_text"+ m_nLabelNum.ToString());
+			string labelText = BpTextResourceManager.GetInstance().GetStringWithKey("HRBattleOnline_Menu_text"+ m_nLabelNum.ToString());
 			if(m_nLabelNum< 3)
 				m_nLabelNum++;
 			else
 				m_nLabelNum = 1;
 			
-			return str;
+			return labelText;
 		}
 		
 		/// <summary>

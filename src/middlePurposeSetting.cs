@@ -79,12 +79,12 @@ public class middlePurposeSetting : MonoBehaviour {
 			break;
 		}
 		//3장 뽑기
-		System.Collections.Generic.List<int> array = new System.Collections.Generic.List<int>();
+		System.Collections.Generic.List<int> purposeIndexes = new System.Collections.Generic.List<int>();
 		for(int i=0; i<pDataMu.stMiddle.Count; i++)
 		{
-			array.Add(i);
+			purposeIndexes.Add(i);
 		}
-		m_nMin = array.Count*nYear;
+		m_nMin = purposeIndexes.Count*nYear;
 		
 		if(PlayerPrefs.HasKey("MiddlePurposeData") == true)
 		{
