@@ -2322,12 +2322,12 @@ namespace Util
 
         public UnityEngine.Texture Get_BatTexture(int _itemIndex)
         {
-            UnityEngine.Texture temp = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_bat/bat_{0}_D", _itemIndex));
-            if (temp == null)
+            UnityEngine.Texture texture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_bat/bat_{0}_D", _itemIndex));
+            if (texture == null)
             {
-                temp = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_bat/bat_1_D"));
+                texture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_bat/bat_1_D"));
             }
-            return temp;
+            return texture;
         }
 
         public UnityEngine.Texture Get_def_HandTexture()
@@ -2357,74 +2357,74 @@ namespace Util
 
         public UnityEngine.Texture Get_UniformTexture(string _home, int _index)
         {
-            UnityEngine.Texture temp = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_uniform/body_{0}_{1}_D", _home, _index));
-            if (temp == null)
+            UnityEngine.Texture texture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_uniform/body_{0}_{1}_D", _home, _index));
+            if (texture == null)
             {
                 string TexName = string.Format("c_skin_uniform/body_{0}_{1}_D", _home, SingleTeamData.GetInstance().m_stTeamInfo.GetTeamInfo(_index).nUniformIndex);                
                 return AssetBundleManager.GetInstance().LoadAsset_Texture(TexName);
             }
 
-            return temp;
+            return texture;
         }
 
         public UnityEngine.Texture Get_HelmetTexture(int _index)
         {
-            UnityEngine.Texture temp = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_helmet/helmet_H_{0}_D", _index));
-            if (temp == null)
+            UnityEngine.Texture texture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_helmet/helmet_H_{0}_D", _index));
+            if (texture == null)
             {
                 string TexName = string.Format("c_skin_helmet/helmet_H_{0}_D", SingleTeamData.GetInstance().m_stTeamInfo.GetTeamInfo(_index).nUniformIndex);
                 return AssetBundleManager.GetInstance().LoadAsset_Texture(TexName);
             }
 
-            return temp;
+            return texture;
         }
 
         public UnityEngine.Texture Get_CapTexture(int _index)
         {
-            UnityEngine.Texture temp = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_cap/cap_{0}_{1}_D", "H", _index));
-            if (temp == null)
+            UnityEngine.Texture texture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("c_skin_cap/cap_{0}_{1}_D", "H", _index));
+            if (texture == null)
             {
                 string TexName = string.Format("c_skin_cap/cap_{0}_{1}_D", "H", SingleTeamData.GetInstance().m_stTeamInfo.GetTeamInfo(_index).nUniformIndex);                
                 return AssetBundleManager.GetInstance().LoadAsset_Texture(TexName);
             }
 
-            return temp;
+            return texture;
         }
 
         public UnityEngine.Texture Get_RunnerTexture(string _home, int _index)
         {
-            UnityEngine.Texture temp = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_skin_runner/Runner_{0}_{1}", _home, _index));
-            if (temp == null)
+            UnityEngine.Texture texture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_skin_runner/Runner_{0}_{1}", _home, _index));
+            if (texture == null)
             {
                 string TexName = string.Format("g_skin_runner/Runner_{0}_{1}", _home, SingleTeamData.GetInstance().m_stTeamInfo.GetTeamInfo(_index).nUniformIndex);                
                 return AssetBundleManager.GetInstance().LoadAsset_Texture(TexName);
             }
 
-            return temp;
+            return texture;
         }
 
         public UnityEngine.Texture Get_CatcherTexture(string _home, int _index)
         {
-            UnityEngine.Texture temp = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_skin_catcher/Catcher_{0}_{1}", _home, _index));
-            if (temp == null)
+            UnityEngine.Texture texture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_skin_catcher/Catcher_{0}_{1}", _home, _index));
+            if (texture == null)
             {
                 string TexName = string.Format("g_skin_catcher/Catcher_{0}_{1}", _home, SingleTeamData.GetInstance().m_stTeamInfo.GetTeamInfo(_index).nUniformIndex);                
                 return AssetBundleManager.GetInstance().LoadAsset_Texture(TexName);
             }
 
-            return temp;
+            return texture;
         }
 
         public UnityEngine.Texture Get_FielderTexture(string _home, int _index)
         {
-            UnityEngine.Texture temp = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_skin_fielder/Fielder_{0}_{1}", _home, _index));
-            if (temp == null)
+            UnityEngine.Texture texture = AssetBundleManager.GetInstance().LoadAsset_Texture(string.Format("g_skin_fielder/Fielder_{0}_{1}", _home, _index));
+            if (texture == null)
             {
                 string TexName = string.Format("g_skin_catcher/Catcher_{0}_{1}", _home, SingleTeamData.GetInstance().m_stTeamInfo.GetTeamInfo(_index).nUniformIndex);
                 return AssetBundleManager.GetInstance().LoadAsset_Texture(TexName);
             }
             
-            return temp;
+            return texture;
         }
 
         public UnityEngine.Texture Get_EventUniformTexture(int _index)
@@ -3175,28 +3175,28 @@ namespace Util
             return string.Empty;
         }
 
-        public static void setOffsetForTw(GameObject obj, string parent, string child, 
+        public static void setOffsetForTw(GameObject root, string parent, string child, 
             float x, float y)
         {
             if (Game_Setting.Get_Local().Equals("tw"))
             {
-                GameObject go = ObjectTools.findChild(obj, parent);
-                if (go != null)
+                GameObject parentObject = ObjectTools.findChild(root, parent);
+                if (parentObject != null)
                 {
-                    setOffsetForTw(ObjectTools.findChild(go, child).transform, x, y);
+                    setOffsetForTw(ObjectTools.findChild(parentObject, child).transform, x, y);
                 }
             }
         }
 
-        public static void setOffsetForTw(GameObject obj, string name, 
+        public static void setOffsetForTw(GameObject root, string name, 
             float x, float y)
         {
             if (Game_Setting.Get_Local().Equals("tw"))
             {
-                GameObject go = ObjectTools.findChild(obj, name);
-                if (go != null)
+                GameObject target = ObjectTools.findChild(root, name);
+                if (target != null)
                 {
-                    setOffsetForTw(go.transform, x, y);
+                    setOffsetForTw(target.transform, x, y);
                 }
             }
         }
@@ -3206,10 +3206,10 @@ namespace Util
         {
             if (Game_Setting.Get_Local().Equals("tw"))
             {
-                Vector3 temp = trans.localPosition;
-                temp.x += x;
-                temp.y += y;
-                trans.localPosition = temp;
+                Vector3 localPos = trans.localPosition;
+                localPos.x += x;
+                localPos.y += y;
+                trans.localPosition = localPos;
             }
         }
 
