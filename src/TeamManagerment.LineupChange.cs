@@ -282,7 +282,7 @@ public partial class TeamManagerment : MonoBehaviour
 						DrawPlayerCard.GetInstance().RemoveMyTeamList(staffInfo.serial_idx);
 						// Insert appends the record, so count - 1 is the new staff record. Its 3
 						// leadership flags are copied there.
-						PlayerData.GetInstance().DB_Insert_HavePlayer(staffInfo.serial_idx, staffInfo.Index, 2, staffInfo.state, staffInfo.level, staffInfo.bLockCard);
+						PlayerData.GetInstance().DB_Insert_HavePlayer(staffInfo.serial_idx, staffInfo.Index, (int)EnumList.PLAYER_TYPE.COACH, staffInfo.state, staffInfo.level, staffInfo.bLockCard);
 						for (i = 0; i < 3; i++)
 						{
 							PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[PlayerData.GetInstance().m_stHavePlayer.count - 1].leadership_enable[i] = staffInfo.leadership_enable[i];
@@ -296,7 +296,7 @@ public partial class TeamManagerment : MonoBehaviour
 						CheerInfo cheerInfo = PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0];
 						DrawPlayerCard.GetInstance().RemoveMyTeamList(cheerInfo.serial_idx);
 						// Cheer cards are returned to the owned list with level fixed at 1.
-						PlayerData.GetInstance().DB_Insert_HavePlayer(cheerInfo.serial_idx, cheerInfo.Index, 3, cheerInfo.state, 1, cheerInfo.bLockCard);
+						PlayerData.GetInstance().DB_Insert_HavePlayer(cheerInfo.serial_idx, cheerInfo.Index, (int)EnumList.PLAYER_TYPE.CHEER, cheerInfo.state, 1, cheerInfo.bLockCard);
 						PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0].Clear();
 					}
 					TeamData.GetInstance().setHaveList(false);
@@ -312,7 +312,7 @@ public partial class TeamManagerment : MonoBehaviour
 						if (PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1].serial_idx == 0L)
 						{
 							PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1] = this.m_SelectData[haveSelectIndex].pCoa;
-							PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pCoa.serial_idx, 2);
+							PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pCoa.serial_idx, (int)EnumList.PLAYER_TYPE.COACH);
 							DrawPlayerCard.GetInstance().ChangeMyTeamObject(this.m_SelectData[haveSelectIndex].pCoa, this.m_pCardBG[2, _Lslot1]);
 							this.m_Staff[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pCoa.serial_idx);
 						}
@@ -322,10 +322,10 @@ public partial class TeamManagerment : MonoBehaviour
 							DrawPlayerCard.GetInstance().ChangeMyTeamObject(oldStaffInfo.serial_idx, this.m_SelectData[haveSelectIndex].pCoa);
 							this.m_Staff[_Lslot1] = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pCoa.serial_idx);
 							PlayerData.GetInstance().GetMyLeagueTeam().m_tblSI[_Lslot1] = this.m_SelectData[haveSelectIndex].pCoa;
-							PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pCoa.serial_idx, 2);
+							PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pCoa.serial_idx, (int)EnumList.PLAYER_TYPE.COACH);
 							// Insert runs after the delete, so the appended record at count - 1
 							// belongs to the returned staff card.
-							PlayerData.GetInstance().DB_Insert_HavePlayer(oldStaffInfo.serial_idx, oldStaffInfo.Index, 2, oldStaffInfo.state, oldStaffInfo.level, oldStaffInfo.bLockCard);
+							PlayerData.GetInstance().DB_Insert_HavePlayer(oldStaffInfo.serial_idx, oldStaffInfo.Index, (int)EnumList.PLAYER_TYPE.COACH, oldStaffInfo.state, oldStaffInfo.level, oldStaffInfo.bLockCard);
 							for (i = 0; i < 3; i++)
 							{
 								PlayerData.GetInstance().m_stHavePlayer.m_HPInfo[PlayerData.GetInstance().m_stHavePlayer.count - 1].leadership_enable[i] = oldStaffInfo.leadership_enable[i];
@@ -335,7 +335,7 @@ public partial class TeamManagerment : MonoBehaviour
 					else if (PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0].serial_idx == 0L)
 					{
 						PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0] = this.m_SelectData[haveSelectIndex].pChe;
-						PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pChe.serial_idx, 3);
+						PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pChe.serial_idx, (int)EnumList.PLAYER_TYPE.CHEER);
 						DrawPlayerCard.GetInstance().ChangeMyTeamObject(this.m_SelectData[haveSelectIndex].pChe, this.m_pCardBG[2, 6]);
 						this.m_Cheer = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pChe.serial_idx);
 					}
@@ -345,8 +345,8 @@ public partial class TeamManagerment : MonoBehaviour
 						DrawPlayerCard.GetInstance().ChangeMyTeamObject(oldCheerInfo.serial_idx, this.m_SelectData[haveSelectIndex].pChe);
 						this.m_Cheer = DrawPlayerCard.GetInstance().GetMyTeamObject(this.m_SelectData[haveSelectIndex].pChe.serial_idx);
 						PlayerData.GetInstance().GetMyLeagueTeam().m_tblCI[0] = this.m_SelectData[haveSelectIndex].pChe;
-						PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pChe.serial_idx, 3);
-						PlayerData.GetInstance().DB_Insert_HavePlayer(oldCheerInfo.serial_idx, oldCheerInfo.Index, 3, oldCheerInfo.state, 1, oldCheerInfo.bLockCard);
+						PlayerData.GetInstance().DB_Delete_HavePlayer(this.m_SelectData[haveSelectIndex].pChe.serial_idx, (int)EnumList.PLAYER_TYPE.CHEER);
+						PlayerData.GetInstance().DB_Insert_HavePlayer(oldCheerInfo.serial_idx, oldCheerInfo.Index, (int)EnumList.PLAYER_TYPE.CHEER, oldCheerInfo.state, 1, oldCheerInfo.bLockCard);
 					}
 					TeamData.GetInstance().setHaveList(false);
 				}
