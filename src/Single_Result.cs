@@ -146,11 +146,11 @@ public class Single_Result : MonoBehaviour {
 		
 		// These scores follow the on-screen slot order, while the two below read raw team indices
 		// 0 and 1 for deciding the outcome.
-		int i = MatchManager.GetInstance().Match_Get_Score(MatchManager.GetInstance().Match_Get_AWAYHOME((int)EnumList.Teams.AWAY), (int)EnumList.Info.iRUN);
-		int j = MatchManager.GetInstance().Match_Get_Score(MatchManager.GetInstance().Match_Get_AWAYHOME((int)EnumList.Teams.HOME), (int)EnumList.Info.iRUN);
+		int awayScore = MatchManager.GetInstance().Match_Get_Score(MatchManager.GetInstance().Match_Get_AWAYHOME((int)EnumList.Teams.AWAY), (int)EnumList.Info.iRUN);
+		int homeScore = MatchManager.GetInstance().Match_Get_Score(MatchManager.GetInstance().Match_Get_AWAYHOME((int)EnumList.Teams.HOME), (int)EnumList.Info.iRUN);
 		
-		m_gamescore[0].text = string.Format ("{0}", i);
-		m_gamescore[1].text = string.Format ("{0}", j);
+		m_gamescore[0].text = string.Format ("{0}", awayScore);
+		m_gamescore[1].text = string.Format ("{0}", homeScore);
 		
 		int run_awayhome = MatchManager.GetInstance().Match_Get_Score(0, (int)EnumList.Info.iRUN);
 		int run_awayhome2 = MatchManager.GetInstance().Match_Get_Score(1, (int)EnumList.Info.iRUN);

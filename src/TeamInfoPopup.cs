@@ -789,9 +789,7 @@ public class TeamInfoPopup : MonoBehaviour {
 	// 탭 버튼 누르면
 	public void TabButton(GameObject _Button)
 	{
-		int i = int.Parse(_Button.name);
-
-		TabChange(i);
+		TabChange(int.Parse(_Button.name));
 
 		Sound_Control.GetInstance().Play_MultySound(CM_SOUND.MEFF11);
 	}
