@@ -397,21 +397,21 @@ namespace Util
             string _context = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text9");
            
             int i = 0;    
-            int z=-1;
+            int uniformSlot=-1;
             if (_uniform - 1 > -1)
             {
                 for (i = 0; i < Net_Data.GetInstance().m_stHomerunUniform.Count; i++)
                 {
                     if (Net_Data.GetInstance().m_stHomerunUniform[i].nIndex-30000 == _uniform)
                 {
-                        z = i;
+                        uniformSlot = i;
                         break;   
                     }
                         
                 }
-                if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_OFFENSIVE)
+                if (uniformSlot > -1 && Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValueType1 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_OFFENSIVE)
                 {
-                    pow = Net_Data.GetInstance().m_stHomerunUniform[z].nValue1;
+                    pow = Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValue1;
                     if (day_wh > 1f)
                     {
                         _powtext = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text11");
@@ -421,9 +421,9 @@ namespace Util
                         _powtext = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text12");
                     }
                 }
-                else if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType2 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_OFFENSIVE)
+                else if (uniformSlot > -1 && Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValueType2 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_OFFENSIVE)
                 {
-                    pow = Net_Data.GetInstance().m_stHomerunUniform[z].nValue2;
+                    pow = Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValue2;
                     if (day_wh > 1f)
                     {
                         _powtext = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text11");
@@ -434,9 +434,9 @@ namespace Util
                     }
                 }
 
-                if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_BATTING)
+                if (uniformSlot > -1 && Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValueType1 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_BATTING)
                 {
-                    con = Net_Data.GetInstance().m_stHomerunUniform[z].nValue1;
+                    con = Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValue1;
                     if (day_wh > 1f)
                     {
                         _context = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text11");
@@ -446,9 +446,9 @@ namespace Util
                         _context = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text12");
                     }
                 }
-                else if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType2 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_BATTING)
+                else if (uniformSlot > -1 && Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValueType2 == (int)EnumList.TYPE_USEOPTION_NUM.CONTROL_ABILITY_BATTING)
                 {
-                    con = Net_Data.GetInstance().m_stHomerunUniform[z].nValue2;
+                    con = Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValue2;
                     if (day_wh > 1f)
                     {
                         _context = BpTextResourceManager.GetInstance().GetStringWithKey("Utility_text11");
@@ -462,9 +462,9 @@ namespace Util
             
             int nPower = (int)(_batpow * day_wh - _batpow) + pow;
             int nContact = (int)(_batcon * day_wh - _batcon) + con;
-            if (z > -1 && Net_Data.GetInstance().m_stHomerunUniform[z].nValueType1 == 15 && day_wh <= 1f)
+            if (uniformSlot > -1 && Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValueType1 == (int)EnumList.HR_UNIFORM_TABLE.HR_UNIFORM_TABLE_GET_WEATHER_ADV_ALWAYS && day_wh <= 1f)
             {
-                float item_sc = 1f + Net_Data.GetInstance().m_stHomerunUniform[z].nValue1* 0.01f;
+                float item_sc = 1f + Net_Data.GetInstance().m_stHomerunUniform[uniformSlot].nValue1* 0.01f;
                 nPower = (int)(_batpow * item_sc - _batpow);
                 nContact = (int)(_batcon * item_sc - _batcon);
             }
