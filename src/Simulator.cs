@@ -170,8 +170,8 @@ public class Simulator{
 	private void Add_GameScore(int inning, int attTeamType, int idx_pitcher){
 		// The scoreboard stores 15 innings per team, so away inning 3 is index 3 and home inning 3
 		// is 18.
-		int inningScore = Util.Utility.G_GetInt(pInfo.g_score[attTeamType*15+inning])+1;
-		Util.Utility.G_SetInt(pInfo.g_score[attTeamType*15+inning], inningScore);
+		int inningScore = Util.Utility.G_GetInt(pInfo.g_score[attTeamType*MatchManager.INNING_SLOT+inning])+1;
+		Util.Utility.G_SetInt(pInfo.g_score[attTeamType*MatchManager.INNING_SLOT+inning], inningScore);
 		GameManager.MatchManager.GetInstance().Match_check_winPitcher(attTeamType);
 		GameManager.MatchManager.GetInstance().Match_check_losePitcher( (attTeamType==0)?1:0, idx_pitcher);
 	}

@@ -527,8 +527,8 @@ public class Single_RewardOk : MonoBehaviour
         // 하단 부스터 표시 여부 판단
         if (GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.CARDBATTLE)
         {
-            int myTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(0, 15);
-            int OtherTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(1, 15);
+            int myTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(0, (int)EnumList.Info.iRUN);
+            int OtherTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(1, (int)EnumList.Info.iRUN);
             if (myTotal > OtherTotal && asd == true)
             {
                 m_bBoast = true;
@@ -1166,7 +1166,7 @@ public class Single_RewardOk : MonoBehaviour
 
         nType = 0;  // 시즌모드라서 nType = 0;
 
-        if (GameManager.MatchManager.GetInstance().Match_Get_Score(0, 15) > GameManager.MatchManager.GetInstance().Match_Get_Score(1, 15))
+        if (GameManager.MatchManager.GetInstance().Match_Get_Score(0, (int)EnumList.Info.iRUN) > GameManager.MatchManager.GetInstance().Match_Get_Score(1, (int)EnumList.Info.iRUN))
         {
             bWin = true;
         }
@@ -1311,7 +1311,7 @@ public class Single_RewardOk : MonoBehaviour
 
         nType = 0;  // 시즌모드라서 nType = 0;
 
-        if (GameManager.MatchManager.GetInstance().Match_Get_Score(0, 15) > GameManager.MatchManager.GetInstance().Match_Get_Score(1, 15))
+        if (GameManager.MatchManager.GetInstance().Match_Get_Score(0, (int)EnumList.Info.iRUN) > GameManager.MatchManager.GetInstance().Match_Get_Score(1, (int)EnumList.Info.iRUN))
         {
             bWin = true;
         }
@@ -1587,8 +1587,8 @@ public class Single_RewardOk : MonoBehaviour
 
         nType = 3;
 
-        int myTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(0, 15);
-        int OtherTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(1, 15);
+        int myTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(0, (int)EnumList.Info.iRUN);
+        int OtherTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(1, (int)EnumList.Info.iRUN);
 
         if (myTotal > OtherTotal)
         {
@@ -1846,8 +1846,8 @@ public class Single_RewardOk : MonoBehaviour
         if (GameManager.MatchManager.GetInstance().matchInfo.type == EnumList.MATCH_TYPE.CARDBATTLE)
         {
             string playerName = Network_Web.Net_Data.GetInstance().m_strSend_OtherNick;
-            int myTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(0, 15);
-            int OtherTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(1, 15);
+            int myTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(0, (int)EnumList.Info.iRUN);
+            int OtherTotal = GameManager.MatchManager.GetInstance().Match_Get_Score(1, (int)EnumList.Info.iRUN);
             CNetworkManager.GetInstance().m_netsend.Send_Boast(0, string.Format(m_BpText.GetStringWithKey("chat_battleboast_text1"), playerName, myTotal, OtherTotal));
         }
 

@@ -52,7 +52,7 @@ public class UI_ScorePlus : MonoBehaviour
             Team_logo[i].mainTexture = CB_Util.GetInstance().Get_UITeamLogoTexture(stTeamInfo.teamLogo);
             Team_Name[i].text = stTeamInfo.teamName;
             // Score is read with argument 15, as in setScore and setVisible.
-            Team_Score[i].text = string.Format("{0}", GameManager.MatchManager.GetInstance().Match_Get_Score(nIndex, 15));
+            Team_Score[i].text = string.Format("{0}", GameManager.MatchManager.GetInstance().Match_Get_Score(nIndex, (int)EnumList.Info.iRUN));
         }
 
 		if( GameManager.MatchManager.GetInstance().matchInfo.m_Awayindex == 0 )
@@ -65,7 +65,7 @@ public class UI_ScorePlus : MonoBehaviour
     {
         // Maps the scoring side to its display slot before updating that label.
         int AWAYHOME = GameManager.MatchManager.GetInstance().Match_Get_AWAYHOME(_type);
-        Team_Score[AWAYHOME].text = string.Format("{0}", GameManager.MatchManager.GetInstance().Match_Get_Score(_type, 15));
+        Team_Score[AWAYHOME].text = string.Format("{0}", GameManager.MatchManager.GetInstance().Match_Get_Score(_type, (int)EnumList.Info.iRUN));
     }
 
     public void setVisible(bool _flag, int _type = 0)
@@ -96,7 +96,7 @@ public class UI_ScorePlus : MonoBehaviour
 			}
 
             Team_Score[AWAYHOME].GetComponent<TweenScale>().PlayForward();
-            Team_Score[AWAYHOME].text = string.Format("{0}", GameManager.MatchManager.GetInstance().Match_Get_Score(_type, 15));
+            Team_Score[AWAYHOME].text = string.Format("{0}", GameManager.MatchManager.GetInstance().Match_Get_Score(_type, (int)EnumList.Info.iRUN));
         }
         else
         {

@@ -89,7 +89,7 @@ public class gameInfo : MonoBehaviour {
 			teamindex = MatchManager.GetInstance().matchInfo.m_Awayindex ^ i;
 			// Here the slot is i and the team index is derived from it, the reverse of
 			// setScore(int,int).
-			score[i].text = MatchManager.GetInstance().Match_Get_Score(teamindex, 15).ToString();
+			score[i].text = MatchManager.GetInstance().Match_Get_Score(teamindex, (int)EnumList.Info.iRUN).ToString();
 		}
 	}
 
