@@ -332,7 +332,7 @@ public class SevenDayAttendPopup : MonoBehaviour
 		{
 			Network_Web.Net_Data.GetInstance().nTodayCheck = 0;
 			MissionGuerrilla.GetInstance().Check_GuerrillaLobby();
-			MainLobbyPage.GetInstance().SetPopupStatus(50);
+			MainLobbyPage.GetInstance().SetPopupStatus(MainLobbyPage.OPEN_EVENT);
 		}
 		
 		Util.PopupBox.GetInstance().DeletePopup (int.Parse(name));

@@ -565,7 +565,7 @@ public class SevenDays : MonoBehaviour {
 				Network_Web.Net_Data.GetInstance().m_nSevenDays_flag = SHOW_REWARD;
 			}
 			Util.PopupBox.GetInstance().DeletePopup(int.Parse(name));
-			MainLobbyPage.GetInstance().SetPopupStatus(30);
+			MainLobbyPage.GetInstance().SetPopupStatus(MainLobbyPage.OPEN_ATTENDANCE);
 		}
 	}
 	
@@ -581,7 +581,7 @@ public class SevenDays : MonoBehaviour {
 			Network_Web.Net_Data.GetInstance().m_nSevenDays_flag = SHOW_REWARD;
 		}
 		Util.PopupBox.GetInstance().DeletePopup(int.Parse(name));
-		MainLobbyPage.GetInstance().SetPopupStatus(30);
+		MainLobbyPage.GetInstance().SetPopupStatus(MainLobbyPage.OPEN_ATTENDANCE);
 	}
 	/// 오늘의 선수 터치유도 버튼
 	public void CallBackPopupNo2() {
