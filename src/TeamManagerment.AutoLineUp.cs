@@ -12,7 +12,7 @@ public partial class TeamManagerment : MonoBehaviour
 	/// Fill state of the pitcher list, one per InitHavePitcher; the callbacks of one build and of
 	/// the scrolling after it share it.
 	/// </summary>
-	private fp m_fpHavePitcher = null;
+	private HavePitcherFiller m_HavePitcherFiller = null;
 
 	/// <summary>
 	/// Pooled item slot (0..7) of the next batter item filled.
@@ -73,19 +73,19 @@ public partial class TeamManagerment : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Item fill callback of the owned pitcher list (fp.FillItem does the drawing).
+	/// Item fill callback of the owned pitcher list (HavePitcherFiller.FillItem does the drawing).
 	/// </summary>
 	void InitHavePitcher2(UIListItem item, int index)
 	{
-		if (m_fpHavePitcher == null || (!m_bStart && index == 0))
+		if (m_HavePitcherFiller == null || (!m_bStart && index == 0))
 		{
-			m_fpHavePitcher = new fp();
-			m_fpHavePitcher.page = this;
-			m_fpHavePitcher.PitSlot = TeamData.GetInstance().m_HaveList[1].Count;
-			m_fpHavePitcher.nIndex = 0;
-			m_fpHavePitcher.bFeel = false;
+			m_HavePitcherFiller = new HavePitcherFiller();
+			m_HavePitcherFiller.page = this;
+			m_HavePitcherFiller.PitSlot = TeamData.GetInstance().m_HaveList[1].Count;
+			m_HavePitcherFiller.nIndex = 0;
+			m_HavePitcherFiller.bFeel = false;
 		}
-		m_fpHavePitcher.FillItem(item, index);
+		m_HavePitcherFiller.FillItem(item, index);
 	}
 
 	/// <summary>

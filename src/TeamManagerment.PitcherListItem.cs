@@ -9,7 +9,7 @@ using Data_Base;
 
 public partial class TeamManagerment : MonoBehaviour
 {
-	private sealed partial class fp
+	private sealed partial class HavePitcherFiller
 	{
 		internal TeamManagerment page;	// the page the list belongs to
 		internal int PitSlot;			// owned pitchers; items past it are empty
